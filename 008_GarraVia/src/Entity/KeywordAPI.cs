@@ -1,0 +1,12 @@
+namespace GarraVia.Entity
+{
+    public class KeywordAPI
+    {
+        /// <summary>
+        /// Deivice and PageNo default to 0 and Keyword to null when unset.
+        /// </summary>
+        public int Deivice { get; set; }
+        public string Keyword { get; set; }
+        public int PageNo { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace FennoRix.Entity
+{
+    /// <summary>
+    /// Internal and empty; it holds no data.
+    /// </summary>
+    class Feed
+    {
+        public Feed()
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace CustomerReportWebServiceV4.entity
+{
+    /// <summary>
+    /// The -1 and MinValue defaults mean unset.
+    /// </summary>
+    public class GetKwQsCostReq
+    {
+        public int cid = -1;
+        public int accid = -1;
+        public int device = -1;
+        public DateTime startDate = DateTime.MinValue;
+        public DateTime endDate = DateTime.MinValue;
+    }
+}

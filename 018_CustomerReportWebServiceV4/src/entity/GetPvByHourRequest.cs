@@ -1,0 +1,15 @@
+using System;
+
+namespace CustomerReportWebServiceV4.entity
+{
+    /// <summary>
+    /// Request for page views per hour; the dates default to DateTime.MinValue.
+    /// </summary>
+    public class GetPvByHourRequest
+    {
+        public int cid = -1;
+        public int device = 2;
+        public DateTime startDate = DateTime.MinValue;
+        public DateTime endDate = DateTime.MinValue;
+    }
+}

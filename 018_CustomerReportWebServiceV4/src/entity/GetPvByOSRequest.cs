@@ -1,0 +1,17 @@
+using System;
+using CustomerReportWebServiceV4.entity.KPI;
+using CustomerReportWebServiceV4.entity;
+
+namespace CustomerReportWebServiceV4.entity
+{
+    public class GetPvByOSRequest
+    {
+        /// <summary>
+        /// device defaults to 2; the dates default to DateTime.MinValue.
+        /// </summary>
+        public int cid = -1;
+        public int device = 2;
+        public DateTime startDate = DateTime.MinValue;
+        public DateTime endDate = DateTime.MinValue;
+    }
+}

@@ -1,0 +1,10 @@
+namespace CustomerReportWebServiceV4.entity
+{
+    /// <summary>
+    /// Carries the token string, which is empty by default.
+    /// </summary>
+    public class GetRefreshTokenResponse :BaseResponse
+    {
+        public string refreshToken = string.Empty;
+    }
+}
