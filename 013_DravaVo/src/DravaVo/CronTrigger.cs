@@ -117,5 +117,19 @@ namespace DravaVo {
             if(time > this.endTime) time = SchedConst.STOP_DATETIME;
             return time;
         }
+
+        /// <summary>
+        /// Shallow copy, as SimpleTrigger makes.
+        /// </summary>
+        public object Clone() {
+            return this.MemberwiseClone();
+        }
+
+        /// <summary>
+        /// Orders triggers by next fire time, as SimpleTrigger does.
+        /// </summary>
+        public int CompareTo(ITrigger other) {
+            return this.nextFireTime.CompareTo(other.NextFireTime);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace CenterScheduler.Collection
     // Summary:
     //     Represents a sorted set.
     [Serializable]
-    public class TreeSet<T> : C5.TreeSet<T>, ISortedSet<T>, ISet<T>, System.Collections.Generic.ICollection<T>,
+    public class TreeSet<T> : C5.TreeSet<T>, ISortedSet<T>, C5.ISet<T>, System.Collections.Generic.ICollection<T>,
         System.Collections.Generic.IEnumerable<T>, System.Collections.IEnumerable
     {
         public TreeSet()

@@ -1,0 +1,9 @@
+namespace NorraTor.Entity
+{
+    /// <summary>
+    /// 归因实体基类 (AGLevelREV 的基类)
+    /// </summary>
+    public class AGREV
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace NorraTor.Entity
+{
+    public class ColumnCollection
+    {
+    }
+}
