@@ -16,7 +16,15 @@ namespace FennoRix.Entity
         {
             UNKNOWN = 0,    //未知
             SUCCESS = 100,    //成功
-            FAIL = -1           //失败
+            FAIL = -1,          //失败
+            // Names that callers written against a newer FennoRix use for the same outcomes.
+            OP_SUCCEED = SUCCESS,
+            SUCCEED = SUCCESS,
+            OK = SUCCESS,
+            OP_FAIL = FAIL,
+            ERROR = FAIL,
+            DB_ERROR = FAIL,
+            CID_ERROR = FAIL
         }
 
         public enum OPER_TYPE
@@ -29,7 +37,8 @@ namespace FennoRix.Entity
             DELETE,           //删除
             CHECK,            //检查
             VALIDATE,         //验证
-            GET               //获取
+            GET,              //获取
+            TYPE_GET_CREATIVE_FROM_SEID
         }
 
         /// <summary>
@@ -43,6 +52,7 @@ namespace FennoRix.Entity
 
             DB = 1,            //数据库操作异常
             PRECHECK = 2,     //预检查异常
+            GENERAL = 3,      //其他异常
             ACCOUNTNOEXIST = 404,   //账户不存在异常
             VALIDATE = 300,         //验证异常
 

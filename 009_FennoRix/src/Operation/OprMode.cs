@@ -7,6 +7,7 @@ namespace FennoRix.Operation
     {
         Conservative = 0,
         Aggressive = 1,
-        ForceRefresh = 2
+        ForceRefresh = 2,
+        Advanced = 3
     }
 }

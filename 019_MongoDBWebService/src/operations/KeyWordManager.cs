@@ -4,7 +4,7 @@ using System.Text;
 using MongoDBWebService.UserCenter;
 using MongoDBWebService.entity;
 using MongoDBWebService;
-using CustomerReportWebService.MyCode;
+using FennoRix.Util;
 
 namespace MongoDBWebService.operations
 {
@@ -107,9 +107,9 @@ namespace MongoDBWebService.operations
         }
 
         /// <summary>
-        /// Base address of the Solr core; SearchKeywordFromSolr appends "select/".
+        /// Base address of the Solr core (appSetting SolrURL); SearchKeywordFromSolr appends "select/".
         /// </summary>
-        public readonly string SOLRURL = "http://solr.kwsearch.example:8983/solr/";
+        public readonly string SOLRURL = System.Configuration.ConfigurationManager.AppSettings["SolrURL"];
         //search to solr with keyword ,mode ,limit ,orderby and analyze the json to a list
         internal List<BaiduSearchKeyword> GetSolrKeywordsByOrderLimit(AuthHeader ah, string keyword, int mode, int limit, int orderby)
         {
@@ -173,7 +173,7 @@ namespace MongoDBWebService.operations
                         doc.click = int.Parse(jo["click"].ToString());
                         doc.charge = int.Parse(jo["charge"].ToString());
                         string query = jo["keyword"].ToString();
-                        query = query.Replace("\r\n", "");
+                        query = query.Replace("\r\n", "").Replace("\n", "");
                         // The keyword field arrives as a JSON array; stripping the bracket and
                         // quotes leaves the bare text, e.g. [  "abc"] becomes abc.
                         query = query.Replace("[  \"", "").Replace("\"]", "");

@@ -315,7 +315,7 @@ namespace AGTaskWebService.operation
             try
             {
                 DBHelper db = new DBHelper();
-                string sql = string.Format("insert into AD_BASE.dbo.AGUserDomain (CID,Domain,UpdateTime) values({0},@Domain,GetDate())", cid);
+                string sql = string.Format("insert into AGUsers.dbo.AGUserDomain (CID,Domain,UpdateTime) values({0},@Domain,GetDate())", cid);
 
                 if (db.ExecuteSql(sql, new SqlParameter[] { new SqlParameter("@Domain", url.Trim()) }) > 0)
                 {

@@ -392,7 +392,7 @@ namespace AGTaskWebService.operation
                     new SqlParameter("@createTime",agschema.CreateTime),
                     new SqlParameter("@updateTime",agschema.UpdateTime),
                     new SqlParameter("@scopecount",agschema.ScopeCount),
-                    new SqlParameter("@rulecount",agschema.ScopeCount),
+                    new SqlParameter("@rulecount",agschema.RuleCount),
                     new SqlParameter("@version",agschema.Version),
                     new SqlParameter("@status",agschema.Status)
                 };
@@ -642,7 +642,7 @@ namespace AGTaskWebService.operation
                 };
                 if (dh.ExecuteSql(strSQL, listParam) <= 0)
                 {
-                    return 1;
+                    return -1;
                 }
                 else
                 {
@@ -735,13 +735,13 @@ namespace AGTaskWebService.operation
         {
             string schemaFileName = string.Format(userName + "^" + this.getName(cid, schemaKey) + "^{0}.schema", this.getServiceVer(cid, schemaKey));
             string pathStr = System.Configuration.ConfigurationManager.AppSettings["AGSchemaPath"];
-            if (!File.Exists(pathStr + "\\" + schemaFileName))
+            if (!File.Exists(pathStr + Path.DirectorySeparatorChar + schemaFileName))
             {
                 return null;
             }
             else
             {
-                FileStream fs = File.OpenRead(pathStr + "\\" + schemaFileName);
+                FileStream fs = File.OpenRead(pathStr + Path.DirectorySeparatorChar + schemaFileName);
                 byte[] buffer = new byte[fs.Length];
                 int offset = 0;
                 int lenght = buffer.Length;
@@ -760,7 +760,7 @@ namespace AGTaskWebService.operation
         private int upLoadfileData(byte[] data,string fileName)
         {
             string pathStr = System.Configuration.ConfigurationManager.AppSettings["AGSchemaPath"];
-            FileStream fs = File.OpenWrite(pathStr + "\\" + fileName);
+            FileStream fs = File.OpenWrite(pathStr + Path.DirectorySeparatorChar + fileName);
             fs.Write(data, 0, data.Length);
             fs.Close();
             return 1;

@@ -258,7 +258,7 @@ namespace AGTaskWebService.operation
         {
             string DBName = "agdb.config";
             string tag = "product";
-            DBConfig.LoadConfig(System.Environment.CurrentDirectory + "\\" + DBName, tag);            
+            DBConfig.LoadConfig(System.Environment.CurrentDirectory + Path.DirectorySeparatorChar + DBName, tag);            
             CidDBConfig.LoadCidDBConfig("product");
 
         }
@@ -315,8 +315,8 @@ namespace AGTaskWebService.operation
         public byte[] ReadRusultFile(string fileName)
         {
             string _GZPath = System.Configuration.ConfigurationManager.AppSettings["AGTaskLogPath"];
-            string filePath = _GZPath + "\\" + fileName;
-            if (!IsInsideFolder(_GZPath + "\\", filePath) || !File.Exists(filePath))
+            string filePath = _GZPath + Path.DirectorySeparatorChar + fileName;
+            if (!IsInsideFolder(_GZPath + Path.DirectorySeparatorChar, filePath) || !File.Exists(filePath))
             {
                 return null;
             }

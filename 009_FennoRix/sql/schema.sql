@@ -1,0 +1,430 @@
+-- Schema of 009_FennoRix on MariaDB: the databases and tables that its operators read and write.
+-- Table names are those of stubs/MySQLPackage's CidConfigHelper with its default naming
+-- ("{0}.{1}": every customer's rows in one AD_BASE table, told apart by cid; date-split tables
+-- in one table too). Load as root: mysql < 009_FennoRix/sql/schema.sql
+-- The user below is the one in the shipped configs (connectionStrings cid/aguser/aginfo/admedia).
+
+CREATE DATABASE IF NOT EXISTS AD_BASE DEFAULT CHARACTER SET utf8mb4;
+CREATE DATABASE IF NOT EXISTS AGUsers DEFAULT CHARACTER SET utf8mb4;
+CREATE DATABASE IF NOT EXISTS AD_MEDIA DEFAULT CHARACTER SET utf8mb4;
+
+CREATE USER IF NOT EXISTS 'norrator'@'localhost' IDENTIFIED BY 'norrator';
+CREATE USER IF NOT EXISTS 'norrator'@'127.0.0.1' IDENTIFIED BY 'norrator';
+GRANT ALL PRIVILEGES ON AD_BASE.* TO 'norrator'@'localhost';
+GRANT ALL PRIVILEGES ON AD_BASE.* TO 'norrator'@'127.0.0.1';
+GRANT ALL PRIVILEGES ON AGUsers.* TO 'norrator'@'localhost';
+GRANT ALL PRIVILEGES ON AGUsers.* TO 'norrator'@'127.0.0.1';
+GRANT ALL PRIVILEGES ON AD_MEDIA.* TO 'norrator'@'localhost';
+GRANT ALL PRIVILEGES ON AD_MEDIA.* TO 'norrator'@'127.0.0.1';
+GRANT ALL PRIVILEGES ON AGInfo.* TO 'norrator'@'localhost';
+GRANT ALL PRIVILEGES ON AGInfo.* TO 'norrator'@'127.0.0.1';
+FLUSH PRIVILEGES;
+
+-- Accounts of a customer (checked by every plan operator: deleteflag=0).
+CREATE TABLE IF NOT EXISTS AD_BASE.Account (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  deleteflag INT NOT NULL DEFAULT 0,
+  KEY ix_account (cid, accid)
+);
+
+-- Search ads: plans (AD1), units (AD2), keywords (AD3) and ideas (Idea).
+CREATE TABLE IF NOT EXISTS AD_BASE.AD1 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  seid VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  showprob INT NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  budget FLOAT NOT NULL DEFAULT 0,
+  region TEXT NULL,
+  scheduletime TEXT NULL,
+  budgetofflinetime TEXT NULL,
+  priceratio DOUBLE NOT NULL DEFAULT 0,
+  device INT NOT NULL DEFAULT 0,
+  excludeip TEXT NULL,
+  negativewords TEXT NULL,
+  exactnegativewords TEXT NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_ad1 (cid, accid, src1)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.AD2 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  des2 VARCHAR(255) NULL,
+  seid VARCHAR(64) NULL,
+  pause INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  maxprice FLOAT NOT NULL DEFAULT 0,
+  negativewords TEXT NULL,
+  exactnegativewords TEXT NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_ad2 (cid, accid, src1, src2)
+);
+CREATE TABLE IF NOT EXISTS AD_BASE.AD3 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  uid INT NOT NULL DEFAULT 0,
+  seid VARCHAR(64) NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  des2 VARCHAR(255) NULL,
+  des3 VARCHAR(255) NULL,
+  matchtype INT NOT NULL DEFAULT 0,
+  ukey VARCHAR(64) NULL,
+  url VARCHAR(1024) NULL,
+  murl VARCHAR(1024) NULL,
+  trackingurl TEXT NULL,
+  mtrackingurl TEXT NULL,
+  price DOUBLE NOT NULL DEFAULT 0,
+  miniprice DOUBLE NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  qs INT NOT NULL DEFAULT 0,
+  tag VARCHAR(255) NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_ad3_src (cid, accid, src1, src2),
+  KEY ix_ad3_src3 (cid, src3)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.Idea (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  uid INT NOT NULL DEFAULT 0,
+  seid VARCHAR(64) NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  des2 VARCHAR(255) NULL,
+  des3 VARCHAR(1024) NULL,
+  des4 VARCHAR(1024) NULL,
+  des5 VARCHAR(1024) NULL,
+  ukey VARCHAR(64) NULL,
+  url VARCHAR(1024) NULL,
+  murl VARCHAR(1024) NULL,
+  trackingurl TEXT NULL,
+  mtrackingurl TEXT NULL,
+  pause INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  tag VARCHAR(255) NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_idea_src (cid, accid, src1, src2)
+);
+
+-- DSP: plans (DSP1), units (DSP2), creatives (DSP3).
+CREATE TABLE IF NOT EXISTS AD_BASE.DSP1 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  seid VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  tradetype INT NOT NULL DEFAULT 0,
+  chargetype INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  budget DOUBLE NOT NULL DEFAULT 0,
+  schedule VARCHAR(1024) NULL,
+  devicetype INT NOT NULL DEFAULT 0,
+  wirelessbidratio DOUBLE NOT NULL DEFAULT 0,
+  startdate DATETIME NULL,
+  enddate DATETIME NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_dsp1 (cid, accid, src1)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.DSP2 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  seid VARCHAR(64) NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  des2 VARCHAR(255) NULL,
+  status INT NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  price DOUBLE NOT NULL DEFAULT 0,
+  type INT NOT NULL DEFAULT 0,
+  freq INT NOT NULL DEFAULT 0,
+  promotiontype INT NOT NULL DEFAULT 0,
+  mediatype INT NOT NULL DEFAULT 0,
+  appid INT NOT NULL DEFAULT 0,
+  appversion INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_dsp2 (cid, accid, src1, src2)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.DSP3 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  uid INT NOT NULL DEFAULT 0,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  des2 VARCHAR(255) NULL,
+  des3 TEXT NULL,
+  des4 TEXT NULL,
+  des5 TEXT NULL,
+  seid VARCHAR(64) NULL,
+  displayurl TEXT NULL,
+  destinationurl TEXT NULL,
+  appdisplayurl TEXT NULL,
+  appdestinationurl TEXT NULL,
+  trackingurl TEXT NULL,
+  mtrackingurl TEXT NULL,
+  pause INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  devicetype INT NOT NULL DEFAULT 0,
+  type INT NOT NULL DEFAULT 0,
+  imageurl TEXT NULL,
+  width INT NOT NULL DEFAULT 0,
+  height INT NOT NULL DEFAULT 0,
+  appwakeupschema TEXT NULL,
+  fallbackurl TEXT NULL,
+  fallbacktype INT NOT NULL DEFAULT 0,
+  materialtype VARCHAR(255) NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  tid VARCHAR(64) NULL,
+  KEY ix_dsp3 (cid, accid, src1, src2)
+);
+
+-- GDT: plans (GdtAD1), units (GdtAD2), creatives (GdtAD3).
+CREATE TABLE IF NOT EXISTS AD_BASE.GdtAD1 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  seid VARCHAR(64) NULL,
+  src1 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  campaign_type VARCHAR(64) NULL,
+  product_type VARCHAR(64) NULL,
+  daily_budget DOUBLE NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_gdt1 (cid, accid, src1)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.GdtAD2 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  seid VARCHAR(64) NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  des2 VARCHAR(255) NULL,
+  product_refs_id VARCHAR(255) NULL,
+  product_type VARCHAR(255) NULL,
+  site_set TEXT NULL,
+  targeting TEXT NULL,
+  optimization_goal VARCHAR(255) NULL,
+  billing_event VARCHAR(255) NULL,
+  bid_amount DOUBLE NOT NULL DEFAULT 0,
+  daily_budget DOUBLE NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  targeting_id INT NOT NULL DEFAULT 0,
+  KEY ix_gdtad2 (cid, accid, src1, src2)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.GdtAD3 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  uid INT NOT NULL DEFAULT 0,
+  seid VARCHAR(64) NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  des2 VARCHAR(255) NULL,
+  des3 TEXT NULL,
+  title VARCHAR(255) NULL,
+  image_url TEXT NULL,
+  destination_url TEXT NULL,
+  click_tracking_url TEXT NULL,
+  adcreative_template_id VARCHAR(255) NULL,
+  status INT NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  tid VARCHAR(64) NULL,
+  KEY ix_gdtad3 (cid, accid, src1, src2)
+);
+
+-- Baidu Feed: plans (FeedAD1), units (FeedAD2), creatives (FeedAD3), daily cost (Feed3Cost).
+CREATE TABLE IF NOT EXISTS AD_BASE.FeedAD1 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  seid VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  subject INT NOT NULL DEFAULT 0,
+  budget INT NOT NULL DEFAULT 0,
+  ftype INT NOT NULL DEFAULT 0,
+  app_name VARCHAR(255) NULL,
+  apk_name VARCHAR(255) NULL,
+  firm_name VARCHAR(255) NULL,
+  scheduletime TEXT NULL,
+  starttime DATETIME NULL,
+  endtime DATETIME NULL,
+  bgtctltype INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_feedad1 (cid, accid, src1)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.FeedAD2 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  seid VARCHAR(64) NULL,
+  des2 VARCHAR(255) NULL,
+  pause INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  bid DOUBLE NOT NULL DEFAULT 0,
+  producttype INT NOT NULL DEFAULT 0,
+  region TEXT NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_feed2 (cid, accid, src1, src2)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.FeedAD3 (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  uid INT NOT NULL DEFAULT 0,
+  seid VARCHAR(64) NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  des2 VARCHAR(255) NULL,
+  des3 TEXT NULL,
+  materialstyle INT NOT NULL DEFAULT 0,
+  url TEXT NULL,
+  title VARCHAR(255) NULL,
+  brand VARCHAR(255) NULL,
+  pictures1 TEXT NULL,
+  pictures2 TEXT NULL,
+  pictures3 TEXT NULL,
+  userportrait TEXT NULL,
+  content TEXT NULL,
+  urltext VARCHAR(255) NULL,
+  ukey VARCHAR(64) NULL,
+  tid VARCHAR(64) NULL,
+  pause INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_feedad3 (cid, accid, src1, src2)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.Feed3Cost (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  des3 VARCHAR(1024) NULL,
+  dateline DATE NOT NULL,
+  impression FLOAT NOT NULL DEFAULT 0,
+  click FLOAT NOT NULL DEFAULT 0,
+  cost FLOAT NOT NULL DEFAULT 0,
+  ctr FLOAT NOT NULL DEFAULT 0,
+  cpc FLOAT NOT NULL DEFAULT 0,
+  cpm FLOAT NOT NULL DEFAULT 0,
+  materialstyle INT NOT NULL DEFAULT 0,
+  device INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_feedcost (src3, dateline, device)
+);
+
+-- Revenue and event definitions per customer; type: 1 event parameter, 2 revenue item,
+-- 3 default revenue, 4 ROI/CPA flag, 5 event without AGA validation, 6 default-revenue events.
+CREATE TABLE IF NOT EXISTS AGUsers.RevConfig (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  eid INT NOT NULL DEFAULT 0,
+  evtname VARCHAR(255) NOT NULL DEFAULT '',
+  type INT NOT NULL,
+  param VARCHAR(64) NOT NULL DEFAULT '',
+  cname VARCHAR(255) NOT NULL DEFAULT '',
+  valtype VARCHAR(32) NOT NULL DEFAULT '',
+  cal VARCHAR(1024) NULL,
+  pname VARCHAR(255) NULL,
+  isdel INT NOT NULL DEFAULT 0,
+  weight INT NULL,
+  KEY ix_revconfig (cid, eid, type)
+);
+
+-- Tag=value settings per customer.
+CREATE TABLE IF NOT EXISTS AGUsers.Registry (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  tag VARCHAR(255) NOT NULL,
+  parm VARCHAR(255) NOT NULL DEFAULT '',
+  val VARCHAR(2048) NOT NULL DEFAULT '',
+  KEY ix_registry (cid, tag)
+);
+
+-- Media, channels and channel types (shared database "admedia").
+CREATE TABLE IF NOT EXISTS AD_MEDIA.Media (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  mediaid INT NOT NULL,
+  medianame VARCHAR(255) NOT NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS AD_MEDIA.Channel (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  channelid INT NOT NULL,
+  mediaid INT NOT NULL,
+  channelname VARCHAR(255) NOT NULL,
+  channeltypeid INT NOT NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS AD_MEDIA.ChannelType (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  channeltypeid INT NOT NULL,
+  channeltypename VARCHAR(255) NOT NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL
+);

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="WordsegmentationWebservice.asmx.cs" Class="MongoDBWebService.WordsegmentationWebservice" %>
