@@ -428,3 +428,156 @@ CREATE TABLE IF NOT EXISTS AD_MEDIA.ChannelType (
   createtime DATETIME NULL,
   updatetime DATETIME NULL
 );
+
+-- ===========================================================================================
+-- 018_CustomerReportWebServiceV4: the tables its jobs read and write (added by the 018 helper;
+-- this block only adds to the tables above, so it can be loaded again).
+-- ===========================================================================================
+CREATE DATABASE IF NOT EXISTS AGInfo DEFAULT CHARACTER SET utf8mb4;
+
+-- Accounts (A1-A5): accid is given by the code (MAX(accid)+1 per cid); cid 0 holds the crawler's
+-- default accounts.
+ALTER TABLE AD_BASE.Account
+  ADD COLUMN IF NOT EXISTS accname VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS realaccname VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS accpass VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS token VARCHAR(1024) NULL,
+  ADD COLUMN IF NOT EXISTS token1 VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS devtoken VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS mediaid INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS channelid INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS clientid VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS budget FLOAT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS balance FLOAT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS region VARCHAR(1024) NULL,
+  ADD COLUMN IF NOT EXISTS errcode INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS errmsg VARCHAR(1024) NULL,
+  ADD COLUMN IF NOT EXISTS checktime DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS pause INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS budgetofflinetime VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS createtime DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS updatetime DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS mccname VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS mccpass VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS mccclientid VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS quota INT NOT NULL DEFAULT 0;
+
+CREATE TABLE IF NOT EXISTS AD_BASE.AccountExtension (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  seid VARCHAR(64) NULL,
+  pwdquestion VARCHAR(255) NULL,
+  pwdanswer VARCHAR(255) NULL,
+  pwdmobile VARCHAR(64) NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_accext (cid, accid)
+);
+
+-- Optimizing groups (G): rows paramname='uname' name a group (uid); the others are its attributes.
+CREATE TABLE IF NOT EXISTS AD_BASE.OptSetting (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  uid INT NOT NULL DEFAULT 0,
+  lv INT NOT NULL DEFAULT 1,
+  paramname VARCHAR(255) NOT NULL,
+  paramvalue VARCHAR(2048) NULL,
+  type INT NOT NULL DEFAULT 0,
+  st INT NOT NULL DEFAULT 0,
+  delflag INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_optsetting (cid, uid, paramname)
+);
+
+-- OAuth refresh tokens (A4, A5).
+CREATE TABLE IF NOT EXISTS AD_BASE.BizAppToken (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accname VARCHAR(255) NOT NULL,
+  clientid VARCHAR(255) NULL,
+  refreshtoken VARCHAR(2048) NULL,
+  KEY ix_bizapptoken (cid, accname)
+);
+
+-- Keyword analysis (B2): daily keyword status counts, keyword cost, tracked events.
+CREATE TABLE IF NOT EXISTS AD_BASE.AdStatusCount (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  dateline DATE NOT NULL,
+  valid INT NOT NULL DEFAULT 0,
+  invalid INT NOT NULL DEFAULT 0,
+  match1 INT NOT NULL DEFAULT 0,
+  match2 INT NOT NULL DEFAULT 0,
+  match3 INT NOT NULL DEFAULT 0,
+  quality1 INT NOT NULL DEFAULT 0,
+  quality2 INT NOT NULL DEFAULT 0,
+  quality3 INT NOT NULL DEFAULT 0,
+  KEY ix_adstatuscount (cid, accid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.KWCost (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  dateline DATE NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  matchtype INT NOT NULL DEFAULT 0,
+  qs INT NOT NULL DEFAULT 0,
+  mqs INT NOT NULL DEFAULT 0,
+  bid DOUBLE NOT NULL DEFAULT 0,
+  impression FLOAT NOT NULL DEFAULT 0,
+  click FLOAT NOT NULL DEFAULT 0,
+  cost FLOAT NOT NULL DEFAULT 0,
+  position FLOAT NOT NULL DEFAULT 0,
+  KEY ix_kwcost (cid, accid, dateline, device)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.TEs_EvtDate (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  src3 VARCHAR(64) NULL,
+  evtdatetime DATE NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  orev DOUBLE NOT NULL DEFAULT 0,
+  KEY ix_tes (cid, evtdatetime, device)
+);
+
+-- Click-arrival statistics (F): by region and day, and by hour (statstype 1).
+CREATE TABLE IF NOT EXISTS AD_BASE.RegionTrackStats (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  regionid INT NOT NULL,
+  click INT NOT NULL DEFAULT 0,
+  ip INT NOT NULL DEFAULT 0,
+  dateline DATETIME NOT NULL,
+  KEY ix_regiontrack (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.CustomerTrackStats (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  statstype INT NOT NULL DEFAULT 0,
+  click INT NOT NULL DEFAULT 0,
+  ip INT NOT NULL DEFAULT 0,
+  dateline DATETIME NOT NULL,
+  KEY ix_customertrack (cid, statstype, dateline)
+);
+
+-- (AD1, AD2 and AD_MEDIA Media/Channel/ChannelType are defined above.)
+-- Daily keyword totals per account (A6).
+CREATE TABLE IF NOT EXISTS AGInfo.KWsInfo (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  dateline DATE NOT NULL,
+  impression FLOAT NOT NULL DEFAULT 0,
+  click FLOAT NOT NULL DEFAULT 0,
+  cost FLOAT NOT NULL DEFAULT 0,
+  KEY ix_kwsinfo (dateline)
+);

@@ -18,6 +18,11 @@ namespace MySQLPackage
             return Command(conn, commandType, sql, parameters).ExecuteNonQuery();
         }
 
+        public static int ExecuteNonQuery(MySqlConnection conn, string sql)
+        {
+            return ExecuteNonQuery(conn, CommandType.Text, sql);
+        }
+
         public static DataView QueryDataView(MySqlConnection conn, CommandType commandType, string sql, params MySqlParameter[] parameters)
         {
             DataTable table = new DataTable();

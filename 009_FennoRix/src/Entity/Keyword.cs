@@ -3,26 +3,26 @@ using System;
 namespace FennoRix.Entity
 {
     /// <summary>
-    /// Keyword match types, numbered as the engines and the client's data sources number them.
-    /// </summary>
-    public enum MATCH_TYPE
-    {
-        UNKNOWN = 0,
-        EXACT = 1,
-        BROAD = 2,
-        PHRASE = 3,
-        PHRASE_INTELLIGENCE = 5,
-        SYNONYMS_INCLUDE = 31,
-        EXACT_INCLUDE = 32,
-        CORE_INCLUDE = 33
-    }
-
-    /// <summary>
     /// A search keyword (AD_BASE.AD3 row). Pause -1001, Status -1 and DateTime.MinValue mean "not given" on update.
     /// </summary>
     [Serializable]
     public class Keyword
     {
+        /// <summary>
+        /// Keyword match types, numbered as the engines and the client's data sources number them.
+        /// </summary>
+        public enum MATCH_TYPE
+        {
+            UNKNOWN = 0,
+            EXACT = 1,
+            BROAD = 2,
+            PHRASE = 3,
+            PHRASE_INTELLIGENCE = 5,
+            SYNONYMS_INCLUDE = 31,
+            EXACT_INCLUDE = 32,
+            CORE_INCLUDE = 33
+        }
+
         private int id = -1;
         private int cid = -1;
         private int accid = -1;

@@ -17,14 +17,15 @@ namespace FennoRix.Entity
             UNKNOWN = 0,    //未知
             SUCCESS = 100,    //成功
             FAIL = -1,          //失败
-            // Names that callers written against a newer FennoRix use for the same outcomes.
-            OP_SUCCEED = SUCCESS,
-            SUCCEED = SUCCESS,
-            OK = SUCCESS,
-            OP_FAIL = FAIL,
-            ERROR = FAIL,
-            DB_ERROR = FAIL,
-            CID_ERROR = FAIL
+            // Names that callers written against a newer FennoRix use for the same outcomes. They
+            // stay out of the XML (SOAP) form, where each value keeps its first name.
+            [System.Xml.Serialization.XmlIgnore] OP_SUCCEED = SUCCESS,
+            [System.Xml.Serialization.XmlIgnore] SUCCEED = SUCCESS,
+            [System.Xml.Serialization.XmlIgnore] OK = SUCCESS,
+            [System.Xml.Serialization.XmlIgnore] OP_FAIL = FAIL,
+            [System.Xml.Serialization.XmlIgnore] ERROR = FAIL,
+            [System.Xml.Serialization.XmlIgnore] DB_ERROR = FAIL,
+            [System.Xml.Serialization.XmlIgnore] CID_ERROR = FAIL
         }
 
         public enum OPER_TYPE

@@ -21,7 +21,8 @@ namespace FennoRix.Operation
     /// live row (pause&lt;&gt;-1) by seid, or by name among rows without a seid; a delete is soft
     /// (pause=-1) and cascades to the lower levels; every value is a parameter.
     /// The table's columns are the entity's public fields and properties, lower-cased.
-    /// On update, a value that still equals the entity's default ("not given") is left alone.
+    /// On update, a value that still equals the entity's default ("not given") is left alone, and
+    /// the keys and createtime never change.
     /// </summary>
     internal class LevelStore<T, R> where T : class, new() where R : OpResult
     {
@@ -391,7 +392,7 @@ namespace FennoRix.Operation
                     }
                     List<MySqlParameter> ps = new List<MySqlParameter>();
                     List<string> sets = new List<string>();
-                    foreach (Member m in members.Where(x => !keyColumns.Contains(x.Column)))
+                    foreach (Member m in members.Where(x => !keyColumns.Contains(x.Column) && x.Column != "createtime"))
                     {
                         object v = m.Get(e);
                         if (v == null || Equals(v, m.Get(defaults))) continue;
