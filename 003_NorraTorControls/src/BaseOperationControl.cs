@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using NorraTor.Entity;
 using System.Reflection;
-using NorraTor.RES.UITheme;
 using SpreadsheetGear;
 using SpreadsheetGear.Data;
 using System.Linq;
@@ -298,7 +297,7 @@ namespace NorraTor.Controls
         /// <param name="lblProcessValue">进度Label</param>
         /// <param name="i">当前已经操作的行数</param>
         /// <param name="rowCount">需要操作的总数</param>
-        protected void SetProgressBar(ProgressBar progressBar, Label lblProcessValue, int i, int rowCount)
+        protected void SetProgressBar(System.Windows.Forms.ProgressBar progressBar, Label lblProcessValue, int i, int rowCount)
         {
             // i must lie within the bar's Minimum and Maximum, or WinForms throws
             // ArgumentOutOfRangeException.

@@ -5,5 +5,7 @@ namespace NorraTor.Entity
     /// </summary>
     public class AGREV
     {
+        public double Orev { get; set; }
+        public double[] REV { get; set; }
     }
 }

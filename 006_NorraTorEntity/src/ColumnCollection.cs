@@ -1,6 +1,11 @@
+using System.Collections.Generic;
+
 namespace NorraTor.Entity
 {
-    public class ColumnCollection
+    /// <summary>
+    /// The columns of a report, in display order.
+    /// </summary>
+    public class ColumnCollection : List<Column>
     {
     }
 }

@@ -1,0 +1,20 @@
+using System;
+
+namespace NorraTor.Entity
+{
+    /// <summary>One click of a conversion route (its level in the route, where and when).</summary>
+    public class LevelClick
+    {
+        public int Accid { get; set; }
+        public string AccName { get; set; }
+        public string Channel { get; set; }
+        public int Level { get; set; }
+        public DateTime IndateTime { get; set; }
+        public string Eventrkey { get; set; }
+        public string Des2 { get; set; }
+        public string Des3 { get; set; }
+        public string Des4 { get; set; }
+        public string Des5 { get; set; }
+        public string Uname { get; set; }
+    }
+}
