@@ -18,12 +18,10 @@ namespace NorraTor.Common
             get {
                 return generalstring;
             }
-            // UpdateData writes the current dictionary before the new value is assigned, so the
-            // value being set is not stored by this call.
             set {
                 SQLite.SQLite sqlite = new SQLite.SQLite();
                 sqlite.OpenDB(Config.Const.DB_AGDATA, Config.Const.DB_PASSWORD);
-                UpdateData(sqlite, generalstring);
+                UpdateData(sqlite, value);
                 generalstring = value;
                 sqlite.CloseDB(Config.Const.DB_AGDATA, Config.Const.DB_PASSWORD);
             }

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SEAPICommons.common.Exception;
 using SEAPICommons.common.Entity;
 using System.Net;
 using SEAPICommons.common.Interface;
 using SEAPICommons.common.Interface.baiduV3;
 using SEAPICommons.common.Entity.baiduV4;
-using SEAPICommons.common.Entity.nms;
 using SEAPICommons.common.Entity.baiduV3;
 namespace SEAPICommons.common
 {

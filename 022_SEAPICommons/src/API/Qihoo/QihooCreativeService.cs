@@ -13,7 +13,7 @@ namespace SEAPICommons.API.qihoo
     /// <summary>
     /// Qihoo Creative Service
     /// </summary>
-    public class QihooCreativeService : QihooBaseService, ICreativeService
+    public partial class QihooCreativeService : QihooBaseService, ICreativeService
     {
         /// <summary>
         /// Auth header

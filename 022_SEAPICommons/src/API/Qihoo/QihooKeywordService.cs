@@ -5,7 +5,6 @@ using System.Xml;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using NMSAPIV2;
-using NMSAPIV2.keywordservice;
 using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -17,7 +16,7 @@ namespace SEAPICommons.API.qihoo
     /// params from the auth header, so calls do not share HTTP state. The id caches are plain
     /// dictionaries with no locking.
     /// </summary>
-    public class QihooKeywordService : QihooBaseService, IKeywordService
+    public partial class QihooKeywordService : QihooBaseService, IKeywordService
     {
         private SEAuthHeader _seheader = null;
 

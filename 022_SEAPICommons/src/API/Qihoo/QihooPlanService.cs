@@ -4,10 +4,8 @@ using SEAPICommons.common;
 using System.Xml;
 using SEAPICommons.common.Entity;
 using Newtonsoft.Json;
-using SEAPICommons.men;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using ManagementSEAPIV2;
 
 namespace SEAPICommons.API.qihoo
 {

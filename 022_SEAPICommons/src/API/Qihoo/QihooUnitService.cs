@@ -11,7 +11,7 @@ using SEAPICommons.common.Entity;
 
 namespace SEAPICommons.API.qihoo
 {
-    public class QihooUnitService : QihooBaseService, IUnitService
+    public partial class QihooUnitService : QihooBaseService, IUnitService
     {
         #region -------------Attribute Definition-------------
 

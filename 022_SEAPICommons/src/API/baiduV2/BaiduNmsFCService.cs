@@ -1,6 +1,5 @@
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
-using SEAPICommons.common.Entity.baiduV2;
 using SEAPICommons.common.Interface;
 
 

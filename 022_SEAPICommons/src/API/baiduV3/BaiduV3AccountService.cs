@@ -11,7 +11,7 @@ namespace SEAPICommons.API.baiduV3
 	/// 主要是对对度上AccountService的转换和API接口的举例
 	/// 如果后续APIV3版本有比较大的变化，尽量在这个对象里面完成
 	/// </summary>
-    public class BaiduV3AccountService : BaseService,IAccountService
+    public partial class BaiduV3AccountService : BaseService,IAccountService
     {
         /// <summary>
         /// Holds the decoded token; each call gets a fresh copy of it through

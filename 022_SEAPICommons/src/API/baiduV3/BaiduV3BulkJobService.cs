@@ -12,7 +12,7 @@ namespace SEAPICommons.API.baiduV3
 	/// 主要是对对度上BulkJobService的转换和API接口的举例
 	/// 如果后续APIV3版本有比较大的变化，尽量在这个对象里面完成
 	/// </summary>
-    public class BaiduV3BulkJobService:BaseService,IBulkJobService
+    public partial class BaiduV3BulkJobService:BaseService,IBulkJobService
     {
         private syncBulkJobV3.AuthHeader header = null;
         private IAPIInfoService apiInfoService = null;

@@ -13,7 +13,7 @@ namespace SEAPICommons.API.baiduV3
     /// the instance. Dictionary is not thread-safe, so one instance should not be shared across
     /// threads without a lock.
     /// </summary>
-    public class BaiduV3CreativeService : BaseService,ICreativeService
+    public partial class BaiduV3CreativeService : BaseService,ICreativeService
     {
         private BdService.AuthHeader header = null;
         private Dictionary<long, long> _unitMap = new Dictionary<long, long>();

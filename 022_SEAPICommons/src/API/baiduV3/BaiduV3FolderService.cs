@@ -12,7 +12,7 @@ namespace SEAPICommons.API.baiduV3
     /// creates a new proxy from it. Each reply is converted to SE types and passed through
     /// SetOperResultAndLog.
     /// </summary>
-    public class BaiduV3FolderService : BaseService,IFolderService
+    public partial class BaiduV3FolderService : BaseService,IFolderService
     {
         private AuthHeader header = null;
         private IAPIInfoService apiInfoService = null;

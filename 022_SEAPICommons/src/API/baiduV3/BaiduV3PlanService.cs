@@ -14,7 +14,7 @@ using BaiduAPIV3.CampaignServiceV3;
 
 namespace SEAPICommons.API.baiduV3
 {
-    class BaiduV3PlanService : BaseService, IPlanService
+    partial class BaiduV3PlanService : BaseService, IPlanService
     {
 
 

@@ -10,7 +10,7 @@ using BaiduAPIV3.AdgroupServiceV3;
 
 namespace SEAPICommons.API.baiduV3
 {
-    public class BaiduV3UnitService : BaseService, IUnitService
+    public partial class BaiduV3UnitService : BaseService, IUnitService
     {
         AuthHeader header = null;
     

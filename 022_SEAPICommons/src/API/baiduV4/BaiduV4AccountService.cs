@@ -6,7 +6,6 @@ using System.Web;
 
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
-using SEAPICommons.API.baiduV4.DataEntity;
 using Newtonsoft.Json.Linq;
 
 using BaiduAPIV3.AccountServiceV3;

@@ -6,7 +6,8 @@ using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using SEAPICommons.common.Entity.baiduV4;
 using SEAPICommons.common.Entity.baiduV4.KRService;
-using SEAPICommons.log;
+using SeedFilter = SEAPICommons.common.Entity.baiduV4.KRService.SeedFilter;
+using KRResult = SEAPICommons.common.Entity.baiduV4.KRService.KRResult;
 using System;
 using System.Web.Script.Serialization;
 

@@ -12,7 +12,7 @@ using System.Linq;
 
 namespace SEAPICommons.API.baiduV4
 {
-    public class BaiduV4KeywordService : BaseService, IKeywordService
+    public partial class BaiduV4KeywordService : BaseService, IKeywordService
     {
         private SEAuthHeader header = null;
         private IAPIInfoService apiInfoService = null;

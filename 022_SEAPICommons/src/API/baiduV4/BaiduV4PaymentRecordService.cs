@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity.baiduV4;
-using SEAPICommons.log;
 
 namespace SEAPICommons.API.baiduV4
 {

@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using SEAPICommons.common.Entity.baiduV4;
-using SEAPICommons.API.adwordsAPI;
 using SEAPICommons.API.baiduV3;
 
 namespace SEAPICommons.API.baiduV4

@@ -5,7 +5,6 @@ using BaiduAPIV3.CampaignServiceV3;
 using SEAPICommons.common.Entity.baiduV4;
 using System.Web.Script.Serialization;
 using SEAPICommons.commmon.Entity.baiduV4;
-using SEAPICommons.baiduAPIV3.Entity.Model;
 using SEAPICommons.common.Entity.baiduV4.ImageSegment;
 
 namespace SEAPICommons.API.baiduV4

@@ -7,7 +7,7 @@ using NMSAPIV2.AccountService;
 namespace SEAPICommons.API.baidunms
 {
     //BaiduNMS
-    public class BaiduNmsAccountService : BaseService, IAccountService
+    public partial class BaiduNmsAccountService : BaseService, IAccountService
     {
         /// <summary>
         /// Built once in the constructor and attached to every service proxy made by GetServie, so

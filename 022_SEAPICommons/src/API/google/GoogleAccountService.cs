@@ -8,9 +8,10 @@ using Google.Api.Ads.AdWords.Lib;
 using Google.Api.Ads.AdWords.Util.Reports;
 using System.IO;
 using SEAPICommons.common;
+using Entity = SEAPICommons.common.Entity;
 namespace SEAPICommons.API.google
 {
-    public class GoogleAccountService : BaseService, IAccountService
+    public partial class GoogleAccountService : BaseService, IAccountService
     {
         ManagedCustomerService accountserv;
         AdWordsUser _user;

@@ -1,10 +1,7 @@
 using System;
 
 using log4net;
-using Google.Api.Ads.AdWords.v201109;
 using Google.Api.Ads.AdWords.Lib;
-using Google.Api.Ads.Common.Lib;
-using Google.Api.Ads.Common.Util;
 using SEAPICommons.API;
 using SEAPICommons.common.Interface;
 using SEAPICommons.common;
@@ -15,7 +12,7 @@ namespace SEAPICommons.API.google
     /// Thin wrapper that passes calls on to GoogleAccountService, which is built from the same auth
     /// header.
     /// </summary>
-    public class GoogleBulkJobService : IBulkJobService
+    public partial class GoogleBulkJobService : IBulkJobService
     {
         /// <summary>
         /// Api信息服务类

@@ -14,7 +14,7 @@ namespace SEAPICommons.API.google
     /// Only text ads are handled; reads and add results cast every ad to TextAd. The caches are
     /// plain dictionaries with no locking, so one instance should not be shared across threads.
     /// </summary>
-    public class GoogleCreativeService : BaseService, ICreativeService
+    public partial class GoogleCreativeService : BaseService, ICreativeService
     {
         AdWordsUser _user = null;
 

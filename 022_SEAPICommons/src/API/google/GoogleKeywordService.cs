@@ -12,7 +12,7 @@ namespace SEAPICommons.API.google
     /// Keyword operations for one account on the AdWords v201402 criterion service. Each batch is
     /// sent as one mutate request, and found group and keyword ids are cached in memory.
     /// </summary>
-    public class GoogleKeywordService : BaseService, IKeywordService
+    public partial class GoogleKeywordService : BaseService, IKeywordService
     {
         
         private AdGroupCriterionService adGroupCriterionService;

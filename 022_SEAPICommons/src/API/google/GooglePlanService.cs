@@ -9,7 +9,7 @@ using log4net;
 
 namespace SEAPICommons.API.google
 {
-    public class GooglePlanService : BaseService, IPlanService
+    public partial class GooglePlanService : BaseService, IPlanService
     {
         /// <summary>
         /// A Google user instance

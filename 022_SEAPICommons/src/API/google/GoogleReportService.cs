@@ -1,7 +1,6 @@
 using System;
 
 using SEAPICommons;
-using Google.Api.Ads.AdWords.v201109;
 using Google.Api.Ads.AdWords.Lib;
 using SEAPICommons.common;
 

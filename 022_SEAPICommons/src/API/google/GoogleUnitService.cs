@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Google.Api.Ads.AdWords.Lib;
 using Google.Api.Ads.AdWords.v201402;
-using Google.Api.Ads.Common.Lib;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 
@@ -12,7 +11,7 @@ namespace SEAPICommons.API.google
     /// <summary>
     /// Google 推广组API操作实现类
     /// </summary>
-    public class GoogleUnitService : BaseService,IUnitService
+    public partial class GoogleUnitService : BaseService,IUnitService
     {
         private AdWordsUser _user;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
-using SEAPICommons.util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

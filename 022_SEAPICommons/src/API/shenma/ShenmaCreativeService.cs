@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace SEAPICommons.API.shenma
 {
-    public class ShenmaCreativeService : ShenmaBaseService, ICreativeService
+    public partial class ShenmaCreativeService : ShenmaBaseService, ICreativeService
     {
         private readonly SEAuthHeader _header;
         IAPIInfoService apiInfoService = null;//apiInfo

@@ -79,7 +79,7 @@ namespace SEAPICommons.API.shenma
                     // The id array is serialized as a JSON array, for example [5,6], and placed
                     // after the field name without braces.
                     string body = "\"keywordIds\":" + value;
-                    http.Header = header;
+                    http.Header = this.header;
                     http.Body = body;
 
                     string result = http.Post(getKeywordByIdUrl);
@@ -210,7 +210,7 @@ namespace SEAPICommons.API.shenma
 
                     string value = unitId.ToString();
                     string body = "\"adgroupIds\":[" + value + "]";
-                    http.Header = header;
+                    http.Header = this.header;
                     http.Body = body;
 
                     string result = http.Post(getKeywordByUnitUrl);
@@ -271,7 +271,7 @@ namespace SEAPICommons.API.shenma
 
                 string value = unitId.ToString();
                 string body = "\"adgroupIds\":[" + value + "]";
-                http.Header = header;
+                http.Header = this.header;
                 http.Body = body;
 
                 string result = http.Post(getKeywordIdByUnitUrl);
@@ -320,7 +320,7 @@ namespace SEAPICommons.API.shenma
                 ShenmaHTTPBase http = new ShenmaHTTPBase();
 
                 http.Body = "\"keywordTypes\":" + buildAddKeywordParams(keyword);
-                http.Header = header;
+                http.Header = this.header;
                 string result = http.Post(addKeywordUrl);
                 string logInfo = "[shenma.AddKeyword] - response=" + result;
                 BaseService.log.Debug(logInfo);
@@ -406,7 +406,7 @@ namespace SEAPICommons.API.shenma
 
                 ShenmaHTTPBase http = new ShenmaHTTPBase();
                 http.Body = "\"keywordTypes\":" + buildUpdateKeywordParams(keyword);
-                http.Header = header;
+                http.Header = this.header;
 
                 string result = http.Post(updateKeywordUrl);
                 string logInfo = "[shenma.UpdateKeyword] - response=" + result;
@@ -525,7 +525,7 @@ namespace SEAPICommons.API.shenma
                     }
                     ids += "]";
                     string body = "\"keywordIds\":" + ids;
-                    http.Header = header;
+                    http.Header = this.header;
                     http.Body = body;
                     string result = http.Delete(deleteKeywordUrl);
                     string logInfo = "[shenma.DeleteKeyword] - response=" + result;

@@ -11,7 +11,7 @@ namespace SEAPICommons.API.shenma
     /// <summary>
     /// 神马推广计划相关服务类
     /// </summary>
-    public class ShenmaPlanService : ShenmaBaseService, IPlanService
+    public partial class ShenmaPlanService : ShenmaBaseService, IPlanService
     {
         private SEAuthHeader header = null;
         /// <summary>

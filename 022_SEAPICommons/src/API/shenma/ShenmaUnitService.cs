@@ -15,7 +15,7 @@ namespace SEAPICommons.API.shenma
     /// <summary>
     /// shenma UnitService 具体实现类 
     /// </summary>
-    public class ShenmaUnitService : ShenmaBaseService, IUnitService
+    public partial class ShenmaUnitService : ShenmaBaseService, IUnitService
     {
         #region 声明变量
         /// <summary>

@@ -16,7 +16,7 @@ namespace SEAPICommons.API.sogou
     /// Reads account details and runs the bulk status export: request an export, poll until it is
     /// ready, fetch its download path, then download and unpack it into caller-supplied files.
     /// </summary>
-    public class SogouAccountService : SogouBaseService,IAccountService
+    public partial class SogouAccountService : SogouBaseService,IAccountService
     {
         private SogouAPIV2.SogouAccountServiceClient.AuthHeader header = null;
         private SEAuthHeader _seheader = null;

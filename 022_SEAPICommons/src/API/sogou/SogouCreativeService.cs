@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 
 namespace SEAPICommons.API.sogou
 {
-    public class SogouCreativeService: SogouBaseService,ICreativeService
+    public partial class SogouCreativeService: SogouBaseService,ICreativeService
     {
         private SEAuthHeader _seheader = null;
         private Dictionary<long, long> _unitMap = new Dictionary<long, long>();

@@ -5,7 +5,7 @@ using SEAPICommons.common;
 using SEAPICommons;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SEAPICommons.SogouAPIV2.SogouCpcServiceClient;
+using SogouAPIV2.SogouCpcServiceClient;
 using SEAPICommons.common.Entity;
 
 namespace SEAPICommons.API.sogou
@@ -14,7 +14,7 @@ namespace SEAPICommons.API.sogou
     /// Wraps the keyword calls of the Sogou JSON API. Each call posts a JSON body and logs the raw
     /// response. Successful results also fill the group and keyword caches kept by this instance.
     /// </summary>
-    public class SogouKeywordService : SogouBaseService, IKeywordService
+    public partial class SogouKeywordService : SogouBaseService, IKeywordService
     {
 
         private SEAuthHeader _seheader = null;
@@ -91,7 +91,7 @@ namespace SEAPICommons.API.sogou
         {
             BaseService.log.Debug("Keyword--GetKeywordById--getTemp--" + getTemp.ToString() + "Start--" + DateTime.Now.ToString());
 
-            string url = this.getKeywordByIdUrl;
+            string url = getKeywordByIdUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
             jsonDict.Add("getTemp", 0);
@@ -143,7 +143,7 @@ namespace SEAPICommons.API.sogou
             BaseService.log.Debug("Keyword--GetKeywordByUnit--getTemp--" + getTemp.ToString() + "Start--" + DateTime.Now.ToString());
 
             CpcType[] cs = null;
-            string url = this.getKeywordByUnitUrl;
+            string url = getKeywordByUnitUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
             jsonDict.Add("getTemp", 0);
@@ -212,7 +212,7 @@ namespace SEAPICommons.API.sogou
         {
             BaseService.log.Debug("Keyword--GetKeywordIdByUnit--getTemp--" + getTemp.ToString() + "Start--" + DateTime.Now.ToString());
 
-            string url = this.getKeywordIdByUnitUrl;
+            string url = getKeywordIdByUnitUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
             jsonDict.Add("getTemp", 0);
@@ -257,7 +257,7 @@ namespace SEAPICommons.API.sogou
             CpcService svc = new CpcService();
 
             CpcType[] cts = this.BuildCpcTypes(keyword);
-            string url = this.addKeywordUrl;
+            string url = addKeywordUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
             jsonDict.Add("cpcTypes", cts);
@@ -335,7 +335,7 @@ namespace SEAPICommons.API.sogou
             string message = "";
 
             CpcType[] cts = this.BuildCpcTypes(keyword);
-            string url = this.updateKeywordUrl;
+            string url = updateKeywordUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
             jsonDict.Add("cpcTypes", cts);
@@ -411,7 +411,7 @@ namespace SEAPICommons.API.sogou
 
             string message = "";
 
-            string url = this.deleteKeywordUrl;
+            string url = deleteKeywordUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
             jsonDict.Add("cpcIds", kuids);

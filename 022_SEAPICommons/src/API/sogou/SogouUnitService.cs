@@ -10,7 +10,7 @@ namespace SEAPICommons.API.sogou
     /// Wraps the ad-group endpoints of the engine's JSON API behind IUnitService and keeps two
     /// caches that only grow until ClearCache is called.
     /// </summary>
-    public class SogouUnitService : SogouBaseService, IUnitService
+    public partial class SogouUnitService : SogouBaseService, IUnitService
     {
         /// <summary>
         /// Never assigned here; requests are built from _seheader, and buildSogouHeader is not

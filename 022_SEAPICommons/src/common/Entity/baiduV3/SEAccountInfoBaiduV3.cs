@@ -1,4 +1,3 @@
-using FennoRix.common.Entity.AccountInfo;
 
 namespace SEAPICommons.common.Entity.baiduV3
 {

@@ -1,8 +1,5 @@
 using System;
 
-using SEAPICommons.common.Exceptions;
-using FennoRix.common.Entity.Version;
-using FennoRix.common.Entity;
 
 namespace SEAPICommons.common.Entity.baiduV3
 {
