@@ -581,3 +581,462 @@ CREATE TABLE IF NOT EXISTS AGInfo.KWsInfo (
   cost FLOAT NOT NULL DEFAULT 0,
   KEY ix_kwsinfo (dateline)
 );
+
+-- ===========================================================================================
+-- 018_CustomerReportWebServiceV4, reports (issue 12): the tables that NewReportManager,
+-- NetReportManager, RevManager, AdditionReportManager, AsyncJobManager, KuduManager and the
+-- web-analytics methods of PvReportManager read and write (added by the issue-12 helper; this
+-- block only adds to the tables above, so it can be loaded again). Date-split tables (read through
+-- CidConfigHelper.GetTableNames) are one table each under the default naming.
+-- ===========================================================================================
+CREATE DATABASE IF NOT EXISTS KUDU DEFAULT CHARACTER SET utf8mb4;
+GRANT ALL PRIVILEGES ON KUDU.* TO 'norrator'@'localhost';
+GRANT ALL PRIVILEGES ON KUDU.* TO 'norrator'@'127.0.0.1';
+FLUSH PRIVILEGES;
+
+-- Keywords: the mobile quality and the price guides that the cost report reads.
+ALTER TABLE AD_BASE.AD3
+  ADD COLUMN IF NOT EXISTS mqs INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS leftPriceGuide DOUBLE NULL,
+  ADD COLUMN IF NOT EXISTS mPriceGuide DOUBLE NULL;
+
+-- Daily keyword cost (MonthDepart.kwsName, date-split).
+ALTER TABLE AD_BASE.KWCost
+  ADD COLUMN IF NOT EXISTS cpc FLOAT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS ukey VARCHAR(64) NULL,
+  ADD COLUMN IF NOT EXISTS createtime DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS updatetime DATETIME NULL;
+
+-- Tracked events by event date (MonthDepart.revName, date-split): rev1..rev12 are the revenue
+-- items of AGUsers.RevConfig, orev the default revenue.
+ALTER TABLE AD_BASE.TEs_EvtDate
+  ADD COLUMN IF NOT EXISTS accid INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS uid INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS indatetime DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS tid VARCHAR(64) NULL,
+  ADD COLUMN IF NOT EXISTS ukey VARCHAR(64) NULL,
+  ADD COLUMN IF NOT EXISTS rkey VARCHAR(64) NULL,
+  ADD COLUMN IF NOT EXISTS userid VARCHAR(64) NULL,
+  ADD COLUMN IF NOT EXISTS userip VARCHAR(64) NULL,
+  ADD COLUMN IF NOT EXISTS refurl VARCHAR(1024) NULL,
+  ADD COLUMN IF NOT EXISTS refwebsite VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS region1 INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS region2 INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS region3 INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS eventid INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS param VARCHAR(1024) NULL,
+  ADD COLUMN IF NOT EXISTS evtp1 VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS evtp2 VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS evtp3 VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS evtp4 VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS rev1 DOUBLE NULL, ADD COLUMN IF NOT EXISTS rev2 DOUBLE NULL,
+  ADD COLUMN IF NOT EXISTS rev3 DOUBLE NULL, ADD COLUMN IF NOT EXISTS rev4 DOUBLE NULL,
+  ADD COLUMN IF NOT EXISTS rev5 DOUBLE NULL, ADD COLUMN IF NOT EXISTS rev6 DOUBLE NULL,
+  ADD COLUMN IF NOT EXISTS rev7 DOUBLE NULL, ADD COLUMN IF NOT EXISTS rev8 DOUBLE NULL,
+  ADD COLUMN IF NOT EXISTS rev9 DOUBLE NULL, ADD COLUMN IF NOT EXISTS rev10 DOUBLE NULL,
+  ADD COLUMN IF NOT EXISTS rev11 DOUBLE NULL, ADD COLUMN IF NOT EXISTS rev12 DOUBLE NULL,
+  ADD COLUMN IF NOT EXISTS inurl VARCHAR(1024) NULL,
+  ADD COLUMN IF NOT EXISTS srcid INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS searchword VARCHAR(255) NULL,
+  ADD COLUMN IF NOT EXISTS createtime DATETIME NULL,
+  ADD COLUMN IF NOT EXISTS updatetime DATETIME NULL;
+
+-- Click routes of the conversions (RevManager: rkey = the conversion, level 1 = its last click).
+CREATE TABLE IF NOT EXISTS AD_BASE.TEs_Route (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL DEFAULT 0,
+  rkey VARCHAR(64) NOT NULL,
+  level INT NOT NULL DEFAULT 1,
+  eventid INT NOT NULL DEFAULT 0,
+  device INT NOT NULL DEFAULT 0,
+  src3 VARCHAR(64) NULL,
+  ukey VARCHAR(64) NULL,
+  ideaid VARCHAR(64) NULL,
+  searchword VARCHAR(255) NULL,
+  refurl VARCHAR(1024) NULL,
+  indatetime DATETIME NULL,
+  evtdatetime DATETIME NOT NULL,
+  orev DOUBLE NULL,
+  rev1 DOUBLE NULL, rev2 DOUBLE NULL, rev3 DOUBLE NULL, rev4 DOUBLE NULL, rev5 DOUBLE NULL, rev6 DOUBLE NULL,
+  rev7 DOUBLE NULL, rev8 DOUBLE NULL, rev9 DOUBLE NULL, rev10 DOUBLE NULL, rev11 DOUBLE NULL, rev12 DOUBLE NULL,
+  updatetime DATETIME NULL,
+  KEY ix_route (cid, evtdatetime, rkey)
+);
+
+-- Site traffic by keyword or idea (MonthDepart.pvRateName, date-split).
+CREATE TABLE IF NOT EXISTS AD_BASE.PvRate (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  website VARCHAR(255) NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  pv INT NOT NULL DEFAULT 0,
+  entryvisit INT NOT NULL DEFAULT 0,
+  uv INT NOT NULL DEFAULT 0,
+  nuv INT NOT NULL DEFAULT 0,
+  ip INT NOT NULL DEFAULT 0,
+  bounce INT NOT NULL DEFAULT 0,
+  pagenum INT NOT NULL DEFAULT 0,
+  avgduration FLOAT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_pvrate (cid, dateline, device)
+);
+
+-- Daily idea cost of the network (MonthDepart.adCostName, date-split) and daily website and
+-- website-keyword cost of the network (MonthDepart.webKwsName, date-split).
+CREATE TABLE IF NOT EXISTS AD_BASE.IdeaCost (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  ukey VARCHAR(64) NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  impression FLOAT NOT NULL DEFAULT 0,
+  click FLOAT NOT NULL DEFAULT 0,
+  cost FLOAT NOT NULL DEFAULT 0,
+  cpc FLOAT NOT NULL DEFAULT 0,
+  position FLOAT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_ideacost (cid, dateline, device)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.WebKWCost (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  des2 VARCHAR(255) NULL,
+  website VARCHAR(255) NULL,
+  kw VARCHAR(255) NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  impression FLOAT NOT NULL DEFAULT 0,
+  click FLOAT NOT NULL DEFAULT 0,
+  cost FLOAT NOT NULL DEFAULT 0,
+  cpc FLOAT NOT NULL DEFAULT 0,
+  position FLOAT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_webkwcost (cid, dateline)
+);
+
+-- Website revenue of the network ideas (MonthDepart.ideaWebRevName, date-split).
+CREATE TABLE IF NOT EXISTS AD_BASE.IdeaWebRev (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src3 VARCHAR(64) NULL,
+  website VARCHAR(255) NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  srcid INT NOT NULL DEFAULT 0,
+  orev DOUBLE NULL,
+  rev1 DOUBLE NULL, rev2 DOUBLE NULL, rev3 DOUBLE NULL, rev4 DOUBLE NULL, rev5 DOUBLE NULL, rev6 DOUBLE NULL,
+  rev7 DOUBLE NULL, rev8 DOUBLE NULL, rev9 DOUBLE NULL, rev10 DOUBLE NULL, rev11 DOUBLE NULL, rev12 DOUBLE NULL,
+  updatetime DATETIME NULL,
+  KEY ix_ideawebrev (cid, dateline)
+);
+
+-- Idea cost and revenue by day (GetIdeaRev).
+CREATE TABLE IF NOT EXISTS AD_BASE.IdeaCostAndRev (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  ideaid VARCHAR(64) NULL,
+  des5 VARCHAR(1024) NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  impression FLOAT NOT NULL DEFAULT 0,
+  click FLOAT NOT NULL DEFAULT 0,
+  cost FLOAT NOT NULL DEFAULT 0,
+  orev DOUBLE NULL,
+  rev1 DOUBLE NULL, rev2 DOUBLE NULL, rev3 DOUBLE NULL, rev4 DOUBLE NULL, rev5 DOUBLE NULL, rev6 DOUBLE NULL,
+  rev7 DOUBLE NULL, rev8 DOUBLE NULL, rev9 DOUBLE NULL, rev10 DOUBLE NULL, rev11 DOUBLE NULL, rev12 DOUBLE NULL,
+  KEY ix_ideacostandrev (cid, dateline)
+);
+
+-- Search words with their cost and revenue by day (MonthDepart.SearchWordCostAndRevName, date-split).
+CREATE TABLE IF NOT EXISTS AD_BASE.SearchWordCostAndRev (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src3 VARCHAR(64) NULL,
+  ukey VARCHAR(64) NULL,
+  searchword VARCHAR(255) NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  impression FLOAT NOT NULL DEFAULT 0,
+  click FLOAT NOT NULL DEFAULT 0,
+  cost FLOAT NOT NULL DEFAULT 0,
+  orev DOUBLE NULL,
+  rev1 DOUBLE NULL, rev2 DOUBLE NULL, rev3 DOUBLE NULL, rev4 DOUBLE NULL, rev5 DOUBLE NULL, rev6 DOUBLE NULL,
+  rev7 DOUBLE NULL, rev8 DOUBLE NULL, rev9 DOUBLE NULL, rev10 DOUBLE NULL, rev11 DOUBLE NULL, rev12 DOUBLE NULL,
+  KEY ix_searchword (cid, dateline)
+);
+
+-- Automatic report files (GetAutoReport): reporttype 0 day, 1 week, 2 month; device 0 PC, 1 mobile, 2 all.
+CREATE TABLE IF NOT EXISTS AD_BASE.AutoReport (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  channeltype INT NOT NULL DEFAULT 0,
+  reporttype INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  fileurl VARCHAR(1024) NULL,
+  status INT NOT NULL DEFAULT 0,
+  description VARCHAR(1024) NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_autoreport (cid, dateline)
+);
+
+-- Cost of ad additions by day (GetAdditionCost, date-split): type 1 app, 2 phone, 3 sub-link.
+CREATE TABLE IF NOT EXISTS AD_BASE.AdditionCost (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  type INT NOT NULL,
+  dateline DATE NOT NULL,
+  seid VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL, des2 VARCHAR(255) NULL, des3 VARCHAR(255) NULL, des4 VARCHAR(255) NULL,
+  des5 VARCHAR(255) NULL, des6 VARCHAR(255) NULL, des7 VARCHAR(255) NULL,
+  keyword VARCHAR(255) NULL,
+  os VARCHAR(64) NULL,
+  impression INT NOT NULL DEFAULT 0,
+  click INT NOT NULL DEFAULT 0,
+  cost DOUBLE NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  KEY ix_additioncost (cid, type, dateline)
+);
+
+-- Queued asynchronous report jobs (AsyncReportService): status 0 waiting; param is
+-- AsyncReportJobInfo.JoinParam().
+CREATE TABLE IF NOT EXISTS AD_BASE.AsyncReportJob (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  jobid VARCHAR(64) NOT NULL,
+  cid INT NOT NULL,
+  type INT NOT NULL,
+  name VARCHAR(255) NULL,
+  param TEXT NULL,
+  status INT NOT NULL DEFAULT 0,
+  timeout INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  UNIQUE KEY ix_asyncjob (jobid)
+);
+
+-- Web analytics (D): key pages and focus keywords (status -1 deleted), traffic by domain, page
+-- (date-split), referer, hour, browser and OS.
+CREATE TABLE IF NOT EXISTS AD_BASE.DAKeyPage (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  page VARCHAR(1024) NOT NULL,
+  pagealias VARCHAR(255) NULL DEFAULT '',
+  status INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_dakeypage (cid, page(191))
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.DAFocusKeyword (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  keyword VARCHAR(255) NOT NULL,
+  status INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_dafocuskeyword (cid, keyword)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvDomain (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  domain VARCHAR(255) NOT NULL DEFAULT '',
+  level INT NOT NULL DEFAULT 1,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  pv INT NOT NULL DEFAULT 0,
+  uv INT NOT NULL DEFAULT 0,
+  ip INT NOT NULL DEFAULT 0,
+  nuv INT NOT NULL DEFAULT 0,
+  visit INT NOT NULL DEFAULT 0,
+  bounce INT NOT NULL DEFAULT 0,
+  entryvisit INT NOT NULL DEFAULT 0,
+  pagenum INT NOT NULL DEFAULT 0,
+  avgduration FLOAT NOT NULL DEFAULT 0,
+  KEY ix_pvdomain (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvPage (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  domain VARCHAR(255) NOT NULL DEFAULT '',
+  level INT NOT NULL DEFAULT 1,
+  page VARCHAR(1024) NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  pv INT NOT NULL DEFAULT 0,
+  uv INT NOT NULL DEFAULT 0,
+  ip INT NOT NULL DEFAULT 0,
+  bounce INT NOT NULL DEFAULT 0,
+  pagenum INT NOT NULL DEFAULT 0,
+  entryvisit INT NOT NULL DEFAULT 0,
+  avgduration FLOAT NOT NULL DEFAULT 0,
+  KEY ix_pvpage (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvRef (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  domain VARCHAR(255) NOT NULL DEFAULT '',
+  level INT NOT NULL DEFAULT 1,
+  refererdomain VARCHAR(255) NOT NULL DEFAULT '',
+  type INT NOT NULL DEFAULT 0,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  pv INT NOT NULL DEFAULT 0,
+  uv INT NOT NULL DEFAULT 0,
+  ip INT NOT NULL DEFAULT 0,
+  nuv INT NOT NULL DEFAULT 0,
+  bounce INT NOT NULL DEFAULT 0,
+  entryvisit INT NOT NULL DEFAULT 0,
+  pagenum INT NOT NULL DEFAULT 0,
+  avgduration FLOAT NOT NULL DEFAULT 0,
+  KEY ix_pvref (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvHour (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  hour INT NOT NULL,
+  pv INT NOT NULL DEFAULT 0,
+  uv INT NOT NULL DEFAULT 0,
+  ip INT NOT NULL DEFAULT 0,
+  KEY ix_pvhour (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvBrowser (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  browser VARCHAR(255) NOT NULL DEFAULT '',
+  pv INT NOT NULL DEFAULT 0,
+  KEY ix_pvbrowser (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvOS (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  os VARCHAR(255) NOT NULL DEFAULT '',
+  pv INT NOT NULL DEFAULT 0,
+  KEY ix_pvos (cid, dateline)
+);
+
+-- Stand-in of the Kudu store (operation/KuduStore.cs): the account mirror, the pushed ads and
+-- the daily cost.
+CREATE TABLE IF NOT EXISTS KUDU.account (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  accname VARCHAR(255) NULL,
+  realaccname VARCHAR(255) NULL,
+  accpass VARCHAR(255) NULL,
+  token VARCHAR(1024) NULL,
+  mediaid INT NOT NULL DEFAULT 0,
+  channelid INT NOT NULL DEFAULT 0,
+  clientid VARCHAR(255) NULL,
+  budget FLOAT NOT NULL DEFAULT 0,
+  balance FLOAT NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  deleteflag INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_kudu_account (cid, accid)
+);
+
+CREATE TABLE IF NOT EXISTS KUDU.ad (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src1 VARCHAR(64) NULL,
+  src2 VARCHAR(64) NULL,
+  src3 VARCHAR(64) NULL,
+  seid VARCHAR(64) NULL,
+  des1 VARCHAR(255) NULL,
+  des2 VARCHAR(255) NULL,
+  des3 VARCHAR(255) NULL,
+  matchtype INT NOT NULL DEFAULT 0,
+  matchtype2 VARCHAR(64) NULL,
+  ukey VARCHAR(64) NULL,
+  url VARCHAR(1024) NULL,
+  murl VARCHAR(1024) NULL,
+  trackingurl TEXT NULL,
+  mtrackingurl TEXT NULL,
+  price FLOAT NOT NULL DEFAULT 0,
+  pause INT NOT NULL DEFAULT 0,
+  status INT NOT NULL DEFAULT 0,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_kudu_ad (cid, accid, src3)
+);
+
+CREATE TABLE IF NOT EXISTS KUDU.cost (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  dateline DATE NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  impression INT NOT NULL DEFAULT 0,
+  click INT NOT NULL DEFAULT 0,
+  cost DOUBLE NOT NULL DEFAULT 0,
+  orev DOUBLE NOT NULL DEFAULT 0,
+  updatetime DATETIME NULL,
+  KEY ix_kudu_cost (cid, dateline)
+);
+
+-- Idea-level revenue (read in place of TEs_EvtDate by the idea report).
+CREATE TABLE IF NOT EXISTS AD_BASE.IdeaRev (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  accid INT NOT NULL,
+  src3 VARCHAR(64) NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  srcid INT NOT NULL DEFAULT 0,
+  orev DOUBLE NULL,
+  rev1 DOUBLE NULL, rev2 DOUBLE NULL, rev3 DOUBLE NULL, rev4 DOUBLE NULL, rev5 DOUBLE NULL, rev6 DOUBLE NULL,
+  rev7 DOUBLE NULL, rev8 DOUBLE NULL, rev9 DOUBLE NULL, rev10 DOUBLE NULL, rev11 DOUBLE NULL, rev12 DOUBLE NULL,
+  updatetime DATETIME NULL,
+  KEY ix_idearev (cid, dateline)
+);
+
+-- Network ideas: their kind and image (the network reports read them).
+ALTER TABLE AD_BASE.Idea
+  ADD COLUMN IF NOT EXISTS adtype INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS width INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS height INT NOT NULL DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS imageurl VARCHAR(1024) NULL,
+  ADD COLUMN IF NOT EXISTS website VARCHAR(255) NULL;
+
+ALTER TABLE AD_BASE.PvRate
+  ADD COLUMN IF NOT EXISTS level INT NOT NULL DEFAULT 1;
+ALTER TABLE AD_BASE.Idea
+  ADD COLUMN IF NOT EXISTS price DOUBLE NOT NULL DEFAULT 0;

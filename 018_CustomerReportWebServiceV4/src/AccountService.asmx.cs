@@ -1,5 +1,6 @@
 using System.Web;
 using System.Web.Services;
+using System.Web.Services.Protocols;
 using CustomerReportWebServiceV4.entity;
 using FennoRix.Entity;
 using CustomerReportWebServiceV4.Headers;

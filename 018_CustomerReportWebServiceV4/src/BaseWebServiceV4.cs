@@ -26,7 +26,7 @@ namespace CustomerReportWebServiceV4
         /// <summary>
         /// Each service instance gets its own ZipOperator.
         /// </summary>
-        public FennoRix.Operation.ZipOperator zp = new FennoRix.Operation.ZipOperator();
+        public CustomerReportWebServiceV4.operation.ZipOperator zp = new CustomerReportWebServiceV4.operation.ZipOperator();
 
     }
 }

@@ -19,7 +19,7 @@ namespace CustomerReportWebServiceV4
 
         protected void Application_Start(object sender, EventArgs e)
         {
-
+            log4net.Config.XmlConfigurator.Configure();
         }
 
         protected void Session_Start(object sender, EventArgs e)

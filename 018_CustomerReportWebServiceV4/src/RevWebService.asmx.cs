@@ -1,7 +1,5 @@
 using FennoRix;
-using FennoRix.MyException;
 using log4net;
-using ServiceStack.Redis;
 using System;
 using System.Collections.Generic;
 using System.Web.Services;

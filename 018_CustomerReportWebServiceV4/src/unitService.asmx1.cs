@@ -1,8 +1,6 @@
 using FennoRix;
 using FennoRix.Entity;
-using FennoRix.MyException;
 using log4net;
-using ServiceStack.Redis;
 using System;
 using System.Collections.Generic;
 using System.Web;

@@ -834,3 +834,77 @@ namespace CustomerReportWebServiceV4.TaskSchedService {
         }
     }
 }
+
+// Client proxy of the maker's TaskSchedWebService (SOAP, http://tempuri.org/): the task scheduler's
+// task configurations, triggers and trigger dependencies. As a web reference generates it, with the
+// methods and types that AccountManager.7/.8 use. Address: appSetting TaskSchedWebServiceAddr.
+namespace CustomerReportWebServiceV4.TaskSchedService
+{
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name = "TaskSchedWebServiceSoap", Namespace = "http://tempuri.org/")]
+    public partial class TaskSchedWebService : SoapHttpClientProtocol
+    {
+        public TaskSchedWebService(string url)
+        {
+            this.Url = url;
+        }
+
+        [SoapDocumentMethodAttribute("http://tempuri.org/AddTaskConfWithTriggerAndGetTrkey", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public string AddTaskConfWithTriggerAndGetTrkey(TaskConfigItem taskConfig, TriggerItem trigger)
+        {
+            object[] results = this.Invoke("AddTaskConfWithTriggerAndGetTrkey", new object[] { taskConfig, trigger });
+            return (string)results[0];
+        }
+
+        [SoapDocumentMethodAttribute("http://tempuri.org/AddTrigDep", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public int AddTrigDep(TriggerDependency trigDep)
+        {
+            object[] results = this.Invoke("AddTrigDep", new object[] { trigDep });
+            return (int)results[0];
+        }
+
+        [SoapDocumentMethodAttribute("http://tempuri.org/GetTaskConfigByParam", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public TaskConfigItem[] GetTaskConfigByParam(string cid, int accId, string name, int appId, int groupId, int status, string mediaName, string channelName, int start, int count)
+        {
+            object[] results = this.Invoke("GetTaskConfigByParam", new object[] { cid, accId, name, appId, groupId, status, mediaName, channelName, start, count });
+            return (TaskConfigItem[])results[0];
+        }
+
+        [SoapDocumentMethodAttribute("http://tempuri.org/GetTriggerByTckey", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+        public TriggerItem[] GetTriggerByTckey(string tckey)
+        {
+            object[] results = this.Invoke("GetTriggerByTckey", new object[] { tckey });
+            return (TriggerItem[])results[0];
+        }
+    }
+
+    [XmlTypeAttribute(Namespace = "http://tempuri.org/")]
+    public partial class TriggerItem
+    {
+        public SchedKey Trkey;
+        public int Type;
+        public string Cronexp;
+        public int Misfireinstruction;
+        public int Status;
+        public System.DateTime StartTime;
+        public System.DateTime EndTime;
+        public int Dependon;
+    }
+
+    [XmlTypeAttribute(Namespace = "http://tempuri.org/")]
+    public partial class TriggerDependency
+    {
+        public string PreqTrKey;
+        public string DepTrKey;
+        public int DepScope;
+        public int TimeoutStrategy;
+        public int Timeout;
+        public System.DateTime CreateTime;
+        public System.DateTime UpdateTime;
+    }
+}

@@ -5,7 +5,7 @@ namespace CustomerReportWebServiceV4.entity
     /// are separate number spaces: the value 1 is both BAIDU_MEDIA_ID and BAIDU_SEARCH_CHANNEL_ID.
     /// ADMIN_CID is 0, which differs from the -1 "unset" cid used elsewhere.
     /// </summary>
-    public static class Constants
+    public static partial class Constants
     {
         //百度联盟渠道ID
         public static int BAIDU_ALLIANCE_CHANNEL_ID = 3;

@@ -1,5 +1,4 @@
 using System;
-using CustomerReportWebServiceV4.entity.KPI;
 using CustomerReportWebServiceV4.entity;
 
 namespace CustomerReportWebServiceV4.entity

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CustomerReportWebServiceV4.entity.KPI;
 using CustomerReportWebServiceV4.entity;
 
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CustomerReportWebServiceV4.entity.KPI;
 namespace CustomerReportWebServiceV4.entity
 {
     /// <summary>

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using FennoRix.Entity;
 using MySql.Data.MySqlClient;
-using FennoRix.Enum;
 using CustomerReportWebServiceV4.entity;
 using System.Data;
-using FennoRix.BaseModel;
 
 namespace CustomerReportWebServiceV4.entity
 {

@@ -13,7 +13,7 @@ namespace CustomerReportWebServiceV4.operation
     /// <summary>
     /// 根据cid查询账户列表
     /// </summary>
-    public class AccountManager
+    public partial class AccountManager
     {
         /// <summary>
         /// Returns every account of customer cid whose deleteflag is 0. If the query or any row

@@ -358,7 +358,7 @@ namespace CustomerReportWebServiceV4.operation
             string taskServiceAddr = System.Configuration.ConfigurationManager.AppSettings["SemTaskManagerServiceAddr"].ToString();
             try
             {
-                CustomerReportWebServiceV4.SemTaskManagerService.SemTaskManager semTaskManager = new CustomerReportWebServiceV4.SemTaskManagerService.SemTaskManager();
+                CustomerReportWebServiceV4.SemTaskManagerService.SemTaskManager semTaskManager = new CustomerReportWebServiceV4.SemTaskManagerService.SemTaskManager(taskServiceAddr);
                 semTaskManager.MySoapHeaderValue = new CustomerReportWebServiceV4.SemTaskManagerService.MySoapHeader()
                 {
                     Username = "agsem",

@@ -15,10 +15,8 @@ using FennoRix.Util;
 using MySQLPackage;
 
 using SEAPICommons.common;
-using SEAPICommons.API.googleV4;
 using SEAPICommons.API.baiduV4;
 using CustomerReportWebServiceV4.entity;
-using SEAPICommons.API.baliV4;
 
 namespace CustomerReportWebServiceV4.operation
 {

@@ -1,14 +1,10 @@
 using System;
-using CustomerReportWebServiceV4.config;
-using CustomerReportWebServiceV4.DatabaseServer;
 using CustomerReportWebServiceV4.entity;
 using FennoRix.Util;
 using log4net;
 using System.Configuration;
 using System.Security.Cryptography;
-using CustomerReportWebServiceV4.cacheData;
 using System.Xml.Serialization;
-using ImpalaSharp;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace CustomerReportWebServiceV4.operation

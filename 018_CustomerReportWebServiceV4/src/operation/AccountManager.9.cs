@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 
 using System.Data.OleDb;
-using ImpalaSharp;
 using FennoRix.Util;
-using FennoRix.Interface;
 using FennoRix.Operation;
-using FennoRix.Compare;
-using FennoRix.Sort;
 using FennoRix.Entity;
 
 using System.Configuration;
@@ -16,11 +12,7 @@ using System.Configuration;
 
 using RestSharp;
 using CustomerReportWebServiceV4.entity;
-using ClientKeywordSync;
-using ClientCampaignSync;
 
-using ServiceStack.Redis;
-using ServiceStack.Redis.Pipeline;
 
 using log4net;
 

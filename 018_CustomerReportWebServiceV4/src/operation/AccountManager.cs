@@ -17,7 +17,7 @@ namespace CustomerReportWebServiceV4.operation
     /// BizAppToken tables, which CidConfigHelper resolves. Lookups take two steps: channel ids are
     /// read from the shared admedia database, then accounts are read from the cid's own database.
     /// </summary>
-    public class AccountManager
+    public partial class AccountManager
     {
 
         /// <summary>

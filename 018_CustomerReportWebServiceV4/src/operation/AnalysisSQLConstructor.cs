@@ -50,10 +50,9 @@ namespace CustomerReportWebServiceV4.operation {
             string AD3 = CidConfigHelper.GetTableName("AD_BASE.AD3", cid);
             string KWCost = CidConfigHelper.GetTableNames(startDate, endDate, "AD_BASE.KWCost", cid)[0];
             string AdStatusCount = CidConfigHelper.GetTableName("AD_BASE.AdStatusCount", cid);
-            // Placeholder map: {0} cid, {1} accid list, {2}/{3} dates, {4} qs or matchtype, {6}
-            // ",KWS.accid" group, {7}/{12} accid select (or empty), {9} AdStatus aggregates, {10}
-            // AdStatus group, {11} accid join. Note that {12} is also bound to device in the
-            // Format call, while the header reuses {12} for the cid suffix.
+            // Placeholder map: {0} cid, {1} accid list, {2}/{3} dates, {4} qs or matchtype, {5}
+            // device, {6} ",KWS.accid" group, {7}/{12} accid select (or empty), {9} AdStatus
+            // aggregates, {10} AdStatus group, {11} accid join.
             string AnalysisSql =
                    @" SELECT IFNULL(Evt_KWS.cid,AdStatusCount.cid)AS cid{12},
 			                            IFNULL(valid,0) AS valid,
@@ -91,11 +90,11 @@ namespace CustomerReportWebServiceV4.operation {
 						                            SELECT accid,Evt.cid,evtdatetime,orev,Evt.src3
 						                            FROM
 						                            (
-							                           (SELECT cid,src3,orev,evtdatetime FROM " + TE + @"   WHERE cid={0} AND device={12} AND evtdatetime>='{2}' AND evtdatetime<='{3}') Evt LEFT JOIN " + AD3 + @" ON Evt.src3 = AD3.src3 ) WHERE AD3.cid={0}  AND AD3.accid IN({1}))ADEvt RIGHT JOIN ( SELECT  cid,accid,dateline,{4},cost,click,impression,src3 FROM ";
+							                           (SELECT cid,src3,orev,evtdatetime FROM " + TE + @"   WHERE cid={0} AND device={5} AND evtdatetime>='{2}' AND evtdatetime<='{3}') Evt LEFT JOIN " + AD3 + @" ON Evt.src3 = AD3.src3 ) WHERE AD3.cid={0}  AND AD3.accid IN({1}))ADEvt RIGHT JOIN ( SELECT  cid,accid,dateline,{4},cost,click,impression,src3 FROM ";
 
             AnalysisSql += KWCost;
             AnalysisSql +=
-                 @" WHERE cid={0} AND device={12} AND accid IN ({1})  AND dateline>='{2}' AND dateline<='{3}'
+                 @" WHERE cid={0} AND device={5} AND accid IN ({1})  AND dateline>='{2}' AND dateline<='{3}'
 				                            )KWS
 				                            ON 
 				                            ADEvt.src3= KWS.src3
@@ -114,9 +113,8 @@ namespace CustomerReportWebServiceV4.operation {
 				                            )AdStatusCount
 				                            ON  AdStatusCount.dateline= Evt_KWS.dateline {11}";
 
-            // Index 11 is filled with totalselect, not AdStatusOn, and index 12 with device. Any
-            // change to the placeholders must keep this argument order aligned with the template.
-            string sql = string.Format(AnalysisSql, cid, accidlist,startdate,enddate,objectstr, evtkwsaccid, evtkwsaccidselect,totalselect,AdStatusCountSelect,AdStatusGroupBy,AdStatusOn, totalselect ,device);
+            // The arguments follow the placeholder map above ({8} is not used by the template).
+            string sql = string.Format(AnalysisSql, cid, accidlist,startdate,enddate,objectstr, device, evtkwsaccid, evtkwsaccidselect,totalselect,AdStatusCountSelect,AdStatusGroupBy,AdStatusOn, totalselect);
             return sql;
         }
 

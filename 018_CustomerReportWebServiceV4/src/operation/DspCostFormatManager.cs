@@ -4,6 +4,7 @@ using System.Linq;
 using MySql.Data.MySqlClient;
 using MySQLPackage;
 using CustomerReportWebServiceV4.entity;
+using FennoRix.Entity;
 using System.Data;
 
 namespace CustomerReportWebServiceV4.operation

@@ -1,4 +1,3 @@
-using FennoRix.DAO;
 using FennoRix.Entity;
 using FennoRix.Util;
 using CustomerReportWebServiceV4.entity;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CustomerReportWebServiceV4.entity;
-using CustomerReportWebServiceV4.CommonClass;
 
 
 namespace CustomerReportWebServiceV4.operation

@@ -1,12 +1,9 @@
-using CustomerReportWebServiceV4.config;
 using CustomerReportWebServiceV4.entity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ImpalaSharp;
 using log4net;
 using System.Data;
-using CustomerReportWebServiceV4.util;
 using CustomerReportWebServiceV4.Cache;
 using MySQLPackage;
 using MySql.Data.MySqlClient;

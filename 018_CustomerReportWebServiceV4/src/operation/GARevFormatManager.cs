@@ -5,11 +5,9 @@ using MySql.Data.MySqlClient;
 using System.Data;
 
 using FennoRix.Entity;
-using FennoRix.Utils;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 using CustomerReportWebServiceV4.entity;
-using CustomerReportWebServiceV4.util.dictionary;
 using CustomerReportWebServiceV4.Cache;
 
 using MySQLPackage;

@@ -1,6 +1,5 @@
 using FennoRix.Entity;
 using CustomerReportWebServiceV4.Cache;
-using CustomerReportWebServiceV4.common;
 using CustomerReportWebServiceV4.entity;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using FennoRix.Entity;
 using FennoRix.Util;
 using CustomerReportWebServiceV4.Cache;
-using CustomerReportWebServiceV4.common;
 using CustomerReportWebServiceV4.entity;
 using log4net;
 using MySql.Data.MySqlClient;

@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using CustomerReportWebServiceV4.entity;
 using CustomerReportWebServiceV4.Cache;
-using CustomerReportWebServiceV4.impala;
 using MySql.Data.MySqlClient;
 using MySQLPackage;
 using FennoRix.Entity;
-using SEAPICommons.Models;
-using SEAPICommons.Methods;
-using CustomerReportWebServiceV4.Utils;
-using FennoRix.Config;
 
 
 namespace CustomerReportWebServiceV4.operation

@@ -6,9 +6,6 @@ using System.Data;
 using MySql.Data.MySqlClient;
 using MySQLPackage;
 using FennoRix.Entity;
-using SEAPICommons.Models;
-using SEAPICommons.Methods;
-using CustomerReportWebServiceV4.Utils;
 
 namespace CustomerReportWebServiceV4.operation
 {

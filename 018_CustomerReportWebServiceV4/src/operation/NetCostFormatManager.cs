@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using FennoRix.Entity;
 using CustomerReportWebServiceV4.entity;
 using CustomerReportWebServiceV4.Cache;
-using CustomerReportWebServiceV4.impala;
 using System.Data;
 using MySql.Data.MySqlClient;
 using MySQLPackage;
-using SEAPICommons.Models;
-using SEAPICommons.Methods;
-using CustomerReportWebServiceV4.Utils;
-using CustomerReportWebServiceV4.monitor.Entity;
 
 namespace CustomerReportWebServiceV4.operation
 {

@@ -1,12 +1,9 @@
 using FennoRix.Entity;
 using FennoRix.Util;
 using CustomerReportWebServiceV4.Cache;
-using CustomerReportWebServiceV4.dao;
 using CustomerReportWebServiceV4.entity;
-using CustomerReportWebServiceV4.util;
 using MySql.Data.MySqlClient;
 using MySQLPackage;
-using SEAPICommons.util;
 using System;
 using System.Collections.Generic;
 

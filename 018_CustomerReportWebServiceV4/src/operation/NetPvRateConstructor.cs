@@ -1,8 +1,6 @@
 using FennoRix.Util;
 using CustomerReportWebServiceV4.entity;
-using CustomerReportWebServiceV4.util;
 using MySQLPackage;
-using SEAPICommons.util;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,12 +6,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using FennoRix.Entity;
-using FennoRix.Entity.SPARO;
-using SearchEngineV4.config;
 using log4net;
 using CustomerReportWebServiceV4.operation;
 using MySql.Data.MySqlClient;
-using NotifyDbOperation;
 namespace CustomerReportWebServiceV4.operation
 {
     /// <summary>

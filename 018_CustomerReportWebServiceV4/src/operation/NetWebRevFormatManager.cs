@@ -1,5 +1,4 @@
 using FennoRix.Entity;
-using FennoRix.Entity.SPARO;
 using FennoRix.Util;
 using CustomerReportWebServiceV4.Cache;
 using CustomerReportWebServiceV4.entity;
@@ -10,9 +9,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading;
-using SearchEngineV4.config;
-using NotifyDbOperation;
-using SEAPICommons.CommonMethod;
 using MySql.Data.MySqlClient;
 
 

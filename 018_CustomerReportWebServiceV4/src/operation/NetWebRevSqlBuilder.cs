@@ -1,4 +1,3 @@
-using FennoRix.Entity.SPARO;
 using FennoRix.Util;
 using CustomerReportWebServiceV4.entity;
 using System;
@@ -6,11 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using FennoRix.Entity;
-using SearchEngineV4.config;
 using log4net;
 using CustomerReportWebServiceV4.operation;
 using MySql.Data.MySqlClient;
-using NotifyDbOperation;
 using MySQLPackage;
 
 namespace CustomerReportWebServiceV4.operation

@@ -2,7 +2,6 @@ using FennoRix.Entity;
 using FennoRix.Util;
 using CustomerReportWebServiceV4.Cache;
 using CustomerReportWebServiceV4.entity;
-using Helper;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;

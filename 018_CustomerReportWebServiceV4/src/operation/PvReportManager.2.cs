@@ -5,7 +5,6 @@ using System.Text;
 using System.Security.Cryptography;
 using CustomerReportWebServiceV4.entity;
 using MySql.Data.MySqlClient;
-using CustomerReportWebServiceV4.dao;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Threading;
 using System.Configuration;
@@ -13,10 +12,8 @@ using SEAPICommons;
 using System.Data;
 using MySQLPackage;
 
-using ImpalaCommon;
 using log4net;
 using System.Xml.XPath;
-using VelvaFen.Utility;
 namespace CustomerReportWebServiceV4.operation
 {
     public partial class PvReportManager

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace CustomerReportWebServiceV4.operation
 {
-    public class PvReportManager
+    public partial class PvReportManager
     {
         private log4net.ILog log;//日志
 

@@ -2,13 +2,10 @@ using System;
 using CustomerReportWebServiceV4.entity;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;
-using CustomerReportWebServiceV4.commons;
 using System.Threading;
 using System.Data.Common;
 using MySQLPackage;
-using ImpalaSharp;
 using System.Linq;
-using TELVIRIX.DB;
 using System.Text;
 
 

@@ -1,10 +1,6 @@
 using System.Data.OleDb;
-using ImpalaSharp;
 using FennoRix.Util;
-using FennoRix.Interface;
 using FennoRix.Operation;
-using FennoRix.Compare;
-using FennoRix.Sort;
 using FennoRix.Entity;
 
 

@@ -1,6 +1,5 @@
 using FennoRix.Entity;
 using FennoRix.Operation;
-using CustomerReportWebServiceV4.common;
 using CustomerReportWebServiceV4.entity;
 using System;
 using System.Collections.Generic;

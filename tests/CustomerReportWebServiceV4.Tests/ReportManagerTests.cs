@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CustomerReportWebServiceV4.entity;
+using CustomerReportWebServiceV4.operation;
+using Xunit;
+
+namespace CustomerReportWebServiceV4.Tests
+{
+    // B1: the cost and revenue reports of CustomerReportService, called on the managers as the web
+    // methods call them behind the check (search, keyword, search word, idea, top keywords, keyword
+    // quality, plan cost, update times, account, auto report, network, website, addition).
+    public class ReportManagerTests : TestBase
+    {
+        const int Cid = 91200;
+        static readonly DateTime Start = new DateTime(2026, 3, 1);
+        static readonly DateTime End = new DateTime(2026, 3, 31);
+
+        public ReportManagerTests(ServiceFixture f) : base(f)
+        {
+            foreach (string t in new[] { "AD_BASE.Account", "AD_BASE.AD1", "AD_BASE.AD2", "AD_BASE.AD3", "AD_BASE.Idea", "AD_BASE.KWCost", "AD_BASE.TEs_EvtDate", "AD_BASE.PvRate",
+                "AD_BASE.SearchWordCostAndRev", "AD_BASE.IdeaCostAndRev", "AD_BASE.AutoReport", "AD_BASE.AdditionCost", "AD_BASE.IdeaCost", "AD_BASE.WebKWCost", "AD_BASE.OptSetting", "AGUsers.RevConfig" })
+                f.Exec("DELETE FROM " + t + " WHERE cid=" + Cid);
+            f.Exec("INSERT INTO AGUsers.RevConfig (cid,eid,evtname,type,param,cname,valtype,cal) VALUES (91200,1,'order',2,'1','amount','float','p1'),(91200,1,'order',2,'2','orders','int','1')");
+            f.Exec("INSERT INTO AD_BASE.Account (cid,accid,accname,mediaid,channelid) VALUES (91200,1,'acc-one',1,1),(91200,2,'acc-two',1,1)");
+            f.Exec("INSERT INTO AD_BASE.AD1 (cid,accid,src1,des1,seid) VALUES (91200,1,'p1','plan one','901'),(91200,1,'p2','plan two','902')");
+            f.Exec("INSERT INTO AD_BASE.AD2 (cid,accid,src1,src2,des2) VALUES (91200,1,'p1','u1','unit one'),(91200,1,'p2','u2','unit two')");
+            f.Exec("INSERT INTO AD_BASE.AD3 (cid,accid,src1,src2,src3,des1,des2,des3,qs,price,createtime) VALUES "
+                + "(91200,1,'p1','u1','c91200k1','plan one','unit one','shoes',8,1.5,'2026-01-01'),(91200,1,'p1','u1','c91200k2','plan one','unit one','boots',3,1,'2026-01-01'),"
+                + "(91200,1,'p2','u2','c91200k3','plan two','unit two','socks',3,1,'2026-01-01')");
+            f.Exec("INSERT INTO AD_BASE.KWCost (cid,accid,src1,src2,src3,dateline,device,impression,click,cost,position,updatetime) VALUES "
+                + "(91200,1,'p1','u1','c91200k1','2026-03-02',0,100,10,20,1,'2026-03-03 01:00:00'),(91200,1,'p1','u1','c91200k1','2026-03-03',1,50,5,10,2,'2026-03-04 02:00:00'),"
+                + "(91200,1,'p1','u1','c91200k2','2026-03-02',0,300,3,6,3,'2026-03-03 01:30:00'),(91200,1,'p2','u2','c91200k3','2026-03-02',0,40,0,0,4,'2026-03-03 01:00:00'),"
+                + "(91200,1,'p1','u1','c91200k1','2026-04-02',0,999,99,99,1,'2026-04-03 01:00:00')");
+            f.Exec("INSERT INTO AD_BASE.TEs_EvtDate (cid,accid,src3,evtdatetime,device,orev,rev1,rev2,srcid,updatetime) VALUES "
+                + "(91200,1,'c91200k1','2026-03-02',0,60,60,1,1,'2026-03-03 03:00:00'),(91200,1,'c91200k1','2026-03-03',1,30,30,1,1,'2026-03-04 03:00:00')");
+        }
+
+        static ReportOption Option(ReportOption.STAT_LEVEL level, ReportOption.TIME_LEVEL time)
+        {
+            return new ReportOption { reportStatLevel = level, reportTimeLevel = time, startDate = Start, endDate = End, device = 2, accidList = new List<int> { 1 } };
+        }
+
+        [Fact]
+        public void GetCostAndRev_JoinsKeywordCostAndRevenueOverTheRange()
+        {
+            List<NewReportDataRes> rows = new NewReportManager().GetCostAndRev(Option(ReportOption.STAT_LEVEL.AD3, ReportOption.TIME_LEVEL.SUM), Cid);
+
+            NewReportDataRes k1 = rows.Single(r => r.src3 == "c91200k1");
+            Assert.Equal("shoes", k1.des3);
+            Assert.Equal("acc-one", k1.accname);
+            Assert.Equal(150, k1.imp);
+            Assert.Equal(15, k1.click);
+            Assert.Equal(30, k1.cost);
+            Assert.Equal(2, k1.cpc);
+            Assert.Equal(90, k1.orev);
+            Assert.Equal(new double[] { 90, 2 }, k1.rev);
+            Assert.Equal(3, rows.Count);
+        }
+
+        [Fact]
+        public void GetCostAndRev_ByDayAndDeviceKeepsARowPerDayAndDevice()
+        {
+            ReportOption o = Option(ReportOption.STAT_LEVEL.AD3, ReportOption.TIME_LEVEL.DAY);
+            o.device = 3;
+
+            List<NewReportDataRes> k1 = new NewReportManager().GetCostAndRev(o, Cid).Where(r => r.src3 == "c91200k1").OrderBy(r => r.startDiff).ToList();
+
+            Assert.Equal(new[] { new DateTime(2026, 3, 2), new DateTime(2026, 3, 3) }, k1.Select(r => r.startDiff).ToArray());
+            Assert.Equal(new[] { 0, 1 }, k1.Select(r => r.device).ToArray());
+            Assert.Equal(new double[] { 60, 30 }, k1.Select(r => r.orev).ToArray());
+        }
+
+        [Fact]
+        public void GetPlanCost_AddsTheKeywordCostOfEachPlan()
+        {
+            GetPlanCostResp resp = new NewReportManager().GetPlanCost(new GetPlanCostReq { cid = Cid, accid = 1, startDate = Start, endDate = End });
+
+            Assert.Equal(1000, resp.status);
+            Assert.Equal(new[] { "p1", "p2" }, resp.value.Select(r => r.src1).ToArray());
+            Assert.Equal(36, resp.value[0].cost);
+            Assert.Equal("plan one", resp.value[0].des1);
+        }
+
+        [Fact]
+        public void GetTopKwCost_RanksKeywordsByImpressionsClicksAndCost()
+        {
+            GetTopKwCostResp resp = new NewReportManager().GetTopKwCost(new GetTopKwCostReq { cid = Cid, accid = 1, topNum = 2, startDate = Start, endDate = End });
+
+            Assert.Equal(new[] { "boots", "shoes" }, resp.impKwList.Select(k => k.desc).ToArray());
+            Assert.Equal(new[] { "shoes", "boots" }, resp.clickKwList.Select(k => k.desc).ToArray());
+            Assert.Equal(new[] { "shoes", "boots" }, resp.costKwList.Select(k => k.desc).ToArray());
+        }
+
+        [Fact]
+        public void GetKwQsCost_CountsKeywordsAndCostByQualityScore()
+        {
+            GetKwQsCostResp resp = new NewReportManager().GetKwQsCost(new GetKwQsCostReq { cid = Cid, accid = 1, startDate = Start, endDate = End });
+
+            KwQsInfo qs3 = resp.KwQsInfoList.Single(q => q.qs == 3);
+            Assert.Equal(2, qs3.kwAllCount);
+            Assert.Equal(2, qs3.kwImpCount);
+            Assert.Equal(1, qs3.kwClickCount);
+            Assert.Equal(6, qs3.cost);
+            Assert.Equal("16.67%", qs3.costRate);
+        }
+
+        [Fact]
+        public void GetCostAndRevByKeyword_SumsTheSearchWordsCostAndRevenue()
+        {
+            GetCostAndRevByKeywordRequest req = new GetCostAndRevByKeywordRequest { cid = Cid, keywordList = new List<string> { "shoes" }, src3List = new List<string>(), startDate = Start, endDate = End,
+                reportStatLevel = GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.AD3, reportTimeLevel = GetCostAndRevByKeywordRequest.KW_TIME_LEVEL.SUM };
+
+            GetCostAndRevByKeywordResponse resp = new NewReportManager().GetCostAndRevByKeyword(req);
+
+            KWReportDataRes r = Assert.Single(resp.value);
+            Assert.Equal(30, r.cost);
+            Assert.Equal(90, r.orev);
+            Assert.Equal(1, resp.kwCount);
+        }
+
+        [Fact]
+        public void GetSearchWord_ListsTheSearchWordsOfTheAccounts()
+        {
+            F.Exec("INSERT INTO AD_BASE.SearchWordCostAndRev (cid,accid,src3,searchword,dateline,device,impression,click,cost,orev,rev1,rev2) VALUES "
+                + "(91200,1,'c91200k1','red shoes','2026-03-02',0,10,2,4,12,12,1),(91200,2,'c91200k1','blue shoes','2026-03-02',0,10,2,4,0,0,0)");
+
+            NewReportDataRes r = Assert.Single(new NewReportManager().GetSearchWord(Option(ReportOption.STAT_LEVEL.SEARCHWORD, ReportOption.TIME_LEVEL.SUM), Cid));
+
+            Assert.Equal("red shoes", r.searchword);
+            Assert.Equal(4, r.cost);
+            Assert.Equal(12, r.orev);
+        }
+
+        [Fact]
+        public void GetIdeaRev_SumsTheIdeasCostAndRevenue()
+        {
+            F.Exec("INSERT INTO AD_BASE.IdeaCostAndRev (cid,accid,ideaid,des5,dateline,device,impression,click,cost,orev,rev1,rev2) VALUES "
+                + "(91200,1,'i1','shoe ad','2026-03-02',0,10,2,4,12,12,1),(91200,1,'i1','shoe ad','2026-03-03',0,10,1,2,0,0,0)");
+
+            NewReportDataRes r = Assert.Single(new NewReportManager().GetIdeaRev(Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM), Cid));
+
+            Assert.Equal(6, r.cost);
+            Assert.Equal(3, r.click);
+            Assert.Equal(12, r.orev);
+        }
+
+        [Fact]
+        public void GetUpdateTime_GivesTheLatestCostUpdateOfTheDay()
+        {
+            List<UpdateTimeInfo> r = new NewReportManager().GetUpdateTime(new List<UpdateTimeInfo> { new UpdateTimeInfo { cid = Cid, accid = 1, device = 0, rptDate = new DateTime(2026, 3, 2) } });
+
+            Assert.Equal(new DateTime(2026, 3, 3, 1, 30, 0), r.Single().updateTime);
+        }
+
+        [Fact]
+        public void GetAccCostAndRev_SumsEachAccountsCostAndRevenue()
+        {
+            AccoutReportOption o = new AccoutReportOption { startDate = Start, endDate = End, timeLevel = AccoutReportOption.ACC_TIME_LEVEL.SUM, device = AccoutReportOption.Device.ALL_IN_ONE };
+
+            AccReportDataRes r = Assert.Single(new NewReportManager().GetAccCostAndRev(o, Cid));
+
+            Assert.Equal(1, r.accid);
+            Assert.Equal(36, r.cost);
+            Assert.Equal(90, r.orev);
+            Assert.Equal(2.5, r.roi);
+        }
+
+        [Fact]
+        public void GetAutoReport_ListsTheReportFilesOfTheDayAndType()
+        {
+            F.Exec("INSERT INTO AD_BASE.AutoReport (cid,channeltype,reporttype,dateline,device,fileurl,status) VALUES (91200,1,0,'2026-03-02',0,'http://127.0.0.1/r1.xls',1),(91200,1,1,'2026-03-02',0,'http://127.0.0.1/r2.xls',1)");
+
+            AutoReportDataRes r = Assert.Single(new NewReportManager().GetAutoReport(new AutoReportOption { reportType = 0, dateLine = new DateTime(2026, 3, 2), channeltype = 1 }, Cid));
+
+            Assert.Equal("http://127.0.0.1/r1.xls", r.fileurl);
+        }
+
+        [Fact]
+        public void GetNetCostAndRev_GivesTheNetworkIdeasCostByPlan()
+        {
+            F.Exec("INSERT INTO AD_BASE.IdeaCost (cid,accid,src1,src2,src3,dateline,device,impression,click,cost) VALUES (91200,1,'p1','u1','i1','2026-03-02',0,500,20,40),(91200,1,'p1','u1','i2','2026-03-03',0,100,5,10)");
+            NetReportOption o = new NetReportOption { reportStatLevel = NetReportOption.NET_STAT_LEVEL.AD1, reportTimeLevel = NetReportOption.NET_TIME_LEVEL.SUM, startDate = Start, endDate = End, accidList = new List<int> { 1 } };
+
+            NetReportDataRes r = Assert.Single(new NetReportManager().GetNetCostAndRev(o, Cid));
+
+            Assert.Equal("p1", r.src1);
+            Assert.Equal(600, r.imp);
+            Assert.Equal(50, r.cost);
+        }
+
+        [Fact]
+        public void GetNetWebCostAndRev_GivesTheCostOfEachWebsite()
+        {
+            F.Exec("INSERT INTO AD_BASE.WebKWCost (cid,accid,src1,src2,website,kw,dateline,device,impression,click,cost) VALUES "
+                + "(91200,1,'p1','u1','news.example','shoes','2026-03-02',0,100,4,8),(91200,1,'p1','u1','blog.example','shoes','2026-03-02',0,50,1,2)");
+            NetReportOption o = new NetReportOption { reportStatLevel = NetReportOption.NET_STAT_LEVEL.AD1, reportTimeLevel = NetReportOption.NET_TIME_LEVEL.SUM, startDate = Start, endDate = End, accidList = new List<int> { 1 } };
+
+            List<NetReportDataRes> rows = new NetReportManager().GetNetWebCostAndRev(o, Cid);
+
+            Assert.Equal(new double[] { 2, 8 }, rows.OrderBy(r => r.cost).Select(r => r.cost).ToArray());
+        }
+
+        [Fact]
+        public void GetAdditionCost_ListsTheCostOfTheAdditionKind()
+        {
+            F.Exec("INSERT INTO AD_BASE.AdditionCost (cid,accid,type,dateline,src3,keyword,impression,click,cost) VALUES (91200,1,1,'2026-03-02','c91200k1','shoes app',10,2,3.5),(91200,1,2,'2026-03-02','c91200k1','call',10,2,1)");
+            AdditionReportOption o = new AdditionReportOption { Type = AdditionReportOption.StatType.App, StartDate = Start, EndDate = End, Accounts = new List<int> { 1 } };
+
+            AdditionReportDataRes r = Assert.Single(new AdditionReportManager().GetCost(o, Cid));
+
+            Assert.Equal("shoes app", r.keyword);
+            Assert.Equal("acc-one", r.accname);
+            Assert.Equal(3.5, r.cost);
+        }
+    }
+}
