@@ -1040,3 +1040,69 @@ ALTER TABLE AD_BASE.PvRate
   ADD COLUMN IF NOT EXISTS level INT NOT NULL DEFAULT 1;
 ALTER TABLE AD_BASE.Idea
   ADD COLUMN IF NOT EXISTS price DOUBLE NOT NULL DEFAULT 0;
+
+-- Web analytics read by the PvWebService methods already present: search words, regions,
+-- resolutions, languages, the referer's first-level domain and the customer's domains (step).
+ALTER TABLE AD_BASE.PvRef
+  ADD COLUMN IF NOT EXISTS refererfirstdomain VARCHAR(255) NOT NULL DEFAULT '';
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvSearchWord (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  domain VARCHAR(255) NOT NULL DEFAULT '',
+  domainlevel INT NOT NULL DEFAULT 1,
+  level INT NOT NULL DEFAULT 1,
+  refererdomain VARCHAR(255) NOT NULL DEFAULT '',
+  word VARCHAR(255) NOT NULL DEFAULT '',
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  pv INT NOT NULL DEFAULT 0,
+  uv INT NOT NULL DEFAULT 0,
+  ip INT NOT NULL DEFAULT 0,
+  nuv INT NOT NULL DEFAULT 0,
+  bounce INT NOT NULL DEFAULT 0,
+  entryvisit INT NOT NULL DEFAULT 0,
+  avgduration FLOAT NOT NULL DEFAULT 0,
+  KEY ix_pvsearchword (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvRegion (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  region1 INT NOT NULL DEFAULT 0,
+  region2 INT NOT NULL DEFAULT 0,
+  pv INT NOT NULL DEFAULT 0,
+  KEY ix_pvregion (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvResolution (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  resolution VARCHAR(64) NOT NULL DEFAULT '',
+  pv INT NOT NULL DEFAULT 0,
+  KEY ix_pvresolution (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.PvLanguage (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  device INT NOT NULL DEFAULT 0,
+  dateline DATE NOT NULL,
+  language VARCHAR(64) NOT NULL DEFAULT '',
+  pv INT NOT NULL DEFAULT 0,
+  KEY ix_pvlanguage (cid, dateline)
+);
+
+CREATE TABLE IF NOT EXISTS AD_BASE.DADomain (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  cid INT NOT NULL,
+  domain VARCHAR(255) NOT NULL,
+  step INT NULL,
+  createtime DATETIME NULL,
+  updatetime DATETIME NULL,
+  KEY ix_dadomain (cid, domain)
+);

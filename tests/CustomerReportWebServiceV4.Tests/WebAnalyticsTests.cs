@@ -16,7 +16,7 @@ namespace CustomerReportWebServiceV4.Tests
 
         public WebAnalyticsTests(ServiceFixture f) : base(f)
         {
-            foreach (string t in new[] { "DAKeyPage", "DAFocusKeyword", "PvDomain", "PvPage", "PvHour", "PvBrowser", "PvOS" })
+            foreach (string t in new[] { "DAKeyPage", "DAFocusKeyword", "PvDomain", "PvPage", "PvHour", "PvBrowser", "PvOS", "PvRef", "PvSearchWord", "PvResolution", "PvLanguage" })
                 f.Exec("DELETE FROM AD_BASE." + t + " WHERE cid=" + Cid);
         }
 
@@ -116,6 +116,48 @@ namespace CustomerReportWebServiceV4.Tests
             Assert.Equal(new[] { "blog.example", "shop.example" }, domains.value.ToArray());
             Assert.Equal(100, shop.value.Single().pv);
             Assert.Equal(0.25, shop.value.Single().bouncerate);
+        }
+
+        [Fact]
+        public void GetPVAnalysisData_GivesTheTopReferersWithTheirShareOfTheSitesViews()
+        {
+            F.Exec("INSERT INTO AD_BASE.PvRef (cid,domain,level,refererdomain,type,device,dateline,pv,uv,ip,nuv,bounce,entryvisit) VALUES "
+                + "(91202,'shop.example',1,'search.example',1,0,'2026-03-02',60,30,20,10,5,30),(91202,'shop.example',1,'news.example',2,0,'2026-03-02',30,10,10,5,1,10),"
+                + "(91202,'shop.example',1,'tiny.example',2,0,'2026-03-02',10,5,5,1,0,5)");
+            GetPVAnalysisDataRequest req = new GetPVAnalysisDataRequest { cid = Cid, device = 0, top = 2, startTime = Start, endTime = End, domain = "shop.example", isSum = false };
+
+            GetPVAnalysisDataResponse r = new PvReportManager().GetPVAnalysisData(req);
+
+            Assert.Equal(new[] { "search.example", "news.example" }, r.pcValue.Select(p => p.refererdomain).ToArray());
+            Assert.Equal(0.6, r.pcValue[0].pvRatio, 6);
+        }
+
+        [Fact]
+        public void GetKWPVAnalysisData_GivesTheSearchWordsPageViews()
+        {
+            F.Exec("INSERT INTO AD_BASE.PvSearchWord (cid,domain,level,refererdomain,word,device,dateline,pv,uv,ip,entryvisit) VALUES "
+                + "(91202,'shop.example',1,'search.example','red shoes',0,'2026-03-02',40,20,10,20),(91202,'shop.example',1,'search.example','boots',0,'2026-03-02',10,5,5,5)");
+            GetKWPVAnalysisDataRequest req = new GetKWPVAnalysisDataRequest { cid = Cid, device = 0, top = 5, startTime = Start, endTime = End, isSUM = false };
+
+            GetKWPVAnalysisDataResponse r = new PvReportManager().GetKWPVAnalysisData(req);
+
+            Assert.Equal(new[] { "red shoes", "boots" }, r.pcValue.Select(k => k.keyword).ToArray());
+            Assert.Equal(40, r.pcValue[0].pv);
+        }
+
+        [Fact]
+        public void GetPvByResolutionAndLocale_GivePageViewsAndShares()
+        {
+            F.Exec("INSERT INTO AD_BASE.PvResolution (cid,device,dateline,resolution,pv) VALUES (91202,0,'2026-03-02','1920x1080',30),(91202,1,'2026-03-02','390x844',10)");
+            F.Exec("INSERT INTO AD_BASE.PvLanguage (cid,device,dateline,language,pv) VALUES (91202,0,'2026-03-02','zh-cn',9),(91202,0,'2026-03-02','en-us',1)");
+            PvReportManager m = new PvReportManager();
+
+            GetPvByResolutionResponse res = m.GetPvByResolution(new GetPvByResolutionRequest { cid = Cid, startDate = Start, endDate = End });
+            GetPvByLocaleResponse lang = m.GetPvByLocale(new GetPvByLocaleRequest { cid = Cid, startDate = Start, endDate = End });
+
+            Assert.Equal(new[] { "1920x1080", "390x844" }, res.axis.ToArray());
+            Assert.Equal(0.75, res.pvResolutionProportionList[0].proportion, 6);
+            Assert.Equal(new[] { "zh-cn", "en-us" }, lang.legend.ToArray());
         }
     }
 }
