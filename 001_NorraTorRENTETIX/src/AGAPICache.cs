@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using NorraTor.Function;
 using NorraTor.Entity;
-using SEAPICommons.api;
 using SEAPICommons.common;
 using NorraTor.Common;
+using SearchEngine = NorraTor.Common.MediaType;
 
 namespace NorraTor.RENTETIX
 {

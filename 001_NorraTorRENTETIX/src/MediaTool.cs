@@ -5,6 +5,7 @@ using NorraTor.Common.Config;
 using NorraTor.Function;
 using NorraTor.Common;
 using NorraTor.Entity;
+using SearchEngine = NorraTor.Common.MediaType;
 
 namespace NorraTor.RENTETIX
 {

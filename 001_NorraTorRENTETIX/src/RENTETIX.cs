@@ -13,7 +13,8 @@ using SEAPICommons.common.Entity.baiduV4;
 
 namespace NorraTor.RENTETIX
 {
-    public class RENTETIX
+    // The callers name this class AGAPI (NorraTor.RENTETIX.AGAPI, AGAPI.AGAPI); Operate/* name it RENTETIX.
+    public class AGAPI
     {
         private SEAuthHeader authheader;
         private int maxretry;
@@ -22,7 +23,7 @@ namespace NorraTor.RENTETIX
         private int nextProxyIndex = -1;
         private string[] _openDomains = null;
         private long accLevel_UserId = 0;
-        public RENTETIX()
+        public AGAPI()
         {
             maxretry = 10;
             authheader = null;
@@ -72,8 +73,8 @@ namespace NorraTor.RENTETIX
         String GetSogouPassword(String agentName, String agentPassword)
         {
             Encoding encoding = Encoding.GetEncoding("utf-8");
-            string url = "http://api.agent.sogou.com:80/getkey.do?username=" + agentName;
-            HttpWebResponse webResponse = Function.HttpWebResponseUtility.CreatePostHttpResponse(url, null, null, null, encoding, null);
+            string url = (System.Configuration.ConfigurationManager.AppSettings["SogouKeyAddr"] ?? "http://api.agent.sogou.com:80/getkey.do") + "?username=" + agentName;
+            HttpWebResponse webResponse = CustomerReportWebServiceV4.operation.HttpWebResponseUtility.CreatePostHttpResponse(url, null, null, null, encoding, null);
 
             StreamReader streamReader = new StreamReader(webResponse.GetResponseStream(), encoding);
             string str = streamReader.ReadLine();

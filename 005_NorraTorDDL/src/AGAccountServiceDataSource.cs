@@ -294,7 +294,7 @@ namespace NorraTor.DDL
                                                        UserInfoHelper.GetInstance().Account.AuthHeader.ProductID);
                 // Media and channel id arrays act as filters, and pause is passed straight through
                 // to the service.
-                agAccountService.AccountListResponse accountResp = proxy.GetAccountsFromKuduV3(cid, mediaids, channelids, pause);
+                agAccountService.AccountListResponse accountResp = proxy.GetAccountsFromKudu(cid, mediaids, channelids, pause);
 
                 // The log tag names getAllAccount, so log lines from both account paths look the
                 // same.

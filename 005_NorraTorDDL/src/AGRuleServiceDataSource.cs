@@ -19,8 +19,8 @@ namespace NorraTor.DDL
     class AGRuleServiceDataSource
     {
         /// <summary>
-        /// Returns null when the call fails, when RetCode is not Success, or when ResultByte is
-        /// null. A successful reply with no schemas yields an empty list, so callers can tell
+        /// Returns null when the call fails or when the service answers null (sign-in refused or
+        /// no data). A successful reply with no schemas yields an empty list, so callers can tell
         /// "none" apart from "failed".
         /// </summary>
         public List<AGSchema> GetAllAGSchema()
@@ -28,14 +28,14 @@ namespace NorraTor.DDL
             try
             {
                 AGRuleService ars = GetInstance();
-                AGWebSerivceResponseOfByte aws = ars.GetAllAGSchema(UserInfoHelper.GetInstance().Account.UserCID);
-                CLLog.Debug("[AGRuleServiceDataSource.GetAllAGSchema] - RetCode=" + aws.RetCode + ", RetMessage=" + aws.RetMessage + ", ErrorMessage=" + aws.ErrorMessage);
-                if (aws.RetCode==AGWebReturnCode.Success && aws.ResultByte!=null)
+                byte[] aws = ars.GetAllAGSchema(header);
+                CLLog.Debug("[AGRuleServiceDataSource.GetAllAGSchema] - Result=" + (aws == null ? "null" : aws.Length + " bytes"));
+                if (aws != null)
                 {
                     // ResultByte is a compressed serialized object graph. The cast assumes the
                     // service packed a List of the service-side AGSchema type, and any other
                     // payload throws into the catch below, which returns null.
-                    List<AGTaskWebService.entity.AGSchema> agSchemaServiceList = (List<AGTaskWebService.entity.AGSchema>)CLFunction.UnzipResult(aws.ResultByte);
+                    List<AGTaskWebService.entity.AGSchema> agSchemaServiceList = (List<AGTaskWebService.entity.AGSchema>)CLFunction.UnzipResult(aws);
                     return transAGSchemaData(agSchemaServiceList);
                 }
             }
@@ -143,7 +143,7 @@ namespace NorraTor.DDL
             try
             {
                 AGRuleService ags = GetInstance();
-                float result = ags.GetServiceVer(UserInfoHelper.GetInstance().Account.UserCID, schemaKey);
+                float result = ags.GetServiceVer(header, schemaKey);
                 return result;
             }
             catch (Exception exc)
@@ -158,7 +158,7 @@ namespace NorraTor.DDL
             try
             {
                 AGRuleService ags = GetInstance();
-                string result = ags.GetName(UserInfoHelper.GetInstance().Account.UserCID, schemaKey);
+                string result = ags.GetName(header, schemaKey);
                 return result;
             }
             catch (Exception exc)
@@ -170,7 +170,7 @@ namespace NorraTor.DDL
 
         /// <summary>
         /// Downloads a compressed schema file and returns the unzipped bytes. Returns null on
-        /// failure, on a non-Success code, or when the unzipped object is not a byte array, because
+        /// failure, on a null answer, or when the unzipped object is not a byte array, because
         /// the "as" cast yields null in that case.
         /// </summary>
         public byte[] DownLoadfileData(string schemaKey)
@@ -180,10 +180,10 @@ namespace NorraTor.DDL
                 AGRuleService ags = GetInstance();
                 // The user name is trimmed before sending, so stray whitespace in the account name
                 // does not affect the lookup.
-                AGWebSerivceResponseOfByte aws = ags.DownLoadfileDataZip(UserInfoHelper.GetInstance().Account.UserCID, UserInfoHelper.GetInstance().Account.UserName.Trim(), schemaKey);
-                if (aws != null && aws.RetCode==AGWebReturnCode.Success && aws.ResultByte!=null)
+                byte[] aws = ags.DownLoadfileDataZip(header, UserInfoHelper.GetInstance().Account.UserName.Trim(), schemaKey);
+                if (aws != null)
                 {
-                    byte[] result = CLFunction.UnzipResult(aws.ResultByte) as byte[];
+                    byte[] result = CLFunction.UnzipResult(aws) as byte[];
                     return result;
                 }
             }
@@ -203,7 +203,7 @@ namespace NorraTor.DDL
             try
             {
                 AGRuleService ags = GetInstance();
-                int result = ags.UpLoadfileData(UserInfoHelper.GetInstance().Account.UserCID, data, fileName);
+                int result = ags.UpLoadfileData(header, data, fileName);
                 return result;
             }
             catch (Exception exc)
@@ -235,7 +235,7 @@ namespace NorraTor.DDL
                     agSchemaWs.Version = agSchema.Version;
                     agSchemaWs.Status = agSchema.Status;
 
-                    int result = ags.AddAGSchema(UserInfoHelper.GetInstance().Account.UserCID, agSchemaWs);
+                    int result = ags.AddAGSchema(header, agSchemaWs);
                     return result;
                 }
             }
@@ -253,6 +253,8 @@ namespace NorraTor.DDL
         /// throws. Callers then throw NullReferenceException inside their own try, which leads to
         /// their sentinel return.
         /// </summary>
+        private AuthHeader header;
+
         private AGRuleService GetInstance()
         {
             AGRuleService agRs = null;
@@ -266,11 +268,13 @@ namespace NorraTor.DDL
 
                     agRs = new AGRuleService();
                     agRs.Url = serverAddr;
-                    MySoapHeader ms = new MySoapHeader();
-                    ms.Username = UserInfoHelper.GetInstance().Account.AuthHeader.UserID;
-                    ms.ProductId = UserInfoHelper.GetInstance().Account.AuthHeader.ProductID;
-                    ms.Token = UserInfoHelper.GetInstance().Account.AuthHeader.Token;
-                    agRs.MySoapHeaderValue = ms;
+                    // 016's methods take the signed-in user's AuthHeader (user, password) as their
+                    // first parameter; the service signs it in and takes the customer from it.
+                    header = new AuthHeader();
+                    header.userid = UserInfoHelper.GetInstance().Account.AuthHeader.UserID;
+                    header.password = UserInfoHelper.GetInstance().Account.AuthHeader.PassWord;
+                    header.version = UserInfoHelper.GetInstance().Account.AuthHeader.Version;
+                    header.systemid = UserInfoHelper.GetInstance().Account.AuthHeader.SystemID;
                 }
                 else
                 {

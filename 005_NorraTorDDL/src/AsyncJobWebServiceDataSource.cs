@@ -11,6 +11,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Web;
+using NameValuePair = NorraTor.Entity.NameValuePair;
 
 //离线任务数据源
 namespace NorraTor.DDL
@@ -145,10 +146,10 @@ namespace NorraTor.DDL
         }
 
         /// <summary>
-        /// The setting is read when the instance is created. If the key is missing, ToString throws
-        /// and construction fails.
+        /// The setting is read when the instance is created; null when the key is missing, so only
+        /// the Kudu calls fail (inside their try).
         /// </summary>
-        public string urlForKudu = ConfigurationSettings.AppSettings["WebServiceAddrForKudu"].ToString(); //快度webserivce接口地址
+        public string urlForKudu = ConfigurationSettings.AppSettings["WebServiceAddrForKudu"]; //快度webserivce接口地址
         public string AddAGReportDownloadTaskForKudu(AGReportDownloadTask agReportDownloadTask)
         {
             string id = null;

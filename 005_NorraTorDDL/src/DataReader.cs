@@ -18,11 +18,11 @@ using NorraTor.DDL.revService;
 using NorraTor.DDL.asyncJobWebService;
 using NorraTor.Common;
 using System.Threading;
-using NorraTor.DDL.MediaInfoService;
 using NorraTor.Entity.TaskManager;
-using Extensions;
 using NorraTor.DDL.ideaService;
-using NorraTor.Common.zlib;
+using NorraTor.DDL.TaskService;
+using TIME_LEVEL = NorraTor.DDL.customerReportService.TIME_LEVEL;
+using AnalysisDataRes = CustomerReportWebServiceV4.entity.AnalysisDataRes;
 namespace NorraTor.DDL
 {
     /// <summary>
@@ -500,10 +500,10 @@ namespace NorraTor.DDL
 
         private IdeaServiceDataSource ideaservice = new IdeaServiceDataSource();
          /// <summary>
-         /// Read when the DataReader is constructed; if the WebServiceAddrForKudu setting is
-         /// absent, ToString on null throws and construction fails.
+         /// Read when the DataReader is constructed; null when the WebServiceAddrForKudu setting
+         /// is absent (the Kudu calls then fail inside their own try).
          /// </summary>
-         public string urlForKudu= ConfigurationSettings.AppSettings["WebServiceAddrForKudu"].ToString();
+         public string urlForKudu= ConfigurationSettings.AppSettings["WebServiceAddrForKudu"];
 
         /// <summary>
         /// 根据创意获取来源

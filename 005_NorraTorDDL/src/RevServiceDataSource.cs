@@ -12,6 +12,13 @@ using NorraTor.Function;
 using NorraTor.Entity;
 using NorraTor.Common;
 using NorraTor.DDL.revService;
+using LevelClick = NorraTor.Entity.LevelClick;
+using LevelRev = NorraTor.Entity.AGLevelREV;
+using NewRevDetailDef = NorraTor.DDL.revService.NewRevDetailDef;
+using WebServiceError = NorraTor.DDL.revService.WebServiceError;
+using ReportOption = NorraTor.DDL.revService.ReportOption;
+using UpdateTimeInfo = NorraTor.DDL.revService.UpdateTimeInfo;
+using RevDef = NorraTor.DDL.revService.RevDef;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -32,10 +39,10 @@ namespace NorraTor.DDL
     internal class RevServiceDataSource
     {
         /// <summary>
-        /// This is read when the object is built. If the key is missing, ToString on null throws
-        /// from the constructor, before any try block can catch it.
+        /// This is read when the object is built; null when the key is missing, so only the Kudu
+        /// call fails (inside its try).
         /// </summary>
-        public string urlForKudu = ConfigurationSettings.AppSettings["WebServiceAddrForKudu"].ToString();
+        public string urlForKudu = ConfigurationSettings.AppSettings["WebServiceAddrForKudu"];
 
         /// <summary>
         /// 转化改变 AGRevLevelData

@@ -10,8 +10,9 @@ using FennoRix.Util;
 using Keyword = FennoRix.Entity.Keyword;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
-using NorraTor.Resource;
 
+// 022 has no Baidu V2 unit class: its SEUnit carries those members.
+using SEUnitBaiduV2 = SEAPICommons.common.SEUnit;
 namespace NorraTor.RENTETIX.Operate
 {
     public class BaseOperate
@@ -218,7 +219,7 @@ namespace NorraTor.RENTETIX.Operate
                     {
                         if (!dicResult.ContainsKey(sp.PlanName))
                         {
-                            dicResult.Add(sp.PlanName, sp);
+                            dicResult.Add(sp.PlanName, (SEPlan)sp);
                         }
                     }
 

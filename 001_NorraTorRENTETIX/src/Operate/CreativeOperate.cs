@@ -14,6 +14,9 @@ using System.Xml.Serialization;
 
 namespace NorraTor.RENTETIX.Operate
 {
+    // The callers here name the session class RENTETIX and its cache RENTETIXCache: both are AGAPI/AGAPICache.
+    using RENTETIX = NorraTor.RENTETIX.AGAPI;
+    using RENTETIXCache = NorraTor.RENTETIX.AGAPICache;
     public class CreativeOperate : BaseOperate
     {
         /// <summary>

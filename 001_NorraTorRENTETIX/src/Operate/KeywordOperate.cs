@@ -5,12 +5,14 @@ using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using NorraTor.Entity;
 using NorraTor.Function;
-using NorraTor.Service;
 using NorraTor.Common.Config;
 using NorraTor.Common;
 
 namespace NorraTor.RENTETIX.Operate
 {
+    // The callers here name the session class RENTETIX and its cache RENTETIXCache: both are AGAPI/AGAPICache.
+    using RENTETIX = NorraTor.RENTETIX.AGAPI;
+    using RENTETIXCache = NorraTor.RENTETIX.AGAPICache;
     /// <summary>
     /// Batch keyword maintenance for several media and accounts. Work is grouped as media ID, then
     /// account name, then rows. The fields errData, tabsData and tempKeywordSet live on the

@@ -10,9 +10,13 @@ using NorraTor.DDL;
 using SEAPICommons.common.Entity;
 using FennoRix;
 using System.Threading;
+using EnumMedia = NorraTor.Common.Const.AdPlatForm;
 
 namespace NorraTor.RENTETIX.Operate
 {
+    // The callers here name the session class RENTETIX and its cache RENTETIXCache: both are AGAPI/AGAPICache.
+    using RENTETIX = NorraTor.RENTETIX.AGAPI;
+    using RENTETIXCache = NorraTor.RENTETIX.AGAPICache;
     /// <summary>
     /// 在需要调用百度API的逻辑中,尽量使用Pluse的API.
     /// </summary>
@@ -1406,7 +1410,7 @@ namespace NorraTor.RENTETIX.Operate
         /// <summary>
         /// 根据给定ID选择计划
         /// </summary>
-        private SEPlan[] GetPlans(NorraTor.RENTETIX.RENTETIX api, long[] ids)
+        private SEPlan[] GetPlans(NorraTor.RENTETIX.AGAPI api, long[] ids)
         {
             SEPlan[] curOperResult = null;
             for (int i = 0; i < totalTryCnt; i++)
@@ -1613,7 +1617,7 @@ namespace NorraTor.RENTETIX.Operate
         /// Same retry rules as UpdatePlans: up to totalTryCnt attempts with no pause, and a
         /// synthesized 失败 result when every attempt throws.
         /// </summary>
-        private OperResult DeletePlans(NorraTor.RENTETIX.RENTETIX api, SEPlan[] sEPlan)
+        private OperResult DeletePlans(NorraTor.RENTETIX.AGAPI api, SEPlan[] sEPlan)
         {
             // 取得结果
             OperResult curOperResult = null;

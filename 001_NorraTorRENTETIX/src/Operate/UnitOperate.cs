@@ -8,11 +8,17 @@ using NorraTor.Function;
 using NorraTor.Common;
 
 using System.Threading;
+using Config = NorraTor.Common.Config;
 using SEAPICommons.common.Entity;
 using SEAPICommons.common.Entity.baiduV3;
 
+// 022 has no Baidu V2 unit class: its SEUnit carries those members.
+using SEUnitBaiduV2 = SEAPICommons.common.SEUnit;
 namespace NorraTor.RENTETIX.Operate
 {
+    // The callers here name the session class RENTETIX and its cache RENTETIXCache: both are AGAPI/AGAPICache.
+    using RENTETIX = NorraTor.RENTETIX.AGAPI;
+    using RENTETIXCache = NorraTor.RENTETIX.AGAPICache;
     /// <summary>
     /// Runs add, update and delete of advertising units, either matched by plan and unit name or by
     /// unit ID, and records a result and message on each row.

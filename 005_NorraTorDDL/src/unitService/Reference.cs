@@ -1,0 +1,161 @@
+// Client proxy of 018's UnitService.asmx (018_CustomerReportWebServiceV4), generated with
+// `wsdl -fields -n:NorraTor.DDL.unitService` from the service's description (its web method signatures)
+// and trimmed to the methods that the data sources call.
+namespace NorraTor.DDL.unitService {
+    using System.Xml.Serialization;
+    using System.Diagnostics;
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.ComponentModel;
+    using System;
+    
+    
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "0.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="UnitServiceSoap", Namespace="http://tempuri.org/")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(BaseResponse))]
+    public partial class UnitService : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+
+        public MySoapHeader MySoapHeaderValue;
+
+        /// <remarks/>
+        public UnitService() {
+            this.Url = "http://127.0.0.1:8018/UnitService.asmx";
+        }
+
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("MySoapHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUnitByPlanId", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public UnitListResponse GetUnitByPlanId(int cid, int accid, string src1) {
+            object[] results = this.Invoke("GetUnitByPlanId", new object[] {
+                        cid,
+                        accid,
+                        src1});
+            return ((UnitListResponse)(results[0]));
+        }
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "0.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://tempuri.org/", IsNullable=false)]
+    public partial class MySoapHeader : System.Web.Services.Protocols.SoapHeader {
+        
+        /// <remarks/>
+        public string Token;
+        
+        /// <remarks/>
+        public int ProductId;
+        
+        /// <remarks/>
+        public string Username;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAnyAttributeAttribute()]
+        public System.Xml.XmlAttribute[] AnyAttr;
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "0.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public partial class Unit {
+        
+        /// <remarks/>
+        public int Id;
+        
+        /// <remarks/>
+        public int Cid;
+        
+        /// <remarks/>
+        public int Accid;
+        
+        /// <remarks/>
+        public string Src1;
+        
+        /// <remarks/>
+        public string Src2;
+        
+        /// <remarks/>
+        public string Des2;
+        
+        /// <remarks/>
+        public string SeId;
+        
+        /// <remarks/>
+        public int Pause;
+        
+        /// <remarks/>
+        public int Status;
+        
+        /// <remarks/>
+        public float MaxPrice;
+        
+        /// <remarks/>
+        public string NegativeWords;
+        
+        /// <remarks/>
+        public string ExactNegativeWords;
+        
+        /// <remarks/>
+        public System.DateTime CreateTime;
+        
+        /// <remarks/>
+        public System.DateTime UpdateTime;
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "0.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public partial class WebServiceError {
+        
+        /// <remarks/>
+        public int errorCode;
+        
+        /// <remarks/>
+        public string errmsg;
+    }
+
+    /// <remarks/>
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(UnitListResponse))]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "0.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public partial class BaseResponse {
+        
+        /// <remarks/>
+        public int status;
+        
+        /// <remarks/>
+        public double oprtime;
+        
+        /// <remarks/>
+        public WebServiceError[] errors;
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "0.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public partial class UnitListResponse : BaseResponse {
+        
+        /// <remarks/>
+        public Unit[] value;
+    }
+}
