@@ -7,7 +7,12 @@ namespace NorraTor.Entity
         DownloadReady,
         Requesting,
         Downloadded,
-        Error
+        Error,
+        // States of a report job as 004's report download reads them.
+        Waiting,
+        Complete,
+        Fail,
+        ReportNotExist
     }
 
     /// <summary>Status of an offline report job and its error text.</summary>

@@ -14,5 +14,24 @@ namespace NorraTor.Entity
         public int Device { get; set; }
         public DateTime StartDate { get; set; }
         public DateTime EndDate { get; set; }
+        // Members read and written by 004's report downloads and 012's report pages.
+        public string ReportName { get; set; }
+        public string ReportType { get; set; }
+        public string AccNames { get; set; }
+        public string MailBoxName { get; set; }
+        public DateTime NewBuiltDate { get; set; }
+        public string DownloadStatus { get; set; }
+        public string DownloadProgress { get; set; }
+        public string DownloadTimeConsum { get; set; }
+        public string IsTemplate { get; set; }
+        public bool HaveRouteData { get; set; }
+        public bool NoCache { get; set; }
+        // Shown in the download grids; kept by 004's BaseAGReport.
+        public string ErrorMsg { get; set; }
+        public string FileSize { get; set; }
+        public string FinishedTime { get; set; }
+        public string OpenFileLinkText { get; set; }
+        public string SaveAsFileLinkText { get; set; }
+        public string DeletedFromTaskGrid { get; set; } = "false";
     }
 }

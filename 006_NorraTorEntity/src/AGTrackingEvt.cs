@@ -24,5 +24,23 @@ namespace NorraTor.Entity
         public string Des4 { get; set; }
         public string Des5 { get; set; }
         public string Uname { get; set; }
+        // Members read and written by 004's tracking-event cache (BaseTrackingEvent).
+        public int Cid { get; set; }
+        public string Des1 { get; set; }
+        public string InURL { get; set; }
+        public int MatchType { get; set; }
+        public double Orev { get; set; }
+        public double[] REV;
+        public string Param { get; set; }
+        public string RefURL { get; set; }
+        public string RefWebsite { get; set; }
+        public int Region1 { get; set; }
+        public int Region2 { get; set; }
+        public int Region3 { get; set; }
+        public string Tid { get; set; }
+        public int Uid { get; set; }
+        public string UserId { get; set; }
+        public string UserIp { get; set; }
+        public System.Collections.Generic.List<ClickLevel> ClickLevelList { get; set; }
     }
 }

@@ -16,5 +16,13 @@ namespace NorraTor.Entity
         public string Des4 { get; set; }
         public string Des5 { get; set; }
         public string Uname { get; set; }
+        // Members read and written by 004's tracking-event cache (BaseTrackingEvent).
+        public string Des1 { get; set; }
+        public string IdeaId { get; set; }
+        public int MatchType { get; set; }
+        public string RefURL { get; set; }
+        public string SearchWord { get; set; }
+        public int Uid { get; set; }
+        public string Ukey { get; set; }
     }
 }
