@@ -162,13 +162,16 @@ namespace NorraTor
             {
                 if (InfoBox.Show("您确定要注销当前系统吗？", "提示", "确定", "取消") == DialogResult.OK)
                 {
-                    // Close leads to Environment.Exit in FormClosing after confirmation, so the
-                    // restart below only runs if the exit is cancelled or fails.
+                    // FormClosing ends the process with Environment.Exit, so it starts the new
+                    // client itself when restartOnClose is set.
+                    restartOnClose = true;
                     this.Close();
-                    Process.Start(new ProcessStartInfo(Application.StartupPath + "\\NorraTor.exe"));
+                    restartOnClose = false;
                 }
             }
         }
+
+        private bool restartOnClose = false;
 
         #region init functions
         /// <summary>
@@ -216,6 +219,7 @@ namespace NorraTor
                 try
                 {
                     this.endFormBeforeClose();
+                    if (restartOnClose) Process.Start(new ProcessStartInfo(Path.Combine(Application.StartupPath, "NorraTor.exe")));
                     // Environment.Exit ends the process straight away, so on success the finally
                     // block may never run; BusinessLog.Upload runs for certain only when
                     // endFormBeforeClose throws.
@@ -261,7 +265,7 @@ namespace NorraTor
             // The user name, password and a daily key made from the CID plus today's date
             // (yyyyMMdd) are encrypted; the CID itself goes in plain. The key therefore changes at
             // local midnight. The resource ids choose the portal page; this link uses 118.
-            string format = "https://portal.example/View/LoginToPage.aspx?userName={0}&password={1}&cid={2}&masterResourceId=12&subResourceId=118&key={3}";
+            string format = System.Configuration.ConfigurationManager.AppSettings["PortalUrl"] + "?userName={0}&password={1}&cid={2}&masterResourceId=12&subResourceId=118&key={3}";
             string strURL = string.Format(
                 format,
                 AGSecurity.Encrypt(UserInfoHelper.GetInstance().Account.AuthHeader.UserID),
@@ -271,7 +275,9 @@ namespace NorraTor
             Process pro = new Process();
             pro.StartInfo.FileName = "iexplore.exe";
             pro.StartInfo.Arguments = strURL;
-            pro.Start();
+            try { pro.Start(); }
+            // iexplore.exe exists only on Windows; elsewhere the system's default handler opens the address.
+            catch (System.ComponentModel.Win32Exception) { Process.Start(strURL); }
         }
 
 
@@ -299,7 +305,7 @@ namespace NorraTor
         private void llblset_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // Same login-to-page URL as lblInfo, but with subResourceId 61 for the settings page.
-            string format = "https://portal.example/View/LoginToPage.aspx?userName={0}&password={1}&cid={2}&masterResourceId=12&subResourceId=61&key={3}";
+            string format = System.Configuration.ConfigurationManager.AppSettings["PortalUrl"] + "?userName={0}&password={1}&cid={2}&masterResourceId=12&subResourceId=61&key={3}";
             string strURL = string.Format(
                 format,
                 AGSecurity.Encrypt(UserInfoHelper.GetInstance().Account.AuthHeader.UserID),
@@ -309,7 +315,9 @@ namespace NorraTor
             Process pro = new Process();
             pro.StartInfo.FileName = "iexplore.exe";
             pro.StartInfo.Arguments = strURL;
-            pro.Start();
+            try { pro.Start(); }
+            // iexplore.exe exists only on Windows; elsewhere the system's default handler opens the address.
+            catch (System.ComponentModel.Win32Exception) { Process.Start(strURL); }
         }
         #endregion
 

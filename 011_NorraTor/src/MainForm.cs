@@ -593,7 +593,7 @@ namespace NorraTor
         {
             if (!dicAllForms.ContainsKey("overview"))
             {
-                string urlFormat = "http://dashboard.example:9000/Default.aspx?t={0}/{1}/{2}/{3}";
+                string urlFormat = System.Configuration.ConfigurationManager.AppSettings["DashboardUrl"] + "?t={0}/{1}/{2}/{3}";
                 string url = string.Format(urlFormat,
                     AGSecurity.Encrypt(UserInfoHelper.GetInstance().Account.AuthHeader.UserID),
                     AGSecurity.Encrypt(UserInfoHelper.GetInstance().Account.AuthHeader.PassWord),
