@@ -7,14 +7,12 @@ using System.Data;
 using System.Linq;
 using log4net;
 using NorraTor.Function;
-using NorraTor.SQLite;
 using System.Windows.Forms;
 using NorraTor.RENTETIX;
 using SEAPICommons.common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NorraTor.Controls;
-using NorraTor.Controls.AutoScheduler;
 using LINQtoCSV;
 
 namespace NorraTor.DataController
@@ -27,6 +25,7 @@ namespace NorraTor.DataController
             // with no shared transaction.
             SQLite.SQLite mydb=new SQLite.SQLite();
             mydb.OpenDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+            LocalDBSchema.EnsureFixedTables(Const.DB_AGDATA, mydb);
             int customerCID = UserInfoHelper.GetInstance().Account.CustomerCID;
             // Times are written with the "s" format (for example 2024-03-05T14:30:00) so they sort
             // and compare correctly as text; the text fields are quoted only after EscapeSql
@@ -51,6 +50,7 @@ namespace NorraTor.DataController
                 int customerCID = UserInfoHelper.GetInstance().Account.CustomerCID;
                 SQLite.SQLite mydb = new SQLite.SQLite();
                 mydb.OpenDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+                LocalDBSchema.EnsureFixedTables(Const.DB_AGDATA, mydb);
                 string sql = string.Format("select * from RecordInfo where des3='{0}'",EscapeSql(des3));
                 dt = mydb.GetDataTable(sql);
                 mydb.CloseDB(Const.DB_AGDATA, Const.DB_PASSWORD);

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using NorraTor.Controls;
 using NorraTor.Function;
-using GarraVia.Business;
 using GarraVia.Common;
 using GarraVia.Entity;
 using log4net;

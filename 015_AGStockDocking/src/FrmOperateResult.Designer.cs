@@ -51,6 +51,7 @@ namespace AGStockDocking {
             this.exportData.TabIndex = 4;
             this.exportData.Text = "导出数据";
             this.exportData.UseVisualStyleBackColor = true;
+            this.exportData.Click += new System.EventHandler(this.exportData_Click);
             // 
             // close
             // 

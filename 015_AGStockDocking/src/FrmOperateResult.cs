@@ -63,6 +63,15 @@ namespace AGStockDocking
         {
             this.Close();
         }
+
+        /// <summary>
+        /// 导出数据: saves the result sheet where the user chooses, as user_上传结果_yyyyMMdd.
+        /// </summary>
+        private void exportData_Click(object sender, System.EventArgs e)
+        {
+            string fileName = string.Format("{0}_{1}_{2}", UserInfoHelper.GetInstance().Account.UserName, this.itemNameCN, System.DateTime.Now.ToString("yyyyMMdd"));
+            CLFunction.SaveAsExcel(adjustResultPage_AGCell.Workbook, fileName);
+        }
         #endregion
 
         #region AGCell
@@ -174,12 +183,12 @@ namespace AGStockDocking
                 aGdt.Rows.Add(aGdr);
                 iCount += 1;
 
-                // A full batch is written at row iTurn * 1000 + 1. The buffer is then cleared and
+                // A full batch is written at row iTurn * Const.MaxCount + 1. The buffer is then cleared and
                 // the turn advanced, so the next batch starts further down the sheet.
                 if (iCount == Const.MaxCount)
                 {
                     adjustResultPage_AGCell.Workbook.GetLock();
-                    adjustResultPage_AGCell.Workbook.ActiveWorkbook.Worksheets[0].Cells[iTurn * 1000 + 1, 0].CopyFromDataTable(aGdt, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
+                    adjustResultPage_AGCell.Workbook.ActiveWorkbook.Worksheets[0].Cells[iTurn * Const.MaxCount + 1, 0].CopyFromDataTable(aGdt, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
                     adjustResultPage_AGCell.Workbook.ReleaseLock();
                     aGdt.Clear();
                     iCount = 0;
@@ -192,7 +201,7 @@ namespace AGStockDocking
             if (aGdt.Rows.Count > 0 && aGdt.Rows[0] != null)
             {
                 adjustResultPage_AGCell.Workbook.GetLock();
-                adjustResultPage_AGCell.Workbook.ActiveWorkbook.Worksheets[0].Cells[iTurn * 1000 + 1, 0].CopyFromDataTable(aGdt, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
+                adjustResultPage_AGCell.Workbook.ActiveWorkbook.Worksheets[0].Cells[iTurn * Const.MaxCount + 1, 0].CopyFromDataTable(aGdt, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
                 adjustResultPage_AGCell.Workbook.ReleaseLock();
                 aGdt.Clear();
                 iCount = 0;

@@ -357,11 +357,11 @@ namespace BaiduServerCrawler
             addWords(keywds);
 
             String res;
-            // No timeout. Delay pumps messages while waiting, and only grab() sets the flag to
-            // true.
+            // No timeout. Delay pumps messages while waiting; the worker started by StartToRun
+            // (GrabThread) stores the page in htmlResults.
             while (true)
             {
-                if (!wordState[keywd])
+                if (string.IsNullOrEmpty(GetHtmlRstFromHtmlResult(keywd)))
                 {
                     Delay(200);
                 }

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using NorraTor.Common;
 using NorraTor.Common.Config;
 using NorraTor.Entity.AccData;
+using AGAPI = NorraTor.RENTETIX; // callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 namespace NorraTor.DataController.AccData
 {
@@ -31,6 +32,7 @@ namespace NorraTor.DataController.AccData
         {
             sqlite = new SQLite.SQLite();
             sqlite.OpenDB(Const.DB_AGDATA, Const.DB_PASSWORD);
+            LocalDBSchema.EnsureFixedTables(Const.DB_AGDATA, sqlite);
             int.TryParse(Properties.Resources.ResourceManager.GetString("RECORDCEIL"), out RECORDCEIL);
         }
 
@@ -2888,7 +2890,7 @@ namespace NorraTor.DataController.AccData
                         tabsIdInt = 0;
                     }
                     tabsName = item.TabName;
-                    tabsColor = item.TabColor;
+                    tabsColor = Convert.ToString(item.TabColor);
                     string accid_planid_unitid = accid + "_" + tabsIdInt;
                     if (!tabIDDic.ContainsKey(accid_planid_unitid))
                     {

@@ -10,6 +10,7 @@ using SEAPICommons.API.baiduV3;
 using NorraTor.Entity;
 using NorraTor.Interface;
 using NorraTor.APISetting;
+using AGAPI = NorraTor.RENTETIX; // callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 namespace NorraTor.DataController.AccData {
     /// <summary>

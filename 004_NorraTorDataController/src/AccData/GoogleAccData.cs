@@ -10,6 +10,7 @@ using NorraTor.Common;
 using NorraTor.Entity;
 using NorraTor.DDL;
 using NorraTor.Function;
+using AGAPI = NorraTor.RENTETIX; // callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 namespace NorraTor.DataController.AccData
 {
     class GoogleAccData:BaseAccData,NorraTor.Interface.IAccountTreeData

@@ -12,6 +12,7 @@ using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using NorraTor.RES;
 using System.Web;
+using AGAPI = NorraTor.RENTETIX; // callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 namespace NorraTor.DataController.AccData
 {

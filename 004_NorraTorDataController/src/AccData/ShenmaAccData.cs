@@ -5,16 +5,16 @@ using System.Collections.Generic;
 using SEAPICommons.API.shenma;
 using NorraTor.Entity;
 using SEAPICommons.common;
+using SEAPICommons.common.Entity;
 using System.ComponentModel;
-using SEAPICommons.logger;
 using System.IO;
 using NorraTor.Function;
 using NorraTor.DataController.AccData;
-using SEAPICommons.API.shenma.scheme.model;
 using NorraTor.RENTETIX;
 using NorraTor.APISetting;
 using System.Linq;
 using NorraTor.Entity.AccData;
+using AGAPI = NorraTor.RENTETIX; // callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 #endregion
 
 namespace NorraTor.DataController.AccData

@@ -1055,7 +1055,7 @@ namespace NorraTor.DataController.AccData
                 string accid_planid, accid_planid_unitid, accid_planid_unitid_appID;
                 string status;
 
-                foreach (AndroidApp app in appInfoList)
+                foreach (NorraTor.Entity.AndroidApp app in appInfoList)
                 {
                     if (!AccTreeData.AccNameDic.ContainsKey(app.MediaId) || !AccTreeData.AccNameDic[app.MediaId].ContainsKey(app.AccName))
                         continue;
@@ -1177,7 +1177,7 @@ namespace NorraTor.DataController.AccData
                 string accid_planid, accid_planid_unitid, accid_planid_unitid_appID;
                 string status;
 
-                foreach (IosApp app in appInfoList)
+                foreach (NorraTor.Entity.IosApp app in appInfoList)
                 {
                     if (!AccTreeData.AccNameDic.ContainsKey(app.MediaId) || !AccTreeData.AccNameDic[app.MediaId].ContainsKey(app.AccName))
                         continue;

@@ -7,6 +7,7 @@ using NorraTor.Entity;
 using SEAPICommons.API;
 using SEAPICommons.common;
 using System.IO;
+using AGAPI = NorraTor.RENTETIX; // callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 namespace NorraTor.DataController.AccData
 {

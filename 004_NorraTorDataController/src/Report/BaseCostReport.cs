@@ -1,11 +1,9 @@
-using NorraTor.Controls.AGChart;
 using NorraTor.Entity;
 using NorraTor.Function;
 using NorraTor.Interface;
 using NorraTor.Common;
 using NorraTor.DDL;
 
-using NorraTor.RENTETIX.Report;
 using System;
 using System.Collections;
 using System.ComponentModel;

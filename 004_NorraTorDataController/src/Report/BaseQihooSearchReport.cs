@@ -1,6 +1,5 @@
 using NorraTor.RENTETIX;
 using NorraTor.Common;
-using NorraTor.DataHelper;
 using NorraTor.Entity;
 using NorraTor.Function;
 using AGZip;
@@ -14,9 +13,7 @@ using System.IO;
 using System.Linq;
 using NorraTor.Interface;
 using SEAPICommons.common;
-using NorraTor.Common.Report;
 using SEAPICommons.API.qihoo;
-using SEAPICommons.API.baidu;
 
 namespace NorraTor.DataController.Report
 {
@@ -92,6 +89,8 @@ namespace NorraTor.DataController.Report
             // accounts.
             AGAPICache.ClearAPIsCache();
             //判断是否存在，并移除并新建文件============
+            // A missing task fails before its ReportName is read.
+            if (agTask == null) return false;
             MkDir();
             RemoveFiles(agTask.ReportName);
             CreateFile(agTask.ReportName);

@@ -167,7 +167,7 @@ namespace NorraTor.DataController.Report
                 return null;
             // Returns null when there is no account list or accid is not in it, which leaves that
             // row's media cell empty.
-            return account.CurUserAccountInfo.Where(accInfo => accInfo.Accid == accid).Select(accInfo => Function.GetMediaCHText(accInfo.MediaId)).FirstOrDefault();
+            return account.CurUserAccountInfo.Where(accInfo => accInfo.Accid == accid).Select(accInfo => Common.Function.GetMediaCHText(accInfo.MediaId)).FirstOrDefault();
         }
         /// <summary>
         /// 根据账户ID，找到匹配类型

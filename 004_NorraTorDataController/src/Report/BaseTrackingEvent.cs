@@ -7,9 +7,7 @@ using NorraTor.Entity;
 using NorraTor.Common;
 using NorraTor.DataController.Report;
 using NorraTor.Function;
-using NorraTor.DataController.Config;
 using NorraTor.RENTETIX;
-using NorraTor.DataController.Center;
 using NorraTor.Interface;
 using NorraTor.DDL;
 using System.Threading;
@@ -31,6 +29,7 @@ namespace NorraTor.DataController.Report
 
         public BaseTrackingEvent()
         {
+            LocalDBSchema.EnsureFixedTables(Const.DB_AGREPORTDATA);
         }
 
         public string TrackingEvtTimeLevel

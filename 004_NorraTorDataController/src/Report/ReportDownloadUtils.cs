@@ -46,6 +46,11 @@ namespace NorraTor.DataController.Report
 
         protected bool isHeaderWritten = false;
 
+        public ReportDownloadUtils()
+        {
+            LocalDBSchema.EnsureFixedTables(Const.DB_AGREPORTDATA);
+        }
+
         private string sqlREVReport = null;
         private List<AGDB> sqlREVReportIndex = null;
         private string sqlLevelInfo = null;

@@ -8,14 +8,13 @@ using System;
 using NorraTor.RENTETIX;
 using NorraTor.Common;
 using NorraTor.Entity;
-using NorraTor.Entity.Module;
 using NorraTor.Function;
 using NorraTor.RES;
 using GarraVia;
 using GarraVia.Common;
 using GarraVia.Entity;
 using System.Collections.Generic;
-using BralaRio;
+using AnGBusinessLogHelper;
 
 namespace NorraTor.DataController.SEMTool
 {

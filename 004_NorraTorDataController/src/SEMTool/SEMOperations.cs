@@ -8,9 +8,8 @@ using NorraTor.Entity;
 
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
+using AGAPI = NorraTor.RENTETIX; // callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
-using NorraTor.Interface.SEMTool;
-using NorraTor.Common.ServiceInterface;
 
 
 namespace NorraTor.DataController.SEMTool

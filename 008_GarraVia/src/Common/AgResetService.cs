@@ -24,7 +24,7 @@ namespace GarraVia.Common
     /// </summary>
     class AgResetService
     {
-        public static string Host =  "https://203.0.113.10";
+        public static string Host =  CrawlerLibrary.Utility.HostSettings.Get("AgResetServiceHost", "https://203.0.113.10");
         public static String ValidUsername = null;
         public static String ValidUserpassword = null;
         public static String MccUserName = null;

@@ -11,7 +11,9 @@ namespace GarraVia.Entity
 		BAIDUMOBILE = 3,
 		SOGOUMOBILE = 4,
         QIHOO = 5,
-        QIHOOMOBILE = 6
+        QIHOOMOBILE = 6,
+        // The client's spellings (004, 012).
+        Baidu = BAIDU, Google = GOOGLE, Sogou = SOGOU, SOUGOU = SOGOU, BaiduMobile = BAIDUMOBILE, SogouMobile = SOGOUMOBILE
 	}
 
     public enum BidStrategyType
@@ -39,13 +41,17 @@ namespace GarraVia.Entity
 		READY = 0, 
 		RUNNING = 1,
 		DONE = 2, 
-		FAIL = 3 
+		FAIL = 3,
+		// The client's spelling (012).
+		Init = READY
 	}
 
     public enum MonitorType
     {
         RankMonitor=1,
-        BrandStealMonitor=2
+        BrandStealMonitor=2,
+        // The client's spellings (004, 012).
+        Rank = RankMonitor, Analysis = RankMonitor, SEARCHSTEAL = BrandStealMonitor, Steal = BrandStealMonitor
     }
 
 	public enum Agent 
@@ -61,6 +67,8 @@ namespace GarraVia.Entity
 	{ 
 		Left = 1, 
 		Right = 2,
-		All = 3 
+		All = 3,
+		// The client's spellings (004, 012).
+		LEFT = Left, leftSide = Left, RIGHT = Right, rightSide = Right, Both = All, BOTH = All, allSide = All
 	}
 }

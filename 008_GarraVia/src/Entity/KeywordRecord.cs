@@ -5,52 +5,8 @@ using System.Collections.Generic;
 namespace GarraVia.Entity
 {
 
-    //key word进度
-    public enum MonitorStatus
-    {
-        /// <summary>
-        /// ABORT is the zero value, so an unassigned MonitorStatus reads as ABORT. KeywordRecord
-        /// sets READY explicitly instead.
-        /// </summary>
-        ABORT,//关键词监测异常
-        FAILURE,//关键词监测失败
-        PROCESSING,//正在关键词进度监测
-        READY,//关键词准备监测
-        SUCCESS,//监测完成
-        RERUN,//重抓
-        SKIP,//重抓时因为当前时间不在[开始-结束]区间导致跳过
-        CATCH_PAGE,//抓取结果页(秒杀:phaseI)
-        COMPUTE,//计算(秒杀:PhaseII)
-    };
-
-    //上线系统
-    public enum SearchEngine
-    {
-        Baidu,//百度
-        Qihu360,//360搜索
-        Shenma,//神马
-        Qihu360_shenma //神马(360)
-    };
-
-    //要监控物料在左侧还是右侧
-    public enum Side
-    {
-        /// <summary>
-        /// The numbers 0 to 3 are fixed explicitly, so reordering members does not change them.
-        /// Both and All are separate values.
-        /// </summary>
-        Both = 0,
-        Left = 1,
-        Right = 2,
-        All = 3
-    };
-
-    //终端
-    public enum Agent
-    {
-        PC,//计算机
-        Mobile//手机
-    };
+    // MonitorStatus, SearchEngine, Side and Agent are declared once, in Entities.cs (the set
+    // GarraVia's code uses); this file held another product version's copy of them.
 
     //关键词记录
     public class KeywordRecord

@@ -1,4 +1,3 @@
-using AGCommon.Config;
 using System;
 using System.Xml;
 using System.Xml.XPath;

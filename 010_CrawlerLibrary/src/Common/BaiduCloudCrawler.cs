@@ -1134,7 +1134,7 @@ namespace CrawlerLibrary.Common
         {
             string result = null;
 
-            string ip = "https://203.0.113.10";
+            string ip = HostSettings.Get("BaiduCloudHost", "https://203.0.113.10");
 
             try
             {

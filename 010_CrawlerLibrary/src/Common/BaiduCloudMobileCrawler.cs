@@ -1189,7 +1189,7 @@ namespace CrawlerLibrary.Common
         private string Request(string accname, string password, List<string> keywordList, int device, int region)
         {
             string reList = null;
-            string cURL = "https://180.76.131.185";
+            string cURL = HostSettings.Get("BaiduCloudMobileHost", "https://180.76.131.185");
             try
             {
                 string url = cURL + "/getPreview";

@@ -92,12 +92,12 @@ namespace CrawlerLibrary.Common
             {
                 // The keyword is URL-encoded as UTF-8 to match ie=utf-8. It fills both wd and oq
                 // through the repeated {0}.
-                url = String.Format("https://www.baidu.com/s?wd={0}&pn={1}&oq={0}&ie=utf-8&usm=2&rsv_idx=1",
+                url = String.Format(HostSettings.Get("BaiduHost", "https://www.baidu.com") + "/s?wd={0}&pn={1}&oq={0}&ie=utf-8&usm=2&rsv_idx=1",
                                     HttpUtility.UrlEncode(kw, System.Text.Encoding.UTF8), (pageNo - 1) * 10);
             }
             else
             {
-                url = String.Format("https://www.baidu.com/s?ie=utf-8&f=8&rsv_bp=1&rsv_idx=1&tn=baidu&wd={0}",
+                url = String.Format(HostSettings.Get("BaiduHost", "https://www.baidu.com") + "/s?ie=utf-8&f=8&rsv_bp=1&rsv_idx=1&tn=baidu&wd={0}",
                                     HttpUtility.UrlEncode(kw, System.Text.Encoding.UTF8));
             }
             return url;

@@ -9,11 +9,9 @@ using CrawlerLibrary.Utility;
 using HtmlAgilityPack;
 using System.Xml;
 using log4net;
-using CrawlerLibrary.CustomException;
 using System.Web;
 using CrawlerLibrary.TemPlates;
 using System.ServiceModel;
-using CrawlerLibrary.WFError;
 
 namespace CrawlerLibrary.Common
 {
@@ -53,7 +51,7 @@ namespace CrawlerLibrary.Common
             string url = "";
             // The keyword is percent-encoded as GB2312 bytes, while the page is downloaded and
             // decoded as UTF-8.
-            url = string.Format("http://m.baidu.com/s?word={0}&tn=iphone", HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")));
+            url = string.Format(HostSettings.Get("BaiduMobileHost", "http://m.baidu.com") + "/s?word={0}&tn=iphone", HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")));
             return util.DownloadMobile(url, encodingName, kw.MyProxy);
         }
 

@@ -28,12 +28,12 @@ namespace CrawlerLibrary.Common
       if (pageNumber > 1)
       {
         // The keyword is URL-encoded as GB2312 although the page is decoded as utf-8.
-        urlStr = string.Format("http://www.google.com.hk/search?hl=zh-CN&newwindow=1&safe=strict&q={0}&oq={0}&aq=f&aqi=g-e2g8&gs_l=serp.3..0i9l2j0l8.191311.191476.0.191913.2.2.0.0.0.0.127.249.0j2.2.0...0.0.KuZXAlI7K14&sei=ie6pT_XyJ-WuiQfYnqmbAw&gbv=2&start={1}",HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")),(pageNumber - 1) * 10);
+        urlStr = string.Format(HostSettings.Get("GoogleHost", "http://www.google.com.hk") + "/search?hl=zh-CN&newwindow=1&safe=strict&q={0}&oq={0}&aq=f&aqi=g-e2g8&gs_l=serp.3..0i9l2j0l8.191311.191476.0.191913.2.2.0.0.0.0.127.249.0j2.2.0...0.0.KuZXAlI7K14&sei=ie6pT_XyJ-WuiQfYnqmbAw&gbv=2&start={1}",HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")),(pageNumber - 1) * 10);
       }
       else
       {
         // Page 1 omits the start parameter entirely.
-        urlStr = string.Format("http://www.google.com.hk/search?hl=zh-CN&newwindow=1&safe=strict&q={0}&oq={0}&aq=f&aqi=g-e2g8&gs_l=serp.3..0i9l2j0l8.191311.191476.0.191913.2.2.0.0.0.0.127.249.0j2.2.0...0.0.KuZXAlI7K14&sei=ie6pT_XyJ-WuiQfYnqmbAw&gbv=2",HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")));
+        urlStr = string.Format(HostSettings.Get("GoogleHost", "http://www.google.com.hk") + "/search?hl=zh-CN&newwindow=1&safe=strict&q={0}&oq={0}&aq=f&aqi=g-e2g8&gs_l=serp.3..0i9l2j0l8.191311.191476.0.191913.2.2.0.0.0.0.127.249.0j2.2.0...0.0.KuZXAlI7K14&sei=ie6pT_XyJ-WuiQfYnqmbAw&gbv=2",HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")));
       }
       return helper.Download(urlStr, charset, kw.MyProxy);
     }

@@ -59,14 +59,14 @@ namespace CrawlerLibrary.Common
             // 2 gives pn=10 and page 3 gives pn=20. The keyword is URL-encoded as GB2312 bytes
             // while the response is decoded as utf-8, so the two encodings are independent and
             // changing one does not change the other.
-            String url = pageNumber > 1 ? String.Format("http://www.so.com/s?q={0}&pn={1}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")), (pageNumber - 1) * 10) : String.Format("http://www.so.com/s?q={0}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")));
+            String url = pageNumber > 1 ? String.Format(HostSettings.Get("QihooHost", "http://www.so.com") + "/s?q={0}&pn={1}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")), (pageNumber - 1) * 10) : String.Format(HostSettings.Get("QihooHost", "http://www.so.com") + "/s?q={0}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")));
             return new UtilHelper().Download(url, "utf-8",keyword.MyProxy);
         }
         public string CrawlWithCookie(Keyword keyword, int pageNumber)
         {
             // Builds the same address as Crawl for the same keyword and page; only the download
             // call differs, so a change to the URL format has to be made in both places.
-            String url = pageNumber > 1 ? String.Format("http://www.so.com/s?q={0}&pn={1}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")), (pageNumber - 1) * 10) : String.Format("http://www.so.com/s?q={0}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")));
+            String url = pageNumber > 1 ? String.Format(HostSettings.Get("QihooHost", "http://www.so.com") + "/s?q={0}&pn={1}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")), (pageNumber - 1) * 10) : String.Format(HostSettings.Get("QihooHost", "http://www.so.com") + "/s?q={0}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")));
             return new UtilHelper().DownloadWithCookie(url, "utf-8", keyword.MyProxy);
         }
 

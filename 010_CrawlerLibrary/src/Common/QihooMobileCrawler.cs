@@ -58,14 +58,14 @@ namespace CrawlerLibrary.Common
             {
                 // pn is a result offset of ten per page, not a page number: page 3 gives pn=20.
                 // Page 1 and below omit pn, so 0 or negative page numbers fetch the first page.
-                url = String.Format("http://m.so.com/s?q={0}&pn={1}", HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")), (pageNumber - 1) * 10);
+                url = String.Format(HostSettings.Get("QihooMobileHost", "http://m.so.com") + "/s?q={0}&pn={1}", HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")), (pageNumber - 1) * 10);
             }
             else
             {
                 // The keyword is URL-encoded as GB2312 bytes even though the page is then read as
                 // utf-8; changing one of the two changes what the search engine receives or how
                 // the reply is decoded.
-                url = String.Format("http://m.so.com/s?q={0}", HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")));
+                url = String.Format(HostSettings.Get("QihooMobileHost", "http://m.so.com") + "/s?q={0}", HttpUtility.UrlEncode(kw.KwName, Encoding.GetEncoding("GB2312")));
             }
             return b.DownloadQihooMobile(url, charset, kw.MyProxy);
         }
@@ -84,11 +84,11 @@ namespace CrawlerLibrary.Common
             if (pageNumber > 1)
             {
                 // Same offset rule as Crawl: (pageNumber - 1) * 10, so page 2 gives pn=10.
-                url = String.Format("http://m.so.com/s?q={0}&pn={1}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")), (pageNumber - 1) * 10);
+                url = String.Format(HostSettings.Get("QihooMobileHost", "http://m.so.com") + "/s?q={0}&pn={1}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")), (pageNumber - 1) * 10);
             }
             else
             {
-                url = String.Format("http://m.so.com/s?q={0}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")));
+                url = String.Format(HostSettings.Get("QihooMobileHost", "http://m.so.com") + "/s?q={0}", HttpUtility.UrlEncode(keyword.KwName, Encoding.GetEncoding("GB2312")));
             }
             return b.DownloadWithCookie(url, charset, keyword.MyProxy);
         }

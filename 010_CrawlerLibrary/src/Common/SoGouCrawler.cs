@@ -744,11 +744,11 @@ namespace CrawlerLibrary.Common
             // the response.
             if (pageNumber < 1)
             {
-                url = string.Format("http://www.sogou.com/web?query={0}", HttpUtility.UrlEncode(kw.KwName, System.Text.Encoding.GetEncoding("GB2312")));
+                url = string.Format(HostSettings.Get("SogouHost", "http://www.sogou.com") + "/web?query={0}", HttpUtility.UrlEncode(kw.KwName, System.Text.Encoding.GetEncoding("GB2312")));
             }
             else
             {
-                url = string.Format("http://www.sogou.com/web?query={0}&page={1}", HttpUtility.UrlEncode(kw.KwName, System.Text.Encoding.GetEncoding("GB2312")), pageNumber);
+                url = string.Format(HostSettings.Get("SogouHost", "http://www.sogou.com") + "/web?query={0}&page={1}", HttpUtility.UrlEncode(kw.KwName, System.Text.Encoding.GetEncoding("GB2312")), pageNumber);
             }
             // The download profile changes after six calls and cycles through five profiles. For
             // example, calls 1 to 5 use profile 0, the sixth call resets count to 0 and moves flag

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Xml;
-using CrawlerLibrary.Constants;
 using CrawlerLibrary.Entity;
 using CrawlerLibrary.Interface;
 using CrawlerLibrary.TemPlates;
 using CrawlerLibrary.Utility;
-using CrawlerLibrary.PageAnalyzer;
 using HtmlAgilityPack;
 using System.Text;
 using System.Collections;
@@ -57,7 +55,7 @@ namespace CrawlerLibrary.Common
             string encoding = "utf-8";
             string geturl = string.Empty;
 
-            geturl = string.Format("http://wap.sogou.com/web/searchList.jsp?keyword={0}", HttpUtility.UrlEncode(keyword.KwName, System.Text.Encoding.GetEncoding("utf-8")));
+            geturl = string.Format(HostSettings.Get("SogouMobileHost", "http://wap.sogou.com") + "/web/searchList.jsp?keyword={0}", HttpUtility.UrlEncode(keyword.KwName, System.Text.Encoding.GetEncoding("utf-8")));
 
             return uHelper.DownloadMobile(geturl, encoding, keyword.MyProxy);
         }
@@ -73,14 +71,29 @@ namespace CrawlerLibrary.Common
             string geturl = string.Empty;
             if (pageNumber > 1)
             {
-                geturl = string.Format("http://wap.sogou.com/web/searchList.jsp?keyword={0}&p={1}", HttpUtility.UrlEncode(keyword.KwName, System.Text.Encoding.GetEncoding("utf-8")), pageNumber);
+                geturl = string.Format(HostSettings.Get("SogouMobileHost", "http://wap.sogou.com") + "/web/searchList.jsp?keyword={0}&p={1}", HttpUtility.UrlEncode(keyword.KwName, System.Text.Encoding.GetEncoding("utf-8")), pageNumber);
             }
             else
             {
-                geturl = string.Format("http://wap.sogou.com/web/searchList.jsp?keyword={0}", HttpUtility.UrlEncode(keyword.KwName, System.Text.Encoding.GetEncoding("utf-8")));
+                geturl = string.Format(HostSettings.Get("SogouMobileHost", "http://wap.sogou.com") + "/web/searchList.jsp?keyword={0}", HttpUtility.UrlEncode(keyword.KwName, System.Text.Encoding.GetEncoding("utf-8")));
             }
 
             return uHelper.Download(geturl, encoding, keyword.MyProxy);
+        }
+
+        /// <summary>
+        /// Fetches a numbered result page like Crawl(keyword, pageNumber), through the cookie
+        /// download path.
+        /// </summary>
+        public string CrawlWithCookie(Keyword keyword, int pageNumber)
+        {
+            UtilHelper uHelper = new UtilHelper();
+            string geturl = HostSettings.Get("SogouMobileHost", "http://wap.sogou.com") + "/web/searchList.jsp?keyword=" + HttpUtility.UrlEncode(keyword.KwName, System.Text.Encoding.UTF8);
+            if (pageNumber > 1)
+            {
+                geturl += "&p=" + pageNumber;
+            }
+            return uHelper.DownloadWithCookie(geturl, "utf-8", keyword.MyProxy);
         }
 
         /// <summary>

@@ -210,7 +210,7 @@ namespace CrawlerLibrary.Utility
                 // one carry the same user agent.
                 int random = r.Next(ualist.Length);
 
-                HttpWebRequest request1 = (HttpWebRequest)HttpWebRequest.Create("http://www.baidu.com/");
+                HttpWebRequest request1 = (HttpWebRequest)HttpWebRequest.Create(HostSettings.Get("BaiduCookieHost", "http://www.baidu.com") + "/");
                 request1.UserAgent = ualist[random];
                 request1.KeepAlive = true;
                 if (myProxy != null)

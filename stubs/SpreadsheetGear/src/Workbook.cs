@@ -34,6 +34,13 @@ namespace SpreadsheetGear
         {
             return Workbook.Open(fileName);
         }
+
+        // The culture only steers how SpreadsheetGear parses typed-in text; cells read from a file
+        // keep their stored values here, so it is not needed.
+        public static IWorkbook GetWorkbook(string fileName, CultureInfo culture)
+        {
+            return Workbook.Open(fileName);
+        }
     }
 
     public interface IWorkbook
@@ -76,6 +83,7 @@ namespace SpreadsheetGear
         bool ProtectContents { get; }
         IWindowInfo WindowInfo { get; }
         IHyperlinks Hyperlinks { get; }
+        Shapes.IShapes Shapes { get; }
     }
 
     public interface IWindowInfo
@@ -442,6 +450,7 @@ namespace SpreadsheetGear
 
         public string Name { get; set; }
         public int Index { get { return wb.Sheets.IndexOf(this); } }
+        public Shapes.IShapes Shapes { get; } = new Shapes.ShapeList();
         public IWorkbook Workbook { get { return wb; } }
         public IRange Cells { get { return new Range(this, 0, 0, Range.MaxRows, Range.MaxColumns); } }
         public IRange UsedRange
