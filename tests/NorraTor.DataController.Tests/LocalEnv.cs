@@ -21,11 +21,23 @@ namespace NorraTor.DataController.Tests
 
         public static string Dir { get; private set; }
 
+        // Under Mono, the first web-service client call starts System.Web's runtime, which swaps
+        // ConfigurationManager over to web.config only. Start that runtime now and give
+        // ConfigurationManager back the test assembly's App.config (the client's appSettings).
+        private static void KeepClientConfiguration()
+        {
+            System.Reflection.FieldInfo field = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            object client = field == null ? null : field.GetValue(null);
+            System.Web.HttpUtility.UrlEncode(" ");
+            if (client != null) field.SetValue(null, client);
+        }
+
         public static void Init()
         {
             lock (sync)
             {
                 if (ready) return;
+                KeepClientConfiguration();
                 if (Environment.GetEnvironmentVariable("DC_TEST_LOG") == "1")
                 {
                     var layout = new log4net.Layout.PatternLayout("%level %message%newline%exception");
