@@ -3477,7 +3477,7 @@ namespace WordGroup
             // bytes.
             string content = "keyword=" + HttpUtility.UrlEncode(text, enc) + "&submit=OK&type=" + type;
             byte[] postData = Encoding.ASCII.GetBytes(content);
-            HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create("http://kwsplit.example:8100/baidusplit");
+            HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["KwSplitAddr"]);
             myReq.Method = "POST";
             myReq.ContentType = "application/x-www-form-urlencoded;charset=utf8";
             myReq.ContentLength = postData.Length;
@@ -4295,7 +4295,7 @@ namespace WordGroup
             var doProc = new Process();
             // Starts iexplore.exe with the help address.
             doProc.StartInfo.FileName = "iexplore.exe";
-            doProc.StartInfo.Arguments = "http://support.example/enterprise/tools/";
+            doProc.StartInfo.Arguments = "http://" + System.Configuration.ConfigurationManager.AppSettings["HelpHost"] + "/enterprise/tools/";
             doProc.Start();
         }
     }

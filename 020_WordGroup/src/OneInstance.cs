@@ -1,27 +1,21 @@
 using System;
-using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace WordGroup
 {
     public abstract class OneInstance
     {
-        [DllImport("Kernel32.dll", CharSet = CharSet.Auto)]
-        private static extern IntPtr OpenMutex(uint dwDesiredAccess, int bInheritHandle, string lpName);
-        [DllImport("Kernel32.dll", CharSet = CharSet.Auto)]
-        private static extern IntPtr CreateMutex(IntPtr lpMutexAttributes, int bInitialOwner, string lpName);
+        // A session-local named mutex (no "Global\" prefix), held in a field so it lives until the process exits.
+        private static Mutex mutex;
         /// <summary>
-        /// Returns true only when no mutex of this name exists yet. The created handle is never
+        /// Returns true only when no mutex of this name exists yet. The created mutex is never
         /// closed, so later copies find the mutex until this process exits.
         /// </summary>
         public static bool IsFirst(string appId)
         {
             bool IsFirst = false;
-            if (OpenMutex(0x1F0001, 0, appId) == IntPtr.Zero)
-            {
-                CreateMutex(IntPtr.Zero, 0, appId);
-                IsFirst = true;
-            }
+            mutex = new Mutex(false, appId, out IsFirst);
             return IsFirst;
         }
     }

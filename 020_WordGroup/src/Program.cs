@@ -10,6 +10,8 @@ using NorraTor.Common;
 using NorraTor.Entity;
 using NorraTor.Function;
 using System.Threading;
+// NorraTor.Common has a Function class too; the sign-in calls are NorraTor.Login's.
+using Function = NorraTor.Login.Function;
 
 namespace WordGroup
 {
@@ -99,8 +101,8 @@ namespace WordGroup
                 }
                 else
                 {
-                    // Encoding.Default is the machine's ANSI code page.
-                    StreamReader sr = new StreamReader(bookName, System.Text.Encoding.Default);
+                    // 012's more-tools page writes the file in GB2312.
+                    StreamReader sr = new StreamReader(bookName, System.Text.Encoding.GetEncoding("GB2312"));
 
                     string strUsername;
                     string strpassword = "";

@@ -41,7 +41,7 @@ namespace NMSAPIV2.AdService {
         public int status { get; set; }
         public int quota { get; set; }
         public int rquota { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
     }
 
     [System.SerializableAttribute()]
@@ -311,7 +311,7 @@ namespace NMSAPIV2.GroupConfigService {
         public int status { get; set; }
         public int quota { get; set; }
         public int rquota { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
     }
 
     [System.SerializableAttribute()]
@@ -382,7 +382,7 @@ namespace NMSAPIV2.AccountService {
         public int status { get; set; }
         public int quota { get; set; }
         public int rquota { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
     }
 
     [System.SerializableAttribute()]
@@ -469,7 +469,7 @@ namespace NMSAPIV2.CodeService {
         public int status { get; set; }
         public int quota { get; set; }
         public int rquota { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
     }
 
     [System.SerializableAttribute()]
@@ -566,7 +566,7 @@ namespace NMSAPIV2.GroupService {
         public int status { get; set; }
         public int quota { get; set; }
         public int rquota { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
     }
 
     [System.SerializableAttribute()]
@@ -657,7 +657,7 @@ namespace NMSAPIV2.ReportService {
         public int status { get; set; }
         public int quota { get; set; }
         public int rquota { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
     }
 
     [System.SerializableAttribute()]

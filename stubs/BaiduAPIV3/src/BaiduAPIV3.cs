@@ -43,7 +43,7 @@ namespace BaiduAPIV3.AccountServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -65,20 +65,20 @@ namespace BaiduAPIV3.AccountServiceV3
     {
         public double balance { get; set; }
         public double budget { get; set; }
-        public OfflineTimeType[] budgetOfflineTime { get; set; }
+        [XmlElement("budgetOfflineTime")] public OfflineTimeType[] budgetOfflineTime { get; set; }
         [XmlIgnore] public bool budgetSpecified { get; set; }
         public int budgetType { get; set; }
         [XmlIgnore] public bool budgetTypeSpecified { get; set; }
         public double cost { get; set; }
-        public string[] excludeIp { get; set; }
-        public string[] excludeIps { get; set; }
-        public string[] openDomains { get; set; }
+        [XmlElement("excludeIp")] public string[] excludeIp { get; set; }
+        [XmlElement("excludeIps")] public string[] excludeIps { get; set; }
+        [XmlElement("openDomains")] public string[] openDomains { get; set; }
         public double payment { get; set; }
         public string regDomain { get; set; }
-        public int[] regionTarget { get; set; }
-        public int[] regions { get; set; }
+        [XmlElement("regionTarget")] public int[] regionTarget { get; set; }
+        [XmlElement("regions")] public int[] regions { get; set; }
         public long userid { get; set; }
-        public double[] weeklyBudget { get; set; }
+        [XmlElement("weeklyBudget")] public double[] weeklyBudget { get; set; }
     }
     public class OptType
     {
@@ -156,7 +156,7 @@ namespace BaiduAPIV3.AdgroupServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -181,10 +181,10 @@ namespace BaiduAPIV3.AdgroupServiceV3
         public string adgroupName { get; set; }
         public long campaignId { get; set; }
         [XmlIgnore] public bool campaignIdSpecified { get; set; }
-        public string[] exactNegativeWords { get; set; }
+        [XmlElement("exactNegativeWords")] public string[] exactNegativeWords { get; set; }
         public double maxPrice { get; set; }
         [XmlIgnore] public bool maxPriceSpecified { get; set; }
-        public string[] negativeWords { get; set; }
+        [XmlElement("negativeWords")] public string[] negativeWords { get; set; }
         public bool pause { get; set; }
         [XmlIgnore] public bool pauseSpecified { get; set; }
         public double priceRatio { get; set; }
@@ -197,12 +197,12 @@ namespace BaiduAPIV3.AdgroupServiceV3
     public class CampaignAdgroup
     {
         public long campaignId { get; set; }
-        public AdgroupType[] adgroupTypes { get; set; }
+        [XmlElement("adgroupTypes")] public AdgroupType[] adgroupTypes { get; set; }
     }
     public class CampaignAdgroupId
     {
         public long campaignId { get; set; }
-        public long[] adgroupIds { get; set; }
+        [XmlElement("adgroupIds")] public long[] adgroupIds { get; set; }
     }
 }
 namespace BaiduAPIV3.BulkJobServiceV3
@@ -252,7 +252,7 @@ namespace BaiduAPIV3.BulkJobServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -347,7 +347,7 @@ namespace BaiduAPIV3.CampaignServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -368,21 +368,21 @@ namespace BaiduAPIV3.CampaignServiceV3
     public class CampaignType
     {
         public double budget { get; set; }
-        public BaiduAPIV3.CampaignServiceV3.OfflineTimeType[] budgetOfflineTime { get; set; }
+        [XmlElement("budgetOfflineTime")] public BaiduAPIV3.CampaignServiceV3.OfflineTimeType[] budgetOfflineTime { get; set; }
         [XmlIgnore] public bool budgetSpecified { get; set; }
         public long campaignId { get; set; }
         [XmlIgnore] public bool campaignIdSpecified { get; set; }
         public string campaignName { get; set; }
         public int device { get; set; }
-        public string[] exactNegativeWords { get; set; }
-        public string[] excludeIp { get; set; }
-        public string[] negativeWords { get; set; }
+        [XmlElement("exactNegativeWords")] public string[] exactNegativeWords { get; set; }
+        [XmlElement("excludeIp")] public string[] excludeIp { get; set; }
+        [XmlElement("negativeWords")] public string[] negativeWords { get; set; }
         public bool pause { get; set; }
         [XmlIgnore] public bool pauseSpecified { get; set; }
         public double priceRatio { get; set; }
         [XmlIgnore] public bool priceRatioSpecified { get; set; }
-        public int[] regionTarget { get; set; }
-        public BaiduAPIV3.CampaignServiceV3.ScheduleType[] schedule { get; set; }
+        [XmlElement("regionTarget")] public int[] regionTarget { get; set; }
+        [XmlElement("schedule")] public BaiduAPIV3.CampaignServiceV3.ScheduleType[] schedule { get; set; }
         public int showProb { get; set; }
         [XmlIgnore] public bool showProbSpecified { get; set; }
         public int status { get; set; }
@@ -474,7 +474,7 @@ namespace BaiduAPIV3.CreativeServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -512,12 +512,12 @@ namespace BaiduAPIV3.CreativeServiceV3
     public class GroupCreative
     {
         public long adgroupId { get; set; }
-        public CreativeType[] creativeTypes { get; set; }
+        [XmlElement("creativeTypes")] public CreativeType[] creativeTypes { get; set; }
     }
     public class GroupCreativeId
     {
         public long adgroupId { get; set; }
-        public long[] creativeIds { get; set; }
+        [XmlElement("creativeIds")] public long[] creativeIds { get; set; }
     }
 }
 namespace BaiduAPIV3.FolderServiceV3
@@ -608,7 +608,7 @@ namespace BaiduAPIV3.FolderServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -641,7 +641,7 @@ namespace BaiduAPIV3.FolderServiceV3
     public class FolderMonitor
     {
         public long folderId { get; set; }
-        public Monitor[] monitors { get; set; }
+        [XmlElement("monitors")] public Monitor[] monitors { get; set; }
     }
     public class KeywordMonitor
     {
@@ -720,7 +720,7 @@ namespace BaiduAPIV3.KRServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -764,7 +764,7 @@ namespace BaiduAPIV3.KRServiceV3
         [XmlIgnore] public bool competeHighSpecified { get; set; }
         public long competeLow { get; set; }
         [XmlIgnore] public bool competeLowSpecified { get; set; }
-        public long[] duplicateUIds { get; set; }
+        [XmlElement("duplicateUIds")] public long[] duplicateUIds { get; set; }
         public string hotMonth { get; set; }
         [XmlIgnore] public bool hotMonthSpecified { get; set; }
         public int matchType { get; set; }
@@ -782,14 +782,14 @@ namespace BaiduAPIV3.KRServiceV3
         [XmlIgnore] public bool regionExtendSpecified { get; set; }
         public bool removeDuplicate { get; set; }
         [XmlIgnore] public bool removeDuplicateSpecified { get; set; }
-        public int[] searchRegion { get; set; }
+        [XmlElement("searchRegion")] public int[] searchRegion { get; set; }
     }
     public class AutoAdGroupResult
     {
         public long adgroupId { get; set; }
         public string adgroupName { get; set; }
         public bool isNewAdgroup { get; set; }
-        public string[] keywords { get; set; }
+        [XmlElement("keywords")] public string[] keywords { get; set; }
     }
 }
 namespace BaiduAPIV3.KeywordServiceV3
@@ -873,7 +873,7 @@ namespace BaiduAPIV3.KeywordServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -928,12 +928,12 @@ namespace BaiduAPIV3.KeywordServiceV3
     public class GroupKeyword
     {
         public long adgroupId { get; set; }
-        public KeywordType[] keywordTypes { get; set; }
+        [XmlElement("keywordTypes")] public KeywordType[] keywordTypes { get; set; }
     }
     public class GroupKeywordId
     {
         public long adgroupId { get; set; }
-        public long[] keywordIds { get; set; }
+        [XmlElement("keywordIds")] public long[] keywordIds { get; set; }
     }
 }
 namespace BaiduAPIV3.RankServiceV3
@@ -968,7 +968,7 @@ namespace BaiduAPIV3.RankServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -1059,7 +1059,7 @@ namespace BaiduAPIV3.ReportServiceV3
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -1079,7 +1079,7 @@ namespace BaiduAPIV3.ReportServiceV3
     }
     public class ReportRequestType
     {
-        public BaiduAPIV3.ReportServiceV3.AttributeType[] attributes { get; set; }
+        [XmlElement("attributes")] public BaiduAPIV3.ReportServiceV3.AttributeType[] attributes { get; set; }
         public int device { get; set; }
         [XmlIgnore] public bool deviceSpecified { get; set; }
         public System.DateTime endDate { get; set; }
@@ -1089,10 +1089,10 @@ namespace BaiduAPIV3.ReportServiceV3
         [XmlIgnore] public bool idOnlySpecified { get; set; }
         public int levelOfDetails { get; set; }
         [XmlIgnore] public bool levelOfDetailsSpecified { get; set; }
-        public string[] performanceData { get; set; }
+        [XmlElement("performanceData")] public string[] performanceData { get; set; }
         public int reportType { get; set; }
         public System.DateTime startDate { get; set; }
-        public long[] statIds { get; set; }
+        [XmlElement("statIds")] public long[] statIds { get; set; }
         public int statRange { get; set; }
         [XmlIgnore] public bool statRangeSpecified { get; set; }
         public int unitOfTime { get; set; }
@@ -1105,7 +1105,7 @@ namespace BaiduAPIV3.ReportServiceV3
     }
     public class RealTimeRequestType
     {
-        public BaiduAPIV3.ReportServiceV3.AttributeType[] attributes { get; set; }
+        [XmlElement("attributes")] public BaiduAPIV3.ReportServiceV3.AttributeType[] attributes { get; set; }
         public int device { get; set; }
         [XmlIgnore] public bool deviceSpecified { get; set; }
         public System.DateTime endDate { get; set; }
@@ -1115,10 +1115,10 @@ namespace BaiduAPIV3.ReportServiceV3
         [XmlIgnore] public bool numberSpecified { get; set; }
         public bool order { get; set; }
         [XmlIgnore] public bool orderSpecified { get; set; }
-        public string[] performanceData { get; set; }
+        [XmlElement("performanceData")] public string[] performanceData { get; set; }
         public int reportType { get; set; }
         public System.DateTime startDate { get; set; }
-        public long[] statIds { get; set; }
+        [XmlElement("statIds")] public long[] statIds { get; set; }
         public int statRange { get; set; }
         [XmlIgnore] public bool statRangeSpecified { get; set; }
         public int unitOfTime { get; set; }
@@ -1126,7 +1126,7 @@ namespace BaiduAPIV3.ReportServiceV3
     }
     public class RealTimeQueryRequestType
     {
-        public BaiduAPIV3.ReportServiceV3.AttributeType[] attributes { get; set; }
+        [XmlElement("attributes")] public BaiduAPIV3.ReportServiceV3.AttributeType[] attributes { get; set; }
         public int device { get; set; }
         [XmlIgnore] public bool deviceSpecified { get; set; }
         public System.DateTime endDate { get; set; }
@@ -1134,10 +1134,10 @@ namespace BaiduAPIV3.ReportServiceV3
         [XmlIgnore] public bool levelOfDetailsSpecified { get; set; }
         public int number { get; set; }
         [XmlIgnore] public bool numberSpecified { get; set; }
-        public string[] performanceData { get; set; }
+        [XmlElement("performanceData")] public string[] performanceData { get; set; }
         public int reportType { get; set; }
         public System.DateTime startDate { get; set; }
-        public long[] statIds { get; set; }
+        [XmlElement("statIds")] public long[] statIds { get; set; }
         public int statRange { get; set; }
         [XmlIgnore] public bool statRangeSpecified { get; set; }
         public int unitOfTime { get; set; }
@@ -1146,26 +1146,26 @@ namespace BaiduAPIV3.ReportServiceV3
     public class RealTimeResultType
     {
         public long ID { get; set; }
-        public string[] KPIs { get; set; }
+        [XmlElement("KPIs")] public string[] KPIs { get; set; }
         public string date { get; set; }
-        public string[] name { get; set; }
+        [XmlElement("name")] public string[] name { get; set; }
         public long relatedId { get; set; }
     }
     public class RealTimeQueryResultType
     {
-        public string[] KPIs { get; set; }
+        [XmlElement("KPIs")] public string[] KPIs { get; set; }
         public long creativeId { get; set; }
         public string date { get; set; }
         public long keywordId { get; set; }
         public string query { get; set; }
-        public string[] queryInfo { get; set; }
+        [XmlElement("queryInfo")] public string[] queryInfo { get; set; }
     }
     public class RealTimePairResultType
     {
-        public string[] KPIs { get; set; }
+        [XmlElement("KPIs")] public string[] KPIs { get; set; }
         public long creativeId { get; set; }
         public string date { get; set; }
         public long keywordId { get; set; }
-        public string[] pairInfo { get; set; }
+        [XmlElement("pairInfo")] public string[] pairInfo { get; set; }
     }
 }

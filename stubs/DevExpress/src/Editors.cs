@@ -178,14 +178,25 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemImageComboBox Properties { get; } = new RepositoryItemImageComboBox();
 
+        // A value set before its item is added (designer code sets EditValue before Items) is
+        // chosen once the control is created, as DevExpress shows the item of the value.
+        private object pendingValue;
+
         public object EditValue
         {
             get { return (SelectedItem as ImageComboBoxItem)?.Value; }
             set
             {
                 ImageComboBoxItem i = Properties.Items.GetItem(value);
+                pendingValue = i == null ? value : null;
                 if (i == null) SelectedIndex = -1; else base.SelectedItem = i;
             }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (pendingValue != null && SelectedIndex < 0 && Properties.Items.GetItem(pendingValue) != null) EditValue = pendingValue;
         }
 
         public object Value { get { return EditValue; } set { EditValue = value; } }

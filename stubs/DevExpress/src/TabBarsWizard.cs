@@ -285,7 +285,8 @@ namespace DevExpress.XtraWizard
 
     public class WizardPageCollection : Collection<BaseWizardPage>
     {
-        public void AddRange(BaseWizardPage[] pages) { foreach (BaseWizardPage p in pages) if (!Contains(p)) Add(p); }
+        // The designer adds the pages to Controls first (in z-order); AddRange then sets the page order.
+        public void AddRange(BaseWizardPage[] pages) { foreach (BaseWizardPage p in pages) { Remove(p); Add(p); } }
     }
 
     public class WizardAppearanceCollection
@@ -356,7 +357,9 @@ namespace DevExpress.XtraWizard
             if (IsLast) { FinishClick?.Invoke(this, new CancelEventArgs()); return; }
             WizardCommandButtonClickEventArgs e = new WizardCommandButtonClickEventArgs(SelectedPage);
             NextClick?.Invoke(this, e);
-            if (!e.Handled) SelectedPage = Pages[Pages.IndexOf(SelectedPage) + 1];
+            // Moves on from the page now selected (the handler may have moved it); the last page stays.
+            int i = Pages.IndexOf(SelectedPage);
+            if (!e.Handled && i < Pages.Count - 1) SelectedPage = Pages[i + 1];
         }
 
         private void PerformPrev()

@@ -8,7 +8,7 @@ namespace SogouAPIV2.SogouAccountDownloadServiceClient
 {
     public class AccountFileType
     {
-        public long[] cpcPlanIds { get; set; }
+        [XmlElement("cpcPlanIds")] public long[] cpcPlanIds { get; set; }
         public string format { get; set; }
         public string includeQuality { get; set; }
         public string includeTemp { get; set; }
@@ -26,7 +26,7 @@ namespace SogouAPIV2.SogouAccountDownloadServiceClient
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -56,8 +56,8 @@ namespace SogouAPIV2.SogouAccountServiceClient
     {
         public double budget { get; set; }
         [XmlIgnore] public bool budgetSpecified { get; set; }
-        public string[] excludeIps { get; set; }
-        public int[] regions { get; set; }
+        [XmlElement("excludeIps")] public string[] excludeIps { get; set; }
+        [XmlElement("regions")] public int[] regions { get; set; }
     }
     [XmlRoot(Namespace="http://api.agent.sogou.com/sem/sms/v1", IsNullable=false)]
     public partial class AuthHeader : System.Web.Services.Protocols.SoapHeader
@@ -72,7 +72,7 @@ namespace SogouAPIV2.SogouAccountServiceClient
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -121,7 +121,7 @@ namespace SogouAPIV2.SogouCpcServiceClient
     }
     public class CpcGrpCpcId
     {
-        public long[] cpcIds { get; set; }
+        [XmlElement("cpcIds")] public long[] cpcIds { get; set; }
     }
     [XmlRoot(Namespace="http://api.agent.sogou.com/sem/sms/v1", IsNullable=false)]
     public partial class AuthHeader : System.Web.Services.Protocols.SoapHeader
@@ -136,7 +136,7 @@ namespace SogouAPIV2.SogouCpcServiceClient
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -185,7 +185,7 @@ namespace SogouAPIV2.SogouCpcIdeaServiceClient
     }
     public class CpcGrpIdeaId
     {
-        public long[] cpcIdeaIds { get; set; }
+        [XmlElement("cpcIdeaIds")] public long[] cpcIdeaIds { get; set; }
     }
     [XmlRoot(Namespace="http://api.agent.sogou.com/sem/sms/v1", IsNullable=false)]
     public partial class AuthHeader : System.Web.Services.Protocols.SoapHeader
@@ -200,7 +200,7 @@ namespace SogouAPIV2.SogouCpcIdeaServiceClient
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -233,16 +233,16 @@ namespace SogouAPIV2.SogouCpcPlanServiceClient
         public long cpcPlanId { get; set; }
         [XmlIgnore] public bool cpcPlanIdSpecified { get; set; }
         public string cpcPlanName { get; set; }
-        public string[] exactNegativeWords { get; set; }
+        [XmlElement("exactNegativeWords")] public string[] exactNegativeWords { get; set; }
         public bool joinUnion { get; set; }
         [XmlIgnore] public bool joinUnionSpecified { get; set; }
         public double mobilePriceRate { get; set; }
         [XmlIgnore] public bool mobilePriceRateSpecified { get; set; }
-        public string[] negativeWords { get; set; }
+        [XmlElement("negativeWords")] public string[] negativeWords { get; set; }
         public bool pause { get; set; }
         [XmlIgnore] public bool pauseSpecified { get; set; }
-        public int[] regions { get; set; }
-        public SogouAPIV2.SogouCpcPlanServiceClient.ScheduleType[] schedule { get; set; }
+        [XmlElement("regions")] public int[] regions { get; set; }
+        [XmlElement("schedule")] public SogouAPIV2.SogouCpcPlanServiceClient.ScheduleType[] schedule { get; set; }
     }
     public class OfflineTimeType
     {
@@ -269,7 +269,7 @@ namespace SogouAPIV2.SogouCpcPlanServiceClient
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -302,10 +302,10 @@ namespace SogouAPIV2.SogouCpcGrpServiceClient
         public string cpcGrpName { get; set; }
         public long cpcPlanId { get; set; }
         [XmlIgnore] public bool cpcPlanIdSpecified { get; set; }
-        public string[] exactNegativeWords { get; set; }
+        [XmlElement("exactNegativeWords")] public string[] exactNegativeWords { get; set; }
         public double maxPrice { get; set; }
         [XmlIgnore] public bool maxPriceSpecified { get; set; }
-        public string[] negativeWords { get; set; }
+        [XmlElement("negativeWords")] public string[] negativeWords { get; set; }
         public bool pause { get; set; }
         [XmlIgnore] public bool pauseSpecified { get; set; }
         public int status { get; set; }
@@ -316,7 +316,7 @@ namespace SogouAPIV2.SogouCpcGrpServiceClient
     }
     public class CpcPlanGrpId
     {
-        public long[] cpcGrpIds { get; set; }
+        [XmlElement("cpcGrpIds")] public long[] cpcGrpIds { get; set; }
     }
     [XmlRoot(Namespace="http://api.agent.sogou.com/sem/sms/v1", IsNullable=false)]
     public partial class AuthHeader : System.Web.Services.Protocols.SoapHeader
@@ -331,7 +331,7 @@ namespace SogouAPIV2.SogouCpcGrpServiceClient
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }
@@ -365,9 +365,9 @@ namespace SogouAPIV2.SogouReportServiceClient
         [XmlIgnore] public bool formatSpecified { get; set; }
         public bool idOnly { get; set; }
         [XmlIgnore] public bool idOnlySpecified { get; set; }
-        public string[] performanceData { get; set; }
+        [XmlElement("performanceData")] public string[] performanceData { get; set; }
         public int reportType { get; set; }
-        public long[] statIds { get; set; }
+        [XmlElement("statIds")] public long[] statIds { get; set; }
         public int statRange { get; set; }
         [XmlIgnore] public bool statRangeSpecified { get; set; }
         public int unitOfTime { get; set; }
@@ -386,7 +386,7 @@ namespace SogouAPIV2.SogouReportServiceClient
     public partial class ResHeader : System.Web.Services.Protocols.SoapHeader
     {
         public string desc { get; set; }
-        public Failure[] failures { get; set; }
+        [XmlElement("failures")] public Failure[] failures { get; set; }
         public int oprs { get; set; }
         public int oprtime { get; set; }
         public int quota { get; set; }

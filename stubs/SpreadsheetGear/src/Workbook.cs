@@ -151,6 +151,7 @@ namespace SpreadsheetGear
 
     public interface IRange
     {
+        void Select();
         IRange this[int row, int column] { get; }
         IRange this[string address] { get; }
         IRange this[int row1, int column1, int row2, int column2] { get; }
@@ -561,6 +562,9 @@ namespace SpreadsheetGear
             this.ws = ws; this.row = row; this.col = col; this.rows = rows; this.cols = cols;
         }
 
+        /// <summary>Makes the range's sheet the active one (this stand-in keeps no cell selection of its own).</summary>
+        public void Select() { ws.Select(); }
+
         public IRange this[int r, int c] { get { return new Range(ws, row + r, col + c, 1, 1); } }
         public IRange this[int r1, int c1, int r2, int c2] { get { return new Range(ws, row + r1, col + c1, r2 - r1 + 1, c2 - c1 + 1); } }
         public IRange this[string address]
@@ -594,6 +598,9 @@ namespace SpreadsheetGear
             get { return ws.Get(row, col); }
             set
             {
+                // A leading apostrophe marks the rest as text (the quote prefix); it is not part of the value.
+                string text = value as string;
+                if (text != null && text.StartsWith("'")) value = text.Substring(1);
                 // Whole rows or columns are bounded by the cells in use.
                 int lastRow = Math.Min(row + rows, Math.Max(ws.MaxRow + 1, row + 1));
                 int lastCol = Math.Min(col + cols, Math.Max(ws.MaxColumn + 1, col + 1));

@@ -17,7 +17,7 @@ namespace SEAPICommons.API.qihoo
     /// </summary>
     public class QihooBaseService : BaseService
     {
-        protected static string host_qihoo = "https://api.e.360.cn/dianjing";// 360API地
+        protected static string host_qihoo = System.Configuration.ConfigurationManager.AppSettings["SEAPI.QihooHost"] ?? "https://api.e.360.cn/dianjing";// 360API地
         
         /// <summary>
         /// 360返回结果中状态结果和我们软件不一致
@@ -250,7 +250,7 @@ namespace SEAPICommons.API.qihoo
                 // The password is MD5-hashed to lower-case hex and then AES-encrypted, as the
                 // login API expects.
                 string s = EncryptAES(GetMD5Str(System.Text.Encoding.UTF8, seheader.Password), key, iv);
-                string requestUrl = "https://api.e.360.cn/account/managerLogin";
+                string requestUrl = (System.Configuration.ConfigurationManager.AppSettings["SEAPI.QihooLoginHost"] ?? "https://api.e.360.cn") + "/account/managerLogin";
 
                 string serveToken = GetServeToken();
 
@@ -374,7 +374,7 @@ namespace SEAPICommons.API.qihoo
             string key =  seheader.AgentPassword.Substring(0,16);
             string iv = seheader.AgentPassword.Substring(16);
             string s = EncryptAES(GetMD5Str(System.Text.Encoding.UTF8, seheader.Password), key, iv);
-            string requestUrl = "https://api.e.360.cn/account/clientLogin";
+            string requestUrl = (System.Configuration.ConfigurationManager.AppSettings["SEAPI.QihooLoginHost"] ?? "https://api.e.360.cn") + "/account/clientLogin";
             
             string serveToken = GetServeToken();
 

@@ -31,7 +31,7 @@ namespace SEAPICommons.API.baiduV4
 
         public BaiduV4JsonPaymentRecord GetPaymentRecord(Condition condition)
         {
-            String url = "https://api.baidu.com/json/sms/service/PaymentRecordService/getPaymentRecord";
+            String url = host_baidu + "/PaymentRecordService/getPaymentRecord";
             BaiduV4Request<GetPayRecordRequest> request = new BaiduV4Request<GetPayRecordRequest>();
             // bodyRequestModel API接口请求参数对象
             request.body = new GetPayRecordRequest();

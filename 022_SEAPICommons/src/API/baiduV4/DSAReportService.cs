@@ -15,7 +15,7 @@ namespace SEAPICommons.API.baiduV4
         /// <summary>
         /// This service posts to its own fixed endpoint, not to host_baidu like the other services.
         /// </summary>
-        private string baseurl = "https://api.baidu.com/json/ao/v1/DSAReportService";
+        private string baseurl = (System.Configuration.ConfigurationManager.AppSettings["SEAPI.BaiduDsaHost"] ?? "https://api.baidu.com/json/ao/v1") + "/DSAReportService";
         private JavaScriptSerializer ser = new JavaScriptSerializer();
         #endregion
 

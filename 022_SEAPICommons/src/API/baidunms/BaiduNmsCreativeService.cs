@@ -21,7 +21,7 @@ namespace SEAPICommons.API.baidunms
     public class BaiduNmsCreativeService : BaseService, ICreativeService
     {
         private AuthHeader header = null;
-        private readonly string HOST_URL = "https://api.baidu.com/json/nms/v2/AdService2";
+        private readonly string HOST_URL = (System.Configuration.ConfigurationManager.AppSettings["SEAPI.BaiduNmsHost"] ?? "https://api.baidu.com/json/nms/v2") + "/AdService2";
         private BaiduHTTPBase httpBase = new BaiduHTTPBase();
         private IAPIInfoService apiInfoService = null;
 

@@ -24,7 +24,7 @@ namespace SEAPICommons.API.baidunms
         /// <summary>
         /// Base of the JSON read endpoint. Adding and updating go through the SOAP client instead.
         /// </summary>
-        private readonly string HOST_URL = "https://api.baidu.com/json/nms/v2/CampaignService";
+        private readonly string HOST_URL = (System.Configuration.ConfigurationManager.AppSettings["SEAPI.BaiduNmsHost"] ?? "https://api.baidu.com/json/nms/v2") + "/CampaignService";
 
 
         public BaiduNmsPlanService(SEAuthHeader seheader)

@@ -28,7 +28,7 @@ namespace SEAPICommons.API.baidunms
         private Dictionary<string, long> _unitMap = new Dictionary<string, long>();
 
         //RestApi调用
-        private readonly string HOST_URL = "https://api.baidu.com/json/nms/v2/GroupService";
+        private readonly string HOST_URL = (System.Configuration.ConfigurationManager.AppSettings["SEAPI.BaiduNmsHost"] ?? "https://api.baidu.com/json/nms/v2") + "/GroupService";
 
         public BaiduNmsUnitService(SEAuthHeader seheader)
         {

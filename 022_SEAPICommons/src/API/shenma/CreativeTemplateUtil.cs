@@ -32,7 +32,7 @@ namespace SEAPICommons.API.shenma
                         Body = null
                     };
                 // Sends a request with no body to a fixed endpoint.
-                string response = httpBase.Post("https://e.sm.cn/api/templateCreative/getCreativeTemplates");
+                string response = httpBase.Post((System.Configuration.ConfigurationManager.AppSettings["SEAPI.ShenmaHost"] ?? "https://e.sm.cn") + "/api/templateCreative/getCreativeTemplates");
                 if (string.IsNullOrEmpty(response)) return null;
 
                 GetCreativeTemplatesResp resp = Newtonsoft.Json.JsonConvert.DeserializeObject<GetCreativeTemplatesResp>(response);

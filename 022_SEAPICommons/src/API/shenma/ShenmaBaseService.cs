@@ -14,68 +14,68 @@ namespace SEAPICommons.API.shenma
 	/// </summary>
 	public class ShenmaBaseService : BaseService
 	{
-		protected const string host = "https://e.sm.cn";
+		protected static readonly string host = System.Configuration.ConfigurationManager.AppSettings["SEAPI.ShenmaHost"] ?? "https://e.sm.cn";
 
 		// account service
-		protected const string getAccountUrl = host + "/api/account/getAccount";
-		protected const string updateAccountUrl = host + "/api/account/updateAccount";
+		protected static readonly string getAccountUrl = host + "/api/account/getAccount";
+		protected static readonly string updateAccountUrl = host + "/api/account/updateAccount";
 
 		// plan service
-		protected const string getCampaignByCampaignIdUrl = host + "/api/campaign/getCampaignByCampaignId";
+		protected static readonly string getCampaignByCampaignIdUrl = host + "/api/campaign/getCampaignByCampaignId";
 
-		protected const string getAllPlanUrl = host + "/api/campaign/getAllCampaign";
+		protected static readonly string getAllPlanUrl = host + "/api/campaign/getAllCampaign";
 
-		protected const string addCampaignUrl = host + "/api/campaign/addCampaign";
-		protected const string updateCampaignUrl = host + "/api/campaign/updateCampaign";
-		protected const string deleteCampaignUrl = host + "/api/campaign/deleteCampaign";
+		protected static readonly string addCampaignUrl = host + "/api/campaign/addCampaign";
+		protected static readonly string updateCampaignUrl = host + "/api/campaign/updateCampaign";
+		protected static readonly string deleteCampaignUrl = host + "/api/campaign/deleteCampaign";
 
 		// unit service
-		protected const string getUnitByIdUrl = host + "/api/adgroup/getAdgroupByAdgroupId";
+		protected static readonly string getUnitByIdUrl = host + "/api/adgroup/getAdgroupByAdgroupId";
 
-		protected const string getUnitByPlanUrl = host + "/api/adgroup/getAdgroupByCampaignId";
-		protected const string getUnitIdByPlanUrl = host + "/api/adgroup/getAdgroupIdByCampaignId";
+		protected static readonly string getUnitByPlanUrl = host + "/api/adgroup/getAdgroupByCampaignId";
+		protected static readonly string getUnitIdByPlanUrl = host + "/api/adgroup/getAdgroupIdByCampaignId";
 
-		protected const string addUnitUrl = host + "/api/adgroup/addAdgroup";
-		protected const string updateUnitUrl = host + "/api/adgroup/updateAdgroup";
-		protected const string deleteUnitUrl = host + "/api/adgroup/deleteAdgroup";
+		protected static readonly string addUnitUrl = host + "/api/adgroup/addAdgroup";
+		protected static readonly string updateUnitUrl = host + "/api/adgroup/updateAdgroup";
+		protected static readonly string deleteUnitUrl = host + "/api/adgroup/deleteAdgroup";
 
 		// keyword service
-		protected const string getKeywordByIdUrl = host + "/api/keyword/getKeywordByKeywordId";
+		protected static readonly string getKeywordByIdUrl = host + "/api/keyword/getKeywordByKeywordId";
 
-		protected const string getKeywordByUnitUrl = host + "/api/keyword/getKeywordByAdgroupId";
-		protected const string getKeywordIdByUnitUrl = host + "/api/keyword/getKeywordIdByAdgroupId";
+		protected static readonly string getKeywordByUnitUrl = host + "/api/keyword/getKeywordByAdgroupId";
+		protected static readonly string getKeywordIdByUnitUrl = host + "/api/keyword/getKeywordIdByAdgroupId";
 
-		protected const string addKeywordUrl = host + "/api/keyword/addKeyword";
-		protected const string updateKeywordUrl = host + "/api/keyword/updateKeyword";
-		protected const string deleteKeywordUrl = host + "/api/keyword/deleteKeyword";
+		protected static readonly string addKeywordUrl = host + "/api/keyword/addKeyword";
+		protected static readonly string updateKeywordUrl = host + "/api/keyword/updateKeyword";
+		protected static readonly string deleteKeywordUrl = host + "/api/keyword/deleteKeyword";
 
 		// reoprot service
-		protected const string getReportUrl = host + "/api/report/getReport";
+		protected static readonly string getReportUrl = host + "/api/report/getReport";
 
 		// bulk job service
-		protected const string getAllObjectsUrl = host + "/api/bulkJob/getAllObjects";
+		protected static readonly string getAllObjectsUrl = host + "/api/bulkJob/getAllObjects";
 
-		protected const string getTaskStateUrl = host + "/api/task/getTaskState";
-		protected const string downloadFileUrl = host + "/api/file/download";
+		protected static readonly string getTaskStateUrl = host + "/api/task/getTaskState";
+		protected static readonly string downloadFileUrl = host + "/api/file/download";
 
 		// Authorization service
-		protected const string getAuthorizationRequestUrl = host + "/auth/OAuth2/authorizationRequest";
+		protected static readonly string getAuthorizationRequestUrl = host + "/auth/OAuth2/authorizationRequest";
 
-		protected const string getAccessTokenRequestUrl = host + "/auth/OAuth2/accessTokenRequest";
-		protected const string refreshAccessTokenUrl = host + "/auth/OAuth2/accessTokenRefresh";
+		protected static readonly string getAccessTokenRequestUrl = host + "/auth/OAuth2/accessTokenRequest";
+		protected static readonly string refreshAccessTokenUrl = host + "/auth/OAuth2/accessTokenRefresh";
 
 		//creative service
-		protected const string addTemplateCreativeUrl = host + "/api/templateCreative/addCreative";
-		protected const string updateTemplateCreativeUrl = host + "/api/templateCreative/updateCreative";
-		protected const string deleteTemplateCreativeUrl = host + "/api/templateCreative/deleteCreative";
+		protected static readonly string addTemplateCreativeUrl = host + "/api/templateCreative/addCreative";
+		protected static readonly string updateTemplateCreativeUrl = host + "/api/templateCreative/updateCreative";
+		protected static readonly string deleteTemplateCreativeUrl = host + "/api/templateCreative/deleteCreative";
 
-		protected const string getTemplateCreativeUrl = host + "/api/templateCreative/getCreativeByCreativeIds";
-		protected const string getTemplateCreativeByAdgroupIdsUrl = host + "/api/templateCreative/getCreativeByAdgroupIds";
-		protected const string getTemplateCreativeIdByAdgroupIdsUrl = host + "/api/templateCreative/getCreativeIdByAdgroupIds";
+		protected static readonly string getTemplateCreativeUrl = host + "/api/templateCreative/getCreativeByCreativeIds";
+		protected static readonly string getTemplateCreativeByAdgroupIdsUrl = host + "/api/templateCreative/getCreativeByAdgroupIds";
+		protected static readonly string getTemplateCreativeIdByAdgroupIdsUrl = host + "/api/templateCreative/getCreativeIdByAdgroupIds";
 
-		protected const string uploadImageFileUrl = host + "/api/templateCreative/uploadImageFiles";
-		protected const string getAndroidAppsUrl = host + "/api/templateCreative/getAndroidApps";
-		protected const string getIosAppByAppIdUrl = host + "/api/templateCreative/getIosAppByAppId";
+		protected static readonly string uploadImageFileUrl = host + "/api/templateCreative/uploadImageFiles";
+		protected static readonly string getAndroidAppsUrl = host + "/api/templateCreative/getAndroidApps";
+		protected static readonly string getIosAppByAppIdUrl = host + "/api/templateCreative/getIosAppByAppId";
 
 		/// <summary>
 		/// get object(s) from Json Response
@@ -180,10 +180,11 @@ namespace SEAPICommons.API.shenma
 					failure.FailureCode = jFailures[i]["code"].ToString();
 					failure.FailureMessage = jFailures[i]["message"].ToString();
 					// The failure content names the request item by index; that index selects the
-					// failed object from arryObj.
+					// failed object from arryObj. A failure of the whole call (e.g. a bad token)
+					// names no item.
 					int index = GetFailIndex(jFailures[i]["content"].ToString());
 					failure.FailurePosition = index;
-					failure.FailureObj = arryObj[index];
+					failure.FailureObj = index >= 0 ? (object)arryObj[index] : null;
 					collection.Add(failure);
 				}
 			}

@@ -18,194 +18,194 @@ namespace SEAPICommons.API.sogou
         /// it moves all of them at once. Most paths sit under /api/v2, but the account update and
         /// template creative paths do not, so keep each path as it stands.
         /// </summary>
-        protected const string host = "https://xuriapi.p4p.sogou.com";
+        protected static readonly string host = System.Configuration.ConfigurationManager.AppSettings["SEAPI.SogouHost"] ?? "https://xuriapi.p4p.sogou.com";
         //账户相关服务
         /// <summary>
         /// 拉取账户信息
         /// </summary>
-        protected const string getAccountUrl = host + "/api/v2/account/getAccountInfo";
+        protected static readonly string getAccountUrl = host + "/api/v2/account/getAccountInfo";
         /// <summary>
         /// 更新账户消息
         /// </summary>
-        protected const string updateAccountUrl = host + "/api/account/updateAccount";
+        protected static readonly string updateAccountUrl = host + "/api/account/updateAccount";
 
         //计划服务
         /// <summary>
         /// 通过推广计划Id拉取推广计划信息
         /// </summary>
-        protected const string getCpcPlanByCpcPlanIdUrl = host + "/api/v2/cpcplan/getCpcPlanByCpcPlanId";
+        protected static readonly string getCpcPlanByCpcPlanIdUrl = host + "/api/v2/cpcplan/getCpcPlanByCpcPlanId";
         /// <summary>
         ///  获取账户下所有推广计划Id
         /// </summary>
-        protected const string getAllCpcPlanIdUrl = host + "/api/v2/cpcplan/getAllCpcPlanId";
+        protected static readonly string getAllCpcPlanIdUrl = host + "/api/v2/cpcplan/getAllCpcPlanId";
         /// <summary>
         /// 获取计划所有信息
         /// </summary>
-        protected const string getAllCpcPlanUrl = host + "/api/v2/cpcplan/getAllCpcPlan";
+        protected static readonly string getAllCpcPlanUrl = host + "/api/v2/cpcplan/getAllCpcPlan";
         /// <summary>
         /// 添加推广计划
         /// </summary>
-        protected const string addPlanUrl = host + "/api/v2/cpcplan/addCpcPlan";
+        protected static readonly string addPlanUrl = host + "/api/v2/cpcplan/addCpcPlan";
         /// <summary>
         /// 更新推广计划
         /// </summary>
-        protected const string updatePlanUrl = host + "/api/v2/cpcplan/updateCpcPlan";
+        protected static readonly string updatePlanUrl = host + "/api/v2/cpcplan/updateCpcPlan";
         /// <summary>
         /// 删除推广计划
         /// </summary>
-        protected const string deletePlanUrl = host + "/api/v2/cpcplan/deleteCpcPlan";
+        protected static readonly string deletePlanUrl = host + "/api/v2/cpcplan/deleteCpcPlan";
 
         //推广组服务
         /// <summary>
         /// 获取推广组详细信息
         /// </summary>
-        protected const string getCpcGrpByCpcGrpIdUrl = host + "/api/v2/cpcgrp/getCpcGrpByCpcGrpId";
+        protected static readonly string getCpcGrpByCpcGrpIdUrl = host + "/api/v2/cpcgrp/getCpcGrpByCpcGrpId";
         /// <summary>
         /// 获取推广计划下所有推广组
         /// </summary>
-        protected const string getCpcGrpByCpcPlanIdUrl = host + "/api/v2/cpcgrp/getCpcGrpByCpcPlanId";
+        protected static readonly string getCpcGrpByCpcPlanIdUrl = host + "/api/v2/cpcgrp/getCpcGrpByCpcPlanId";
         /// <summary>
         /// 获取推广计划下所有推广组Id
         /// </summary>
-        protected const string getUnitIdByPlanIdUrl = host + "/api/v2/cpcgrp/getCpcGrpIdByCpcPlanId";
+        protected static readonly string getUnitIdByPlanIdUrl = host + "/api/v2/cpcgrp/getCpcGrpIdByCpcPlanId";
         /// <summary>
         /// 添加推广组
         /// </summary>
-        protected const string addUnitUrl = host + "/api/v2/cpcgrp/addCpcGrp";
+        protected static readonly string addUnitUrl = host + "/api/v2/cpcgrp/addCpcGrp";
         /// <summary>
         /// 更新推广组
         /// </summary>
-        protected const string updateUnitUrl = host + "/api/v2/cpcgrp/updateCpcGrp";
+        protected static readonly string updateUnitUrl = host + "/api/v2/cpcgrp/updateCpcGrp";
         /// <summary>
         /// 删除推广组
         /// </summary>
-        protected const string deleteUnitUrl = host + "/api/v2/cpcgrp/deleteCpcGrp";
+        protected static readonly string deleteUnitUrl = host + "/api/v2/cpcgrp/deleteCpcGrp";
 
         //词服务
         /// <summary>
         /// 根据推广关键词Id获取信息
         /// </summary>
-        protected const string getKeywordByIdUrl = host + "/api/v2/cpc/getCpcByCpcId";
+        protected static readonly string getKeywordByIdUrl = host + "/api/v2/cpc/getCpcByCpcId";
         /// <summary>
         /// 获取推广组下所有词信息
         /// </summary>
-        protected const string getKeywordByUnitUrl = host + "/api/v2/cpc/getCpcByCpcGrpId";
+        protected static readonly string getKeywordByUnitUrl = host + "/api/v2/cpc/getCpcByCpcGrpId";
         /// <summary>
         /// 获取推广组下所有关键词Id
         /// </summary>
-        protected const string getKeywordIdByUnitUrl = host + "/api/v2/cpc/getCpcIdByCpcGrpId";
+        protected static readonly string getKeywordIdByUnitUrl = host + "/api/v2/cpc/getCpcIdByCpcGrpId";
         /// <summary>
         /// 添加推广关键词
         /// </summary>
-        protected const string addKeywordUrl = host + "/api/v2/cpc/addCpc";
+        protected static readonly string addKeywordUrl = host + "/api/v2/cpc/addCpc";
         /// <summary>
         /// 更新推广关键词
         /// </summary>
-        protected const string updateKeywordUrl = host + "/api/v2/cpc/updateCpc";
+        protected static readonly string updateKeywordUrl = host + "/api/v2/cpc/updateCpc";
         /// <summary>
         /// 删除推广关键词
         /// </summary>
-        protected const string deleteKeywordUrl = host + "/api/v2/cpc/deleteCpc";
+        protected static readonly string deleteKeywordUrl = host + "/api/v2/cpc/deleteCpc";
 
         //创意服务
         /// <summary>
         /// 根据创意ID查询创意信息
         /// </summary>
-        protected const string getCreativeByCreativeIdUrl = host + "/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
+        protected static readonly string getCreativeByCreativeIdUrl = host + "/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
         /// <summary>
         /// 获取推广组下所有创意信息
         /// </summary>
-        protected const string getCreativeByAdgroupIdUrl = host + "/api/v2/cpcidea/getCpcIdeaByCpcGrpId";
+        protected static readonly string getCreativeByAdgroupIdUrl = host + "/api/v2/cpcidea/getCpcIdeaByCpcGrpId";
         /// <summary>
         /// 获取推广组下所有创意ID
         /// </summary>
-        protected const string getCreativeIdByAdgroupIdUrl = host + "/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
+        protected static readonly string getCreativeIdByAdgroupIdUrl = host + "/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
         /// <summary>
         /// 添加创意
         /// </summary>
-        protected const string addCreativeUrl = host + "/api/v2/cpcidea/addCpcIdea";
+        protected static readonly string addCreativeUrl = host + "/api/v2/cpcidea/addCpcIdea";
         /// <summary>
         /// 更新创意
         /// </summary>
-        protected const string updateCreativeUrl = host + "/api/v2/cpcidea/updateCpcIdea";
+        protected static readonly string updateCreativeUrl = host + "/api/v2/cpcidea/updateCpcIdea";
         /// <summary>
         /// 删除创意
         /// </summary>
-        protected const string deleteCreativeUrl = host + "/api/v2/cpcidea/deleteCpcIdea";
+        protected static readonly string deleteCreativeUrl = host + "/api/v2/cpcidea/deleteCpcIdea";
 
         //账户报表文件下载服务
         /// <summary>
         /// 获取账户报表的下载链接
         /// </summary>
-        protected const string getAccountFile = host + "/api/v2/accountdownload/getAccountFile";
+        protected static readonly string getAccountFile = host + "/api/v2/accountdownload/getAccountFile";
         /// <summary>
         /// 判断账户报表是否生成
         /// </summary>
-        protected const string getAccountFileStatus = host + "/api/v2/accountdownload/getAccountFileStatus";
+        protected static readonly string getAccountFileStatus = host + "/api/v2/accountdownload/getAccountFileStatus";
         /// <summary>
         /// 获取账户报表路径
         /// </summary>
-        protected const string getAccountFilePath = host + "/api/v2/accountdownload/getAccountFilePath";
+        protected static readonly string getAccountFilePath = host + "/api/v2/accountdownload/getAccountFilePath";
 
         //令牌服务
         /// <summary>
         /// 授权码请求地址
         /// </summary>
-        protected const string getAuthorizationRequestUrl = host + "/auth/OAuth2/authorizationRequest";
+        protected static readonly string getAuthorizationRequestUrl = host + "/auth/OAuth2/authorizationRequest";
         /// <summary>
         /// 请求访问令牌
         /// </summary>
-        protected const string getAccessTokenRequestUrl = host + "/auth/OAuth2/accessTokenRequest";
+        protected static readonly string getAccessTokenRequestUrl = host + "/auth/OAuth2/accessTokenRequest";
         /// <summary>
         /// 刷新访问令牌
         /// </summary>
-        protected const string refreshAccessTokenUrl = host + "/auth/OAuth2/accessTokenRefresh";
+        protected static readonly string refreshAccessTokenUrl = host + "/auth/OAuth2/accessTokenRefresh";
 
         //搜狗川创意接口
         /// <summary>
         /// 新增样式创意
         /// </summary>
-        protected const string addTemplateCreativeUrl = host + "/api/templateCreative/addCreative";
+        protected static readonly string addTemplateCreativeUrl = host + "/api/templateCreative/addCreative";
 
         /// <summary>
         /// 更新样式创意
         /// </summary>
-        protected const string updateTemplateCreativeUrl = host + "/api/templateCreative/updateCreative";
+        protected static readonly string updateTemplateCreativeUrl = host + "/api/templateCreative/updateCreative";
 
         /// <summary>
         /// 删除样式创意
         /// </summary>
-        protected const string deleteTemplateCreativeUrl = host + "/api/templateCreative/deleteCreative";
+        protected static readonly string deleteTemplateCreativeUrl = host + "/api/templateCreative/deleteCreative";
 
         /// <summary>
         /// 根据创意Id拉取样式创意
         /// </summary>
-        protected const string getTemplateCreativeUrl = host + "/api/templateCreative/getCreativeByCreativeIds";
+        protected static readonly string getTemplateCreativeUrl = host + "/api/templateCreative/getCreativeByCreativeIds";
 
         /// <summary>
         /// 根据推广组Id拉取样式创意
         /// </summary>
-        protected const string getTemplateCreativeByAdgroupIdsUrl = host + "/api/templateCreative/getCreativeByAdgroupIds";
+        protected static readonly string getTemplateCreativeByAdgroupIdsUrl = host + "/api/templateCreative/getCreativeByAdgroupIds";
 
         /// <summary>
         /// 根据推广组Id拉取样式创意Id
         /// </summary>
-        protected const string getTemplateCreativeIdByAdgroupIdsUrl = host + "/api/templateCreative/getCreativeIdByAdgroupIds";
+        protected static readonly string getTemplateCreativeIdByAdgroupIdsUrl = host + "/api/templateCreative/getCreativeIdByAdgroupIds";
 
         /// <summary>
         /// 图片文件检查
         /// </summary>
-        protected const string uploadImageFileUrl = host + "/api/templateCreative/uploadImageFiles";
+        protected static readonly string uploadImageFileUrl = host + "/api/templateCreative/uploadImageFiles";
 
         /// <summary>
         /// 根据关键词推荐Android应用列表
         /// </summary>
-        protected const string getAndroidAppsUrl = host + "/api/templateCreative/getAndroidApps";
+        protected static readonly string getAndroidAppsUrl = host + "/api/templateCreative/getAndroidApps";
 
         /// <summary>
         /// 根据关键词推荐iOS应用列表
         /// </summary>
-        protected const string getIosAppByAppIdUrl = host + "/api/templateCreative/getIosAppByAppId";
+        protected static readonly string getIosAppByAppIdUrl = host + "/api/templateCreative/getIosAppByAppId";
 
         /// <summary>
         /// 错误信息解析

@@ -67,7 +67,7 @@ namespace SEAPICommons.API.sogou
         {
 
             BaseService.log.Debug("Creative--GetCreativeByCreativeId--getTemp--" + getTemp.ToString() + "Start--" + DateTime.Now.ToString());
-            string url = "https://xuriapi.p4p.sogou.com/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
+            string url = host + "/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
             // getTemp is taken from the argument here. The group-id fetches below always send 0
             // whatever getTemp is passed.
             Dictionary<String, Object> dicRequest = new Dictionary<String, Object> { { "getTemp", getTemp }, { "cpcIdeaIds", ids } };
@@ -153,7 +153,7 @@ namespace SEAPICommons.API.sogou
             BaseService.log.Debug("Creative--GetCreativeIdByAdgroupId--getTemp--" + getTemp.ToString() + "Start--" + DateTime.Now.ToString());
             // Sends cpcGrpIds to the same endpoint the by-creative-id fetch uses. BuildCpcIdeaIds
             // then reads data.cpcGrpIdeaIds from whatever comes back.
-            String url = "https://xuriapi.p4p.sogou.com/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
+            String url = host + "/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
             Dictionary<String, Object> dicRequest = new Dictionary<String, Object> { { "getTemp", 0 }, { "cpcGrpIds", adgroupIds } };
             var jsonRequest = Newtonsoft.Json.JsonConvert.SerializeObject(dicRequest, Newtonsoft.Json.Formatting.Indented);
             SogouHTTPBase http = new SogouHTTPBase(_seheader, jsonRequest);

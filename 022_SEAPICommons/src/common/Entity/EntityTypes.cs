@@ -53,7 +53,8 @@ namespace SEAPICommons.common.Entity
 
     public enum ObjectStatus { Active, Paused, UnActive, Rejected }
 
-    public enum IDTYPE { ID = 0, CAMPAIGNFID = 1 }
+    /// <summary>The idType of a Baidu V4 ad-group query: ad group ids (5) or campaign ids (3).</summary>
+    public enum IDTYPE { ID = 5, CAMPAIGNFID = 3 }
 
     public partial class SEStatus
     {

@@ -1,0 +1,139 @@
+// Stand-in for Shenma's ad API (/shenma/api/<object>/<method>, OAuth under /shenma/auth/OAuth2):
+// Baidu-like JSON envelopes whose body names the objects "<object>Types". See Server.cs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using Newtonsoft.Json.Linq;
+
+namespace AdApiServer
+{
+    public class Shenma
+    {
+        private readonly Server server;
+        public Shenma(Server server) { this.server = server; }
+
+        /// <summary>OAuth access tokens given out, and their accounts.</summary>
+        private static readonly Dictionary<string, Account> AccessTokens = new Dictionary<string, Account>();
+
+        private static readonly Dictionary<string, string[]> Kinds = new Dictionary<string, string[]>
+        {
+            { "campaign", new[] { "campaign", "campaignId", null } },
+            { "adgroup", new[] { "adgroup", "adgroupId", "campaignId" } },
+            { "keyword", new[] { "keyword", "keywordId", "adgroupId" } },
+        };
+
+        // what Shenma keeps for a new object besides what was sent
+        private static readonly Dictionary<string, JObject> Defaults = new Dictionary<string, JObject>
+        {
+            { "campaign", new JObject { ["status"] = 4, ["pause"] = false, ["budget"] = 0, ["showProb"] = 1, ["regionTarget"] = new JArray(), ["excludeIp"] = new JArray(), ["negativeWords"] = new JArray(), ["exactNegativeWords"] = new JArray(), ["schedule"] = new JArray() } },
+            { "adgroup", new JObject { ["status"] = 2, ["pause"] = false, ["maxPrice"] = 0, ["negativeWords"] = new JArray(), ["exactNegativeWords"] = new JArray() } },
+            { "keyword", new JObject { ["status"] = 7, ["pause"] = false, ["price"] = 0, ["matchType"] = 1, ["destinationUrl"] = "" } },
+        };
+
+        public Reply Handle(string[] seg, string body, HttpListenerRequest request)
+        {
+            // /shenma/api/<object>/<method> or /shenma/auth/OAuth2/<method>
+            JObject req = string.IsNullOrEmpty(body) ? new JObject() : JObject.Parse(body);
+            JObject header = req["header"] as JObject ?? new JObject();
+            JObject b = req["body"] as JObject ?? new JObject();
+            List<JObject> failures = new List<JObject>();
+            JObject data = new JObject();
+            Account acct = server.Find("shenma", (string)header["username"]);
+            if (seg[1] == "auth")
+            {
+                if (acct == null || acct.Password != (string)header["password"] || acct.Token != (string)header["token"])
+                    failures.Add(Baidu.Failure(8402, "username, password or token is wrong", ""));
+                else
+                {
+                    server.CountLogin(acct.User);
+                    string token = Guid.NewGuid().ToString("N");
+                    lock (AccessTokens) AccessTokens[token] = acct;
+                    data = new JObject { ["access_token"] = token, ["refresh_token"] = Guid.NewGuid().ToString("N"), ["expires_in"] = 3600 };
+                }
+                return Reply.Json(Envelope(data, failures));
+            }
+            Account byToken;
+            lock (AccessTokens) AccessTokens.TryGetValue((string)header["token"] ?? "", out byToken);
+            if (byToken != null) acct = byToken;
+            else if (acct == null || acct.Password != (string)header["password"] || acct.Token != (string)header["token"])
+            {
+                failures.Add(Baidu.Failure(8402, "token is invalid", ""));
+                return Reply.Json(Envelope(data, failures));
+            }
+            string obj = seg[2], method = seg[3];
+            string[] kind;
+            if (Kinds.TryGetValue(obj, out kind))
+            {
+                JArray rows = Baidu.Crud(server, acct, kind, method, b, failures, Defaults[obj], "body.");
+                if (obj == "keyword" && method == "getKeywordByAdgroupId")
+                    // the keywords of each ad group asked for
+                    data["groupKeywords"] = new JArray(rows.GroupBy(r => (long)r["adgroupId"]).Select(g => new JObject { ["adgroupId"] = g.Key, ["keywordTypes"] = new JArray(g) }));
+                else if (!method.StartsWith("delete")) data[obj + "Types"] = rows;
+                if (method.StartsWith("get") && method.Contains("Id" + "By")) data[obj + "Ids"] = new JArray(rows.Select(r => r[kind[1]]));
+            }
+            else if (obj == "bulkJob" && method == "getAllObjects")
+                data["taskId"] = Bulk(acct, b["bulkJobRequestType"] as JObject);
+            else if (obj == "task" && method == "getTaskState")
+            {
+                JObject task = acct.Find("task", "taskId", (long?)b["taskId"] ?? 0);
+                if (task == null) failures.Add(Baidu.Failure(9014, "no such task", "taskId"));
+                else data = new JObject { ["taskId"] = task["taskId"], ["status"] = "FINISHED", ["success"] = true, ["fileId"] = task["fileId"] };
+            }
+            else if (obj == "file" && method == "download")
+            {
+                JObject task = acct.Table("task").FirstOrDefault(t => (long)t["fileId"] == ((long?)b["fileId"] ?? 0));
+                if (task != null) return new Reply(server.File((string)task["file"]), "application/zip");
+                failures.Add(Baidu.Failure(9014, "no such file", "fileId"));
+            }
+            else if (obj == "account" && method == "getAccount")
+                data["accountInfoType"] = acct.Info.DeepClone();
+            else if (obj == "account" && method == "updateAccount")
+            {
+                Server.Merge(acct.Info, (JObject)b["accountInfoType"] ?? b, "userId");
+                data["accountInfoType"] = acct.Info.DeepClone();
+            }
+            else failures.Add(Baidu.Failure(9013, "unknown method " + obj + "/" + method, ""));
+            return Reply.Json(Envelope(data, failures));
+        }
+
+        private static readonly Dictionary<string, string[]> FileCols = new Dictionary<string, string[]>
+        {
+            { "campaign", new[] { "campaignId", "campaignName", "budget", "pause", "status" } },
+            { "adgroup", new[] { "campaignId", "adgroupId", "adgroupName", "maxPrice", "pause", "status" } },
+            { "keyword", new[] { "campaignId", "adgroupId", "keywordId", "keyword", "price", "matchType", "pause", "status" } },
+        };
+
+        /// <summary>Whole-account download: a task whose file is a zip of tab-separated files of the
+        /// campaigns asked for (all when none), built at once.</summary>
+        private long Bulk(Account acct, JObject request)
+        {
+            JArray ids = request == null ? null : request["campaignIds"] as JArray;
+            Func<JObject, bool> inScope = o => ids == null || ids.Count == 0 || ids.Any(c => (long)c == (long?)o["campaignId"]);
+            string name = Guid.NewGuid().ToString("N") + ".zip";
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (System.IO.Compression.ZipArchive zip = new System.IO.Compression.ZipArchive(ms, System.IO.Compression.ZipArchiveMode.Create))
+                    foreach (KeyValuePair<string, string[]> t in FileCols)
+                        using (StreamWriter w = new StreamWriter(zip.CreateEntry(t.Key + ".csv").Open(), Encoding.UTF8))
+                            w.Write(Server.Tsv(acct.Table(t.Key).Where(inScope), t.Value));
+                server.SaveFile(name, ms.ToArray());
+            }
+            long taskId = server.NewId();
+            acct.Table("task").Add(new JObject { ["taskId"] = taskId, ["fileId"] = server.NewId(), ["file"] = name });
+            return taskId;
+        }
+
+        private static JObject Envelope(JObject body, List<JObject> failures)
+        {
+            int status = failures.Count == 0 ? 0 : body.Properties().Any(p => p.Value is JArray a && a.Count > 0) ? 1 : 2;
+            return new JObject
+            {
+                ["header"] = new JObject { ["desc"] = status == 0 ? "success" : "failure", ["failures"] = new JArray(failures), ["status"] = status, ["quota"] = 1, ["rquota"] = 100000 },
+                ["body"] = body,
+            };
+        }
+    }
+}
