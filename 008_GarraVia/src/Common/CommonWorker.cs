@@ -45,14 +45,15 @@ namespace GarraVia.Common
 
         /// <summary>
         /// The sleep between actions comes from the "crawlfrequency" app setting. If that value
-        /// does not parse, TryParse sets f to 0 rather than keeping 3000. A missing key throws
-        /// before the try block.
+        /// does not parse, TryParse sets f to 0 rather than keeping 3000. A missing key gives 3000
+        /// (read through HostSettings, which also works under Mono once System.Web has taken over
+        /// the configuration).
         /// </summary>
         public void Execute(object param)
         {
             Action action = param as Action;
             executing = true;
-            string frequency = System.Configuration.ConfigurationSettings.AppSettings["crawlfrequency"].ToString();
+            string frequency = CrawlerLibrary.Utility.HostSettings.Get("crawlfrequency", "3000");
             int f = 3000;
             int.TryParse(frequency, out f);
             try

@@ -13,7 +13,8 @@ namespace GarraVia.Entity
         QIHOO = 5,
         QIHOOMOBILE = 6,
         // The client's spellings (004, 012).
-        Baidu = BAIDU, Google = GOOGLE, Sogou = SOGOU, SOUGOU = SOGOU, BaiduMobile = BAIDUMOBILE, SogouMobile = SOGOUMOBILE
+        Baidu = BAIDU, Google = GOOGLE, Sogou = SOGOU, SOUGOU = SOGOU, BaiduMobile = BAIDUMOBILE, SogouMobile = SOGOUMOBILE,
+        _360 = QIHOO, QIHOO360 = QIHOO, _360Mobile = QIHOOMOBILE
 	}
 
     public enum BidStrategyType
@@ -60,7 +61,9 @@ namespace GarraVia.Entity
 		BEIJING = 1,
 		SHANGHAI = 2, 
 		GUANGZHOU = 3,
-		LOCAL = 4 
+		LOCAL = 4,
+		// the crawl robot of the rank-monitoring service (FrmRankInfoBoard stops it on close)
+		Robot = 5
 	}
 
 	public enum Side 

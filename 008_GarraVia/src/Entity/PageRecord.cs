@@ -36,7 +36,7 @@ namespace GarraVia.Entity
         /// Values run 1 to 5 in declaration order. Inserting or reordering a member changes the
         /// numbers of every later stage.
         /// </summary>
-        public enum Status { Crawl = 1, Check, Parse, SaveToLocal, Done }
+        public enum Status { Crawl = 1, Check, Parse, SaveToLocal, Done, ChineseAnalysisFail }
 
         public Status StatusInfo { get { return statusInfo; } set { statusInfo = value; } }
 

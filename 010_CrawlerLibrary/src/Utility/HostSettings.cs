@@ -7,8 +7,8 @@ using System.Xml;
 namespace CrawlerLibrary.Utility
 {
     /// <summary>
-    /// Addresses of the search sites and preview servers the crawlers fetch from: an appSettings
-    /// key of the running program, else the site's own address.
+    /// Addresses of the search sites and preview servers the crawlers fetch from (and GarraVia's
+    /// other appSettings): an appSettings key of the running program, else the given default.
     /// </summary>
     public static class HostSettings
     {
