@@ -377,6 +377,7 @@ namespace NorraTor.RENTETIX
             lock (this)
             {
                 bool ret = true;
+                if (clService == null) clService = new CLService(authheader);
 
                 for (int i = 0; i < maxretry; i++)
                 {
@@ -440,6 +441,7 @@ namespace NorraTor.RENTETIX
                 keywords[0].Pause = pause;
                 keywords[0].PauseStatus = 1;
                 keywords[0].PcDestinationUrl = null;
+                if (clService == null) clService = new CLService(authheader);
                 for (int i = 0; i < maxretry; i++)
                 {
                     try

@@ -36,6 +36,12 @@ namespace AdApiServer
             { "campaign", 21 }, { "adgroup", 31 }, { "keyword", 41 }, { "creative", 51 },
         };
 
+        // status of a paused object (Baidu's "paused" codes)
+        private static readonly Dictionary<string, int> PausedStatus = new Dictionary<string, int>
+        {
+            { "campaign", 23 }, { "adgroup", 32 }, { "keyword", 42 }, { "creative", 52 },
+        };
+
         public Reply Handle(string[] seg, string body, HttpListenerRequest request)
         {
             if (seg.Length > 2 && seg[1] == "sem") return Soap(seg, body, request);
@@ -116,14 +122,21 @@ namespace AdApiServer
 
         private JArray Crud(Account acct, string[] kind, string method, JObject b, List<JObject> failures)
         {
-            return Crud(server, acct, kind, method, b, failures, new JObject { ["status"] = NewStatus[kind[0]], ["pause"] = false }, "");
+            return Crud(server, acct, kind, method, b, failures, new JObject { ["status"] = NewStatus[kind[0]], ["pause"] = false }, "", PausedStatus[kind[0]]);
         }
 
         /// <summary>get/add/update/delete of campaigns, ad groups, keywords and creatives, shared by
         /// the engines whose JSON APIs follow Baidu's (Shenma): kind is table, id field, parent id
-        /// field; a new object gets the defaults that the engine gives.</summary>
-        internal static JArray Crud(Server server, Account acct, string[] kind, string method, JObject b, List<JObject> failures, JObject defaults, string positionPrefix)
+        /// field; a new object gets the defaults that the engine gives. With pausedStatus (Baidu) the
+        /// status is the server's own: what a client sends is ignored, a paused object has
+        /// pausedStatus and any other the default status.</summary>
+        internal static JArray Crud(Server server, Account acct, string[] kind, string method, JObject b, List<JObject> failures, JObject defaults, string positionPrefix, int pausedStatus = 0)
         {
+            Action<JObject, JToken> setStatus = (o, old) =>
+            {
+                if (pausedStatus == 0) return;
+                o["status"] = (bool?)o["pause"] == true ? pausedStatus : old == null || (int)old == pausedStatus ? (int)defaults["status"] : (int)old;
+            };
             string table = kind[0], idField = kind[1], parent = kind[2];
             List<JObject> rows = acct.Table(table);
             JArray data = new JArray();
@@ -164,6 +177,7 @@ namespace AdApiServer
                     }
                     o[idField] = server.NewId();
                     foreach (JProperty d in defaults.Properties()) if (o[d.Name] == null) o[d.Name] = d.Value.DeepClone();
+                    setStatus(o, null);
                     rows.Add(o);
                     data.Add(o.DeepClone());
                 }
@@ -172,7 +186,7 @@ namespace AdApiServer
                     long id = method.StartsWith("delete") ? (long)items[i] : (long?)items[i][idField] ?? 0;
                     JObject o = acct.Find(table, idField, id);
                     if (o == null) { failures.Add(Failure(NotFound(idField), idField + " " + id + " does not exist", pos)); continue; }
-                    if (method.StartsWith("update")) { Server.Merge(o, (JObject)items[i], idField); data.Add(o.DeepClone()); }
+                    if (method.StartsWith("update")) { JToken old = o["status"]; Server.Merge(o, (JObject)items[i], idField); setStatus(o, old); data.Add(o.DeepClone()); }
                     else
                     {
                         rows.Remove(o);
@@ -267,7 +281,7 @@ namespace AdApiServer
         }
 
         /// <summary>Price update of every keyword under the plans or units named (checkAllCondition:
-        /// ids of idType 3 or 5, fieldFilters "field in values"), done at once as a task whose
+        /// ids of idType 3 or 5, or 2 for the account, fieldFilters "field in values"), done at once as a task whose
         /// details (old and new price of each keyword) getTaskDetailList gives; the new price is
         /// items.price, kept within itemsHelper's limits when they are set.</summary>
         private JArray AsyncPrice(Account acct, JObject b)
@@ -276,7 +290,8 @@ namespace AdApiServer
             string field;
             if (!IdTypes.TryGetValue((int?)cond["idType"] ?? 5, out field)) field = "adgroupId";
             List<long> ids = ((JArray)cond["ids"] ?? new JArray()).Select(x => (long)x).ToList();
-            IEnumerable<JObject> words = acct.Table("keyword").Where(k => ids.Contains((long?)k[field] ?? 0));
+            // idType 2: the whole account (ids holds its userId)
+            IEnumerable<JObject> words = (int?)cond["idType"] == 2 ? acct.Table("keyword") : acct.Table("keyword").Where(k => ids.Contains((long?)k[field] ?? 0));
             foreach (JObject f in ((JArray)cond["fieldFilters"] ?? new JArray()).OfType<JObject>())
             {
                 string name = (string)f["field"];
