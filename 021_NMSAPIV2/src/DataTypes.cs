@@ -47,10 +47,10 @@ namespace NMSAPIV2.AdService {
     [System.SerializableAttribute()]
     [XmlType(Namespace="http://api.baidu.com/sem/common/v2")]
     public partial class Failure {
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public int code { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string message { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string position { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string content { get; set; }
+        public int code { get; set; }
+        public string message { get; set; }
+        public string position { get; set; }
+        public string content { get; set; }
     }
 
 }
@@ -317,10 +317,10 @@ namespace NMSAPIV2.GroupConfigService {
     [System.SerializableAttribute()]
     [XmlType(Namespace="http://api.baidu.com/sem/common/v2")]
     public partial class Failure {
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public int code { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string message { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string position { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string content { get; set; }
+        public int code { get; set; }
+        public string message { get; set; }
+        public string position { get; set; }
+        public string content { get; set; }
     }
 
 }
@@ -388,10 +388,10 @@ namespace NMSAPIV2.AccountService {
     [System.SerializableAttribute()]
     [XmlType(Namespace="http://api.baidu.com/sem/common/v2")]
     public partial class Failure {
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public int code { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string message { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string position { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string content { get; set; }
+        public int code { get; set; }
+        public string message { get; set; }
+        public string position { get; set; }
+        public string content { get; set; }
     }
 
 }
@@ -475,10 +475,10 @@ namespace NMSAPIV2.CodeService {
     [System.SerializableAttribute()]
     [XmlType(Namespace="http://api.baidu.com/sem/common/v2")]
     public partial class Failure {
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public int code { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string message { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string position { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string content { get; set; }
+        public int code { get; set; }
+        public string message { get; set; }
+        public string position { get; set; }
+        public string content { get; set; }
     }
 
 }
@@ -572,10 +572,10 @@ namespace NMSAPIV2.GroupService {
     [System.SerializableAttribute()]
     [XmlType(Namespace="http://api.baidu.com/sem/common/v2")]
     public partial class Failure {
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public int code { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string message { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string position { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string content { get; set; }
+        public int code { get; set; }
+        public string message { get; set; }
+        public string position { get; set; }
+        public string content { get; set; }
     }
 
 }
@@ -663,10 +663,10 @@ namespace NMSAPIV2.ReportService {
     [System.SerializableAttribute()]
     [XmlType(Namespace="http://api.baidu.com/sem/common/v2")]
     public partial class Failure {
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public int code { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string message { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string position { get; set; }
-        [XmlElement(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] public string content { get; set; }
+        public int code { get; set; }
+        public string message { get; set; }
+        public string position { get; set; }
+        public string content { get; set; }
     }
 
 }

@@ -40,6 +40,7 @@ namespace AdApiServer.Tests
                 "qihoo qihoo-user qihoo-pass YOUR-QIHOO-API-SECRET-0000000000",
                 "sogou sogou-user sogou-pass sogou-token",
                 "shenma shenma-user shenma-pass shenma-token",
+                "google google-user google-pass google-devtoken",
             });
             Server.Start();
             // Shenma's sender leaves its responses open; .NET gives the connection back when the
@@ -61,6 +62,7 @@ namespace AdApiServer.Tests
             app["SEAPI.QihooLoginHost"] = Root + "qihoo";
             app["SEAPI.SogouHost"] = Root + "sogou";
             app["SEAPI.ShenmaHost"] = Root + "shenma";
+            app["GoogleAdWords.Server"] = Root + "google";
             foreach (string s in new[] { "AccountService", "FolderService", "RankService", "KRService", "ReportService", "BulkJobService" })
                 app["BaiduAPIV3." + s] = Root + "baidu/sem/sms/v3/" + s;
             foreach (string s in new[] { "ReportService" })

@@ -54,8 +54,8 @@ namespace AdApiServer
             JObject fail = Auth(header, out acct);
             if (fail != null) return Reply.Json(fail);
             List<JObject> failures = new List<JObject>();
-            // the network-ads JSON services (json/nms/v2) are not kept here: they answer "unknown method"
-            JArray data = Call(acct, seg[2] == "nms" ? "nms/" + service : service, method, b, failures);
+            if (seg[2] == "nms") return Reply.Json(Nms(acct, service, method, b, failures));
+            JArray data = Call(acct, service, method, b, failures);
             return Reply.Json(Envelope(data, failures, data.Count));
         }
 
@@ -88,6 +88,56 @@ namespace AdApiServer
                 },
                 ["body"] = new JObject { ["data"] = data },
             };
+        }
+
+        /// <summary>The network-ads JSON services (json/nms/v2): plans and groups that the SOAP
+        /// services keep (BaiduSoap.cs), ads kept here; the body names the objects "&lt;x&gt;Types".</summary>
+        private JObject Nms(Account acct, string service, string method, JObject b, List<JObject> failures)
+        {
+            string element;
+            List<JObject> found;
+            switch (service + "/" + method)
+            {
+                case "CampaignService/getCampaign":
+                {
+                    // "campaignId":[] asks for every plan
+                    List<long> ids = (b["campaignId"] as JArray ?? new JArray()).Select(i => (long)i).ToList();
+                    found = acct.Table("nmsCampaign").Where(o => ids.Count == 0 || ids.Contains((long)o["campaignId"])).ToList();
+                    element = "campaignTypes";
+                    break;
+                }
+                case "GroupService/getGroupByCampaignId":
+                {
+                    List<long> ids = (b["campaignId"] as JArray ?? new JArray()).Select(i => (long)i).ToList();
+                    found = acct.Table("nmsGroup").Where(o => ids.Contains((long)o["campaignId"])).ToList();
+                    element = "groupTypes";
+                    break;
+                }
+                case "AdService2/getAdByGroupId":
+                    found = acct.Table("nmsAd").Where(o => (long)o["groupId"] == ((long?)b["groupId"] ?? 0)).ToList();
+                    element = "adTypes";
+                    break;
+                case "AdService2/updateAd":
+                {
+                    found = new List<JObject>();
+                    JArray sent = b["adTypes"] as JArray ?? new JArray();
+                    for (int i = 0; i < sent.Count; i++)
+                    {
+                        JObject o = acct.Find("nmsAd", "adId", (long?)sent[i]["adId"] ?? 0);
+                        if (o == null) { failures.Add(Failure(NotFound("creativeId"), "adId does not exist", "adTypes[" + i + "]")); continue; }
+                        Server.Merge(o, (JObject)sent[i], "adId");
+                        found.Add(o);
+                    }
+                    element = "adTypes";
+                    break;
+                }
+                default:
+                    failures.Add(Failure(9013, "unknown method " + service + "/" + method, ""));
+                    return Envelope(new JArray(), failures, 0);
+            }
+            JObject reply = Envelope(new JArray(), failures, found.Count);
+            reply["body"] = new JObject { [element] = new JArray(found.Select(o => o.DeepClone())) };
+            return reply;
         }
 
         private JArray Call(Account acct, string service, string method, JObject b, List<JObject> failures)
@@ -200,7 +250,7 @@ namespace AdApiServer
         }
 
         /// <summary>Baidu's "id does not exist" codes.</summary>
-        private static int NotFound(string idField)
+        internal static int NotFound(string idField)
         {
             switch (idField)
             {
@@ -250,10 +300,11 @@ namespace AdApiServer
             return id;
         }
 
-        private static readonly string[] CampaignCols = { "campaignId", "campaignName", "budget", "pause", "status" };
-        private static readonly string[] AdgroupCols = { "campaignId", "adgroupId", "adgroupName", "maxPrice", "pause", "status" };
-        private static readonly string[] KeywordCols = { "campaignId", "adgroupId", "keywordId", "keyword", "price", "matchType", "pause", "status" };
-        private static readonly string[] CreativeCols = { "campaignId", "adgroupId", "creativeId", "title", "description1", "description2", "pcDestinationUrl", "pause", "status" };
+        // the columns of Baidu's whole-account files that the client reads (fields the stand-in does not keep stay empty)
+        private static readonly string[] CampaignCols = { "campaignId", "campaignName", "budget", "regionTarget", "negativeWords", "exactNegativeWords", "schedule(weekday startHour endHour)", "excludeIp", "showProb", "device", "priceRatio", "pcPriceRatio", "bidPrefer", "equipmentType", "pause", "status" };
+        private static readonly string[] AdgroupCols = { "campaignId", "adgroupId", "adgroupName", "maxPrice", "negativeWords", "exactNegativeWords", "accuPriceFactor", "wordPriceFactor", "widePriceFactor", "matchPriceFactorStatus", "priceRatio", "pcPriceRatio", "pause", "status" };
+        private static readonly string[] KeywordCols = { "campaignId", "adgroupId", "keywordId", "keyword", "price", "pcDestinationUrl", "mobileDestinationUrl", "matchType", "phraseType", "pause", "status", "quality", "reason", "reliable", "mobileQuality", "mobileReason", "mobileReliable", "temp", "tabs", "leftPriceGuide", "mPriceGuide", "miniProgramUrl" };
+        private static readonly string[] CreativeCols = { "campaignId", "adgroupId", "creativeId", "title", "description1", "description2", "pcDestinationUrl", "pcDisplayUrl", "mobileDestinationUrl", "mobileDisplayUrl", "devicePreference", "temp", "pause", "status" };
 
         /// <summary>Whole-account download: gzip files of the campaigns asked for (all when null).</summary>
         private string Bulk(Account acct, JArray campaignIds)
@@ -262,7 +313,8 @@ namespace AdApiServer
             Func<JObject, bool> inScope = o => campaignIds == null || campaignIds.Any(c => (long)c == (long)o["campaignId"]);
             server.SaveFile(id + "-campaign.gz", Server.Gzip(Server.Tsv(acct.Table("campaign").Where(inScope), CampaignCols)));
             server.SaveFile(id + "-adgroup.gz", Server.Gzip(Server.Tsv(acct.Table("adgroup").Where(inScope), AdgroupCols)));
-            server.SaveFile(id + "-keyword.gz", Server.Gzip(Server.Tsv(acct.Table("keyword").Where(inScope), KeywordCols)));
+            // Baidu writes "-" where a keyword has no price guide
+            server.SaveFile(id + "-keyword.gz", Server.Gzip(Server.Tsv(acct.Table("keyword").Where(inScope).Select(k => { JObject o = (JObject)k.DeepClone(); foreach (string g in new[] { "leftPriceGuide", "mPriceGuide" }) if (o[g] == null) o[g] = "-"; return o; }), KeywordCols)));
             server.SaveFile(id + "-creative.gz", Server.Gzip(Server.Tsv(acct.Table("creative").Where(inScope), CreativeCols)));
             server.SaveFile(id + "-account.gz", Server.Gzip(Server.Tsv(new[] { acct.Info }, new[] { "userId", "userName", "balance", "budget" })));
             acct.Table("bulk").Add(new JObject { ["id"] = id });

@@ -171,6 +171,8 @@ namespace AdApiServer
                 case "CodeService/getAllRegion":
                     return Codes.Regions.Select(c => Item("getAllRegionReturn", F("regionId", c.Item1), F("name", c.Item2), F("parentId", c.Item3), F("type", c.Item3 == 0 ? 1 : 2))).ToList();
             }
+            string[] nms;
+            if (members == XNamespace.None && NmsKinds.TryGetValue(service, out nms)) return NmsCall(acct, nms, method, call, failures);
             if (service == "GroupConfigService" && (method.StartsWith("set") || method.StartsWith("get")))
             {
                 // set<X>(<x>) keeps the group's setting as sent; get<X>(groupIds) gives it back as "<x>s"
@@ -190,6 +192,105 @@ namespace AdApiServer
             }
             failures.Add(Failure(9013, "unknown method " + service + "/" + method, ""));
             return new List<XElement>();
+        }
+
+        // network-ads SOAP service -> table, id field, parent id field, element of the objects, its fields' defaults
+        private static readonly Dictionary<string, string[]> NmsKinds = new Dictionary<string, string[]>
+        {
+            { "CampaignService", new[] { "nmsCampaign", "campaignId", null, "campaignTypes" } },
+            { "GroupService", new[] { "nmsGroup", "groupId", "campaignId", "groupTypes" } },
+            { "AdService2", new[] { "nmsAd", "adId", "groupId", "adTypes" } },
+        };
+
+        // what a new network-ads object holds besides what was sent
+        internal static readonly Dictionary<string, JObject> NmsDefaults = new Dictionary<string, JObject>
+        {
+            { "nmsCampaign", new JObject { ["status"] = 0, ["budget"] = 0 } },
+            { "nmsGroup", new JObject { ["status"] = 0, ["price"] = 0 } },
+            { "nmsAd", new JObject { ["status"] = 0, ["localId"] = 0, ["title"] = "", ["displayUrl"] = "", ["destinationUrl"] = "", ["appDisplayUrl"] = "", ["appDestinationUrl"] = "", ["description1"] = "", ["description2"] = "", ["imageUrl"] = "" } },
+        };
+
+        /// <summary>Network-ads plans and groups over SOAP: add/update keep what was sent (new id on
+        /// add, parent checked), get&lt;X&gt;By&lt;Y&gt;Id and get&lt;X&gt;Id answer from what is held.</summary>
+        private List<XElement> NmsCall(Account acct, string[] kind, string method, XElement call, List<JObject> failures)
+        {
+            string table = kind[0], idField = kind[1], parent = kind[2], element = kind[3];
+            List<JObject> rows = acct.Table(table);
+            List<XElement> r = new List<XElement>();
+            if (method.StartsWith("add") || method.StartsWith("update"))
+            {
+                int i = 0;
+                foreach (XElement x in Args(call, element))
+                {
+                    string pos = element + "[" + i++ + "]";
+                    JObject sent = FromXml(x);
+                    JObject o;
+                    if (method.StartsWith("add"))
+                    {
+                        if (parent != null && acct.Find(parent == "campaignId" ? "nmsCampaign" : "nmsGroup", parent, (long?)sent[parent] ?? 0) == null) { failures.Add(Failure(NotFound(parent), parent + " does not exist", pos)); continue; }
+                        o = sent;
+                        o[idField] = server.NewId();
+                        foreach (JProperty d in NmsDefaults[table].Properties()) if (o[d.Name] == null) o[d.Name] = d.Value.DeepClone();
+                        rows.Add(o);
+                    }
+                    else
+                    {
+                        o = acct.Find(table, idField, (long?)sent[idField] ?? 0);
+                        if (o == null) { failures.Add(Failure(NotFound(idField), idField + " does not exist", pos)); continue; }
+                        Server.Merge(o, sent, idField);
+                    }
+                    r.Add(ToXml(element, o));
+                }
+                return r;
+            }
+            if (method.StartsWith("delete"))
+            {
+                List<long> ids = Longs(call, idField + "s");
+                foreach (long id in ids)
+                    if (rows.RemoveAll(o => (long)o[idField] == id) == 0) failures.Add(Failure(NotFound(idField), idField + " " + id + " does not exist", idField + "s"));
+                return new List<XElement> { Item("response", failures.Count == 0 ? "success" : "failure") };
+            }
+            // get<X>, get<X>By<Y>Id(<y>Ids | <y>Id), get<X>Id[By<Y>Id]
+            IEnumerable<JObject> found = rows;
+            int by = method.IndexOf("By", StringComparison.Ordinal);
+            if (by > 0)
+            {
+                string field = char.ToLower(method[by + 2]) + method.Substring(by + 3);
+                List<long> ids = Longs(call, field + "s").Concat(Longs(call, field)).ToList();
+                found = found.Where(o => o[field] != null && ids.Contains((long)o[field]));
+            }
+            string ret = method + "Return";
+            if (method == "getCampaign" || method == "getCampaignByCampaignId" || table == "nmsAd") ret = element;
+            if (method == "getCampaignId") ret = "campaignIds";
+            if (method.Contains("Id") && (by < 0 || method.Substring(0, by).EndsWith("Id")))
+                return found.Select(o => Item(ret, (long)o[idField])).ToList();
+            return found.Select(o => ToXml(ret, o)).ToList();
+        }
+
+        /// <summary>The leaf members of a sent object, numbers and flags as such.</summary>
+        private static JObject FromXml(XElement x)
+        {
+            JObject o = new JObject();
+            foreach (XElement c in x.Elements())
+            {
+                long l; double d; bool b;
+                JToken v = long.TryParse(c.Value, out l) ? new JValue(l) : double.TryParse(c.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? new JValue(d)
+                    : bool.TryParse(c.Value, out b) ? new JValue(b) : new JValue(c.Value);
+                if (o[c.Name.LocalName] is JArray) ((JArray)o[c.Name.LocalName]).Add(v);
+                else if (o[c.Name.LocalName] != null) o[c.Name.LocalName] = new JArray(o[c.Name.LocalName], v);
+                else o[c.Name.LocalName] = v;
+            }
+            return o;
+        }
+
+        private XElement ToXml(string name, JObject o)
+        {
+            return Item(name, o.Properties().SelectMany(p => p.Value is JArray ? p.Value.Select(v => F(p.Name, Text(v))) : new[] { F(p.Name, Text(p.Value)) }));
+        }
+
+        private static string Text(JToken v)
+        {
+            return v.Type == JTokenType.Boolean ? ((bool)v ? "true" : "false") : v.Type == JTokenType.Float ? ((double)v).ToString(System.Globalization.CultureInfo.InvariantCulture) : v.ToString();
         }
 
         private XElement Monitor(XName name, JObject m)

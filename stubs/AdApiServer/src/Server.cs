@@ -1,5 +1,6 @@
 // Stand-in for the search engines' ad API servers that 022_SEAPICommons calls (Baidu JSON v4,
-// Baidu v3 and network-ads SOAP, 360/Qihoo dianjing REST, Sogou JSON and report SOAP, Shenma JSON):
+// Baidu v3 and network-ads SOAP, 360/Qihoo dianjing REST, Sogou JSON and report SOAP, Shenma JSON,
+// Google AdWords v201402 SOAP and report download under /google/api/adwords/..., see Google.cs):
 // an HttpListener on 127.0.0.1 that keeps accounts, plans, units, keywords, creatives and folders
 // in memory per engine and account, gives new ids, answers in each engine's envelope, rejects a
 // bad token with the engine's error, and builds report and whole-account files from what it holds.
@@ -153,6 +154,7 @@ namespace AdApiServer
                         case "qihoo": reply = new Qihoo(this).Handle(seg, body, ctx.Request); break;
                         case "sogou": reply = new Sogou(this).Handle(seg, body, ctx.Request); break;
                         case "shenma": reply = new Shenma(this).Handle(seg, body, ctx.Request); break;
+                        case "google": reply = new Google(this).Handle(seg, body, ctx.Request); break;
                         case "files":
                             byte[] data;
                             lock (files) files.TryGetValue(seg[1], out data);

@@ -1,5 +1,6 @@
 // Stand-in for Shenma's ad API (/shenma/api/<object>/<method>, OAuth under /shenma/auth/OAuth2):
-// Baidu-like JSON envelopes whose body names the objects "<object>Types". See Server.cs.
+// Baidu-like JSON envelopes whose body names the objects "<object>Types"; template creatives under
+// /shenma/api/templateCreative/<method>. See Server.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,6 +75,8 @@ namespace AdApiServer
                 else if (!method.StartsWith("delete")) data[obj + "Types"] = rows;
                 if (method.StartsWith("get") && method.Contains("Id" + "By")) data[obj + "Ids"] = new JArray(rows.Select(r => r[kind[1]]));
             }
+            else if (obj == "templateCreative")
+                data = TemplateCreative(acct, method, b, failures);
             else if (obj == "bulkJob" && method == "getAllObjects")
                 data["taskId"] = Bulk(acct, b["bulkJobRequestType"] as JObject);
             else if (obj == "task" && method == "getTaskState")
@@ -99,6 +102,83 @@ namespace AdApiServer
             return Reply.Json(Envelope(data, failures));
         }
 
+        // Shenma's creative templates (its catalog, as getCreativeTemplates lists it)
+        private static readonly string[] Templates = { "普通创意", "图文混排", "图文双子链", "黄金地带", "Android-App强样式", "IOS-App强样式" };
+
+        /// <summary>Template creatives: add/update keep what was sent (creativeContent is the
+        /// template's JSON text), get by creative or ad group ids within a template, delete.</summary>
+        private JObject TemplateCreative(Account acct, string method, JObject b, List<JObject> failures)
+        {
+            List<JObject> rows = acct.Table("templateCreative");
+            int? template = (int?)b["creativeTemplateId"];
+            Func<JObject, bool> inTemplate = o => template == null || (int)o["creativeTemplateId"] == template;
+            switch (method)
+            {
+                case "getCreativeTemplates":
+                    return new JObject { ["creativeTemplates"] = new JArray(Templates.Select((t, i) => new JObject
+                    {
+                        ["creativeTemplateId"] = i + 1, ["creativeTemplateName"] = t, ["creativeTemplateCategory"] = 1, ["creativeTemplateContent"] = "{}",
+                    })) };
+                case "addCreative":
+                case "updateCreative":
+                {
+                    JArray done = new JArray();
+                    JArray sent = b["creatives"] as JArray ?? new JArray();
+                    for (int i = 0; i < sent.Count; i++)
+                    {
+                        JObject c = (JObject)sent[i];
+                        string pos = "body.creatives[" + i + "]";
+                        JObject o;
+                        if (method == "addCreative")
+                        {
+                            if (acct.Find("adgroup", "adgroupId", (long?)c["adgroupId"] ?? 0) == null) { failures.Add(Baidu.Failure(Baidu.NotFound("adgroupId"), "adgroupId does not exist", pos)); continue; }
+                            int t = (int?)c["creativeTemplateId"] ?? 0;
+                            if (t < 1 || t > Templates.Length) { failures.Add(Baidu.Failure(9014, "creativeTemplateId is not known", pos)); continue; }
+                            o = (JObject)c.DeepClone();
+                            o["creativeId"] = server.NewId();
+                            o["status"] = 2;
+                            if (o["creativeContent"] == null) o["creativeContent"] = "{}";
+                            rows.Add(o);
+                        }
+                        else
+                        {
+                            o = rows.FirstOrDefault(r => (long)r["creativeId"] == ((long?)c["creativeId"] ?? 0));
+                            if (o == null) { failures.Add(Baidu.Failure(Baidu.NotFound("creativeId"), "creativeId does not exist", pos)); continue; }
+                            Server.Merge(o, c, "creativeId");
+                        }
+                        done.Add(o.DeepClone());
+                    }
+                    return new JObject { ["creatives"] = done };
+                }
+                case "deleteCreative":
+                {
+                    foreach (JToken id in b["creativeIds"] as JArray ?? new JArray())
+                        if (rows.RemoveAll(r => (long)r["creativeId"] == (long)id && inTemplate(r)) == 0) failures.Add(Baidu.Failure(Baidu.NotFound("creativeId"), "creativeId " + id + " does not exist", "body.creativeIds"));
+                    return new JObject();
+                }
+                case "getCreativeByCreativeIds":
+                {
+                    List<long> ids = (b["creativeIds"] as JArray ?? new JArray()).Select(i => (long)i).ToList();
+                    return new JObject { ["creatives"] = new JArray(rows.Where(r => ids.Contains((long)r["creativeId"]) && inTemplate(r)).Select(r => r.DeepClone())) };
+                }
+                case "getCreativeByAdgroupIds":
+                case "getCreativeIdByAdgroupIds":
+                {
+                    List<long> ids = (b["adgroupIds"] as JArray ?? new JArray()).Select(i => (long)i).ToList();
+                    bool idsOnly = method == "getCreativeIdByAdgroupIds";
+                    JArray groups = new JArray(ids.Select(g =>
+                    {
+                        IEnumerable<JObject> of = rows.Where(r => (long)r["adgroupId"] == g && inTemplate(r));
+                        return idsOnly ? new JObject { ["adgroupId"] = g, ["groupCreativeIds"] = new JArray(of.Select(r => r["creativeId"])) }
+                                       : new JObject { ["adgroupId"] = g, ["creatives"] = new JArray(of.Select(r => r.DeepClone())) };
+                    }));
+                    return new JObject { [idsOnly ? "groupCreativeIds" : "groupCreatives"] = groups };
+                }
+            }
+            failures.Add(Baidu.Failure(9013, "unknown method templateCreative/" + method, ""));
+            return new JObject();
+        }
+
         private static readonly Dictionary<string, string[]> FileCols = new Dictionary<string, string[]>
         {
             { "campaign", new[] { "campaignId", "campaignName", "budget", "pause", "status" } },
@@ -117,13 +197,24 @@ namespace AdApiServer
             {
                 using (System.IO.Compression.ZipArchive zip = new System.IO.Compression.ZipArchive(ms, System.IO.Compression.ZipArchiveMode.Create))
                     foreach (KeyValuePair<string, string[]> t in FileCols)
-                        using (StreamWriter w = new StreamWriter(zip.CreateEntry(t.Key + ".csv").Open(), Encoding.UTF8))
-                            w.Write(Server.Tsv(acct.Table(t.Key).Where(inScope), t.Value));
+                        // comma-separated: campaign and adgroup files in GB2312, the keyword file in UTF-8 (as the client reads them)
+                        using (StreamWriter w = new StreamWriter(zip.CreateEntry(t.Key + ".csv").Open(), t.Key == "keyword" ? Encoding.UTF8 : Encoding.GetEncoding("GB2312")))
+                            w.Write(Csv(acct.Table(t.Key).Where(inScope), t.Value));
                 server.SaveFile(name, ms.ToArray());
             }
             long taskId = server.NewId();
             acct.Table("task").Add(new JObject { ["taskId"] = taskId, ["fileId"] = server.NewId(), ["file"] = name });
             return taskId;
+        }
+
+        /// <summary>Comma-separated rows of the objects held (a field with a comma or quote is quoted).</summary>
+        private static string Csv(IEnumerable<JObject> rows, string[] fields)
+        {
+            Func<string, string> q = v => v.IndexOfAny(new[] { ',', '"' }) < 0 ? v : "\"" + v.Replace("\"", "\"\"") + "\"";
+            StringBuilder sb = new StringBuilder(string.Join(",", fields)).Append("\r\n");
+            foreach (JObject o in rows)
+                sb.Append(string.Join(",", fields.Select(f => q(o[f] == null ? "" : o[f] is JArray ? string.Join("||", o[f].Select(x => x.ToString())) : o[f].ToString())))).Append("\r\n");
+            return sb.ToString();
         }
 
         private static JObject Envelope(JObject body, List<JObject> failures)

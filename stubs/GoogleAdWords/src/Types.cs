@@ -7,6 +7,7 @@ namespace Google.Api.Ads.AdWords.v201402
 {
     public class ApiException
     {
+        [XmlElement("errors")]
         public ApiError[] errors { get; set; }
     }
     public class ApiError
@@ -20,13 +21,17 @@ namespace Google.Api.Ads.AdWords.v201402
     {
         public string field { get; set; }
         public PredicateOperator @operator { get; set; }
+        [XmlElement("values")]
         public string[] values { get; set; }
     }
     public class Selector
     {
         public DateRange dateRange { get; set; }
+        [XmlElement("fields")]
         public string[] fields { get; set; }
+        [XmlElement("ordering")]
         public OrderBy[] ordering { get; set; }
+        [XmlElement("predicates")]
         public Predicate[] predicates { get; set; }
     }
     public class Campaign
@@ -37,6 +42,7 @@ namespace Google.Api.Ads.AdWords.v201402
         public long id { get; set; }
         public string name { get; set; }
         public CampaignServingStatus servingStatus { get; set; }
+        [XmlElement("settings")]
         public Setting[] settings { get; set; }
         public CampaignStatus status { get; set; }
     }
@@ -91,6 +97,7 @@ namespace Google.Api.Ads.AdWords.v201402
     public class BiddingStrategyConfiguration
     {
         public BiddingStrategyType biddingStrategyType { get; set; }
+        [XmlElement("bids")]
         public Bids[] bids { get; set; }
     }
     public class BiddableAdGroupCriterion : AdGroupCriterion
@@ -169,44 +176,56 @@ namespace Google.Api.Ads.AdWords.v201402
     }
     public class CampaignReturnValue
     {
+        [XmlElement("value")]
         public Campaign[] value { get; set; }
     }
     public class AdGroupReturnValue
     {
+        [XmlElement("value")]
         public AdGroup[] value { get; set; }
     }
     public class AdGroupCriterionReturnValue
     {
+        [XmlElement("partialFailureErrors")]
         public ApiError[] partialFailureErrors { get; set; }
+        [XmlElement("value")]
         public AdGroupCriterion[] value { get; set; }
     }
     public class AdGroupAdReturnValue
     {
+        [XmlElement("partialFailureErrors")]
         public ApiError[] partialFailureErrors { get; set; }
+        [XmlElement("value")]
         public AdGroupAd[] value { get; set; }
     }
     public class BudgetReturnValue
     {
+        [XmlElement("value")]
         public Budget[] value { get; set; }
     }
     public class CampaignPage
     {
+        [XmlElement("entries")]
         public Campaign[] entries { get; set; }
     }
     public class AdGroupPage
     {
+        [XmlElement("entries")]
         public AdGroup[] entries { get; set; }
     }
     public class AdGroupAdPage
     {
+        [XmlElement("entries")]
         public AdGroupAd[] entries { get; set; }
     }
     public class AdGroupCriterionPage
     {
+        [XmlElement("entries")]
         public AdGroupCriterion[] entries { get; set; }
     }
     public class ManagedCustomerPage
     {
+        [XmlElement("entries")]
         public ManagedCustomer[] entries { get; set; }
     }
     public class ManagedCustomer

@@ -415,6 +415,7 @@ namespace SEAPICommons.API.baidunms
                 // Both Specified flags are always set, so the id and price are sent even when they
                 // are 0.
                 groupType[i].groupIdSpecified = true;
+                groupType[i].campaignId = seUnit[i].PlanId;
                 groupType[i].groupName = seUnit[i].UnitName;
                 // MaxPrice is cast to int, which truncates any fraction. For example, 3.9 is sent
                 // as 3.
