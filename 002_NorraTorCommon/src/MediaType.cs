@@ -18,6 +18,8 @@ namespace NorraTor.Common
         Dianxin = 13,
         Sm = 15,
         /// <summary>Same media as Sm; 012 names it Shenma.</summary>
-        Shenma = 15
+        Shenma = 15,
+        /// <summary>Same media as Sm; 012's account settings page names it SM.</summary>
+        SM = 15
     }
 }

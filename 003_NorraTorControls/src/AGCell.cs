@@ -194,6 +194,21 @@ namespace NorraTor.Controls
         }
 
         /// <summary>
+        /// Protects every sheet of the workbook without a password, so the cells can be read but
+        /// not edited.
+        /// </summary>
+        public void ProtectWorkbook()
+        {
+            Workbook.GetLock();
+            try
+            {
+                for (int i = 0; i < Workbook.ActiveWorkbook.Worksheets.Count; i++)
+                    Workbook.ActiveWorkbook.Worksheets[i].Protect(null);
+            }
+            finally { Workbook.ReleaseLock(); }
+        }
+
+        /// <summary>
         /// Starts a new workbook with one sheet named sheetName and the header row.
         /// </summary>
         public void InitWorkbookFormat(string sheetName, string[] format, double[] formatWidth)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 
 namespace NorraTor.Entity
 {
@@ -33,5 +34,14 @@ namespace NorraTor.Entity
         public string OpenFileLinkText { get; set; }
         public string SaveAsFileLinkText { get; set; }
         public string DeletedFromTaskGrid { get; set; } = "false";
+        // Set by 012's new-task form (FrmNewReporTask): the date range choice, the report scope
+        // shown per account, and the conversion-detail report's items, duration and headers
+        // (header name -> cell format, in the order added).
+        public DateRangeType DateRangeType { get; set; }
+        public List<string> ReportScope { get; set; }
+        public List<NameValuePair> SelectedTransItems { get; set; }
+        public string TransDuration { get; set; }
+        [XmlIgnore]
+        public Dictionary<string, string> TransHeaderList { get; set; } = new Dictionary<string, string>();
     }
 }

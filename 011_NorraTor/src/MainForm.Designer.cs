@@ -327,6 +327,7 @@ namespace NorraTor
             this.pnlManage.Controls.Add(this.panel31);
             this.pnlManage.Controls.Add(this.btn_quitckbid);
             this.pnlManage.Controls.Add(this.btn_deeplinkquery);
+            this.pnlManage.Controls.Add(this.btn_tabsbid);
             this.pnlManage.Controls.Add(this.btn_newBatch);
             this.pnlManage.Controls.Add(this.btnAccSetting);
             this.pnlManage.Controls.Add(this.panel30);

@@ -13,6 +13,8 @@ namespace NorraTor.DataViewer {
         private const int WS_SHOWNORMAL = 1;
         private System.Windows.Forms.PictureBox pictureBox;
         private Controls.ImgButton bidHelper;
+        private Controls.ImgButton wordGroup;
+        private Controls.ImgButton stockDocking;
         private DevExpress.XtraEditors.PanelControl pnlAnGSmb;
         private Label label1;
 
@@ -119,7 +121,7 @@ namespace NorraTor.DataViewer {
         }
 
         private void bidHelper_ControlSelected(object sender) {
-            new NorraTor.DataViewer.DataViewer.SEMTool.MoreToolAnGSmb(pnlAnGSmb) { AppName = "AnGSmb.exe", AppInstallPath = this.GetAppConfigURLFromLocalfile(), AppDownLoadUrl = "http://api.vendor.example:18000/EnterpriseVersion.aspx", Host = "http://api.vendor.example:19001" }.Run();
+            new NorraTor.DataViewer.DataViewer.SEMTool.MoreToolAnGSmb(pnlAnGSmb) { AppName = "AnGSmb.exe", AppInstallPath = this.GetAppConfigURLFromLocalfile(), AppDownLoadUrl = System.Configuration.ConfigurationManager.AppSettings["AnGSmbVersionUrl"] ?? "http://127.0.0.1:18000/EnterpriseVersion.aspx", Host = System.Configuration.ConfigurationManager.AppSettings["AnGSmbHost"] ?? "http://127.0.0.1:19001" }.Run();
         }
 
 
@@ -184,6 +186,8 @@ namespace NorraTor.DataViewer {
             this.label1 = new System.Windows.Forms.Label();
             this.pictureBox = new System.Windows.Forms.PictureBox();
             this.bidHelper = new Controls.ImgButton();
+            this.wordGroup = new Controls.ImgButton();
+            this.stockDocking = new Controls.ImgButton();
             ((System.ComponentModel.ISupportInitialize)(this.pnlAnGSmb)).BeginInit();
             this.pnlAnGSmb.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox)).BeginInit();
@@ -250,6 +254,30 @@ namespace NorraTor.DataViewer {
             this.bidHelper.ThisControlSelected = false;
             this.bidHelper.ControlSelected += new NorraTor.Controls.ControlSelectedEventHandler(this.bidHelper_ControlSelected);
             // 
+            // wordGroup: 关键词分组 (WordGroup.exe, signed in through wordgroup.ld)
+            // 
+            this.wordGroup.BackColor = System.Drawing.Color.Transparent;
+            this.wordGroup.ControlSize = new System.Drawing.Size(113, 97);
+            this.wordGroup.Location = new System.Drawing.Point(170, 36);
+            this.wordGroup.MainText = "关键词分组";
+            this.wordGroup.MainTextAlignment = System.Drawing.ContentAlignment.MiddleCenter;
+            this.wordGroup.Name = "wordGroup";
+            this.wordGroup.Size = new System.Drawing.Size(113, 97);
+            this.wordGroup.TabIndex = 6;
+            this.wordGroup.ControlSelected += new NorraTor.Controls.ControlSelectedEventHandler(this.wordGroup_ControlSelected);
+            // 
+            // stockDocking: 库存对接 (AGStockDocking.exe, signed in through stockdocking.ld)
+            // 
+            this.stockDocking.BackColor = System.Drawing.Color.Transparent;
+            this.stockDocking.ControlSize = new System.Drawing.Size(113, 97);
+            this.stockDocking.Location = new System.Drawing.Point(300, 36);
+            this.stockDocking.MainText = "库存对接";
+            this.stockDocking.MainTextAlignment = System.Drawing.ContentAlignment.MiddleCenter;
+            this.stockDocking.Name = "stockDocking";
+            this.stockDocking.Size = new System.Drawing.Size(113, 97);
+            this.stockDocking.TabIndex = 7;
+            this.stockDocking.ControlSelected += new NorraTor.Controls.ControlSelectedEventHandler(this.stockDocking_ControlSelected);
+            // 
             // FrmMoreTools
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
@@ -257,6 +285,8 @@ namespace NorraTor.DataViewer {
             this.ClientSize = new System.Drawing.Size(662, 541);
             this.Controls.Add(this.pnlAnGSmb);
             this.Controls.Add(this.bidHelper);
+            this.Controls.Add(this.wordGroup);
+            this.Controls.Add(this.stockDocking);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

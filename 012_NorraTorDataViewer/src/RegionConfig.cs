@@ -4,6 +4,7 @@ using System.Xml;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Data;
+using NorraTor.Entity.Config;
 
 namespace NorraTor.DataViewer
 {
@@ -120,6 +121,57 @@ namespace NorraTor.DataViewer
                 }
             }
             return dt;
+        }
+
+        private List<RegionNode> treeListSource = null;
+
+        /// <summary>
+        /// The region tree that FrmRegion binds (KeyFieldName Id, ParentFieldName Pid), read once
+        /// from the same embedded XML: each country is a group with a negative Id (-1, -2, ...)
+        /// and Pid 0, listed before its regions; each region has its Code as Id, the group's Id as
+        /// Pid and its child regions as Children.
+        /// </summary>
+        public List<RegionNode> TreeListSource
+        {
+            get
+            {
+                if (treeListSource == null)
+                {
+                    treeListSource = GetTree();
+                }
+                return treeListSource;
+            }
+        }
+
+        private List<RegionNode> GetTree()
+        {
+            List<RegionNode> list = new List<RegionNode>();
+            using (Stream xmlStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("NorraTor.DataViewer.DataViewer.SEMTool.regionConfig.xml"))
+            {
+                using (StreamReader reader = new StreamReader(xmlStream))
+                {
+                    XmlDocument xDoc = new XmlDocument();
+                    xDoc.XmlResolver = null;
+                    xDoc.Load(reader);
+                    XmlNode root = xDoc.SelectSingleNode("RegionSettings");
+                    int groupId = 0;
+                    foreach (XmlNode n in root.ChildNodes)//country
+                    {
+                        groupId--;
+                        list.Add(new RegionNode { Id = groupId, Pid = 0, Des = n.Attributes["Name"].Value });
+                        foreach (XmlNode parent in n.ChildNodes)//region
+                        {
+                            RegionNode region = new RegionNode { Id = Convert.ToInt32(parent.Attributes["Code"].Value), Pid = groupId, Des = parent.Attributes["Name"].Value };
+                            foreach (XmlNode child in parent.ChildNodes)//child node
+                            {
+                                region.Children.Add(new RegionNode { Id = Convert.ToInt32(child.Attributes["Code"].Value), Pid = region.Id, Des = child.Attributes["Name"].Value });
+                            }
+                            list.Add(region);
+                        }
+                    }
+                }
+            }
+            return list;
         }
 
         /// <summary>

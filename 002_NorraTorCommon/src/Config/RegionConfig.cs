@@ -18,12 +18,18 @@ namespace NorraTor.Common.Config
         public Dictionary<int, string> QihooRegionMap_codekey { get; private set; }
         public Dictionary<int, string> SogouRegionMap_codekey { get; private set; }
 
+        /// <summary>Region name to code (the account settings page sends codes for the names typed).</summary>
+        public Dictionary<string, int> BaiduRegionMap { get; private set; }
+        public Dictionary<string, int> SogouRegionMap { get; private set; }
+
         private RegionConfig()
         {
             Dictionary<int, Dictionary<int, string>> maps = Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RegionConfig.xml"));
             BaiduRegionMap_codekey = GetMap(maps, (int)MediaType.Baidu);
             QihooRegionMap_codekey = GetMap(maps, (int)MediaType.Qihoo);
             SogouRegionMap_codekey = GetMap(maps, (int)MediaType.Sogou);
+            BaiduRegionMap = ByName(BaiduRegionMap_codekey);
+            SogouRegionMap = ByName(SogouRegionMap_codekey);
         }
 
         public static RegionConfig GetInstance()
@@ -42,6 +48,16 @@ namespace NorraTor.Common.Config
         {
             Dictionary<int, string> map;
             return maps.TryGetValue(mediaId, out map) ? map : new Dictionary<int, string>();
+        }
+
+        private static Dictionary<string, int> ByName(Dictionary<int, string> codeMap)
+        {
+            Dictionary<string, int> map = new Dictionary<string, int>();
+            foreach (KeyValuePair<int, string> kv in codeMap)
+            {
+                if (!map.ContainsKey(kv.Value)) map.Add(kv.Value, kv.Key);
+            }
+            return map;
         }
 
         private static Dictionary<int, Dictionary<int, string>> Load(string file)

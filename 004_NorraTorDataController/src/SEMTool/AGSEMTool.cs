@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace NorraTor.DataController.SEMTool
 {
@@ -34,10 +35,22 @@ namespace NorraTor.DataController.SEMTool
         public string MySemPosition { get; set; } = string.Empty;
         public int PageNO { get; set; }
         public int SemLeftNo { get; set; }
-        public int SemLeftNum { get; set; }
+        /// <summary>Ads on the left (top on mobile), per result page (1-based).</summary>
+        public Dictionary<int, int> SemLeftNum { get; set; } = new Dictionary<int, int>();
         public int SemRightNo { get; set; }
-        public int SemRightNum { get; set; }
+        /// <summary>Ads on the right (bottom on mobile), per result page (1-based).</summary>
+        public Dictionary<int, int> SemRightNum { get; set; } = new Dictionary<int, int>();
         public int SeoNo { get; set; }
-        public string AllWebSiteInfo { get; set; } = string.Empty;
+        /// <summary>
+        /// Per watched site, per result page (index 0 = page 1): { ad rank, natural rank }, 0 when
+        /// the site is not on that page.
+        /// </summary>
+        public Dictionary<string, List<int[]>> AllWebSiteInfo { get; set; } = new Dictionary<string, List<int[]>>();
+        /// <summary>The first natural result's site, per result page (1-based).</summary>
+        public Dictionary<int, string> SeoNo1WebSite { get; set; } = new Dictionary<int, string>();
+        /// <summary>The first left (top) ad's site, per result page (1-based).</summary>
+        public Dictionary<int, string> SemLeftNo1WebSite { get; set; } = new Dictionary<int, string>();
+        /// <summary>The first right (bottom) ad's site, per result page (1-based).</summary>
+        public Dictionary<int, string> SemRightNo1WebSite { get; set; } = new Dictionary<int, string>();
     }
 }

@@ -42,6 +42,38 @@ namespace NorraTor.DataController.TaskManager
             return ZipAndSend(task, xml);
         }
 
+        /// <summary>
+        /// Sends a budget task's settings (JSON in GB2312, zipped, as FrmUpdateBudgetConf reads
+        /// them back) to a new input-file address and returns that address; null on failure.
+        /// </summary>
+        public string UploadInputFile(BudgetTaskInfo budgetTaskInfo)
+        {
+            try
+            {
+                string dir = TaskFolder("upload");
+                string name = UserInfoHelper.GetInstance().Account.UserCID + "_" + Guid.NewGuid().ToString("N");
+                string json = Path.Combine(dir, name + ".json");
+                File.WriteAllText(json, Newtonsoft.Json.JsonConvert.SerializeObject(budgetTaskInfo), System.Text.Encoding.GetEncoding("GB2312"));
+                string zip = Path.Combine(dir, name + ".zip");
+                using (ZipOutputStream zos = new ZipOutputStream(File.Create(zip)))
+                {
+                    zos.PutNextEntry(new ZipEntry(name + ".json"));
+                    using (FileStream fs = File.OpenRead(json)) fs.CopyTo(zos);
+                    zos.CloseEntry();
+                }
+                string url = new DataReader().GetInputFileUrl();
+                if (string.IsNullOrEmpty(url)) return null;
+                using (WebClient wc = new WebClient())
+                    wc.UploadFile(url, "PUT", zip);
+                return url;
+            }
+            catch (Exception ex)
+            {
+                CLLog.Error("UploadInputFile()", ex);
+                return null;
+            }
+        }
+
         private static string FileNameOf(AGTask task)
         {
             return UserInfoHelper.GetInstance().Account.UserCID + "_" + task.JobKey.ToString("N");

@@ -741,7 +741,7 @@ namespace NorraTor.DataViewer.AccountTree
             if (!string.IsNullOrEmpty(tips2))
             {
                 // The dialog appears only when at least one message was queued.
-                Invoke(new Action<string, string>(InfoBox.Show), new object[2] { tips2,"账户下载" });
+                Invoke(new Func<string, string, DialogResult>(InfoBox.Show), new object[2] { tips2,"账户下载" });
             }
             Invoke(new Action<bool>(WorkThreadDone), new object[1] { true });
         }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
-using NorraTor.Common.Xml;
 using NorraTor.Function;
 using NorraTor.Common;
 using NorraTor.DataController;

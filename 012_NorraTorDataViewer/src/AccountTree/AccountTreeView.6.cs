@@ -13,7 +13,6 @@ using NorraTor.DataController;
 using ICSharpCode.SharpZipLib.GZip;
 using AGZip;
 using ICSharpCode.SharpZipLib.Zip;
-using Crainiate.Diagram;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 
@@ -433,20 +432,6 @@ namespace NorraTor.DataViewer.AccountTree
                 GC.Collect();
                 GC.Collect(1);
             }
-        }
-
-        private static bool isInsideFolder(string folder, string fileName)
-        {
-            // The trailing separator is added before the prefix test so a sibling folder like
-            // "C:\out2" does not count as inside "C:\out". An empty or null folder is treated as
-            // the current directory, and the comparison ignores case.
-            string basePath = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
-            if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
-            {
-                basePath += Path.DirectorySeparatorChar;
-            }
-            string fullPath = Path.GetFullPath(fileName);
-            return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>拷贝搜狗媒体文件

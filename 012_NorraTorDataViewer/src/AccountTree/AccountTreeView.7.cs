@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using NorraTor.DataController;
 using NorraTor.Interface;
-using NorraTor.ResourceManager;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
@@ -18,8 +17,6 @@ using DevExpress.XtraGrid.Columns;
 using NorraTor.DDL;
 using NorraTor.RES;
 using System.Drawing.Drawing2D;
-using NorraTor.Controls.ToastImage;
-using AGMasterData.Common;
 
 namespace NorraTor.DataViewer.AccountTree
 {

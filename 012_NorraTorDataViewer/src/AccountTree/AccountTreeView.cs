@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using NorraTor.Common;
 using System.Threading;
-using DevExpress.XtraSplashScreen;
 using DevExpress.XtraWaitForm;
 using System.ComponentModel;
 using System.Data;
@@ -371,7 +370,6 @@ namespace NorraTor.DataViewer.AccountTree
         Dictionary<int, List<string>> downLoadMsg = null;
         #endregion
 
-        static object loadTreeLock = new object();
         /// <summary>
         /// This runs on a worker thread, so every UI change goes through Invoke. The static lock
         /// lets only one load run at a time across all instances, even when tab switches start

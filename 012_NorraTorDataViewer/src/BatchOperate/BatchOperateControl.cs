@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using NorraTor.DataViewer.DataViewer.BatchOperate;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors;
 using NorraTor.Entity;
 using NorraTor.Common;
 using SEAPICommons.common;
@@ -235,7 +236,7 @@ namespace NorraTor.DataViewer.BatchOperate
         /// <param name="isChecked"></param>
         /// <param name="accName"></param>
         /// <remarks>根据名称设置是否选中</remarks>
-        public void SetCheckBoxChceked(CheckBoxName checkBoxName, bool isChecked, string accName)
+        public void SetCheckBoxChceked(CheckBoxName checkBoxName, bool isChecked, string accName = null)
         {
             switch (checkBoxName)
             {

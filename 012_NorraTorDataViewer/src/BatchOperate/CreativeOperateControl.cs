@@ -14,14 +14,13 @@ using NorraTor.RENTETIX.Operate ;
 using NorraTor.Controls ;
 using NorraTor.Entity;
 using NorraTor.DataViewer.DataViewer.BatchOperate;
-using NorraTor.DataViewer.DataViewer.Results;
 using System.Data;
-using NorraTor.RENTETIX.Service;
 using System.Data.SqlClient;
 using NorraTor.DataController;
 using NorraTor.Common;
 using NorraTor.Function;
 using NorraTor.DataViewer.AccountTree;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 #endregion
 
@@ -1117,7 +1116,7 @@ namespace NorraTor.DataViewer.BatchOperate
             if (isMultiAccount) { return true; }
             if (string.IsNullOrEmpty(curAccname) || curAccname == "请选择账户")
             {
-                Invoke((Action<string, string>)InfoBox.Show, "请选择帐户！", "提示");
+                Invoke((Func<string, string, DialogResult>)InfoBox.Show, "请选择帐户！", "提示");
                 return false;
             }
             return true;
@@ -1332,7 +1331,7 @@ namespace NorraTor.DataViewer.BatchOperate
                     List<OperateInfo> dataLs = getPerOperateData(iStartRow, iEndRow);
                     int newPlanCount = 0;
                     int newUnitCount = 0;
-                    OperateInfo op = new AGAPI.Operate.CreativeOperate().AddCreative(dataLs, IsConfigChecked, ref newPlanCount, ref newUnitCount);
+                    OperateInfo op = new AGAPI.Operate.CreativeOperate().AddCreative(dataLs, IsConfigChecked, out newPlanCount, out newUnitCount);
                     isuccessPlanCount += newPlanCount;
                     isuccessUnitCount += newUnitCount;
 

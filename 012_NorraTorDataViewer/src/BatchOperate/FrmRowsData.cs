@@ -512,8 +512,8 @@ namespace NorraTor.DataViewer.BatchOperate
             dw["关键词状态"] = keyword.Pause;
             dw["deeplink(百度)"] = keyword.DeepLink;
             dw["执行结果"] = info.OperateResult;
-            dw["详细信息PC端"] = Function.TransKWResultMsg(info.OperateMsg);
-            dw["详细信息移动端"] = Function.TransKWResultMsg(info.OperateMsg1);
+            dw["详细信息PC端"] = Common.Function.TransKWResultMsg(info.OperateMsg);
+            dw["详细信息移动端"] = Common.Function.TransKWResultMsg(info.OperateMsg1);
             if (!isIdStyle)
             {
                 dw["关键词ID"] = "id-" + keyword.ID; ;
@@ -648,7 +648,7 @@ namespace NorraTor.DataViewer.BatchOperate
             dw["设备偏好"] = creative.DevicePreference;
             dw["deeplink(百度)"] = creative.DeepLink;
             dw["执行结果"] = info.OperateResult;
-            dw["详细信息"] = Function.TransCrtResultMsg(info.OperateMsg);
+            dw["详细信息"] = Common.Function.TransCrtResultMsg(info.OperateMsg);
             if (!isIdStyle)
             {
                 dw["创意ID"] = "id-" + creative.ID;

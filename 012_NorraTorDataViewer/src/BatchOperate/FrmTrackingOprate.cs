@@ -18,11 +18,6 @@ using FennoRix.Entity;
 
 namespace NorraTor.DataViewer.BatchOperate
 {
-    /// <summary>
-    /// 验证URL事件管理
-    /// </summary>
-    public delegate void KeyWordTrackingEventHandler();
-
     public partial class FrmTrackingOprate : FrmBase
     {
         /// <summary>

@@ -16,6 +16,7 @@ using System.Drawing;
 using System.Linq;
 using System.Diagnostics;
 
+using SEUnitBaiduV2 = SEAPICommons.common.SEUnit; // the callers name 022's SEUnit by its V2 name
 namespace NorraTor.DataViewer.BatchOperate
 {
     /// <summary>
@@ -61,6 +62,7 @@ namespace NorraTor.DataViewer.BatchOperate
 
         int curSE = -1;
         int curMediaId = 0;      ///当前页查询的媒体ID
+        private int executeNum = 0;   // rows handled, for the history file
         #endregion
 
         #region constructor 构造函数
@@ -204,7 +206,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 return true;
             else if (string.IsNullOrEmpty(this.curAccname) || this.curAccname == "请选择账户")
             {
-                this.Invoke(new Action<string, string>(InfoBox.Show), new object[] { "请选择帐户！", "提示" });
+                this.Invoke(new Func<string, string, DialogResult>(InfoBox.Show), new object[] { "请选择帐户！", "提示" });
 
                 return false;
             }

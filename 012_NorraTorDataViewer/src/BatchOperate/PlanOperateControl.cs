@@ -20,8 +20,6 @@ using NorraTor.RENTETIX.Operate;
 using NorraTor.DataViewer.AccountTree;
 using AGZip;
 using NorraTor.RENTETIX;
-using NorraTor.RENTETIX.Entity;
-using NorraTor.Function.AGDataGridView;
 using System.Diagnostics;
 using System.Linq;
 using Newtonsoft.Json;
@@ -36,6 +34,7 @@ using NPOI.HPSF;
 
 using SpreadsheetGear;
 using System.Data.OleDb;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 
 namespace NorraTor.DataViewer.BatchOperate
@@ -400,7 +399,7 @@ namespace NorraTor.DataViewer.BatchOperate
             // "请选择账户" is the placeholder shown when no account is selected.
             if (string.IsNullOrEmpty(this.curAccname) || this.curAccname == "请选择账户")
             {
-                this.Invoke(new Action<string, string>(InfoBox.Show), "请选择帐户！", "提示");
+                this.Invoke(new Func<string, string, DialogResult>(InfoBox.Show), "请选择帐户！", "提示");
                 return false;
             }
             return true;

@@ -14,15 +14,13 @@ using SpreadsheetGear;
 using NorraTor.Controls;
 using NorraTor.Function;
 using System.IO;
-using NorraTor.RENTETIX.DAO;
 using System.Diagnostics;
 using NorraTor.RES;
 using NorraTor.DataViewer.AccountTree;
 using NorraTor.RENTETIX.Operate;
 using NorraTor.RENTETIX;
-using GarraViaSE.RankMonitor;
 using NorraTor.DataController;
-using NorraTor.DataController.Settings;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 namespace NorraTor.DataViewer.BatchOperate
 {
@@ -430,7 +428,7 @@ namespace NorraTor.DataViewer.BatchOperate
             if (!isIdStyle)
                 ui.PlanName = ir[i, readMap["计划"]].Text.Trim(DEFINE_SPLIT_CHAR);
             else
-                ui.ID= ir[i, readMap["单元ID"]].Text.Trim(DEFINE_SPLIT_CHAR).GetFilterContainIdString();
+                ui.ID= Common.Function.GetFilterContainIdString(ir[i, readMap["单元ID"]].Text.Trim(DEFINE_SPLIT_CHAR));
 
 
 
@@ -791,7 +789,7 @@ namespace NorraTor.DataViewer.BatchOperate
             {
                 if (string.IsNullOrEmpty(curAccname) || curAccname == "请选择账户")
                 {
-                    Invoke(new Action<string, string>(InfoBox.Show), "请选择帐户！", "提示");
+                    Invoke(new Func<string, string, DialogResult>(InfoBox.Show), "请选择帐户！", "提示");
                     return false;
                 }
                 else
@@ -1042,7 +1040,7 @@ namespace NorraTor.DataViewer.BatchOperate
                     NorraTor.RENTETIX.Operate.UnitOperate opr = new NorraTor.RENTETIX.Operate.UnitOperate();
                     int aplanCnt = 0,
                             aunitCnt = 0, successAUnitCnt = 0, ignoreAUnitCnt = 0, failAUnitCnt = 0;
-                    OperateInfo result = opr.AddUnit(perData, IsConfigChecked, ref aplanCnt);
+                    OperateInfo result = opr.AddUnit(perData, IsConfigChecked, out aplanCnt);
                     // aplanCnt counts plans created during this batch. It is summed for the
                     // summary only.
                     i += aplanCnt;

@@ -57,7 +57,7 @@ namespace NorraTor.DataViewer.BatchOperate
         private Panel pnlCloseProgressPanel_Baidu;
         private ImgButton btnViewResult;
         private Label lblProcessValue;
-        private ProgressBar progressBar_Baidu;
+        private System.Windows.Forms.ProgressBar progressBar_Baidu;
         private TextBox txtInfo;
         private Panel panel2;
         private ImgButton lkReadFromExcel;
@@ -566,7 +566,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 return true;
             else if (string.IsNullOrEmpty(curAccname) || curAccname == "请选择账户")
             {
-                this.Invoke(new Action<string, string>(InfoBox.Show), "请选择帐户！", "提示");
+                this.Invoke(new Func<string, string, DialogResult>(InfoBox.Show), "请选择帐户！", "提示");
                 return false;
             }
             return true;
@@ -783,7 +783,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 }
                 // This runs even after a pause or a stop, so the successful rows of the batches
                 // already done are still written to the database and the history.
-                List<KeyWordInfo> saveList = getSuccessPerKWOperateData(dataList, false);
+                List<OperateInfo> saveList = getSuccessPerKWOperateData(dataList, false);
                 AccTreeData.UpdateKeywordToDB(saveList);
                 AccTreeData.CloseDB();
                 history.WriterHistory(now, curMediaId, curAccname, itemName, "update", fileNameKeyword, countAction, succeedNum, isMultiAccount, false, false);

@@ -19,7 +19,7 @@ namespace NorraTor.DataViewer.Condition
     public class FrmRuleResults : FrmBase
     {
         #region 全局变量
-        private NorraTor.RENTETIX.RENTETIX renteTix = null;
+        private NorraTor.RENTETIX.AGAPI renteTix = null;
         private DataTable dtData = null;        //词的列表
         private List<DataTable> _dtAllList = null;  //数据拆分列表
         private List<string> itemScopes = null;     //前部分范围列表--表头键
@@ -497,14 +497,14 @@ namespace NorraTor.DataViewer.Condition
                                 // lookups keyed on it.
                                 accname = dtData.Rows[j]["accname"].ToString().ToLower().Trim();
                                 mediaId = NorraTor.Common.Function.GetMediaId(medianame);
-                                accId = RENTETIXCache.GetAccID(mediaId, accname);
+                                accId = AGAPICache.GetAccID(mediaId, accname);
                                 planname = dtData.Rows[j]["plan"].ToString();
                                 unitname = dtData.Rows[j]["unit"].ToString();
                                 kwname = dtData.Rows[j]["keyword"].ToString();
                                 keywordmatch = dtData.Rows[j]["matchType"].ToString();
                                 progressBar.SetProgressBarMsg(string.Format("正在更新关键词{0}", kwname));
 
-                                renteTix = RENTETIX.RENTETIXCache.GetAPIPro(mediaId, accname);
+                                renteTix = AGAPICache.GetAPIPro(mediaId, accname);
                                 // A row whose account has no API instance is skipped. With one row
                                 // per round nothing is sent for it, setResult is not called, and
                                 // its result cells stay empty.
@@ -562,10 +562,10 @@ namespace NorraTor.DataViewer.Condition
                             foreach (int id in kwDic.Keys)
                             {
                                 accId = id;
-                                mediaId = RENTETIXCache.GetMediaIDByAccid(accId);
-                                accname = RENTETIXCache.GetAccName(accId);
+                                mediaId = AGAPICache.GetMediaIDByAccid(accId);
+                                accname = AGAPICache.GetAccName(accId);
 
-                                renteTix = RENTETIX.RENTETIXCache.GetAPIPro(mediaId, accname);
+                                renteTix = AGAPICache.GetAPIPro(mediaId, accname);
                                 if (renteTix == null)
                                 {
                                     continue;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using NorraTor.Common;
-using NorraTor.Controls.UIBinder;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using System.Data;

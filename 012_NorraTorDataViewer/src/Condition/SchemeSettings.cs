@@ -913,7 +913,7 @@ namespace NorraTor.DataViewer.Condition
                 {
                     dtData = new DataTable();
                 }
-                this.Invoke(new Action<string>(InfoBox.Show), "运行完毕！\r\n" + string.Format("共筛选到{0}个可执行记录!", dtData.Rows.Count));
+                this.Invoke(new Action<string>(s => InfoBox.Show(s)), "运行完毕！\r\n" + string.Format("共筛选到{0}个可执行记录!", dtData.Rows.Count));
                 if (dtData.Rows.Count > 0)
                 {
                     this.Invoke(new MethodInvoker(() =>
@@ -1258,17 +1258,17 @@ namespace NorraTor.DataViewer.Condition
                         File.Delete(directoryPath + fileNamelocal);
                     }
                     this.oldName = this.agSchema_current.Name;
-                    this.Invoke(new Action<string>(InfoBox.Show), "下载完成！");
+                    this.Invoke(new Action<string>(s => InfoBox.Show(s)), "下载完成！");
                 }
                 else
                 {
-                    this.Invoke(new Action<string>(InfoBox.Show), "服务器下载失败！");
+                    this.Invoke(new Action<string>(s => InfoBox.Show(s)), "服务器下载失败！");
                     return;
                 }
             }
             else
             {
-                this.Invoke(new Action<string>(InfoBox.Show), "服务器上不存在该方案！");
+                this.Invoke(new Action<string>(s => InfoBox.Show(s)), "服务器上不存在该方案！");
                 return;
             }
             getSummary();

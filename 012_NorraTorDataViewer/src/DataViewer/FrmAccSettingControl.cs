@@ -5,7 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-
+using NorraTor.Common;
 using NorraTor.Controls;
 using NorraTor.Function;
 using NorraTor.RES;

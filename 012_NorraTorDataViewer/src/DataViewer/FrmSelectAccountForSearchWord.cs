@@ -16,7 +16,6 @@ namespace NorraTor.DataViewer.DataViewer
     using System.ComponentModel;
     using System.Data;
     using System.Windows.Forms;
-    using DevExpress.XtraTreeList.Nodes.Operations;
     using System.Linq;
     using NorraTor.RES;
 

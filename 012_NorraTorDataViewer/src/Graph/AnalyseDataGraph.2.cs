@@ -3,15 +3,12 @@ namespace NorraTor.DataViewer.Graph
     using NorraTor.Common;
     using NorraTor.Controls;
     using NorraTor.Controls.Graph;
-    using NorraTor.Controls.SettingForm;
     using NorraTor.DataController.Customer;
-    using NorraTor.DataController.UserInfo;
     using NorraTor.DDL;
     using NorraTor.Entity;
     using NorraTor.RES;
     using DevExpress.Utils;
     using DevExpress.XtraEditors;
-    using DevExpress.XtraEditors.DXErrorProvider;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.BandedGrid;
@@ -659,7 +656,7 @@ namespace NorraTor.DataViewer.Graph
 
         private DataTable getReportSumData(string key, int[] accids, DateTime startDate, DateTime endDate, int device, out Dictionary<string, int> grainIDs)
         {
-            return this.getReportData(key, accids, startDate, endDate, NorraTor.DDL.customerReportService.TIME_LEVEL.SUMMARY, device, out grainIDs);
+            return this.getReportData(key, accids, startDate, endDate, NorraTor.DDL.customerReportService.TIME_LEVEL.SUM, device, out grainIDs);
         }
 
         private DataTable getReportSumDataForKudu(string key, List<TalneVan> accList, DateTime startDate, DateTime endDate, int device, out Dictionary<string, int> grainIDs)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using NorraTor.Common.Library.Grid.CommonGridView;
-using NorraTor.Common.Utils.Helper.Excel;
 using NorraTor.Controls;
 using NorraTor.DataViewer.DataViewer;
 using DevExpress.Data;

@@ -1,12 +1,9 @@
 using NorraTor.Common;
-using NorraTor.Common.ConstVar;
-using NorraTor.Configs;
 using NorraTor.Controls;
 using NorraTor.Controls.Graph;
-using NorraTor.DataViewer.Entity;
 using NorraTor.DDL;
+using customerReportService = NorraTor.DDL.customerReportService;
 using NorraTor.Entity;
-using NorraTor.Login;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.BandedGrid;
@@ -582,13 +579,13 @@ namespace NorraTor.DataViewer.Graph
             // are dropped.
             _allAccountData = new Dictionary<string, Dictionary<string, string[]>>();
 
-            if (!System.IO.File.Exists(UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + @" \LogFile\Graph\GraphData.xml"))
+            if (!System.IO.File.Exists(UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + @"\LogFile\Graph\GraphData.xml"))
                 return;
 
             System.Xml.XmlDocument xDoc = new System.Xml.XmlDocument();
             // With no resolver, the file's external references are not fetched while loading.
             xDoc.XmlResolver = null;
-            xDoc.Load(UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + @" \LogFile\Graph\GraphData.xml");
+            xDoc.Load(UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + @"\LogFile\Graph\GraphData.xml");
 
             System.Xml.XmlElement root = getXmlElementByID(xDoc, "GraphDataRoot");
             foreach (System.Xml.XmlNode n in root.ChildNodes)
@@ -678,7 +675,7 @@ namespace NorraTor.DataViewer.Graph
                     user.AppendChild(data);
                 }
             }
-            xDoc.Save(UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + @" \LogFile\Graph\GraphData.xml");
+            xDoc.Save(UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + @"\LogFile\Graph\GraphData.xml");
         }
 
         /// <summary>

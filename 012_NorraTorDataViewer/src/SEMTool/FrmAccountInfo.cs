@@ -1,5 +1,4 @@
 using NorraTor.DataController.SEMTool;
-using NorraTor.Function.SEMTool;
 using System;
 using System.Collections.Generic;
 using System.Data;

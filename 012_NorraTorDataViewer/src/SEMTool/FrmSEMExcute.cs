@@ -553,7 +553,7 @@ namespace NorraTor.DataViewer.SEMTool
             Dictionary<KeyWordInfo, int> keysAccID = new Dictionary<KeyWordInfo, int>();
 
             List<OperateInfo> keyWordInfo = GetData(agSEMToolList, out accNameDownTimeMap);
-            BatchOperate batchOperate = new BatchOperate();
+            NorraTor.DataController.BatchOperate batchOperate = new NorraTor.DataController.BatchOperate();
             batchOperate.CheckAccNamesList(accNameDownTimeMap);
             List<long> ids = new List<long>();
             foreach (int accID in accNameDownTimeMap.Keys)
@@ -573,7 +573,7 @@ namespace NorraTor.DataViewer.SEMTool
                     {
                         continue;
                     }
-                    batchOperate = new BatchOperate();
+                    batchOperate = new NorraTor.DataController.BatchOperate();
                     batchOperate.CurName = accName;
                     int accid = NorraTor.RENTETIX.AGAPICache.GetAccID(accID, accName);
                     foreach (KeyWordInfo kw in keyWordInfo)//查询关键词Id
@@ -635,7 +635,7 @@ namespace NorraTor.DataViewer.SEMTool
         /// <param name="keyWordDic"></param>
         /// <param name="tableNamesDic"></param>
         /// <param name="batchOperate"></param>
-        private void GetKeywordIdByUnitId(int accid, KeyWordInfo keyword, List<long> ids, Dictionary<string, Dictionary<string, long>> keyWordDic, Dictionary<int, string> tableNamesDic, BatchOperate batchOperate)
+        private void GetKeywordIdByUnitId(int accid, KeyWordInfo keyword, List<long> ids, Dictionary<string, Dictionary<string, long>> keyWordDic, Dictionary<int, string> tableNamesDic, NorraTor.DataController.BatchOperate batchOperate)
         {
             long pid = -1;
             long uid = -1;
@@ -915,9 +915,9 @@ namespace NorraTor.DataViewer.SEMTool
                 SEUnit unit = api.GetUnitByName(agSEMTool.Plan, agSEMTool.Unit);
                 // A unit ratio above 0 takes precedence over the plan's ratio. The method returns
                 // 0 when neither can be read.
-                if (unit != null && ((SEUnitBaiduV2)unit).PriceRatio>0)
+                if (unit != null && unit.PriceRatio>0)
                 {
-                    return ((SEUnitBaiduV2)unit).PriceRatio;
+                    return unit.PriceRatio;
                 }
                 else
                 {

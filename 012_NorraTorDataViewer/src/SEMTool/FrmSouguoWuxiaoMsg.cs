@@ -3,14 +3,12 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using AGAPI;
 using SpreadsheetGear;
 using NorraTor.Controls;
 using NorraTor.Entity;
 using NorraTor.DataController;
 using DevExpress.XtraEditors.Repository;
 
-using NorraTor.Entity.BOModel;
 using DevExpress.XtraGrid.Columns;
 
 

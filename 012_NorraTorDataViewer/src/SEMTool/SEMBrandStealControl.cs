@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using NorraTor.AGCRankMonitor;
 using NorraTor.Common;
 using NorraTor.Common.Config;
 using NorraTor.Controls;
@@ -18,7 +17,7 @@ namespace NorraTor.DataViewer.SEMTool
 {
     public class SEMBrandStealControl : UserControl
     {
-        readonly Agent readAgent = null;
+        readonly NorraTor.Common.Config.Agent readAgent = null;
         string[] formatPrice;
         double[] formatPriceWidth;
 
@@ -79,7 +78,7 @@ namespace NorraTor.DataViewer.SEMTool
         private void InitRegion()
         {
             curRegionCode = UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.RegionCode;
-            Dictionary<int, string> map = DataController.RegionConfig.GetInstance().GetMap();
+            Dictionary<int, string> map = RegionConfig.GetInstance().GetMap();
             // An unknown or zero code leaves curRegionCode as loaded; checkValidation rejects 0,
             // so the prompt text alone does not stop a run.
             if (map.ContainsKey(curRegionCode))
@@ -477,7 +476,7 @@ namespace NorraTor.DataViewer.SEMTool
             FrmRankRegion regionForm = new FrmRankRegion();
             if (regionForm.ShowDialog() == DialogResult.OK)
             {
-                Dictionary<int, string> map = DataController.RegionConfig.GetInstance().GetMap();
+                Dictionary<int, string> map = RegionConfig.GetInstance().GetMap();
                 // Indexes the map directly, so a code from the dialog that is not in the map
                 // throws.
                 lb_region.Text = map[regionForm.RegionCode];

@@ -456,7 +456,7 @@ namespace NorraTor.DataViewer.SEMTool
                 progressBar.Visible = false;
                 if (!string.IsNullOrEmpty(autoNegativeInfo))
                 {
-                    this.Invoke(new Action<string>(InfoBox.Show), string.Format("系统筛选到如下敏感词:\r\n{0}\r\n建议您将该类词设置为否定词。\r\n", autoNegativeInfo));
+                    this.Invoke(new Action<string>(s => InfoBox.Show(s)), string.Format("系统筛选到如下敏感词:\r\n{0}\r\n建议您将该类词设置为否定词。\r\n", autoNegativeInfo));
                 }
 
                 // Overwrites the negative-word box with the detected words, one per line, or
@@ -465,7 +465,7 @@ namespace NorraTor.DataViewer.SEMTool
 
                 if (!string.IsNullOrEmpty(sysInfo))
                 {
-                    this.Invoke(new Action<string>(InfoBox.Show), sysInfo);
+                    this.Invoke(new Action<string>(s => InfoBox.Show(s)), sysInfo);
                 }
             }
             catch (Exception ex)

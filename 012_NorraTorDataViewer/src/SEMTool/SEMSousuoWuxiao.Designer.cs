@@ -62,7 +62,7 @@ namespace NorraTor.DataViewer.SEMTool
             this.btnGetFile = new NorraTor.Controls.ImgButton();
             this.imgButton3 = new NorraTor.Controls.ImgButton();
             this.btnEmpty = new NorraTor.Controls.ImgButton();
-            this.brineVik1 = new NorraTor.Controls.BrineVik();
+            this.brineVik1 = new NorraTor.Controls.AGCell();
             this.link_selectAccount = new DevExpress.XtraEditors.HyperLinkEdit();
             this.group_bidbyrule2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.deviceCmb.Properties)).BeginInit();
@@ -458,8 +458,8 @@ namespace NorraTor.DataViewer.SEMTool
             // 
             // brineVik1
             // 
-            this.brineVik1.BrineVikFormat = null;
-            this.brineVik1.BrineVikFormatWidth = null;
+            this.brineVik1.AGCellFormat = null;
+            this.brineVik1.AGCellFormatWidth = null;
             this.brineVik1.AutoScroll = true;
             this.brineVik1.DelAsWholeRow = false;
             this.brineVik1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -538,7 +538,7 @@ namespace NorraTor.DataViewer.SEMTool
 
         private Panel panel2;
 
-        private BrineVik brineVik1;
+        private NorraTor.Controls.AGCell brineVik1;
 
         private Label lblAccName;
 

@@ -8,7 +8,6 @@ using NorraTor.Function;
 using NorraTor.Interface;
 using DevExpress.XtraEditors;
 using SpreadsheetGear;
-using SpreadsheetGear.Drawing;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -162,7 +161,7 @@ namespace NorraTor.DataViewer.SEMTool
             BaseSEMTool.AccName = base.curAccname;
             // formatPrice.Length is the column count: 4 with the account column, 3 without.
             FrmSEMExcute fo = new FrmSEMExcute(isMultiAccount, this.formatPrice.Length);
-            fo.BrineVik = this.brineVik1;
+            fo.AgCell = this.brineVik1;
             fo.AgentName = "本地";
             fo.SeTypeList = new List<int>();
             fo.SeTypeList.Add(1);
@@ -237,8 +236,8 @@ namespace NorraTor.DataViewer.SEMTool
                     12.0
                 };
             }
-            this.brineVik1.BrineVikFormat = res;
-            this.brineVik1.BrineVikFormatWidth = width;
+            this.brineVik1.AGCellFormat = res;
+            this.brineVik1.AGCellFormatWidth = width;
             return res;
         }
 
@@ -287,7 +286,7 @@ namespace NorraTor.DataViewer.SEMTool
             this.lblutf.Visible = (this.linkutf.Visible = false);
             // The file opens in append mode and is written with GB2312 encoding.
             TextWriter textWriter = new StreamWriter(UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + "\\LogFile\\" + this.linkutf.Text, true, Encoding.GetEncoding("GB2312"));
-            foreach (VELVAFENTool velvaFenTool in BaseSEMTool.baseVELVAFENToolList)
+            foreach (AGSEMTool velvaFenTool in BaseSEMTool.baseAGSEMToolList)
             {
                 textWriter.Write(velvaFenTool.OutputMsg);
             }

@@ -212,7 +212,7 @@ namespace NorraTor.DataViewer.TrackPath
             // account data has been downloaded, so the user is told and the dialog closes.
             if (cmbKwdes1.Items.Count == 0)
             {
-                this.Invoke(new Action<string>(InfoBox.Show), "未读取到该账户的数据！\n请到管理->账户树下载数据！");
+                this.Invoke(new Action<string>(m => InfoBox.Show(m)), "未读取到该账户的数据！\n请到管理->账户树下载数据！");
                 this.Close();
             }
         }

@@ -93,7 +93,7 @@ namespace NorraTor.DataViewer.TrackPath
             // dialog closes.
             if (dtTable == null || dtTable.Rows.Count == 0)
             {
-                Invoke(new Action<string>(InfoBox.Show), new object[] { "未读取到该账户的数据！\n请到管理->账户树下载数据！" }); this.Close();
+                Invoke(new Action<string>(m => InfoBox.Show(m)), new object[] { "未读取到该账户的数据！\n请到管理->账户树下载数据！" }); this.Close();
             }
         }
         private void search()

@@ -121,7 +121,7 @@ namespace NorraTor.DataViewer.TrackPath
             // user is told and the dialog closes instead of showing an empty grid.
             if (cmbUnitdes1.Items.Count == 0)
             {
-                this.Invoke((Action<string>)InfoBox.Show, "未读取到该账户的数据！\n请到管理->账户树下载数据！");
+                this.Invoke((Action<string>)(m => InfoBox.Show(m)), "未读取到该账户的数据！\n请到管理->账户树下载数据！");
                 // This call runs on the background thread, not through Invoke like the steps
                 // above.
                 this.Close();

@@ -593,7 +593,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
             List<int> result = new List<int>();
             if (mediaId == 1)
             {
-                Dictionary<string, int> areaMap = RegionConfig.GetInstance().BaiduRegionMap;
+                Dictionary<string, int> areaMap = NorraTor.Common.Config.RegionConfig.GetInstance().BaiduRegionMap;
                 foreach (string region in regions)
                 {
                     // Names missing from the map are skipped without an error, so a cell where no
@@ -607,7 +607,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
             else
                 if (mediaId == 3)
                 {
-                    Dictionary<string, int> areaMap = RegionConfig.GetInstance().SogouRegionMap;
+                    Dictionary<string, int> areaMap = NorraTor.Common.Config.RegionConfig.GetInstance().SogouRegionMap;
                     foreach (string region in regions)
                     {
                         if (areaMap.ContainsKey(region))
@@ -630,7 +630,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
             // Baidu map.
             if (MediaId == 3)
                 return new int[] { 1 };
-            return RegionConfig.GetInstance().BaiduRegionMap.Values.ToArray();
+            return NorraTor.Common.Config.RegionConfig.GetInstance().BaiduRegionMap.Values.ToArray();
         }
 
         /// <summary>

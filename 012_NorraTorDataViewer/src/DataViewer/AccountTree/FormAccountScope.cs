@@ -16,6 +16,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using SEAPICommons;
 using SEAPICommons.common;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 /// <summary>
 /// FormAccountScope是数据下载的账户选取窗口

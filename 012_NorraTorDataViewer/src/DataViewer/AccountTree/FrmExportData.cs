@@ -15,7 +15,7 @@ using NorraTor.DataViewer.AccountTree;
 
 namespace NorraTor.DataViewer.DataViewer.AccountTree
 {
-    public partial class FrmExportData : NorraTor.Controls.FrmBase
+    public partial class FrmExportData : FrmBase
     {
         string extendName;
         public string ExtendName

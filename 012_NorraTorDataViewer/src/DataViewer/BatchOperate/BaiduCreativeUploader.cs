@@ -15,8 +15,10 @@ using NorraTor.Function;
 using SEAPICommons.common.Entity.baiduV3;
 using NorraTor.DataController;
 using NorraTor.RENTETIX;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 
+using SEUnitBaiduV2 = SEAPICommons.common.SEUnit; // the callers name 022's SEUnit by its V2 name
 namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {
     /// <summary>
@@ -90,7 +92,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 // The log line above is written only when the account is not yet cached, so it
                 // appears once per account per cache.
                 agapi = AGAPI.AGAPICache.GetAPIPro(media,
-                                    accName, out err);
+                                    accName, ref err);
                 //上传或删除创意时优先使用推广域名
                 if (agapi != null)
                     agapi.Authheader.IsDeepLink = true;

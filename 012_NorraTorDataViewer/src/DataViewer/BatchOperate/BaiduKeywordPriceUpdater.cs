@@ -13,7 +13,9 @@ using SEAPICommons.common;
 using NorraTor.Entity;
 
 using System.Security;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
+using SEUnitBaiduV2 = SEAPICommons.common.SEUnit; // the callers name 022's SEUnit by its V2 name
 namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {
     class BaiduKeywordPriceUpdater : IKeywordPriceUpdate

@@ -15,6 +15,7 @@ using NorraTor.Function;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using SEAPICommons.common.Entity.baiduV3;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {

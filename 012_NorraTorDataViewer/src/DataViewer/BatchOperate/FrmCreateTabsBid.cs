@@ -19,7 +19,6 @@ using SpreadsheetGear;
 using NorraTor.Common;
 using NorraTor.DataController.AccData;
 using SEAPICommons.common;
-using SEAPICommons.common.Helper;
 namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {
     public partial class FrmCreateTabsBid : Form

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using NorraTor.Common.Config;
+using NorraTor.Common;
 
 namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {

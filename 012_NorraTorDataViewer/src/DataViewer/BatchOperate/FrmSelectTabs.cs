@@ -11,6 +11,7 @@ using NorraTor.Function;
 using SEAPICommons.common;
 using NorraTor.Entity;
 using System.ComponentModel;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {

@@ -82,8 +82,8 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         {
             string secookie = string.Empty;
             // The name is trimmed for the API lookup but passed untrimmed to GetAccID.
-            NorraTor.RENTETIX.RENTETIX api = NorraTor.RENTETIX.RENTETIXCache.GetAPIPro(1, accname.Trim(), ref secookie);
-            int accId = NorraTor.RENTETIX.RENTETIXCache.GetAccID(1, accname);
+            NorraTor.RENTETIX.AGAPI api = NorraTor.RENTETIX.AGAPICache.GetAPIPro(1, accname.Trim(), ref secookie);
+            int accId = NorraTor.RENTETIX.AGAPICache.GetAccID(1, accname);
             var list = api.GetAccountTabs(11); 
             List<SEAPICommons.common.SETabs> cityList = new List<SEAPICommons.common.SETabs>(list);
             ChecckBoxTabs(pnlTabs, 5, cityList);
@@ -248,7 +248,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     continue;
                 }
-                if (!NorraTor.RENTETIX.RENTETIXCache.MediaList.Contains(info.SE))
+                if (!NorraTor.RENTETIX.AGAPICache.MediaList.Contains(info.SE))
                 {
                     continue;
                 }//如果不包含该媒体，则continue

@@ -8,8 +8,6 @@ using NorraTor.DataController;
 using NPOI.HSSF.UserModel;
 using NorraTor.Function;
 using NorraTor.Common;
-using SolteRia.Common;
-using SolteRia.DimTable;
 using System.IO;
 using System.Threading;
 using System.Data;
@@ -17,8 +15,6 @@ using DevExpress.XtraEditors;
 using System.Diagnostics;
 using System.Reflection;
 using NorraTor.Controls;
-using SEAPI.ModelV2.DataModel.Query;
-using SEAPI.Model.DebugAndSave;
 using Newtonsoft.Json;
 
 namespace NorraTor.DataViewer.DataViewer.BatchOperate

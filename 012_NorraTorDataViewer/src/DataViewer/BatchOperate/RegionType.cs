@@ -7,7 +7,9 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
     public enum RegionType
     {
         Account = 0,
-        Plan = 1
+        Plan = 1,
+        /// <summary>Unit (ad group) level; FrmRegion limits Sogou (media 3) to whole provinces here.</summary>
+        Ad = 2
     }
 
 }

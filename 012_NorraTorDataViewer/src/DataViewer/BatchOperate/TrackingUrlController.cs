@@ -9,6 +9,7 @@ using NorraTor.Function;
 using NorraTor.RENTETIX;
 using System.Web;
 using FennoRix.Entity;
+using NorraTor.DataViewer.BatchOperate;
 
 namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {

@@ -15,6 +15,7 @@ using NorraTor.Controls;
 using NorraTor.Entity;
 using NorraTor.DataController.Report;
 using NorraTor.Common;
+using NorraTor.Function.FileManogement.Dialog;
 
 namespace NorraTor.DataViewer.Report.BaiduReport
 {

@@ -1,5 +1,3 @@
-using NorraTor.RENTETIX.BasicData;
-using NorraTor.RENTETIX.BasicData.GetV2;
 using NorraTor.Common;
 using NorraTor.Controls;
 using NorraTor.DataController;

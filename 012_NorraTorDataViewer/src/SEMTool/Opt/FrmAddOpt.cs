@@ -66,7 +66,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
             if (opt > 0)
             {
                 uid = opt;
-                Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "增加优化组" + this.txtName.Text, "添加成功！"));
+                Common.Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "增加优化组" + this.txtName.Text, "添加成功！"));
                 InfoBox.Show("添加成功！");
                 this.DialogResult = DialogResult.OK;
             }

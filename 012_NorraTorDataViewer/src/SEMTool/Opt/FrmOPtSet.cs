@@ -93,7 +93,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                     // still has it.
                     string parName = row["par"].ToString();
                     dt.Rows.Remove(row);
-                    Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "删除参数" + parName, "删除参数成功！"));
+                    Common.Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "删除参数" + parName, "删除参数成功！"));
                     InfoBox.Show("删除参数成功！");
                 }
             }

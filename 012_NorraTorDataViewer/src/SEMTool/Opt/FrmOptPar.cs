@@ -111,7 +111,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
 				if (num == 100)
 				{
 					// The log entry is written only after a successful add.
-					Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "添加参数" + this.txtParName.Text, "添加参数成功！"));
+					Common.Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "添加参数" + this.txtParName.Text, "添加参数成功！"));
 					InfoBox.Show("添加参数成功！");
 					base.DialogResult = DialogResult.OK;
 					return;
@@ -134,7 +134,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
 					int num = this.baseSEMOptimizing.AddOptAttrib(this.uid, this.txtParName.Text, this.txtParValue.Text);
 					if (num == 100)
 					{
-						Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "修改参数" + this.txtParName.Text, "修改参数成功！"));
+						Common.Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "修改参数" + this.txtParName.Text, "修改参数成功！"));
 						InfoBox.Show("修改参数成功！");
 						base.DialogResult = DialogResult.OK;
 						return;

@@ -12,6 +12,7 @@ using NorraTor.Common;
 using NorraTor.Entity;
 using NorraTor.DataController.SEMTool;
 using NorraTor.Function;
+using AGAPI = NorraTor.RENTETIX; // the callers name 001's namespace AGAPI (AGAPI.AGAPI, AGAPI.AGAPICache)
 
 namespace NorraTor.DataViewer.SEMTool.Opt
 {

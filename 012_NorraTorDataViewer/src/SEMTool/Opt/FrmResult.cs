@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using NorraTor.Interface;
 using SpreadsheetGear;
-using SpreadsheetGear.Advanced.Cells;
 using SpreadsheetGear.Data;
 using NorraTor.Controls;
 using NorraTor.DDL;

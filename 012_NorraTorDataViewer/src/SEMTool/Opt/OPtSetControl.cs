@@ -156,7 +156,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                         // The row leaves the grid only after the server confirms the deletion.
                         dt.Rows.Remove(dr);
 
-                        Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "删除参数" + optgroupname, "删除参数成功！"));
+                        Common.Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "删除参数" + optgroupname, "删除参数成功！"));
                         InfoBox.Show("删除参数成功！");
 
                         // List entries are matched by parameter name only, not by value.

@@ -18,7 +18,6 @@ using SpreadsheetGear;
 using System.Diagnostics;
 using System.Xml.Serialization;
 using NorraTor.Function;
-using SpreadsheetGear.Shapes;
 using DevExpress.XtraTab;
 using NorraTor.Entity;
 using SEAPICommons.common;

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using NorraTor.Function.FileManogement.Manage;
 using NorraTor.Common;
-using NorraTor.Function.FileManogement.Util;
 
 namespace NorraTor.Function.FileManogement.Dialog
 {
