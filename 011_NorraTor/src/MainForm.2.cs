@@ -8,7 +8,6 @@ using NorraTor.DataViewer;
 using NorraTor.Function;
 using NorraTor.DataController;
 using NorraTor.DataController.BackGroundPro;
-using NorraTor.DataViewer.DataViewer.Common;
 using NorraTor.DataViewer.Treemap;
 using NorraTor.Entity;
 using NorraTor.Controls;
