@@ -246,6 +246,73 @@ namespace NorraTor.DataController
             return dt;
         }
 
+        /// <summary>Reads the account's keywords and fills its KeywordMap ("planid_unitid_keywordid" -> keyword) and UnitKeywordMap.</summary>
+        public static DataTable DBToKeywordDataByAccount(int mediaId, string accName)
+        {
+            DataTable dt = CommandFor(mediaId).DBToKeywordDataByAccount(mediaId, accName);
+            IAccountTreeData acc = FindAccount(mediaId, accName);
+            if (acc != null && dt != null)
+            {
+                acc.KeywordMap.Clear();
+                acc.UnitKeywordMap.Clear();
+                foreach (DataRow row in dt.Rows)
+                {
+                    KeyWordInfo kw = new KeyWordInfo();
+                    kw.MediaID = mediaId;
+                    kw.AccName = accName;
+                    kw.PID = Convert.ToString(row["src1"]);
+                    kw.UID = Convert.ToString(row["src2"]);
+                    kw.ID = Convert.ToString(row["src3"]);
+                    kw.Temp = Convert.ToString(row["temp"]);
+                    kw.Name = Convert.ToString(row["des3"]);
+                    kw.MatchType = Convert.ToString(row["matchType"]);
+                    kw.Price = Convert.ToString(row["price"]);
+                    kw.URL = Convert.ToString(row["url"]);
+                    kw.Pause = PauseText(row["pause"]);
+                    kw.Status = Convert.ToString(row["status"]);
+                    string unitKey = kw.PID + "_" + kw.UID;
+                    acc.KeywordMap[unitKey + "_" + kw.ID] = kw;
+                    if (!acc.UnitKeywordMap.ContainsKey(unitKey)) acc.UnitKeywordMap.Add(unitKey, new List<string>());
+                    acc.UnitKeywordMap[unitKey].Add(kw.ID);
+                }
+            }
+            return dt;
+        }
+
+        /// <summary>Reads the account's creatives and fills its CreativeMap ("planid_unitid_creativeid" -> creative) and UnitCreativeMap.</summary>
+        public static DataTable DBToCreativeDataByAccount(int mediaId, string accName)
+        {
+            DataTable dt = CommandFor(mediaId).DBToCreativeDataByAccount(mediaId, accName);
+            IAccountTreeData acc = FindAccount(mediaId, accName);
+            if (acc != null && dt != null)
+            {
+                acc.CreativeMap.Clear();
+                acc.UnitCreativeMap.Clear();
+                foreach (DataRow row in dt.Rows)
+                {
+                    CreativeInfo cr = new CreativeInfo();
+                    cr.MediaID = mediaId;
+                    cr.AccName = accName;
+                    cr.PID = Convert.ToString(row["src1"]);
+                    cr.UID = Convert.ToString(row["src2"]);
+                    cr.ID = Convert.ToString(row["src3"]);
+                    cr.Temp = Convert.ToString(row["temp"]);
+                    cr.Name = Convert.ToString(row["des3"]);
+                    cr.Description1 = Convert.ToString(row["des4"]);
+                    cr.Description2 = Convert.ToString(row["des5"]);
+                    cr.DestinationUrl = Convert.ToString(row["url"]);
+                    cr.DisplayUrl = Convert.ToString(row["displayUrl"]);
+                    cr.Pause = PauseText(row["pause"]);
+                    cr.Status = Convert.ToString(row["status"]);
+                    string unitKey = cr.PID + "_" + cr.UID;
+                    acc.CreativeMap[unitKey + "_" + cr.ID] = cr;
+                    if (!acc.UnitCreativeMap.ContainsKey(unitKey)) acc.UnitCreativeMap.Add(unitKey, new List<string>());
+                    acc.UnitCreativeMap[unitKey].Add(cr.ID);
+                }
+            }
+            return dt;
+        }
+
         private static string PauseText(object value)
         {
             string text = Convert.ToString(value);
@@ -264,14 +331,18 @@ namespace NorraTor.DataController
             if (acc != null) { acc.UnitMap.Clear(); foreach (List<string> units in acc.PlanUnitMap.Values) units.Clear(); }
         }
 
-        /// <summary>Keywords are not held in memory: nothing to drop but the command's id cache.</summary>
+        /// <summary>Drops the account's keyword maps and the command's id cache.</summary>
         public static void ClearKeywordCache(int mediaId, string accName)
         {
+            IAccountTreeData acc = FindAccount(mediaId, accName);
+            if (acc != null) { acc.KeywordMap.Clear(); acc.UnitKeywordMap.Clear(); }
             CommandFor(mediaId).delDataToDic();
         }
 
         public static void ClearCreativeCache(int mediaId, string accName)
         {
+            IAccountTreeData acc = FindAccount(mediaId, accName);
+            if (acc != null) { acc.CreativeMap.Clear(); acc.UnitCreativeMap.Clear(); }
             CommandFor(mediaId).delDataToDic();
         }
 
@@ -285,8 +356,6 @@ namespace NorraTor.DataController
         public static DataTable DBToKeywordByAccount(List<Dictionary<int, string>> accNames, int id, ref int accIndex, string searchKey) { return Command.DBToKeywordDataByAccount(accNames, id, ref accIndex, searchKey); }
         public static int getDBToKeywordDataCnt(Dictionary<int, List<string>> accNames, string searchKey) { return Command.getDBToKeywordDataCnt(accNames, searchKey); }
         public static DataTable DBToCreativeByAccount(int mediaId, string accName) { return CommandFor(mediaId).DBToCreativeDataByAccount(mediaId, accName); }
-        public static DataTable DBToKeywordDataByAccount(int mediaId, string accName) { return CommandFor(mediaId).DBToKeywordDataByAccount(mediaId, accName); }
-        public static DataTable DBToCreativeDataByAccount(int mediaId, string accName) { return CommandFor(mediaId).DBToCreativeDataByAccount(mediaId, accName); }
         public static DataTable DBToKeywordNameByAccount(int mediaId, string accName) { return CommandFor(mediaId).DBToKeywordNameByAccount(mediaId, accName); }
         public static DataTable DBToUnitByPlan(int mediaId, string accName, string planId) { return CommandFor(mediaId).DBToUnitByPlan(mediaId, accName, planId); }
         public static DataTable DBToKeywordByUnit(int mediaId, string accName, string planId, string unitId, bool isChecked) { return CommandFor(mediaId).DBToKeywordByUnit(mediaId, accName, planId, unitId, isChecked); }

@@ -17,6 +17,8 @@ namespace NorraTor.DataViewer
         public FrmBatchOperateControl()
         {
             InitializeComponent();
+            // the page fills its engine and account selectors and builds its plan tab
+            batchOperateControl.Init();
         }
 
         /// <summary>The account tree of the account page, handed on to every tab.</summary>

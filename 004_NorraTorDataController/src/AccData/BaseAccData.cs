@@ -17,6 +17,10 @@ namespace NorraTor.DataController.AccData
         private Dictionary<string, PlanInfo> planMap = new Dictionary<string, PlanInfo>();
         private Dictionary<string, UnitInfo> unitMap = new Dictionary<string, UnitInfo>();
         private Dictionary<string, List<string>> planUnitMap = new Dictionary<string, List<string>>();
+        private Dictionary<string, KeyWordInfo> keywordMap = new Dictionary<string, KeyWordInfo>();
+        private Dictionary<string, List<string>> unitKeywordMap = new Dictionary<string, List<string>>();
+        private Dictionary<string, CreativeInfo> creativeMap = new Dictionary<string, CreativeInfo>();
+        private Dictionary<string, List<string>> unitCreativeMap = new Dictionary<string, List<string>>();
 
         public string AccName
         {
@@ -40,6 +44,30 @@ namespace NorraTor.DataController.AccData
         public Dictionary<string, List<string>> PlanUnitMap
         {
             get { return planUnitMap; }
+        }
+
+        /// <summary>"planid_unitid_keywordid" -> keyword.</summary>
+        public Dictionary<string, KeyWordInfo> KeywordMap
+        {
+            get { return keywordMap; }
+        }
+
+        /// <summary>"planid_unitid" -> ids of its keywords.</summary>
+        public Dictionary<string, List<string>> UnitKeywordMap
+        {
+            get { return unitKeywordMap; }
+        }
+
+        /// <summary>"planid_unitid_creativeid" -> creative.</summary>
+        public Dictionary<string, CreativeInfo> CreativeMap
+        {
+            get { return creativeMap; }
+        }
+
+        /// <summary>"planid_unitid" -> ids of its creatives.</summary>
+        public Dictionary<string, List<string>> UnitCreativeMap
+        {
+            get { return unitCreativeMap; }
         }
 
         protected void createDBCommand()
@@ -66,6 +94,10 @@ namespace NorraTor.DataController.AccData
             planMap.Clear();
             unitMap.Clear();
             planUnitMap.Clear();
+            keywordMap.Clear();
+            unitKeywordMap.Clear();
+            creativeMap.Clear();
+            unitCreativeMap.Clear();
             if (accDBCommand != null)
             {
                 accDBCommand.CloseDB();

@@ -22,6 +22,14 @@ namespace NorraTor.Interface
         Dictionary<string, UnitInfo> UnitMap { get; }
         /// <summary>plan id -> ids of its units.</summary>
         Dictionary<string, List<string>> PlanUnitMap { get; }
+        /// <summary>"planid_unitid_keywordid" -> keyword, filled by AccTreeData.DBToKeywordDataByAccount.</summary>
+        Dictionary<string, KeyWordInfo> KeywordMap { get; }
+        /// <summary>"planid_unitid" -> ids of its keywords.</summary>
+        Dictionary<string, List<string>> UnitKeywordMap { get; }
+        /// <summary>"planid_unitid_creativeid" -> creative, filled by AccTreeData.DBToCreativeDataByAccount.</summary>
+        Dictionary<string, CreativeInfo> CreativeMap { get; }
+        /// <summary>"planid_unitid" -> ids of its creatives.</summary>
+        Dictionary<string, List<string>> UnitCreativeMap { get; }
 
         bool DownLoad(ref string[] urls, ref string errMsg, string curAccname, DateTime downDate);
         bool DownLoad(ref string[] urls, ref string errMsg, string curAccname, DateTime downDate, long[] planIds);

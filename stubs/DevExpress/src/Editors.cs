@@ -201,6 +201,13 @@ namespace DevExpress.XtraEditors
 
         public object Value { get { return EditValue; } set { EditValue = value; } }
 
+        /// <summary>An index outside the items is ignored, as DevExpress's editor ignores it.</summary>
+        public new int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set { if (value >= -1 && value < Items.Count) base.SelectedIndex = value; }
+        }
+
         public new ImageComboBoxItem SelectedItem
         {
             get { return base.SelectedItem as ImageComboBoxItem; }

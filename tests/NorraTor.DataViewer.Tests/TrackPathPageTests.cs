@@ -1,0 +1,134 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Crainiate.ERM4;
+using Crainiate.ERM4.Editing;
+using NorraTor.Common;
+using NorraTor.DataController.TrackPath;
+using NorraTor.DataViewer.TrackPath;
+using NorraTor.Entity;
+using Xunit;
+
+namespace NorraTor.DataViewer.Tests
+{
+    /// <summary>The path analysis (分析 → 关联分析) opened as MainForm opens it: shapes dropped from the
+    /// palette, linked in link mode, then counted over the tracking events the test gives.</summary>
+    public class TrackPathPageTests
+    {
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+        static object Call(object o, Type t, string name, params object[] args) =>
+            t.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+
+        static void Mouse(Model model, string method, Shape at) =>
+            Call(model, typeof(Control), method, new MouseEventArgs(MouseButtons.Left, 1,
+                (int)(at.Location.X + at.Width / 2), (int)(at.Location.Y + at.Height / 2), 0));
+
+        // drops a palette item on the diagram (what the palette's drag and drop ends in) and fills in its
+        // Tag and text as the page's choice dialog does
+        static Shape Drop(TrackPathControl page, Palette palette, string paletteText, int column, string tag, string text)
+        {
+            Shape item = palette.Shapes.Keys.Cast<string>().Select(k => palette.Shapes[k]).First(s => s.Label.Text == paletteText);
+            var data = new DataObject(typeof(Shape).FullName, new Shape(item));
+            PointF cell = Field<PointF[,]>(page, "location")[0, column];
+            Point screen = page.Model.PointToScreen(new Point((int)cell.X, (int)cell.Y));
+            Call(page.Model, typeof(Control), "OnDragDrop", new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.Copy));
+            Shape shape = page.Model.Shapes[page.Model.Shapes.Keys.Cast<string>().Last(k => page.Model.Shapes[k].StencilItem.Key != "Rectangle")];
+            shape.Tag = tag;
+            shape.Label.Text = text;
+            return shape;
+        }
+
+        static void Link(Model model, Shape from, Shape to)
+        {
+            Mouse(model, "OnMouseDown", from);
+            Mouse(model, "OnMouseUp", to);
+        }
+
+        static AGTrackingEvt Evt(int eid, string plan, string unit, string kw, params LevelClick[] route) =>
+            new AGTrackingEvt
+            {
+                EvenTid = eid, AccName = "bdacc", Des3 = plan, Des4 = unit, Des5 = kw,
+                ClickLevelList = new List<ClickLevel> { new ClickLevel { Rkey = "r", LevelClickList = route.ToList() } }
+            };
+
+        [Fact]
+        public void PathAnalysis_CountsWrittenOnTheLinks()
+        {
+            // any message box the page raises is closed and kept, so a refusal fails the test instead of blocking it
+            var messages = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    messages.Add(string.Join(" ", box.Controls.OfType<System.Windows.Forms.Label>().Select(l => l.Text)));
+                    box.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            UserInfoHelper.GetInstance().Custom.EidCols = new List<AGNewRevDetailDef> { new AGNewRevDetailDef { Eid = 3, Ename = "下单" } };
+            using (var frm = new FrmTrackPathControl())
+            {
+                frm.Text = "关联分析";
+                frm.FormBorderStyle = FormBorderStyle.None;
+                frm.WindowState = FormWindowState.Maximized;
+                frm.Show();
+                Application.DoEvents();
+                TrackPathControl page = Field<TrackPathControl>(frm, "trackPathControl");
+                Palette palette = Field<Palette>(page, "palette1");
+                Model model = page.Model;
+
+                Shape acc = Drop(page, palette, "账户", 0, "bdacc|账户|bdacc", "账户:\nbdacc");
+                Shape plan = Drop(page, palette, "计划", 1, "bdacc|计划|P1", "计划:\nP1");
+                Shape unit = Drop(page, palette, "单元", 2, "bdacc|单元|U1", "单元:\nU1");
+                Shape goal = Drop(page, palette, "转化项目", 3, "|转化项目|下单", "下单");
+                // the keyword goes under the unit's column: columns 0 to 2 hold nodes, 3 the goal
+                Shape kw = Drop(page, palette, "关键词", 2, "bdacc|关键词|鲜花", "关键词:\n鲜花");
+                Assert.Equal(5, model.Shapes.Count);
+
+                model.Runtime.InteractiveMode = InteractiveMode.Link;   // the toolbar's link button
+                Link(model, acc, plan);
+                Link(model, plan, unit);
+                Link(model, unit, kw);
+                Link(model, kw, goal);
+                Assert.Equal("", string.Join("|", messages) + string.Join(";", model.Shapes.Keys.Cast<string>().Select(k => model.Shapes[k]).Select(s => s.StencilItem.Key + "@" + s.Bounds))));
+                Assert.Equal(4, model.Lines.Count);
+                Assert.All(model.Lines.Values.Cast<Line>(), l => Assert.IsType<Link>(l));
+                Assert.True((bool)Call(page, typeof(TrackPathControl), "checkLinesCorrectYn"));
+
+                // e1 direct on every step; e2 another unit and keyword; e3 clicked P1/U1/鲜花 before
+                // converting elsewhere (indirect); e4 is another event
+                var events = new List<AGTrackingEvt>
+                {
+                    Evt(3, "P1", "U1", "鲜花"),
+                    Evt(3, "P1", "U2", "玫瑰"),
+                    Evt(3, "P2", "U9", "别的", new LevelClick { AccName = "bdacc", Des3 = "P1", Des4 = "U1", Des5 = "鲜花" }),
+                    Evt(4, "P1", "U1", "鲜花"),
+                };
+                Type tool = typeof(TrackPathControl).Assembly.GetType("NorraTor.DataViewer.TrackPath.DiagramTool");
+                var starts = (List<DNode>)Call(null, tool, "constructRelationsFromStart", model);
+                foreach (DNode start in starts)
+                    foreach (TrackItem path in TrackTool.generateAllPathsByStart(start))
+                        Call(null, tool, "calTransStatistics", path, TrackTool.getAGTrackingEvtsByEname(events, path), page);
+
+                Func<Shape, string> count = s => model.Shapes.Keys.Cast<string>().Select(k => model.Shapes[k])
+                    .Single(l => (string)l.Tag == "label|" + s.Key).Label.Text;
+                Func<Shape, Shape, string> onLink = (a, b) => model.Lines.Values.Cast<Line>()
+                    .Single(l => l.Start.Shape == a && l.End.Shape == b).Label.Text;
+                Assert.Equal(new[] { "3", "3", "2", "2" }, new[] { count(acc), count(plan), count(unit), count(kw) });
+                Assert.Equal(new[] { "100.0%", "66.7%", "100.0%" }, new[] { onLink(acc, plan), onLink(plan, unit), onLink(unit, kw) });
+                string tip = model.Shapes.Keys.Cast<string>().Select(k => model.Shapes[k]).Single(l => (string)l.Tag == "label|" + plan.Key).Tooltip;
+                Assert.Contains("1个间接转化", tip);
+
+                using (var bmp = new Bitmap(model.Width, model.Height))
+                    model.DrawToBitmap(bmp, new Rectangle(0, 0, model.Width, model.Height));
+            }
+        }
+    }
+}
