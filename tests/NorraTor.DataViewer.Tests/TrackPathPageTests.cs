@@ -77,7 +77,7 @@ namespace NorraTor.DataViewer.Tests
             {
                 frm.Text = "关联分析";
                 frm.FormBorderStyle = FormBorderStyle.None;
-                frm.WindowState = FormWindowState.Maximized;
+                frm.Size = new Size(1400, 900);   // MainForm fills its window with the page
                 frm.Show();
                 Application.DoEvents();
                 TrackPathControl page = Field<TrackPathControl>(frm, "trackPathControl");
@@ -97,7 +97,7 @@ namespace NorraTor.DataViewer.Tests
                 Link(model, plan, unit);
                 Link(model, unit, kw);
                 Link(model, kw, goal);
-                Assert.Equal("", string.Join("|", messages) + string.Join(";", model.Shapes.Keys.Cast<string>().Select(k => model.Shapes[k]).Select(s => s.StencilItem.Key + "@" + s.Bounds))));
+                Assert.Empty(messages);
                 Assert.Equal(4, model.Lines.Count);
                 Assert.All(model.Lines.Values.Cast<Line>(), l => Assert.IsType<Link>(l));
                 Assert.True((bool)Call(page, typeof(TrackPathControl), "checkLinesCorrectYn"));
@@ -129,6 +129,7 @@ namespace NorraTor.DataViewer.Tests
                 using (var bmp = new Bitmap(model.Width, model.Height))
                     model.DrawToBitmap(bmp, new Rectangle(0, 0, model.Width, model.Height));
             }
+            timer.Stop();
         }
     }
 }
