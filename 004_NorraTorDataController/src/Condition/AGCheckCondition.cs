@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using NorraTor.Common;
 using NorraTor.DataController.Report;
 using NorraTor.Entity;
-using NorraTor.Function;
 using NorraTor.RENTETIX;
 
 namespace NorraTor.DataController.Condition

@@ -525,6 +525,7 @@ namespace NorraTor.DataViewer.Condition
                                     if (double.TryParse(dtData.Rows[j]["curbid"].ToString(), out doubleBid))
                                     {
                                         kw.Price = doubleBid;
+                                        kw.PriceSpecified = true;
                                     }
                                 }
                                 if (!dtData.Rows[j]["curpause"].Equals(DBNull.Value))

@@ -165,8 +165,9 @@ namespace DevExpress.XtraEditors
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); Properties.RaiseLeave(this); }
     }
 
-    /// <summary>Combo box of ImageComboBoxItems; shows descriptions, EditValue is the chosen item's value.</summary>
-    public class ImageComboBoxEdit : ComboBox
+    /// <summary>Combo box of ImageComboBoxItems; shows descriptions, EditValue is the chosen item's value.
+    /// It derives from ComboBoxEdit as DevExpress's does (handlers cast their sender to ComboBoxEdit).</summary>
+    public class ImageComboBoxEdit : ComboBoxEdit
     {
         public ImageComboBoxEdit()
         {
@@ -176,13 +177,13 @@ namespace DevExpress.XtraEditors
             Properties.Appearance.Changed += (s, e) => Properties.Appearance.ApplyTo(this);
         }
 
-        public RepositoryItemImageComboBox Properties { get; } = new RepositoryItemImageComboBox();
+        public new RepositoryItemImageComboBox Properties { get; } = new RepositoryItemImageComboBox();
 
         // A value set before its item is added (designer code sets EditValue before Items) is
         // chosen once the control is created, as DevExpress shows the item of the value.
         private object pendingValue;
 
-        public object EditValue
+        public new object EditValue
         {
             get { return (SelectedItem as ImageComboBoxItem)?.Value; }
             set
