@@ -96,7 +96,7 @@ namespace NorraTor.DataController
             }
         }
 
-        /// <summary>Forgets every loaded account.</summary>
+        /// <summary>Forgets every loaded account and loads the signed-in user's search accounts afresh.</summary>
         public static void ResetAccData()
         {
             lock (sync)
@@ -104,8 +104,19 @@ namespace NorraTor.DataController
                 foreach (Dictionary<string, IAccountTreeData> accounts in accountTreeData.Values)
                     foreach (IAccountTreeData acc in accounts.Values)
                         acc.ClearCache();
-                AccountTreeData = new Dictionary<int, Dictionary<string, IAccountTreeData>>();
+                Dictionary<int, Dictionary<string, IAccountTreeData>> tree = new Dictionary<int, Dictionary<string, IAccountTreeData>>();
                 accNameDic = new Dictionary<int, Dictionary<string, string>>();
+                foreach (TalneVan account in NorraTor.Common.UserInfoHelper.GetInstance().Account.CurUserAccountInfo ?? new List<TalneVan>())
+                {
+                    IAccountTreeData acc = AccDataFactory.GetInstance().CreateAccountTreeData(account.SE, false);
+                    if (acc == null) continue;
+                    acc.AccName = account.Accname;
+                    acc.SE = account.SE;
+                    if (!tree.ContainsKey(account.SE)) tree.Add(account.SE, new Dictionary<string, IAccountTreeData>());
+                    tree[account.SE][account.Accname] = acc;
+                    AddAccNameToDic(account.SE, account.Accname);
+                }
+                AccountTreeData = tree;
             }
         }
 

@@ -275,7 +275,7 @@ namespace DevExpress.XtraTreeList
         public TreeListNode FocusedNode
         {
             get { return SelectedNode?.Tag as TreeListNode ?? _lastFocused; }
-            set { if (value?.ViewNode != null && value.ViewNode.TreeView == this) SelectedNode = value.ViewNode; else SetFocus(value); }
+            set { if (value?.ViewNode != null && value.ViewNode.TreeView == this) SelectedNode = value.ViewNode; else { if (value == null) SelectedNode = null; SetFocus(value); } }
         }
 
         private void SetFocus(TreeListNode node)

@@ -44,7 +44,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
         {
             // The result files are written under Hist\<UserCID>. Both levels are created here so
             // the StreamWriter in UpdateAccountInfo never meets a missing folder.
-            string backDir = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Hist\\" + UserInfoHelper.GetInstance().Account.UserCID;
+            string backDir = NorraTor.DataController.AccSetting.SetingRecordController.HistFolder;
             if (!Directory.Exists(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Hist"))
                 Directory.CreateDirectory(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Hist");
             if (!Directory.Exists(backDir))
@@ -140,8 +140,8 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
             {
                 // Each run gets its own file, named after the media id and a timestamp down to the
                 // second. It is opened for append and written as UTF-8.
-                tw = new StreamWriter(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Hist\\" + UserInfoHelper.GetInstance().Account.UserCID + "\\账户设置记录_" + MediaId + "_"
-                    + DateTime.Now.ToString("yyyyMMddHHmmss") + ".result", true, System.Text.Encoding.UTF8);
+                tw = new StreamWriter(Path.Combine(NorraTor.DataController.AccSetting.SetingRecordController.HistFolder, "账户设置记录_" + MediaId + "_"
+                    + DateTime.Now.ToString("yyyyMMddHHmmss") + ".result"), true, System.Text.Encoding.UTF8);
 
                 // Each row holds the account name at [0] and the budget at [1]. What [2] and [3]
                 // mean depends on MediaId (see GetSEAccount). Only rows with exactly 8 fields
