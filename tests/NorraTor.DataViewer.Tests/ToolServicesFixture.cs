@@ -13,7 +13,7 @@ namespace NorraTor.DataViewer.Tests
 {
     /// <summary>
     /// Starts what the tool pages talk to, each only when its port is not served yet: the user
-    /// centre (8091), the task scheduler (8095) and 019's word service (8019, a copy of its folder pointed at the user
+    /// centre (8091), the task scheduler (8095), 016 (8016, with the SQL Server stand-in on 14330 and the account service on 8002) and 019's word service (8019, a copy of its folder pointed at the user
     /// centre, its in-memory Mongo filled from a seed). Signs in "demo" as the client does.
     /// </summary>
     public class ToolServicesFixture : IDisposable
@@ -35,6 +35,12 @@ namespace NorraTor.DataViewer.Tests
             string host = Path.Combine(Root, "stubs", "AspNetHost", "bin", "AspNetHost.exe");
             Start(8091, host, "\"" + Path.Combine(Root, "stubs", "UserCenter") + "\" 8091", null);
             Start(8095, host, "\"" + Path.Combine(Root, "stubs", "ClientServices") + "\" 8095", null);
+            // 016's rule service (8016) over its schema, with the SQL Server stand-in and the account service.
+            ProcessStartInfo sql = new ProcessStartInfo("sh", "-c \"mysql < '" + Path.Combine(Root, "016_AGTaskWebService", "sql", "schema.sql") + "'\"") { UseShellExecute = false };
+            using (Process p = Process.Start(sql)) p.WaitForExit();
+            Start(14330, Path.Combine(Root, "stubs", "TdsServer", "bin", "TdsServer.exe"), "14330", null, Root);
+            Start(8002, host, ". 8002", null, Path.Combine(Root, "stubs", "AccountService"));
+            Start(8016, host, ". 8016", null, Path.Combine(Root, "016_AGTaskWebService"));
             if (!PortOpen(8019))
             {
                 string ws = Path.Combine(work, "ws");
@@ -96,7 +102,7 @@ namespace NorraTor.DataViewer.Tests
             }
         }
 
-        void Start(int port, string exe, string args, string seed)
+        void Start(int port, string exe, string args, string seed, string workDir = null)
         {
             if (PortOpen(port)) return;
             ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
@@ -106,7 +112,8 @@ namespace NorraTor.DataViewer.Tests
                 RedirectStandardError = true,
             };
             if (seed != null) psi.EnvironmentVariables["MONGO_STANDIN_SEED"] = seed;
-            ManualResetEvent ready = new ManualResetEvent(false);
+            if (workDir != null) psi.WorkingDirectory = workDir;
+            ManualResetEvent ready = new ManualResetEvent(exe.EndsWith("TdsServer.exe"));
             Process p = Process.Start(psi);
             started.Add(p);
             p.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.StartsWith("listening on ")) ready.Set(); };

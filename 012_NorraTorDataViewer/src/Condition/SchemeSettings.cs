@@ -225,7 +225,8 @@ namespace NorraTor.DataViewer.Condition
         }
         private string[] getAllFileName()
         {
-            string[] arr = Directory.GetFiles(directoryPath);
+            // Named as directoryPath + file name, as Windows returns them (Mono puts a '/' after the backslashed folder).
+            string[] arr = Directory.GetFiles(directoryPath).Select(f => directoryPath + Path.GetFileName(f)).ToArray();
             return arr;
         }
         /// <summary>

@@ -2,7 +2,8 @@
 // AGReportDownloadWebServiceDataSource calls: for a customer's account it writes the plans, units,
 // keywords or creatives held in 009's AD_BASE tables (MariaDB) as a tab-separated text file with a
 // header line, packed as the client unpacks it (gzip for a Baidu account, zip otherwise), and
-// answers the file's address (served by Download.ashx).
+// answers the file's address (served by Download.ashx, which also takes the task input files PUT
+// to the addresses that TaskConfAndTrigger.GetInputUrl gives).
 using System;
 using System.Configuration;
 using System.IO;
@@ -113,6 +114,14 @@ namespace ClientServices
         {
             string name = Path.GetFileName(context.Request.QueryString["name"] ?? "");
             string path = Path.Combine(Folder(), name);
+            if (name.Length > 0 && context.Request.HttpMethod == "PUT")
+            {
+                // a task input file (WebClient.UploadFile sends it as the form's file)
+                Directory.CreateDirectory(Folder());
+                Stream body = context.Request.Files.Count > 0 ? context.Request.Files[0].InputStream : context.Request.InputStream;
+                using (FileStream fs = File.Create(path)) body.CopyTo(fs);
+                return;
+            }
             if (name.Length == 0 || !File.Exists(path))
             {
                 context.Response.StatusCode = 404;

@@ -193,12 +193,12 @@ namespace ClientServices
             }
         }
 
-        /// <summary>Where the customer's task input files are kept.</summary>
+        /// <summary>A new address for one of the customer's task input files: the client PUTs the file there and the scheduler GETs it (Download.ashx).</summary>
         [WebMethod]
         public string GetInputUrl(int cid)
         {
             Uri url = HttpContext.Current.Request.Url;
-            return url.Scheme + "://" + url.Authority + HttpRuntime.AppDomainAppVirtualPath.TrimEnd('/') + "/input/" + cid + "/";
+            return url.Scheme + "://" + url.Authority + HttpRuntime.AppDomainAppVirtualPath.TrimEnd('/') + "/Download.ashx?name=input_" + cid + "_" + Guid.NewGuid().ToString("N");
         }
     }
 
