@@ -92,8 +92,28 @@ namespace NorraTor.DataController.Report
             task.DownloadStatus = "wait";
             task.DownloadProgress = "0";
             task.DownloadTimeConsum = "00:00:00";
+            if (task.TaskType == 0) task.TaskType = TaskTypeOf(task);
             DataSourceList.Add(task);
             SaveDTDataToXml();
+        }
+
+        /// <summary>
+        /// The report (AGReportFactory's type) of a task from the new-task form's report type: the
+        /// keyword daily cost report is the revenue report, the network report by day its daily form.
+        /// </summary>
+        private static int TaskTypeOf(AGReportDownloadTask task)
+        {
+            switch (task.ReportType)
+            {
+                case "costReport": return task.ReportGrain == "14" && task.StatementType == StatementType.Daily ? 1 : 2;
+                case "adReport":
+                case "optimizeGroupReport": return 3;
+                case "transDetailReport": return 4;
+                case "baiduSearchReport": return 5;
+                case "qihooSearchReport": return 8;
+                case "nmsReport": return task.StatementType == StatementType.Daily ? 7 : 6;
+            }
+            return 0;
         }
 
         public void DelReportTask(AGReportDownloadTask task)

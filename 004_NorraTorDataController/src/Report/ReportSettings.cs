@@ -18,7 +18,7 @@ namespace NorraTor.DataController.Report
 
     /// <summary>
     /// The column layout of one report (source, statement type, grain): every column it can show
-    /// (VisibleColumns), the columns chosen for a task (Columns), the template of a custom revenue
+    /// (VisibleColumns), the columns read in order or chosen for a task (Columns), the template of a custom revenue
     /// column (CustomColumn) and the custom and audience (eid) columns made from it.
     /// </summary>
     public class ReportSettings
@@ -100,6 +100,7 @@ namespace NorraTor.DataController.Report
                 {
                     Column col = ReadColumn(c);
                     col.ColumnIndex = index++;
+                    s.Columns.Add(col);
                     if (!s.VisibleColumns.Contains(col.ColumnName)) s.VisibleColumns.Add(col);
                 }
                 XmlElement custom = rep.SelectSingleNode("CustomColumn") as XmlElement;

@@ -184,13 +184,20 @@ namespace DevExpress.XtraEditors
 
         public object EditValue
         {
-            get { return (SelectedItem as ImageComboBoxItem)?.Value; }
+            // the value stands until an item is chosen, as DevExpress keeps a value no item holds
+            get { return (SelectedItem as ImageComboBoxItem)?.Value ?? pendingValue; }
             set
             {
                 ImageComboBoxItem i = Properties.Items.GetItem(value);
-                pendingValue = i == null ? value : null;
                 if (i == null) SelectedIndex = -1; else base.SelectedItem = i;
+                pendingValue = i == null ? value : null;
             }
+        }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            pendingValue = null;
+            base.OnSelectedIndexChanged(e);
         }
 
         protected override void OnHandleCreated(EventArgs e)

@@ -103,13 +103,33 @@ namespace DevExpress.XtraGrid
 
         public new object DataSource
         {
-            get { return base.DataSource; }
+            get { return base.DataSource is UiThreadSource ? _source : base.DataSource; }
             set
             {
                 if (BindingContext == null) BindingContext = new BindingContext();
                 MainView?.BeforeDataSource(value);
-                base.DataSource = value;
+                _source = value;
+                base.DataSource = value is IBindingList && !(value is DataView) && DevExpress.Data.CurrencyDataController.DisableThreadingProblemsDetection
+                    ? new UiThreadSource(value, this) : value;
                 MainView?.AfterDataSource();
+            }
+        }
+
+        private object _source;
+
+        /// <summary>
+        /// With DisableThreadingProblemsDetection DevExpress lets a bound list change on another thread;
+        /// a DataGridView does not, so such a list's changes reach the grid on its own thread.
+        /// </summary>
+        private sealed class UiThreadSource : BindingSource
+        {
+            private readonly Control _owner;
+            public UiThreadSource(object list, Control owner) : base(list, null) { _owner = owner; }
+            protected override void OnListChanged(ListChangedEventArgs e)
+            {
+                if (_owner == null || !_owner.InvokeRequired) { base.OnListChanged(e); return; }
+                if (_owner.IsHandleCreated && !_owner.IsDisposed)
+                    _owner.BeginInvoke((MethodInvoker)(() => base.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1))));
             }
         }
 

@@ -275,6 +275,7 @@ namespace SpreadsheetGear
             else
             {
                 NPOI.SS.UserModel.IWorkbook npoi = fileFormat == FileFormat.Excel8 ? (NPOI.SS.UserModel.IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
+                Dictionary<string, ICellStyle> styles = new Dictionary<string, ICellStyle>();
                 foreach (Worksheet ws in Sheets)
                 {
                     ISheet sheet = npoi.CreateSheet(ws.Name);
@@ -292,6 +293,19 @@ namespace SpreadsheetGear
                             nc.SetCellValue(((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss"));
                         else
                             nc.SetCellValue(Convert.ToString(v, CultureInfo.InvariantCulture));
+                        // the number format set on the cell's column
+                        string format = ws.FormatOf(c);
+                        if (format != "General")
+                        {
+                            ICellStyle style;
+                            if (!styles.TryGetValue(format, out style))
+                            {
+                                style = npoi.CreateCellStyle();
+                                style.DataFormat = npoi.CreateDataFormat().GetFormat(format);
+                                styles[format] = style;
+                            }
+                            nc.CellStyle = style;
+                        }
                     }
                     foreach (KeyValuePair<int, double> w in ws.ColumnWidths)
                         sheet.SetColumnWidth(w.Key, (int)(w.Value * 256));

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NorraTor.Common;
+using NorraTor.Controls;
+using NorraTor.DataViewer.Report.BaiduReport;
+using NorraTor.Entity;
+using Xunit;
+
+namespace NorraTor.DataViewer.Tests
+{
+    /// <summary>
+    /// The report download page (报表 → 报表下载, issue 21) opened as MainForm opens it: a new task
+    /// from the dialog, started, refused by 018 (no licence), deleted; a finished report exported.
+    /// </summary>
+    public class ReportDownloadPageTests : IClassFixture<NorraTor.DataController.Tests.Host018>
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "dv_rpt_" + Guid.NewGuid().ToString("N"));
+
+        public ReportDownloadPageTests(NorraTor.DataController.Tests.Host018 host)
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "BaiduReport"));
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "BaiduReport"));
+            UserInfoHelper.GetInstance().Custom.AppInfo.DataPath = dir;
+            UserInfoHelper.GetInstance().Custom.CustomCols = new List<AGRevDef>();
+            UserInfoHelper.GetInstance().Account.IsKudu = false;
+            UserInfoHelper.GetInstance().Account.CurUserAccountInfo = new List<TalneVan>
+            {
+                new TalneVan { Accid = 11, Accname = "bdA", MediaId = 1, ChannelId = 1, ChannelTypeId = 1 },
+                new TalneVan { Accid = 12, Accname = "bdB", MediaId = 1, ChannelId = 1, ChannelTypeId = 1 },
+            };
+        }
+
+        internal static T Field<T>(object o, string name)
+        {
+            Type t = o.GetType();
+            while (t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null) t = t.BaseType;
+            return (T)t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        internal static void Call(object o, string name, params object[] args) =>
+            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+
+        internal static void WaitFor(Func<bool> done)
+        {
+            DateTime deadline = DateTime.UtcNow.AddSeconds(90);
+            while (!done())
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+                Assert.True(DateTime.UtcNow < deadline, "timed out");
+            }
+        }
+
+        // Runs answer on the next modal form of type F once it is open (and ready).
+        internal static void Answer<F>(Action<F> answer, Func<F, bool> ready = null) where F : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                F f = Application.OpenForms.OfType<F>().FirstOrDefault(x => x.Modal && x.Visible && (ready == null || ready(x)));
+                if (f == null) return;
+                timer.Stop();
+                answer(f);
+            };
+            timer.Start();
+        }
+
+        // Names the file in the next save dialog (Mono's FileDialog).
+        internal static void SaveAs(string file) => Answer<Form>(dlg =>
+        {
+            FileDialog owner = Field<FileDialog>(dlg, "owner");
+            Field<ComboBox>(owner, "fileNameComboBox").Text = file;
+            Field<Button>(owner, "openSaveButton").PerformClick();
+        });
+
+        static AGReportGridControl Open(FrmAGReportGridControl frm)
+        {
+            frm.Show();
+            AGReportGridControl page = Field<AGReportGridControl>(frm, "agReportGridControl");
+            WaitFor(() => page.AGReport != null && page.Enabled);
+            Application.DoEvents();
+            return page;
+        }
+
+        [Fact]
+        public void NewTask_OfAllAccountsIsRefusedBy018AndDeleted()
+        {
+            using (FrmAGReportGridControl frm = new FrmAGReportGridControl())
+            {
+                AGReportGridControl page = Open(frm);
+                Answer<FrmNewReporTask>(dlg =>
+                {
+                    Call(Field<CheckAccountList>(dlg, "checkAccountList"), "CheckAll_LinkClicked", null, null);
+                    Field<DevExpress.XtraEditors.TextEdit>(dlg, "txtReportName").Text = "rpt1";
+                    Call(dlg, "RunNowBtn_Click", new object[] { null });
+                });
+                Call(page, "btnNewTask_ControlSelected", new object[] { null });
+
+                AGReportDownloadTask task = page.AGReport.DataSourceList.Single();
+                Assert.Equal(new[] { "bdA", "bdB" }, task.AccountList.Select(a => a.Accname));
+                Assert.Equal(new[] { "日期", "账户", "展现", "点击", "消费" }, task.SelectedDataItems.Select(i => i.Name));
+                WaitFor(() => task.DownloadStatus == "fail");
+                Assert.Equal("下载失败原因：服务器连接错误", task.ErrorMsg);
+
+                Answer<NorraTor.Function.FileManogement.Dialog.FrmDelPrompt>(dlg => dlg.DialogResult = DialogResult.OK);
+                Call(page, "btnDelTask_ControlSelected", new object[] { null });
+                Assert.Empty(page.AGReport.DataSourceList);
+                Assert.DoesNotContain("rpt1", File.ReadAllText(NorraTor.DataController.Report.BaseAGReport.TaskFile));
+            }
+        }
+
+        [Fact]
+        public void SaveAs_ExportsTheFinishedReportToXlsxWithNumberFormats()
+        {
+            File.WriteAllText(Path.Combine(dir, "BaiduReport", "done.csv"), "账户\t展现\t消费\r\nbdA\t1200\t45.5\r\nbdB\t30\t2\r\n", System.Text.Encoding.GetEncoding("GB2312"));
+            using (FrmAGReportGridControl frm = new FrmAGReportGridControl())
+            {
+                AGReportGridControl page = Open(frm);
+                page.AGReport.DataSourceList.Add(new AGReportDownloadTask { ReportName = "done", DownloadStatus = "finished", IsTemplate = "false" });
+                page.AGReport.RefreshDataSource();
+                string xlsx = Path.Combine(dir, "done.xlsx");
+                SaveAs(xlsx);
+                ContextMenuStrip menu = Field<ContextMenuStrip>(page, "contextMenuStrip");
+                Call(page, "contextMenuStrip_ItemClicked", menu, new ToolStripItemClickedEventArgs(menu.Items["menuItemSaveAs"]));
+
+                using (FileStream fs = File.OpenRead(xlsx))
+                {
+                    var sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(fs).GetSheetAt(0);
+                    Assert.Equal(new[] { "账户", "展现", "消费" }, sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
+                    Assert.Equal("bdB", sheet.GetRow(2).GetCell(0).ToString());
+                    Assert.Equal("#,##0", sheet.GetRow(1).GetCell(1).CellStyle.GetDataFormatString());
+                    Assert.Equal("#,##0.00", sheet.GetRow(1).GetCell(2).CellStyle.GetDataFormatString());
+                }
+            }
+        }
+    }
+}
