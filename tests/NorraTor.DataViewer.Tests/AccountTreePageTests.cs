@@ -25,8 +25,11 @@ namespace NorraTor.DataViewer.Tests
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         readonly string dir = Path.Combine(Path.GetTempPath(), "dv_acctree_" + Guid.NewGuid().ToString("N"));
 
+        readonly AdApiProcess api;
+
         public AccountTreePageTests(AdApiProcess api)
         {
+            this.api = api;
             Directory.CreateDirectory(Path.Combine(dir, "BatchData", "local"));
             AccTreeData.CloseDB();
             Const.DB_AGDATA = Path.Combine(dir, "agdata.db");
@@ -223,20 +226,26 @@ namespace NorraTor.DataViewer.Tests
             Assert.Equal("请您选择节点", message);
         }
 
-        [Fact]
-        public void AccountSettings_BudgetAndRegion_AreSetAtTheAdApi_AndShowInTheHistory()
+        // 账户设置 as MainForm opens it: fill fills the grid, then 执行 (answering the confirmation and
+        // the IP排除 dialog with ips) and 查看历史记录; the progress lines and the history's one row.
+        static DataRowView RunSettings(Action<NorraTor.DataViewer.DataViewer.FrmAccSettingControl> fill, string ips, out List<string> progress)
         {
-            List<string> progress = null;
+            List<string> lines = null;
             DataView history = null;
             string hist = NorraTor.DataController.AccSetting.SetingRecordController.HistFolder;
             if (Directory.Exists(hist)) Directory.Delete(hist, true);
             using (var frm = new NorraTor.DataViewer.DataViewer.FrmAccSettingControl { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false })
             using (Answer(f =>
             {
-                if (f is FrmExecuteSetting)
+                if (f is FrmExcludeIp)
+                {
+                    F<TextBox>(f, "txtIps").Text = ips;
+                    F<Button>(f, "btnOK").PerformClick();
+                }
+                else if (f is FrmExecuteSetting)
                 {
                     if (F<NorraTor.Controls.ImgButton>(f, "finishBtn").MainText != "完成") return false;
-                    progress = F<DevExpress.XtraEditors.ListBoxControl>(f, "listBoxControl1").Items.Cast<object>().Select(o => o.ToString()).ToList();
+                    lines = F<DevExpress.XtraEditors.ListBoxControl>(f, "listBoxControl1").Items.Cast<object>().Select(o => o.ToString()).ToList();
                     f.BeginInvoke((MethodInvoker)(() => Click(f, "finishBtn")));
                 }
                 else if (f is FrmSettingHistory)
@@ -249,19 +258,54 @@ namespace NorraTor.DataViewer.Tests
             }))
             {
                 frm.Show();
+                fill(frm);
+                Click(frm, "executeBtn");
+                Click(frm, "historyBtn");
+            }
+            progress = lines;
+            return history.Cast<DataRowView>().Single();
+        }
+
+        [Fact]
+        public void AccountSettings_BudgetAndRegion_AreSetAtTheAdApi_AndShowInTheHistory()
+        {
+            DataRowView row = RunSettings(frm =>
+            {
                 var cells = F<NorraTor.Controls.AGCell>(frm, "inputAgCell").Workbook.ActiveWorkbook.Worksheets[0].Cells;
                 cells[1, 0].Value = Acc;
                 cells[1, 1].Value = "120";
                 cells[1, 2].Value = "北京";
-                Click(frm, "executeBtn");
-                Click(frm, "historyBtn");
-            }
+            }, null, out List<string> progress);
             Assert.Contains(progress, m => m.EndsWith("任务状态：成功"));
             SEAccountInfo info = AdApiProcess.Cls().GetAccountInfo();
             Assert.Equal(120, info.Budget);
             Assert.Equal(new[] { NorraTor.Common.Config.RegionConfig.GetInstance().BaiduRegionMap["北京"] }, info.RegionTarget);
-            DataRowView row = history.Cast<DataRowView>().Single();
             Assert.Equal(new object[] { Acc, "120", "北京", "成功" }, new[] { row["Account"], row["BudgetValue"], row["RegionTarget"], row["Result"] });
+        }
+
+        [Fact]
+        public void AccountSettings_360ExcludedIps_AreSetAtTheAdApi_AndShowInTheHistory()
+        {
+            // the 360 account, and 360's API addresses as the client's appSettings give them
+            UserInfoHelper.GetInstance().Account.CurUserAccountInfo.Add(new TalneVan { Cid = 7, Accid = 302, Accname = "qihoo-user", Accpass = "qihoo-pass", MediaId = 10, ChannelId = 1, ChannelTypeId = 1, AccountType = 1 });
+            NorraTor.RENTETIX.AGAPICache.ClearAPIsCache();
+            typeof(SEAPICommons.API.qihoo.QihooBaseService).GetField("host_qihoo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, api.Root + "qihoo/dianjing");
+            object config = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var app = ((System.Configuration.Configuration)config.GetType().GetProperty("Configuration", Any).GetValue(config)).AppSettings.Settings;
+            if (app["SEAPI.QihooLoginHost"] == null) app.Add("SEAPI.QihooLoginHost", api.Root + "qihoo");
+            DataRowView row = RunSettings(frm =>
+            {
+                F<DevExpress.XtraEditors.ImageComboBoxEdit>(frm, "cmbMedium").SelectedIndex = 2; // 360搜索推广
+                var sheet = F<NorraTor.Controls.AGCell>(frm, "inputAgCell").Workbook;
+                sheet.ActiveWorkbook.Worksheets[0].Cells[1, 0].Value = "qihoo-user";
+                DataGridView grid = F<DataGridView>(sheet, "grid");
+                grid.ClearSelection();
+                grid[0, 1].Selected = true; // the row, then IP排除
+                Click(frm, "btn_excludeIp");
+            }, "1.2.3.4\r\n5.6.7.8", out List<string> progress);
+            Assert.Contains(progress, m => m.EndsWith("任务状态：成功"));
+            Assert.Equal(new[] { "1.2.3.4", "5.6.7.8" }, new CLService(new SEAuthHeader { Se = 10, User = "qihoo-user", Password = "qihoo-pass" }).GetExcludeIp());
+            Assert.Equal(new object[] { "qihoo-user", "1.2.3.4|5.6.7.8", "成功" }, new[] { row["Account"], row["ExcludeIp"], row["Result"] });
         }
     }
 }

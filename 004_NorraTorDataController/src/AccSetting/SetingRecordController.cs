@@ -10,7 +10,7 @@ namespace NorraTor.DataController.AccSetting
     /// History of the account settings pages: the result files that FrmExecuteSetting writes under
     /// Hist\&lt;cid&gt;\账户设置记录_&lt;media&gt;_&lt;yyyyMMddHHmmss&gt;.result beside the program, one
     /// tab-separated line per account (time, account, budget, region, excluded IPs, result,
-    /// message).
+    /// message; other media than Baidu hold the excluded IPs before the region).
     /// </summary>
     public class SetingRecordController
     {
@@ -46,7 +46,7 @@ namespace NorraTor.DataController.AccSetting
                     DateTime time;
                     if (f.Length < 7 || !DateTime.TryParseExact(f[0], "yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) continue;
                     if (time.Date < startDate.Date || time.Date > endDate.Date) continue;
-                    dt.Rows.Add(time, mediaName, f[1], f[2], f[3], f[4], f[5], f[6]);
+                    dt.Rows.Add(time, mediaName, f[1], f[2], mediaId == 1 ? f[3] : f[4], mediaId == 1 ? f[4] : f[3], f[5], f[6]);
                 }
             }
             return dt;

@@ -40,7 +40,7 @@ namespace SEAPICommons.common
     public partial class SEAccountInfoBaiduV2
     {
         public double Balance { get; set; }
-        public double Budget { get; set; }
+        public double Budget { get; set; } = -1; // -1: no budget given (FrmExecuteSetting.CheckBudget)
         public bool BudgetSpecified { get; set; }
         public bool CanManageClients { get; set; }
         public string CompanyName { get; set; }

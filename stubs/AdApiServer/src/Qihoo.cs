@@ -186,6 +186,11 @@ namespace AdApiServer
                 case "account/updateBudget":
                     acct.Info["budget"] = double.Parse(form["budget"]);
                     return new JObject { ["affectedRecords"] = 1 };
+                case "account/getExcludeIp":
+                    return new JObject { ["excludeIpList"] = acct.Info["excludeIp"].DeepClone() };
+                case "account/updateExcludeIp":
+                    acct.Info["excludeIp"] = JArray.Parse(form["excludeIpList"] ?? "[]");
+                    return new JObject { ["affectedRecords"] = ((JArray)acct.Info["excludeIp"]).Count };
                 case "account/getCampaignIdList":
                     return new JObject { ["campaignIdList"] = new JArray(acct.Table("campaign").Select(r => (long)r["id"])) };
                 case "account/getAllObjects":

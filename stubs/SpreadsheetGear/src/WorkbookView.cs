@@ -144,6 +144,9 @@ namespace SpreadsheetGear.Windows.Forms
                 return;
             }
             filling = true;
+            // the selection outlives the refresh, as a lock taken in code leaves it as it was
+            System.Collections.Generic.List<System.Drawing.Point> selected = new System.Collections.Generic.List<System.Drawing.Point>();
+            foreach (DataGridViewCell cell in grid.SelectedCells) selected.Add(new System.Drawing.Point(cell.ColumnIndex, cell.RowIndex));
             try
             {
                 grid.Rows.Clear();
@@ -168,6 +171,9 @@ namespace SpreadsheetGear.Windows.Forms
                         for (int c = 0; c < cols; c++) values[c] = ws.Cells[r, c].Text;
                     grid.Rows.Add(values);
                 }
+                if (selected.Count > 0) grid.ClearSelection();
+                foreach (System.Drawing.Point cell in selected)
+                    if (cell.Y < grid.RowCount && cell.X < grid.ColumnCount) grid[cell.X, cell.Y].Selected = true;
             }
             finally
             {
