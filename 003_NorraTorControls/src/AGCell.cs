@@ -209,15 +209,16 @@ namespace NorraTor.Controls
         }
 
         /// <summary>
-        /// Starts a new workbook with one sheet named sheetName and the header row.
+        /// Names the first sheet sheetName and writes the header row over row 0; the rows below
+        /// stay (result views load their rows first, and pages re-apply the format after loading).
         /// </summary>
         public void InitWorkbookFormat(string sheetName, string[] format, double[] formatWidth)
         {
             Workbook.GetLock();
-            IWorkbook wb = Factory.GetWorkbook();
-            wb.Worksheets[0].Name = sheetName;
-            Workbook.ActiveWorkbook = wb;
-            WriteHeader(wb.Worksheets[0], format, formatWidth);
+            IWorksheet ws = Workbook.ActiveWorkbook.Worksheets[0];
+            ws.Name = sheetName;
+            ws.Cells[0, 0].EntireRow.Clear();
+            WriteHeader(ws, format, formatWidth, false);
             Workbook.ReleaseLock();
         }
 
@@ -263,11 +264,11 @@ namespace NorraTor.Controls
             Workbook.ReleaseLock();
         }
 
-        private void WriteHeader(IWorksheet ws, string[] format, double[] formatWidth)
+        private void WriteHeader(IWorksheet ws, string[] format, double[] formatWidth, bool clear = true)
         {
             agCellFormat = format;
             agCellFormatWidth = formatWidth;
-            ws.Cells.Clear();
+            if (clear) ws.Cells.Clear();
             if (format == null)
             {
                 return;

@@ -28,7 +28,8 @@ namespace NorraTor.Entity
         public string NegativeReason { get; set; }
         public string OldPrice { get; set; }
         public string PID { get; set; }
-        public string Pause { get; set; }
+        /// <summary>Empty until a sheet column sets it (the keyword-bid sheet has none; the batch pages read it as text).</summary>
+        public string Pause { get; set; } = "";
         public string PcReason { get; set; }
         public string PcReliable { get; set; }
         public string PlanName { get; set; }

@@ -1,6 +1,6 @@
 // Stand-in for SpreadsheetGear (SpreadsheetGear, SpreadsheetGear.Data): the members the suite
 // calls. A workbook keeps its sheets' cells in memory; files are read and written through NPOI
-// (xlsx, xlsm, xls) or as CSV.
+// (xlsx, xlsm, xls), as CSV, or (any other file) as tab-delimited text.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -327,13 +327,15 @@ namespace SpreadsheetGear
         {
             Workbook wb = new Workbook();
             wb.fullName = fileName;
-            if (Path.GetExtension(fileName).ToLowerInvariant() == ".csv")
+            bool csv = Path.GetExtension(fileName).ToLowerInvariant() == ".csv";
+            if (csv || !IsWorkbookFile(fileName))
             {
+                // a file that is neither xlsx/xls nor .csv opens as tab-delimited text
                 Worksheet ws = wb.AddSheet(Path.GetFileNameWithoutExtension(fileName));
-                string[] lines = ReadCsvRecords(File.ReadAllText(fileName, Encoding.UTF8)).ToArray();
+                string[] lines = csv ? ReadCsvRecords(File.ReadAllText(fileName, Encoding.UTF8)).ToArray() : File.ReadAllText(fileName, Encoding.UTF8).TrimStart('\uFEFF').Replace("\r\n", "\n").TrimEnd('\n').Split('\n');
                 for (int r = 0; r < lines.Length; r++)
                 {
-                    List<string> fields = SplitCsv(lines[r]);
+                    List<string> fields = csv ? SplitCsv(lines[r]) : new List<string>(lines[r].Split('\t'));
                     for (int c = 0; c < fields.Count; c++)
                         if (fields[c].Length > 0) ws.Set(r, c, fields[c]);
                 }
@@ -367,6 +369,15 @@ namespace SpreadsheetGear
                 }
             }
             return wb;
+        }
+
+        // xlsx/xlsm (zip) or xls (OLE2) by the file's first bytes.
+        private static bool IsWorkbookFile(string fileName)
+        {
+            byte[] head = new byte[2];
+            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                if (fs.Read(head, 0, 2) < 2) return false;
+            return (head[0] == (byte)'P' && head[1] == (byte)'K') || (head[0] == 0xD0 && head[1] == 0xCF);
         }
 
         // Splits CSV text into records, keeping line breaks that stand inside quotes.
