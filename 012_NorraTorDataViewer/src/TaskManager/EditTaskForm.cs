@@ -208,6 +208,7 @@ namespace NorraTor.DataViewer.TaskManager
         private GarraViaTask InitRankMonitorTaskScope()
         {
             this.newRankMonitorTaskControl1.taskInfo = taskInfoList;
+            this.newRankMonitorTaskControl1.task = task;
             GarraViaTask rankXml = FileZipAndUnzip.DownLoadUrlToRankXml(task.ScopeUrl, task.AppId, (int)task.TaskType);
             this.newRankMonitorTaskControl1.Init(rankXml);
             return rankXml;

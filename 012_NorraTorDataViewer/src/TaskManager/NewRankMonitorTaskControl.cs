@@ -165,8 +165,8 @@ namespace NorraTor.DataViewer.TaskManager
         /// <returns></returns>
         public GarraViaTask FromControlToRankTask()
         {
-            // All fields are read from the controls at call time. TaskName and EmailAddress come
-            // from the task field, not from this panel.
+            // All fields are read from the controls at call time. TaskName, EmailAddress and
+            // SendEmail come from the task field, not from this panel.
             GarraViaTask task = new GarraViaTask()
             {
                 RegionCode = curRegionCode,
@@ -178,6 +178,7 @@ namespace NorraTor.DataViewer.TaskManager
                 UserName = UserInfoHelper.GetInstance().Account.AuthHeader.UserID,
                 TaskName = this.task.TaskName,
                 EmailAddress = this.task.EmailAddress,
+                SendEmail = this.task.SendEmail,
                 TaskScope = this.GetKeywordSchopeFromTextBox(),
                 Device = Convert.ToInt32(this.rdo_device.EditValue)
             };

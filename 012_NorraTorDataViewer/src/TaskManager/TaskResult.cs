@@ -38,7 +38,7 @@ namespace NorraTor.DataViewer.TaskManager
             {
                 taskTypeLb.Text = "自动下线";
             }
-            else if (taskInfo.Groupid == AGTask.groupid.RankMonitor)
+            else if (taskInfo.Groupid == AGTask.groupid.RankMonitor || taskInfo.Groupid == AGTask.groupid.ranktask)
             {
                 taskTypeLb.Text = "排名监测";
             }
