@@ -33,6 +33,7 @@ namespace NorraTor
             Thread t1 = new Thread(new ParameterizedThreadStart(NorraTor.Login.SplashScreen.ShowSplashScreen));
             t1.IsBackground = true;
             t1.Start(new string[] { "AG广告系统(旗舰版)", "正在启动" });
+            NorraTor.Login.SplashScreen.WaitUntilShown(10000);
 
             // AGAPICache.InitMediaList gives the full media list only to "NORRATOR" and
             // "NORRATORENTERPRISE".

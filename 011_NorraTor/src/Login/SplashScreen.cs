@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace NorraTor.Login
@@ -12,6 +13,8 @@ namespace NorraTor.Login
         private static readonly object sync = new object();
         private static SplashScreen current;
         private static bool closeRequested;
+        private static readonly ManualResetEvent drawn = new ManualResetEvent(false);
+        private Thread thread;
 
         private SplashScreen(string title, string message)
         {
@@ -29,9 +32,23 @@ namespace NorraTor.Login
             {
                 lock (sync)
                 {
-                    if (closeRequested) BeginInvoke(new MethodInvoker(Close));
+                    if (closeRequested) BeginInvoke(new MethodInvoker(Application.ExitThread));
                 }
             };
+            Shown += delegate
+            {
+                Refresh();
+                drawn.Set();
+            };
+        }
+
+        /// <summary>
+        /// Waits (at most ms) until the window is drawn. Under Mono, libgdiplus is not safe to
+        /// draw text on two threads at once: Main builds its own windows only after this.
+        /// </summary>
+        public static void WaitUntilShown(int ms)
+        {
+            drawn.WaitOne(ms);
         }
 
         /// <summary>Shows the window and runs its message loop until it is closed.</summary>
@@ -41,8 +58,15 @@ namespace NorraTor.Login
             SplashScreen form = new SplashScreen(args.Length > 0 ? args[0] : string.Empty, args.Length > 1 ? args[1] : string.Empty);
             lock (sync)
             {
-                closeRequested = false;
+                // Closed before it could show (the sign-in window came up first): show nothing.
+                if (closeRequested)
+                {
+                    drawn.Set();
+                    form.Dispose();
+                    return;
+                }
                 current = form;
+                form.thread = Thread.CurrentThread;
             }
             Application.Run(form);
             lock (sync)
@@ -51,19 +75,29 @@ namespace NorraTor.Login
             }
         }
 
-        /// <summary>Closes the window if one is shown; a window still starting closes as it loads.</summary>
+        /// <summary>
+        /// Closes the window if one is shown, and waits until its thread has ended; a window still
+        /// starting closes as it loads, or does not show.
+        /// </summary>
         public static void CloseSplashScreen()
         {
+            Thread thread;
             lock (sync)
             {
-                if (current == null) return;
                 closeRequested = true;
+                if (current == null) return;
                 SplashScreen form = current;
+                thread = form.thread;
                 if (form.IsHandleCreated)
                 {
-                    form.BeginInvoke(new MethodInvoker(form.Close));
+                    // Ends the window's own message loop: under Mono, Close is ignored while a modal
+                    // window of another thread (the sign-in) keeps this one disabled.
+                    form.BeginInvoke(new MethodInvoker(Application.ExitThread));
                 }
             }
+            // Under Mono a window of another thread that goes while the sign-in window opens breaks
+            // its list of open windows: the sign-in goes on once this one is gone.
+            thread.Join(10000);
         }
     }
 }
