@@ -14,7 +14,8 @@ namespace NorraTor.DataViewer.Tests
 {
     /// <summary>
     /// The report download page (报表 → 报表下载, issue 21) opened as MainForm opens it: a new task
-    /// from the dialog, started, refused by 018 (no licence), deleted; a finished report exported.
+    /// from the dialog, started, refused by 018 (no licence), deleted; one cancelled while 018 is slow to
+    /// refuse; a finished report exported.
     /// </summary>
     public class ReportDownloadPageTests : IClassFixture<NorraTor.DataController.Tests.Host018>
     {
@@ -111,6 +112,47 @@ namespace NorraTor.DataViewer.Tests
                 Assert.Empty(page.AGReport.DataSourceList);
                 Assert.DoesNotContain("rpt1", File.ReadAllText(NorraTor.DataController.Report.BaseAGReport.TaskFile));
             }
+        }
+
+        [Fact]
+        public void RunningTask_IsCancelledFromTheMenuWhile018IsSlowToRefuse()
+        {
+            // 018's job address as a relay that passes the request on once the user has cancelled
+            var relay = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            relay.Start();
+            var asked = relay.AcceptTcpClientAsync();
+            // (System.Web's configuration, which Mono swaps in at its first use, takes the change)
+            System.Web.HttpUtility.UrlEncode(" ");
+            var app = System.Configuration.ConfigurationManager.AppSettings;
+            string addr = app["AsyncReportServiceAddr"];
+            app["AsyncReportServiceAddr"] = "http://127.0.0.1:" + ((System.Net.IPEndPoint)relay.LocalEndpoint).Port + "/AsyncReportService.asmx";
+            try
+            {
+                using (FrmAGReportGridControl frm = new FrmAGReportGridControl())
+                {
+                    AGReportGridControl page = Open(frm);
+                    Answer<FrmNewReporTask>(dlg =>
+                    {
+                        Call(Field<CheckAccountList>(dlg, "checkAccountList"), "CheckAll_LinkClicked", null, null);
+                        Field<DevExpress.XtraEditors.TextEdit>(dlg, "txtReportName").Text = "rpt2";
+                        Call(dlg, "RunNowBtn_Click", new object[] { null });
+                    });
+                    Call(page, "btnNewTask_ControlSelected", new object[] { null });
+                    AGReportDownloadTask task = page.AGReport.DataSourceList.Single();
+                    WaitFor(() => asked.IsCompleted);
+
+                    ContextMenuStrip menu = Field<ContextMenuStrip>(page, "contextMenuStrip");
+                    Call(page, "contextMenuStrip_Opening", menu, new System.ComponentModel.CancelEventArgs());
+                    Call(page, "contextMenuStrip_ItemClicked", menu, new ToolStripItemClickedEventArgs(menu.Items["menuItemStartDownload"]));
+                    var server = new System.Net.Sockets.TcpClient("127.0.0.1", 8018);
+                    asked.Result.GetStream().CopyToAsync(server.GetStream());
+                    server.GetStream().CopyToAsync(asked.Result.GetStream());
+                    WaitFor(() => page.AGReport.WaitForDownloads(0));
+                    Assert.Equal("canceldownload", task.DownloadStatus);
+                    Assert.Equal("用户取消下载", task.ErrorMsg);
+                }
+            }
+            finally { app["AsyncReportServiceAddr"] = addr; relay.Stop(); }
         }
 
         [Fact]

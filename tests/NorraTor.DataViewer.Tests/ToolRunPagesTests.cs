@@ -130,8 +130,9 @@ namespace NorraTor.DataViewer.Tests
             }
         }
 
-        [Fact]
-        public void SearchInvalid_BidsNothingWhenTheUserCancelsAtTheMobileRatioPrompt()
+        // A keyword 鲜花 at 1.2 in a new unit whose mobile bids are half the PC bid, at the stand-in
+        // BaseService.host_baidu names; gives the unit's id.
+        static long AddHalfRatioUnit(out string plan)
         {
             UserInfoHelper.GetInstance().Account.CurUserAccountInfo = new List<NorraTor.Entity.TalneVan>
             {
@@ -139,13 +140,17 @@ namespace NorraTor.DataViewer.Tests
             };
             NorraTor.RENTETIX.AGAPICache.InitMediaList();
             UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.StatusTarget = 1;
-            // a keyword of a unit whose mobile bids are half the PC bid
             var cls = AdApiProcess.Cls();
-            string plan = "si-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            plan = "si-" + Guid.NewGuid().ToString("N").Substring(0, 6);
             long planId = ((SEPlan[])cls.AddPlan(new[] { new SEPlan { PlanName = plan, PlanNameSpecified = true, Budget = 100, BudgetSpecified = true } }).Obj)[0].PlanId;
             long unitId = ((SEUnit[])cls.AddUnit(new[] { new SEUnit { PlanId = planId, UnitName = "u", UnitNameSpecified = true, MaxPrice = 1, MaxPriceSpecified = true, PriceRatio = 0.5, PriceRatioSpecified = true } }).Obj)[0].UnitId;
             cls.AddKeyword(new[] { new SEKeyword { UnitId = unitId, Keyword = "鲜花", KeywordNameSpecified = true, Price = 1.2, PriceSpecified = true, MatchType = "1", MatchTypeSpecified = true } });
+            return unitId;
+        }
 
+        // Runs the page on that keyword, answering the mobile ratio prompt with its button; gives the rows it listed.
+        static DataTable RunSearchInvalid(string plan, string button)
+        {
             using (FrmSEMSousuoWuxiao frm = new FrmSEMSousuoWuxiao())
             {
                 frm.Show();
@@ -156,14 +161,54 @@ namespace NorraTor.DataViewer.Tests
                 for (int c = 0; c < 4; c++) sheet.Cells[1, c].Value = row[c];
 
                 DataTable listed = null;
-                Answer<FrmSouguoWuxiaoMsg>(msg => { listed = (DataTable)Field<DevExpress.XtraGrid.GridControl>(msg, "gridkeyWord").DataSource; msg.DialogResult = DialogResult.Cancel; });
+                Answer<FrmSouguoWuxiaoMsg>(msg => { listed = (DataTable)Field<DevExpress.XtraGrid.GridControl>(msg, "gridkeyWord").DataSource; Call(msg, button, new object[] { null }); });
                 Answer<FrmSEMExcute>(run => run.Close(), run => Field<System.Threading.Thread>(run, "threadSousuoWuxiao")?.IsAlive == false);
                 Call(page, "btnExcute_Click", new object[] { null });
+                return listed;
+            }
+        }
 
-                Assert.Equal(0.5, (double)Assert.Single(listed.Rows.Cast<DataRow>())["ratio"]);
-                var word = Assert.Single(NorraTor.DataController.SEMTool.BaseSEMTool.baseAGSEMToolList);
-                Assert.Equal("用户取消", word.Status);
-                Assert.Equal(1.2, word.Curbid, 2);
+        [Fact]
+        public void SearchInvalid_BidsNothingWhenTheUserCancelsAtTheMobileRatioPrompt()
+        {
+            AddHalfRatioUnit(out string plan);
+            DataTable listed = RunSearchInvalid(plan, "btnStop_ControlSelected");
+
+            Assert.Equal(0.5, (double)Assert.Single(listed.Rows.Cast<DataRow>())["ratio"]);
+            var word = Assert.Single(NorraTor.DataController.SEMTool.BaseSEMTool.baseAGSEMToolList);
+            Assert.Equal("用户取消", word.Status);
+            Assert.Equal(1.2, word.Curbid, 2);
+        }
+
+        [Fact]
+        public void SearchInvalid_RaisesTheBidStepByStepToTheMaxOnceTheUserGoesOn()
+        {
+            // the stand-in in-process, so the keyword can be judged "search invalid" (Baidu status 44) as the engine does
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            string root = "http://127.0.0.1:" + ((System.Net.IPEndPoint)l.LocalEndpoint).Port + "/", old = BaseService.host_baidu;
+            l.Stop();
+            using (var api = new AdApiServer.Server(root, new[] { "baidu " + AdApiProcess.Acc + " baidu-pass baidu-token" }))
+            {
+                api.Start();
+                BaseService.host_baidu = root + "baidu/json/sms/service";
+                try
+                {
+                    SEMSettings s = UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings;
+                    s.BidStep = 0.5;
+                    s.MaxBid = 2;
+                    long unit = AddHalfRatioUnit(out string plan);
+                    var kw = api.Find("baidu", AdApiProcess.Acc).Table("keyword").Single(k => (long)k["adgroupId"] == unit);
+                    kw["status"] = 44;
+                    RunSearchInvalid(plan, "btnGoon_ControlSelected");
+
+                    // 1.2 -> 1.7 -> 2.2 held at the max 2
+                    var word = Assert.Single(NorraTor.DataController.SEMTool.BaseSEMTool.baseAGSEMToolList);
+                    Assert.Equal(2, word.RunNo);
+                    Assert.Equal(2.0, word.Curbid, 2);
+                    Assert.Equal(2.0, (double)kw["price"], 2);
+                }
+                finally { BaseService.host_baidu = old; }
             }
         }
     }

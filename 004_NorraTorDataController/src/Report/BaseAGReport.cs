@@ -225,8 +225,8 @@ namespace NorraTor.DataController.Report
             else
             {
                 task.DownloadStatus = ok ? "finished" : "fail";
+                task.ErrorMsg = ok ? string.Empty : msg;
             }
-            task.ErrorMsg = ok ? string.Empty : msg;
             task.DownloadProgress = ok ? "100" : task.DownloadProgress;
             task.DownloadTimeConsum = watch.Elapsed.ToString(@"hh\:mm\:ss");
             task.FinishedTime = DateTime.Now.ToString();
