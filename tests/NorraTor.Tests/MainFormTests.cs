@@ -54,8 +54,9 @@ namespace NorraTor.Tests
             Assert.EndsWith("/" + other, ((DataViewer.FrmOverviewControl)F<Dictionary<string, Form>>("dicAllForms")["overview"]).Url);
         }
 
-        // The menu buttons (管理, 报表, ...) run Application.DoEvents, which under Mono and Xvfb can wait
-        // for ever: each page is opened by its own button, as the menu's default does.
+        // The menu buttons (管理, 报表, ...) run Application.DoEvents, which under Mono never returns once
+        // a page is open: an MDI child both Dock.Fill and Maximized, as MainForm opens its pages, resizes
+        // itself for ever there. Each page is opened by its own button, as the menu's default does.
         [Fact]
         public void EveryButton_OpensItsPage()
         {
