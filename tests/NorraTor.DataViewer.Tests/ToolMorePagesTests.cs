@@ -55,7 +55,8 @@ namespace NorraTor.DataViewer.Tests
             }
             Directory.Delete(dir, true);
         }
-            [Fact]
+
+        [Fact]
         public void TaskManager_EditsARankTasksKeywordsAndMail_AndReadsItsResults()
         {
             UserInfoHelper.GetInstance().Custom.AppInfo.DataPath = Path.GetTempPath();
@@ -75,7 +76,8 @@ namespace NorraTor.DataViewer.Tests
                 frm.Show();
                 TaskManager.TaskManager page = frm.TaskManageControl;
                 DataGridView grid = Field<DataGridView>(page, "taskGrid");
-                grid.CurrentCell = grid.Rows[page.TaskList.ToList().FindIndex(t => t.Name == name)].Cells[0];
+                Action select = () => grid.CurrentCell = grid.Rows[page.TaskList.ToList().FindIndex(t => t.Name == name)].Cells[0];
+                select();
                 Answer<EditTaskForm>(dlg =>
                 {
                     Field<TextBox>(Field<NewRankMonitorTaskControl>(dlg, "newRankMonitorTaskControl1"), "ipt_keywordList").AppendText("快递\r\n");
@@ -94,6 +96,7 @@ namespace NorraTor.DataViewer.Tests
 
                 string[] shown = null;
                 Answer<TaskResult>(dlg => { shown = new[] { Field<Label>(dlg, "taskNameLb").Text, Field<Label>(dlg, "taskTypeLb").Text, Field<DevExpress.XtraGrid.Views.Grid.GridView>(dlg, "gridView1").RowCount.ToString() }; dlg.Close(); });
+                select(); // the list is read again after the edit
                 Call(page, "btnResult_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { name, "排名监测", "0" }, shown);
             }
