@@ -70,7 +70,7 @@ namespace NorraTor.DataViewer.Tests
 
         private static void Until(Func<bool> done)
         {
-            for (DateTime stop = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < stop; Thread.Sleep(20)) Application.DoEvents();
+            for (DateTime stop = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < stop; Thread.Sleep(20)) Application.DoEvents();
             Assert.True(done(), "timed out");
         }
 
@@ -233,6 +233,61 @@ namespace NorraTor.DataViewer.Tests
             System.Data.DataRow rec = Records(new FrmUpdatePriceRecord()).Single(r => ((string)r["文件"]).Contains(Path.GetFileNameWithoutExtension(file) + "_("));
             Assert.Equal(1, rec["成功数"]);
             Assert.Equal("计划", rec["类型"]);
+        }
+
+        /// <summary>A click on a tree's check box: the stand-in TreeList raises AfterCheckNode for the user's clicks only.</summary>
+        private static void ClickCheck(TreeView tree, TreeNode node)
+        {
+            node.Checked = true;
+            typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new TreeViewEventArgs(node, TreeViewAction.ByMouse) });
+        }
+
+        [Fact]
+        public void TabsBid_RaisesTheBidsOfTheTabsKeywords_AndListsTheTask()
+        {
+            long unit = Unit("tb-plan", "tb-unit", "tb-other");
+            cls.AddKeyword(new[] { new SEKeyword { UnitId = unit, Keyword = "tb-word", KeywordNameSpecified = true, Price = 1.2, PriceSpecified = true, MatchType = "1", MatchTypeSpecified = true, Tabs = new[] { 801 } } });
+            UserInfoHelper.GetInstance().Account.CurUserAccountInfo[0].ChannelId = 1;   // tabs are offered for Baidu PC search accounts
+            answering?.Dispose();   // the answers to other pages' questions would click 选择账户及标签's 确定 at once
+            int step = 0;
+            DateTime stop = DateTime.Now.AddSeconds(30);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                if (DateTime.Now > stop) f?.Close();
+                if (f is FrmCreateTabsBid && step == 0)
+                {
+                    step = 1;
+                    Field<Control>(f, "txtLimit").Text = "10";
+                    f.BeginInvoke((Action)(() => Field<Button>(f, "selectAccTabsBtn").PerformClick()));   // 选择账户及标签
+                }
+                else if (f is FrmSelectTabs)
+                {
+                    TreeView acc = Field<TreeView>(f, "treeListAccount"), tabs = Field<TreeView>(f, "treeList");
+                    if (step == 1 && acc.Nodes.Count > 0) { step = 2; ClickCheck(acc, acc.Nodes[0]); }
+                    TreeNode tab = tabs.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).FirstOrDefault(n => n.Text == "801");
+                    if (step == 2 && tab != null)
+                    {
+                        step = 3;
+                        ClickCheck(tabs, tab);
+                        f.BeginInvoke((Action)(() => Field<Button>(f, "btn_confirm").PerformClick()));
+                    }
+                }
+                else if (f is FrmCreateTabsBid && step == 3) { step = 4; f.BeginInvoke((Action)(() => Field<Button>(f, "btn_confirm").PerformClick())); }
+            };
+            timer.Start();
+            using (FrmTabsBid page = new FrmTabsBid())
+            {
+                page.Show();
+                Field<Button>(page, "btnNew").PerformClick();
+                timer.Dispose();
+                Assert.Equal(4, step);
+                Assert.Contains(page.Tasks.Rows.Cast<System.Data.DataRow>(), r => (string)r["账户"] == AdApiProcess.Acc && ((string)r["任务名称"]).StartsWith(AdApiProcess.Acc + "_关键词调价_"));
+            }
+            SEKeyword[] words = (SEKeyword[])cls.GetKeywordsV4(new[] { unit }, 5).Obj;
+            Assert.Equal(1.3, words.Single(k => k.Keyword == "tb-word").Price, 3);   // 1.2 raised by the page's 0.1
+            Assert.Equal(1.2, words.Single(k => k.Keyword == "tb-other").Price, 3);
         }
     }
 }

@@ -335,7 +335,7 @@ namespace AdApiServer
         /// <summary>Price update of every keyword under the plans or units named (checkAllCondition:
         /// ids of idType 3 or 5, or 2 for the account, fieldFilters "field in values"), done at once as a task whose
         /// details (old and new price of each keyword) getTaskDetailList gives; the new price is
-        /// items.price, kept within itemsHelper's limits when they are set.</summary>
+        /// items.price (or the old one changed by it), kept within itemsHelper's limits when they are set.</summary>
         private JArray AsyncPrice(Account acct, JObject b)
         {
             JObject cond = b["checkAllCondition"] as JObject ?? new JObject();
@@ -350,14 +350,18 @@ namespace AdApiServer
                 List<string> values = ((JArray)f["values"] ?? new JArray()).Select(v => v.ToString()).ToList();
                 words = words.Where(k => k[name] != null && (k[name] is JArray a ? a.Any(v => values.Contains(v.ToString())) : values.Contains(k[name].ToString())));
             }
-            double price = double.Parse((string)b["items"]?["price"] ?? "0", System.Globalization.CultureInfo.InvariantCulture);
+            // items.price: a new price, or a change of the old one: "+0.5", "-0.5", "+10%", "-10%"
+            string expr = (string)b["items"]?["price"] ?? "0";
+            double value = double.Parse(expr.TrimEnd('%'), System.Globalization.CultureInfo.InvariantCulture);
             JObject helper = b["itemsHelper"] as JObject;
-            if (helper != null && (double?)helper["upperLimit"] > 0) price = Math.Min(price, (double)helper["upperLimit"]);
-            if (helper != null && (double?)helper["lowerLimit"] > 0) price = Math.Max(price, (double)helper["lowerLimit"]);
             long taskId = server.NewId();
             JArray details = new JArray();
             foreach (JObject k in words.ToList())
             {
+                double old = (double?)k["price"] ?? 0;
+                double price = !"+-".Contains(expr[0]) ? value : Math.Round(expr.EndsWith("%") ? old * (1 + value / 100) : old + value, 2);
+                if (helper != null && (double?)helper["upperLimit"] > 0) price = Math.Min(price, (double)helper["upperLimit"]);
+                if (helper != null && (double?)helper["lowerLimit"] > 0) price = Math.Max(price, (double)helper["lowerLimit"]);
                 details.Add(new JObject { ["id"] = server.NewId(), ["taskId"] = taskId, ["mtlId"] = k["keywordId"], ["mtlName"] = k["keyword"], ["oldValue"] = (k["price"] ?? "").ToString(), ["newValue"] = price.ToString(System.Globalization.CultureInfo.InvariantCulture), ["status"] = 1 });
                 k["price"] = price;
             }

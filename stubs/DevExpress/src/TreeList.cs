@@ -124,8 +124,12 @@ namespace DevExpress.XtraTreeList
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public new BorderStyles BorderStyle { get; set; }
-        public string KeyFieldName { get; set; } = "ID";
-        public string ParentFieldName { get; set; } = "ParentID";
+        private string _keyField = "ID", _parentField = "ParentID";
+        private bool _autoColumns;
+        /// <summary>Set after DataSource, the key and parent fields rebuild the tree (and the columns made from the source).</summary>
+        public string KeyFieldName { get { return _keyField; } set { _keyField = value; Rebind(); } }
+        public string ParentFieldName { get { return _parentField; } set { _parentField = value; Rebind(); } }
+        private void Rebind() { if (_dataSource == null || _initCount > 0) return; if (_autoColumns) Columns.Clear(); LoadFromSource(); }
         public string PreviewFieldName { get; set; }
 
         internal TreeNodeCollection ViewNodes { get { return base.Nodes; } }
@@ -174,6 +178,7 @@ namespace DevExpress.XtraTreeList
             IList list = DevExpress.Data.SourceHelper.GetList(_dataSource, null);
             if (list == null) return;
             PropertyDescriptorCollection props = DevExpress.Data.SourceHelper.GetItemProperties(_dataSource, null);
+            _autoColumns |= Columns.Count == 0;
             if (Columns.Count == 0)
                 foreach (PropertyDescriptor p in props)
                     if (p.Name != KeyFieldName && p.Name != ParentFieldName)
