@@ -84,7 +84,7 @@ namespace NorraTor.DataViewer.Tests
                     Field<CheckBox>(dlg, "sendEmailCb").Checked = true;
                     Field<TextBox>(dlg, "emailAddrTb").Text = "a@b.com";
                     Call(dlg, "sureBt_Click", null, EventArgs.Empty);
-                }, dlg => Field<Button>(dlg, "sureBt").Enabled);
+                }, dlg => Field<Button>(dlg, "sureBt").Enabled && Field<TextBox>(Field<NewRankMonitorTaskControl>(dlg, "newRankMonitorTaskControl1"), "ipt_keywordList").Text.Contains("鲜花"));
                 Call(page, "btnEdit_Click", null, EventArgs.Empty);
 
                 AGTaskListClass info = page.TaskList.Single(t => t.Name == name);
