@@ -99,6 +99,8 @@ namespace NorraTor.DataViewer.Tests
             using (page) { page.LoadRecords(); return page.Records.Rows.Cast<System.Data.DataRow>().ToArray(); }
         }
 
+        private Action<object> prepare;   // ticks the tab's options before RunTab fills the sheet
+
         private static readonly string[] KwHead = { "账户", "计划", "单元", "关键词", "匹配方式", "出价", "URL-PC端", "URL-移动端", "标签(百度)", "小程序url(百度)", "关键词状态", "deeplink(百度)" };
 
         private static void Click(object page, string button) =>
@@ -117,6 +119,7 @@ namespace NorraTor.DataViewer.Tests
                 var batch = form.BatchOperateControl;
                 Click(batch, tabButton);
                 Field<CheckBox>(batch, "checkBox_MultiAccount").Checked = true;
+                prepare?.Invoke(batch);
                 Control control = Field<Control>(batch, tab);
                 var ws = Field<NorraTor.Controls.AGCell>(control, cell).Workbook.ActiveWorkbook.ActiveWorksheet;
                 for (int r = 0; r < rows.Length; r++) for (int c = 0; c < rows[r].Length; c++) ws.Cells[r + 1, c].Value = rows[r][c];
@@ -170,6 +173,34 @@ namespace NorraTor.DataViewer.Tests
 
             Assert.Contains("成功", lines.Single(l => l.Contains("kb-word")));
             Assert.Equal(2.5, ((SEKeyword[])cls.GetKeywordsV4(new[] { unit }, 5).Obj).Single().Price, 3);
+        }
+
+        [Fact]
+        public void BatchPage_KeywordTab_WithTracking_AddsTheKeywordWithTheTrackingUrl()
+        {
+            long unit = Unit("tk-plan", "tk-unit", "tk-old");
+            SEMSettings s = UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings;
+            s.IsChecked = "false,false,false,false,false,false,false,true,false";   // 自定义 template, as 跟踪设置 saves it
+            s.Define_pc = "http://www.example.com/?kw={关键词}";
+            prepare = batch => Field<CheckBox>(batch, "cb_tracking").Checked = true;
+            int step = 0;
+            DateTime stop = DateTime.Now.AddSeconds(60);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {   // 跟踪 page: once its Load has built the URLs, 上传 (确定 by Answer); closed when the upload is done
+                Form f = Application.OpenForms.OfType<NorraTor.DataViewer.BatchOperate.FrmTrackingOprate>().FirstOrDefault();
+                if (DateTime.Now > stop) f?.Close();
+                if (f == null || Field<Thread>(f, "workthread")?.IsAlive != false || !Field<Control>(f, "pnlBtn").Enabled) return;
+                if (step == 0) { step = 1; f.BeginInvoke((Action)(() => Click(f, "btnsave"))); }
+                else if (!Field<Control>(f, "btnsave").Enabled) { step = 2; f.Close(); }
+            };
+            timer.Start();
+            string[] lines = RunTab("btnKW", "kwOperate", "agCell1", "btnAdd", new[] { "百度", AdApiProcess.Acc, "tk-plan", "tk-unit", "tk-word", "精确", "1.5", "http://www.example.com/", "", "启用" });
+            timer.Dispose();
+
+            Assert.Equal(2, step);
+            Assert.Contains("成功", lines.Single(l => l.Contains("tk-word")));
+            Assert.Equal("http://www.example.com/?kw=tk-word", ((SEKeyword[])cls.GetKeywordsV4(new[] { unit }, 5).Obj).Single(k => k.Keyword == "tk-word").PcDestinationUrl);
         }
 
         [Fact]

@@ -218,6 +218,7 @@ namespace NorraTor.DataViewer.BatchOperate
                     kw.URL = kw.RealURL;
                     kw.MobileDestinationUrl = kw.MobileURL;
                     kw.LineNum = row;
+                    kw.CustomInfo = new List<string> { "", "", "", "", "" };   // no 自定义 columns here; the tracking page writes five
                     if (tabs != null && tabs.Count > 0) kw.Tabs = tabs.Select(t => t.TabId).ToArray();
                     if (string.IsNullOrEmpty(kw.Name) && string.IsNullOrEmpty(kw.ID) && string.IsNullOrEmpty(kw.PlanName)) continue;
                     if (string.IsNullOrEmpty(kw.AccName))
