@@ -173,7 +173,7 @@ namespace NorraTor.DataViewer.Tests
                 kw.checkBox_MultiAccount_CheckedChanged();
                 host.Show();
                 Application.DoEvents();
-                Assert.Equal(new[] { "媒体", "账户", "计划名称", "单元名称", "关键词", "匹配方式", "出价", "访问URL", "移动访问URL", "启用/暂停" }, kw.Format);
+                Assert.Equal(new[] { "媒体", "账户", "计划", "单元", "关键词", "匹配方式", "出价", "原始URL-PC端", "原始URL-移动端", "关键词状态" }, kw.Format);
 
                 var ws = kw.AGCell.Workbook.ActiveWorkbook.ActiveWorksheet;
                 string[] row1 = { "百度", "bdacc", "计划A", "单元A", "鲜花", "精确", "1.5", "http://a.example/", "http://m.example/", "启用" };
@@ -216,7 +216,7 @@ namespace NorraTor.DataViewer.Tests
                 KeywordOperateControl kw = Field<KeywordOperateControl>(page, "kwOperate");
                 Assert.NotNull(kw);
                 Assert.Same(Field<DevExpress.XtraTab.XtraTabPage>(page, "pageKW"), kw.Parent);
-                Assert.Equal("计划名称", kw.Format[0]);
+                Assert.Equal("计划", kw.Format[0]);
             }
         }
 

@@ -169,8 +169,9 @@ namespace NorraTor.DataViewer.BatchOperate
             List<string> cols = new List<string>();
             if (isMultiAccount) { cols.Add("媒体"); cols.Add("账户"); }
             if (isIDStyle) cols.Add("关键词ID");
-            else { cols.Add("计划名称"); cols.Add("单元名称"); }
-            cols.AddRange(new[] { "关键词", "匹配方式", "出价", "访问URL", "移动访问URL", "启用/暂停" });
+            else { cols.Add("计划"); cols.Add("单元"); }
+            // the names FrmTrackingOprate and FrmRowsData read a keyword's columns by
+            cols.AddRange(new[] { "关键词", "匹配方式", "出价", "原始URL-PC端", "原始URL-移动端", "关键词状态" });
             width = cols.Select(c => c.Contains("URL") ? 40.0 : 18.0).ToArray();
             return cols.ToArray();
         }
