@@ -36,7 +36,7 @@ namespace NorraTor.Tests
             catch (SocketException) { return false; }
         }
 
-        public void Dispose() => started.ForEach(p => { p.Kill(); p.WaitForExit(10000); });
+        public void Dispose() => started.ForEach(p => { if (!p.HasExited) p.Kill(); p.WaitForExit(10000); });
     }
 
     [CollectionDefinition("client")]

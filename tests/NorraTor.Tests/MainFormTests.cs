@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -8,9 +9,17 @@ using Xunit;
 
 namespace NorraTor.Tests
 {
-    public class StartedClient
+    public class StartedClient : IDisposable
     {
         public readonly MainForm Main = Client.Start();
+
+        // Ends the client's UI thread, whose endless MDI resizing would keep the host from unloading the
+        // tests: closes MainForm without its exit prompt (Environment.Exit), so Application.Run returns.
+        public void Dispose() => Main.Invoke(new MethodInvoker(() =>
+        {
+            Main.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), Main, "MainForm_FormClosing");
+            Main.Close();
+        }));
     }
 
     /// <summary>The main window after the client's own start and a sign-in as demo (customers 1001, 1002).</summary>
