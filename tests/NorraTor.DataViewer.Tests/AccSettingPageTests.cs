@@ -3,15 +3,13 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using NorraTor.DataViewer.DataViewer;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>The account settings page (管理 → 账户设置), created as MainForm creates it.</summary>
     public class AccSettingPageTests
     {
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
         [Fact]
         public void ChoosingTheMedium_ShowsItsQuickSettings()
         {

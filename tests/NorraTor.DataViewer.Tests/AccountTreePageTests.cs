@@ -15,6 +15,7 @@ using SEAPICommons.common;
 using Xunit;
 using Node = DevExpress.XtraTreeList.Nodes.TreeListNode;
 using Tree = DevExpress.XtraTreeList.TreeList;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -49,14 +50,7 @@ namespace NorraTor.DataViewer.Tests
             return default(T);
         }
 
-        static void WaitFor(Func<bool> done)
-        {
-            for (DateTime end = DateTime.UtcNow.AddSeconds(90); !done(); System.Threading.Thread.Sleep(50))
-            {
-                Application.DoEvents();
-                Assert.True(DateTime.UtcNow < end, "timed out");
-            }
-        }
+        static void WaitFor(Func<bool> done) => Page.WaitFor(done, 90);
 
         static bool Idle(object o, string thread) => F<System.Threading.Thread>(o, thread)?.IsAlive != true;
 

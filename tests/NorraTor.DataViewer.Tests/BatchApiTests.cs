@@ -16,6 +16,7 @@ using NorraTor.Entity;
 using NPOI.XSSF.UserModel;
 using SEAPICommons.common;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -102,9 +103,6 @@ namespace NorraTor.DataViewer.Tests
             NorraTor.RENTETIX.AGAPICache.InitMediaList();
             NorraTor.RENTETIX.AGAPICache.ClearAPIsCache();
         }
-
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         [Fact]
         public void DeepLinkQuery_KeywordsByUnitId_AreWrittenToTheRecord()

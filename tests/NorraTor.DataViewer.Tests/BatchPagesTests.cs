@@ -13,6 +13,7 @@ using NorraTor.DataViewer.DataViewer.BatchOperate;
 using NorraTor.Entity;
 using NPOI.XSSF.UserModel;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -46,9 +47,6 @@ namespace NorraTor.DataViewer.Tests
                 NorraTor.RENTETIX.AGAPICache.ClearAPIsCache();
             }
         }
-
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         [Fact]
         public void QuickBidRecord_ShowsOnItsOwnRecordPageOnly()

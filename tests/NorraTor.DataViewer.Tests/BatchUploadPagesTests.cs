@@ -10,6 +10,7 @@ using NorraTor.DataViewer.DataViewer.BatchOperate;
 using NPOI.XSSF.UserModel;
 using SEAPICommons.common;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -29,9 +30,6 @@ namespace NorraTor.DataViewer.Tests
         }
 
         public void Dispose() { Environment.CurrentDirectory = oldCwd; }
-
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         private string Sheet(string name, params string[][] rows)
         {

@@ -4,15 +4,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using NorraTor.DataViewer.SEMTool;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>The column filter that the account, tool and report grids open from a column header.</summary>
     public class CustomFilterTests
     {
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
         private static string Filter(string column, System.Type type, string op, string value)
         {
             using (CustomFilterDialog d = new CustomFilterDialog { ColName = column, ColType = type })

@@ -4,15 +4,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using NorraTor.Common;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>The rank-monitoring page (工具 → 排名监测): its competitor-site rows.</summary>
     public class RankPagesTests
     {
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
         [Fact]
         public void RankPage_LaysOutTheSavedCompetitorsAndSavesAnAddedOne()
         {

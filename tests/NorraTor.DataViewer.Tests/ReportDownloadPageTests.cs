@@ -9,6 +9,7 @@ using NorraTor.Controls;
 using NorraTor.DataViewer.Report.BaiduReport;
 using NorraTor.Entity;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -35,48 +36,7 @@ namespace NorraTor.DataViewer.Tests
             };
         }
 
-        internal static T Field<T>(object o, string name)
-        {
-            Type t = o.GetType();
-            while (t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null) t = t.BaseType;
-            return (T)t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
-        internal static void Call(object o, string name, params object[] args) =>
-            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
-
-        internal static void WaitFor(Func<bool> done)
-        {
-            DateTime deadline = DateTime.UtcNow.AddSeconds(90);
-            while (!done())
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-                Assert.True(DateTime.UtcNow < deadline, "timed out");
-            }
-        }
-
-        // Runs answer on the next modal form of type F once it is open (and ready).
-        internal static void Answer<F>(Action<F> answer, Func<F, bool> ready = null) where F : Form
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                F f = Application.OpenForms.OfType<F>().FirstOrDefault(x => x.Modal && x.Visible && (ready == null || ready(x)));
-                if (f == null) return;
-                timer.Stop();
-                answer(f);
-            };
-            timer.Start();
-        }
-
-        // Names the file in the next save dialog (Mono's FileDialog).
-        internal static void SaveAs(string file) => Answer<Form>(dlg =>
-        {
-            FileDialog owner = Field<FileDialog>(dlg, "owner");
-            Field<ComboBox>(owner, "fileNameComboBox").Text = file;
-            Field<Button>(owner, "openSaveButton").PerformClick();
-        });
+        internal static void WaitFor(Func<bool> done) => Page.WaitFor(done, 90);
 
         static AGReportGridControl Open(FrmAGReportGridControl frm)
         {

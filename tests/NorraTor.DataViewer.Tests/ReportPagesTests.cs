@@ -13,6 +13,7 @@ using NorraTor.DataViewer.Graph;
 using NorraTor.DataViewer.Treemap;
 using NorraTor.Entity;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -23,23 +24,6 @@ namespace NorraTor.DataViewer.Tests
     /// </summary>
     public class ReportPagesTests
     {
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
-        static void Call(object o, string name, params object[] args) =>
-            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
-
-        static void WaitFor(Func<bool> done)
-        {
-            DateTime deadline = DateTime.UtcNow.AddSeconds(60);
-            while (!done())
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-                Assert.True(DateTime.UtcNow < deadline, "timed out");
-            }
-        }
-
         // Closes the next InfoBox that opens and gives back its message.
         static Func<string> AnswerInfoBox()
         {

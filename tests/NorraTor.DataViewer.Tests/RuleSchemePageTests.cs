@@ -13,14 +13,13 @@ using NorraTor.DataViewer.Condition;
 using NorraTor.Entity;
 using SEAPICommons.common;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>优化 → 规则优化: a new scheme with one rule, run over the local cache, its new bid sent to the ad API stand-in.</summary>
     public class RuleSchemePageTests : IClassFixture<AdApiProcess>
     {
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
         static Exception failed;
 
         /// <summary>Runs act on the UI thread once a matching form (a modal dialog too) is open.</summary>

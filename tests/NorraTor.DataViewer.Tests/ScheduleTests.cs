@@ -3,15 +3,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using NorraTor.DataViewer.DataViewer.BatchOperate;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>The plan schedule dialog that the batch page opens (BatchOperateControl.linkLabel2_Click).</summary>
     public class ScheduleTests
     {
-        private static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
         private static void Click(Control c) =>
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
 

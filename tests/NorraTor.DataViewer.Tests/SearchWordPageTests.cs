@@ -13,6 +13,7 @@ using NorraTor.Common;
 using NorraTor.DataViewer.SearchWord;
 using NorraTor.Entity;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -69,20 +70,6 @@ namespace NorraTor.DataViewer.Tests
     /// <summary>The search-word report (报表 → 搜索词) opened as MainForm opens it, its data from Kudu.</summary>
     public class SearchWordPageTests : IClassFixture<KuduRestFixture>
     {
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
-        static void WaitFor(Func<bool> done)
-        {
-            DateTime deadline = DateTime.UtcNow.AddSeconds(60);
-            while (!done())
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-                Assert.True(DateTime.UtcNow < deadline, "timed out");
-            }
-        }
-
         // Closes the next InfoBox (on any thread) and gives back its message.
         static Func<string> AnswerInfoBox()
         {

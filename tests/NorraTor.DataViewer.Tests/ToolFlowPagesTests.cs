@@ -12,6 +12,7 @@ using NorraTor.Entity;
 using NorraTor.Entity.TaskManager;
 using NorraTor.DDL.TaskConfAndTrigger;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -21,9 +22,6 @@ namespace NorraTor.DataViewer.Tests
     {
         readonly ToolServicesFixture fx;
         public ToolFlowPagesTests(ToolServicesFixture fx) { this.fx = fx; }
-
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        static void Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
 
         /// <summary>Answers each 提示 or message box with OK (its text into messages) and runs act on a matching form.</summary>
         static void Answer(List<string> messages, Func<Form, bool> match, Action<Form> act, Func<bool> stop) => new Thread(() =>
@@ -38,11 +36,6 @@ namespace NorraTor.DataViewer.Tests
                 }
                 catch (InvalidOperationException) { }
         }) { IsBackground = true }.Start();
-
-        static void WaitFor(Func<bool> done)
-        {
-            for (DateTime stop = DateTime.UtcNow.AddSeconds(60); !done(); Thread.Sleep(20), Application.DoEvents()) Assert.True(DateTime.UtcNow < stop, "timed out");
-        }
 
         static SchemeSettings OpenSchemes(FrmSchemeSettings form)
         {

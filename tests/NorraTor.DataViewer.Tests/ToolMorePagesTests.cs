@@ -12,6 +12,7 @@ using NorraTor.Entity;
 using NorraTor.Entity.TaskManager;
 using Xunit;
 using static NorraTor.DataViewer.Tests.ReportDownloadPageTests;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {

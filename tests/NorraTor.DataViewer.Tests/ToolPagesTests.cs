@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using NorraTor.DataViewer.SEMTool;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -13,20 +14,6 @@ namespace NorraTor.DataViewer.Tests
     public class ToolPagesTests
     {
         public ToolPagesTests(ToolServicesFixture fx) { }
-
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
-        static void WaitFor(Func<bool> done)
-        {
-            DateTime deadline = DateTime.UtcNow.AddSeconds(60);
-            while (!done())
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-                Assert.True(DateTime.UtcNow < deadline, "timed out");
-            }
-        }
 
         [Fact]
         public void RootExpansion_ListsTheSearchWordsOfEachRoot()

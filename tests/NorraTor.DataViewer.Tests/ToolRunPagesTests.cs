@@ -11,6 +11,7 @@ using NorraTor.DataViewer.SEMTool;
 using SEAPICommons.common;
 using Xunit;
 using static NorraTor.DataViewer.Tests.ReportDownloadPageTests;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {

@@ -12,6 +12,7 @@ using NorraTor.DataController.TrackPath;
 using NorraTor.DataViewer.TrackPath;
 using NorraTor.Entity;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
@@ -19,9 +20,6 @@ namespace NorraTor.DataViewer.Tests
     /// palette, linked in link mode, then counted over the tracking events the test gives.</summary>
     public class TrackPathPageTests
     {
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-
         static object Call(object o, Type t, string name, params object[] args) =>
             t.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
 

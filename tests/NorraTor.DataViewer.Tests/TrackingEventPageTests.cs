@@ -10,26 +10,13 @@ using NorraTor.Common;
 using NorraTor.DataViewer.TrackingEvent;
 using NorraTor.Entity;
 using Xunit;
+using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>The conversion details (报表 → 转化明细) opened as MainForm opens them, the events from Kudu.</summary>
     public class TrackingEventPageTests : IClassFixture<KuduRestFixture>
     {
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
-        static void WaitFor(Func<bool> done)
-        {
-            DateTime deadline = DateTime.UtcNow.AddSeconds(60);
-            while (!done())
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-                Assert.True(DateTime.UtcNow < deadline, "timed out");
-            }
-        }
-
         // Closes the next InfoBox and gives back its message.
         static Func<string> AnswerInfoBox()
         {
