@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using CrawlerLibrary.Common;
+using CrawlerLibrary.Entity;
 using GarraVia.Common;
 using GarraVia.Entity;
 using Xunit;
@@ -39,6 +41,22 @@ namespace GarraVia.Tests
                 Assert.True(MonitorStatus.DONE == kr.Status, kr.RecordMsgDic[1]);
                 Assert.Equal(new[] { 1, 2, 0, 0, 0, 3 }, kr.PageRecordInfoDic[1].RecordItems.Select(i => i.SemPos));
             }
+        }
+
+        /// <summary>
+        /// The cloud crawlers sign in with the account of this assembly's config (usernames, and the
+        /// password under the name); 008 parses the preview page they fetch.
+        /// </summary>
+        [Theory]
+        [InlineData(SE_TYPE.BAIDUCLOUD, 0, "huadian.com")]
+        [InlineData(SE_TYPE.BAIDUCLOUDMOBILE, 1, "m.huadian.com")]
+        public void CloudCrawlerFetchesThePreviewWithTheConfiguredAccountAndTheRankIsFound(SE_TYPE se, int device, string site)
+        {
+            string html = CrawlerFactory.CreateCralwer(se).Crawl(new Keyword { KwName = "鲜花", SeType = se }, 1);
+            KeywordRecord kr = new KeywordRecord { Keyword = "鲜花", PageCount = 1, Device = device };
+            PageRecord pr = CrawlerTool.GetPageRecord(kr, 1, html, 0, false);
+            Assert.True(MonitorStatus.DONE == kr.Status, pr.Description);
+            Assert.Equal(1, pr.RecordItems.First(i => i.Url.Contains(site)).SemPos);
         }
 
         [Fact]

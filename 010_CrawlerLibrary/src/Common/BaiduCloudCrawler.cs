@@ -72,7 +72,9 @@ namespace CrawlerLibrary.Common
             List<string> keywordList = new List<string>();
             keywordList.Add(kw.KwName);
 
-            string result = Request("YOUR_ACCOUNT", "YOUR_PASSWORD", keywordList, 0, 1000);
+            string[] users = HostSettings.Get("usernames", "").Split(',');
+            string user = users[new Random().Next(users.Length)];
+            string result = Request(user, HostSettings.Get(user, ""), keywordList, 0, 1000);
 
             if (!string.IsNullOrEmpty(result))
             {

@@ -83,7 +83,9 @@ namespace CrawlerLibrary.Common
             keywordList.Add(kw.KwName);
             // Always requests device 1 and region 1000 for one keyword. The pageNumber argument is
             // never used, so every call returns the same preview.
-            string result = Request("<account-name>", "<account-password>", keywordList, 1, 1000);
+            string[] users = HostSettings.Get("usernames", "").Split(',');
+            string user = users[new Random().Next(users.Length)];
+            string result = Request(user, HostSettings.Get(user, ""), keywordList, 1, 1000);
             if (!string.IsNullOrEmpty(result))
             {
                 // ParseJson also throws on non-JSON text, so a garbled reply escapes from Crawl
