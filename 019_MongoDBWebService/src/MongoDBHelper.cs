@@ -292,9 +292,8 @@ namespace MongoDBWebService
 
                         foreach (BsonDocument kw in cres)
                         {
-                            // A new object is built for the check and another for the add, so each
-                            // document is converted twice.
-                            if (!ret.Contains(ChangeBsonToKeyword(kw)))
+                            // A keyword that an earlier word's query already gave is not added again.
+                            if (!ret.Exists(k => k.query == kw.GetValue("keyword").ToString()))
                             {
                                 ret.Add(ChangeBsonToKeyword(kw));
                             }

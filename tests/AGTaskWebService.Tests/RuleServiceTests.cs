@@ -127,6 +127,9 @@ namespace AGTaskWebService.Tests
 
             byte[] zipped = client.DownLoadfileDataZip(SoapClient.Demo(), "demo", skey);
             Assert.Equal(data, (byte[])SoapClient.Unzip(zipped));
+            // a shorter file uploaded under the same name replaces the whole file
+            client.UpLoadfileData(SoapClient.Demo(), new byte[] { 7 }, "demo^file" + skey + "^1.5.schema");
+            Assert.Equal(new byte[] { 7 }, (byte[])SoapClient.Unzip(client.DownLoadfileDataZip(SoapClient.Demo(), "demo", skey)));
             Assert.Null(client.DownLoadfileDataZip(SoapClient.Demo(), "alice", skey));
             client.DelAGSchema(SoapClient.Demo(), skey);
             File.Delete(Path.Combine(fx.AppFolder, "AGSchemaFiles", "demo^file" + skey + "^1.5.schema"));

@@ -72,6 +72,17 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void UpdateAccount_StoresTheMccClientId()
+        {
+            F.Exec("INSERT INTO AD_BASE.Account (cid,accid,accname,mediaid,channelid,deleteflag) VALUES (91001,4,'mcc',1,1,0)");
+
+            Account acc = new Account { Cid = Cid, Accid = 4, MccClientId = "mcc-client-42", Budget = -1, Balance = -1, Pause = -1 };
+
+            Assert.Equal(Constants.UPDATE_ACCOUNT_SUCCESS, new AccountManager().UpdateAccount(acc));
+            Assert.Equal("mcc-client-42", new AccountManager().GetAccount(4, Cid).MccClientId);
+        }
+
+        [Fact]
         public void UpdateTaskStatus_AnAccountWithoutTasksChangesNothing()
         {
             Assert.Equal(0, new AccountManager().UpdateTaskStatus(Cid, 424242, 1));

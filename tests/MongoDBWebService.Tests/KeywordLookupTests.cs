@@ -32,10 +32,13 @@ namespace MongoDBWebService.Tests
         }
 
         [Fact]
-        public void Mode2_OneQueryPerWord_MergedInWordOrder()
+        public void Mode2_OneQueryPerWord_MergedInWordOrder_EachKeywordOnce()
         {
             var found = Keywords(Lookup("GetKeywordsByModeOrderLimit", new[] { "公司", "鲜花" }, 2, 2, 1));
             Assert.Equal(new[] { "快递公司", "鲜花", "鲜花快递" }, found.Select(k => Field(k, "query")));
+            // 鲜花快递 (pv 100) is found by both words' queries and is listed once
+            found = Keywords(Lookup("GetKeywordsByModeOrderLimit", new[] { "鲜花", "快递" }, 2, 2, 1));
+            Assert.Equal(new[] { "鲜花", "鲜花快递", "快递公司" }, found.Select(k => Field(k, "query")));
         }
 
         [Fact]

@@ -305,7 +305,7 @@ namespace CustomerReportWebServiceV4.operation
             // The clause is assembled only from the fragments built above, so a field whose
             // fragment is empty keeps its stored value. updatetime is always written, so a
             // matching row always counts as affected.
-            sql = string.Format("UPDATE {2} SET updatetime={3} {4}{5}{6}{7}{8}{9}{10}{11}{12}{13}{14} WHERE cid={0} AND accid={1}", cid, accid, accountTable, "@updatetime", accpassparams, tokenparams, budgetparams, pauseparams, devtokenparams, clientparams, balanceparams, balanceparams, mccnameparams, mccpassparams, budgetofflinetimeparams, mccclientidparams);
+            sql = string.Format("UPDATE {2} SET updatetime={3} {4}{5}{6}{7}{8}{9}{10}{11}{12}{13}{14} WHERE cid={0} AND accid={1}", cid, accid, accountTable, "@updatetime", accpassparams, tokenparams, budgetparams, pauseparams, devtokenparams, clientparams, balanceparams, mccnameparams, mccpassparams, budgetofflinetimeparams, mccclientidparams);
             List<MySqlParameter> parameters = new List<MySqlParameter>();
             parameters.Add(TextParameter("@updatetime", account.UpdateTime.ToString()));
             // Each parameter is added under the same condition that produced its SQL fragment. The

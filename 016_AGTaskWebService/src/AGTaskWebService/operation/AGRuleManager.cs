@@ -760,7 +760,7 @@ namespace AGTaskWebService.operation
         private int upLoadfileData(byte[] data,string fileName)
         {
             string pathStr = System.Configuration.ConfigurationManager.AppSettings["AGSchemaPath"];
-            FileStream fs = File.OpenWrite(pathStr + Path.DirectorySeparatorChar + fileName);
+            FileStream fs = File.Create(pathStr + Path.DirectorySeparatorChar + fileName);
             fs.Write(data, 0, data.Length);
             fs.Close();
             return 1;
