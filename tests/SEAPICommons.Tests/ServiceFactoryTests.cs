@@ -10,6 +10,8 @@ using Xunit;
 
 namespace SEAPICommons.Tests
 {
+    // the services read their addresses once: with the stand-in's fixture, before any service is made
+    [Collection("AdApi")]
     public class ServiceFactoryTests
     {
         private static SEAuthHeader Header(int se) { return new SEAuthHeader { Se = se, User = "u" }; }

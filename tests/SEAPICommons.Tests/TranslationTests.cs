@@ -9,6 +9,8 @@ using Xunit;
 namespace SEAPICommons.Tests
 {
     /// <summary>The engine-independent jobs (J14): error code, status, match type and quality reason, through CLService and the APIInfo services.</summary>
+    // the services read their addresses once: with the stand-in's fixture, before any service is made
+    [Collection("AdApi")]
     public class TranslationTests
     {
         private static CLService Service(int se)

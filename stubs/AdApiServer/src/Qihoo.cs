@@ -171,8 +171,13 @@ namespace AdApiServer
                         int gone = rows.RemoveAll(r => del.Contains((long)r["id"]));
                         return new JObject { ["affectedRecords"] = gone };
                     case "getInfoByIdList":
+                    case "getStatusByIdList":
                         List<long> ids = Ids(form["idList"]);
-                        return new JObject { [kind[0] + "List"] = new JArray(rows.Where(r => ids.Contains((long)r["id"])).Select(r => r.DeepClone())) };
+                        return new JObject { [kind[0] + "List"] = new JArray(rows.Where(r => ids.Contains((long)r["id"])).Select(r => Shown(kind[0], r))) };
+                    case "getIdListByCampaignId":
+                    case "getIdListByGroupId":
+                        long parent = long.Parse(form[kind[1]] ?? "0");
+                        return new JObject { [kind[0] + "IdList"] = new JArray(rows.Where(r => (long?)r[kind[1]] == parent).Select(r => r["id"])) };
                 }
             }
             switch (call)
@@ -203,6 +208,26 @@ namespace AdApiServer
                     return Preview(form["queryInfo"], form["region"]);
             }
             return Fail(10001, "unknown method " + call);
+        }
+
+        /// <summary>An object as 360 answers it: the negative words sent as {"phrase":[..],"exact":[..]} are a campaign's
+        /// lists negtiveWords and exactNegtiveWords, a group's comma-joined texts negativeWords and exactNegativeWords.</summary>
+        private static JObject Shown(string table, JObject row)
+        {
+            JObject o = (JObject)row.DeepClone();
+            JObject sent = null;
+            try { sent = o["negativeWords"] as JObject ?? JObject.Parse((string)o["negativeWords"] ?? "{}"); } catch (Newtonsoft.Json.JsonException) { }
+            Func<string, JArray> words = k => sent != null && sent[k] is JArray a ? a : new JArray();
+            if (table == "campaign")
+            {
+                if (sent != null && sent.Count > 0 || o["negtiveWords"] == null) { o["negtiveWords"] = words("phrase"); o["exactNegtiveWords"] = words("exact"); }
+            }
+            else if (table == "group")
+            {
+                o["negativeWords"] = string.Join(",", words("phrase"));
+                o["exactNegativeWords"] = string.Join(",", words("exact"));
+            }
+            return o;
         }
 
         private static readonly Dictionary<string, string[]> FileCols = new Dictionary<string, string[]>

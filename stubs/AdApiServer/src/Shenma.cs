@@ -34,6 +34,13 @@ namespace AdApiServer
             { "keyword", new JObject { ["status"] = 7, ["pause"] = false, ["price"] = 0, ["matchType"] = 1, ["destinationUrl"] = "" } },
         };
 
+        // reads by parent ids: a list per parent asked for, named as the client reads them
+        private static readonly Dictionary<string, string[]> ByParent = new Dictionary<string, string[]>
+        {
+            { "getAdgroupByCampaignId", new[] { "campaignAdgroups", "adgroupTypes" } }, { "getAdgroupIdByCampaignId", new[] { "campaignAdgroupIds", "adgroupIds" } },
+            { "getKeywordByAdgroupId", new[] { "groupKeywords", "keywordTypes" } }, { "getKeywordIdByAdgroupId", new[] { "groupKeywordIds", "keywordIds" } },
+        };
+
         public Reply Handle(string[] seg, string body, HttpListenerRequest request)
         {
             // /shenma/api/<object>/<method> or /shenma/auth/OAuth2/<method>
@@ -69,11 +76,15 @@ namespace AdApiServer
             if (Kinds.TryGetValue(obj, out kind))
             {
                 JArray rows = Baidu.Crud(server, acct, kind, method, b, failures, Defaults[obj], "body.");
-                if (obj == "keyword" && method == "getKeywordByAdgroupId")
-                    // the keywords of each ad group asked for
-                    data["groupKeywords"] = new JArray(rows.GroupBy(r => (long)r["adgroupId"]).Select(g => new JObject { ["adgroupId"] = g.Key, ["keywordTypes"] = new JArray(g) }));
+                string[] by;
+                if (ByParent.TryGetValue(method, out by))
+                    // the objects (or their ids) of each parent asked for
+                    data[by[0]] = new JArray(((JArray)b[kind[2] + "s"] ?? new JArray()).Select(p => new JObject
+                    {
+                        [kind[2]] = p,
+                        [by[1]] = new JArray(rows.Where(r => (long?)r[kind[2]] == (long)p).Select(r => by[1].EndsWith("Ids") ? r[kind[1]] : r)),
+                    }));
                 else if (!method.StartsWith("delete")) data[obj + "Types"] = rows;
-                if (method.StartsWith("get") && method.Contains("Id" + "By")) data[obj + "Ids"] = new JArray(rows.Select(r => r[kind[1]]));
             }
             else if (obj == "templateCreative")
                 data = TemplateCreative(acct, method, b, failures);

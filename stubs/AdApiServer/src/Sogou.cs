@@ -32,6 +32,14 @@ namespace AdApiServer
             { "cpcidea", new JObject { ["status"] = 41, ["pause"] = false } },
         };
 
+        // reads by parent ids: the objects (or their ids) in a list per parent asked for, named as the client reads them
+        private static readonly Dictionary<string, string[]> ByParent = new Dictionary<string, string[]>
+        {
+            { "getCpcGrpByCpcPlanId", new[] { "cpcPlanGrps", "cpcGrpTypes" } }, { "getCpcGrpIdByCpcPlanId", new[] { "cpcGrpTypes", "cpcGrpIds" } },
+            { "getCpcByCpcGrpId", new[] { "cpcGrpCpcs", "cpcTypeDtos" } }, { "getCpcIdByCpcGrpId", new[] { "cpcGrpCpcIds", "cpcIds" } },
+            { "getCpcIdeaByCpcGrpId", new[] { "cpcGrpIdeas", "cpcIdeaTypes" } }, { "getCpcIdeaIdByCpcGrpId", new[] { "cpcGrpIdeaIds", "cpcIdeaIds" } },
+        };
+
         // the last key handed to each agent by getkey.do
         private static readonly Dictionary<string, string> Keys = new Dictionary<string, string>();
 
@@ -83,7 +91,19 @@ namespace AdApiServer
                 if (kind != null)
                 {
                     JArray rows = Baidu.Crud(server, acct, kind, method, b, failures, Defaults[obj], "");
-                    if (method.Contains("IdBy") || method.StartsWith("getAll") && method.EndsWith("Id"))
+                    string[] by;
+                    // getTemp 1 asks for the recycle bin, which the stand-in does not keep
+                    if ((int?)b["getTemp"] == 1) rows.Clear();
+                    if (ByParent.TryGetValue(method, out by))
+                    {
+                        data.Remove(kind[0] + "Types");
+                        data[by[0]] = new JArray(((JArray)b[kind[2] + "s"] ?? new JArray()).Select(p => new JObject
+                        {
+                            [kind[2]] = p,
+                            [by[1]] = new JArray(rows.Where(r => (long?)r[kind[2]] == (long)p).Select(r => by[1].EndsWith("Ids") ? r[kind[1]] : r)),
+                        }));
+                    }
+                    else if (method.Contains("IdBy") || method.StartsWith("getAll") && method.EndsWith("Id"))
                     {
                         data.Remove(kind[0] + "Types");
                         data[kind[1] + "s"] = new JArray(rows.Select(r => r[kind[1]]));

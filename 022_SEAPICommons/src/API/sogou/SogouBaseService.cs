@@ -119,7 +119,7 @@ namespace SEAPICommons.API.sogou
         /// <summary>
         /// 获取推广组下所有创意ID
         /// </summary>
-        protected static readonly string getCreativeIdByAdgroupIdUrl = host + "/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
+        protected static readonly string getCreativeIdByAdgroupIdUrl = host + "/api/v2/cpcidea/getCpcIdeaIdByCpcGrpId";
         /// <summary>
         /// 添加创意
         /// </summary>

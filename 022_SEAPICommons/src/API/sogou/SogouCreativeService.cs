@@ -151,9 +151,7 @@ namespace SEAPICommons.API.sogou
         {
 
             BaseService.log.Debug("Creative--GetCreativeIdByAdgroupId--getTemp--" + getTemp.ToString() + "Start--" + DateTime.Now.ToString());
-            // Sends cpcGrpIds to the same endpoint the by-creative-id fetch uses. BuildCpcIdeaIds
-            // then reads data.cpcGrpIdeaIds from whatever comes back.
-            String url = host + "/api/v2/cpcidea/getCpcIdeaByCpcIdeaId";
+            String url = getCreativeIdByAdgroupIdUrl;
             Dictionary<String, Object> dicRequest = new Dictionary<String, Object> { { "getTemp", 0 }, { "cpcGrpIds", adgroupIds } };
             var jsonRequest = Newtonsoft.Json.JsonConvert.SerializeObject(dicRequest, Newtonsoft.Json.Formatting.Indented);
             SogouHTTPBase http = new SogouHTTPBase(_seheader, jsonRequest);

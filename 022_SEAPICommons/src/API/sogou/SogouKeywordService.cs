@@ -94,7 +94,7 @@ namespace SEAPICommons.API.sogou
             string url = getKeywordByIdUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
-            jsonDict.Add("getTemp", 0);
+            jsonDict.Add("getTemp", getTemp);
             jsonDict.Add("cpcIds", id);
 
             string reqparam = Newtonsoft.Json.JsonConvert.SerializeObject(jsonDict, Newtonsoft.Json.Formatting.Indented);
@@ -146,7 +146,7 @@ namespace SEAPICommons.API.sogou
             string url = getKeywordByUnitUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
-            jsonDict.Add("getTemp", 0);
+            jsonDict.Add("getTemp", getTemp);
             jsonDict.Add("cpcGrpIds", id);
 
             string reqparam = Newtonsoft.Json.JsonConvert.SerializeObject(jsonDict, Newtonsoft.Json.Formatting.Indented);
@@ -215,7 +215,7 @@ namespace SEAPICommons.API.sogou
             string url = getKeywordIdByUnitUrl;
 
             Dictionary<string, Object> jsonDict = new Dictionary<string, object>();
-            jsonDict.Add("getTemp", 0);
+            jsonDict.Add("getTemp", getTemp);
             jsonDict.Add("cpcGrpIds", unitId);
 
             string reqparam = Newtonsoft.Json.JsonConvert.SerializeObject(jsonDict, Newtonsoft.Json.Formatting.Indented);
