@@ -8,11 +8,12 @@ namespace NorraTor.Entity
         Requesting,
         Downloadded,
         Error,
-        // States of a report job as 004's report download reads them.
-        Waiting,
-        Complete,
-        Fail,
-        ReportNotExist
+        // The same states by the names 004's report download reads them with (005's job-status
+        // data sources answer the names above).
+        Waiting = Requesting,
+        Complete = Downloadded,
+        Fail = Error,
+        ReportNotExist = None
     }
 
     /// <summary>Status of an offline report job and its error text.</summary>

@@ -837,6 +837,11 @@ CREATE TABLE IF NOT EXISTS AD_BASE.AsyncReportJob (
   updatetime DATETIME NULL,
   UNIQUE KEY ix_asyncjob (jobid)
 );
+-- The job's columns (AsyncReportJobInfo.columns, comma-separated), which param does not hold; the
+-- job-status stand-in (stubs/ClientServices) sets status 2 done or 3 failed and errmsg.
+ALTER TABLE AD_BASE.AsyncReportJob
+  ADD COLUMN IF NOT EXISTS `columns` TEXT NULL,
+  ADD COLUMN IF NOT EXISTS errmsg VARCHAR(1024) NULL;
 
 -- Web analytics (D): key pages and focus keywords (status -1 deleted), traffic by domain, page
 -- (date-split), referer, hour, browser and OS.

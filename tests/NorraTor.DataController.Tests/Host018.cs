@@ -19,10 +19,7 @@ namespace NorraTor.DataController.Tests
 
         public Host018()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (root != null && !File.Exists(Path.Combine(root, "Directory.Build.props")))
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string host = Path.Combine(root, "stubs", "AspNetHost", "bin", "AspNetHost.exe");
+            string root = Root(), host = Path.Combine(root, "stubs", "AspNetHost", "bin", "AspNetHost.exe");
             started[0] = Start(8091, host, Path.Combine(root, "stubs", "UserCenter"));
             started[1] = Start(8018, host, Path.Combine(root, "018_CustomerReportWebServiceV4"));
 
@@ -33,7 +30,15 @@ namespace NorraTor.DataController.Tests
             account.AuthHeader.ProductID = 1;
         }
 
-        private static Process Start(int port, string host, string app)
+        internal static string Root()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (root != null && !File.Exists(Path.Combine(root, "Directory.Build.props")))
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            return root;
+        }
+
+        internal static Process Start(int port, string host, string app)
         {
             if (PortOpen(port)) return null;
             Process p = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\" \"" + app + "\" " + port)
@@ -58,6 +63,20 @@ namespace NorraTor.DataController.Tests
         {
             foreach (Process p in started)
                 if (p != null && !p.HasExited) { p.Kill(); p.WaitForExit(5000); }
+        }
+    }
+
+    /// <summary>
+    /// stubs/ClientServices in stubs/AspNetHost on 127.0.0.1:8095 (App.config's
+    /// AsyncJobWebServiceAddr), started only when that port is not served yet; stopped if started.
+    /// </summary>
+    public class ClientServicesHost : IDisposable
+    {
+        private readonly Process started = Host018.Start(8095, Path.Combine(Host018.Root(), "stubs", "AspNetHost", "bin", "AspNetHost.exe"), Path.Combine(Host018.Root(), "stubs", "ClientServices"));
+
+        public void Dispose()
+        {
+            if (started != null && !started.HasExited) { started.Kill(); started.WaitForExit(5000); }
         }
     }
 }

@@ -9,7 +9,7 @@ namespace CustomerReportWebServiceV4.operation
     /// <summary>
     /// Queues the asynchronous report jobs of AsyncReportService in the customer's
     /// AD_BASE.AsyncReportJob table (status 0 waiting), with the job's JoinParam string as its
-    /// parameters, for the report runner to pick up and InitParam back.
+    /// parameters and its columns, for the report runner to pick up and InitParam back.
     /// </summary>
     public class AsyncJobManager
     {
@@ -53,23 +53,31 @@ namespace CustomerReportWebServiceV4.operation
             {
                 job.type = defaultType;
             }
-            job.jobId = Guid.NewGuid().ToString("N");
             job.status = 0;
             job.startTime = DateTime.Now;
-            job.param = job.JoinParam();
-            if (string.IsNullOrEmpty(job.name))
-            {
-                job.name = job.jobId;
-            }
-            string sql = "INSERT INTO " + CidConfigHelper.GetTableName(JobTable, job.cid)
-                + " (jobid,cid,type,name,param,status,timeout,createtime,updatetime) VALUES (@jobid,@cid,@type,@name,@param,@status,@timeout,@now,@now)";
+            string table = CidConfigHelper.GetTableName(JobTable, job.cid);
             MySqlConnection conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.WRITE, job.cid);
             try
             {
-                MySqlHelperBase.ExecuteNonQuery(conn, System.Data.CommandType.Text, sql,
-                    new MySqlParameter("@jobid", job.jobId), new MySqlParameter("@cid", job.cid), new MySqlParameter("@type", job.type),
-                    new MySqlParameter("@name", job.name), new MySqlParameter("@param", job.param), new MySqlParameter("@status", job.status),
-                    new MySqlParameter("@timeout", job.timeout), new MySqlParameter("@now", job.startTime));
+                // The job id is the row's number, which the client reads back as an int; the row
+                // is taken first under a unique placeholder, then given its id, name and parameters.
+                string placeholder = Guid.NewGuid().ToString("N");
+                using (MySqlDataReader reader = MySqlHelperBase.ExcuteReader(conn, System.Data.CommandType.Text,
+                    "INSERT INTO " + table + " (jobid,cid,type,`columns`,status,timeout,createtime,updatetime) VALUES (@jobid,@cid,@type,@columns,@status,@timeout,@now,@now); SELECT LAST_INSERT_ID()",
+                    new MySqlParameter("@jobid", placeholder), new MySqlParameter("@cid", job.cid), new MySqlParameter("@type", job.type),
+                    new MySqlParameter("@columns", string.Join(",", job.columns ?? new List<string>())), new MySqlParameter("@status", job.status),
+                    new MySqlParameter("@timeout", job.timeout), new MySqlParameter("@now", job.startTime)))
+                {
+                    reader.Read();
+                    job.jobId = Convert.ToInt64(reader.GetValue(0)).ToString();
+                }
+                job.param = job.JoinParam();
+                if (string.IsNullOrEmpty(job.name))
+                {
+                    job.name = job.jobId;
+                }
+                MySqlHelperBase.ExecuteNonQuery(conn, System.Data.CommandType.Text, "UPDATE " + table + " SET jobid=@jobid,name=@name,param=@param WHERE jobid=@placeholder",
+                    new MySqlParameter("@jobid", job.jobId), new MySqlParameter("@name", job.name), new MySqlParameter("@param", job.param), new MySqlParameter("@placeholder", placeholder));
             }
             catch (Exception ex)
             {
