@@ -6,7 +6,8 @@ using Xunit;
 namespace NorraTor.Login.Tests
 {
     // Sign-in through FrmLogin: OK runs Function.ValidUser against the user-centre stand-in
-    // (demo / demo123, customers 1001 and 1002), then the Init* steps.
+    // (demo / demo123, customers 1001 and 1002), then the Init* steps (UpdateUserInfo asks the
+    // maker's user service for the user's id).
     [Collection("usercenter")]
     public class FrmLoginTests
     {
@@ -34,6 +35,8 @@ namespace NorraTor.Login.Tests
             }
             UserAccount account = UserInfoHelper.GetInstance().Account;
             Assert.Equal("demo", account.AuthHeader.UserID);
+            // UpdateUserInfo: demo's id at the maker's user service, first of the user centre's list
+            Assert.Equal(1, account.AuthHeader.UID);
             Assert.Equal(new[] { "1001", "1002" }, UserInfoHelper.GetInstance().Custom.DTCustomerCID.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["cid"]).ToArray());
             Assert.Equal(1001, account.UserCID);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
@@ -10,38 +11,45 @@ using Xunit;
 namespace NorraTor.Login.Tests
 {
     /// <summary>
-    /// Serves the user-centre stand-in (stubs/UserCenter, users of its Web.config) with
-    /// `mono stubs/AspNetHost/bin/AspNetHost.exe stubs/UserCenter 8091` unless 8091 is served
+    /// Serves the user-centre stand-in (stubs/UserCenter, users of its Web.config) on 8091 and the
+    /// maker's services (stubs/MakerServices, whose user service holds the same users) on 8093 with
+    /// `mono stubs/AspNetHost/bin/AspNetHost.exe <folder> <port>`, each unless its port is served
     /// already, and stops what it started.
     /// </summary>
     public class UserCenterFixture : IDisposable
     {
-        const int Port = 8091;
-        readonly Process process;
+        readonly List<Process> processes = new List<Process>();
 
         public UserCenterFixture()
         {
             KeepClientConfiguration();
-            if (PortOpen()) return;
+            Serve("UserCenter", 8091);
+            Serve("MakerServices", 8093);
+        }
+
+        void Serve(string app, int port)
+        {
+            if (PortOpen(port)) return;
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Directory.Build.props")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             string exe = Path.Combine(root, "stubs", "AspNetHost", "bin", "AspNetHost.exe");
-            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Path.Combine(root, "stubs", "UserCenter") + "\" " + Port)
+            Process process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" \"" + Path.Combine(root, "stubs", app) + "\" " + port)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             });
+            processes.Add(process);
             process.OutputDataReceived += (s, e) => { };
             process.ErrorDataReceived += (s, e) => { };
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
             DateTime deadline = DateTime.UtcNow.AddSeconds(120);
-            while (!PortOpen())
+            while (!PortOpen(port))
             {
                 if (process.HasExited || DateTime.UtcNow > deadline)
-                    throw new InvalidOperationException("the user centre did not start on " + Port);
+                    throw new InvalidOperationException(app + " did not start on " + port);
                 Thread.Sleep(200);
             }
         }
@@ -56,13 +64,13 @@ namespace NorraTor.Login.Tests
             if (client != null) field.SetValue(null, client);
         }
 
-        static bool PortOpen()
+        static bool PortOpen(int port)
         {
             try
             {
                 using (TcpClient c = new TcpClient())
                 {
-                    c.Connect("127.0.0.1", Port);
+                    c.Connect("127.0.0.1", port);
                     return true;
                 }
             }
@@ -74,14 +82,16 @@ namespace NorraTor.Login.Tests
 
         public void Dispose()
         {
-            if (process == null) return;
-            try
+            foreach (Process process in processes)
             {
-                if (!process.HasExited) process.Kill();
-                process.WaitForExit(10000);
-            }
-            catch (InvalidOperationException)
-            {
+                try
+                {
+                    if (!process.HasExited) process.Kill();
+                    process.WaitForExit(10000);
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
     }

@@ -108,14 +108,24 @@ namespace WordGroup.Tests
 
         public static void Click(object form, string button)
         {
-            ((IButtonControl)Get<Control>(form, button)).PerformClick();
+            ((IButtonControl)OnTop(Get<Control>(form, button))).PerformClick();
         }
 
         /// <summary>The wizard's Next (or Finish) button.</summary>
         public static void Next(FormMain f)
         {
-            Get<Button>(Get<WizardControl>(f, "wizardControlWordGroup"), "_next").PerformClick();
+            ((Button)OnTop(Get<Button>(Get<WizardControl>(f, "wizardControlWordGroup"), "_next"))).PerformClick();
             Application.DoEvents();
+        }
+
+        /// <summary>The control, if a click on the screen at its centre reaches it: no other control covers it there.</summary>
+        private static Control OnTop(Control c)
+        {
+            System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2));
+            Control hit = c.TopLevelControl, next;
+            while ((next = hit.GetChildAtPoint(hit.PointToClient(p), GetChildAtPointSkip.Invisible)) != null) hit = next;
+            if (hit != c) throw new InvalidOperationException(c.Name + " is covered by " + (hit.Name == "" ? hit.GetType().Name : hit.Name));
+            return c;
         }
 
         public static string Page(FormMain f)

@@ -299,15 +299,16 @@ namespace DevExpress.XtraWizard
     public class WizardControl : Panel, ISupportInitialize
     {
         private BaseWizardPage _selected;
-        private readonly Panel _buttons = new Panel { Dock = DockStyle.Bottom, Height = 36 };
+        // Back, Next and Cancel in the bottom right corner, in front of the wizard's own controls, which
+        // may use the rest of the bottom row; the pages end where the buttons' row begins.
+        private readonly FlowLayoutPanel _buttons = new FlowLayoutPanel { Height = 36, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(0, 3, 8, 0) };
         private readonly Button _prev = new Button { Text = "< Back", Width = 80 };
         private readonly Button _next = new Button { Text = "Next >", Width = 80 };
         private readonly Button _cancel = new Button { Text = "Cancel", Width = 80 };
 
         public WizardControl()
         {
-            _prev.Location = new Point(4, 6); _next.Location = new Point(88, 6); _cancel.Location = new Point(172, 6);
-            _buttons.Controls.AddRange(new Control[] { _prev, _next, _cancel });
+            _buttons.Controls.AddRange(new Control[] { _cancel, _next, _prev });
             Controls.Add(_buttons);
             _prev.Click += (s, e) => PerformPrev();
             _next.Click += (s, e) => PerformNext();
@@ -334,7 +335,7 @@ namespace DevExpress.XtraWizard
             {
                 _selected = value;
                 foreach (BaseWizardPage p in Pages) p.Visible = p == value;
-                if (value != null) { value.Dock = DockStyle.Fill; value.BringToFront(); }
+                if (value != null) value.BringToFront();
                 UpdateButtons();
             }
         }
@@ -376,9 +377,16 @@ namespace DevExpress.XtraWizard
             BaseWizardPage p = e.Control as BaseWizardPage;
             if (p == null) return;
             if (!Pages.Contains(p)) Pages.Add(p);
-            p.Dock = DockStyle.Fill;
             p.Visible = p == SelectedPage;
             if (p.Visible) p.BringToFront();
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            int width = _buttons.PreferredSize.Width;
+            _buttons.SetBounds(ClientSize.Width - width, ClientSize.Height - _buttons.Height, width, _buttons.Height);
+            foreach (BaseWizardPage p in Pages) p.SetBounds(0, 0, ClientSize.Width, _buttons.Top);
         }
 
         public void BeginInit() { }

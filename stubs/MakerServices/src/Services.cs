@@ -1,5 +1,6 @@
 // Stand-in for the maker's customer, attribute, licence and user administration services that
-// 018 AccountService calls during onboarding: they create and find the records they are sent.
+// 018 AccountService calls during onboarding (and the client's sign-in, GetUserM): they create and
+// find the records they are sent.
 using System;
 using System.Web.Services;
 
@@ -116,6 +117,17 @@ namespace MakerServices
                 UserInfo created = new UserInfo { userid = Store.NextUserId++, username = userInfo.username, password = userInfo.password, deleteflag = userInfo.deleteflag };
                 Store.Users.Add(created);
                 return new UserAGWebserviceResp { OperateCode = OperateCode.SUCCESS, Value = created };
+            }
+        }
+
+        // A held user by name, in the client's shape; null for an unknown name. Users belong to no product here.
+        [WebMethod]
+        public UserM GetUserM(string userName, int productId)
+        {
+            lock (Store.Lock)
+            {
+                UserInfo u = Store.Users.Find(x => x.username == userName);
+                return u == null ? null : new UserM { UserID = u.userid, UserName = u.username, Password = u.password };
             }
         }
 

@@ -1,6 +1,10 @@
 // Stand-in for the maker's customer/attribute/licence/user/task services: their records, kept in
-// memory for the life of the application (one lock for all).
+// memory for the life of the application (one lock for all). The users start as the user centre's.
 using System.Collections.Generic;
+using System.IO;
+using System.Web;
+using System.Web.Configuration;
+using System.Xml.Linq;
 
 namespace MakerServices
 {
@@ -31,8 +35,8 @@ namespace MakerServices
         public static readonly List<CustomerAttrib> Attributes = new List<CustomerAttrib>();
         public static readonly List<LicenseInfo> Licences = new List<LicenseInfo>();
 
-        public static readonly List<UserInfo> Users = new List<UserInfo>();
-        public static int NextUserId = 1;
+        public static readonly List<UserInfo> Users = UserCenterUsers();
+        public static int NextUserId = Users.Count + 1;
         // uid -> (cid, roleid)
         public static readonly List<int[]> RoleAssignments = new List<int[]>();
 
@@ -41,5 +45,19 @@ namespace MakerServices
         public static readonly List<ScheduledTask> Scheduled = new List<ScheduledTask>();
         public static readonly List<TriggerDependency> Dependencies = new List<TriggerDependency>();
         public static int NextKey = 1;
+
+        // The users of the user centre's list (appSetting UserCenterConfig: its Web.config, relative
+        // to this application's folder), numbered from 1 in the list's order.
+        static List<UserInfo> UserCenterUsers()
+        {
+            List<UserInfo> users = new List<UserInfo>();
+            string file = WebConfigurationManager.AppSettings["UserCenterConfig"];
+            if (string.IsNullOrEmpty(file)) return users;
+            foreach (XElement e in XDocument.Load(Path.Combine(HttpRuntime.AppDomainAppPath, file)).Descendants("userCenter").Elements("users").Elements("add"))
+            {
+                users.Add(new UserInfo { userid = users.Count + 1, username = (string)e.Attribute("name"), password = (string)e.Attribute("password") });
+            }
+            return users;
+        }
     }
 }

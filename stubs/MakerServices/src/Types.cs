@@ -1,5 +1,6 @@
 // Stand-in for the maker's customer/attribute/licence/user/task services: the SOAP types that
-// 018's proxies (CustomerReportWebServiceV4.*Service) send and read, namespace http://tempuri.org/.
+// 018's proxies (CustomerReportWebServiceV4.*Service) and 005's UserMgrService send and read,
+// namespace http://tempuri.org/.
 using System;
 
 namespace MakerServices
@@ -73,6 +74,14 @@ namespace MakerServices
         public string username;
         public string password;
         public int deleteflag;
+    }
+
+    // A user as the client (005) reads GetUserM's answer.
+    public class UserM
+    {
+        public int UserID;
+        public string UserName;
+        public string Password;
     }
 
     public class UserAGWebserviceResp
