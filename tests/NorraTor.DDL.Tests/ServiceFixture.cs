@@ -32,6 +32,9 @@ namespace NorraTor.DDL.Tests
             Root = FindRoot();
             Load(Path.Combine(Root, "009_FennoRix", "sql", "schema.sql"));
             Load(Path.Combine(Root, "016_AGTaskWebService", "sql", "schema.sql"));
+            // 005's account list reads the media and channels first (a fresh database has none).
+            Run("INSERT INTO AD_MEDIA.Media (mediaid,medianame) SELECT 1,'百度' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM AD_MEDIA.Media);"
+                + " INSERT INTO AD_MEDIA.Channel (channelid,mediaid,channelname,channeltypeid) SELECT 1,1,'搜索',1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM AD_MEDIA.Channel);");
             string host = Path.Combine(Root, "stubs", "AspNetHost", "bin", "AspNetHost.exe");
             Start(8091, host, "\"" + Path.Combine(Root, "stubs", "UserCenter") + "\" 8091", null, null);
             Start(8093, host, "\"" + Path.Combine(Root, "stubs", "MakerServices") + "\" 8093", null, null);
@@ -96,14 +99,19 @@ namespace NorraTor.DDL.Tests
 
         static void Load(string schema)
         {
+            Run(File.ReadAllText(schema));
+        }
+
+        static void Run(string sql)
+        {
             ProcessStartInfo psi = new ProcessStartInfo("mysql") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardError = true };
             using (Process p = Process.Start(psi))
             {
-                p.StandardInput.Write(File.ReadAllText(schema));
+                p.StandardInput.Write(sql);
                 p.StandardInput.Close();
                 string err = p.StandardError.ReadToEnd();
                 p.WaitForExit();
-                if (p.ExitCode != 0) throw new Exception("loading " + schema + " failed: " + err);
+                if (p.ExitCode != 0) throw new Exception("mysql failed: " + err);
             }
         }
 
