@@ -33,7 +33,7 @@ namespace NorraTor
             {
                 FrmBatchOperateControl form = new FrmBatchOperateControl();
 
-                // The form is borderless, docked to Fill and maximised inside the MDI parent. It
+                // The form is borderless, docked to Fill inside the MDI parent. It
                 // looks like an embedded page rather than a child window, which is why the taskbar
                 // entry and icon are turned off too.
                 form.MdiParent = this;
@@ -42,11 +42,10 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 // The existing MDI children are tiled before the new form is shown. The new form
-                // is docked and maximised, so it still covers the client area.
+                // is docked to Fill, so it still covers the client area.
                 this.LayoutMdi(MdiLayout.TileHorizontal);
                 dicAllForms.Add("batchoperate", form);
                 form.Show();
@@ -75,7 +74,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);
@@ -101,7 +99,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);
@@ -128,7 +125,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);
@@ -154,7 +150,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
 
@@ -182,7 +177,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);
@@ -205,7 +199,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);
@@ -230,7 +223,6 @@ namespace NorraTor
                 form.Text = "转化明细";
                 form.Dock = DockStyle.Fill;
                 form.FormBorderStyle = FormBorderStyle.None;
-                form.WindowState = FormWindowState.Maximized;
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.ShowInTaskbar = false;
@@ -253,7 +245,6 @@ namespace NorraTor
                 form.MdiParent = this;
                 form.FormBorderStyle = FormBorderStyle.None;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.Text = "报表下载";
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
@@ -275,7 +266,6 @@ namespace NorraTor
                 form.MdiParent = this;
                 form.FormBorderStyle = FormBorderStyle.None;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.Text = "搜索词";
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
@@ -297,7 +287,6 @@ namespace NorraTor
                 form.MdiParent = this;
                 form.FormBorderStyle = FormBorderStyle.None;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.Text = "账户全景图";
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
@@ -642,7 +631,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);
@@ -667,7 +655,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);
@@ -693,7 +680,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);
@@ -720,7 +706,6 @@ namespace NorraTor
                 form.MinimizeBox = false;
                 form.MaximizeBox = false;
                 form.Dock = DockStyle.Fill;
-                form.WindowState = FormWindowState.Maximized;
                 form.ShowInTaskbar = false;
                 form.ShowIcon = false;
                 this.LayoutMdi(MdiLayout.TileHorizontal);

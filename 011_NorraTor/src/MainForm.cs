@@ -436,7 +436,6 @@ namespace NorraTor
                 frm.MinimizeBox = false;
                 frm.MaximizeBox = false;
                 frm.Dock = DockStyle.Fill;
-                frm.WindowState = FormWindowState.Maximized;
 
 
                 frm.ShowInTaskbar = false;
@@ -463,7 +462,6 @@ namespace NorraTor
                 frm.MinimizeBox = false;
                 frm.MaximizeBox = false;
                 frm.Dock = DockStyle.Fill;
-                frm.WindowState = FormWindowState.Maximized;
 
                 frm.ShowInTaskbar = false;
                 frm.ShowIcon = false;
@@ -489,7 +487,6 @@ namespace NorraTor
                 frm.MinimizeBox = false;
                 frm.MaximizeBox = false;
                 frm.Dock = DockStyle.Fill;
-                frm.WindowState = FormWindowState.Maximized;
 
                 frm.ShowInTaskbar = false;
                 frm.ShowIcon = false;
@@ -516,7 +513,6 @@ namespace NorraTor
                 frm.MinimizeBox = false;
                 frm.MaximizeBox = false;
                 frm.Dock = DockStyle.Fill;
-                frm.WindowState = FormWindowState.Maximized;
 
                 frm.ShowInTaskbar = false;
                 frm.ShowIcon = false;
@@ -543,7 +539,6 @@ namespace NorraTor
                 frm.MinimizeBox = false;
                 frm.MaximizeBox = false;
                 frm.Dock = DockStyle.Fill;
-                frm.WindowState = FormWindowState.Maximized;
 
                 frm.ShowInTaskbar = false;
                 frm.ShowIcon = false;
@@ -570,7 +565,6 @@ namespace NorraTor
                 frm.MinimizeBox = false;
                 frm.MaximizeBox = false;
                 frm.Dock = DockStyle.Fill;
-                frm.WindowState = FormWindowState.Maximized;
 
                 frm.ShowInTaskbar = false;
                 frm.ShowIcon = false;
@@ -604,7 +598,6 @@ namespace NorraTor
                 frm.Text = "概览";
                 frm.FormBorderStyle = FormBorderStyle.None;
                 frm.Dock = DockStyle.Fill;
-                frm.WindowState = FormWindowState.Maximized;
                 frm.MinimizeBox = false;
                 frm.MaximizeBox = false;
                 frm.ShowInTaskbar = false;
@@ -639,7 +632,6 @@ namespace NorraTor
                 frm.MinimizeBox = false;
                 frm.MaximizeBox = false;
                 frm.Dock = System.Windows.Forms.DockStyle.Fill;
-                frm.WindowState = FormWindowState.Maximized;
 
 
                 frm.ShowInTaskbar = false;

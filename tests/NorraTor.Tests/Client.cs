@@ -96,6 +96,19 @@ namespace NorraTor.Tests
             return boxes;
         }
 
+        /// <summary>Waits until the UI thread has nothing left to do: a layout that never settles keeps it busy.</summary>
+        public static void Settle(Form main)
+        {
+            using (ManualResetEvent idle = new ManualResetEvent(false))
+            {
+                EventHandler set = (s, e) => idle.Set();
+                main.Invoke(new MethodInvoker(() => Application.Idle += set));
+                bool settled = idle.WaitOne(30000);
+                main.Invoke(new MethodInvoker(() => Application.Idle -= set));
+                Assert.True(settled, "the UI thread never goes idle");
+            }
+        }
+
         /// <summary>The child process of LogOffTests: starts, signs in, clicks the link args[0] and says OK.</summary>
         static int Main(string[] args)
         {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -9,17 +8,9 @@ using Xunit;
 
 namespace NorraTor.Tests
 {
-    public class StartedClient : IDisposable
+    public class StartedClient
     {
         public readonly MainForm Main = Client.Start();
-
-        // Ends the client's UI thread, whose endless MDI resizing would keep the host from unloading the
-        // tests: closes MainForm without its exit prompt (Environment.Exit), so Application.Run returns.
-        public void Dispose() => Main.Invoke(new MethodInvoker(() =>
-        {
-            Main.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), Main, "MainForm_FormClosing");
-            Main.Close();
-        }));
     }
 
     /// <summary>The main window after the client's own start and a sign-in as demo (customers 1001, 1002).</summary>
@@ -31,8 +22,11 @@ namespace NorraTor.Tests
 
         T F<T>(string name) => Client.Field<T>(main, name);
 
-        void Click(string button) =>
+        void Click(string button)
+        {
             Client.Do(main, () => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(F<ImgButton>(button), new object[] { System.EventArgs.Empty }));
+            Client.Settle(main);
+        }
 
         [Fact]
         public void Start_ShowsTheSignIn_ThenTheTabsAndTheUsersAdvertisers()
@@ -63,19 +57,19 @@ namespace NorraTor.Tests
             Assert.EndsWith("/" + other, ((DataViewer.FrmOverviewControl)F<Dictionary<string, Form>>("dicAllForms")["overview"]).Url);
         }
 
-        // The menu buttons (管理, 报表, ...) run Application.DoEvents, which under Mono never returns once
-        // a page is open: an MDI child both Dock.Fill and Maximized, as MainForm opens its pages, resizes
-        // itself for ever there. Each page is opened by its own button, as the menu's default does.
+        // Each menu button opens its bar's selected page, then each button of the bar its own page; every
+        // page settles (the UI thread goes idle).
         [Fact]
         public void EveryButton_OpensItsPage()
         {
             var pages = new[]
             {
-                "btnOverview overview", "btnAccTreeView acctreeview", "btnBatchOperate batchoperate", "btnTask taskmanage",
-                "btnAccSetting accsetting", "btn_newBatch newbatch", "btn_quitckbid quickbid", "btn_tabsbid tabsbid",
-                "btn_deeplinkquery deeplinkquery", "btnAccTreemap acctreemap", "btnNewAGReport newagreport",
-                "btnTrackingEvent trackingevent", "btnSearchWord searchword", "btnAnalyseTime analysetime",
-                "btnTrackPath trackPathAnalyse", "btnOptSettings optSettings", "btnRuleOpt ruleOpt", "btnRank_Price rank",
+                "btnOverview overview", "btnManage acctreeview", "btnAccTreeView acctreeview", "btnBatchOperate batchoperate",
+                "btnTask taskmanage", "btnAccSetting accsetting", "btn_newBatch newbatch", "btn_quitckbid quickbid",
+                "btn_tabsbid tabsbid", "btn_deeplinkquery deeplinkquery", "btnReport acctreemap", "btnAccTreemap acctreemap",
+                "btnNewAGReport newagreport", "btnTrackingEvent trackingevent", "btnSearchWord searchword",
+                "btnAnalyse analysetime", "btnAnalyseTime analysetime", "btnTrackPath trackPathAnalyse", "btnOpt optSettings",
+                "btnOptSettings optSettings", "btnRuleOpt ruleOpt", "btnTools rank", "btnRank_Price rank",
                 "btnSouSuoWuXiao_Price sousuowuxiao", "btnKR_Price semkr", "btnExpandKWList_price expandkwlist",
                 "btnMntBrandSteal mntbrandsteal", "btnMoreTools_Price moretools",
             };
