@@ -197,14 +197,20 @@ namespace NorraTor
             System.Diagnostics.Process[] ps = System.Diagnostics.Process.GetProcesses();
             foreach (System.Diagnostics.Process p in ps)
             {
-                if (p.ProcessName.ToLower() == "wordgroup")
+                // A process that has ended since the list was taken has no name left to read (Mono
+                // reads it then), which would stop the close half-way.
+                try
                 {
-                    p.Kill();
+                    if (p.ProcessName.ToLower() == "wordgroup")
+                    {
+                        p.Kill();
+                    }
+                    else if (p.ProcessName.ToLower() == "agstockdocking")
+                    {
+                        p.Kill();
+                    }
                 }
-                else if (p.ProcessName.ToLower() == "agstockdocking")
-                {
-                    p.Kill();
-                }
+                catch (InvalidOperationException) { }
             }
             Clipboard.Clear();
         }
