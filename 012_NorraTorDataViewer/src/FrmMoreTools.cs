@@ -116,8 +116,15 @@ namespace NorraTor.DataViewer {
             return null;
         }
         private void HandleRunningInstance(Process instance) {
-            ShowWindowAsync(instance.MainWindowHandle, WS_SHOWNORMAL);
-            SetForegroundWindow(instance.MainWindowHandle);
+            try {
+                ShowWindowAsync(instance.MainWindowHandle, WS_SHOWNORMAL);
+                SetForegroundWindow(instance.MainWindowHandle);
+            } catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException) {
+                // No User32 under Mono on Linux: the program's window comes up by itself. Left to
+                // escape, the exception made the page's next click, on either button, land on this
+                // button again.
+                CLLog.Info("HandleRunningInstance: " + ex.Message);
+            }
         }
 
         private void bidHelper_ControlSelected(object sender) {

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using NorraTor.Common;
@@ -16,7 +18,7 @@ using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
-    /// <summary>Tool pages whose work leaves the client: rule schemes at 016, tasks imported to the scheduler, WordGroup started.</summary>
+    /// <summary>Tool pages whose work leaves the client: rule schemes at 016, tasks imported to the scheduler, WordGroup and AGStockDocking started.</summary>
     [Collection("toolservices")]
     public class ToolFlowPagesTests
     {
@@ -142,30 +144,74 @@ namespace NorraTor.DataViewer.Tests
             Assert.Equal("acc/plan/unit", scope.AccName + "/" + scope.PlanName + "/" + scope.UnitName);
         }
 
-        [Fact]
-        public void MoreTools_WordGroup_WritesTheSignInHandOff_AndStartsTheProgram()
+        /// <summary>
+        /// The child process of the more-tools test, run from the folder that holds the programs:
+        /// signs in as the client does, then clicks 关键词分组 and 库存对接 on the page.
+        /// </summary>
+        static int Main()
         {
-            // a harmless WordGroup.exe in the working directory, where the page starts it
-            string dir = Path.Combine(Path.GetTempPath(), "dv_more_" + Guid.NewGuid().ToString("N")), cwd = Environment.CurrentDirectory;
-            string ld = Path.Combine(Application.StartupPath, "wordgroup.ld");
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "WordGroup.exe"), "#!/bin/sh\ntouch started\n");
-            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(dir, "WordGroup.exe") + "\"").WaitForExit();
+            if (!NorraTor.Login.Function.ValidUser("demo", "demo123")) return 2;
+            using (FrmMoreTools form = new FrmMoreTools())
+            {
+                form.Show();
+                Call(form, "wordGroup_ControlSelected", (object)null);
+                Call(form, "stockDocking_ControlSelected", (object)null);
+            }
+            return 0;
+        }
+
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11.so.6")] static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+        [DllImport("libX11.so.6")] static extern int XFetchName(IntPtr display, IntPtr w, out IntPtr name);
+        [DllImport("libX11.so.6")] static extern int XFree(IntPtr data);
+        [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>The titles of the top-level windows on this display, whichever process shows them.</summary>
+        static List<string> WindowTitles()
+        {
+            List<string> titles = new List<string>();
+            IntPtr display = XOpenDisplay(IntPtr.Zero), children;
+            XQueryTree(display, XDefaultRootWindow(display), out _, out _, out children, out int count);
+            for (int i = 0; i < count; i++)
+                if (XFetchName(display, Marshal.ReadIntPtr(children, i * IntPtr.Size), out IntPtr name) != 0)
+                {
+                    titles.Add(Marshal.PtrToStringAnsi(name));
+                    XFree(name);
+                }
+            XFree(children);
+            XCloseDisplay(display);
+            return titles;
+        }
+
+        [Fact]
+        public void MoreTools_WordGroupAndStockDocking_StartTheProgramsBeside_WhichSignInFromTheHandOff()
+        {
+            // the page writes the hand-off files beside its program and starts the side programs from
+            // there: a child process runs it from this folder, where the build lays them
+            string dir = AppDomain.CurrentDomain.BaseDirectory, mark = Guid.NewGuid().ToString("N");
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "NorraTor.DataViewer.Tests.exe") + "\"") { UseShellExecute = false, WorkingDirectory = dir };
+            psi.EnvironmentVariables["NORRATOR_TEST_RUN"] = mark;
             try
             {
-                Environment.CurrentDirectory = dir;
-                using (FrmMoreTools form = new FrmMoreTools())
+                using (Process child = Process.Start(psi))
                 {
-                    form.Show();
-                    Call(form, "wordGroup_ControlSelected", (object)null);
+                    Assert.True(child.WaitForExit(120000));
+                    Assert.Equal(0, child.ExitCode);
                 }
-                Assert.Equal("demo\r\ndemo123\r\n" + UserInfoHelper.GetInstance().Account.CustomerCID + "\r\ndemo", File.ReadAllText(ld, System.Text.Encoding.GetEncoding("GB2312")));
-                WaitFor(() => File.Exists(Path.Combine(dir, "started")));
+                WaitFor(() => WindowTitles().Contains("关键词自动分组（demo，当前客户：1001）") && WindowTitles().Contains("库存对接"), 120);
+                Assert.False(File.Exists(Path.Combine(dir, "wordgroup.ld")));
+                Assert.False(File.Exists(Path.Combine(dir, "stockdocking.ld")));
             }
             finally
             {
-                Environment.CurrentDirectory = cwd;
-                File.Delete(ld);
+                // the programs the page started, found by the mark in their environment
+                foreach (string pid in Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(d => d.All(char.IsDigit)))
+                    try
+                    {
+                        if (File.ReadAllText("/proc/" + pid + "/environ").Contains(mark)) Process.GetProcessById(int.Parse(pid)).Kill();
+                    }
+                    catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is InvalidOperationException) { }
             }
         }
     }
