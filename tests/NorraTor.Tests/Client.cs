@@ -54,6 +54,8 @@ namespace NorraTor.Tests
             ui.IsBackground = true;
             ui.Start();
             Form login = WaitFor(() => Application.OpenForms.OfType<Login.FrmLogin>().FirstOrDefault(f => f.Visible));
+            // Typed once the window has loaded (its Load fills in the last user name) and is idle.
+            Settle(login);
             LoginTitle = login.Text;
             login.Invoke(new MethodInvoker(() =>
             {
