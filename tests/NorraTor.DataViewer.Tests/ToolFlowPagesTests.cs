@@ -199,7 +199,7 @@ namespace NorraTor.DataViewer.Tests
                     Assert.True(child.WaitForExit(120000));
                     Assert.Equal(0, child.ExitCode);
                 }
-                WaitFor(() => WindowTitles().Contains("关键词自动分组（demo，当前客户：1001）") && WindowTitles().Contains("库存对接"), 120);
+                WaitFor(() => { List<string> titles = WindowTitles(); return titles.Contains("关键词自动分组（demo，当前客户：1001）") && titles.Contains("库存对接"); }, 120);
                 Assert.False(File.Exists(Path.Combine(dir, "wordgroup.ld")));
                 Assert.False(File.Exists(Path.Combine(dir, "stockdocking.ld")));
             }

@@ -175,6 +175,17 @@ namespace AdApiServer
             return Crud(server, acct, kind, method, b, failures, new JObject { ["status"] = NewStatus[kind[0]], ["pause"] = false }, "", PausedStatus[kind[0]]);
         }
 
+        /// <summary>The objects (or, for a list named ...Ids, their ids) of each parent id asked for, one entry per
+        /// parent: { parent field: id, list: [...] } (Sogou's and Shenma's reads by parent).</summary>
+        internal static JArray PerParent(JArray rows, JToken asked, string[] kind, string list)
+        {
+            return new JArray(((JArray)asked ?? new JArray()).Select(p => new JObject
+            {
+                [kind[2]] = p,
+                [list] = new JArray(rows.Where(r => (long?)r[kind[2]] == (long)p).Select(r => list.EndsWith("Ids") ? r[kind[1]] : r)),
+            }));
+        }
+
         /// <summary>get/add/update/delete of campaigns, ad groups, keywords and creatives, shared by
         /// the engines whose JSON APIs follow Baidu's (Shenma): kind is table, id field, parent id
         /// field; a new object gets the defaults that the engine gives. With pausedStatus (Baidu) the

@@ -79,11 +79,7 @@ namespace AdApiServer
                 string[] by;
                 if (ByParent.TryGetValue(method, out by))
                     // the objects (or their ids) of each parent asked for
-                    data[by[0]] = new JArray(((JArray)b[kind[2] + "s"] ?? new JArray()).Select(p => new JObject
-                    {
-                        [kind[2]] = p,
-                        [by[1]] = new JArray(rows.Where(r => (long?)r[kind[2]] == (long)p).Select(r => by[1].EndsWith("Ids") ? r[kind[1]] : r)),
-                    }));
+                    data[by[0]] = Baidu.PerParent(rows, b[kind[2] + "s"], kind, by[1]);
                 else if (!method.StartsWith("delete")) data[obj + "Types"] = rows;
             }
             else if (obj == "templateCreative")
