@@ -106,6 +106,8 @@ namespace DevExpress.XtraGrid
             get { return base.DataSource is UiThreadSource ? _source : base.DataSource; }
             set
             {
+                // DevExpress takes a data source from another thread too; a DataGridView is bound on its own.
+                if (InvokeRequired && IsHandleCreated && !IsDisposed) { Invoke((MethodInvoker)(() => DataSource = value)); return; }
                 if (BindingContext == null) BindingContext = new BindingContext();
                 MainView?.BeforeDataSource(value);
                 _source = value;
