@@ -17,13 +17,12 @@ namespace NorraTor.DataViewer.Tests
             SEMSettings settings = UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings;
             settings.CorpSite = "www.mine.example";
             settings.CompetitorSite = "www.a.example|www.b.example";
-            DataTable sites = new DataTable();
-            sites.Columns.Add("ID");
-            sites.Columns.Add("inputURL");
+            // the competitor-site table that the client builds at sign-in, handed on as MainForm does
+            NorraTor.Login.Function.InitData();
 
             using (FrmSEMRank frm = new FrmSEMRank())
             {
-                frm.DtcompeSite = sites;
+                frm.DtcompeSite = UserInfoHelper.GetInstance().Account.DTCompeSite;
                 frm.Show();
                 var page = Field<SEMTool.SEMRank>(frm, "semRank");
                 Panel rows = Field<Panel>(page, "pnlCompeSites");

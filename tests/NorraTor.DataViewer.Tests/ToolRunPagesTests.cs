@@ -70,8 +70,8 @@ namespace NorraTor.DataViewer.Tests
         {
             using (FrmSEMRank frm = new FrmSEMRank())
             {
-                frm.DtcompeSite = new DataTable { Columns = { "ID", "inputURL" } };
-                frm.DtcompeSite.Rows.Add("1", "www.huadian.com");
+                NorraTor.Login.Function.InitData();
+                frm.DtcompeSite = UserInfoHelper.GetInstance().Account.DTCompeSite;
                 frm.Show();
                 SEMRank page = Field<SEMRank>(frm, "semRank");
                 Field<AGCell>(page, "agCell1").Workbook.ActiveWorkbook.ActiveWorksheet.Cells[1, 0].Value = "鲜花";

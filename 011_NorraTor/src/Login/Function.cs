@@ -144,10 +144,11 @@ namespace NorraTor.Login
             info.Custom.EidCols = reader.GetEidColumns();
 
             DataTable sites = new DataTable("compesite");
-            sites.Columns.Add("domain", typeof(string));
+            sites.Columns.Add("ID", typeof(string));
+            sites.Columns.Add("inputURL", typeof(string));
             foreach (string site in info.Custom.UserConfig.CurrentUser.SEMSettings.CompetitorSite.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                sites.Rows.Add(site.Trim());
+                sites.Rows.Add(sites.Rows.Count.ToString(), site.Trim());
             }
             info.Account.DTCompeSite = sites;
             CLLog.Info(string.Format("InitData cid {0}: {1} account(s).", info.Account.UserCID, accounts.Count));
