@@ -1,4 +1,3 @@
-using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
