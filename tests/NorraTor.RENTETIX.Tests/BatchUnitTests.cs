@@ -44,6 +44,20 @@ namespace NorraTor.RENTETIX.Tests
         }
 
         [Fact]
+        public void UnitsOfOneNameUnderTwoPlansGetTheirOwnIds()
+        {
+            string plan1 = "同名计划一" + tag, plan2 = "同名计划二" + tag;
+            UnitInfo a = new UnitInfo { MediaID = 1, AccName = "baidu-user", PlanName = plan1, Name = "单元A", MaxPrice = "1.5", LineNum = 0 };
+            UnitInfo b = new UnitInfo { MediaID = 1, AccName = "baidu-user", PlanName = plan2, Name = "单元A", MaxPrice = "1.5", LineNum = 1 };
+            int newPlans;
+            new UnitOperate().AddUnit(new List<OperateInfo> { a, b }, true, out newPlans);
+            Assert.Equal("成功", a.OperateResult);
+            Assert.Equal("成功", b.OperateResult);
+            Assert.Equal(Console().GetUnitByUnitName(plan1, "单元A").UnitId.ToString(), a.ID);
+            Assert.Equal(Console().GetUnitByUnitName(plan2, "单元A").UnitId.ToString(), b.ID);
+        }
+
+        [Fact]
         public void UnitOfAMissingPlanIsRefusedWhenPlansAreNotToBeAdded()
         {
             UnitInfo a = new UnitInfo { MediaID = 1, AccName = "baidu-user", PlanName = "无此计划" + tag, Name = "单元A", MaxPrice = "1.5", LineNum = 0 };

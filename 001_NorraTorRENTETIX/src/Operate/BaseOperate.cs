@@ -739,6 +739,7 @@ namespace NorraTor.RENTETIX.Operate
 
             string msgError = string.Empty;
             Dictionary<int, OperFailure> dicFailure = new Dictionary<int, OperFailure>();
+            List<OperFailure> wholeFailures = new List<OperFailure>();
 
             if (oresult.FailureCollection != null && oresult.FailureCollection.Count > 0)
             {
@@ -746,6 +747,7 @@ namespace NorraTor.RENTETIX.Operate
                 foreach (var fail in oresult.FailureCollection)
                 {
                     OperFailure SearchFail = (OperFailure)fail;
+                    lineNum = -1;
                     if (SearchFail.FailureObj is SEPlan)
                     {
                         lineNum = ((SEPlanBaiduV2)(SearchFail.FailureObj as SEPlan)).PlanLine;
@@ -763,12 +765,17 @@ namespace NorraTor.RENTETIX.Operate
                         lineNum = ((SECreativeBaiduV2)(SearchFail.FailureObj as SECreative)).Creativeline;
                     }
 
-                    // A failure whose object is null or of an unknown type is dropped here. Two
-                    // failures on the same line make Add throw before the try block, and the
-                    // exception reaches the caller.
+                    // A failure without an object concerns the whole request. A failure of an
+                    // unknown type is dropped here, and only the first failure on a line is kept.
                     if (lineNum != -1)
                     {
-                        dicFailure.Add(lineNum, SearchFail);
+                        if (!dicFailure.ContainsKey(lineNum))
+                            dicFailure.Add(lineNum, SearchFail);
+                    }
+                    else if (SearchFail.FailureObj == null)
+                    {
+                        wholeFailures.Add(SearchFail);
+                        msgError += string.Format("【错误】{0}\r\n", SearchFail.FailureMessage);
                     }
                 }
             }
@@ -801,6 +808,13 @@ namespace NorraTor.RENTETIX.Operate
                             {
                                 continue;
                             }
+                            else if (wholeFailures.Count > 0)
+                            {
+                                op.OperateResult = "错误";
+                                op.OperateMsg = errPreFix;
+                                foreach (OperFailure wf in wholeFailures)
+                                    op.OperateMsg += wf.FailureMessage + " ";
+                            }
                             else
                                 op.OperateResult = "成功";
                         }
@@ -817,8 +831,8 @@ namespace NorraTor.RENTETIX.Operate
 
             ret.OperateResult = "完成";
             ret.OperateMsg = msgError;
-            // The result counts as "成功" whenever no row-level error text was produced, even if
-            // failures came back without a matching row.
+            // The result counts as "成功" whenever no error text was produced, even if failures
+            // of an unknown object type came back without a matching row.
             if (string.IsNullOrEmpty(msgError)) ret.OperateResult = "成功";
 
             SetIds(oresult.Obj, operateData);
@@ -1004,7 +1018,7 @@ namespace NorraTor.RENTETIX.Operate
                                 {
 
                                     NorraTor.Entity.UnitInfo ui = fo as NorraTor.Entity.UnitInfo;
-                                    if (ui.Name == su.UnitName)
+                                    if (ui.Name == su.UnitName && string.IsNullOrEmpty(ui.ID) && ui.OperateResult != "错误")
                                     {
                                         ui.ID = su.UnitId.ToString();
                                         break;
