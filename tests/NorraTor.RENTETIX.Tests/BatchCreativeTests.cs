@@ -53,5 +53,22 @@ namespace NorraTor.RENTETIX.Tests
             Assert.Equal("成功", del.OperateResult);
             Assert.Empty(Held());
         }
+
+        [Fact]
+        public void UpdateWithDescription2LeftEmptyKeepsTheOldOne()
+        {
+            CreativeInfo a = Row(0, "鲜花{速递}", "当天送达");
+            a.Description2 = "满百包邮";
+            int newPlans, newUnits;
+            new CreativeOperate().AddCreative(new List<OperateInfo> { a }, true, out newPlans, out newUnits);
+            Assert.Equal("成功", a.OperateResult);
+
+            CreativeInfo up = Row(0, "鲜花{速递}", "当天送达");
+            up.Pause = "暂停";
+            new CreativeOperate().UpdateCreative(new List<OperateInfo> { up });
+            Assert.Equal("成功", up.OperateResult);
+            Assert.True(Held().Single().Pause);
+            Assert.Equal("满百包邮", Held().Single().Description2);
+        }
     }
 }

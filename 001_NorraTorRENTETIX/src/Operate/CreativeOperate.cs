@@ -440,6 +440,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("添加创意时发生错误！", ex);
+                        tempCreativeSet.Clear();
                         tryCnt++;
                         result.OperateMsg += string.Format("第{0}次操作\r\n添加创意时发生错误！错误原因：\r\n{1}", tryCnt, ex.Message);
                         Thread.Sleep(1000);
@@ -564,7 +565,7 @@ namespace NorraTor.RENTETIX.Operate
                             creative.Des1Specified = true;
                             if (string.IsNullOrEmpty(des2))
                             {
-                                creative.Description2 = des2;
+                                creative.Description2 = oldcreative.Description2;
                             }
                             else
                             {
@@ -700,6 +701,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("更新创意时发生错误！", ex);
+                        tempCreativeSet.Clear();
                         tryCnt++;
                         result.OperateMsg += string.Format("第{0}次操作\r\n更新创意时发生错误！错误原因：\r\n{1}", tryCnt, ex.Message);
                         Thread.Sleep(1000);
@@ -846,7 +848,7 @@ namespace NorraTor.RENTETIX.Operate
                                     creative.Des1Specified = true;
                                     if (string.IsNullOrEmpty(des2))
                                     {
-                                        creative.Description2 = des2;
+                                        creative.Description2 = oldcreative.Description2;
                                     }
                                     else
                                     {
@@ -979,6 +981,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("更新创意时发生错误！", ex);
+                        tempCreativeSet.Clear();
                         tryCnt++;
                         result.OperateMsg += string.Format("第{0}次操作\r\n更新创意时发生错误！错误原因：\r\n{1}", tryCnt, ex.Message);
                         Thread.Sleep(1000);
@@ -1137,6 +1140,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("删除创意时发生错误！", ex);
+                        tempCreativeSet.Clear();
                         tryCnt++;
                         result.OperateMsg += string.Format("第{0}次操作\r\n删除创意时发生错误！错误原因：\r\n{1}", tryCnt, ex.Message);
                         Thread.Sleep(1000);
@@ -1264,6 +1268,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("删除创意时发生错误！", ex);
+                        tempCreativeSet.Clear();
                         tryCnt++;
                         result.OperateMsg += string.Format("第{0}次操作\r\n删除创意时发生错误！错误原因：\r\n{1}", tryCnt, ex.Message);
                         Thread.Sleep(1000);
