@@ -542,10 +542,9 @@ namespace NorraTor.RENTETIX.Operate
             }
             if (!string.IsNullOrEmpty(kwInfo.Price))
             {
-                sekeyword.PriceSpecified = true;
                 double price = -1;
-                // An unparsable price is sent as 0 while PriceSpecified is still true.
-                double.TryParse(kwInfo.Price, out price);
+                // An unparsable price leaves PriceSpecified false, so the bid is not sent.
+                sekeyword.PriceSpecified = double.TryParse(kwInfo.Price, out price);
                 sekeyword.Price = price;
             }
             string pcUrl = null;
@@ -590,8 +589,8 @@ namespace NorraTor.RENTETIX.Operate
         /// <summary>
         /// For media 1 and 15 only, loads every online keyword under the units named in the rows.
         /// The result is grouped by media and account. Each keyword gets its UnitName and PlanName
-        /// filled in, so GetOldkw can match by name. Any exception is logged, and whatever was
-        /// collected so far is returned.
+        /// filled in, so GetOldkw can match by name. Any exception is logged and thrown again, so
+        /// partial data is never returned.
         /// </summary>
         private Dictionary<int, Dictionary<string, List<SEKeyword>>> GetKeywordsByUnitIds(List<OperateInfo> keywords)
         {
@@ -636,10 +635,13 @@ namespace NorraTor.RENTETIX.Operate
                 {
                     foreach (var accName in plandic[mediaid].Keys)
                     {
-                        // Uses the overload with no error output. It is assumed to return an API
-                        // for every account grouped here, because the result is used without a
-                        // null check.
+                        // Uses the overload with no error output. An account with no API is
+                        // passed over here, and its rows are skipped later.
                         RENTETIX api = RENTETIXCache.GetAPIPro(mediaid, accName);
+                        if (api == null)
+                        {
+                            continue;
+                        }
                         // Turned off for the read calls, while UpdateWords turns it on.
                         api.Authheader.IsDeepLink = false;
                         List<string> plannames = plandic[mediaid][accName].ToList();
@@ -748,6 +750,7 @@ namespace NorraTor.RENTETIX.Operate
             catch (Exception ex)
             {
                 CLLog.Error(ex.Message, ex);
+                throw;
             }
 
             return resultdic;
@@ -916,11 +919,11 @@ namespace NorraTor.RENTETIX.Operate
                     for (int iLineNo = 0; iLineNo < keywords.Count; iLineNo++)
                     {
                         KeyWordInfo data = keywords[iLineNo] as KeyWordInfo;
+                        if (!string.IsNullOrEmpty(data.OperateResult)) continue;
                         // Row messages are cleared before the check, because checkKeyword_Update
                         // may write the URLs used into them.
                         data.OperateMsg = string.Empty;
                         data.OperateMsg1 = string.Empty;
-                        if (!string.IsNullOrEmpty(data.OperateResult)) continue;
                         if (checkKeyword_Update(data, arrUpdateSEKeyword, updateKeywordDatas, allowTracking, preDic))
                         {
                             continue;
@@ -1027,6 +1030,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("更新关键词时发生错误！", ex);
+                        tempKeywordSet.Clear();
                         i++;
                         optResult.OperateMsg += string.Format("第{0}次操作\r\n更新关键词时发生错误！错误原因：\r\n{1}", i, ex.Message);
                         System.Threading.Thread.Sleep(1000);
@@ -1080,7 +1084,7 @@ namespace NorraTor.RENTETIX.Operate
                                 if (tempKeywordSet.Count == budget)
                                 {
                                     var oresult = DeleteWords(api, tempKeywordSet.ToArray());
-                                    GetDeleteResultForKeywordById(oresult, requestDic);
+                                    GetDeleteResultForKeywordById(oresult, GetBatchDic(requestDic, tempKeywordSet));
                                     tempKeywordSet.Clear();
                                 }
                             }
@@ -1088,7 +1092,7 @@ namespace NorraTor.RENTETIX.Operate
                             if (tempKeywordSet.Count > 0)
                             {
                                 var oresult = DeleteWords(api, tempKeywordSet.ToArray());
-                                GetDeleteResultForKeywordById(oresult, requestDic);
+                                GetDeleteResultForKeywordById(oresult, GetBatchDic(requestDic, tempKeywordSet));
                                 tempKeywordSet.Clear();
                             }
                         }
@@ -1110,8 +1114,7 @@ namespace NorraTor.RENTETIX.Operate
         }
 
         /// <summary>
-        /// Success marks every row in requestDic, including rows from other batches of the same
-        /// account.
+        /// Success marks every row in requestDic, which holds the rows of one batch.
         /// </summary>
         private void GetDeleteResultForKeywordById(OperResult oresult, Dictionary<string, OperateInfo> requestDic)
         {
@@ -1126,6 +1129,15 @@ namespace NorraTor.RENTETIX.Operate
             {
                 SetError(requestDic, oresult);
             }
+        }
+
+        /// <summary>
+        /// Picks the rows of requestDic whose keyword is in the given batch.
+        /// </summary>
+        private Dictionary<string, OperateInfo> GetBatchDic(Dictionary<string, OperateInfo> requestDic, IEnumerable<SEKeyword> batch)
+        {
+            HashSet<string> ids = new HashSet<string>(batch.Select(t => t.KeywordId.ToString()));
+            return requestDic.Where(p => ids.Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value);
         }
 
         /// <summary>
@@ -1253,12 +1265,16 @@ namespace NorraTor.RENTETIX.Operate
 
                                 var tabOnline = tabsSE.Select(item1 => item1.TabName).ToList();
 
-                                // If any one name is unknown, the row is rejected. It stays in
-                                // requestDic, though, so it can still be sent.
+                                // If any one name is unknown, the row is rejected and taken out
+                                // of requestDic, so it is not sent.
                                 if (!tabsUpdate.All(t => tabOnline.Any(b => b == t)))
                                 {
                                     item.OperateResult = ResultConstant.Skip;
                                     item.OperateMsg = "标签不存在";
+                                    if (requestDic[data.ID.Trim()] == item)
+                                    {
+                                        requestDic.Remove(data.ID.Trim());
+                                    }
                                     continue;
                                 }
                                 List<int> ts = new List<int>();
@@ -1355,7 +1371,8 @@ namespace NorraTor.RENTETIX.Operate
         }
 
         /// <summary>
-        /// Unlike UpdateWords, this returns null when every try fails.
+        /// Like UpdateWords, this never returns null. After the last failure it builds a FAILURE
+        /// result with the last exception message.
         /// </summary>
         private OperResult DeleteWords(RENTETIX api, SEKeyword[] words)
         {
@@ -1373,6 +1390,10 @@ namespace NorraTor.RENTETIX.Operate
                     CLLog.Error(ex.Message, ex);
                     resultMsg = ex.Message;
                 }
+            }
+            if (result == null)
+            {
+                result = new OperResult { Code = AGSTATUS.FAILURE, Message = resultMsg };
             }
             return result;
         }
@@ -1515,6 +1536,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("删除关键词时发生错误！", ex);
+                        tempKeywordSet.Clear();
                         i++;
                         optResult.OperateMsg += string.Format("第{0}次操作\r\n删除关键词时发生错误！错误原因：\r\n{1}", i, ex.Message);
                         System.Threading.Thread.Sleep(1000);
@@ -1746,13 +1768,12 @@ namespace NorraTor.RENTETIX.Operate
                 }
             }
 
-            if (data.MediaID == 1)
+            if (data.MediaID == 1 && api != null)
             {
                 SETabs[] tabsSE = null;
                 if (!tabsData.ContainsKey(accName))
                 {
-                    // If api is null, this throws for media 1. The pass-level catch then counts it
-                    // as a retry.
+                    // api is not null here. Rows with no API are already rejected by errMsg.
                     tabsSE = api.GetAccountTabs(11);
                     tabsData.Add(accName, tabsSE);
                 }
