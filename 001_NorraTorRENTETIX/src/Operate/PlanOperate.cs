@@ -668,8 +668,8 @@ namespace NorraTor.RENTETIX.Operate
                                 int curIndex = 0;
                                 int tmpIndex = 0;
                                 // curIndex marks where the current run starts and tmpIndex its
-                                // last hour. EndHour is that last hour, inclusive. For example,
-                                // remaining hours 8..11 and 14..23 give (8,11) and (14,23).
+                                // last hour. EndHour is one past that last hour, exclusive. For example,
+                                // remaining hours 8..11 and 14..23 give (8,12) and (14,24).
                                 for (int i = 1; i < lHours.Count; i++)
                                 {
                                     if (lHours[i] == lHours[i - 1] + 1)
@@ -679,13 +679,13 @@ namespace NorraTor.RENTETIX.Operate
                                     else
                                     {
                                         Schedule tmp = new Schedule();
-                                        tmp.WeekDay = week; tmp.StartHour = lHours[curIndex]; tmp.EndHour = lHours[tmpIndex];
+                                        tmp.WeekDay = week; tmp.StartHour = lHours[curIndex]; tmp.EndHour = lHours[tmpIndex] + 1;
                                         lSchedule.Add(tmp);
                                         curIndex = tmpIndex = i;
                                     }
                                 }
                                 Schedule s = new Schedule();
-                                s.WeekDay = week; s.StartHour = lHours[curIndex]; s.EndHour = lHours[tmpIndex];
+                                s.WeekDay = week; s.StartHour = lHours[curIndex]; s.EndHour = lHours[tmpIndex] + 1;
                                 lSchedule.Add(s);
                             }
                         }
@@ -832,6 +832,7 @@ namespace NorraTor.RENTETIX.Operate
                             CLLog.Error("删除计划时发生错误！", ex);
                             operInfo.OperateMsg += string.Format("第{0}次操作\r\n删除计划时发生错误！错误原因：\r\n{1}", i + 1, ex.Message);
                             Thread.Sleep(1000);
+                            this.tempCampaignSet.Clear();
                         }
                     }
                 }
@@ -1131,7 +1132,7 @@ namespace NorraTor.RENTETIX.Operate
         }
 
         /// <summary>
-        /// Maps API failures back to rows. FailurePosition indexes the account's full row list, and
+        /// Maps API failures back to rows. FailurePosition indexes the row list passed in, and
         /// that row's ID finds the requested row. A negative position is only logged. With no
         /// failure list, every requested row is marked 错误 with the overall message.
         /// </summary>
@@ -1563,17 +1564,19 @@ namespace NorraTor.RENTETIX.Operate
                             this.tempCampaignSet.Add(plan);
                             if (this.tempCampaignSet.Count == limitCount)
                             {
-                                var oresult = DeletePlans(api, this.tempCampaignSet.ToArray());
+                                var batchPlans = this.tempCampaignSet.ToArray();
+                                var oresult = DeletePlans(api, batchPlans);
                                 // Results are applied after every batch, using this account's
-                                // requested rows and full row list.
-                                GetDelResultForPlan(oresult, requestDic, opList);
+                                // requested rows and the rows of that batch.
+                                GetDelResultForPlan(oresult, requestDic, batchPlans.Select(p => requestDic[p.PlanId.ToString()]).ToList());
                                 this.tempCampaignSet.Clear();
                             }
                         }
                         if (this.tempCampaignSet.Count > 0)
                         {
-                            var oresult = DeletePlans(api, this.tempCampaignSet.ToArray());
-                            GetDelResultForPlan(oresult, requestDic, opList);
+                            var batchPlans = this.tempCampaignSet.ToArray();
+                            var oresult = DeletePlans(api, batchPlans);
+                            GetDelResultForPlan(oresult, requestDic, batchPlans.Select(p => requestDic[p.PlanId.ToString()]).ToList());
                             this.tempCampaignSet.Clear();
                         }
                     }
@@ -1584,16 +1587,16 @@ namespace NorraTor.RENTETIX.Operate
         }
 
         /// <summary>
-        /// On full success, every requested row of the account is marked 成功, including rows from
-        /// other batches. On partial success, Obj holds the plans that succeeded, keyed by PlanId,
-        /// and the failures are then applied by position. On failure, only the errors are applied.
+        /// On full success, every row of the batch is marked 成功. On partial success, Obj holds
+        /// the plans that succeeded, keyed by PlanId, and the failures are then applied by
+        /// position. On failure, only the errors are applied.
         /// </summary>
         private void GetDelResultForPlan(OperResult oresult,
             Dictionary<string, OperateInfo> requestDic, List<OperateInfo> kwList)
         {
             if (oresult.Code == PRIVILIA.成功)
             {
-                foreach (var item in requestDic.Values)
+                foreach (var item in kwList)
                 {
                     item.OperateResult = OperateResultFlag.成功;
                 }
