@@ -58,6 +58,20 @@ namespace NorraTor.RENTETIX.Tests
         }
 
         [Fact]
+        public void RowWithAMaxPriceThatIsNoNumberIsRefusedAndTheOthersAreAdded()
+        {
+            string plan = "出价计划" + tag;
+            UnitInfo a = new UnitInfo { MediaID = 1, AccName = "baidu-user", PlanName = plan, Name = "单元A", MaxPrice = "1.5", LineNum = 0 };
+            UnitInfo b = new UnitInfo { MediaID = 1, AccName = "baidu-user", PlanName = plan, Name = "单元B", MaxPrice = "一元", LineNum = 1 };
+            int newPlans;
+            new UnitOperate().AddUnit(new List<OperateInfo> { a, b }, true, out newPlans);
+            Assert.Equal("成功", a.OperateResult);
+            Assert.Equal("忽略", b.OperateResult);
+            Assert.Equal("最高出价仅支持设置为数字，", b.OperateMsg);
+            Assert.NotNull(Console().GetUnitByUnitName(plan, "单元A"));
+        }
+
+        [Fact]
         public void UnitOfAMissingPlanIsRefusedWhenPlansAreNotToBeAdded()
         {
             UnitInfo a = new UnitInfo { MediaID = 1, AccName = "baidu-user", PlanName = "无此计划" + tag, Name = "单元A", MaxPrice = "1.5", LineNum = 0 };

@@ -646,6 +646,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("更新单元时发生错误！", ex);
+                        tempUnitSet.Clear();
                         i++;
                         re.OperateMsg += string.Format("第{0}次操作\r\n更新单元时发生错误！错误原因：\r\n{1}", i, ex.Message);
                         System.Threading.Thread.Sleep(1000);
@@ -865,6 +866,7 @@ namespace NorraTor.RENTETIX.Operate
                     catch (Exception ex)
                     {
                         CLLog.Error("删除单元时发生错误！", ex);
+                        tempUnitSet.Clear();
                         i++;
                         re.OperateMsg += string.Format("第{0}次操作\r\n删除单元时发生错误！错误原因：\r\n{1}", i, ex.Message);
                         System.Threading.Thread.Sleep(1000);
@@ -969,6 +971,12 @@ namespace NorraTor.RENTETIX.Operate
             if (!string.IsNullOrEmpty(data.PriceRatio) && (!double.TryParse(data.PriceRatio, out ratio) || ratio < 0.1 || ratio > 10))
             {
                 msg += "移动出价比例仅支持设置为 0.1～10间的数字，";
+            }
+            //最高出价
+            double maxPrice = 0;
+            if (!string.IsNullOrEmpty(data.MaxPrice) && !double.TryParse(data.MaxPrice, out maxPrice))
+            {
+                msg += "最高出价仅支持设置为数字，";
             }
 
 
@@ -1475,8 +1483,8 @@ namespace NorraTor.RENTETIX.Operate
         }
 
         /// <summary>
-        /// An OK result marks every row in the dictionary as successful, including rows sent in
-        /// earlier batches. ERROR or FAIL then applies the failure details.
+        /// An OK result marks every row in the dictionary that has no result yet as successful.
+        /// ERROR or FAIL then applies the failure details.
         /// </summary>
         private void GetDeleteResultForUnitById(OperResult oresult, Dictionary<string, OperateInfo> requestDic)
         {
@@ -1484,7 +1492,10 @@ namespace NorraTor.RENTETIX.Operate
             {
                 foreach (OperateInfo pinfo in requestDic.Values)
                 {
-                    pinfo.OperateResult = "成功";
+                    if (string.IsNullOrEmpty(pinfo.OperateResult))
+                    {
+                        pinfo.OperateResult = "成功";
+                    }
                 }
             }
             if (oresult.Code == AGSTATUS.ERROR || oresult.Code == AGSTATUS.FAIL)
