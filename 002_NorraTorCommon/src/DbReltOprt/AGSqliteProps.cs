@@ -59,7 +59,7 @@ namespace NorraTor.Common.DbReltOprt
 
         /// <summary>
         /// Returns false on bad arguments, a missing table or an index that already exists. An
-        /// exception is logged, but the method still returns true.
+        /// exception is logged and the method returns false.
         /// </summary>
         public static bool CreateIndex(SQLite.SQLite sqlite, string tableName, List<string> collumns)
         {
@@ -102,7 +102,7 @@ namespace NorraTor.Common.DbReltOprt
                 sqlite.ExecuteNonQuery(sql);
             }
             catch (Exception ex)
-            { CLLog.Error(ex.Message, ex); }
+            { CLLog.Error(ex.Message, ex); result = false; }
 
             return result;
         }
