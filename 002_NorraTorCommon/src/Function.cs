@@ -404,6 +404,11 @@ namespace NorraTor.Common
                         targetIndex = sysIndex;
                     }
                 }
+                if (targetIndex >= 0 && targetIndex < url.Length)
+                {
+                    // Keep the '?' or '&' before the first tracking parameter.
+                    targetIndex++;
+                }
                 baseUrl = url.Substring(0, targetIndex);
             }
             return baseUrl;

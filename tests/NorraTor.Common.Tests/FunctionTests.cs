@@ -53,6 +53,13 @@ namespace NorraTor.Common.Tests
         }
 
         [Fact]
+        public void DecodeURL_NormalParameterAfterTrackingOneKeepsItsSeparator()
+        {
+            string url = "http://www.example.com/p?id=5&utm_source=baidu&page=2";
+            Assert.Equal("http://www.example.com/p?id=5&page=2", Function.DecodeURL(url));
+        }
+
+        [Fact]
         public void MediaIdTagAndName_MapBothWays()
         {
             Assert.Equal("[Sogou]", Function.GetMediaTag((int)MediaType.Sogou));
