@@ -100,7 +100,7 @@ namespace NorraTor.Controls
                 {
                     int count = 600;
                     string keywordcount = System.Configuration.ConfigurationSettings.AppSettings["keywordcount"];
-                    int.TryParse(keywordcount, out count);
+                    if (!int.TryParse(keywordcount, out count)) count = 600;
                     countPerOperation = count;
                 }
             }
@@ -415,8 +415,7 @@ namespace NorraTor.Controls
             SaveFileDialog file = new SaveFileDialog();
             file.Filter = "Excel(*.xlsx)|*.xlsx|Excel97(*.xls)|*.xls|CSV(*.csv)|*.csv|XLSM(*.xlsm)|*.xlsm";
             file.FileName = filename;
-            // A cancelled dialog writes nothing. A failed save is only logged and is not shown to
-            // the user.
+            // A cancelled dialog writes nothing. A failed save is logged and shown to the user.
             if (file.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 try
@@ -426,6 +425,7 @@ namespace NorraTor.Controls
                 catch (Exception ex)
                 {
                     CLLog.Error("保存到Excel时发生错误！", ex);
+                    InfoBox.Show("保存到Excel时发生错误！\r\n" + ex.Message, "提示");
                 }
             }
         }
