@@ -413,9 +413,10 @@ namespace NorraTor.DataController.AccData
                         p.Pause = DefaultSettings.GetDefaultPause(unit.MediaID).ToString();
                         plans.Add(p);
 
-                        addUnit(tableName, sqls, pars, accid_planid_unitid, accid, src1, src2, des2, maxPrice, pause, negativeWords, exactNegativeWords,
-                            negativeWordsCount, exactNegativeWordsCount, status,
-                            accuPriceFactor, wordPriceFactor, widePriceFactor, matchPriceStatus, priceRatio, pcPriceRatio);
+                        if (!unitIDDic.ContainsKey(accid_planid_unitid))
+                            addUnit(tableName, sqls, pars, accid_planid_unitid, accid, src1, src2, des2, maxPrice, pause, negativeWords, exactNegativeWords,
+                                negativeWordsCount, exactNegativeWordsCount, status,
+                                accuPriceFactor, wordPriceFactor, widePriceFactor, matchPriceStatus, priceRatio, pcPriceRatio);
                     }
                     if (planIDDic.ContainsKey(planid_unitid))
                     {
@@ -657,9 +658,10 @@ namespace NorraTor.DataController.AccData
                         u.MaxPrice = DefaultSettings.GetDefaultMaxPrice(u.MediaID).ToString();
                         u.Pause = DefaultSettings.GetDefaultPause(u.MediaID).ToString();
                         units.Add(u);
-                        addKeyword(tableName, sqls, pars, accid_planid_unitid_keywordID, accid, src1, src2, src3, des3, matchType, price, realURL, url,
-                           pause, pcquality, status, mobileDestinationUrl, mobilequality, mobileURL, temp, pcreliable, pcreason, mobilereliable,
-                           mobilereason, tabs, miniProgramUrl, kw.MobileStatus, kw.LeftPriceGuide, kw.MPriceGuide, kw.DeepLink);
+                        if (!keywordIDDic.ContainsKey(accid_planid_unitid_keywordID))
+                            addKeyword(tableName, sqls, pars, accid_planid_unitid_keywordID, accid, src1, src2, src3, des3, matchType, price, realURL, url,
+                               pause, pcquality, status, mobileDestinationUrl, mobilequality, mobileURL, temp, pcreliable, pcreason, mobilereliable,
+                               mobilereason, tabs, miniProgramUrl, kw.MobileStatus, kw.LeftPriceGuide, kw.MPriceGuide, kw.DeepLink);
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
@@ -844,8 +846,9 @@ namespace NorraTor.DataController.AccData
                         u.MaxPrice = DefaultSettings.GetDefaultMaxPrice(u.MediaID).ToString();
                         u.Pause = DefaultSettings.GetDefaultPause(u.MediaID).ToString();
                         units.Add(u);
-                        addCreative(tableName, sqls, pars, accid_planid_unitid_creativeID, accid, src1, src2, src3, des3, des4, des5, url,
-                            displayUrl, pause, status, mobileDestinationUrl, mobileDisplayUrl, temp,creative.MobileStatus,creative.DevicePreference,creative.DeepLink);
+                        if (!creativeIDDic.ContainsKey(accid_planid_unitid_creativeID))
+                            addCreative(tableName, sqls, pars, accid_planid_unitid_creativeID, accid, src1, src2, src3, des3, des4, des5, url,
+                                displayUrl, pause, status, mobileDestinationUrl, mobileDisplayUrl, temp,creative.MobileStatus,creative.DevicePreference,creative.DeepLink);
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
@@ -2263,6 +2266,11 @@ namespace NorraTor.DataController.AccData
                 sqls.Add(ad0sql);
 
                 sqlite.Transaction(sqls.ToArray(), new SQLiteParameter[0][]);
+                string tabKeyPrefix = accid + "_";
+                foreach (string tabKey in tabIDDic.Keys.Where(k => k.StartsWith(tabKeyPrefix)).ToList())
+                {
+                    tabIDDic.Remove(tabKey);
+                }
 
             }
             catch (Exception ex)
@@ -2488,6 +2496,7 @@ namespace NorraTor.DataController.AccData
                     catch (Exception ex)
                     {
                         CLLog.Error("DBToKeywordDataByAccount()", ex);
+                        accIndex++;
                     }
                 }
             }
@@ -2537,6 +2546,7 @@ namespace NorraTor.DataController.AccData
                     catch (Exception ex)
                     {
                         CLLog.Error("DBToKeywordDataByAccount()", ex);
+                        accIndex++;
                     }
                 }
             }
