@@ -819,9 +819,12 @@ namespace NorraTor.DataController.AccData {
                 creativeInfo.Pause = Pause.ToString();
                 creativeInfo.Status = status;
                 creativeInfo.Temp = temp;
-                // devicepreference must be an integer. "-" or empty text makes Convert.ToInt32
-                // throw, which stops the import of the creative file.
-                creativeInfo.DevicePreference = AGAPI.MediaTool.TransToDes((int)SENAME.BAIDU, "devicepreference", Convert.ToInt32(data[colDic["devicepreference"]]));
+                // DevicePreference is set only when devicepreference parses as an integer.
+                // Otherwise the entity keeps its own default.
+                int devicePreference;
+                if (int.TryParse(data[colDic["devicepreference"]], out devicePreference)) {
+                    creativeInfo.DevicePreference = AGAPI.MediaTool.TransToDes((int)SENAME.BAIDU, "devicepreference", devicePreference);
+                }
             }
             catch (Exception er) {
                 Function.CLLog.Error(er.Message, er);
