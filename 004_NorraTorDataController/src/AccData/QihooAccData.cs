@@ -620,9 +620,12 @@ namespace NorraTor.DataController.AccData
             }
             ui.Quality = data[_headerMap["关键词质量度"]].Trim();
 
-            // Convert.ToInt32 throws on an empty or non-numeric mobile quality, which ends the
-            // whole import.
-            ui.Mobilequality = Convert.ToInt32(data[_headerMap["移动质量度"]].Trim());
+            // An empty or non-numeric mobile quality, such as "-", leaves Mobilequality unset.
+            int mobileQuality;
+            if (int.TryParse(data[_headerMap["移动质量度"]].Trim(), out mobileQuality))
+            {
+                ui.Mobilequality = mobileQuality;
+            }
 
             return ui;
         }
