@@ -273,8 +273,9 @@ namespace NorraTor.DataController.AccData
                         planInfo.Budget = DefaultSettings.GetDefaultPlanBudget(ui.MediaID).ToString();
                         planInfo.Pause = DefaultSettings.GetDefaultPause(ui.MediaID).ToString();
                         planAddList.Add(planInfo);
-                        addUnit(tableName, sqls, pars, accid_planid_unitid, accid, planid, unitid, name, maxPrice, pause,
-                            negativeWord, exactNegativeWord, negativeWordCount, exactNegativeWordCount, status,ui.ADPlatformOS, ui.NegativeReason);
+                        if (!unitIDDic.ContainsKey(accid_planid_unitid))
+                            addUnit(tableName, sqls, pars, accid_planid_unitid, accid, planid, unitid, name, maxPrice, pause,
+                                negativeWord, exactNegativeWord, negativeWordCount, exactNegativeWordCount, status,ui.ADPlatformOS, ui.NegativeReason);
                     }
 
                     // The group is inserted only when its campaign is already known; with flag 1,
@@ -461,7 +462,8 @@ namespace NorraTor.DataController.AccData
                         unitInfo.MaxPrice = DefaultSettings.GetDefaultMaxPrice(unitInfo.MediaID).ToString();
                         unitInfo.Pause = DefaultSettings.GetDefaultPause(ki.MediaID).ToString();
                         unitAddList.Add(unitInfo);
-                        addKeyword(tableName, sqls, pars, accid_planid_unitid_keywordID, accid, planid, unitid, keywordid, name, matchType, price, trackingUrl, destinationUrl, pause, quality, status, ki.NegativeReason);
+                        if (!keywordIDDic.ContainsKey(accid_planid_unitid_keywordID))
+                            addKeyword(tableName, sqls, pars, accid_planid_unitid_keywordID, accid, planid, unitid, keywordid, name, matchType, price, trackingUrl, destinationUrl, pause, quality, status, ki.NegativeReason);
                     }
                     // Reached with any flag; when flag is not 1, a keyword under an unknown group
                     // is skipped.
@@ -642,8 +644,9 @@ namespace NorraTor.DataController.AccData
                         unitInfo.MaxPrice = DefaultSettings.GetDefaultMaxPrice(unitInfo.MediaID).ToString();
                         unitInfo.Pause = DefaultSettings.GetDefaultPause(idea.MediaID).ToString();
                         unitAddList.Add(unitInfo);
-                        addCreative(tableName, sqls, pars, accid_planid_unitid_creativeID, accid, planid, unitid, creativeid, name, description1, pause, status, mobileDestinationUrl,
-                             mobileDisplayUrl, idea.NegativeReason);
+                        if (!creativeIDDic.ContainsKey(accid_planid_unitid_creativeID))
+                            addCreative(tableName, sqls, pars, accid_planid_unitid_creativeID, accid, planid, unitid, creativeid, name, description1, pause, status, mobileDestinationUrl,
+                                 mobileDisplayUrl, idea.NegativeReason);
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
@@ -796,8 +799,9 @@ namespace NorraTor.DataController.AccData
                         unitInfo.MaxPrice = DefaultSettings.GetDefaultMaxPrice(unitInfo.MediaID).ToString();
                         unitInfo.Pause = DefaultSettings.GetDefaultPause(idea.MediaId).ToString();
                         unitAddList.Add(unitInfo);
-                        addSublinkInfo(tableName, sqls, pars, accid_planid_unitid_sublinkID, accid, planid, unitid,
-                            sublinkid, idea.Sublinks, pause, status, idea.NegativeReason);
+                        if (!creativeIDDic.ContainsKey(accid_planid_unitid_sublinkID))
+                            addSublinkInfo(tableName, sqls, pars, accid_planid_unitid_sublinkID, accid, planid, unitid,
+                                sublinkid, idea.Sublinks, pause, status, idea.NegativeReason);
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
@@ -971,7 +975,8 @@ namespace NorraTor.DataController.AccData
                         unitInfo.MaxPrice = DefaultSettings.GetDefaultMaxPrice(unitInfo.MediaID).ToString();
                         unitInfo.Pause = DefaultSettings.GetDefaultPause(idea.MediaId).ToString();
                         unitAddList.Add(unitInfo);
-                        addPhoneInfo(tableName, sqls, pars, accid_planid_unitid_phoneID, accid, planid, unitid, phoneid, idea.PhoneNum, pause, status, idea.NegativeReason);
+                        if (!creativeIDDic.ContainsKey(accid_planid_unitid_phoneID))
+                            addPhoneInfo(tableName, sqls, pars, accid_planid_unitid_phoneID, accid, planid, unitid, phoneid, idea.PhoneNum, pause, status, idea.NegativeReason);
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
@@ -1119,7 +1124,8 @@ namespace NorraTor.DataController.AccData
                         unitAddList.Add(unitInfo);
                         // This resolves to the private overload by its argument list; it is not a
                         // recursive call.
-                        this.AddAndroidAppToDB(tableName, sqls, pars, accid_planid_unitid_appID, accid, planid, unitid, appid, pause, status, app.AndroidAppName, app.AndroidChannelName);
+                        if (!creativeIDDic.ContainsKey(accid_planid_unitid_appID))
+                            this.AddAndroidAppToDB(tableName, sqls, pars, accid_planid_unitid_appID, accid, planid, unitid, appid, pause, status, app.AndroidAppName, app.AndroidChannelName);
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
@@ -1240,7 +1246,8 @@ namespace NorraTor.DataController.AccData
                         unitInfo.Pause = DefaultSettings.GetDefaultPause(unitInfo.MediaID).ToString();
                         unitAddList.Add(unitInfo);
                         // This resolves to the private overload, not to this method.
-                        this.AddIosAppToDB(tableName, sqls, pars, accid_planid_unitid_appID, accid, planid, unitid, appid, pause, status);
+                        if (!creativeIDDic.ContainsKey(accid_planid_unitid_appID))
+                            this.AddIosAppToDB(tableName, sqls, pars, accid_planid_unitid_appID, accid, planid, unitid, appid, pause, status);
                     }
                     if (unitIDDic.ContainsKey(accid_planid_unitid))
                     {
