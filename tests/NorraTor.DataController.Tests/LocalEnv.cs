@@ -14,8 +14,8 @@ namespace NorraTor.DataController.Tests
     /// </summary>
     public static class LocalEnv
     {
-        public const int BaiduId = 1, ShenmaId = 15;
-        public const string BaiduAcc = "bdacc", ShenmaAcc = "smacc";
+        public const int BaiduId = 1, ShenmaId = 15, SogouId = 3;
+        public const string BaiduAcc = "bdacc", ShenmaAcc = "smacc", SogouAcc = "sgacc";
         private static readonly object sync = new object();
         private static bool ready;
 
@@ -57,10 +57,12 @@ namespace NorraTor.DataController.Tests
                 {
                     new TalneVan { Cid = 7, Accid = 101, Accname = BaiduAcc, MediaId = BaiduId, ChannelId = 80 },
                     new TalneVan { Cid = 7, Accid = 202, Accname = ShenmaAcc, MediaId = ShenmaId, ChannelId = 80 },
+                    new TalneVan { Cid = 7, Accid = 203, Accname = SogouAcc, MediaId = SogouId, ChannelId = 80 },
                 };
                 AGAPICache.ClearAPIsCache();
                 AccTreeData.AddAccNameToDic(BaiduId, BaiduAcc);
                 AccTreeData.AddAccNameToDic(ShenmaId, ShenmaAcc);
+                AccTreeData.AddAccNameToDic(SogouId, SogouAcc);
                 ready = true;
             }
         }

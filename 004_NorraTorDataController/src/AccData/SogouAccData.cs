@@ -478,12 +478,14 @@ namespace NorraTor.DataController.AccData
                     if (!bool.TryParse(ps[8], out pause))
                         pause = true;
                     float f_quality = 0;
-                    float.TryParse(ps[10], out f_quality);
+                    if (ps.Length > 10)
+                        float.TryParse(ps[10], out f_quality);
                     // The cast truncates, so a quality of 7.9 is stored as 7.
                     int quality = (int)f_quality;
                     //20150713 增加无线质量度
                     float f_mquality = 0;
-                    float.TryParse(ps[14], out f_mquality);
+                    if (ps.Length > 14)
+                        float.TryParse(ps[14], out f_mquality);
                     KeyWordInfo k = new KeyWordInfo();
                     k.AccName = curAccname;
                     k.MediaID = SE;
@@ -503,7 +505,7 @@ namespace NorraTor.DataController.AccData
                     // 7.5 becomes 8 and 6.5 becomes 6, unlike the truncated PC quality.
                     k.Mobilequality = Convert.ToInt32(f_mquality);
                     k.Status = ((BaseService)seService).GetKeywordStatus(ps[9]);
-                    k.Temp =ps[11];
+                    k.Temp = ps.Length > 11 ? ps[11] : "0";
 
                     keywordlist.Add(k);
                     j++;
@@ -580,9 +582,9 @@ namespace NorraTor.DataController.AccData
                     string mdUrl = ps[9];
                     string mUrl = ps[10];
                     bool pause = true;
-                    if (!bool.TryParse(ps[11], out pause))
+                    if (ps.Length <= 11 || !bool.TryParse(ps[11], out pause))
                         pause = true;
-                    string status = ((BaseService)seService).GetCreativeStatus(ps[12]);
+                    string status = ((BaseService)seService).GetCreativeStatus(ps.Length > 12 ? ps[12] : string.Empty);
                     CreativeInfo c = new CreativeInfo();
                     c.AccName = curAccname;
                     c.MediaID = this.SE;
