@@ -406,6 +406,8 @@ namespace NorraTor.DataController.Report
             string[] arrWholeItem = null;
             List<object> data = null;
             int mediaId = 0;
+            try
+            {
             // Both source and output use GB2312, so the Chinese column names and values keep the
             // same encoding in both files.
             using (StreamReader reader = new StreamReader(sourceFileName + sourceReportName, Encoding.GetEncoding("GB2312")))
@@ -653,6 +655,14 @@ namespace NorraTor.DataController.Report
                 sw.Flush();
                 sw.Close();
                 sw.Dispose();
+            }
+            }
+            finally
+            {
+                if (sw != null)
+                {
+                    sw.Dispose();
+                }
             }
             return dataArray;
         }
@@ -1041,7 +1051,7 @@ namespace NorraTor.DataController.Report
                 {
                     value += dataMap[key][i] + "\t";
                 }
-                sw.WriteLine(value.Trim('\t'));
+                sw.WriteLine(value.TrimEnd('\t'));
             }
         }
     }
