@@ -25,7 +25,7 @@ namespace NorraTor.DataController.Report
     {
         /// <summary>
         /// Returns false when submitting, polling or downloading fails, with msg set by the
-        /// helpers; an exception is only logged, and the method still returns true.
+        /// helpers; an exception is logged, and the method returns false.
         /// </summary>
         public bool DownLoadReport(AGReportDownloadTask agTask, BindingList<AGReportDownloadTask> dataSourceList, ref string msg)
         {
@@ -67,6 +67,7 @@ namespace NorraTor.DataController.Report
             catch (Exception ex)
             {
                 CLLog.Error("GetCostReportDataAsync() : ", ex);
+                return false;
             }
             return true;
         }
