@@ -76,9 +76,10 @@ namespace NorraTor.DataController.Report
             }
             catch (Exception ex)
             {
-                // A write failure is only logged, so the download carries on and still reports
-                // success while that block of rows is missing.
+                // A write failure is logged and passed on, so the download stops and reports
+                // failure.
                 CLLog.Error(ex.Message, ex);
+                throw;
             }
         }
 
