@@ -26,6 +26,7 @@ namespace NorraTor.DataController.Report
         private string rptFileName = null;
         private string reportName = null;
         private string destReportName = null;
+        private bool lastREVInsertOk = true;
 
         /// <summary>
         /// 获取任务中下载的数据到数据库
@@ -94,6 +95,10 @@ namespace NorraTor.DataController.Report
                 CLLog.Error("GetKeywordDailyReportDataAsync() : ", ex);
                 msg = ex.Message;
                 return false;
+            }
+            finally
+            {
+                BackGroundPro.BackGroundProManager.GetInstance().IsActive = true;
             }
 
             return true;
@@ -246,11 +251,14 @@ namespace NorraTor.DataController.Report
             bool isTimeRight = true;
             DataTable dt = GetReportData(downloadInfo.IsContainsRouteData, downloadInfo.FileName, ref isTimeRight);
             addREVReportToDB(dt, downloadInfo.IsContainsRouteData, downloadInfo.Device, downloadInfo.CKey);
-            // Status 2 is written only after the insert step has run; addREVReportToDB logs and
-            // swallows its own errors, so status 2 does not prove the rows were stored.
-            downloadInfo.Status = 2;
-            //保存下载的文件记录信息
-            UpdateTrackingREVDownLoadInfoStatus(downloadInfo);
+            // Status 2 is written only when addREVReportToDB reports that the rows were stored;
+            // otherwise the day keeps its earlier status.
+            if (lastREVInsertOk)
+            {
+                downloadInfo.Status = 2;
+                //保存下载的文件记录信息
+                UpdateTrackingREVDownLoadInfoStatus(downloadInfo);
+            }
             dt = null;
             // Report tables can be large; the reference is dropped and a collection forced before
             // the next file is handled.
@@ -272,15 +280,18 @@ namespace NorraTor.DataController.Report
             // whole range is stored below; downloadInfoDic must contain it when the grain is "14"
             // or the indexer throws.
             string ckey = string.Format("{0}_{1}_{2}", accid, sd.ToString("yyyyMMdd"), device);
-            // Every day in the range is cleared and marked done, even though rows are inserted
-            // under one ckey.
-            for (; sd <= ed; sd = sd.AddDays(1))
+            // For grain "14", every day in the range is cleared and marked done, even though rows
+            // are inserted under one ckey.
+            if (agTask.ReportGrain == "14")
             {
-                AGDownLoadInfo info = GetAGDownloadInfo(accid, sd, device, downloadInfoDic);
-                DeleteREVDataFromDB(info);
-                info.Status = 2;
-                //保存下载的文件记录信息
-                UpdateTrackingREVDownLoadInfoStatus(info);
+                for (; sd <= ed; sd = sd.AddDays(1))
+                {
+                    AGDownLoadInfo info = GetAGDownloadInfo(accid, sd, device, downloadInfoDic);
+                    DeleteREVDataFromDB(info);
+                    info.Status = 2;
+                    //保存下载的文件记录信息
+                    UpdateTrackingREVDownLoadInfoStatus(info);
+                }
             }
             bool isTimeRight = true;
             DataTable dt = GetReportData(agTask.HaveRouteData, filenameCSV, ref isTimeRight);
@@ -785,6 +796,7 @@ namespace NorraTor.DataController.Report
                         CLLog.Debug("AddREVDataToDB() -- " + downloadInfo.Accid + " -- " + downloadInfo.RptDate + " -- Start -- " + DateTime.Now.ToString());
                         AddREVDataToDB(downLoadInfoData);
                         CLLog.Debug("AddREVDataToDB() -- " + downloadInfo.Accid + " -- " + downloadInfo.RptDate + " -- End -- " + DateTime.Now.ToString());
+                        if (downLoadInfoData.Status != 2) return false;
                     }
                 }
                 return true;
@@ -959,9 +971,9 @@ namespace NorraTor.DataController.Report
                 // row; the other rows for that src3 are folded into it by the Compute filters.
                 if (!checkIpDic.ContainsKey(key))
                 {
-                    // src3 is quoted into a DataTable filter expression; a value holding a single
-                    // quote breaks the filter and throws.
-                    sqlInfo = "accid =" + accid + " AND src3 = '" + src3 + "'";
+                    // src3 is quoted into a DataTable filter expression, so its single quotes are
+                    // doubled.
+                    sqlInfo = "accid =" + accid + " AND src3 = '" + src3.Replace("'", "''") + "'";
                     tmpsumimp = allDt.Compute("SUM(sumimp)", sqlInfo);
                     tmpsumcost = allDt.Compute("SUM(sumcost)", sqlInfo);
                     tmpsumclick = allDt.Compute("SUM(sumclick)", sqlInfo);
@@ -1097,6 +1109,7 @@ namespace NorraTor.DataController.Report
         /// <param name="dt"></param>
         private void addREVReportToDB(DataTable dt, bool routeData, int device, string ckey)
         {
+            lastREVInsertOk = true;
             // Nothing is written for a null table or an empty ckey, since every row is keyed by
             // ckey.
             if (dt == null || string.IsNullOrEmpty(ckey))//dataTable为空或者key为空直接返回
@@ -1141,6 +1154,7 @@ namespace NorraTor.DataController.Report
                 // carries route columns; if the first transaction does not return 1, no
                 // TrackingLevelInfo rows are added for this ckey.
                 int res = sqlite.Transaction(sqls.ToArray(), pars.ToArray());
+                lastREVInsertOk = res == 1;
                 if (res == 1)
                 {
                     res = -1;
@@ -1150,6 +1164,7 @@ namespace NorraTor.DataController.Report
                         pars.Clear();
                         AddLevelInfo(dt, device, sqls, pars, ckey);
                         res = sqlite.Transaction(sqls.ToArray(), pars.ToArray());
+                        lastREVInsertOk = res == 1;
                     }
                 }
                 sqls = null;
@@ -1160,6 +1175,7 @@ namespace NorraTor.DataController.Report
             catch (Exception ex)
             {
                 CLLog.Error("AddREVReportToDB() : ", ex);
+                lastREVInsertOk = false;
             }
             #endregion
         }
