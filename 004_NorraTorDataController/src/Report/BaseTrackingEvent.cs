@@ -626,13 +626,18 @@ namespace NorraTor.DataController.Report
                         {
                             //删除对应表中ckey的数据
                             deleteTrackingDataToDB(ckey);
+                            if (!keyTimepairDic.ContainsKey(pair))
+                            {
+                                keyTimepairDic.Add(pair, updateTime);
+                            }
                             allDate.Add(date);
                         }
                     }
                     else
                     {
-                        // keyTimepairDic only receives days that have no TrackingDownLoadInfo row
-                        // yet. Its update time is stored so the next run can compare against it.
+                        // keyTimepairDic receives days that have no TrackingDownLoadInfo row yet,
+                        // as well as refreshed days whose row was deleted above. Its update time is
+                        // stored so the next run can compare against it.
                         if (!keyTimepairDic.ContainsKey(pair))
                         {
                             keyTimepairDic.Add(pair, updateTime);
