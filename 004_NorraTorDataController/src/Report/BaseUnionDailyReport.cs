@@ -22,8 +22,8 @@ namespace NorraTor.DataController.Report
     {
         /// <summary>
         /// Runs one task end to end: create jobs, poll until each finishes, merge the files into
-        /// one import file, then build the report from it. Returns false only when the download
-        /// stage reports failure; an exception is logged and still yields true.
+        /// one import file, then build the report from it. Returns false when the download
+        /// stage reports failure; an exception is logged and also yields false.
         /// </summary>
         public bool DownLoadReport(AGReportDownloadTask agTask, BindingList<AGReportDownloadTask> dataSourceList, ref string msg)
         {
@@ -44,6 +44,7 @@ namespace NorraTor.DataController.Report
             catch (Exception ex)
             {
                 CLLog.Error("执行网盟报表下载DownLoadReport()时出错，错误原因为：", ex);
+                return false;
             }
 
             return true;
@@ -178,9 +179,10 @@ namespace NorraTor.DataController.Report
                         // "<Accid>_20240105.zip"); the unzipped CSV is expected to carry the same
                         // base name.
                         string zipFilePath = csvPath + downloadInfo.Accid + "_" + downloadInfo.RptDate.ToString("yyyyMMdd") + ".zip";
-                        if (result = DownloadFile(downloadInfo.FileName, zipFilePath))
+                        bool fileResult;
+                        if (fileResult = DownloadFile(downloadInfo.FileName, zipFilePath))
                         {
-                            if (result = UnZipFile(zipFilePath))
+                            if (fileResult = UnZipFile(zipFilePath))
                             {
                                 string file_Local = csvPath + downloadInfo.Accid + "_" + downloadInfo.RptDate.ToString("yyyyMMdd") + ".csv";
                                 string fileToImport = path + agTask.ReportName + ".csv";
@@ -189,6 +191,7 @@ namespace NorraTor.DataController.Report
                                 WriteDataToFile(file_Local, fileToImport, ref writer, ref isHeaderWritten);
                             }
                         }
+                        result = result && fileResult;
                     }
                 }
             }
