@@ -20,7 +20,7 @@ namespace NorraTor.DataController.Report
     {
         /// <summary>
         /// Same flow as the daily report, but each job yields one zip instead of an index of files.
-        /// An exception is logged and the method still returns true.
+        /// An exception is logged and the method returns false.
         /// </summary>
         public bool DownLoadReport(AGReportDownloadTask agTask, BindingList<AGReportDownloadTask> dataSourceList, ref string msg)
         {
@@ -39,6 +39,7 @@ namespace NorraTor.DataController.Report
             catch (Exception ex)
             {
                 CLLog.Error("执行网盟报表下载DownLoadReport()时出错，错误原因为：", ex);
+                return false;
             }
 
             return true;
