@@ -133,6 +133,9 @@ namespace NorraTor.DataController.Report.ReportDownloadFile
                     return false;
                 }
 
+                // Reset once per report, so only the first job's CSV writes its header line into
+                // the shared import file.
+                isHeaderWritten = false;
                 int iCompletedCount = 0;
                 int allJobCount = jobDic.Keys.Count;
                 if (allJobCount > 0)
@@ -182,6 +185,7 @@ namespace NorraTor.DataController.Report.ReportDownloadFile
                     }
                 }
 
+                result = failDownloadTasks.Count == 0;
                 // The writer is shared across jobs and closed only after all polling ends.
                 if (writer != null)
                 {
@@ -224,9 +228,7 @@ namespace NorraTor.DataController.Report.ReportDownloadFile
 
                     string csvFilePath = zipPath + jobTask.ReportName + ".csv";
                     string fileToImport = path + agTask.ReportName + ".csv";
-                    // Reset before every job, so each job's CSV writes its header line into the
-                    // shared import file, unlike the other report classes.
-                    isHeaderWritten = false;
+                    // The header flag is reset once per report, not per job.
                     WriteDataToFile(csvFilePath, fileToImport, ref writer, ref isHeaderWritten);
 
 
