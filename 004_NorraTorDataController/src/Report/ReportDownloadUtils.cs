@@ -70,27 +70,31 @@ namespace NorraTor.DataController.Report
             {
                 // The output name keeps the archive's base name with a .csv extension and is
                 // written in the same directory as the archive.
-                UnPackFile(filePath, Path.GetFileNameWithoutExtension(filePath) + ".csv");
-                // The archive is deleted even when unpacking failed inside UnPackFile, because the
-                // helpers return false instead of throwing; isSuc is never set to false, so this
-                // method always returns true.
-                File.Delete(filePath);
+                isSuc = UnPackFile(filePath, Path.GetFileNameWithoutExtension(filePath) + ".csv");
+                // The archive is deleted only when unpacking succeeded; otherwise it is kept and
+                // this method returns false.
+                if (isSuc)
+                    File.Delete(filePath);
+                else
+                    CLLog.Error("执行UnZipFile()时解压失败，压缩包为：" + filePath);
             }
             catch (Exception ex)
             {
+                isSuc = false;
                 CLLog.Error("执行UnZipFile()时发生错误，压缩包为：" + filePath + "，错误原因为：", ex);
             }
             return isSuc;
         }
 
-        private static void UnPackFile(string filePath, string fileName)
+        private static bool UnPackFile(string filePath, string fileName)
         {
             // The file type is detected by its first four bytes, zip local header or gzip header;
-            // a file matching neither is not unpacked.
+            // a file matching neither is not unpacked and yields false.
             if (IOHelper.CheckSignature(filePath, 4, "50-4B-03-04"))
-                UnZipFile(filePath, fileName); // format 1
+                return UnZipFile(filePath, fileName); // format 1
             else if (IOHelper.CheckSignature(filePath, 4, "1F-8B-08-00"))
-                UnGZipFile(filePath, fileName); // format 2
+                return UnGZipFile(filePath, fileName); // format 2
+            return false;
         }
 
         /// <summary>
@@ -1814,10 +1818,10 @@ namespace NorraTor.DataController.Report
                                 else
                                 {
                                     item.CKey = Guid.NewGuid().ToString();
-                                    // Throws if the server returned no entry for this ckey; the
-                                    // catch below then ends the scan and returns whatever was
-                                    // gathered so far.
-                                    item.UpdateTime = dicUpdateTime[ckey].UpdateTime;
+                                    // If the server returned no entry for this ckey, the earliest
+                                    // time is used so the scan goes on.
+                                    AGUpdateTimeInfo updateTimeInfo;
+                                    item.UpdateTime = dicUpdateTime.TryGetValue(ckey, out updateTimeInfo) ? updateTimeInfo.UpdateTime : DateTime.MinValue;
                                 }
                                 
                                 item.IsContainsRouteData = curDownloadTask.HaveRouteData;
