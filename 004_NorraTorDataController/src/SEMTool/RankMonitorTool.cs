@@ -448,6 +448,7 @@ namespace NorraTor.DataController.SEMTool
                         string str = sr.ReadToEnd();
                         fs.Close();
                         fs.Dispose();
+                        str = File.ReadAllText(filepath, Encoding.GetEncoding(CrawlerTool.GetEncoding(str)));
                         File.Delete(filepath);
                         Regex regex = new Regex("onerror=\"(\\S)*\"");
                         str = regex.Replace(str, "");
