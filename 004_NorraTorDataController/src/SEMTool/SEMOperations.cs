@@ -446,9 +446,8 @@ namespace NorraTor.DataController.SEMTool
 
                                     stepsize /= 2;
                                     stepsize = Round(stepsize);
-                                    // The loop only ends when the rounded step drops below 0.01 or
-                                    // on pause or stop; if the status read fails, the step is not
-                                    // halved and the same step is tried again.
+                                    // The loop ends when the rounded step drops below 0.01, on
+                                    // pause or stop, or when a status read or bid change fails.
                                     while (stepsize >= 0.01)
                                     {
                                         //是否停止标志
@@ -500,6 +499,10 @@ namespace NorraTor.DataController.SEMTool
                                             stepsize /= 2;
 
                                             stepsize = Round(stepsize);
+                                        }
+                                        else
+                                        {
+                                            break;
                                         }
                                     }
 
