@@ -79,7 +79,7 @@ namespace NorraTor.DataController.TaskManager
 
             #endregion 增加头信息
 
-            XmlElement subElement = (XmlElement)taskXml.CreateNode(XmlNodeType.Element, "Task", string.Empty);
+            XmlElement subElement = (XmlElement)taskXml.CreateNode(XmlNodeType.Element, "Task", "Task");
             // The reader finds this element by the namespace URI "Task" (see GetXmlElementByID),
             // so this value and the lookup key must change together.
             subElement.SetAttribute("xmlns", "Task");
