@@ -177,6 +177,13 @@ namespace NorraTor.DDL
             catch (Exception ex)
             {
                 CLLog.Error("执行UnZipFile_Baidu()时发生错误！", ex);
+                if (fs != null)
+                {
+                    fs.Close();
+                    fs = null;
+                    File.Delete(pathAndFileName.Replace(".gz", ".txt"));
+                }
+                throw;
             }
             finally
             {
