@@ -275,7 +275,7 @@ namespace NorraTor.DDL
         /// <summary>
         /// Appends to the caller's list rather than replacing it, so calling it twice duplicates
         /// entries. Unlike GetTaskList, it excludes group 68. It also adds tasks that have an empty
-        /// trigger array, and a null trigger array throws.
+        /// or null trigger array.
         /// </summary>
         public void BindingTaskConfList(System.ComponentModel.BindingList<AGTaskListClass> listTask)
         {
@@ -297,7 +297,7 @@ namespace NorraTor.DDL
                         if (groupid == 2 || groupid == 8 || groupid == 9)
                         {
                             TriggerItem[] trggerArray = confTrigger.triggerlist;
-                            if (trggerArray.Length != 0)
+                            if (trggerArray != null && trggerArray.Length != 0)
                             {
                                 string taskTriggerkey = trggerArray[0].Trkey.KeyStr;
                                 task.PreTime = trggerArray[0].PrevFireTime;
