@@ -130,6 +130,7 @@ namespace NorraTor.DDL
                catch (Exception e)
                {
                    CLLog.Error("执行AddAGReportDownloadTaskForKudu()时发生错误！", e);
+                   aglist = new List<AGReportData>();
                }
                finally
                {
@@ -146,6 +147,7 @@ namespace NorraTor.DDL
         private List<AGReportData> MerageData(List<AGReportData> list,string rptType)
         {
             List<AGReportData> aglist = new List<AGReportData>();
+            dicReportData.Clear();
 
             foreach (AGReportData a in list)
             {
@@ -174,8 +176,8 @@ namespace NorraTor.DDL
 
 
             }
-            // The result is built from every entry in dicReportData, not only those added from
-            // this call's list.
+            // The result is built from every entry in dicReportData, which holds only the
+            // records merged from this call's list.
             foreach (var v in dicReportData)
             {
                 aglist.Add(dicReportData[v.Key]);
