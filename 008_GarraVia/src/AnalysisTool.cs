@@ -233,7 +233,8 @@ namespace GarraVia
                     if (firstpage | secondpage | thirdpage) totalCnt++;
                 }
 
-                resultDic.Add(domain, new SeoDistribution(totalCnt, firstPageTop3Cnt, firstPageSeoCnt, secondPageSeoCnt, thirdPageSeoCnt));
+                if (!resultDic.ContainsKey(domain))
+                    resultDic.Add(domain, new SeoDistribution(totalCnt, firstPageTop3Cnt, firstPageSeoCnt, secondPageSeoCnt, thirdPageSeoCnt));
             }
             return resultDic;
         }
@@ -1610,6 +1611,7 @@ namespace GarraVia
             for (int i = 0; i < domainList.Count; i++)
             {
                 string domain = domainList[i];
+                if (domainSemRecord.ContainsKey(domain)) continue;
                 domainSemRecord.Add(domain, new Dictionary<int, List<RecordItem>>());
                 Dictionary<int, PageRecord> semPageDic = keywordRecord.PageRecordInfoDic;
                 foreach (int page in semPageDic.Keys)
@@ -1837,6 +1839,7 @@ namespace GarraVia
             for (int i = 0; i < domainList.Count; i++)
             {
                 string domain = domainList[i];
+                if (domainSeoRecord.ContainsKey(domain)) continue;
                 domainSeoRecord.Add(domain, new Dictionary<int, List<RecordItem>>());
                 Dictionary<int, PageRecord> semPageDic = keywordRecord.PageRecordInfoDic;
                 foreach (int page in semPageDic.Keys)

@@ -92,5 +92,17 @@ namespace GarraVia.Tests
             Assert.False(tool.checkStealYn("鲜花", items[0], "huadian.com"));
             Assert.False(tool.checkStealYn("鲜花速递", items[1], "flower.com"));
         }
+
+        [Fact]
+        public void ReportsTakeOurDomainAlsoListedAsCompetitor()
+        {
+            Dictionary<SearchEngine, List<KeywordRecord>> records = Records();
+            foreach (List<KeywordRecord> list in records.Values)
+                list[0].CompetitorDomainList.Add("flower.com");
+            AnalysisTool tool = new AnalysisTool();
+            DataRow seoCover = Row(tool.getDistributionOverviewTable(records), "SEO覆盖");
+            Assert.Equal(new[] { "1", "1", "1" }, new[] { seoCover["col1"].ToString(), seoCover["col2"].ToString(), seoCover["col3"].ToString() });
+            Assert.Equal(2, tool.getMonitorResultTableDicV2(records).Count);
+        }
     }
 }
