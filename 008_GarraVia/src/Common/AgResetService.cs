@@ -156,16 +156,15 @@ namespace GarraVia.Common
                 objHttpWebRequest.ProtocolVersion = HttpVersion.Version11;
                 objHttpWebRequest.Accept = "*/*";
 
-                // Keywords are joined as quoted JSON strings, for example a and b give "a","b". No
-                // escaping is done, so a quote or backslash in a keyword or credential produces
-                // invalid JSON.
+                // Keywords are joined as quoted JSON strings, for example a and b give "a","b".
+                // Keywords and credentials are escaped as JSON string content.
                 string keyWords = string.Empty;
                 foreach (string item in keywordList)
                 {
                     if (keyWords == string.Empty)
-                        keyWords = string.Format("\"{0}\"", item);
+                        keyWords = string.Format("\"{0}\"", JsonEsc(item));
                     else
-                        keyWords += string.Format(",\"{0}\"", item);
+                        keyWords += string.Format(",\"{0}\"", JsonEsc(item));
                 }
 
                 // The mcc flag sits at the top level of the payload, beside prodname and cid, not
@@ -174,8 +173,8 @@ namespace GarraVia.Common
                 // Prepare the request string
                 string sRequest = "{\"prodname\":\"" + Settings.GetInstance().ProductName + "\",\"cid\":" + Settings.GetInstance().Cid.ToString()
                 + ",\"body\":{\"keyWords\":[" + keyWords + "],\"device\":" + device.ToString() + ",\"region\":" + region.ToString()
-                + ",\"page\":" + page.ToString() + ",\"display\":0,\"enableSeo\":0},\"header\":{\"username\":\"" + accname
-                + "\",\"password\":\"" + password + "\",\"mccName\":\"" + mccname + "\",\"mccPass\":\"" + mccpassword + "\",\"target\":\"\"}," + strZj + "}";
+                + ",\"page\":" + page.ToString() + ",\"display\":0,\"enableSeo\":0},\"header\":{\"username\":\"" + JsonEsc(accname)
+                + "\",\"password\":\"" + JsonEsc(password) + "\",\"mccName\":\"" + JsonEsc(mccname) + "\",\"mccPass\":\"" + JsonEsc(mccpassword) + "\",\"target\":\"\"}," + strZj + "}";
 
 
                 byte[] bs = Encoding.UTF8.GetBytes(sRequest);
@@ -338,6 +337,12 @@ namespace GarraVia.Common
             return retValue;
         }
 
+        private static string JsonEsc(string s)
+        {
+            string q = JsonConvert.ToString(s ?? string.Empty);
+            return q.Substring(1, q.Length - 2);
+        }
+
         /// <summary>
         /// 解压
         /// </summary>
@@ -393,7 +398,7 @@ namespace GarraVia.Common
                 // PostAfterBid.
                 password = string.IsNullOrEmpty(password) ? " " : password;
                 // Prepare the request string
-                string sRequest = "{\"prodname\":\"norrator\",\"accname\":\"" + accname + "\",\"password\":\"" + password +
+                string sRequest = "{\"prodname\":\"norrator\",\"accname\":\"" + JsonEsc(accname) + "\",\"password\":\"" + JsonEsc(password) +
                 "\",\"cid\":" + Settings.GetInstance().Cid.ToString()+","+strZj + "}";
 
                 byte[] bs = Encoding.UTF8.GetBytes(sRequest);
@@ -459,7 +464,7 @@ namespace GarraVia.Common
                 string strZj = IsMcc ? "\"mcc\":1" : "\"mcc\":0";
                 string pass = string.IsNullOrEmpty(ValidUserpassword) ? " " : ValidUserpassword;
                 // Prepare the request string
-                string sRequest = "{\"prodname\":\"norrator\",\"accname\":\"" + ValidUsername + "\",\"password\":\"" + pass +
+                string sRequest = "{\"prodname\":\"norrator\",\"accname\":\"" + JsonEsc(ValidUsername) + "\",\"password\":\"" + JsonEsc(pass) +
                     "\",\"count\":1,\"cid\":" + Settings.GetInstance().Cid.ToString()+","+strZj+ "}";
 
                 byte[] bs = Encoding.UTF8.GetBytes(sRequest);
