@@ -55,8 +55,8 @@ namespace GarraVia.Common
         }
 
         /// <summary>
-        /// Runs until an exception escapes. Any exception ends the loop for good, and only a later
-        /// Start brings it back.
+        /// Runs until an exception escapes. An exception within one pass is logged, the pass's
+        /// pending requests are answered as failed, and the loop goes on.
         /// </summary>
         public void Execute()
         {
@@ -72,6 +72,8 @@ namespace GarraVia.Common
                     int device = 0;
                     int pageNo = -1;
                     List<KeywordAPI> parallels = new List<KeywordAPI>();
+                    try
+                    {
                     if (q.queue.Count > 0)
                     {
                         lock (q.queue)
@@ -181,13 +183,18 @@ namespace GarraVia.Common
                                     dictionary.Add(keyword, fail);
                             }
                         }
-                        // Called even when dictionary is null but parallels is non-empty? No: it
-                        // is skipped then, so any unmatched requests stay unanswered and their
-                        // GetResult callers keep polling.
-                        if (dictionary != null && dictionary.Keys.Count > 0)
+                        // Also called when dictionary is null but parallels is non-empty, so any
+                        // unmatched requests still get an answer.
+                        if ((dictionary != null && dictionary.Keys.Count > 0) || parallels.Count > 0)
                         {
                             HandleFailsResult(dictionary, parallels);
                         }
+                    }
+                    }
+                    catch (Exception e)
+                    {
+                        CLLog.Error(e.Message, e);
+                        HandleFailsResult(null, parallels);
                     }
                     System.Threading.Thread.Sleep(SleepTime);
                 }
