@@ -20,6 +20,7 @@ namespace GarraVia.Common
         private AGThreadPool sogouThreadPool = null;
         private AGThreadPool baiduThreadPool = null;
         private AGThreadPool qihooThreadPool = null;
+        private AGThreadPool baiduMobileThreadPool = null;
 
         private Dictionary<SearchEngine, List<KeywordRecord>> keywordDic = null;
         private MonitorType monitorType = MonitorType.RankMonitor;
@@ -76,7 +77,7 @@ namespace GarraVia.Common
                 if (baiduRankThread != null)
                 {
                     // Both these thread fields are never assigned here, so only the pool
-                    // cancellations below have any effect. The Qihoo pool is not cancelled.
+                    // cancellations below have any effect.
                     try{
                         baiduRankThread.Abort();
                     }catch(Exception e){
@@ -101,6 +102,14 @@ namespace GarraVia.Common
                 if (sogouThreadPool != null)
                 {
                     sogouThreadPool.CancelExcution();
+                }
+                if (qihooThreadPool != null)
+                {
+                    qihooThreadPool.CancelExcution();
+                }
+                if (baiduMobileThreadPool != null)
+                {
+                    baiduMobileThreadPool.CancelExcution();
                 }
             }
             catch (Exception e)
@@ -174,7 +183,8 @@ namespace GarraVia.Common
             List<object> list = new List<object>();
 
             AGThreadPool threadPool = getThreadPoolBySearchEngine(searchEngine);
-            threadPool.Frequency = getFrequency(searchEngine);
+            if (threadPool != null)
+                threadPool.Frequency = getFrequency(searchEngine);
             if (searchEngine == SearchEngine.BAIDU || searchEngine == SearchEngine.BAIDUMOBILE)
                 CheckAllusers();
             for (int i = 0; i < keywordDic[searchEngine].Count; i++)
@@ -184,7 +194,8 @@ namespace GarraVia.Common
 
             // The whole keyword list is queued as one work item, and taskRankMonitor casts its
             // argument to KeywordRecord. How the pool splits the list is not shown.
-            threadPool.QueueUserWorkItem(taskRankMonitor, list);
+            if (threadPool != null)
+                threadPool.QueueUserWorkItem(taskRankMonitor, list);
             lock (_lock)
             {
                 seCnt++;
@@ -200,7 +211,7 @@ namespace GarraVia.Common
 
         /// <summary>
         /// Each call creates a new pool for its engine family and replaces the stored one. An
-        /// unknown engine returns null, which fails on the Frequency assignment.
+        /// unknown engine returns null, and its keywords are not queued.
         /// </summary>
         private AGThreadPool getThreadPoolBySearchEngine(SearchEngine se)
         {
@@ -210,10 +221,15 @@ namespace GarraVia.Common
                 sogouThreadPool = new AGThreadPool();
                 threadpool = sogouThreadPool;
             }
-            else if (se == SearchEngine.BAIDU || se == SearchEngine.BAIDUMOBILE)
+            else if (se == SearchEngine.BAIDU)
             {
                 baiduThreadPool = new AGThreadPool();
                 threadpool = baiduThreadPool;
+            }
+            else if (se == SearchEngine.BAIDUMOBILE)
+            {
+                baiduMobileThreadPool = new AGThreadPool();
+                threadpool = baiduMobileThreadPool;
             }
             else if (se == SearchEngine.QIHOO || se == SearchEngine.QIHOOMOBILE)
             {
