@@ -59,7 +59,7 @@ namespace GarraVia.Common
 
         /// <summary>
         /// Polls once a second with no timeout, and logs on every try after the 50th. The
-        /// ContainsKey check runs outside the lock, and only the read and remove are locked.
+        /// lookup, read and remove all run under the lock.
         /// </summary>
         internal PageRecordV2 GetResult(KeywordAPI keyword)
         {
@@ -67,15 +67,15 @@ namespace GarraVia.Common
             int cnt = 0;
             while (true)
             {
-                if (resultMap.ContainsKey(keyword))
+                bool found;
+                lock (resultMap)
                 {
-                    lock (resultMap)
-                    {
-                        result = resultMap[keyword];
+                    found = resultMap.TryGetValue(keyword, out result);
+                    if (found)
                         resultMap.Remove(keyword);
-                    }
-                    break;
                 }
+                if (found)
+                    break;
 
                 ++cnt;
                 if (cnt > 50)
