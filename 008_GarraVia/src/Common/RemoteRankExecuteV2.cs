@@ -209,6 +209,8 @@ namespace GarraVia.Common
             catch (Exception err)
             {
                 CLLog.Error(err.Message, err);
+                foreach (KeywordRecord failedRecord in keywordRecordList)
+                    failedRecord.Status = MonitorStatus.FAIL;
             }
         }
 
