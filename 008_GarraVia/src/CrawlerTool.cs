@@ -164,6 +164,9 @@ namespace GarraVia
                     if(crawlerKeywordResult == null)
                     {
                         CLLog.Error(string.Format("Call GetPageRecord ERROR：crawlerKeywordResult==null\thtml={0}", html));
+                        kr.Status = MonitorStatus.FAIL;
+                        pageRecord.Description = PageRecord.ParseError;
+                        return pageRecord;
                     }
 
                     List<CrawlerLibrary.Entity.RankInfo> rankInfoList = crawlerKeywordResult.RankInfoSet;
@@ -282,6 +285,9 @@ namespace GarraVia
                     if (crawlerKeywordResult == null)
                     {
                         CLLog.Error(string.Format("Call GetPageRecord ERROR：crawlerKeywordResult==null\thtml={0}", html));
+                        kr.Status = MonitorStatus.FAIL;
+                        pageRecord.Description = PageRecord.ParseError;
+                        return pageRecord;
                     }
 
                     List<CrawlerLibrary.Entity.RankInfo> rankInfoList = crawlerKeywordResult.RankInfoSet;
