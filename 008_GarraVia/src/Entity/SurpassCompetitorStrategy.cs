@@ -29,7 +29,7 @@ namespace GarraVia.Entity
             get
             {
                 string info = string.Empty;
-                int count = this.competitorList.Count;
+                int count = this.competitorList == null ? 0 : this.competitorList.Count;
                 for (int i = 0; i < count; i++)
                 {
                     if (i < count - 1)
