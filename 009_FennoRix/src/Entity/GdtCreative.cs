@@ -114,8 +114,8 @@ namespace FennoRix.Entity
         public string tid;
 
         /// <summary>
-        /// The url parameter is never stored, so image_url and destination_url stay null after this
-        /// constructor. The src3 argument is ignored: src3 is always derived from cid and des3.
+        /// The url parameter is stored as destination_url by this constructor; image_url stays
+        /// null. The src3 argument is ignored: src3 is always derived from cid and des3.
         /// </summary>
         public GdtCreative(
             int cid,
@@ -152,6 +152,8 @@ namespace FennoRix.Entity
             this.des1 = des1;
             this.des2 = des2;
             this.des3 = des3;
+
+            this.destination_url = url;
 
             this.pause = pause;
             this.status = status;
