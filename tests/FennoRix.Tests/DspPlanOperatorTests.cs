@@ -98,5 +98,28 @@ namespace FennoRix.Tests
             Assert.Equal(-1, System.Convert.ToInt32(Db.Scalar("SELECT pause FROM AD_BASE.DSP2 WHERE cid=@cid", new MySqlParameter("@cid", cid))));
             Assert.Equal(-1, System.Convert.ToInt32(Db.Scalar("SELECT pause FROM AD_BASE.DSP3 WHERE cid=@cid", new MySqlParameter("@cid", cid))));
         }
+
+        [Fact]
+        public void DeleteByNameMarksOnlyTheNamedPlanWithoutSeidAndItsUnits()
+        {
+            int cid = Db.NewCid();
+            Db.AddAccount(cid, 7);
+            DspPlanOperator op = new DspPlanOperator();
+            DspPlan a = NewPlan(cid, 7, "A", "");
+            DspPlan b = NewPlan(cid, 7, "B", "");
+            op.AddDspPlan(new List<DspPlan> { a, b }, cid);
+            foreach (DspPlan p in new[] { a, b })
+                Db.Exec("cid", "INSERT INTO AD_BASE.DSP2 (cid, accid, src1, src2, pause) VALUES (@cid, 7, @src1, 'u1', 0)",
+                    new MySqlParameter("@cid", cid), new MySqlParameter("@src1", p.src1));
+
+            List<DspPlanOpResult> r = op.DeletePlan(new List<DspPlan> { new DspPlan { accid = 7, des1 = "A" } }, cid);
+
+            Assert.Equal(OpResult.STATUS.SUCCESS, r[0].code);
+            Assert.Null(op.GetPlanByPlanName(cid, 7, "A"));
+            Assert.NotNull(op.GetPlanByPlanName(cid, 7, "B"));
+            string unitPause = "SELECT pause FROM AD_BASE.DSP2 WHERE cid=@cid and src1=@src1";
+            Assert.Equal(-1, System.Convert.ToInt32(Db.Scalar(unitPause, new MySqlParameter("@cid", cid), new MySqlParameter("@src1", a.src1))));
+            Assert.Equal(0, System.Convert.ToInt32(Db.Scalar(unitPause, new MySqlParameter("@cid", cid), new MySqlParameter("@src1", b.src1))));
+        }
     }
 }

@@ -782,7 +782,7 @@ namespace FennoRix.Operation
             try
             {
                 this.conn = this.getMySqlConnection(cid);
-                cmdText = string.Format("SELECT * FROM {0} WHERE cid={1} and accid={2} and pause=-1 and seid=@seid", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), cid, accid });
+                cmdText = string.Format("SELECT * FROM {0} WHERE cid={1} and accid={2} and pause=-1 and seid=@seid ORDER BY updatetime DESC, id DESC", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), cid, accid });
                 reader = MySqlHelperBase.ExcuteReader(this.conn, CommandType.Text, cmdText, new MySqlParameter[] { new MySqlParameter("@seid", seid ?? string.Empty) });
                 if (reader.Read())
                 {
@@ -913,10 +913,11 @@ namespace FennoRix.Operation
             try
             {
                 this.conn = this.getMySqlConnection(cid);
-                // Matches only by seid, even when the earlier check found the plan by name. A plan
-                // without a seid therefore affects no rows here.
-                cmdText = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} and pause<>-1 and seid=@seid", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), setClause, cid, planInfo.accid });
-                int num = MySqlHelperBase.ExecuteNonQuery(this.conn, CommandType.Text, cmdText, new MySqlParameter[] { new MySqlParameter("@seid", planInfo.seid ?? string.Empty) });
+                // Matches by seid when one is given; otherwise by name among rows without a seid,
+                // the same way the earlier check found the plan.
+                string matchClause = string.IsNullOrEmpty(planInfo.seid) ? "des1=@des1 and (seid is null or seid='')" : "seid=@seid";
+                cmdText = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} and pause<>-1 and {4}", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), setClause, cid, planInfo.accid, matchClause });
+                int num = MySqlHelperBase.ExecuteNonQuery(this.conn, CommandType.Text, cmdText, new MySqlParameter[] { new MySqlParameter("@seid", planInfo.seid ?? string.Empty), new MySqlParameter("@des1", planInfo.des1 ?? string.Empty) });
                 if (num > 0)
                 {
                     result.code = OpResult.STATUS.SUCCESS;
@@ -971,8 +972,9 @@ namespace FennoRix.Operation
                         continue;
                     }
                     // The plan is re-read after marking it, because only the stored row provides
-                    // the src1 that the cascade needs.
-                    DspPlan plan2 = this.GetPlanBySeidWithPaused(cid, plan.accid, plan.seid);
+                    // the src1 that the cascade needs. A plan without seid uses the row found by
+                    // name before the delete.
+                    DspPlan plan2 = string.IsNullOrEmpty(plan.seid) ? result2.MyDspPlan : this.GetPlanBySeidWithPaused(cid, plan.accid, plan.seid);
                     if (plan2 == null)
                     {
                         DspPlanOpResult result4 = new DspPlanOpResult(OpResult.OPER_TYPE.GET);
