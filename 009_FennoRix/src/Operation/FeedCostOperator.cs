@@ -167,14 +167,14 @@ namespace FennoRix.Operation
         public OpResult Add(FeedCost feedCost)
         {
             // The connection is opened before the existence check but used only by the insert
-            // branch. The update and duplicate paths return without reaching the finally that
-            // closes it.
+            // branch. The update and duplicate paths close it themselves before returning.
             MySqlConnection conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.READ_SLAVE, feedCost.Cid);
             String tn = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
             OpResult opResult = new OpResult(OpResult.OPER_TYPE.ADD);
 
             if (IsExist(feedCost))
             {
+                conn.Close();
                 // isChanged queries the same key again, so a row written by someone else between
                 // the two reads can change the outcome.
                 if (isChanged(feedCost))
