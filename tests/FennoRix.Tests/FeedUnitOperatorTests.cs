@@ -98,5 +98,27 @@ namespace FennoRix.Tests
             Assert.Equal(-1, Convert.ToInt32(Db.Scalar("SELECT pause FROM AD_BASE.FeedAD3 WHERE cid=@cid", new MySqlParameter("@cid", cid))));
             Assert.Equal(-1, Convert.ToInt32(Db.Scalar("SELECT pause FROM AD_BASE.Idea WHERE cid=@cid", new MySqlParameter("@cid", cid))));
         }
+
+        [Fact]
+        public void DeleteByNameMarksOnlyTheNamedUnitWithoutSeidAndItsKeywords()
+        {
+            int cid = Db.NewCid();
+            AddPlan(cid, "p" + cid);
+            FeedUnitOperator op = new FeedUnitOperator();
+            FeedUnit a = NewUnit(cid, "p" + cid, "A", "");
+            FeedUnit b = NewUnit(cid, "p" + cid, "B", "");
+            op.AddFeedUnit(new List<FeedUnit> { a, b }, cid);
+            foreach (FeedUnit u in new[] { a, b })
+                Db.Exec("cid", "INSERT INTO AD_BASE.FeedAD3 (cid, accid, src1, src2, pause) VALUES (@cid, 7, @src1, @src2, 0)",
+                    new MySqlParameter("@cid", cid), new MySqlParameter("@src1", "p" + cid), new MySqlParameter("@src2", u.Src2));
+
+            List<FeedUnitOpResult> r = op.DeleteUnit(new List<FeedUnit> { new FeedUnit { Accid = 7, Src1 = "p" + cid, SeId = "", Des2 = "A" } }, cid);
+
+            Assert.Equal(OpResult.STATUS.SUCCESS, r[0].code);
+            Assert.Equal("B", Assert.Single(op.GetUnitByPlanId(cid, 7, "p" + cid)).Des2);
+            string keywordPause = "SELECT pause FROM AD_BASE.FeedAD3 WHERE cid=@cid and src2=@src2";
+            Assert.Equal(-1, Convert.ToInt32(Db.Scalar(keywordPause, new MySqlParameter("@cid", cid), new MySqlParameter("@src2", a.Src2))));
+            Assert.Equal(0, Convert.ToInt32(Db.Scalar(keywordPause, new MySqlParameter("@cid", cid), new MySqlParameter("@src2", b.Src2))));
+        }
     }
 }

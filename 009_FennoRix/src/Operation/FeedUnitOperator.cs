@@ -739,6 +739,7 @@ namespace FennoRix.Operation
                     // as the seid is not found.
                     if (isUpdate && !querybydes2)
                     {
+                        rd.Close();
                         rd = MySqlHelperBase.ExcuteReader(conn, System.Data.CommandType.Text, sqlByDes2, parametersByDes2);
                         if (rd.Read())
                         {
@@ -1001,11 +1002,12 @@ namespace FennoRix.Operation
             string sql = string.Empty;
             try
             {
-                sql = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} and src1=@src1 and pause<>-1 and seid=@seid",
+                sql = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} and src1=@src1 and pause<>-1 and "
+                + (string.IsNullOrEmpty(unitInfo.SeId) ? "des2=@des2 and (seid is null or seid='')" : "seid=@seid"),
                 CidConfigHelper.GetTableName("AD_BASE.FeedAD2", cid),
                 updateStr, cid, unitInfo.Accid);
                 int line = MySqlHelperBase.ExecuteNonQuery(conn, System.Data.CommandType.Text, sql,
-                    new MySqlParameter[] { buildParam("@src1", unitInfo.Src1), buildParam("@seid", unitInfo.SeId) });
+                    new MySqlParameter[] { buildParam("@src1", unitInfo.Src1), buildParam("@seid", unitInfo.SeId), buildNullableParam("@des2", unitInfo.Des2) });
                 if (line > 0)
                 {
                     opresult.code = OpResult.STATUS.SUCCESS;
@@ -1067,8 +1069,9 @@ namespace FennoRix.Operation
                     else
                     {
                         // The input may lack src2, so the deleted row is read back. Its src2 is
-                        // the key for the keyword and creative rows.
-                        FeedUnit deleteUnit = GetUnitBySeidWithPaused(cid, fui.Accid, fui.Src1, fui.SeId);
+                        // the key for the keyword and creative rows. A unit without seid uses the
+                        // row found by name before the delete.
+                        FeedUnit deleteUnit = string.IsNullOrEmpty(fui.SeId) ? unitNameOpResult.MyUnit : GetUnitBySeidWithPaused(cid, fui.Accid, fui.Src1, fui.SeId);
                         if (deleteUnit == null)
                         {
                             FeedUnitOpResult getOpResult = new FeedUnitOpResult(OpResult.OPER_TYPE.GET);
@@ -1217,7 +1220,7 @@ namespace FennoRix.Operation
                     rd = MySqlHelperBase.ExcuteReader(conn, System.Data.CommandType.Text, sql,
                         new MySqlParameter[] { buildParam("@src1", src1), buildParam("@seid", unitSeid) });
 
-                    while (rd.Read())
+                    if (rd.Read())
                     {
                         unitInfo = BuildUnit(rd);
                     }
