@@ -98,5 +98,28 @@ namespace FennoRix.Tests
             Assert.Equal(-1, System.Convert.ToInt32(Db.Scalar("SELECT pause FROM AD_BASE.GdtAD2 WHERE cid=@cid", new MySqlParameter("@cid", cid))));
             Assert.Equal(-1, System.Convert.ToInt32(Db.Scalar("SELECT pause FROM AD_BASE.GdtAD3 WHERE cid=@cid", new MySqlParameter("@cid", cid))));
         }
+
+        [Fact]
+        public void DeleteByNameMarksOnlyTheNamedPlanWithoutSeidAndItsUnits()
+        {
+            int cid = Db.NewCid();
+            Db.AddAccount(cid, 7);
+            GdtPlanOperator op = new GdtPlanOperator();
+            GdtPlan a = NewPlan(cid, 7, "A", "");
+            GdtPlan b = NewPlan(cid, 7, "B", "");
+            op.AddGdtPlan(new List<GdtPlan> { a, b }, cid);
+            foreach (GdtPlan p in new[] { a, b })
+                Db.Exec("cid", "INSERT INTO AD_BASE.GdtAD2 (cid, accid, src1, src2, pause) VALUES (@cid, 7, @src1, 'u1', 0)",
+                    new MySqlParameter("@cid", cid), new MySqlParameter("@src1", p.src1));
+
+            List<GdtPlanOpResult> r = op.DeletePlan(new List<GdtPlan> { new GdtPlan { accid = 7, des1 = "A" } }, cid);
+
+            Assert.Equal(OpResult.STATUS.SUCCESS, r[0].code);
+            Assert.Null(op.GetPlanByPlanName(cid, 7, "A"));
+            Assert.NotNull(op.GetPlanByPlanName(cid, 7, "B"));
+            string unitPause = "SELECT pause FROM AD_BASE.GdtAD2 WHERE cid=@cid and src1=@src1";
+            Assert.Equal(-1, System.Convert.ToInt32(Db.Scalar(unitPause, new MySqlParameter("@cid", cid), new MySqlParameter("@src1", a.src1))));
+            Assert.Equal(0, System.Convert.ToInt32(Db.Scalar(unitPause, new MySqlParameter("@cid", cid), new MySqlParameter("@src1", b.src1))));
+        }
     }
 }

@@ -989,8 +989,9 @@ namespace FennoRix.Operation
             try
             {
                 conn = getMySqlConnection(cid);
-                strSql = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} and pause<>-1 and seid=@seid", CidConfigHelper.GetTableName("AD_BASE.GdtAD1", cid), strSqlSet, cid, planInfo.accid);
-                int rowAffected = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, strSql, new MySqlParameter[] { buildParameter("@seid", planInfo.seid) });
+                strSql = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} and pause<>-1 and {4}", CidConfigHelper.GetTableName("AD_BASE.GdtAD1", cid), strSqlSet, cid, planInfo.accid,
+                    string.IsNullOrEmpty(planInfo.seid) ? "des1=@des1 and (seid is null or seid='')" : "seid=@seid");
+                int rowAffected = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, strSql, new MySqlParameter[] { buildParameter("@seid", planInfo.seid), buildParameter("@des1", planInfo.des1) });
                 // Unlike the cascade steps, zero rows here is a FAIL, and it carries no failType
                 // or errorMsg.
                 if (rowAffected > 0)
@@ -1042,9 +1043,8 @@ namespace FennoRix.Operation
                         planOpResultList.Add(checkPlanExistRes);
                     else
                     {
-                        // The delete always matches on seid, even when the existence check found
-                        // the plan by name; a name-only plan with an empty seid is matched by
-                        // seid='' here.
+                        // The delete matches on seid; a name-only plan with an empty seid is
+                        // matched by its name among the rows without seid, as the check found it.
                         GdtPlanOpResult gdtPlanOpResult = deletePlanSpecific(cid, planInfo);
                         if (gdtPlanOpResult.code == OpResult.STATUS.FAIL)
                         {
@@ -1054,8 +1054,9 @@ namespace FennoRix.Operation
                         {
                             // The re-read needs the plan already marked pause=-1, so it must come
                             // after deletePlanSpecific; if no deleted row matches this seid, the
-                            // cascade stops and a GETDELETEDPLANDB failure is recorded.
-                            GdtPlan planTmp = GetPlanBySeidWithPaused(cid, planInfo.accid, planInfo.seid);
+                            // cascade stops and a GETDELETEDPLANDB failure is recorded. A plan
+                            // without seid uses the row found by name before the delete.
+                            GdtPlan planTmp = string.IsNullOrEmpty(planInfo.seid) ? checkPlanExistRes.MyGdtPlan : GetPlanBySeidWithPaused(cid, planInfo.accid, planInfo.seid);
                             if (null == planTmp)
                             {
                                 GdtPlanOpResult planNotExist = new GdtPlanOpResult(OpResult.OPER_TYPE.GET);
