@@ -126,7 +126,7 @@ namespace FennoRix.Util
             int i;
             string[] strs = tmpstr.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
             int length;
-            if (!int.TryParse(strs[0], out length))
+            if (strs.Length == 0 || !int.TryParse(strs[0], out length))
             {
                 return null;
             }
