@@ -424,10 +424,10 @@ namespace FennoRix.Util
                                 int indexOf = revDef.cal.IndexOf("evt_p");
                                 if (indexOf != -1)
                                 {
-                                    // Takes exactly one character after the first "evt_p". For
+                                    // Takes the run of digits after the first "evt_p". For
                                     // "valuesum(evt_p3)", indexOf + 5 points at "3", so parm is
-                                    // "3". A two-digit index such as evt_p12 yields "1".
-                                    parm = revDef.cal.Substring((indexOf + 5), 1);
+                                    // "3". A two-digit index such as evt_p12 yields "12".
+                                    parm = Regex.Match(revDef.cal.Substring(indexOf + 5), @"^[0-9]*").Value;
                                     // A valuesum item whose parameter row cannot be found yields
                                     // null and is left out of the result without any notice.
                                     RevItem revItem = getRevItemEvtAndParmtr(cid, revDef.eid, parm);
