@@ -82,7 +82,7 @@ namespace CrawlerLibrary.Common
             }
 
             string res = string.Empty;
-            if (code == 200)
+            if (code == 200 && previewDic.ContainsKey(kw.KwName))
             {
                 res = previewDic[kw.KwName];
             }
