@@ -96,8 +96,12 @@ namespace CrawlerLibrary.Common
             if (code == 200)
             {
                 // Code 200 only means the service answered. If this keyword got no preview, it is
-                // missing from the dictionary and the indexer throws KeyNotFoundException.
-                mobilePageHtml = previewDic[kw.KwName];
+                // missing from the dictionary and the result stays empty.
+                string preview;
+                if (previewDic.TryGetValue(kw.KwName, out preview))
+                {
+                    mobilePageHtml = preview;
+                }
             }
             return mobilePageHtml;
         }
