@@ -557,10 +557,11 @@ namespace CrawlerLibrary.Common
                             if (idea1 != null)
                             {
                                 rankInfo.Idea = idea1.InnerText;
-                                // Unlike AnalyzeTop, the description is always removed from the
-                                // title, with no removeidea check. This relies on the idea node
-                                // being a direct child of the title node.
-                                rankTitle.RemoveChild(idea1);
+                                // Unlike AnalyzeTop, the description is removed from the title
+                                // with no removeidea check, whenever the idea node lies inside the
+                                // title node.
+                                if (rankTitle.Descendants().Contains(idea1))
+                                    idea1.ParentNode.RemoveChild(idea1);
                             }
                             else
                             {
@@ -795,9 +796,10 @@ namespace CrawlerLibrary.Common
                             if (idea1 != null)
                             {
                                 rankInfo.Idea = idea1.InnerText;
-                                // The description is always removed from the title here, as in
-                                // AnalyzeMiddle.
-                                rankTitle.RemoveChild(idea1);
+                                // The description is removed from the title here whenever it lies
+                                // inside it, as in AnalyzeMiddle.
+                                if (rankTitle.Descendants().Contains(idea1))
+                                    idea1.ParentNode.RemoveChild(idea1);
                             }
                             else
                             {
