@@ -103,7 +103,7 @@ namespace CrawlerLibrary.Common
         /// <returns></returns>
         public string CrawlWithCookie(Keyword keyword, int pageNumber)
         {
-            return this.Crawl(keyword, 1);
+            return this.Crawl(keyword, pageNumber);
         }
 
         /// <summary>
