@@ -87,5 +87,12 @@ namespace CrawlerLibrary.Tests
         {
             Assert.Null(CrawlerFactory.CreateCralwer(SE_TYPE.QIHOO).Parse(""));
         }
+
+        [Fact]
+        public void GoogleBottomAdsAreNumberedAfterTheOrganicResults()
+        {
+            KeywordResult r = Parse(SE_TYPE.google, "google.html");
+            Assert.Equal(new[] { "huadian.com", "flower.com", "huadian.com", "hunqing.com" }, r.RankInfoSet.OrderBy(i => i.position).Select(i => i.webName));
+        }
     }
 }

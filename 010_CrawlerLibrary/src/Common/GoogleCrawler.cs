@@ -67,7 +67,9 @@ namespace CrawlerLibrary.Common
       {
         totalResults = this.AnalyzeHeader(doc);
         set.AddRange(this.AnalyzeLeft(doc));
-        set.AddRange(this.AnalyzeMiddle(doc));
+        HtmlNode centerNode = doc.DocumentNode.SelectSingleNode("//div[@id='center_col']");
+        HtmlNodeCollection topAds = centerNode == null ? null : centerNode.SelectNodes(".//div[@id='tads']//cite");
+        set.InsertRange(topAds == null ? 0 : topAds.Count, this.AnalyzeMiddle(doc));
         set.AddRange(this.AnalyzeRight(doc));
         totalPages = this.AnalyzeFooter(doc);
         set = this.AnalyzeAll(set);
@@ -278,7 +280,7 @@ namespace CrawlerLibrary.Common
         // the same total.
         rankEntity.semNum = semNum;
         // Keeps only the text before the first whitespace, then drops one trailing slash.
-        rankEntity.url=rankEntity.url.Split(new char[0])[0];
+        rankEntity.url=rankEntity.url.Trim().Split(new char[0])[0];
         rankEntity.url = rankEntity.url[rankEntity.url.Length-1] == '/' ? rankEntity.url.Remove(rankEntity.url.Length-1) : rankEntity.url;
         // An unset position (0) gets the next overall rank across paid and organic; a preset one
         // is kept and does not advance the counter.
