@@ -22,9 +22,12 @@ namespace CrawlerLibrary.Common
         static int count = 0;
         static int flag = 0;
 
-        static bool rightTemplateMatch = false;
-        static bool leftTopTemplateMatch = false;
-        static bool leftContentTemplateMatch = false;
+        [ThreadStatic]
+        static bool rightTemplateMatch;
+        [ThreadStatic]
+        static bool leftTopTemplateMatch;
+        [ThreadStatic]
+        static bool leftContentTemplateMatch;
 
         static XmlDocument rightTemplateDoc;
         static XmlDocument leftTopTemplateDoc;
@@ -50,7 +53,7 @@ namespace CrawlerLibrary.Common
         private List<RankInfo> AnalyzeLeftDown(HtmlDocument doc)
         {
             // The match flag is static. It is reset at entry so that a result left over from the
-            // previous page cannot survive, and it is shared across instances.
+            // previous page cannot survive, and it is shared across instances on the same thread.
             leftContentTemplateMatch = false;     
             List<RankInfo> rankInfoSet = new List<RankInfo>();
 
