@@ -175,6 +175,7 @@ namespace CrawlerLibrary.Common
                     rankInfo.seoPos = 0;
 
                     rankInfo.semPos = ++semPos;
+                    semNum++;
                 }
                 else if (rankInfo.semType == 0)
                 {
