@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using CrawlerLibrary.Common;
 using CrawlerLibrary.Entity;
+using CrawlerLibrary.Utility;
 using Xunit;
 
 namespace CrawlerLibrary.Tests
@@ -93,6 +94,12 @@ namespace CrawlerLibrary.Tests
         {
             KeywordResult r = Parse(SE_TYPE.google, "google.html");
             Assert.Equal(new[] { "huadian.com", "flower.com", "huadian.com", "hunqing.com" }, r.RankInfoSet.OrderBy(i => i.position).Select(i => i.webName));
+        }
+
+        [Fact]
+        public void HttpsAddressGivesTheDomainOfItsHost()
+        {
+            Assert.Equal("flower.com", UtilHelper.GetHostName("https://www.flower.com/list"));
         }
     }
 }

@@ -702,7 +702,7 @@ namespace CrawlerLibrary.Utility
             // afterwards.
             url = url.TrimStart(new char[] { '.', '@', '&', ' ', '\n' }); ///清除无用字符
             url = url.Split(new char[] { ' ' })[0];
-            if (url.IndexOf("http://") == -1)
+            if (url.IndexOf("http://") == -1 && url.IndexOf("https://") == -1)
             {
                 url = "http://" + url;
             }
