@@ -420,7 +420,7 @@ namespace NorraTor.DataViewer.AccountTree
         private string GetPlanCondition(AccountDataMap account)
         {
             string condition = string.Empty;
-            if (account != null && account.Plans != null)
+            if (account != null && account.Plans != null && account.Plans.Count > 0)
             {
                 foreach (string PlanId in account.Plans.Keys)
                 {
@@ -438,14 +438,14 @@ namespace NorraTor.DataViewer.AccountTree
         private string GetUnitCondition(AccountDataMap account)
         {
             string condition = string.Empty;
-            if (account != null && account.Plans != null)
+            if (account != null && account.Plans != null && account.Plans.Count > 0)
             {
                 string subcondition = string.Empty;
                 string subcon = string.Empty;
                 foreach (string PlanId in account.Plans.Keys)
                 {
                     subcondition = "src1 = " + PlanId.ToString();
-                    if (account.Plans[PlanId].UnitIDMap != null)
+                    if (account.Plans[PlanId].UnitIDMap != null && account.Plans[PlanId].UnitIDMap.Count > 0)
                     {
                         subcon = string.Empty;
                         foreach (string UnitId in account.Plans[PlanId].UnitIDMap.Keys)
@@ -711,10 +711,10 @@ namespace NorraTor.DataViewer.AccountTree
                         continue;
                     }
                     AccTreeData.AddAccTreeToDic(scope.Se, tmpacc, iAccTreeData);
-                    // Shenma data is saved from the files returned by downLoad_Media, while every
-                    // other media is saved by initAccData. The file array is only set on the media
-                    // path.
-                    if (scope.Se == (int)MEDIA_TYPE.Shenma)
+                    // Shenma data fetched by downLoad_Media is saved from the files it returns,
+                    // while every other download is saved by initAccData. The file array is only
+                    // set on the media path.
+                    if (scope.Se == (int)MEDIA_TYPE.Shenma && (_onlyMedia || scope.IsLocalAccount))
                     {
                         InitSmAccData(tmpacc, file, downloadTime);
                     }
