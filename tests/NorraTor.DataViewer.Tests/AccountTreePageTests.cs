@@ -150,6 +150,48 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
+        public void Download_WithALevelPickedAndThenUnticked_StillFetchesTheKeywords()
+        {
+            CLService cls = AdApiProcess.Cls();
+            long plan = ((SEPlan[])cls.AddPlan(new[] { new SEPlan { PlanName = "lv plan", PlanNameSpecified = true, Budget = 90, BudgetSpecified = true } }).Obj)[0].PlanId;
+            long unit = ((SEUnit[])cls.AddUnit(new[] { new SEUnit { PlanId = plan, UnitName = "lv unit", UnitNameSpecified = true, MaxPrice = 1, MaxPriceSpecified = true } }).Obj)[0].UnitId;
+            cls.AddKeyword(new[] { new SEKeyword { UnitId = unit, Keyword = "lv word", KeywordNameSpecified = true, Price = 1.2, PriceSpecified = true, MatchType = "1", MatchTypeSpecified = true } });
+            try
+            {
+                string message = null;
+                AccountTreeView page = Open(out FrmAccountTreeView frm);
+                using (frm)
+                using (Answer(f =>
+                {
+                    if (f is FormAccountScope)
+                    {
+                        if (F<Tree>(f, "treeList").Nodes.Count == 0) return false;
+                        f.GetType().GetMethod("CheckAccount", Any).Invoke(f, new object[] { true }); // 全选
+                        F<DevExpress.XtraEditors.CheckEdit>(f, "chk_onlyPlan").Checked = true;    // 分批次下载 down to 单元 ...
+                        F<DevExpress.XtraEditors.ImageComboBoxEdit>(f, "cmb_level1").EditValue = 2;
+                        F<DevExpress.XtraEditors.CheckEdit>(f, "chk_onlyPlan").Checked = false;   // ... then a full download after all
+                        F<Button>(f, "okButton").PerformClick();
+                        return true;
+                    }
+                    message = f.Controls.OfType<Label>().First().Text;
+                    f.DialogResult = DialogResult.OK;
+                    return true;
+                }))
+                {
+                    Click(page, "btnDown");
+                    WaitFor(() => Idle(page, "workthread") && message != null);
+                }
+                Assert.Contains(Acc + " 的百度账户成功下载", message);
+                Assert.Contains("lv word", AccTreeData.DBToKeywordByAccount(1, Acc).Rows.Cast<DataRow>().Select(r => (string)r["des3"]));
+            }
+            finally
+            {
+                AccTreeData.CloseDB();
+                cls.DeletePlan(new[] { new SEPlan { PlanId = plan, PlanIdSpecified = true } });
+            }
+        }
+
+        [Fact]
         public void Export_WritesTheCheckedAccountsKeywordsToXlsx()
         {
             Seed();

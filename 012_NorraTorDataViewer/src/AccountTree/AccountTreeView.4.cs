@@ -233,14 +233,14 @@ namespace NorraTor.DataViewer.AccountTree
 
                     this.Invoke(new Action<string>(superProgressBar.SetSingleProgressBarMsg), string.Format("正在获取账户{0}的{1}报告", accData.AccName, reportTypes[i]));
                     string filename = filepath + UserInfoHelper.GetInstance().Account.AuthHeader.UserID + "_" + accData.AccName + "_" + reportTypes[i] + "_" + downloadDate + ".gz";
-                    this.downloadFile(downURL[i], filename);
+                    if (!this.downloadFile(downURL[i], filename)) return false;
                     this.unZipFile_Baidu(filename);
                     File.Delete(filename);
                     // In level mode the loop stops early: level 1 stops after the plan report (i
                     // == 0), and level 2 stops after the unit report (i == 1). The level-2 test
-                    // does not check downloadByLevel, so a leftover downloadLevel of 2 also
-                    // truncates a full download.
-                    if ((downloadByLevel&&downloadLevel == 1 && i == 0) || (downloadLevel == 2 && i == 1))
+                    // also checks downloadByLevel, so a leftover downloadLevel of 2 does not
+                    // truncate a full download.
+                    if ((downloadByLevel&&downloadLevel == 1 && i == 0) || (downloadByLevel && downloadLevel == 2 && i == 1))
                     {
                         break;
                     }
@@ -274,7 +274,7 @@ namespace NorraTor.DataViewer.AccountTree
                                                     filepath + "\\" + NorraTor.Common.Function.GetReportFileName(accData.AccName,"关键词",downloadDate),
                                                     filepath + "\\" + NorraTor.Common.Function.GetReportFileName(accData.AccName,"创意",downloadDate)
                                                   };
-                this.downloadFile(downURL[0], filenames[0]);
+                if (!this.downloadFile(downURL[0], filenames[0])) return false;
                 this.unZipMediaFile_Sogou(filenames[0], filenames);
                 File.Delete(filenames[0]);
                 return true;
@@ -307,7 +307,7 @@ namespace NorraTor.DataViewer.AccountTree
                 {
                     this.Invoke(new Action<string>(superProgressBar.SetSingleProgressBarMsg), string.Format("正在获取账户{0}的报告", accData.AccName));
                     string filename = filepath + UserInfoHelper.GetInstance().Account.AuthHeader.UserID + "_" + accData.AccName + "_Qihoo_" + downloadDate + ".csv";
-                    this.downloadFile_qihoo(downURL[0], filename);
+                    if (!this.downloadFile_qihoo(downURL[0], filename)) return false;
 
                 }
                 return true;
@@ -344,7 +344,11 @@ namespace NorraTor.DataViewer.AccountTree
                     // failure message.
                     this.Invoke(new Action<string>(superProgressBar.SetSingleProgressBarMsg), string.Format("正在获取账户{0}的{1}报告", accName, reportTypes[i]));
                     string zipFile = getAGZippedFileName(se, accName, reportTypes[i], downloadDate);
-                    this.downloadFile(dataURL[i], zipFile);
+                    if (!this.downloadFile(dataURL[i], zipFile))
+                    {
+                        nError++;
+                        continue;
+                    }
                     this.unZipFile(se, zipFile);
 
                 }
@@ -435,9 +439,9 @@ namespace NorraTor.DataViewer.AccountTree
                         }
                         else
                         {
-                            // Only the last fileWriter is closed in finally. Writers for earlier
-                            // entries are replaced without being closed, so their handles stay
-                            // open until they are collected.
+                            // The writer for the previous entry is closed before it is replaced,
+                            // and the last fileWriter is closed in finally.
+                            if (fileWriter != null) fileWriter.Close();
                             fileWriter = File.Create(fileName);
                             int size = 2048;
                             byte[] fileData = null;
