@@ -930,8 +930,8 @@ namespace NorraTor.DataViewer.AccountTree
                     count = dtplan.Rows.Count;
                 }
 
-                // This call runs directly on the calling thread, not through Invoke.
-                IsExistNegative(mediaId, curAccname, "plan");
+                // This call runs on the UI thread through Invoke.
+                this.Invoke(new Action<int, string, string>(IsExistNegative), mediaId, curAccname, "plan");
                 this.Invoke(new Action<string>(setProgressMsg), "共获取数据" + count + "条   用时：" + timeSpan + "s");
             }
             catch (Exception ex)
