@@ -397,7 +397,7 @@ namespace NorraTor.DataViewer.AccountTree
                             {
                                 break;
                             }
-                            if (size < bySize)
+                            if (size <= 0)
                             {
                                 break;
                             }
@@ -463,9 +463,9 @@ namespace NorraTor.DataViewer.AccountTree
             }
             if (!string.IsNullOrEmpty(cpyFileName))
             {
-                // File.Copy without overwrite throws if the target already exists. In that case
-                // the delete below is not reached for this file.
-                File.Copy(fileName, cpyFileName);
+                // File.Copy overwrites the target if it already exists, so a report downloaded
+                // again replaces the earlier copy.
+                File.Copy(fileName, cpyFileName, true);
             }
             File.Delete(fileName);
         }
