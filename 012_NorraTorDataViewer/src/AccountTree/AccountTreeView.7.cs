@@ -182,6 +182,7 @@ namespace NorraTor.DataViewer.AccountTree
         /// </summary>
         public void Init()
         {
+            treeView.Nodes.Clear();
             treeView.Columns.Clear();
 
             // Columns are created only when there is at least one engine entry. With an empty
