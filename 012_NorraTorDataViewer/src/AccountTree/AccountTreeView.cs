@@ -399,8 +399,8 @@ namespace NorraTor.DataViewer.AccountTree
                 this.Invoke(new Action<bool>(setUIEnable), true);
                 #endregion
             }
-            progressPanel.Visible = true;
-            progressPanel.Visible = false;
+            this.Invoke((MethodInvoker)delegate { progressPanel.Visible = true; });
+            this.Invoke((MethodInvoker)delegate { progressPanel.Visible = false; });
         }
 
         /// <summary>
