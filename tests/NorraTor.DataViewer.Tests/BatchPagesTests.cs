@@ -219,6 +219,28 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
+        public void BatchPage_AccountPickedUnderAllEngines_StaysPickedWhenItsEngineIsChosen()
+        {
+            UserInfoHelper.GetInstance().Account.CurUserAccountInfo = new List<TalneVan>
+            {
+                new TalneVan { Cid = 7, Accid = 101, Accname = "bdacc", MediaId = 1, ChannelId = 1, ChannelTypeId = 1 },
+                new TalneVan { Cid = 7, Accid = 102, Accname = "bdacc2", MediaId = 1, ChannelId = 1, ChannelTypeId = 1 }
+            };
+            using (FrmBatchOperateControl form = new FrmBatchOperateControl())
+            {
+                form.Show();
+                Application.DoEvents();
+                BatchOperateControl page = form.BatchOperateControl;
+                var account = Field<DevExpress.XtraEditors.ImageComboBoxEdit>(page, "cmbAccount");
+                account.Text = "bdacc2";                                                              // the second account, under 所有搜索引擎
+                Field<DevExpress.XtraEditors.ImageComboBoxEdit>(page, "cmbMedium").SelectedIndex = 1;   // then 百度搜索推广
+
+                Assert.Equal("bdacc2", account.Text);
+                Assert.Equal("bdacc2", Field<PlanOperateControl>(page, "planOperate").curAccname);
+            }
+        }
+
+        [Fact]
         public void AccountCheck_NamesUnknownAndNotDownloadedAccounts()
         {
             var map = new Dictionary<int, Dictionary<string, DateTime>>

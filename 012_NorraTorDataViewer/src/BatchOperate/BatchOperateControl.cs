@@ -775,7 +775,7 @@ namespace NorraTor.DataViewer.BatchOperate
             //若记录中的账户不为空并且媒体当前选择的是请选择媒体，则按第一个账户
             if (!string.IsNullOrEmpty(SelectedAccname) && this.cmbMedium.SelectedIndex == 0)
             {
-                this.cmbAccount.SelectedIndex = 0;
+                this.cmbAccount.SelectedIndex = this.cmbAccount.Properties.Items.Count == 0 ? -1 : 0;
             }
             else
             {
@@ -796,7 +796,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 //若在账户集中，则选中
                 if (flag == 1)
                 {
-                    this.cmbAccount.SelectedIndex = 0;
+                    this.cmbAccount.Text = SelectedAccname;
                 }
                 else//否则按第一个账户
                 {
@@ -944,9 +944,9 @@ namespace NorraTor.DataViewer.BatchOperate
                 }
             }
 
-            // The first account is selected after the list is filled. The account change handler
+            // The first account, if any, is selected after the list is filled. The account change handler
             // may fire here unless the caller has detached it.
-            this.cmbAccount.SelectedIndex = 0;
+            this.cmbAccount.SelectedIndex = this.cmbAccount.Properties.Items.Count == 0 ? -1 : 0;
         }
 
         /// <summary>
