@@ -954,10 +954,10 @@ namespace NorraTor.DataViewer.BatchOperate
                         }
                     }
                     // The map is stored only when the query returns a table. The lookup below
-                    // expects the key to be present.
+                    // checks that the key is present first.
                     ideaDic.Add(unitKey, ideaName_id);
                 }
-                if (ideaDic[unitKey].ContainsKey(creative.Name))
+                if (ideaDic.ContainsKey(unitKey) && ideaDic[unitKey].ContainsKey(creative.Name))
                 {
                     #region--只有新建情况下就会存在这种情况
                     ideaId = ideaDic[unitKey][creative.Name];
