@@ -70,6 +70,7 @@ namespace NorraTor.DataViewer.BatchOperate
 
         void worker_DoWork(object sender, DoWorkEventArgs e)
         {
+            IsSucced = false;
             try
             {
                 // The record file is created and headed before any data is read. A run that fails
@@ -293,6 +294,7 @@ namespace NorraTor.DataViewer.BatchOperate
             catch (Exception err)
             {
                 CLLog.Error(err.Message, err);
+                headers = null;
             }
             this.KWheaders = headers;
             return headers;
@@ -322,7 +324,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 // line keeps one field per header and column positions still match headerDic.
                 ICell cell = row.GetCell(i,MissingCellPolicy.RETURN_BLANK_AS_NULL);
                 string celltext = cell != null ? cell.ToString() : "";
-                if (0 == sb.Length)
+                if (0 == i)
                 {
                     sb.Append(celltext);
                 }
@@ -480,6 +482,8 @@ namespace NorraTor.DataViewer.BatchOperate
             }
             // FileName is set from the chosen path before the worker starts, because the worker
             // reads it rather than the label.
+            if (this.worker.IsBusy)
+                return;
             this.FileName = this.lc_path.Text;
             this.worker.RunWorkerAsync();
         }
