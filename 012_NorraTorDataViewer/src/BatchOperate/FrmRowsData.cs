@@ -138,7 +138,7 @@ namespace NorraTor.DataViewer.BatchOperate
             {
                 foreach (BatchData batch in operateHistory.BatchCollection)
                 {
-                    if (!string.IsNullOrEmpty(operateHistory.Batch.GrainType) && !string.IsNullOrEmpty(operateHistory.Batch.FileName))
+                    if (batch != null && !string.IsNullOrEmpty(batch.GrainType) && !string.IsNullOrEmpty(batch.FileName) && containsThisHistory(batch))
                     {
                         _dtSource.Rows.Add(new object[] { batch.DateTime, batch.SucceedCount, batch.AllCount, batch.FileName });
                     }
