@@ -157,8 +157,11 @@ namespace NorraTor.DataViewer.BatchOperate
         {
             //线程开始时锁定按钮
             Invoke(new Action<bool>(workThread_Done), false);
-            this.keywordOperateControl.PanelBottomVisible = false;
-            this.keywordOperateControl.PanelProgressBarVisible = false;
+            Invoke(new MethodInvoker(() =>
+            {
+                this.keywordOperateControl.PanelBottomVisible = false;
+                this.keywordOperateControl.PanelProgressBarVisible = false;
+            }));
             // The result header is the caller's format columns plus four more: a blank spacer, the
             // execution result, PC details and mobile details. getData2agCell finds the result
             // column as str.Length - 3, so that column must stay third from the end.
@@ -184,12 +187,15 @@ namespace NorraTor.DataViewer.BatchOperate
            
             saveData2File();
             getData2agCell();
-            progressBar.SetProgressBarValue(100);
-            this.progressBar.Visible = false;
-            // The workbook is protected only after it has been filled.
-            this.keywordOperateControl.AGCell.ProtectWorkbook();
-            //线程完成后打开按钮
-            workThread_Done(true);
+            Invoke(new MethodInvoker(() =>
+            {
+                progressBar.SetProgressBarValue(100);
+                this.progressBar.Visible = false;
+                // The workbook is protected only after it has been filled.
+                this.keywordOperateControl.AGCell.ProtectWorkbook();
+                //线程完成后打开按钮
+                workThread_Done(true);
+            }));
         }
         #endregion
 
