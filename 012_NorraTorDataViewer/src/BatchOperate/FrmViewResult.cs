@@ -234,12 +234,12 @@ namespace NorraTor.DataViewer.BatchOperate
             }
             for (int i = 0; i < resultInfo.Length; i++)
             {
-                // This walks the log line by line, taking off each line's length plus one for the
+                // This walks the log line by line, taking off each line's length plus two for the
                 // line break. The split text is cached on first use, so text appended to txtInfo
                 // afterwards is not seen.
                 if (selectionStart > resultInfo[i].Length + 1)
                 {
-                    selectionStart = selectionStart - resultInfo[i].Length - 1;
+                    selectionStart = selectionStart - resultInfo[i].Length - 2;
                 }
                 else
                 {
