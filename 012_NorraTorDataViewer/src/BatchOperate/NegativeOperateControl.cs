@@ -331,8 +331,8 @@ namespace NorraTor.DataViewer.BatchOperate
                         }));
 
                         #region 更新DataId
-                        // inum advances only in the success branch. When SetFailedResult returns
-                        // true after an error, the next pass reads the same row range again.
+                        // When SetFailedResult returns true after an error, inum advances and the
+                        // next pass reads the next row range.
                         if (opr.OperateResult == "错误")
                         {
                             //错误提示是否中断
@@ -345,6 +345,7 @@ namespace NorraTor.DataViewer.BatchOperate
                                 inum = iCount;
                                 break;
                             }
+                            inum++;
                         }
                         else
                         {
