@@ -141,6 +141,16 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
+        public void BatchPage_PlanTab_ShowsTheBaiduPlansDeviceInTheResult()
+        {
+            string[] lines = RunTab("btnPlan", "planOperate", "agCell", "btnAdd", new[] { "百度", AdApiProcess.Acc, "dv-plan", "100", "", "", "", "计算机" });
+
+            string line = lines.Single(l => l.Contains("dv-plan"));
+            Assert.Contains("成功", line);
+            Assert.Contains("\t计算机\t", line);
+        }
+
+        [Fact]
         public void BatchPage_UnitAndCreativeTabs_AddUnderThePlans()
         {
             Unit("bu-plan", "bu-old", "bu-word");

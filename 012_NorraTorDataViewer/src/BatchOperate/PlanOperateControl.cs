@@ -914,6 +914,8 @@ namespace NorraTor.DataViewer.BatchOperate
                     }
 
                     //每完成一批后更新进度表。
+                    this.Invoke(new MethodInvoker(delegate
+                    {
                     this.SetProgressBar(progressBar_Baidu, lblProcessValue, iEndRow, rowCount);
 
 
@@ -925,6 +927,7 @@ namespace NorraTor.DataViewer.BatchOperate
                     //flag2 :批量处理统计end
 
                     getTxtInfo(txtInfo, inum, iCount, iStartRow, iEndRow, dataList.Count, opr, "删除计划");
+                    }));
 
                     if (opr.OperateResult == "错误")
                     {
@@ -1037,6 +1040,8 @@ namespace NorraTor.DataViewer.BatchOperate
 
             wbv.GetLock();
 
+            try
+            {
             int rowCount = wbv.ActiveWorkbook.ActiveWorksheet.UsedRange.RowCount;
             // The column map is built from agCell's workbook, even though cells are read from wbv.
             // This only matches because every caller passes agCell.Workbook.
@@ -1067,7 +1072,11 @@ namespace NorraTor.DataViewer.BatchOperate
                     accNameDownTimeMap[plan.MediaID].Add(plan.AccName, DateTime.MinValue);
                 }
             }
-            wbv.ReleaseLock();
+            }
+            finally
+            {
+                wbv.ReleaseLock();
+            }
         }
 
         /// <summary>
@@ -1853,7 +1862,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 row.Add(plan.Pause);
                 row.Add(plan.ShowProbStr);
                 row.Add(plan.PriceRatioStr);
-                row.Add(GetDeviceDes(plan.Device));
+                row.Add(plan.MediaID == 1 ? GetDeviceDesMedia1(plan.Device) : GetDeviceDes(plan.Device));
                 row.Add(plan.Schedule);
                 row.Add(plan.RegionTarget);
                 row.Add(GetDes2(plan.SearchIntention));
@@ -1886,8 +1895,8 @@ namespace NorraTor.DataViewer.BatchOperate
         }
 
         /// <summary>
-        /// Only codes 0 and 1 have text. This follows the media-10 coding, so a media-1 code of 2
-        /// or 3 is shown as empty, and media-1 code 1 is shown as "移动端".
+        /// Only codes 0 and 1 have text. This follows the media-10 coding. Media-1 codes are
+        /// described by GetDeviceDesMedia1.
         /// </summary>
         private string GetDeviceDes(int code)
         {
@@ -1897,6 +1906,17 @@ namespace NorraTor.DataViewer.BatchOperate
             else if (code == 1)
                 result = "移动端";
             return result;
+        }
+
+        private string GetDeviceDesMedia1(int code)
+        {
+            if (code == 1)
+                return "计算机";
+            if (code == 2)
+                return "移动端";
+            if (code == 3)
+                return "不限";
+            return null;
         }
 
         /// <summary>
@@ -1966,12 +1986,15 @@ namespace NorraTor.DataViewer.BatchOperate
             try
             {
                 AccTreeData.DelDataToDic();
-                this.btnViewResult.MainText = "查看操作结果";
-                this.pnlCloseProgressPanel_Baidu.Visible = true;
-                // This is a chained assignment. pauseItem becomes false, and both Visible
-                // properties are set to false as well. These properties are set from the worker
-                // thread without Invoke.
-                this.lblProcessValue.Visible = this.progressBar_Baidu.Visible = this.pauseItem = false;
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    this.btnViewResult.MainText = "查看操作结果";
+                    this.pnlCloseProgressPanel_Baidu.Visible = true;
+                    // This is a chained assignment. pauseItem becomes false, and both Visible
+                    // properties are set to false as well. These properties are set on the UI
+                    // thread through Invoke.
+                    this.lblProcessValue.Visible = this.progressBar_Baidu.Visible = this.pauseItem = false;
+                }));
                 if (this._accountTree != null)
                 {
                     this.Invoke(new MethodInvoker(delegate
@@ -2355,10 +2378,8 @@ namespace NorraTor.DataViewer.BatchOperate
             {
                 for (int i = 0, fi = r.Areas[areaIndex].RowCount; i < fi; i++)
                 {
-                    // Writes to rows relative to the whole selection's first row, not to each
-                    // area's own first row. For a multi-area selection, later areas write over the
-                    // rows of the first one.
-                    wbv.ActiveWorkbook.ActiveWorksheet.Cells[i + r.Row, readMap["推广地域"]].Value = content;
+                    // Writes to rows relative to each area's own first row.
+                    wbv.ActiveWorkbook.ActiveWorksheet.Cells[i + r.Areas[areaIndex].Row, readMap["推广地域"]].Value = content;
                 }
             }
 
@@ -2408,7 +2429,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 {
                     for (int i = 0, fi = r.Areas[areaIndex].RowCount; i < fi; i++)
                     {
-                        result = wbv.ActiveWorkbook.ActiveWorksheet.Cells[i + r.Row, readMap["推广地域"]].Text;
+                        result = wbv.ActiveWorkbook.ActiveWorksheet.Cells[i + r.Areas[areaIndex].Row, readMap["推广地域"]].Text;
                         if (!string.IsNullOrEmpty(result))
                         {
                             if (set.Count == 0)
