@@ -815,6 +815,7 @@ namespace NorraTor.DataViewer.BatchOperate
             {
                 btnUpdate.Enabled = !IsConfigChecked;
                 btnDel.Enabled = !IsConfigChecked;
+                btnAdd.Enabled = !isIdStyle;
             }
 
             oprPanel.Enabled = done;
