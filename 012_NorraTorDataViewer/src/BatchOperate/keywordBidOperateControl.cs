@@ -261,9 +261,9 @@ namespace NorraTor.DataViewer.BatchOperate
                 {
                     strInfo = string.Empty;
                     KeyWordInfo keyword = dataList[i] as KeyWordInfo;
-                    // Only rows marked 忽略 or 错误 are written back to the sheet. Rows that succeeded
-                    // and rows never processed are left out.
-                    if (keyword.OperateResult == "忽略" || keyword.OperateResult == "错误")
+                    // Every row not marked 成功 is written back to the sheet, including failed rows
+                    // and rows never processed. Rows that succeeded are left out.
+                    if (keyword.OperateResult != "成功")
                     {
                         if (isMultiAccount)
                         {
@@ -789,7 +789,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 history.WriterHistory(now, curMediaId, curAccname, itemName, "update", fileNameKeyword, countAction, succeedNum, isMultiAccount, false, false);
                 CLLog.Debug("Keyword--taskUpdate--End" + DateTime.Now);
             }
-            endOperation();
+            this.Invoke(new MethodInvoker(endOperation));
             sw.Stop();
             CLLog.Error("KeywordBidOperateControl.taskUpdate   ellapsed = " + sw.Elapsed.TotalSeconds + "  kwyword size = " + dataList.Count);
         }
@@ -871,10 +871,14 @@ namespace NorraTor.DataViewer.BatchOperate
                     bop.CurName = accname;
                     int accid = NorraTor.RENTETIX.AGAPICache.GetAccID(mediaId, accname);
                     // checkKeywords is keyed by KeyWordInfo across all accounts, so each row is
-                    // looked up only once, using the first account whose loop reaches it. Rows are
-                    // not filtered by their own account.
+                    // looked up only once. Only rows of the current media and account are looked
+                    // up in this pass.
                     foreach (KeyWordInfo keyword in this.dataList)
                     {
+                        if (keyword.MediaID != mediaId || keyword.AccName != accname)
+                        {
+                            continue;
+                        }
                         if (!checkKeywords.ContainsKey(keyword))
                         {
                             checkKeywords.Add(keyword, accid);
@@ -992,8 +996,8 @@ namespace NorraTor.DataViewer.BatchOperate
                 AccTreeData.DelDataToDic();
                 this.btnViewResult.MainText = "查看操作结果";
                 this.pnlCloseProgressPanel_Baidu.Visible = true;
-                // These run on the worker thread without Invoke, while InitTree alone is
-                // marshalled to the UI thread. Exceptions are logged and swallowed.
+                // taskUpdate invokes this method, so these run on the UI thread. Exceptions are
+                // logged and swallowed.
                 this.progressBar_Baidu.Visible = this.lblProcessValue.Visible = this.pauseItem = false;
                 if (this._accountTree != null)
                 {
