@@ -198,6 +198,7 @@ namespace NorraTor.DataViewer.Condition
             // 
             // panel
             // 
+            this.panel.AutoScroll = true;
             this.panel.BorderStyle = BorderStyle.FixedSingle;
             this.panel.Location = new Point(10, 35);
             this.panel.Name = "panel";
