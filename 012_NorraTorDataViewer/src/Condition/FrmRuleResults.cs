@@ -241,9 +241,9 @@ namespace NorraTor.DataViewer.Condition
             progressBar.Init("开始执行", "开始执行", 0, 0, dtData.Rows.Count);
             progressBar.Visible = true;
 
-            Thread th = new Thread(excuteKW);
-            th.IsBackground = true;//子线程创建为后台模式
-            th.Start();
+            workthread = new Thread(excuteKW);
+            workthread.IsBackground = true;//子线程创建为后台模式
+            workthread.Start();
         }
 
         /// <summary>
@@ -424,14 +424,10 @@ namespace NorraTor.DataViewer.Condition
         /// </summary>
         private void excuteKW()
         {
-            // Started from a background thread, this immediately re-posts itself with BeginInvoke
-            // and returns, so the whole submit loop runs on the UI thread, where it may touch the
-            // grid, buttons and dtData directly.
-            if (this.InvokeRequired)
+            // Runs on a background thread. The grid, buttons, progress bar and dtData writes are
+            // done on the UI thread through Invoke.
+            this.Invoke((MethodInvoker)delegate
             {
-                this.BeginInvoke(new ExcuteKWDelegate(excuteKW));
-                return;
-            }
             btnExport.Enabled = btnOK.Enabled = btnCancel.Enabled = grid.Enabled = false;
             // The result columns are dropped and added again, so a second run starts with empty
             // results and no error text left over from the first.
@@ -445,6 +441,7 @@ namespace NorraTor.DataViewer.Condition
             }
             dtData.Columns.Add("oprResult");
             dtData.Columns.Add("errorInfo");
+            });
 
 
             int iCountAll = dtData.Rows.Count;
@@ -474,7 +471,7 @@ namespace NorraTor.DataViewer.Condition
             ErrorsMsg = string.Empty;
             for (int i = 0; i < iRoll; i++)//循环调用
             {
-                progressBar.SetProgressBarValue(i);
+                this.Invoke((MethodInvoker)delegate { progressBar.SetProgressBarValue(i); });
                 tryCount = 0;
                 ErrorsMsg = string.Empty;
 
@@ -502,7 +499,8 @@ namespace NorraTor.DataViewer.Condition
                                 unitname = dtData.Rows[j]["unit"].ToString();
                                 kwname = dtData.Rows[j]["keyword"].ToString();
                                 keywordmatch = dtData.Rows[j]["matchType"].ToString();
-                                progressBar.SetProgressBarMsg(string.Format("正在更新关键词{0}", kwname));
+                                string msg = string.Format("正在更新关键词{0}", kwname);
+                                this.Invoke((MethodInvoker)delegate { progressBar.SetProgressBarMsg(msg); });
 
                                 renteTix = AGAPICache.GetAPIPro(mediaId, accname);
                                 // A row whose account has no API instance is skipped. With one row
@@ -576,7 +574,7 @@ namespace NorraTor.DataViewer.Condition
                                 {
                                     OperResult oresult = renteTix.clService.UpdateKeyword(kwd);
                                     //更新状态返回
-                                    setResult(oresult, iStarIndex, iEndIndex);
+                                    this.Invoke((MethodInvoker)delegate { setResult(oresult, iStarIndex, iEndIndex); });
                                 }
 
                             }
@@ -600,12 +598,15 @@ namespace NorraTor.DataViewer.Condition
                 }
 
             }
+            this.Invoke((MethodInvoker)delegate
+            {
             grid.Enabled = btnExport.Enabled = btnOK.Enabled = btnCancel.Enabled = true;
             // Submit stays disabled after a run, so the same changes cannot be pushed twice from
             // this form. The cancel button now reads as a plain close.
             btnOK.Enabled = false;
             btnCancel.MainText = "确定";
             progressBar.Visible = false;
+            });
             #endregion
         }
 
