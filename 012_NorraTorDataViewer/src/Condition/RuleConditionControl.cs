@@ -311,13 +311,18 @@ namespace NorraTor.DataViewer.Condition
             // Time range values other than "0" and "1" hide the quality-score and bid metrics by
             // filtering the metric view on its Value column. Any other range clears the filter.
             // dvTarget must already be set through DTTarget, or this throws.
-            if (((ImageComboBoxItem)((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem).Value.ToString() != "0" && ((ImageComboBoxItem)((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem).Value.ToString() != "1")
+            if (((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem != null && ((ImageComboBoxItem)((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem).Value.ToString() != "0" && ((ImageComboBoxItem)((DevExpress.XtraEditors.ComboBoxEdit)sender).SelectedItem).Value.ToString() != "1")
             {
                 dvTarget.RowFilter = "Value not in ('质量度','出价')";
             }
             else
             {
                 dvTarget.RowFilter = null;
+            }
+            this.cmbFilterCol.Properties.Items.Clear();
+            for (int i = 0; i < dvTarget.Count; i++)
+            {
+                this.cmbFilterCol.Properties.Items.Add(new ImageComboBoxItem(dvTarget[i]["Name"].ToString(), dvTarget[i]["Value"].ToString()));
             }
         }
 
