@@ -122,5 +122,29 @@ namespace NorraTor.DataViewer.Tests
             }
             Assert.Equal(1.08, ((SEKeyword[])cls.GetKeywordsV4(new[] { unit }, 5).Obj).Single(k => k.Keyword == "rs-word").Price, 2);
         }
+
+        [Fact]
+        public void DeletingASavedScheme_RemovesItsFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dv_rule_" + Guid.NewGuid().ToString("N"));
+            string schemes = Directory.CreateDirectory(Path.Combine(dir, "AGSchema")).FullName;
+            UserInfoHelper.GetInstance().Custom.AppInfo.DataPath = dir;
+
+            using (FrmSchemeSettings form = new FrmSchemeSettings { FormBorderStyle = FormBorderStyle.None, Dock = DockStyle.Fill })
+            {
+                form.Show();
+                SchemeSettings page = Field<SchemeSettings>(form, "schemeSettings");
+                WaitFor(() => Field<object>(page, "agSchemaSerPartDic") != null && Field<Control>(page, "btnAddScheme").Enabled);
+                Call(page, "btnAddScheme_ControlSelected", (object)null);
+                Field<Control>(page, "txtName").Text = "方案二";
+                Call(page, "btnSaveScheme_ControlSelected");
+                Assert.Single(Directory.GetFiles(schemes, "*.schema"));
+
+                Answer(f => f.Text == "提示" && f.Controls.OfType<Label>().First().Text.StartsWith("确定要删除"), f => f.DialogResult = DialogResult.OK);
+                Answer(f => f.Text == "提示" && f.Controls.OfType<Label>().First().Text == "删除成功！", f => f.DialogResult = DialogResult.OK);
+                Call(page, "btnDelScheme_ControlSelected", (object)null);
+            }
+            Assert.Empty(Directory.GetFiles(schemes, "*.schema"));
+        }
     }
 }

@@ -543,7 +543,7 @@ namespace NorraTor.DataViewer.Condition
                         try
                         {
                             setFileName();
-                            File.Delete(this.directoryPath + this.filename);
+                            File.Delete(this.directoryPath + this.filename.Substring(0, this.filename.Length - 4) + ".schema");
                             this.agSchemaLocalList.Remove(agSchema_current);
                             this.dtSchema.Rows.Remove(drScheme);
                             this.dtRule.Clear();
@@ -1214,10 +1214,15 @@ namespace NorraTor.DataViewer.Condition
                         {
                             if (this.btnSaveScheme_ControlSelected() == false)
                             {
+                                agSchema_current.Version -= 1;
                                 return;
                             }
                         }
                         upLoadfileData(fileName, "1");                       
+                        if (this.agSchema_current.Modified == 1)
+                        {
+                            agSchema_current.Version -= 1;
+                        }
                     }
                     else
                     {
@@ -1348,8 +1353,10 @@ namespace NorraTor.DataViewer.Condition
             cls.GetSchemaFromXml();
             if (cls.CurrentAGSchema != null)
             {
-                // This runs on the download worker thread and sets control properties directly,
-                // not through Invoke.
+                // Called from the download worker thread; controls and the grid table are updated
+                // on the UI thread through Invoke.
+                this.Invoke(new MethodInvoker(() =>
+                {
                 agSchema_current = cls.CurrentAGSchema;
                 this.btnDelScheme.Enabled = true;
                 this.btnImport.Enabled = true;               
@@ -1424,6 +1431,7 @@ namespace NorraTor.DataViewer.Condition
                 {
                     this.dtRule.Clear();
                 }
+                }));
             }
             return true;
         }       
@@ -1478,7 +1486,7 @@ namespace NorraTor.DataViewer.Condition
                 {
                     // If the upload fails, the local file just written is removed and a scheme
                     // that was never saved goes back to Status "0", so the next upload saves it
-                    // again. The raised Version is not rolled back.
+                    // again. upLoading then rolls the raised Version back.
                     if (File.Exists(directoryPath + fileName))
                     {
                         File.Delete(directoryPath + fileName);
