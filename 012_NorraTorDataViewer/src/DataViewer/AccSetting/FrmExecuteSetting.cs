@@ -191,6 +191,11 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                     // The user id sent to the service comes from the cached API, not from the row.
                     seAccount.Userid = api.AccLevelUserId;
                     OperResult or = UpdateAccount(api, seAccount);
+                    if (or == null)
+                    {
+                        ShowFailInfo(worker, "无可更新项，忽略", tw, strArray);
+                        continue;
+                    }
                     string result = or.Code == 0 ? "成功" : "失败";
                     string errmsgtemp = string.Empty;
                     if (result.Equals("失败"))
@@ -482,7 +487,6 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                         if (!string.IsNullOrEmpty(strArr[1]))
                         {
                             SetBudget(seAccount, strArr[1]);
-                            seAccount.BudgetSpecified = true;
                         }
                         string excludeIp = strArr[2];
                         if (!string.IsNullOrEmpty(excludeIp))
@@ -499,7 +503,6 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                             if (!string.IsNullOrEmpty(strArr[1]))
                             {
                                 SetBudget(seAccount, strArr[1]);
-                                seAccount.BudgetSpecified = true;
                             }
                             string excludeIp = strArr[2];
                             if (!string.IsNullOrEmpty(excludeIp))
@@ -516,7 +519,6 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                                 if (!string.IsNullOrEmpty(strArr[1]))
                                 {
                                     SetBudget(seAccount, strArr[1]);
-                                    seAccount.BudgetSpecified = true;
                                 }
                                 string excludeIp = strArr[2];
                                 if (!string.IsNullOrEmpty(excludeIp))
