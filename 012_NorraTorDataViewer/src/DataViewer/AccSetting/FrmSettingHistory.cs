@@ -22,6 +22,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
         #region context
 
         private DataView dataSource = null;  // 模型数据集
+        private int loadVersion = 0;
 
         #endregion
 
@@ -67,6 +68,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                 catch (Exception exc)
                 {
                     CLLog.Error("导出账户设置操作记录失败", exc);
+                    InfoBox.Show("导出账户设置操作记录失败！");
                 }
 
                 progressPanel1.Visible = false;
@@ -83,16 +85,28 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
 
         private void LoadSettingRecord()
         {
+            int version = Interlocked.Increment(ref loadVersion);
             SetingRecordController controller = new SetingRecordController();
-            dataSource = new DataView(controller.GetDataTable(this.timeSelector.StartDate, timeSelector.EndDate));
+            DataView view = new DataView(controller.GetDataTable(this.timeSelector.StartDate, timeSelector.EndDate));
             // Newest records are shown first.
-            dataSource.Sort = "Time DESC";
+            view.Sort = "Time DESC";
             // The grid may only be touched on the UI thread, so the binding is marshalled with
             // Invoke, which needs the form's handle to exist.
-            this.Invoke((MethodInvoker)delegate
+            try
             {
-                gridControl1.DataSource = dataSource;//把表格的数据源和模型集关联
-            });
+                this.Invoke((MethodInvoker)delegate
+                {
+                    if (version != loadVersion) return;
+                    dataSource = view;
+                    gridControl1.DataSource = dataSource;//把表格的数据源和模型集关联
+                });
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         #endregion
