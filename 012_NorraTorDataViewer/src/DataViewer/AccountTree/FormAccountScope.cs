@@ -365,6 +365,7 @@ namespace NorraTor.DataViewer.DataViewer.AccountTree
         /// </summary>
         private void FilterNodeByMedia(List<int> medias, List<int> levels, bool showExpand)
         {
+            if (_accountData == null) return;
             List<NodeInfo> accountNodes = null;
             foreach (NodeInfo ni in
                 _accountData.Where(ni => medias != null && medias.Contains(ni.Media) && levels.Contains(ni.Level)))
