@@ -202,10 +202,12 @@ namespace NorraTor.DataViewer.DataViewer.AccountTree
                 }
                 else if (e.Node.Level == 2)//单元
                 {
-                    //保存父计划
-                    PlanDataMap plan = SavePlan(_accountDataMapDic[mediaId][accountName], e.Node.ParentNode);
+                    //查找父计划
+                    AccountDataMap account = _accountDataMapDic[mediaId][accountName];
+                    string planID = e.Node.ParentNode.Tag.ToString();
                     //移除单元
-                    DeleteUnit(plan, e.Node);
+                    if (account.Plans != null && account.Plans.ContainsKey(planID))
+                        DeleteUnit(account.Plans[planID], e.Node);
                 }
             }
 
