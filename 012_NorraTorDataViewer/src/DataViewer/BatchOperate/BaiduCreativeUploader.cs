@@ -336,11 +336,15 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 if (tmpCrPlan.Count > 0)
                 {
                     // If plan creation fails, these creatives are not passed to group creation or
-                    // creatives creation, and no record line is written for them here.
+                    // creatives creation, and they are recorded as failed here.
                     if (GenPlanByAPI(
                                 tmpCrPlan, cLService))
                     {
                         planOrCURL.AddRange(tmpCrPlan);
+                    }
+                    else
+                    {
+                        this.AppendCreativeRecords(accname, tmpCrPlan, false, "添加计划失败");
                     }
                 }
                 // Group creation needs PlanId, which creatives in Creatives_unitUnmatched already
@@ -351,6 +355,10 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     if (GenUnitByAPI(planOrCURL, cLService))
                     {
                         newCreatives.AddRange(planOrCURL);
+                    }
+                    else
+                    {
+                        this.AppendCreativeRecords(accname, planOrCURL, false, "添加单元失败");
                     }
                 }
             }
@@ -460,8 +468,8 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
 
                 List<Task> taskList = new List<Task>();
 
-                // Only chunks 0 to 9 are dispatched, one task each, because resultList has ten
-                // slots. Task numbers are 1-based and map to slot number minus one.
+                // Chunks 0 to 9 are dispatched, one task each, because resultList has ten
+                // slots; later chunks run one by one afterwards. Task numbers are 1-based and map to slot number minus one.
                 if (GroupList != null && GroupList.Count > 0 && GroupList[0] != null && GroupList[0].Count > 0)
                 {
                     Task t1 = Task.Factory.StartNew(delegate () { this.DoTaskJob(GroupList[0], clservice, 1, "update"); });
@@ -520,6 +528,10 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     BatchUploadResult br = getUpdateResultData(accname, GroupList[j], this.resultList[j]);
                     brList.Add(br);
+                }
+                for (int j = 10; j < GroupList.Count; j++)
+                {
+                    brList.Add(getUpdateResultData(accname, GroupList[j], this.UpdateCreatives(GroupList[j], clservice)));
                 }
             }
             catch (Exception ex)
@@ -596,6 +608,10 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     BatchUploadResult br = getDelResultData(accname, GroupList[j], this.resultList[j]);
                     brList.Add(br);
                 }
+                for (int j = 10; j < GroupList.Count; j++)
+                {
+                    brList.Add(getDelResultData(accname, GroupList[j], this.DeleteCreativesByAPI(GroupList[j], clservice)));
+                }
             }
             catch (Exception ex)
             {
@@ -670,6 +686,10 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     BatchUploadResult br = getAddResultData(accname, kwsGroupList[j], this.resultList[j]);
                     brList.Add(br);
+                }
+                for (int j = 10; j < kwsGroupList.Count; j++)
+                {
+                    brList.Add(getAddResultData(accname, kwsGroupList[j], this.CreateCreatives(kwsGroupList[j], clservice)));
                 }
             }
             catch (Exception ex)
