@@ -314,6 +314,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     {
                         SEKeyword[] seks = GetKeywords(unitids.ToArray(), 5, agapi.clService, ref message);
                         AppendKeywordRecords(accname, seks.ToList(), true, "");
+                        downloadCount += seks.Length;
                         unitids.Clear();
                         keywords.AddRange(seks);
                         // Fractions below one point are carried over by letting timeloop grow
@@ -337,6 +338,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     // Rows are written after each batch rather than at the end, so batches already
                     // written stay in the file if a later batch throws.
                     AppendKeywordRecords(accname, seks.ToList(), true, "");
+                    downloadCount += seks.Length;
                     unitids.Clear();
                     keywords.AddRange(seks);//全部都加载完成
                 }
@@ -370,6 +372,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     {
                         SECreative[] seks = GetCreatives(unitids.ToArray(), 5, agapi.clService, ref message);
                         AppendCreativeRecords(accname, seks.ToList(), null);
+                        downloadCount += seks.Length;
                         unitids.Clear();
                         keywords.AddRange(seks);
                         if (timeloop * timeSpan >= (decimal)1)
@@ -385,6 +388,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     SECreative[] seks = GetCreatives(unitids.ToArray(), 5, agapi.clService, ref message);
                     AppendCreativeRecords(accname, seks.ToList(), null);
+                    downloadCount += seks.Length;
                     keywords.Clear();
                     keywords.AddRange(seks);//全部都加载完成
                 }
@@ -422,6 +426,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     {
                         SEKeyword[] seks = GetKeywords(unitids.ToArray(), 11, agapi.clService, ref message);
                         AppendKeywordRecords(accname, seks.ToList(), true, "");
+                        downloadCount += seks.Length;
                         unitids.Clear();
                         keywords.AddRange(seks);
                         if (timeloop * timeSpan >= (decimal)1)
@@ -437,6 +442,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     SEKeyword[] seks = GetKeywords(unitids.ToArray(), 11, agapi.clService, ref message);
                     AppendKeywordRecords(accname, seks.ToList(), true, "");
+                    downloadCount += seks.Length;
                     unitids.Clear();
                     keywords.AddRange(seks);//全部都加载完成
                 }
@@ -472,6 +478,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     {
                         SECreative[] seks = GetCreatives(unitids.ToArray(), 7, agapi.clService, ref message);
                         AppendCreativeRecords(accname, seks.ToList(), null);
+                        downloadCount += seks.Length;
                         unitids.Clear();
                         keywords.AddRange(seks);
                         if (timeloop * timeSpan >= (decimal)1)
@@ -487,6 +494,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     SECreative[] seks = GetCreatives(unitids.ToArray(), 7, agapi.clService, ref message);
                     AppendCreativeRecords(accname, seks.ToList(), null);
+                    downloadCount += seks.Length;
                     keywords.Clear();
                     keywords.AddRange(seks);//全部都加载完成
                 }
