@@ -855,7 +855,16 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             catch (Exception ex)
             {
                 CLLog.Error(ex.Message, ex);
-                return null;
+                AppendKeywordRecords(accname, keywords, null, false, ex.Message);
+                KeywordMatchInfo emptyInfo = new KeywordMatchInfo();
+                emptyInfo.Keywords_planMatched = new List<SEKeyword>();
+                emptyInfo.Keywords_planUnmatched = new List<SEKeyword>();
+                emptyInfo.Keywords_unitMatched = new List<SEKeyword>();
+                emptyInfo.Keywords_unitUnmatched = new List<SEKeyword>();
+                emptyInfo.Keywords_unmatched = new List<SEKeyword>();
+                emptyInfo.Keywords_matched = new List<SEKeyword>();
+                emptyInfo.IgnoredList = new List<SEKeyword>();
+                return emptyInfo;
             }
         }
 
@@ -915,9 +924,10 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             }
             catch (Exception ex)
             {
-                // Any exception stops matching at the current batch. Keywords from batches already
-                // processed stay in the output lists, and the rest are left out of both.
+                // Any exception stops matching at the current batch and is passed on to the
+                // caller.
                 CLLog.Error(ex.Message, ex);
+                throw;
             }
         }
 
@@ -987,17 +997,41 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     Task10 = Task.Factory.StartNew(() => DoTaskJob(GroupList[9], clservice, 10, "add"));
                     taskRun.Add(Task10);
                 }
-                // If any task throws, WaitAll throws AggregateException. The catch below then logs
-                // it and returns whatever results were gathered, which is an empty list at this
-                // point.
-                Task.WaitAll(taskRun.ToArray());
+                // If any task throws, WaitAll throws AggregateException. It is logged here, and the
+                // keywords of each failed task are recorded as failed.
+                try
+                {
+                    Task.WaitAll(taskRun.ToArray());
+                }
+                catch (AggregateException ex)
+                {
+                    CLLog.Error(ex.Message, ex);
+                }
                 // This pairs GroupList[i] with resultList[i] by position. That holds only because
                 // tasks were added in group order and SplitList yields no empty group except the
                 // single-group case.
                 for (int i = 0; i < taskRun.Count; i++)
                 {
+                    if (taskRun[i].IsFaulted)
+                    {
+                        AppendKeywordRecords(accname, GroupList[i], null, false, taskRun[i].Exception.GetBaseException().Message);
+                        continue;
+                    }
                     BatchUploadResult kwResult = getAddResultData(accname, GroupList[i], resultList[i]);
                     batchResult.Add(kwResult);
+                }
+                // Groups beyond the task slots run one after another.
+                for (int i = resultList.Length; i < GroupList.Count; i++)
+                {
+                    try
+                    {
+                        batchResult.Add(getAddResultData(accname, GroupList[i], createKeywords(GroupList[i], clservice)));
+                    }
+                    catch (Exception ex)
+                    {
+                        CLLog.Error(ex.Message, ex);
+                        AppendKeywordRecords(accname, GroupList[i], null, false, ex.Message);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1068,11 +1102,35 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     Task10 = Task.Factory.StartNew(() => DoTaskJob(GroupList[9], clservice, 10, "delete"));
                     taskRun.Add(Task10);
                 }
-                Task.WaitAll(taskRun.ToArray());
+                try
+                {
+                    Task.WaitAll(taskRun.ToArray());
+                }
+                catch (AggregateException ex)
+                {
+                    CLLog.Error(ex.Message, ex);
+                }
                 for (int i = 0; i < taskRun.Count; i++)
                 {
+                    if (taskRun[i].IsFaulted)
+                    {
+                        AppendKeywordRecords(accname, GroupList[i], null, false, taskRun[i].Exception.GetBaseException().Message);
+                        continue;
+                    }
                     BatchUploadResult kwResult = getDelResultData(accname, GroupList[i], resultList[i]);
                     batchResult.Add(kwResult);
+                }
+                for (int i = resultList.Length; i < GroupList.Count; i++)
+                {
+                    try
+                    {
+                        batchResult.Add(getDelResultData(accname, GroupList[i], DeleteKeywordsByAPI(GroupList[i], clservice)));
+                    }
+                    catch (Exception ex)
+                    {
+                        CLLog.Error(ex.Message, ex);
+                        AppendKeywordRecords(accname, GroupList[i], null, false, ex.Message);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1142,11 +1200,35 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     Task10 = Task.Factory.StartNew(() => DoTaskJob(GroupList[9], clservice, 10, "update"));
                     taskRun.Add(Task10);
                 }
-                Task.WaitAll(taskRun.ToArray());
+                try
+                {
+                    Task.WaitAll(taskRun.ToArray());
+                }
+                catch (AggregateException ex)
+                {
+                    CLLog.Error(ex.Message, ex);
+                }
                 for (int i = 0; i < taskRun.Count; i++)
                 {
+                    if (taskRun[i].IsFaulted)
+                    {
+                        AppendKeywordRecords(accname, GroupList[i], null, false, taskRun[i].Exception.GetBaseException().Message);
+                        continue;
+                    }
                     BatchUploadResult kwResult = getUpdateResultData(accname, GroupList[i], resultList[i]);
                     batchResult.Add(kwResult);
+                }
+                for (int i = resultList.Length; i < GroupList.Count; i++)
+                {
+                    try
+                    {
+                        batchResult.Add(getUpdateResultData(accname, GroupList[i], updateKeywords(GroupList[i], clservice)));
+                    }
+                    catch (Exception ex)
+                    {
+                        CLLog.Error(ex.Message, ex);
+                        AppendKeywordRecords(accname, GroupList[i], null, false, ex.Message);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1330,8 +1412,8 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     catch (Exception ex)
                     {
                         CLLog.Error(ex.Message, ex);
-                        // The rethrow on the last try is caught by the outer catch. So this method
-                        // never throws, and it returns null when all 5 tries fail.
+                        // The rethrow on the last try is logged by the outer catch and passed on,
+                        // so this method throws when all 5 tries fail.
                         if (i == maxtimes - 1)
                             throw ex;
                     }
@@ -1342,6 +1424,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             catch (Exception ex)
             {
                 CLLog.Error(ex.Message, ex);
+                throw;
             }
             return retrievedUnits;
         }
@@ -1360,13 +1443,15 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 try
                 {
                     OperResult result = api.clService.GetKeywordsV3(ids, type);
-                    // A non-zero Code does not throw. It is retried after a 1 second pause, and
-                    // after 5 non-zero replies the method returns null.
+                    // A non-zero Code is retried after a 1 second pause, and a fifth non-zero
+                    // reply throws.
                     if (result.Code == 0)
                     {
                         retrievedKws = result.Obj as SEKeyword[];
                         return retrievedKws;
                     }
+                    if (i == maxtimes - 1)
+                        throw new Exception(result.Message);
                 }
                 catch (Exception ex)
                 {
@@ -1501,11 +1586,11 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     BatchUploadResult kwResult = CreateKeywords(accname, keywords, clservice);
                     returnResult.SuccessCreateKeywordCnt = kwResult.SuccessCreateKeywordCnt;
+                }
 
-                    if (matchResult.IgnoredList.Count > 0)
-                    {
-                        AppendKeywordRecords(accname, matchResult.IgnoredList, null, false, "输入信息不全");
-                    }
+                if (matchResult.IgnoredList.Count > 0)
+                {
+                    AppendKeywordRecords(accname, matchResult.IgnoredList, null, false, "输入信息不全");
                 }
 
                 #region 输入的关键词状态分为“创建”“更新”“删除”
@@ -1616,6 +1701,10 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             {
                 returnResult.IgnoredkwList.AddRange(matchResult.Keywords_unmatched);
                 AppendKeywordRecords(accname, matchResult.Keywords_unmatched, null, false, "找不到关键词");
+            }
+            if (matchResult.IgnoredList.Count > 0)
+            {
+                AppendKeywordRecords(accname, matchResult.IgnoredList, null, false, "输入信息不全");
             }
 
             //匹配关键词 
