@@ -80,6 +80,13 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         {
             // Called on the UI thread after DoWork. The temp text is no longer needed, so it is
             // removed first.
+            if (e.Error != null)
+            {
+                CLLog.Error(e.Error.Message, e.Error);
+                lc_info.Text = e.Error.Message;
+                EnableControls(true);
+                return;
+            }
             this.endTime = DateTime.Now;
 
             FileInfo tmpTxt = new FileInfo(TempFile);
@@ -167,10 +174,9 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         /// </summary>
         private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            EnableControls(false);
             this.startTime = DateTime.Now;
             InitRecordFile();
-            // Returns the number of data rows, excluding the header, or 0 if the conversion threw.
+            // Returns the number of data rows, excluding the header. A failed conversion throws.
             // Run does not depend on it.
             int maxNum=TransExlToTxt();
             Run();
@@ -415,6 +421,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 // The bar is reset before each run. Steps from an earlier run would otherwise
                 // carry over.
                 progressBar.EditValue = 0;
+                EnableControls(false);
                 worker.RunWorkerAsync();
             }
         }
@@ -466,6 +473,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     {
                         // read row
                         NPOI.SS.UserModel.IRow row = sheet.GetRow(i);
+                        if (row == null) continue;
                         List<NPOI.SS.UserModel.ICell> cells = row.Cells;
                         // The column count is taken from the header row. Later rows are cut or
                         // padded to that width, which keeps every line aligned with the header.
@@ -483,6 +491,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             }catch(Exception ex)
             {
                 CLLog.Error(ex.Message, ex);
+                throw;
             }
             return cnt;
         }
@@ -497,7 +506,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             for (int i = 0; i < colcnt; i++)
             {
                 NPOI.SS.UserModel.ICell cell = row.GetCell(i, NPOI.SS.UserModel.MissingCellPolicy.RETURN_BLANK_AS_NULL);
-                string value = cell == null ? "" : cell.StringCellValue;
+                string value = cell == null ? "" : cell.ToString();
                 if (text.Length==0)
                 {
                     
