@@ -43,5 +43,20 @@ namespace NorraTor.DataViewer.Tests
                 Assert.Equal("周一**0**8##周三**20**24", frm.Schedule);
             }
         }
+
+        [Fact]
+        public void AllRunningSchedule_ShownAndOk_StaysAllRunning()
+        {
+            using (FrmSchedule frm = new FrmSchedule())
+            {
+                frm.InitString = "";   // what Schedule gives back for a plan that runs every hour
+                frm.Show();
+                Application.DoEvents();
+
+                Field<Button>(frm, "simpleButton1").PerformClick();
+
+                Assert.Equal("", frm.Schedule);
+            }
+        }
     }
 }

@@ -131,7 +131,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 //图片索引   0--启用  1--暂停
 
 
-                if (!string.IsNullOrEmpty(InitString))
+                if (InitString != null)
                 {
 
                     int[,] imageIndexArray = new int[7, 24];
