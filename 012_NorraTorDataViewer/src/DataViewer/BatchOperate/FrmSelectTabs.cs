@@ -151,7 +151,12 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             GetTabsByAccname(i, accname, checkAccountList);
             foreach (TreeListNode tn in treeList.Nodes)
             {
-                DiGui(accname, tn);
+                // Only the root row added for this account (KeyId i) is walked.
+                DataRowView rootDrv = treeList.GetDataRecordByNode(tn) as DataRowView;
+                if (rootDrv != null && (string)rootDrv.Row[0] == i.ToString())
+                {
+                    DiGui(accname, tn);
+                }
             }
         }
 
@@ -185,8 +190,8 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 DataRowView drv = treeList.GetDataRecordByNode(tn) as DataRowView;
                 if (drv != null && drv.DataView.Count > 0)
                 {
-                    // The whole tag tree is walked for each account. A tag name saved for one
-                    // account also checks a tag of the same name under another account.
+                    // Only the subtree of this account is walked, so tags of the same name under
+                    // other accounts are not affected.
                     if (Intent.dicSelectTabs[accname].ContainsValue((string)drv.Row[1]))
                     {
                         tn.Checked = true;
