@@ -142,6 +142,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             else
             {
                 int hasMediumFlag = 0;
+                if (UserInfoHelper.GetInstance().Account.CurUserAccountInfo != null)
                 foreach (Entity.TalneVan info in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
                 {
                     if (info.Accname.Equals(accname, StringComparison.CurrentCultureIgnoreCase))
