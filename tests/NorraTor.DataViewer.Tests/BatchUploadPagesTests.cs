@@ -235,6 +235,17 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
+        public void QuickUpload_RowThatCannotBeBuilt_IsListedInTheRestFile()
+        {
+            string file = Sheet("upbad", KwHead, new[] { AdApiProcess.Acc, "ub-plan", "ub-unit", "ub-word", "精确", "一元", "http://www.example.com/", "", "", "", "启用", "" });
+
+            QuickUpload(file, 1);
+
+            string record = (string)Records(new FrmUploadRecord()).Single(r => ((string)r["文件"]).Contains(Path.GetFileNameWithoutExtension(file) + "_("))["文件"];
+            Assert.Contains("ub-word", File.ReadAllText(record.Substring(0, record.Length - ".xlsx".Length) + "_rest.csv"));
+        }
+
+        [Fact]
         public void QuickUpload_Creatives_CreatesPlanAndUnit()
         {
             string[] head = { "账户", "计划", "单元", "创意标题", "创意描述第一行", "创意描述第二行", "访问URL-PC端", "显示URL-PC端", "访问URL-移动端", "显示URL-移动端", "创意状态", "设备偏好", "deeplink(百度)" };

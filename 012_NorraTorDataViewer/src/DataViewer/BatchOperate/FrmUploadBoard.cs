@@ -861,6 +861,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             catch (Exception ex)
             {
                 CLLog.Error(ex.Message, ex);
+                IsSucced = false;
             }
             return successcnt;
         }
@@ -920,6 +921,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             {
                 CLLog.Error(ex.Message, ex);
                 AppendInfoToText(" [ERROR] 方法SpliteCreativesByAcc()报错");
+                throw;
             }
             return accKwDic;
         }
@@ -1197,6 +1199,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         /// </summary>
         private void ConvertTxt2Csv(string[] headers, string inputTxtFile, string outputCsvFile)
         {
+            if (headers == null || !File.Exists(inputTxtFile)) return;
             var lines = File.ReadLines(inputTxtFile).Where(s => s != string.Empty && !s.StartsWith(" "));
             var sb = new StringBuilder();
             string curline = string.Empty;
