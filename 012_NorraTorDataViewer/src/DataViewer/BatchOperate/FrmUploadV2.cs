@@ -179,7 +179,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 // replaces the original. A failed write therefore leaves the source file intact.
                 string tempfile = Path.GetDirectoryName(filename) + "\\tempexcel.xlsx";
                 //新建temp文件流
-                FileStream stream = File.OpenWrite(tempfile);
+                FileStream stream = File.Create(tempfile);
                 //保存工作簿
                 workbook.Write(stream);
                 stream.Close();
