@@ -301,7 +301,7 @@ namespace NorraTor.DataViewer.DataViewer
                     {
                         // The text is joined with commas by ListToString. An empty selection
                         // writes null and clears the cell.
-                        inputAgCell.Workbook.ActiveWorkbook.ActiveWorksheet.Cells[j + range.Row, 2].Value = ListToString(frm.SelectedRegion);
+                        inputAgCell.Workbook.ActiveWorkbook.ActiveWorksheet.Cells[j + range.Areas[i].Row, CurMediaId == (int)MediaType.Baidu ? 2 : 3].Value = ListToString(frm.SelectedRegion);
                     }
                 }
             }
@@ -327,7 +327,7 @@ namespace NorraTor.DataViewer.DataViewer
                     int rowCount = range.Areas[i].RowCount;
                     for (int j = 0; j < rowCount; j++)
                     {
-                        value = wb_view.ActiveWorkbook.ActiveWorksheet.Cells[j + range.Row, 3].Text;
+                        value = wb_view.ActiveWorkbook.ActiveWorksheet.Cells[j + range.Areas[i].Row, CurMediaId == (int)MediaType.Baidu ? 2 : 3].Text;
                         if (!string.IsNullOrEmpty(value))
                         {
                             if (regions.Count == 0)
@@ -380,6 +380,14 @@ namespace NorraTor.DataViewer.DataViewer
             else if (CurMediaId == 10)
             {
                 inputAgCell.InitWorkSheetFormat(header_360, width_360);
+            }
+            else if (CurMediaId == (int)MediaType.Sogou)
+            {
+                inputAgCell.InitWorkbookFormat(header_sogou, width_sogou);
+            }
+            else if (CurMediaId == (int)MediaType.SM)
+            {
+                inputAgCell.InitWorkSheetFormat(header_sm, width_sm);
             }
 		}
 
@@ -562,7 +570,7 @@ namespace NorraTor.DataViewer.DataViewer
                     int rowCount = range.Areas[i].RowCount;
                     for (int j = 0; j < rowCount; j++)
                     {
-                        wb_view.ActiveWorkbook.ActiveWorksheet.Cells[j + range.Row, 2].Value = ipstr;
+                        wb_view.ActiveWorkbook.ActiveWorksheet.Cells[j + range.Areas[i].Row, 2].Value = ipstr;
                     }
                 }
                 
@@ -591,7 +599,7 @@ namespace NorraTor.DataViewer.DataViewer
                     int rowCount = range.Areas[i].RowCount;
                     for (int j = 0; j < rowCount; j++)
                     {
-                        value = wb_view.ActiveWorkbook.ActiveWorksheet.Cells[j + range.Row, 2].Text;
+                        value = wb_view.ActiveWorkbook.ActiveWorksheet.Cells[j + range.Areas[i].Row, 2].Text;
                         if (!string.IsNullOrEmpty(value))
                         {
                             if (excludeips.Count == 0)
