@@ -464,7 +464,7 @@ namespace NorraTor.DataViewer.DataViewer
             return dtsource;
         }
 
-        Dictionary<int, string> mediaDic = new Dictionary<int, string>() { { 1, "百度" }, { 2, "谷歌" }, { 3, "搜狗" }, { 10, "360" } };
+        Dictionary<int, string> mediaDic = new Dictionary<int, string>() { { 1, "百度" }, { 2, "谷歌" }, { 3, "搜狗" }, { 10, "360" }, { 15, "神马" } };
 
         private void InitCheckGroups()
         {
@@ -708,9 +708,9 @@ namespace NorraTor.DataViewer.DataViewer
                 if (ShowUnits)
                 {
                     UnitDic = GetCheckedUnit();
-                    // Every root adds an empty account entry, so this count is 0 only when the
-                    // tree has no roots at all.
-                    if (UnitDic.Count == 0)
+                    // Every root adds an account entry, so the check looks for at least one
+                    // unit across all entries.
+                    if (UnitDic.Values.SelectMany(d => d.Values).All(l => l.Count == 0))
                     {
                         XtraMessageBox.Show("请选择单元", "提示", MessageBoxButtons.OK);
                         return;
