@@ -32,7 +32,7 @@ namespace NorraTor.DataViewer.DataViewer
         private SimpleButton okButton;
         private ImageCollection imageCollection;
         private CheckedListBoxControl checkList;
-        private Dictionary<int, string> mediaDic = new Dictionary<int, string> { { 1, "百度" }, { 2, "谷歌" },{ 3, "搜狗" }, {10, "360" }   };
+        private Dictionary<int, string> mediaDic = new Dictionary<int, string> { { 1, "百度" }, { 2, "谷歌" },{ 3, "搜狗" }, {10, "360" }, { 15, "神马" }   };
         private BackgroundWorker worker = null;
         private DevExpress.XtraWaitForm.ProgressPanel progressPanel1;
         private IContainer components = null;
@@ -66,11 +66,13 @@ namespace NorraTor.DataViewer.DataViewer
                     {
                         foreach (TreeListNode node in treeList.Nodes)
                         {
-                            string SelectedText = Convert.ToString(node.GetValue("Des"));
+                            string strAcc = Convert.ToString(node.GetValue("Des"));
+                            string[] arrAcc = strAcc.Split(new char[] { '[' });
+                            string SelectedText = arrAcc.Length == 2 ? arrAcc[0] : strAcc;
                             int MediaId = Convert.ToInt32(node.GetValue("MediaId"));
                             TalneVan info = FindAccount(MediaId, SelectedText);
-                            // The node's Des is Accname plus "[channel]", so this comparison
-                            // matches only an account name that already equals that full text.
+                            // The node's Des is Accname plus "[channel]"; the suffix is removed
+                            // above, so this compares the bare account name.
                             if (acc.Accname == SelectedText && acc.MediaId == MediaId)
                             {
                                 node.Checked = true;
@@ -319,7 +321,7 @@ namespace NorraTor.DataViewer.DataViewer
             foreach (int mediaId in MediaList)
             {
                 // Every MediaList id must be a key in mediaDic, or this throws
-                // KeyNotFoundException; mediaDic has no entry for 15. The ItemCheck handler is
+                // KeyNotFoundException. The ItemCheck handler is
                 // attached after the items are added, so adding them does not fire filtering.
                 checkList.Items.Add(mediaId, mediaDic[mediaId], CheckState.Checked, true);
             }
