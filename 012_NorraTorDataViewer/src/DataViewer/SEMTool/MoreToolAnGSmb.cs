@@ -91,7 +91,7 @@ namespace NorraTor.DataViewer.DataViewer.SEMTool
 
             if (!File.Exists(appInstallPath + "\\" + appName))
             {
-                pnlAnGSmb.Visible = true;
+                pnlAnGSmb.Invoke((Action)(() => pnlAnGSmb.Visible = true));
                 string strContent = null;
                 string[] strArr = null;
                 string zipName = null;
@@ -117,7 +117,7 @@ namespace NorraTor.DataViewer.DataViewer.SEMTool
                     CopyFile(tmePath + "CymeLix", appInstallPath);
                     File.Delete(tmePath + zipName);
                 }
-                pnlAnGSmb.Visible = false;
+                pnlAnGSmb.Invoke((Action)(() => pnlAnGSmb.Visible = false));
             }
 
             if (File.Exists(appInstallPath + "\\" + appName))
