@@ -419,12 +419,13 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
                 agt.TaskSchedule.EndDate = agt.TaskSchedule.ExcuteTime.AddDays(1);
 
                 // The scope list is packaged and uploaded before the schedule is computed and the
-                // task config is saved. The returned flags are logged or ignored, not checked, so
-                // a failed upload does not stop the run.
+                // task config is saved. A false flag throws, which ends the run with signal 80.
                 bool xml = fileZipUnzip.XmlToZipAndWeb(agt, true, scopes );
+                if (!xml) throw new InvalidOperationException("任务范围上传失败: " + agt.TaskName);
                 CronAndUncron.CronSchedule(agt);
                 bool success = reader.AddTaskConifg(agt);
                 CLLog.Info("success = " + success);
+                if (!success) throw new InvalidOperationException("任务配置保存失败: " + agt.TaskName);
                 pauseIndex++;
             }
             foreach (DateTime time in unpauseDic.Keys)
@@ -453,9 +454,11 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
                 agt.TaskSchedule.EndDate = agt.TaskSchedule.ExcuteTime.AddDays(1);
 
                 bool xml = fileZipUnzip.XmlToZipAndWeb(agt, true, scopes);
+                if (!xml) throw new InvalidOperationException("任务范围上传失败: " + agt.TaskName);
                 CronAndUncron.CronSchedule(agt);
                 bool success = reader.AddTaskConifg(agt);
                 CLLog.Info("success = " + success);
+                if (!success) throw new InvalidOperationException("任务配置保存失败: " + agt.TaskName);
                 unpauseIndex++;
             }
         }
