@@ -298,8 +298,8 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
                     string dailyBudget = range[i, 1].Text;
                     UpdateInfo budget = new UpdateInfo();
                     budget.Accname = accName;
-                    // A non-numeric budget throws here; the catch below returns only the rows read
-                    // before it.
+                    // A non-numeric budget throws here; the catch below logs it and rethrows, so no
+                    // partial list is returned.
                     budget.Budget = Convert.ToDouble(dailyBudget);
                     // With an empty media cell, Mid keeps UpdateInfo's default.
                     if (range[i, 2].Value != null)
@@ -312,8 +312,12 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
             catch (Exception ex)
             {
                 CLLog.Error(ex.Message, ex);
+                throw;
             }
-            agCell1.Workbook.ReleaseLock();
+            finally
+            {
+                agCell1.Workbook.ReleaseLock();
+            }
             return budgets;
         }
 
