@@ -448,8 +448,8 @@ namespace NorraTor.DataViewer.Graph
 
         /// <summary>
         /// Maps a target name to its row in the summary table, which has one row per entry of
-        /// _targets. When ignoreRank is set and a "rank" target sits before the match (at index
-        /// &gt; 0), the index is moved back by one, because setSumData adds no row for the rank
+        /// _targets. When ignoreRank is set and a "rank" target sits before the match (at any
+        /// index), the index is moved back by one, because setSumData adds no row for the rank
         /// target. For example, targets [impress, rank, click] give click index 1 instead of 2. The
         /// result is -1 when the name is not found.
         /// </summary>
@@ -467,8 +467,8 @@ namespace NorraTor.DataViewer.Graph
                 {
                     index = i;
                     // rankIndex only counts if "rank" came earlier in the loop, because the loop
-                    // breaks on the match. A rank target at index 0 does not shift anything.
-                    if (ignoreRank && (rankIndex > 0))
+                    // breaks on the match. A rank target at index 0 shifts the index as well.
+                    if (ignoreRank && (rankIndex >= 0))
                     {
                         index--;
                     }
