@@ -365,6 +365,8 @@ namespace NorraTor.DataViewer.Graph
             }
         }
 
+        private readonly Dictionary<BandedGridColumn, string> _wholeNumberFormats = new Dictionary<BandedGridColumn, string>();
+
         private void setDataSource(string key, DataView dv)
         {
             var hasData = dv != null && dv.Count > 0;
@@ -372,6 +374,12 @@ namespace NorraTor.DataViewer.Graph
             // Only columns whose format is "0.00" or "0.00%" are checked for whole numbers.
             foreach (BandedGridColumn c in _grid[key].Columns)
             {
+                string original;
+                if (_wholeNumberFormats.TryGetValue(c, out original))
+                {
+                    c.DisplayFormat.FormatString = original;
+                    _wholeNumberFormats.Remove(c);
+                }
                 if (c.DisplayFormat.FormatString == "0.00%" || c.DisplayFormat.FormatString == "0.00")
                 {
                     dic.Add(c.FieldName, c.DisplayFormat.FormatString);
@@ -417,10 +425,11 @@ namespace NorraTor.DataViewer.Graph
             {
                 field = s;
                 // Only when every row is a whole number or null does the column switch to the
-                // format without decimals. The new format no longer matches "0.00", so on later
-                // calls that column is not checked again.
+                // format without decimals. The original format is kept and restored on the next
+                // call, so the column is checked again.
                 if (counter[field] != count) continue;
                 string str = _grid[key].Columns[field].DisplayFormat.FormatString;
+                _wholeNumberFormats[(BandedGridColumn)_grid[key].Columns[field]] = str;
                 if (str.Contains("%"))
                     _grid[key].Columns[field].DisplayFormat.FormatString = "0%";
                 else
