@@ -366,10 +366,10 @@ namespace NorraTor.DataViewer.Graph
             _dtCompare1 = null;
             _dtCompare2 = null;
 
-            for (int i = 0; i < tabGraph.TabPages.Count; i++)
+            for (int i = tabGraph.TabPages.Count - 1; i >= 0; i--)
             {
-                // The loop keeps only the main graph page. Removing at i shifts the later pages
-                // down, so the loop index and the page count change together.
+                // The loop keeps only the main graph page. It runs from the last page down, so
+                // removing at i does not shift the pages still to be visited.
                 if (tabGraph.TabPages[i].Name == pageGraph.Name)
                     continue;
                 Action<int> actRemoveTab = tabGraph.TabPages.RemoveAt;
@@ -498,11 +498,11 @@ namespace NorraTor.DataViewer.Graph
             else
             {
                 dic = new Dictionary<string, int>();
-                // Only the days after the cached updateDate are requested and appended to the
+                // Only the days from the cached updateDate on are requested and appended to the
                 // cached rows. updateDate stays at DateTime.MinValue when no entry for this user
                 // passed the startDate filter. Once cached rows exist, though, readFromXml has
                 // matched this user, so the fetch starts on a real date.
-                DataTable dtExpand = getReportData("account", accids, updateDate.AddDays(1), endDate, customerReportService.TIME_LEVEL.DAY, device, out dic);
+                DataTable dtExpand = getReportData("account", accids, updateDate, endDate, customerReportService.TIME_LEVEL.DAY, device, out dic);
 
                 foreach (DataRow dr in dtExpand.Rows)
                 {
@@ -518,7 +518,7 @@ namespace NorraTor.DataViewer.Graph
             DataTable dt = dtAccount.Copy();
             dt.TableName = "dtAccount";
             // remove yesterday data
-            DataRow[] drs = dt.Select("startDiff>='" + DateTime.Now.Date.AddDays(-1).ToString("yyyy-MM-dd") + "'");
+            DataRow[] drs = dt.Rows.Cast<DataRow>().Where(r => r["startDiff"] != System.DBNull.Value && DateTime.Parse(r["startDiff"].ToString()).Date >= DateTime.Now.Date.AddDays(-1)).ToArray();
             if (drs != null && drs.Length > 0)
             {
                 foreach (DataRow dr in drs)
@@ -573,11 +573,14 @@ namespace NorraTor.DataViewer.Graph
             return null;
         }
 
+        private Dictionary<string, string> _userUpdateDates = new Dictionary<string, string>();
+
         private void readFromXml(ref DateTime updateDate, DateTime startDate)
         {
             // The cache is rebuilt from the file on every read, so any earlier in-memory entries
             // are dropped.
             _allAccountData = new Dictionary<string, Dictionary<string, string[]>>();
+            _userUpdateDates = new Dictionary<string, string>();
 
             if (!System.IO.File.Exists(UserInfoHelper.GetInstance().Custom.AppInfo.DataPath + @"\LogFile\Graph\GraphData.xml"))
                 return;
@@ -599,6 +602,7 @@ namespace NorraTor.DataViewer.Graph
                     if (subUpdateDate < startDate)
                         continue;
                     string userID = ele.GetAttribute("userID");
+                    _userUpdateDates[userID] = ele.GetAttribute("updateDate");
                         
                     // User IDs are compared here without case or surrounding spaces. The
                     // dictionary below is keyed by the raw attribute value, so lookups elsewhere
@@ -644,10 +648,13 @@ namespace NorraTor.DataViewer.Graph
                 System.Xml.XmlElement user = xDoc.CreateElement("GraphData");
 
                 user.SetAttribute("userID", key);
-                // updateDate is always written as yesterday, for every user in the file. It
+                // updateDate is written as yesterday for the current user. It
                 // matches the cut made in saveDataAccount2File, which keeps only days before
-                // yesterday.
-                user.SetAttribute("updateDate", DateTime.Now.Date.AddDays(-1).ToString("yyyy-MM-dd"));
+                // yesterday. Other users keep the updateDate read from the file.
+                string userUpdateDate = DateTime.Now.Date.AddDays(-1).ToString("yyyy-MM-dd");
+                if (key != UserInfoHelper.GetInstance().Account.AuthHeader.UserID && _userUpdateDates.ContainsKey(key))
+                    userUpdateDate = _userUpdateDates[key];
+                user.SetAttribute("updateDate", userUpdateDate);
 
                 root.AppendChild(user);
 
