@@ -249,7 +249,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport {
                         }
                         // This flushes the last partial batch. If the file has only a header line,
                         // no rows exist, nothing is written here, and the workbook stays empty.
-                        if(data != null && data.Rows.Count > 0) {
+                        if(data != null && rindex > 0) {
                             workbookView.GetLock();
                             // The header row, its styling, the auto filter and the frozen first
                             // row are applied to the first sheet only.
@@ -263,7 +263,9 @@ namespace NorraTor.DataViewer.Report.BaiduReport {
                             workbookView.ActiveWorkbook.Worksheets[0].WindowInfo.SplitRows = 1;
                             workbookView.ActiveWorkbook.Worksheets[0].WindowInfo.FreezePanes = true;
 
-                            workbookView.ActiveWorkbook.ActiveWorksheet.Cells[uindex * 1000 + 1, 0].CopyFromDataTable(data, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
+                            if(data.Rows.Count > 0) {
+                                workbookView.ActiveWorkbook.Worksheets[isheet].Cells[uindex * 1000 + 1, 0].CopyFromDataTable(data, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
+                            }
 
                             workbookView.ReleaseLock();
                             data.Clear();
