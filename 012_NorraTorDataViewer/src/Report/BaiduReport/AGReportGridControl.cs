@@ -440,7 +440,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                             // Block n is written starting at sheet row n * 1000 + 1. Row 0 stays
                             // free for the header that is written after the loop. For example, the
                             // third full block (sheetAllNum 2) starts at row 2001.
-                            wbv.ActiveWorkbook.Worksheets[0].Cells[sheetAllNum * 1000 + 1, 0].CopyFromDataTable(dt, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
+                            wbv.ActiveWorkbook.Worksheets[isheet].Cells[sheetAllNum * 1000 + 1, 0].CopyFromDataTable(dt, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
                             wbv.ReleaseLock();
                             dt.Clear();
                             sheetNum = 0;
@@ -481,7 +481,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                 // row.
                 if (dt.Rows.Count > 0)
                 {
-                    wbv.ActiveWorkbook.ActiveWorksheet.Cells[sheetAllNum * 1000 + 1, 0].CopyFromDataTable(dt, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
+                    wbv.ActiveWorkbook.Worksheets[isheet].Cells[sheetAllNum * 1000 + 1, 0].CopyFromDataTable(dt, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
                     dt.Clear();
                 }
                 // A column gets the integer format only when every data row parsed as Int32 (count
