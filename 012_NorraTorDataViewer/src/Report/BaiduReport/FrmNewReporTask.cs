@@ -863,6 +863,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                 //选中转化项目转化成Eid
                 reportTask.SelectedTransItems = ConvertTransItemsToNameValuePair(agTransItemsControl.GetSelectedTransItems());
                 //取对应转化项目的列名和格式加入到TransHeaderList
+                if (reportTask.SelectedTransItems != null)
                 foreach (NameValuePair nvp in reportTask.SelectedTransItems)
                 {
                     // The Eid is parsed from the pair's Value. A non-numeric value throws here.
@@ -1274,7 +1275,8 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                 ChannelId = 47
             };
             // Each case detaches the grain and time handlers, refills both combos, reattaches
-            // them, and then calls the grain handler once by hand. This rebuilds the settings
+            // them, and then calls the time-grain handler, which calls the grain handler, once by
+            // hand. This refreshes the time span and rebuilds the settings
             // exactly once, for the final pair of values, instead of once per intermediate
             // selection.
             switch (reportType)
@@ -1288,7 +1290,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     GetTimeGrain();
                     timeGrainCmb.SelectedValueChanged += TimeGrainCmb_SelectedValueChanged;
                     reportGrainCmb.SelectedValueChanged += ReportGrainCmb_SelectedValueChanged;
-                    ReportGrainCmb_SelectedValueChanged(null, null);
+                    TimeGrainCmb_SelectedValueChanged(null, null);
                     CurRptTypeAvailableAccount(true, filterAccount);
                     InitDeviceComboBox(true);
                     break;
@@ -1301,7 +1303,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     GetTimeGrain();
                     timeGrainCmb.SelectedValueChanged += TimeGrainCmb_SelectedValueChanged;
                     reportGrainCmb.SelectedValueChanged += ReportGrainCmb_SelectedValueChanged;
-                    ReportGrainCmb_SelectedValueChanged(null, null);
+                    TimeGrainCmb_SelectedValueChanged(null, null);
                     CurRptTypeAvailableAccount(true, null);
                     break;
                 case "baiduSearchReport":
@@ -1314,7 +1316,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     GetTimeGrain4SearchRpt();
                     timeGrainCmb.SelectedValueChanged += TimeGrainCmb_SelectedValueChanged;
                     reportGrainCmb.SelectedValueChanged += ReportGrainCmb_SelectedValueChanged;
-                    ReportGrainCmb_SelectedValueChanged(null, null);
+                    TimeGrainCmb_SelectedValueChanged(null, null);
                     // Passes false, so only accounts with SE == 1 are offered for this report
                     // type.
                     CurRptTypeAvailableAccount(false, filterAccount);
@@ -1329,7 +1331,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     GetTimeGrain4SearchRpt();
                     timeGrainCmb.SelectedValueChanged += TimeGrainCmb_SelectedValueChanged;
                     reportGrainCmb.SelectedValueChanged += ReportGrainCmb_SelectedValueChanged;
-                    ReportGrainCmb_SelectedValueChanged(null, null);
+                    TimeGrainCmb_SelectedValueChanged(null, null);
                     CurRptTypeAvailableAccount(true, filterAccount);
                     break;
                 // The grain combo is emptied and its handler is not touched here.
@@ -1343,6 +1345,9 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     GetTimeGrain4TransDetailRpt();
                     GetTransDuration();
                     timeGrainCmb.SelectedValueChanged += TimeGrainCmb_SelectedValueChanged;
+                    SetTimeSpan4Day();
+                    startTimeCmb.Properties.EditMask = endTimeCmb.Properties.EditMask = "d";
+                    startTimeCmb.Properties.DisplayFormat.FormatString = endTimeCmb.Properties.DisplayFormat.FormatString = "d";
                     CurRptTypeAvailableAccount(false, filterAccount);
                     break;
                 case "nmsReport":
@@ -1354,7 +1359,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     GetTimeGrain();
                     timeGrainCmb.SelectedValueChanged += TimeGrainCmb_SelectedValueChanged;
                     reportGrainCmb.SelectedValueChanged += ReportGrainCmb_SelectedValueChanged;
-                    ReportGrainCmb_SelectedValueChanged(null, null);
+                    TimeGrainCmb_SelectedValueChanged(null, null);
                     CurRptTypeAvailableAccount(true, filterAccount);
                     break;
                 case "optimizeGroupReport":
@@ -1366,7 +1371,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     GetTimeGrain4SearchRpt();
                     timeGrainCmb.SelectedValueChanged += TimeGrainCmb_SelectedValueChanged;
                     reportGrainCmb.SelectedValueChanged += ReportGrainCmb_SelectedValueChanged;
-                    ReportGrainCmb_SelectedValueChanged(null, null);
+                    TimeGrainCmb_SelectedValueChanged(null, null);
                     CurRptTypeAvailableAccount(true, filterAccount);
                     InitDeviceComboBox(false);
                     break;
@@ -1651,6 +1656,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
             var timeGrainStr = currentSelectedTemplate.StatementType;
             var dateRange = currentSelectedTemplate.DateRangeType;
             reportTypeCmb.EditValue = currentSelectedTemplate.ReportType;
+            if (currentSelectedTemplate.ReportGrain != null)
             reportGrainCmb.EditValue = currentSelectedTemplate.ReportGrain;
             timeGrainCmb.EditValue = timeGrainStr;
             startTimeCmb.Visible = false;
@@ -1733,10 +1739,9 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     break;
                 case DateRangeType.LastWeek:
                     timeSpanCmb.SelectedIndex = 1;
-                    // This branch uses System.DayOfWeek, where Sunday is 0, and not the helper
-                    // above.
-                    startTimeCmb.DateTime = DateTime.Now.AddDays(Convert.ToInt32(1 - Convert.ToInt32(DateTime.Now.DayOfWeek)) - 7);
-                    endTimeCmb.DateTime = DateTime.Now.AddDays(Convert.ToInt32(1 - Convert.ToInt32(DateTime.Now.DayOfWeek)) - 7).AddDays(6);
+                    // This branch uses the DayOfWeek helper above, where Sunday is 7.
+                    startTimeCmb.DateTime = DateTime.Now.AddDays(Convert.ToInt32(1 - DayOfWeek(DateTime.Now)) - 7);
+                    endTimeCmb.DateTime = DateTime.Now.AddDays(Convert.ToInt32(1 - DayOfWeek(DateTime.Now)) - 7).AddDays(6);
                     break;
                 case DateRangeType.ThisMonth:
                     timeSpanCmb.SelectedIndex = 0;
