@@ -125,9 +125,11 @@ namespace NorraTor.DataViewer.SEMTool
                 if (nodeParent.CheckState == CheckState.Checked || nodeParent.CheckState == CheckState.Indeterminate)
                 {
                     List<long> planIdList = null;
-                    // Taken from a checked child's ParentId. If an account is checked but none of
-                    // its shown children are, Accid stays 0 and PlanIdList stays null.
+                    // Taken from the account node's key. If an account is checked but none of
+                    // its shown children are, PlanIdList stays null.
                     int accid = 0;
+                    DataRowView parentRow = accountTreeList.GetDataRecordByNode(nodeParent) as DataRowView;
+                    if (parentRow != null) accid = Convert.ToInt32(parentRow[accountTreeList.KeyFieldName]);
                     foreach (DevExpress.XtraTreeList.Nodes.TreeListNode nodeChild in nodeParent.Nodes)
                     {
                         if (nodeChild.CheckState == CheckState.Checked)
