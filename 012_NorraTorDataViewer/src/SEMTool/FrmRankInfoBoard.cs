@@ -344,9 +344,10 @@ namespace NorraTor.DataViewer.SEMTool
                 }
 
                 // The progress bar advances even when display throws, so it still reaches the
-                // maximum as all pages report.
-                if (this.progressBar != null)
-                    this.progressBar.EditValue = (int)this.progressBar.EditValue + 1;
+                // maximum as all pages report. Pages that report after the form is closed are
+                // not shown.
+                if (this.progressBar != null && this.IsHandleCreated)
+                    this.BeginInvoke(new MethodInvoker(() => this.progressBar.EditValue = (int)this.progressBar.EditValue + 1));
             }
         }
 
@@ -367,8 +368,12 @@ namespace NorraTor.DataViewer.SEMTool
         private void ShowFinishedInfo()
         {
             //监测完成
-            this.FormText = "执行完毕";
-            this.Text = this.FormText;
+            if (!this.IsHandleCreated) return;
+            this.BeginInvoke(new MethodInvoker(() =>
+            {
+                this.FormText = "执行完毕";
+                this.Text = this.FormText;
+            }));
         }
 
         private void initProgressMaxValue()
@@ -393,7 +398,7 @@ namespace NorraTor.DataViewer.SEMTool
         {
             // Only robot monitoring is stopped explicitly. Other agents rely on aborting the work
             // thread.
-            if (this.agent == Agent.Robot)
+            if (this.agent == Agent.Robot && this.rankMonitorTool != null)
             {
                 this.rankMonitorTool.Stop();
             }
@@ -475,6 +480,8 @@ namespace NorraTor.DataViewer.SEMTool
 
 
             agcell.Workbook.GetLock();
+            try
+            {
 
             agcell.Workbook.ActiveWorkbook.Worksheets.Add();
             agcell.Workbook.ActiveWorkbook.Worksheets[agcell.Workbook.ActiveWorkbook.Worksheets.Count - 1].Name = "概览";
@@ -552,8 +559,11 @@ namespace NorraTor.DataViewer.SEMTool
             }
 
             agcell.Workbook.ActiveWorkbook.Worksheets["概览"].Select();
-
-            agcell.Workbook.ReleaseLock();
+            }
+            finally
+            {
+                agcell.Workbook.ReleaseLock();
+            }
         }
 
         /// <summary>
