@@ -200,7 +200,11 @@ namespace NorraTor.DataViewer.SEMTool
                 progressBar.EditValue = progressBar.Properties.Minimum = 0;
                 btnPause.MainText = "暂停";
 
-                excute();
+                // The paused run's waiting thread is ended, so closing the form ends the new one.
+                workThread.Abort();
+                workThread = new System.Threading.Thread(excute);
+                workThread.IsBackground = true;
+                workThread.Start();
             }
         }
         #endregion
@@ -305,9 +309,12 @@ namespace NorraTor.DataViewer.SEMTool
             {
                 if (BaseSEMTool.TaskCompleted())
                 {
-                    this.FormText = "执行完毕";
-                    this.progressBar.EditValue = this.progressBar.Properties.Maximum;
-                    btnPause.Enabled = false;
+                    this.Invoke((MethodInvoker)delegate
+                    {
+                        this.FormText = "执行完毕";
+                        this.progressBar.EditValue = this.progressBar.Properties.Maximum;
+                        btnPause.Enabled = false;
+                    });
                     break;
                 }
                 System.Threading.Thread.Sleep(3 * 1000);
@@ -579,8 +586,8 @@ namespace NorraTor.DataViewer.SEMTool
                     foreach (KeyWordInfo kw in keyWordInfo)//查询关键词Id
                     {
                         // keysAccID is keyed by KeyWordInfo instance, so each keyword goes through
-                        // the id lookup only once, under the first account that reaches it.
-                        if (!keysAccID.ContainsKey(kw))
+                        // the id lookup only once, under its own account.
+                        if (kw.MediaID == accID && kw.AccName == accName && !keysAccID.ContainsKey(kw))
                         {
                             keysAccID.Add(kw, accid);
                             GetKeywordIdByUnitId(accid, kw, ids, keyWordDic, tableNamesDic, batchOperate);
@@ -673,7 +680,7 @@ namespace NorraTor.DataViewer.SEMTool
                     }
                     keyWordDic.Add(idType, keywords);
                 }
-                if (keyWordDic[idType].ContainsKey(keyword.Name))
+                if (keyWordDic.ContainsKey(idType) && keyWordDic[idType].ContainsKey(keyword.Name))
                 {
                     keywordId = keyWordDic[idType][keyword.Name];
                 }
