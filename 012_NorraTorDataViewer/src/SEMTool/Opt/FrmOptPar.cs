@@ -139,6 +139,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
 						base.DialogResult = DialogResult.OK;
 						return;
 					}
+					this.baseSEMOptimizing.AddOptAttrib(this.uid, this.par, this.parv);
 					if (num == -2)
 					{
 						InfoBox.Show("参数已存在！");
