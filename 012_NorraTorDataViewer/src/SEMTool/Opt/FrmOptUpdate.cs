@@ -777,7 +777,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                 msg = msg + "若继续，则覆盖原优化组。是否继续？";
             }
 
-            this.progressBar.Visible = false;
+            Invoke(new Action<bool>(setProgressVisible), false);
             return msg;
         }
 
@@ -928,8 +928,8 @@ namespace NorraTor.DataViewer.SEMTool.Opt
             frm.ShowDialog();
             if (frm.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
-                // Creative results are cleared and refilled on worksheet 1, not worksheet 0.
-                agCell.EmptyWorkbookView(1);
+                // Creative results are cleared and refilled on worksheet 0.
+                agCell.EmptyWorkbookView(0);
                 int k = 1;
                 for (int i = 0; i < allData_Creative.Count; i++)
                 {
@@ -938,7 +938,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                     {
                         for (int j = 0; j < allData_Creative[i].ListK.Count; j++)
                         {
-                            agCell.Workbook.ActiveWorkbook.Worksheets[1].Cells[k, j].Value = allData_Creative[i].ListK[j];
+                            agCell.Workbook.ActiveWorkbook.Worksheets[0].Cells[k, j].Value = allData_Creative[i].ListK[j];
                         }
                         k++;
                     }
@@ -975,7 +975,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                 if (r != null) NorraTor.Function.CLLog.Error("r.length=" + r.Length);
                 // The results of each batch are appended in batch order, so rlist lines up with
                 // agDescriptionList by index.
-                rlist.AddRange(r);
+                if (r != null) rlist.AddRange(r);
                 NorraTor.Function.CLLog.Error("index=" + (i * n) + "\tcount:" + ltDs.Count);
             }
             if (yu > 0)
@@ -983,7 +983,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                 List<AGDescription> ltDs = agDescriptionList.GetRange(min * n, yu);
                 int[] r = baseSEMOptimizing.AddOptKw(uid, ltDs);
                 if (r != null) NorraTor.Function.CLLog.Error("r.length=" + r.Length);
-                rlist.AddRange(r);
+                if (r != null) rlist.AddRange(r);
                 NorraTor.Function.CLLog.Error("index=" + (min * n) + "\tcount=" + yu);
             }
 
@@ -1084,8 +1084,8 @@ namespace NorraTor.DataViewer.SEMTool.Opt
             Common.Function.SaveLog(new LogData(type, cid, subtype, result));
 
             Invoke(new Action<int>(progressBar.SetProgressBarValue), 100);
-            // Set directly from the worker thread, unlike the progress value set just above.
-            this.progressBar.Visible = false;
+            // Hidden through Invoke, like the progress value set just above.
+            Invoke(new Action<bool>(setProgressVisible), false);
             Invoke(new MethodInvoker(() =>
             {
                 InfoBox.Show("优化组更新完毕！");
@@ -1125,7 +1125,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
             Common.Function.SaveLog(new LogData(type, cid, subtype, result));
 
             Invoke(new Action<int>(progressBar.SetProgressBarValue), 100);
-            this.progressBar.Visible = false;
+            Invoke(new Action<bool>(setProgressVisible), false);
             Invoke(new MethodInvoker(() =>
             {
                 InfoBox.Show("优化组更新完毕！");
