@@ -800,7 +800,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                 dataSourceK.Columns.Add("关键词状态");
                 dataSourceK.Columns.Add("搜索状态");
                 dataSourceK.Columns.Add("质量度");
-                foreach (AGDescription item in dataSourceKeyword)
+                foreach (AGDescription item in (List<AGDescription>)Invoke(new Func<List<AGDescription>>(() => dataSourceKeyword.ToList())))
                 {
                     AGDescription description = item as AGDescription;
                     // Values are added in column order. Des3, Des4 and Des5 fill 计划, 单元 and 关键词,
@@ -857,7 +857,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                 dataSourceK.Columns.Add("访问URL");
                 dataSourceK.Columns.Add("显示URL");
                 dataSourceK.Columns.Add("创意状态");
-                foreach (AGDescription item in dataSourceCreative)
+                foreach (AGDescription item in (List<AGDescription>)Invoke(new Func<List<AGDescription>>(() => dataSourceCreative.ToList())))
                 {
                     AGDescription description = item as AGDescription;
                     dataSourceK.Rows.Add(description.Uname,
