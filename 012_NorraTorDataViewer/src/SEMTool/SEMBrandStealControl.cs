@@ -425,7 +425,7 @@ namespace NorraTor.DataViewer.SEMTool
             }
             // Reads EditValue set by addDomain above, so the saved site is the reduced host, not
             // the raw text.
-            UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.CorpSite = cmb_mysite.EditValue.ToString();
+            UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.CorpSite = Convert.ToString(cmb_mysite.EditValue);
             UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.IsExistLocal = chkSaveHtml.Checked;
             setCheckedSearchEngineSettings();
 
