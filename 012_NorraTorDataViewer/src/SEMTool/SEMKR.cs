@@ -453,7 +453,7 @@ namespace NorraTor.DataViewer.SEMTool
                 autoNegativeInfo = getAutoNegativeWords(baseSEMKR.AutoNegativeWords);
                 needFilterNagetiveWord();
                 // The bar is hidden before the message boxes so they are not covered.
-                progressBar.Visible = false;
+                this.Invoke(new MethodInvoker(delegate() { progressBar.Visible = false; }));
                 if (!string.IsNullOrEmpty(autoNegativeInfo))
                 {
                     this.Invoke(new Action<string>(s => InfoBox.Show(s)), string.Format("系统筛选到如下敏感词:\r\n{0}\r\n建议您将该类词设置为否定词。\r\n", autoNegativeInfo));
@@ -474,7 +474,7 @@ namespace NorraTor.DataViewer.SEMTool
             }
             finally
             {
-                progressBar.Visible = false;
+                this.Invoke(new MethodInvoker(delegate() { progressBar.Visible = false; }));
                 WorkThreadDone(true);
                 // The navigator is shown only when there are results to count.
                 if (dataSourceList != null && dataSourceList.Count > 0)
