@@ -97,8 +97,9 @@ namespace NorraTor.DataViewer.Tests
             frm.Text = "搜索词";
             frm.Show();
             SearchWordControl page = frm.Controls.OfType<SearchWordControl>().Single();
-            // The accounts chosen in FrmSelectAccountForSearchWord.
-            page.GetType().GetField("accountList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, chosen);
+            // The accounts chosen in FrmSelectAccountForSearchWord; null leaves the page's own list.
+            if (chosen != null)
+                page.GetType().GetField("accountList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, chosen);
             return page;
         }
 
@@ -132,6 +133,39 @@ namespace NorraTor.DataViewer.Tests
                     Assert.Equal("共获取数据2条", message());
                     DataTable dt = Field<NorraTor.Controls.AGGridControl>(page, "agGridControl").DtAGGrid;
                     Assert.Equal(new[] { "买鲜花", "鲜花速递" }, dt.Rows.Cast<DataRow>().Select(r => (string)r["searchword"]).OrderBy(s => s).ToArray());
+                }
+            }
+            finally { account.IsKudu = false; }
+        }
+
+        [Fact]
+        public void SearchWords_OfTheUsersAccountsWhenTheUserPicksNone()
+        {
+            KuduRestFixture.Sql(
+                "DELETE FROM AD_BASE.SearchWordCostAndRev WHERE cid=7; DELETE FROM AD_BASE.Account WHERE cid=7;" +
+                "INSERT INTO AD_BASE.Account (cid,accid,accname,mediaid,channelid,deleteflag) VALUES (7,101,'bdacc',1,80,0);" +
+                "INSERT INTO AD_BASE.SearchWordCostAndRev (cid,accid,src3,searchword,device,dateline,impression,click,cost,orev,rev1) VALUES " +
+                "(7,101,'31','买鲜花',0,'2026-02-03',100,9,4.5,20,5);");
+            UserAccount account = UserInfoHelper.GetInstance().Account;
+            account.CurUserAccountInfo = new List<TalneVan> { new TalneVan { Cid = 7, Accid = 101, Accname = "bdacc", MediaId = 1, ChannelId = 80, ChannelTypeId = 1 } };
+            account.IsKudu = true;
+            account.AuthHeader.Token = "test-token";
+            account.UserCID = 7;
+            try
+            {
+                using (var frm = new FrmSearchWordControl())
+                {
+                    // the account picker is never opened
+                    SearchWordControl page = Open(frm, null);
+                    Field<DateEdit>(page, "cmbBeginTime").DateTime = new DateTime(2026, 2, 1);
+                    Field<DateEdit>(page, "cmbEndTime").DateTime = new DateTime(2026, 2, 28);
+                    Field<ImageComboBoxEdit>(page, "cmbReportType").SelectedIndex = 3; // 请求时间段汇总
+
+                    Func<string> message = AnswerInfoBox();
+                    Click(Field<object>(page, "btnGetData"));
+                    WaitFor(() => message() != null);
+
+                    Assert.Equal("共获取数据1条", message());
                 }
             }
             finally { account.IsKudu = false; }

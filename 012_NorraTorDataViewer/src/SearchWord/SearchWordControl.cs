@@ -74,7 +74,7 @@ namespace NorraTor.DataViewer.SearchWord
 
         private void InitAccount()
         {
-            var accountList = new List<TalneVan>();
+            accountList = new List<TalneVan>();
             foreach (TalneVan aginfo in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
             {
                 if (aginfo.SE != 1 && aginfo.SE != 2 && aginfo.SE != 3) continue;
@@ -277,9 +277,11 @@ namespace NorraTor.DataViewer.SearchWord
 
                 InitAgProgressBar();
                 _baseSearchWord.ProgressBar = progressBar;
-                // The returned table replaces _dt. Later runs clear and pass in whatever this call
-                // returned.
-                _dt = _baseSearchWord.GetAGSearchWord(_dt, acclist, beginTime, endTime, time);
+                // A non-null returned table replaces _dt. Later runs clear and pass in whatever this
+                // call returned.
+                var result = _baseSearchWord.GetAGSearchWord(_dt, acclist, beginTime, endTime, time);
+                if (result != null)
+                    _dt = result;
             }
 
             if (_dt != null)
