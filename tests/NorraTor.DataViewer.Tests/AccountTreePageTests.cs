@@ -121,6 +121,29 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
+        public void TaskScopeTree_KeepsEachAccountsPlanNames_WhenTwoAccountsShareAPlanId()
+        {
+            const string Sg = "sgacc";
+            UserInfoHelper.GetInstance().Account.CurUserAccountInfo.Add(new TalneVan { Cid = 7, Accid = 302, Accname = Sg, MediaId = 3, ChannelId = 1, ChannelTypeId = 1, AccountType = 1 });
+            AccTreeData.AddAccNameToDic(1, Acc);
+            AccTreeData.AddAccNameToDic(3, Sg);
+            var db = new NorraTor.DataController.AccData.AGAccDBCommand();
+            db.AddPlanToDB(new List<OperateInfo> { new PlanInfo { MediaID = 1, AccName = Acc, ID = "11", Name = "plan A", Pause = "false", Budget = "100" }, new PlanInfo { MediaID = 3, AccName = Sg, ID = "11", Name = "plan S", Pause = "false", Budget = "100" } });
+            db.AddUnitToDB(new List<OperateInfo> { new UnitInfo { MediaID = 1, AccName = Acc, PID = "11", ID = "21", Name = "unit A", Pause = "false" }, new UnitInfo { MediaID = 3, AccName = Sg, PID = "11", ID = "22", Name = "unit S", Pause = "false" } }, 0);
+            db.UpdateDownLoadInfo(1, Acc);
+            db.UpdateDownLoadInfo(3, Sg);
+            db.CloseDB();
+
+            using (var frm = new NorraTor.DataViewer.TaskManager.TaskAccTreeFrm(NorraTor.DataViewer.TaskManager.ParticleType.Unit) { ShowInTaskbar = false })
+            {
+                frm.Show();
+                Tree tree = F<Tree>(F<NorraTor.DataViewer.TaskManager.AccTreeControl>(frm, "accTreeControl"), "treeList1");
+                Assert.Equal(new[] { Acc + "/plan A/unit A", Sg + "/plan S/unit S" }, tree.Nodes.Cast<Node>().SelectMany(a => a.Nodes.Cast<Node>()
+                    .SelectMany(p => p.Nodes.Cast<Node>().Select(u => a.GetDisplayText(0) + "/" + p.GetDisplayText(0) + "/" + u.GetDisplayText(0)))));
+            }
+        }
+
+        [Fact]
         public void Download_OfTheAccountPickedInTheScope_FillsTheCache()
         {
             AdApiProcess.Cls().AddPlan(new[] { new SEPlan { PlanName = "dl plan", PlanNameSpecified = true, Budget = 90, BudgetSpecified = true } });

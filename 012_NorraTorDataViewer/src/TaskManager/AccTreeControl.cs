@@ -66,8 +66,8 @@ namespace NorraTor.DataViewer.TaskManager
                     // Throws KeyNotFoundException if the row's unit or plan id is not in the
                     // dictionaries. The construct method's catch only logs it, so the tree stays
                     // partly built.
-                    string unitname = unitDic[src2];
-                    string planName = planDic[src1];
+                    string unitname = unitDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + src2];
+                    string planName = planDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + src1];
                     // Converts the stored match type to its display text according to the
                     // account's SE.
                     string match = MatchTypeService.TransMatchType_CN(accInfo.SE, row["matchType"].ToString());
@@ -109,8 +109,8 @@ namespace NorraTor.DataViewer.TaskManager
                     DataRow row = keywordTable.Rows[i];
                     string src1 = row["src1"].ToString();
                     string src2 = row["src2"].ToString();
-                    string planName = planDic[src1];
-                    string unitname = unitDic[src2];
+                    string planName = planDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + src1];
+                    string unitname = unitDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + src2];
                     string des3 = row["des3"].ToString();
                     string des4 = row["des4"].ToString();
                     string des5 = row["des5"].ToString();
@@ -150,7 +150,7 @@ namespace NorraTor.DataViewer.TaskManager
                 {
                     DataRow row = unitTable.Rows[i];
                     string unitName = row["des2"].ToString();
-                    string planName = planDic[row["src1"].ToString()];
+                    string planName = planDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + row["src1"].ToString()];
                     // Plan nodes here are keyed by plan name, not id. Two plans with the same name
                     // in one account end up under a single node.
                     if (!planNodeDic.ContainsKey(planName))
@@ -251,10 +251,9 @@ namespace NorraTor.DataViewer.TaskManager
                 {
                     foreach (DataRow r_p in planTable.Rows)
                     {
-                        // planDic spans every included account. Dictionary.Add throws on a plan id
-                        // that repeats across accounts, which aborts the whole build into the
-                        // caller's catch.
-                        planDic.Add(r_p["src1"].ToString(), r_p["des1"].ToString());
+                        // planDic spans every included account, so the key is media|account|plan id
+                        // and a plan id that repeats across accounts keeps each account's name.
+                        planDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + r_p["src1"].ToString()] = r_p["des1"].ToString();
                     }
                 }
 
@@ -284,9 +283,8 @@ namespace NorraTor.DataViewer.TaskManager
                 {
                     foreach (DataRow r_u in unitTable.Rows)
                     {
-                        // Same rule as planDic: a unit id repeated across accounts throws and
-                        // stops the tree build.
-                        unitDic.Add(r_u["src2"].ToString(), r_u["des2"].ToString());
+                        // Same rule as planDic: the key is media|account|unit id.
+                        unitDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + r_u["src2"].ToString()] = r_u["des2"].ToString();
                     }
                 }
             }
@@ -296,7 +294,7 @@ namespace NorraTor.DataViewer.TaskManager
         {
             try
             {
-                treeList1.ClearNodes();
+                this.Invoke(new MethodInvoker(treeList1.ClearNodes));
 
                 Dictionary<string, string> planDic = getPlanDic();
                 Dictionary<string, string> unitDic = getUnitDic();
@@ -343,7 +341,7 @@ namespace NorraTor.DataViewer.TaskManager
         {
             try
             {
-                treeList1.ClearNodes();
+                this.Invoke(new MethodInvoker(treeList1.ClearNodes));
                 Dictionary<string, string> planDic = getPlanDic();
                 Dictionary<string, string> unitDic = getUnitDic();
                 if (planDic.Count == 0 || unitDic.Count == 0)
@@ -381,7 +379,7 @@ namespace NorraTor.DataViewer.TaskManager
         {
             try
             {
-                treeList1.ClearNodes();
+                this.Invoke(new MethodInvoker(treeList1.ClearNodes));
                 //planName作为key，treenode作为value,用于直接找到父节点加子节点
                 Dictionary<string, string> planDic = getPlanDic();
                 if (planDic.Count == 0)
@@ -417,7 +415,7 @@ namespace NorraTor.DataViewer.TaskManager
         {
             try
             {
-                treeList1.ClearNodes();
+                this.Invoke(new MethodInvoker(treeList1.ClearNodes));
                 // Despite the name, this becomes true once any account has at least one plan row.
                 // The message shows only when no account had any.
                 bool flagNotExistPlan = false;
@@ -458,7 +456,7 @@ namespace NorraTor.DataViewer.TaskManager
         {
             try
             {
-                treeList1.ClearNodes();
+                this.Invoke(new MethodInvoker(treeList1.ClearNodes));
                 foreach (TalneVan accInfo in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
                 {
                     if (accInfo.IsPaused) continue;
