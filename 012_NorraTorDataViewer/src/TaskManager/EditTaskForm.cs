@@ -132,8 +132,8 @@ namespace NorraTor.DataViewer.TaskManager
         }
 
         /// <summary>
-        /// Runs on a worker thread started in Load, yet sets control properties directly; UI
-        /// updates here are made off the thread that created the controls. The buttons and tabs
+        /// Runs on a worker thread started in Load; control updates are passed to the UI thread
+        /// through Invoke. The buttons and tabs
         /// stay disabled until the end, so OK and Cancel cannot act on half-loaded settings.
         /// </summary>
         private void initAllControls()
@@ -142,15 +142,18 @@ namespace NorraTor.DataViewer.TaskManager
             // settings into task, and PageInit reads them to fill the email checkbox and address
             // box.
             this.InitLoad();
-            this.PageInit();
-            this.PageTwoInit();
-            // Runs after PageTwoInit so the schedule control receives task.TaskSchedule after the
-            // stored cron data has been unpacked into it.
-            this.InitTaskSchedule();
-            tabControl1.Enabled = true;
-            progressPanel1.Visible = false;
-            sureBt.Enabled = true;
-            cancelBt.Enabled = true;
+            this.Invoke((MethodInvoker)delegate
+            {
+                this.PageInit();
+                this.PageTwoInit();
+                // Runs after PageTwoInit so the schedule control receives task.TaskSchedule after the
+                // stored cron data has been unpacked into it.
+                this.InitTaskSchedule();
+                tabControl1.Enabled = true;
+                progressPanel1.Visible = false;
+                sureBt.Enabled = true;
+                cancelBt.Enabled = true;
+            });
         }
 
         /// <summary>
@@ -162,18 +165,24 @@ namespace NorraTor.DataViewer.TaskManager
             // downloads no settings and leaves the email fields as passed in.
             if (task.TaskType == AGTask.groupid.RANK)
             {
-                this.newRankMonitorTaskControl1.Visible = true;
-                this.newTaskSchedule1.Visible = true;
-                this.newTaskScope1.Visible = false;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    this.newRankMonitorTaskControl1.Visible = true;
+                    this.newTaskSchedule1.Visible = true;
+                    this.newTaskScope1.Visible = false;
+                });
                 GarraViaTask rankTask = this.InitRankMonitorTaskScope();     
                 task.SendEmail = rankTask.SendEmail;
                 task.EmailAddress = rankTask.EmailAddress;
             }
             else if (task.TaskType == AGTask.groupid.WEIXIN_UPLOAD || task.TaskType == AGTask.groupid.WEIXIN_DOWNLOAD)
             {
-                this.newTaskSchedule1.Visible = true;
-                this.newTaskScope1.Visible = true;
-                this.newRankMonitorTaskControl1.Visible = false;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    this.newTaskSchedule1.Visible = true;
+                    this.newTaskScope1.Visible = true;
+                    this.newRankMonitorTaskControl1.Visible = false;
+                });
                 AGTask uploadtask = InitTaskScope();
                 task.SendEmail = uploadtask.SendEmail;
                 task.EmailAddress = uploadtask.EmailAddress;
@@ -195,10 +204,13 @@ namespace NorraTor.DataViewer.TaskManager
         /// </summary>
         private AGTask InitTaskScope()
         {
-            this.newTaskScope1.taskInfoList = this.taskInfoList;
-            this.newTaskScope1.recordLbInit();
+            this.Invoke((MethodInvoker)delegate
+            {
+                this.newTaskScope1.taskInfoList = this.taskInfoList;
+                this.newTaskScope1.recordLbInit();
+            });
             AGTask uploadtask = FileZipAndUnzip.DownLoadUrlToTaskScope(task.ScopeUrl, task.AppId, (int)task.TaskType);
-            this.newTaskScope1.taskToTextBox(uploadtask);
+            this.Invoke((MethodInvoker)delegate { this.newTaskScope1.taskToTextBox(uploadtask); });
             return uploadtask;
         }
 
@@ -207,10 +219,10 @@ namespace NorraTor.DataViewer.TaskManager
         /// </summary>
         private GarraViaTask InitRankMonitorTaskScope()
         {
-            this.newRankMonitorTaskControl1.taskInfo = taskInfoList;
+            this.Invoke((MethodInvoker)delegate { this.newRankMonitorTaskControl1.taskInfo = taskInfoList; });
             this.newRankMonitorTaskControl1.task = task;
             GarraViaTask rankXml = FileZipAndUnzip.DownLoadUrlToRankXml(task.ScopeUrl, task.AppId, (int)task.TaskType);
-            this.newRankMonitorTaskControl1.Init(rankXml);
+            this.Invoke((MethodInvoker)delegate { this.newRankMonitorTaskControl1.Init(rankXml); });
             return rankXml;
         }
 
