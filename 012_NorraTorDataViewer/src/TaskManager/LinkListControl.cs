@@ -32,11 +32,20 @@ namespace NorraTor.DataViewer.TaskManager
         }
 
         /// <summary>
-        /// Adds links without clearing the existing controls, so assigning the list again stacks
-        /// new links on top of the old ones.
+        /// Removes and disposes the existing task links, then adds one link per task in the list.
         /// </summary>
         private void SetDataSource()
         {
+            for (int j = this.Controls.Count - 1; j >= 0; j--)
+            {
+                Control old = this.Controls[j];
+                if (old is LinkLabel && old.Tag is AGTaskListClass)
+                {
+                    this.Controls.RemoveAt(j);
+                    old.Dispose();
+                }
+            }
+
             if (taskInfoList != null)
             {
                 Control[] cs = new Control[taskInfoList.Count];
