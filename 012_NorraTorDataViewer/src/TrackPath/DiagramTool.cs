@@ -374,9 +374,9 @@ namespace NorraTor.DataViewer.TrackPath
                 {
                     foreach (string keyTmp in control.lineDictionary.Keys)
                     {
-                        // Matching is by substring on "from-to" keys, so a key that is contained
-                        // in another key also picks up that key's lines.
-                        if (keyTmp.Contains(keyTemp))
+                        // Matching is on the "from" or "to" part of "from-to" keys, so only lines
+                        // that start or end at the removed shape are picked up.
+                        if (keyTmp.StartsWith(keyTemp + "-") || keyTmp.EndsWith("-" + keyTemp))
                         {
                             lineEKeys.Add(control.lineDictionary[keyTmp]);
                         }
