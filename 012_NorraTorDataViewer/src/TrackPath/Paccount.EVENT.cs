@@ -47,7 +47,7 @@ namespace NorraTor.DataViewer.TrackPath
             Elements elements = control.Model.SelectedShapes();
             
             // With no shape selected, the pick is dropped and the dialog still closes.
-            if(elements!=null && elements.Count>0){
+            if(elements!=null && elements.Count>0 && index >= 0 && listItem_Container.SelectedItem != null){
                 Shape shape = (Shape)((Diagram)control.Model).Shapes[control.SelectedShapeKey];
 
                 string tag;
@@ -158,8 +158,8 @@ namespace NorraTor.DataViewer.TrackPath
 
         private void Paccount_event_Shown(object sender, EventArgs e)
         {
-            // The list is filled off the UI thread, after the form is shown, so the progress panel
-            // can appear while the data loads.
+            // The list is filled after the form is shown, through a background thread that hands
+            // the work back to the UI thread, so the form can appear before the data loads.
             System.Threading.Thread backgroundThreadA
                 = new System.Threading.Thread(threadInitListBox) { IsBackground = true };
             backgroundThreadA.Start();
@@ -167,7 +167,7 @@ namespace NorraTor.DataViewer.TrackPath
 
         private void threadInitListBox()
         {
-            initListBoxItems();
+            this.BeginInvoke(new MethodInvoker(initListBoxItems));
         }
 
         private void enableControls(bool enable)
