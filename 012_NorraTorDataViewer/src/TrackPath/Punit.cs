@@ -122,9 +122,8 @@ namespace NorraTor.DataViewer.TrackPath
             if (cmbUnitdes1.Items.Count == 0)
             {
                 this.Invoke((Action<string>)(m => InfoBox.Show(m)), "未读取到该账户的数据！\n请到管理->账户树下载数据！");
-                // This call runs on the background thread, not through Invoke like the steps
-                // above.
-                this.Close();
+                // The close goes through Invoke like the steps above.
+                this.Invoke((Action)this.Close);
             }
         }
 
@@ -248,6 +247,8 @@ namespace NorraTor.DataViewer.TrackPath
         private void btnConfirm_Click(object sender, EventArgs e)
         {
             DataRow row = gridViewUnit.GetFocusedDataRow();
+            if (row == null)
+                return;
             selectedValue = row["des2"].ToString();
             accName = cmbUnitaccid.Items.GetItem(Convert.ToInt32(gridViewUnit.GetFocusedRowCellValue("accid"))).ToString();
             // Confirm uses the focused row even when no cell was clicked, then applies it like a
