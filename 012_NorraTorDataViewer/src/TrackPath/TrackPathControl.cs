@@ -390,7 +390,10 @@ namespace NorraTor.DataViewer.TrackPath
             if (sender is Link)
             {
                 Link ln = (Link)sender;
-                // Rebuilt first so the lookups below match the lines actually present after the
+                // The pair is looked up before the rebuild, to tell whether the dragged line now
+                // joins a pair that was not known before.
+                bool newPair = (ln.Start.Shape != null) && (ln.End.Shape != null) && !lineDictionary.ContainsKey(ln.Start.Shape.Key + "-" + ln.End.Shape.Key);
+                // Rebuilt so the lookups below match the lines actually present after the
                 // drag of a line end.
                 reConstructLineDictionary();
                 if ((ln.Start.Shape != null) && (ln.End.Shape != null))
@@ -399,7 +402,14 @@ namespace NorraTor.DataViewer.TrackPath
                     Shape end = ln.End.Shape;
                     // A re-attached line that is new to the dictionary must pass the same rules as
                     // a freshly drawn line, or it is dropped.
-                    if ((!lineDictionary.Keys.Contains(start.Key + "-" + end.Key)) && (!start.StencilItem.Key.Equals("Rectangle")) && (!end.StencilItem.Key.Equals("Rectangle")) && !validateLine(start, end))
+                    bool invalidNewLine = false;
+                    if (newPair && (!start.StencilItem.Key.Equals("Rectangle")) && (!end.StencilItem.Key.Equals("Rectangle")))
+                    {
+                        lineDictionary.Remove(start.Key + "-" + end.Key);
+                        invalidNewLine = !validateLine(start, end);
+                        reConstructLineDictionary();
+                    }
+                    if (invalidNewLine)
                     {
                         model1.Lines.Remove(ln.Key);
                         reConstructLineDictionary();
@@ -1225,6 +1235,19 @@ namespace NorraTor.DataViewer.TrackPath
             catch (Exception e)
             {
                 CLLog.Error(e.Message, e);
+                if (!(e is ThreadAbortException))
+                {
+                    model1.Shapes.RemoveElement -= shapeRemovedHandler;
+                    model1.Shapes.InsertElement -= shape_created;
+                    model1.Shapes.RemoveElement += shapeRemovedHandler;
+                    model1.Shapes.InsertElement += new ElementsEventHandler(shape_created);
+                    this.Invoke(new Action(() =>
+                    {
+                        enableControls(true);
+                        label2.Text = "正在获取数据";
+                        InfoBox.Show("分析数据失败！");
+                    }));
+                }
             }
         }
 
