@@ -99,6 +99,11 @@ namespace AGStockDocking
                 treeListcolumn.Visible = true;
             }
 
+            if (!this.accTreeData.ContainsKey((int)EnumIswse.wse))
+            {
+                return;
+            }
+
             foreach (IAccountTreeData account in accTreeData[(int)EnumIswse.wse].Values)
             {
                 if (NorraTor.DataController.AccTreeData.AccnameIsExistInDB((int)EnumIswse.wse, account.AccName))
