@@ -11,7 +11,7 @@ namespace AGTaskService
     /// Partial code-behind for the page; the fields bind to the form and button declared in the
     /// markup.
     /// </summary>
-    public class _Default
+    public partial class _Default : Page
     {
         protected HtmlForm form1;
         protected Button Button1;
