@@ -93,7 +93,7 @@ namespace NorraTor.DataViewer.TrackPath
             // dialog closes.
             if (dtTable == null || dtTable.Rows.Count == 0)
             {
-                Invoke(new Action<string>(m => InfoBox.Show(m)), new object[] { "未读取到该账户的数据！\n请到管理->账户树下载数据！" }); this.Close();
+                Invoke(new Action<string>(m => InfoBox.Show(m)), new object[] { "未读取到该账户的数据！\n请到管理->账户树下载数据！" }); Invoke(new Action(this.Close));
             }
         }
         private void search()
@@ -198,6 +198,7 @@ namespace NorraTor.DataViewer.TrackPath
         private void btnConfirm_Click(object sender, EventArgs e)
         {
             DataRow dr = gridViewPlan.GetFocusedDataRow();
+            if (dr == null) return;
 
             // The selection is read from the focused row again, so Confirm works even if no cell
             // was clicked.
