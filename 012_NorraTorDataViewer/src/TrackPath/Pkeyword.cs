@@ -213,7 +213,7 @@ namespace NorraTor.DataViewer.TrackPath
             if (cmbKwdes1.Items.Count == 0)
             {
                 this.Invoke(new Action<string>(m => InfoBox.Show(m)), "未读取到该账户的数据！\n请到管理->账户树下载数据！");
-                this.Close();
+                this.Invoke(new Action(this.Close));
             }
         }
 
