@@ -546,14 +546,15 @@ namespace NorraTor.DataViewer.BatchOperate
                     if (opr.OperateResult == "错误")
                     {
                         // If SetFailedResult returns false, every row from iStartRow to the end is
-                        // marked "用户终止" and the loop ends. If it returns true, inum is left
-                        // unchanged, so the same batch is sent again.
+                        // marked "用户终止" and the loop ends. If it returns true, inum advances, so the
+                        // next batch is sent.
                         if (!SetFailedResult("添加计划", "错误", opr.OperateMsg, iStartRow, iEndRow, dataList))  //detail
                         {
                             SetStopedResult("添加计划", "错误", "用户终止", iStartRow, rowCount, dataList);  //detail
                             inum = iCount;
                             break;
                         }
+                        inum++;
                     }
                     else
                     {
@@ -750,6 +751,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             inum = iCount;
                             break;
                         }
+                        inum++;
                     }
                     else
                     {
@@ -937,6 +939,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             inum = iCount;
                             break;
                         }
+                        inum++;
                     }
                     else
                     {
