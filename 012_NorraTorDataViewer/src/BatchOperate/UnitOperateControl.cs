@@ -1074,6 +1074,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             ionceNum = iCount;
                             break;
                         }
+                        ionceNum++;
                     }
                     else
                     {
@@ -1109,8 +1110,8 @@ namespace NorraTor.DataViewer.BatchOperate
                         {
                             CLLog.Error("UnitOperateControl.UpdateDataID Error.", ex);
                         }
-                        // The batch counter moves on only here, after a batch that did not return
-                        // 错误.
+                        // The batch counter moves on here after a batch that did not return 错误,
+                        // and in the 错误 branch when the user chooses to go on.
                         ionceNum++;
                     }
                 }
@@ -1295,6 +1296,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             ionceNum = iCount;
                             break;
                         }
+                        ionceNum++;
                     }
                     else
                     {
@@ -1450,6 +1452,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             ionceNum = iCount;
                             break;
                         }
+                        ionceNum++;
                     }
                     else
                     {
