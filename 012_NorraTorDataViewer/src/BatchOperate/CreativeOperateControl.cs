@@ -1354,8 +1354,8 @@ namespace NorraTor.DataViewer.BatchOperate
                         getTxtInfo(txtInfo, iSeqTemp, iCount, iStartRow, iEndRow, dataList.Count, op, "添加创意");
                     }));
 
-                    // When SetFailedResult returns true, iSeq is not advanced, so the same batch
-                    // is sent again. When it returns false, every row from this batch to the end
+                    // When SetFailedResult returns true, iSeq advances, so the next batch is
+                    // sent. When it returns false, every row from this batch to the end
                     // is marked as stopped by the user.
                     if (op.OperateResult == "错误")
                     {
@@ -1365,6 +1365,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             iSeq = iCount;
                             break;
                         }
+                        iSeq++;
                     }
                     else
                     {
@@ -1560,6 +1561,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             iSeq = iCount;
                             break;
                         }
+                        iSeq++;
                     }
                     else
                     {
@@ -1712,6 +1714,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             iSeq = iCount;
                             break;
                         }
+                        iSeq++;
                     }
                     else
                     {
