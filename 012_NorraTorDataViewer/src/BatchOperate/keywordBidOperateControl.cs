@@ -726,8 +726,8 @@ namespace NorraTor.DataViewer.BatchOperate
                         this.succeedNum += opr.SucceedNum;
                         this.getTxtInfo(this.txtInfo, inum, iCount, iStartRow, iEndRow, this.dataList.Count, opr, "修改关键词调价");
                     });
-                    // If SetFailedResult returns true, inum is not advanced and there is no
-                    // continue, so the same batch is sent again on the next pass of the loop.
+                    // If SetFailedResult returns true, inum advances, so the next batch is sent on
+                    // the next pass of the loop.
                     if (opr.OperateResult == "错误")
                     {
                         if (!this.SetFailedResult("修改关键词调价", "错误", opr.OperateMsg, iStartRow, iEndRow, this.dataList))
@@ -739,6 +739,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             inum = iCount;
                             break;
                         }
+                        inum++;
                     }
                     else
                     {
