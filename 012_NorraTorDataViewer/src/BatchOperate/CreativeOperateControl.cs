@@ -366,9 +366,6 @@ namespace NorraTor.DataViewer.BatchOperate
             pnlCloseProgressPanel_Baidu.Visible = false;
             btnViewResult.MainText = "查看操作结果";
             WorkThreadDone_pageBaidu(true);
-            // Re-applies the ID-style rule, because WorkThreadDone_pageBaidu(true) enables btnAdd
-            // without checking it.
-            btnAdd.Enabled = !isIDStyle;
         }
 
         #region-----选择项设置Excel的表头样式
@@ -1134,7 +1131,7 @@ namespace NorraTor.DataViewer.BatchOperate
 
         /// <summary>
         /// Locks or unlocks every input control during a run. Unlocking brings back the rule that
-        /// config mode disables update and delete, but does not apply the ID-style rule for btnAdd.
+        /// config mode disables update and delete, and the ID-style rule for btnAdd.
         /// </summary>
         private void WorkThreadDone_pageBaidu(bool done)
         {
@@ -1144,6 +1141,7 @@ namespace NorraTor.DataViewer.BatchOperate
             if (done)
             {
                 btnDel.Enabled = btnUpdate.Enabled = !isConfigChecked;
+                btnAdd.Enabled = !isIDStyle;
             }
             
             oprPanel.Enabled = done;
