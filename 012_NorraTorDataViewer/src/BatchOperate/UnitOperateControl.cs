@@ -1524,11 +1524,14 @@ namespace NorraTor.DataViewer.BatchOperate
             try
             {
                 AccTreeData.DelDataToDic();
-                btnViewResult.MainText = "查看操作结果";
-                pnlCloseProgressPanel_Baidu.Visible = true;
-                // Controls stay disabled until the result panel is closed, which calls
-                // WorkThreadDone_pageBaidu(true).
-                pauseItem = lblProcessValue.Visible = progressBar_Baidu.Visible = false;
+                this.Invoke((MethodInvoker)(() =>
+                {
+                    btnViewResult.MainText = "查看操作结果";
+                    pnlCloseProgressPanel_Baidu.Visible = true;
+                    // Controls stay disabled until the result panel is closed, which calls
+                    // WorkThreadDone_pageBaidu(true).
+                    pauseItem = lblProcessValue.Visible = progressBar_Baidu.Visible = false;
+                }));
                 if (_accountTree != null)
                     this.Invoke((MethodInvoker)(() =>
                     {
