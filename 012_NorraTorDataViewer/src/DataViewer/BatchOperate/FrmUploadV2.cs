@@ -108,7 +108,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     ICell cell = row.GetCell(j, MissingCellPolicy.RETURN_BLANK_AS_NULL);
                     string val = cell == null ? "" : cell.ToString();
-                    if (sb.Length == 0)
+                    if (j == 0)
                     {
                         sb.Append(val);
                     }
