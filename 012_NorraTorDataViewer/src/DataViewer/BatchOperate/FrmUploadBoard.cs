@@ -733,7 +733,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     {
                         var cell = row.GetCell(i, MissingCellPolicy.RETURN_BLANK_AS_NULL);
                         string val = cell != null ? cell.ToString() : "";
-                        if (sb.Length == 0)
+                        if (i == 0)
                         {
                             sb.Append(val);
                         }
