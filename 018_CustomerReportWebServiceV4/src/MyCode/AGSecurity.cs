@@ -127,7 +127,7 @@ namespace CustomerReportWebServiceV4.MyCode
             byte[] encryptedBytes;
             int encryptedLen;
             String[] strParts = encryptedStr.Split(new Char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
-            if (!int.TryParse(strParts[0], out encryptedLen) || encryptedLen != strParts.Length - 1)
+            if (strParts.Length == 0 || !int.TryParse(strParts[0], out encryptedLen) || encryptedLen != strParts.Length - 1)
                 return null;
             else
             {
