@@ -79,7 +79,7 @@ namespace NorraTor.Function
             int numByte;
             string[] myparts = encryptedStr.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
 
-            if (!Int32.TryParse(myparts[0], out numByte) || numByte != myparts.Length - 1)
+            if (myparts.Length == 0 || !Int32.TryParse(myparts[0], out numByte) || numByte != myparts.Length - 1)
                 return null;
             encryptedBytes = new byte[numByte];
 
