@@ -142,8 +142,8 @@ namespace FennoRix.Entity
         public string tid;
 
         /// <summary>
-        /// The url parameter is ignored, and so is src3, which is replaced by GenSrc(cid, des3).
-        /// The URL, image and type fields stay at their runtime defaults.
+        /// The url parameter is stored as destinationurl. src3 is ignored and replaced by
+        /// GenSrc(cid, des3). The other URL, image and type fields stay at their runtime defaults.
         /// </summary>
         public DspCreative(
             int cid,
@@ -175,6 +175,7 @@ namespace FennoRix.Entity
             this.des1 = des1;
             this.des2 = des2;
             this.des3 = des3;
+            this.destinationurl = url;
             this.pause = pause;
             this.status = status;
             this.createtime = createtime;
