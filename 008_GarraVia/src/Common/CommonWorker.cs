@@ -78,7 +78,7 @@ namespace GarraVia.Common
         public void CrawlRankPage()
         {
             // Takes one request per call, so throughput is one page per sleep interval. The
-            // dequeue and the resultMap.Add are not locked here, unlike Put and GetResult.
+            // dequeue is not locked here, unlike Put.
             if (requestQueue.Count > 0)
             {
                 RequestEntityV1 request = requestQueue.Dequeue();
@@ -87,7 +87,10 @@ namespace GarraVia.Common
 
                 // Add throws if the same request object is already pending, and that exception
                 // ends the Execute loop.
-                resultMap.Add(request, result);
+                lock (resultMap)
+                {
+                    resultMap.Add(request, result);
+                }
             }
         }
 
@@ -118,15 +121,15 @@ namespace GarraVia.Common
             int cnt = 0;
             while (true)
             {
-                if (resultMap.ContainsKey(request))
+                bool found;
+                lock (resultMap)
                 {
-                    lock (resultMap)
-                    {
-                        result = resultMap[request];
+                    found = resultMap.TryGetValue(request, out result);
+                    if (found)
                         resultMap.Remove(request);
-                    }
-                    break;
                 }
+                if (found)
+                    break;
 
                 ++cnt;
                 if (cnt > 50)
