@@ -23,8 +23,11 @@ namespace CrawlerLibrary.Common
         /// </summary>
         private const string FailerHeader_USER = "_user";
 
+        [ThreadStatic]
         private static bool middleTemplateMatch;
+        [ThreadStatic]
         private static bool leftTopTemplateMatch;
+        [ThreadStatic]
         private static bool leftContentTemplateMatch;
 
         private static XmlDocument middleTemplateDoc;
