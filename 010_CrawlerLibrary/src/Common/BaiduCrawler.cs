@@ -19,9 +19,12 @@ namespace CrawlerLibrary.Common
     /// </summary>
     public class BaiduCrawler : ICrawler
     {
-        private static bool middleTemplateMatch = false;
-        private static bool leftTopTemplateMatch = false;
-        private static bool leftContentTemplateMatch = false;
+        [ThreadStatic]
+        private static bool middleTemplateMatch;
+        [ThreadStatic]
+        private static bool leftTopTemplateMatch;
+        [ThreadStatic]
+        private static bool leftContentTemplateMatch;
 
         // 指定模板存储的XML文件的地址
         private static XmlDocument middleTemplateDoc;
