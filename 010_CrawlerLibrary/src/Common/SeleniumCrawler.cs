@@ -28,11 +28,14 @@ namespace CrawlerLibrary.Common
     public class SeleniumCrawler : ICrawler
     {
         /// <summary>
-        /// The match flags and template documents are static, so every instance and every thread
-        /// shares them. Parse resets the flags at the start of each call.
+        /// The template documents are static, so every instance and every thread shares them. The
+        /// match flags are per thread. Parse resets the flags at the start of each call.
         /// </summary>
+        [ThreadStatic]
         private static bool rightTemplateMatch;
+        [ThreadStatic]
         private static bool leftTopTemplateMatch;
+        [ThreadStatic]
         private static bool leftContentTemplateMatch;
         private static XmlDocument rightTemplateDoc;
         private static XmlDocument leftTopTemplateDoc;
