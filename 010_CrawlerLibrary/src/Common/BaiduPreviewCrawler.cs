@@ -22,9 +22,12 @@ namespace CrawlerLibrary.Common
     /// </summary>
     class BaiduPreviewCrawler : CrawlerLibrary.Interface.ICrawler
     {
-        private static bool middleTemplateMatch = false;
-        private static bool leftTopTemplateMatch = false;
-        private static bool leftContentTemplateMatch = false;
+        [ThreadStatic]
+        private static bool middleTemplateMatch;
+        [ThreadStatic]
+        private static bool leftTopTemplateMatch;
+        [ThreadStatic]
+        private static bool leftContentTemplateMatch;
         private static XmlDocument rightTemplateDoc = null;
         private static XmlDocument leftTopTemplateDoc = null;
         private static XmlDocument leftContentTemplateDoc = null;
