@@ -23,7 +23,8 @@ namespace CrawlerLibrary.Common
         /// <summary>
         /// 是否匹配上正常网页模板
         /// </summary>
-        static bool topContentTemplateMatch = false;
+        [ThreadStatic]
+        static bool topContentTemplateMatch;
 
         private static XmlDocument topTemplateDoc;
         private static XmlDocument middleTemplateDoc;
