@@ -39,6 +39,7 @@ namespace CrawlerLibrary.Common
         #region 属性
 
         private const string FailerHeader_USER = "_user";
+        [ThreadStatic]
         private static bool topContentTemplateMatch;
 
         private static XmlDocument topTemplateDoc;
@@ -200,9 +201,9 @@ namespace CrawlerLibrary.Common
         /// <returns></returns>
         private List<RankInfo> AnalyzeTop(HtmlDocument doc)
         {
-            // This flag is a static field shared by AnalyzeTop, AnalyzeMiddle and AnalyzeDown and
-            // by every instance. It is reset at the start of each method, and concurrent Parse
-            // calls on different threads can overwrite it.
+            // This flag is a per-thread static field shared by AnalyzeTop, AnalyzeMiddle and
+            // AnalyzeDown and by every instance on the thread. It is reset at the start of each
+            // method.
             topContentTemplateMatch = false;
             List<RankInfo> rankInfoSet = new List<RankInfo>();
             XmlNodeList tempNodeList = topTemplateDoc.SelectNodes("//template");
