@@ -26,7 +26,8 @@ namespace CrawlerLibrary.Common
         /// Shared by the three Analyze methods. Each resets it first, so it only tells the method
         /// currently running whether one of its templates matched.
         /// </summary>
-        private static bool topContentTemplateMatch = false;
+        [ThreadStatic]
+        private static bool topContentTemplateMatch;
 
         private static XmlDocument topTemplateDoc = null;
         private static XmlDocument middleTemplateDoc = null;
