@@ -1120,6 +1120,7 @@ namespace CrawlerLibrary.Common
                 {
                     rankInfo.seoPos = 0;
                     rankInfo.semPos = ++semPos;
+                    semNum++;
                 }
                 // seoPos计算
                 else if (rankInfo.semType == 0)
@@ -1133,7 +1134,6 @@ namespace CrawlerLibrary.Common
 
             foreach (RankInfo rankInfo in rankInfoSet)
             {
-                // semNum is never incremented, so every listing gets 0.
                 rankInfo.semNum = semNum;
 
                 #region 处理数据库中不能存储的字符，以及后面存在的“/“
