@@ -898,6 +898,7 @@ namespace CrawlerLibrary.Common
                 {
                     rankInfo.seoPos = 0;
                     rankInfo.semPos = ++tempSemPos;
+                    semCount++;
                 }
                 else if (rankInfo.semType == 0)
                 {
@@ -907,7 +908,6 @@ namespace CrawlerLibrary.Common
             }
             foreach (RankInfo rankInfo in rankInfoSet)
             {
-                // semCount is never incremented here, so semNum is always 0.
                 rankInfo.semNum = semCount;
                 if (!string.IsNullOrEmpty(rankInfo.url))
                 {
