@@ -638,9 +638,10 @@ namespace CrawlerLibrary.Common
                             if (ideaNode != null)
                             {
                                 rankInfo.Idea = ideaNode.InnerText;
-                                // Assumes the description is a direct child of the title node.
-                                // Otherwise RemoveChild throws and Parse fails.
-                                titleNode.RemoveChild(ideaNode);
+                                // The description is removed from the title whenever it lies
+                                // inside the title node.
+                                if (titleNode.Descendants().Contains(ideaNode))
+                                    ideaNode.ParentNode.RemoveChild(ideaNode);
                             }
                             else
                             {
@@ -1004,9 +1005,10 @@ namespace CrawlerLibrary.Common
                             if (ideaNode != null)
                             {
                                 rankInfo.Idea = ideaNode.InnerText;
-                                // Same direct-child requirement as in the middle listings. A
-                                // nested description makes RemoveChild throw.
-                                titleNode.RemoveChild(ideaNode);
+                                // Removed whenever it lies inside the title node, as in the
+                                // middle listings.
+                                if (titleNode.Descendants().Contains(ideaNode))
+                                    ideaNode.ParentNode.RemoveChild(ideaNode);
                             }
                             else
                             {
