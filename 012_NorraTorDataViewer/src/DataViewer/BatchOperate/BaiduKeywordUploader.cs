@@ -997,48 +997,57 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     Task10 = Task.Factory.StartNew(() => DoTaskJob(GroupList[9], clservice, 10, "add"));
                     taskRun.Add(Task10);
                 }
-                // If any task throws, WaitAll throws AggregateException. It is logged here, and the
-                // keywords of each failed task are recorded as failed.
-                try
-                {
-                    Task.WaitAll(taskRun.ToArray());
-                }
-                catch (AggregateException ex)
-                {
-                    CLLog.Error(ex.Message, ex);
-                }
-                // This pairs GroupList[i] with resultList[i] by position. That holds only because
-                // tasks were added in group order and SplitList yields no empty group except the
-                // single-group case.
-                for (int i = 0; i < taskRun.Count; i++)
-                {
-                    if (taskRun[i].IsFaulted)
-                    {
-                        AppendKeywordRecords(accname, GroupList[i], null, false, taskRun[i].Exception.GetBaseException().Message);
-                        continue;
-                    }
-                    BatchUploadResult kwResult = getAddResultData(accname, GroupList[i], resultList[i]);
-                    batchResult.Add(kwResult);
-                }
-                // Groups beyond the task slots run one after another.
-                for (int i = resultList.Length; i < GroupList.Count; i++)
-                {
-                    try
-                    {
-                        batchResult.Add(getAddResultData(accname, GroupList[i], createKeywords(GroupList[i], clservice)));
-                    }
-                    catch (Exception ex)
-                    {
-                        CLLog.Error(ex.Message, ex);
-                        AppendKeywordRecords(accname, GroupList[i], null, false, ex.Message);
-                    }
-                }
+                CollectGroupResults(accname, GroupList, taskRun, clservice, getAddResultData, createKeywords, batchResult);
             }
             catch (Exception ex)
             {
                 CLLog.Error(ex.Message, ex);
             }
             return batchResult;
+        }
+
+        /// <summary>
+        /// Waits for the group tasks and gathers each group's result with getResult. If any task
+        /// throws, WaitAll throws AggregateException; it is logged, and the keywords of each failed
+        /// task are recorded as failed. Groups beyond the task slots are sent one after another.
+        /// </summary>
+        private void CollectGroupResults(string accname, List<List<SEKeyword>> GroupList, List<Task> taskRun, CLService clservice,
+            Func<string, List<SEKeyword>, OperResult, BatchUploadResult> getResult, Func<List<SEKeyword>, CLService, OperResult> send,
+            List<BatchUploadResult> batchResult)
+        {
+            try
+            {
+                Task.WaitAll(taskRun.ToArray());
+            }
+            catch (AggregateException ex)
+            {
+                CLLog.Error(ex.Message, ex);
+            }
+            // This pairs GroupList[i] with resultList[i] by position. That holds only because
+            // tasks were added in group order and SplitList yields no empty group except the
+            // single-group case.
+            for (int i = 0; i < taskRun.Count; i++)
+            {
+                if (taskRun[i].IsFaulted)
+                {
+                    AppendKeywordRecords(accname, GroupList[i], null, false, taskRun[i].Exception.GetBaseException().Message);
+                    continue;
+                }
+                BatchUploadResult kwResult = getResult(accname, GroupList[i], resultList[i]);
+                batchResult.Add(kwResult);
+            }
+            for (int i = resultList.Length; i < GroupList.Count; i++)
+            {
+                try
+                {
+                    batchResult.Add(getResult(accname, GroupList[i], send(GroupList[i], clservice)));
+                }
+                catch (Exception ex)
+                {
+                    CLLog.Error(ex.Message, ex);
+                    AppendKeywordRecords(accname, GroupList[i], null, false, ex.Message);
+                }
+            }
         }
 
         private List<BatchUploadResult> BatchUploadKWDelByMultiThreads(string accname, List<SEKeyword> keywords, CLService clservice)
@@ -1102,36 +1111,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     Task10 = Task.Factory.StartNew(() => DoTaskJob(GroupList[9], clservice, 10, "delete"));
                     taskRun.Add(Task10);
                 }
-                try
-                {
-                    Task.WaitAll(taskRun.ToArray());
-                }
-                catch (AggregateException ex)
-                {
-                    CLLog.Error(ex.Message, ex);
-                }
-                for (int i = 0; i < taskRun.Count; i++)
-                {
-                    if (taskRun[i].IsFaulted)
-                    {
-                        AppendKeywordRecords(accname, GroupList[i], null, false, taskRun[i].Exception.GetBaseException().Message);
-                        continue;
-                    }
-                    BatchUploadResult kwResult = getDelResultData(accname, GroupList[i], resultList[i]);
-                    batchResult.Add(kwResult);
-                }
-                for (int i = resultList.Length; i < GroupList.Count; i++)
-                {
-                    try
-                    {
-                        batchResult.Add(getDelResultData(accname, GroupList[i], DeleteKeywordsByAPI(GroupList[i], clservice)));
-                    }
-                    catch (Exception ex)
-                    {
-                        CLLog.Error(ex.Message, ex);
-                        AppendKeywordRecords(accname, GroupList[i], null, false, ex.Message);
-                    }
-                }
+                CollectGroupResults(accname, GroupList, taskRun, clservice, getDelResultData, DeleteKeywordsByAPI, batchResult);
             }
             catch (Exception ex)
             {
@@ -1200,36 +1180,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     Task10 = Task.Factory.StartNew(() => DoTaskJob(GroupList[9], clservice, 10, "update"));
                     taskRun.Add(Task10);
                 }
-                try
-                {
-                    Task.WaitAll(taskRun.ToArray());
-                }
-                catch (AggregateException ex)
-                {
-                    CLLog.Error(ex.Message, ex);
-                }
-                for (int i = 0; i < taskRun.Count; i++)
-                {
-                    if (taskRun[i].IsFaulted)
-                    {
-                        AppendKeywordRecords(accname, GroupList[i], null, false, taskRun[i].Exception.GetBaseException().Message);
-                        continue;
-                    }
-                    BatchUploadResult kwResult = getUpdateResultData(accname, GroupList[i], resultList[i]);
-                    batchResult.Add(kwResult);
-                }
-                for (int i = resultList.Length; i < GroupList.Count; i++)
-                {
-                    try
-                    {
-                        batchResult.Add(getUpdateResultData(accname, GroupList[i], updateKeywords(GroupList[i], clservice)));
-                    }
-                    catch (Exception ex)
-                    {
-                        CLLog.Error(ex.Message, ex);
-                        AppendKeywordRecords(accname, GroupList[i], null, false, ex.Message);
-                    }
-                }
+                CollectGroupResults(accname, GroupList, taskRun, clservice, getUpdateResultData, updateKeywords, batchResult);
             }
             catch (Exception ex)
             {
