@@ -16,6 +16,7 @@ using GarraVia.Entity;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Diagnostics;
+using CrawlerLibrary.Utility;
 namespace GarraVia.Common
 {
     /// <summary>
@@ -162,9 +163,9 @@ namespace GarraVia.Common
                 foreach (string item in keywordList)
                 {
                     if (keyWords == string.Empty)
-                        keyWords = string.Format("\"{0}\"", JsonEsc(item));
+                        keyWords = string.Format("\"{0}\"", UtilHelper.JsonEsc(item));
                     else
-                        keyWords += string.Format(",\"{0}\"", JsonEsc(item));
+                        keyWords += string.Format(",\"{0}\"", UtilHelper.JsonEsc(item));
                 }
 
                 // The mcc flag sits at the top level of the payload, beside prodname and cid, not
@@ -173,8 +174,8 @@ namespace GarraVia.Common
                 // Prepare the request string
                 string sRequest = "{\"prodname\":\"" + Settings.GetInstance().ProductName + "\",\"cid\":" + Settings.GetInstance().Cid.ToString()
                 + ",\"body\":{\"keyWords\":[" + keyWords + "],\"device\":" + device.ToString() + ",\"region\":" + region.ToString()
-                + ",\"page\":" + page.ToString() + ",\"display\":0,\"enableSeo\":0},\"header\":{\"username\":\"" + JsonEsc(accname)
-                + "\",\"password\":\"" + JsonEsc(password) + "\",\"mccName\":\"" + JsonEsc(mccname) + "\",\"mccPass\":\"" + JsonEsc(mccpassword) + "\",\"target\":\"\"}," + strZj + "}";
+                + ",\"page\":" + page.ToString() + ",\"display\":0,\"enableSeo\":0},\"header\":{\"username\":\"" + UtilHelper.JsonEsc(accname)
+                + "\",\"password\":\"" + UtilHelper.JsonEsc(password) + "\",\"mccName\":\"" + UtilHelper.JsonEsc(mccname) + "\",\"mccPass\":\"" + UtilHelper.JsonEsc(mccpassword) + "\",\"target\":\"\"}," + strZj + "}";
 
 
                 byte[] bs = Encoding.UTF8.GetBytes(sRequest);
@@ -337,12 +338,6 @@ namespace GarraVia.Common
             return retValue;
         }
 
-        private static string JsonEsc(string s)
-        {
-            string q = JsonConvert.ToString(s ?? string.Empty);
-            return q.Substring(1, q.Length - 2);
-        }
-
         /// <summary>
         /// 解压
         /// </summary>
@@ -398,7 +393,7 @@ namespace GarraVia.Common
                 // PostAfterBid.
                 password = string.IsNullOrEmpty(password) ? " " : password;
                 // Prepare the request string
-                string sRequest = "{\"prodname\":\"norrator\",\"accname\":\"" + JsonEsc(accname) + "\",\"password\":\"" + JsonEsc(password) +
+                string sRequest = "{\"prodname\":\"norrator\",\"accname\":\"" + UtilHelper.JsonEsc(accname) + "\",\"password\":\"" + UtilHelper.JsonEsc(password) +
                 "\",\"cid\":" + Settings.GetInstance().Cid.ToString()+","+strZj + "}";
 
                 byte[] bs = Encoding.UTF8.GetBytes(sRequest);
@@ -464,7 +459,7 @@ namespace GarraVia.Common
                 string strZj = IsMcc ? "\"mcc\":1" : "\"mcc\":0";
                 string pass = string.IsNullOrEmpty(ValidUserpassword) ? " " : ValidUserpassword;
                 // Prepare the request string
-                string sRequest = "{\"prodname\":\"norrator\",\"accname\":\"" + JsonEsc(ValidUsername) + "\",\"password\":\"" + JsonEsc(pass) +
+                string sRequest = "{\"prodname\":\"norrator\",\"accname\":\"" + UtilHelper.JsonEsc(ValidUsername) + "\",\"password\":\"" + UtilHelper.JsonEsc(pass) +
                     "\",\"count\":1,\"cid\":" + Settings.GetInstance().Cid.ToString()+","+strZj+ "}";
 
                 byte[] bs = Encoding.UTF8.GetBytes(sRequest);

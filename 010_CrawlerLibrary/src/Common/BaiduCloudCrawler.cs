@@ -1126,12 +1126,6 @@ namespace CrawlerLibrary.Common
             return list_A.ToArray();
         }
 
-        private static string JsonEsc(string s)
-        {
-            string q = Newtonsoft.Json.JsonConvert.ToString(s ?? string.Empty);
-            return q.Substring(1, q.Length - 2);
-        }
-
         /// <summary>
         /// 获取下载的预览网页
         /// </summary>
@@ -1162,12 +1156,12 @@ namespace CrawlerLibrary.Common
                 foreach (string kw in keywordList)
                 {
                     if (kws == string.Empty)
-                        kws = string.Format("\"{0}\"", JsonEsc(kw));
+                        kws = string.Format("\"{0}\"", UtilHelper.JsonEsc(kw));
                     else
-                        kws += string.Format(",\"{0}\"", JsonEsc(kw));
+                        kws += string.Format(",\"{0}\"", UtilHelper.JsonEsc(kw));
                 }
 
-                string data = "{\"prodname\":\"agcreativemaster\",\"cid\": 350, \"body\":{\"keyWords\":[" + kws + "],\"device\":" + device.ToString() + ",\"region\":" + region.ToString() + ",\"page\":0,\"display\":0,\"enableSeo\":0},\"header\":{\"username\":\"" + JsonEsc(accname) + "\",\"password\":\"" + JsonEsc(password) + "\",\"target\":\"\"}}";
+                string data = "{\"prodname\":\"agcreativemaster\",\"cid\": 350, \"body\":{\"keyWords\":[" + kws + "],\"device\":" + device.ToString() + ",\"region\":" + region.ToString() + ",\"page\":0,\"display\":0,\"enableSeo\":0},\"header\":{\"username\":\"" + UtilHelper.JsonEsc(accname) + "\",\"password\":\"" + UtilHelper.JsonEsc(password) + "\",\"target\":\"\"}}";
                 byte[] bs = System.Text.Encoding.UTF8.GetBytes(data);
 
                 webRequest.ContentLength = bs.Length;

@@ -1186,12 +1186,6 @@ namespace CrawlerLibrary.Common
             return retVal.ToArray();
         }
 
-        private static string JsonEsc(string s)
-        {
-            string q = Newtonsoft.Json.JsonConvert.ToString(s ?? string.Empty);
-            return q.Substring(1, q.Length - 2);
-        }
-
         /// <summary>
         /// 请求百度预览接口，获得关键词预览数据请求
         /// </summary>
@@ -1221,12 +1215,12 @@ namespace CrawlerLibrary.Common
                 {
                     // Keywords are joined as quoted, comma-separated items. For example, ["a","b"]
                     // becomes "a","b", and an empty list gives an empty array.
-                    if (kwstr == string.Empty) kwstr = string.Format("\"{0}\"", JsonEsc(kw));
-                    else kwstr += string.Format(",\"{0}\"", JsonEsc(kw));
+                    if (kwstr == string.Empty) kwstr = string.Format("\"{0}\"", UtilHelper.JsonEsc(kw));
+                    else kwstr += string.Format(",\"{0}\"", UtilHelper.JsonEsc(kw));
                 }
                 // The body is built by concatenation; keywords and credentials are escaped as JSON
                 // string content.
-                string data = "{\"prodname\":\"agcreativemaster\",\"cid\": 350, \"body\":{\"keyWords\":[" + kwstr + "],\"device\":" + device + ",\"region\":" + region + ",\"page\":0,\"display\":0,\"enableSeo\":0},\"header\":{\"username\":\"" + JsonEsc(accname) + "\",\"password\":\"" + JsonEsc(password) + "\",\"target\":\"\"}}";
+                string data = "{\"prodname\":\"agcreativemaster\",\"cid\": 350, \"body\":{\"keyWords\":[" + kwstr + "],\"device\":" + device + ",\"region\":" + region + ",\"page\":0,\"display\":0,\"enableSeo\":0},\"header\":{\"username\":\"" + UtilHelper.JsonEsc(accname) + "\",\"password\":\"" + UtilHelper.JsonEsc(password) + "\",\"target\":\"\"}}";
                 var byteData = UTF8Encoding.UTF8.GetBytes(data);
                 httpRequest.ContentLength = byteData.Length;
                 using (Stream stream = httpRequest.GetRequestStream())//将需要提交的数据写入到流中

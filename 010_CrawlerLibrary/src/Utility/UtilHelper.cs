@@ -696,6 +696,16 @@ namespace CrawlerLibrary.Utility
         }
 
 
+        /// <summary>
+        /// The text escaped as JSON string content, without the surrounding quotes; null gives an
+        /// empty string.
+        /// </summary>
+        public static string JsonEsc(string s)
+        {
+            string q = Newtonsoft.Json.JsonConvert.ToString(s ?? string.Empty);
+            return q.Substring(1, q.Length - 2);
+        }
+
         public static string GetHostName(string url)
         {
             // Removes leading junk characters. Only text before the first space is kept
