@@ -143,10 +143,10 @@ namespace NorraTor.DataViewer.Tests
             }
         }
 
-        [Fact]
-        public void Download_OfTheAccountPickedInTheScope_FillsTheCache()
+        // 下载 with every account picked in the scope dialog, after options sets the dialog's other
+        // choices; gives the message shown at the end.
+        static string DownloadAll(Action<Form> options)
         {
-            AdApiProcess.Cls().AddPlan(new[] { new SEPlan { PlanName = "dl plan", PlanNameSpecified = true, Budget = 90, BudgetSpecified = true } });
             string message = null;
             AccountTreeView page = Open(out FrmAccountTreeView frm);
             using (frm)
@@ -156,6 +156,7 @@ namespace NorraTor.DataViewer.Tests
                 {
                     if (F<Tree>(f, "treeList").Nodes.Count == 0) return false;
                     f.GetType().GetMethod("CheckAccount", Any).Invoke(f, new object[] { true }); // 全选
+                    options(f);
                     F<Button>(f, "okButton").PerformClick();
                     return true;
                 }
@@ -167,7 +168,14 @@ namespace NorraTor.DataViewer.Tests
                 Click(page, "btnDown");
                 WaitFor(() => Idle(page, "workthread") && message != null);
             }
-            Assert.Contains(Acc + " 的百度账户成功下载", message);
+            return message;
+        }
+
+        [Fact]
+        public void Download_OfTheAccountPickedInTheScope_FillsTheCache()
+        {
+            AdApiProcess.Cls().AddPlan(new[] { new SEPlan { PlanName = "dl plan", PlanNameSpecified = true, Budget = 90, BudgetSpecified = true } });
+            Assert.Contains(Acc + " 的百度账户成功下载", DownloadAll(f => { }));
             Assert.Equal("dl plan", AccTreeData.DBToPlanByAccount(1, Acc).Rows.Cast<DataRow>().Single()["des1"]);
             AccTreeData.CloseDB();
         }
@@ -181,29 +189,12 @@ namespace NorraTor.DataViewer.Tests
             cls.AddKeyword(new[] { new SEKeyword { UnitId = unit, Keyword = "lv word", KeywordNameSpecified = true, Price = 1.2, PriceSpecified = true, MatchType = "1", MatchTypeSpecified = true } });
             try
             {
-                string message = null;
-                AccountTreeView page = Open(out FrmAccountTreeView frm);
-                using (frm)
-                using (Answer(f =>
+                string message = DownloadAll(f =>
                 {
-                    if (f is FormAccountScope)
-                    {
-                        if (F<Tree>(f, "treeList").Nodes.Count == 0) return false;
-                        f.GetType().GetMethod("CheckAccount", Any).Invoke(f, new object[] { true }); // 全选
-                        F<DevExpress.XtraEditors.CheckEdit>(f, "chk_onlyPlan").Checked = true;    // 分批次下载 down to 单元 ...
-                        F<DevExpress.XtraEditors.ImageComboBoxEdit>(f, "cmb_level1").EditValue = 2;
-                        F<DevExpress.XtraEditors.CheckEdit>(f, "chk_onlyPlan").Checked = false;   // ... then a full download after all
-                        F<Button>(f, "okButton").PerformClick();
-                        return true;
-                    }
-                    message = f.Controls.OfType<Label>().First().Text;
-                    f.DialogResult = DialogResult.OK;
-                    return true;
-                }))
-                {
-                    Click(page, "btnDown");
-                    WaitFor(() => Idle(page, "workthread") && message != null);
-                }
+                    F<DevExpress.XtraEditors.CheckEdit>(f, "chk_onlyPlan").Checked = true;    // 分批次下载 down to 单元 ...
+                    F<DevExpress.XtraEditors.ImageComboBoxEdit>(f, "cmb_level1").EditValue = 2;
+                    F<DevExpress.XtraEditors.CheckEdit>(f, "chk_onlyPlan").Checked = false;   // ... then a full download after all
+                });
                 Assert.Contains(Acc + " 的百度账户成功下载", message);
                 Assert.Contains("lv word", AccTreeData.DBToKeywordByAccount(1, Acc).Rows.Cast<DataRow>().Select(r => (string)r["des3"]));
             }

@@ -103,6 +103,31 @@ namespace NorraTor.DataViewer.Tests
             return page;
         }
 
+        // Signs in as the Kudu customer 7, whose one account is bdacc (101, Baidu), and gives that account.
+        static TalneVan KuduCustomer()
+        {
+            UserAccount account = UserInfoHelper.GetInstance().Account;
+            TalneVan bd = new TalneVan { Cid = 7, Accid = 101, Accname = "bdacc", MediaId = 1, ChannelId = 80, ChannelTypeId = 1 };
+            account.CurUserAccountInfo = new List<TalneVan> { bd };
+            account.IsKudu = true;
+            account.AuthHeader.Token = "test-token";
+            account.UserCID = 7;
+            return bd;
+        }
+
+        // Fetches the search words of February 2026 summed over the period; gives the message shown.
+        static string FetchFebruary(SearchWordControl page)
+        {
+            Field<DateEdit>(page, "cmbBeginTime").DateTime = new DateTime(2026, 2, 1);
+            Field<DateEdit>(page, "cmbEndTime").DateTime = new DateTime(2026, 2, 28);
+            Field<ImageComboBoxEdit>(page, "cmbReportType").SelectedIndex = 3; // 请求时间段汇总
+
+            Func<string> message = AnswerInfoBox();
+            Click(Field<object>(page, "btnGetData"));
+            WaitFor(() => message() != null);
+            return message();
+        }
+
         [Fact]
         public void SearchWords_OfTheChosenAccountsAndDays()
         {
@@ -111,31 +136,18 @@ namespace NorraTor.DataViewer.Tests
                 "INSERT INTO AD_BASE.Account (cid,accid,accname,mediaid,channelid,deleteflag) VALUES (7,101,'bdacc',1,80,0);" +
                 "INSERT INTO AD_BASE.SearchWordCostAndRev (cid,accid,src3,searchword,device,dateline,impression,click,cost,orev,rev1) VALUES " +
                 "(7,101,'31','买鲜花',0,'2026-02-03',100,9,4.5,20,5),(7,101,'31','鲜花速递',0,'2026-02-04',50,3,1.5,0,0),(7,101,'31','旧词',0,'2025-12-01',5,1,0.5,0,0);");
-            UserAccount account = UserInfoHelper.GetInstance().Account;
-            TalneVan bd = new TalneVan { Cid = 7, Accid = 101, Accname = "bdacc", MediaId = 1, ChannelId = 80, ChannelTypeId = 1 };
-            account.CurUserAccountInfo = new List<TalneVan> { bd };
-            account.IsKudu = true;
-            account.AuthHeader.Token = "test-token";
-            account.UserCID = 7;
+            TalneVan bd = KuduCustomer();
             try
             {
                 using (var frm = new FrmSearchWordControl())
                 {
                     SearchWordControl page = Open(frm, new List<TalneVan> { bd });
-                    Field<DateEdit>(page, "cmbBeginTime").DateTime = new DateTime(2026, 2, 1);
-                    Field<DateEdit>(page, "cmbEndTime").DateTime = new DateTime(2026, 2, 28);
-                    Field<ImageComboBoxEdit>(page, "cmbReportType").SelectedIndex = 3; // 请求时间段汇总
-
-                    Func<string> message = AnswerInfoBox();
-                    Click(Field<object>(page, "btnGetData"));
-                    WaitFor(() => message() != null);
-
-                    Assert.Equal("共获取数据2条", message());
+                    Assert.Equal("共获取数据2条", FetchFebruary(page));
                     DataTable dt = Field<NorraTor.Controls.AGGridControl>(page, "agGridControl").DtAGGrid;
                     Assert.Equal(new[] { "买鲜花", "鲜花速递" }, dt.Rows.Cast<DataRow>().Select(r => (string)r["searchword"]).OrderBy(s => s).ToArray());
                 }
             }
-            finally { account.IsKudu = false; }
+            finally { UserInfoHelper.GetInstance().Account.IsKudu = false; }
         }
 
         [Fact]
@@ -146,29 +158,17 @@ namespace NorraTor.DataViewer.Tests
                 "INSERT INTO AD_BASE.Account (cid,accid,accname,mediaid,channelid,deleteflag) VALUES (7,101,'bdacc',1,80,0);" +
                 "INSERT INTO AD_BASE.SearchWordCostAndRev (cid,accid,src3,searchword,device,dateline,impression,click,cost,orev,rev1) VALUES " +
                 "(7,101,'31','买鲜花',0,'2026-02-03',100,9,4.5,20,5);");
-            UserAccount account = UserInfoHelper.GetInstance().Account;
-            account.CurUserAccountInfo = new List<TalneVan> { new TalneVan { Cid = 7, Accid = 101, Accname = "bdacc", MediaId = 1, ChannelId = 80, ChannelTypeId = 1 } };
-            account.IsKudu = true;
-            account.AuthHeader.Token = "test-token";
-            account.UserCID = 7;
+            KuduCustomer();
             try
             {
                 using (var frm = new FrmSearchWordControl())
                 {
                     // the account picker is never opened
                     SearchWordControl page = Open(frm, null);
-                    Field<DateEdit>(page, "cmbBeginTime").DateTime = new DateTime(2026, 2, 1);
-                    Field<DateEdit>(page, "cmbEndTime").DateTime = new DateTime(2026, 2, 28);
-                    Field<ImageComboBoxEdit>(page, "cmbReportType").SelectedIndex = 3; // 请求时间段汇总
-
-                    Func<string> message = AnswerInfoBox();
-                    Click(Field<object>(page, "btnGetData"));
-                    WaitFor(() => message() != null);
-
-                    Assert.Equal("共获取数据1条", message());
+                    Assert.Equal("共获取数据1条", FetchFebruary(page));
                 }
             }
-            finally { account.IsKudu = false; }
+            finally { UserInfoHelper.GetInstance().Account.IsKudu = false; }
         }
 
         [Fact]
