@@ -66,8 +66,8 @@ namespace NorraTor.DataViewer.TaskManager
                     // Throws KeyNotFoundException if the row's unit or plan id is not in the
                     // dictionaries. The construct method's catch only logs it, so the tree stays
                     // partly built.
-                    string unitname = unitDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + src2];
-                    string planName = planDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + src1];
+                    string unitname = unitDic[DicKey(accInfo, src2)];
+                    string planName = planDic[DicKey(accInfo, src1)];
                     // Converts the stored match type to its display text according to the
                     // account's SE.
                     string match = MatchTypeService.TransMatchType_CN(accInfo.SE, row["matchType"].ToString());
@@ -109,8 +109,8 @@ namespace NorraTor.DataViewer.TaskManager
                     DataRow row = keywordTable.Rows[i];
                     string src1 = row["src1"].ToString();
                     string src2 = row["src2"].ToString();
-                    string planName = planDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + src1];
-                    string unitname = unitDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + src2];
+                    string planName = planDic[DicKey(accInfo, src1)];
+                    string unitname = unitDic[DicKey(accInfo, src2)];
                     string des3 = row["des3"].ToString();
                     string des4 = row["des4"].ToString();
                     string des5 = row["des5"].ToString();
@@ -150,7 +150,7 @@ namespace NorraTor.DataViewer.TaskManager
                 {
                     DataRow row = unitTable.Rows[i];
                     string unitName = row["des2"].ToString();
-                    string planName = planDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + row["src1"].ToString()];
+                    string planName = planDic[DicKey(accInfo, row["src1"].ToString())];
                     // Plan nodes here are keyed by plan name, not id. Two plans with the same name
                     // in one account end up under a single node.
                     if (!planNodeDic.ContainsKey(planName))
@@ -224,6 +224,14 @@ namespace NorraTor.DataViewer.TaskManager
                 accNode.StateImageIndex = 2;
         }
         /// <summary>
+        /// The key of an id in planDic and unitDic: media|account|id, since ids repeat across accounts.
+        /// </summary>
+        private static string DicKey(TalneVan accInfo, string id)
+        {
+            return accInfo.MediaId + "|" + accInfo.Accname + "|" + id;
+        }
+
+        /// <summary>
         /// 获取推广计划的 计划话id 和计划名的对应树形
         /// </summary>
         /// <returns></returns>
@@ -251,9 +259,9 @@ namespace NorraTor.DataViewer.TaskManager
                 {
                     foreach (DataRow r_p in planTable.Rows)
                     {
-                        // planDic spans every included account, so the key is media|account|plan id
+                        // planDic spans every included account, so the key is DicKey of the plan id
                         // and a plan id that repeats across accounts keeps each account's name.
-                        planDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + r_p["src1"].ToString()] = r_p["des1"].ToString();
+                        planDic[DicKey(accInfo, r_p["src1"].ToString())] = r_p["des1"].ToString();
                     }
                 }
 
@@ -283,8 +291,8 @@ namespace NorraTor.DataViewer.TaskManager
                 {
                     foreach (DataRow r_u in unitTable.Rows)
                     {
-                        // Same rule as planDic: the key is media|account|unit id.
-                        unitDic[accInfo.MediaId + "|" + accInfo.Accname + "|" + r_u["src2"].ToString()] = r_u["des2"].ToString();
+                        // Same rule as planDic: the key is DicKey of the unit id.
+                        unitDic[DicKey(accInfo, r_u["src2"].ToString())] = r_u["des2"].ToString();
                     }
                 }
             }
