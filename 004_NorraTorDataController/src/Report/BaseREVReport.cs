@@ -26,7 +26,6 @@ namespace NorraTor.DataController.Report
         private string rptFileName = null;
         private string reportName = null;
         private string destReportName = null;
-        private bool lastREVInsertOk = true;
 
         /// <summary>
         /// 获取任务中下载的数据到数据库
@@ -250,10 +249,9 @@ namespace NorraTor.DataController.Report
             //处理下载的文件
             bool isTimeRight = true;
             DataTable dt = GetReportData(downloadInfo.IsContainsRouteData, downloadInfo.FileName, ref isTimeRight);
-            addREVReportToDB(dt, downloadInfo.IsContainsRouteData, downloadInfo.Device, downloadInfo.CKey);
             // Status 2 is written only when addREVReportToDB reports that the rows were stored;
             // otherwise the day keeps its earlier status.
-            if (lastREVInsertOk)
+            if (addREVReportToDB(dt, downloadInfo.IsContainsRouteData, downloadInfo.Device, downloadInfo.CKey))
             {
                 downloadInfo.Status = 2;
                 //保存下载的文件记录信息
@@ -1107,14 +1105,15 @@ namespace NorraTor.DataController.Report
         /// 执行PreKeywordRPT日报表数据入库
         /// </summary>
         /// <param name="dt"></param>
-        private void addREVReportToDB(DataTable dt, bool routeData, int device, string ckey)
+        /// <returns>false when the rows could not be stored</returns>
+        private bool addREVReportToDB(DataTable dt, bool routeData, int device, string ckey)
         {
-            lastREVInsertOk = true;
+            bool stored = true;
             // Nothing is written for a null table or an empty ckey, since every row is keyed by
             // ckey.
             if (dt == null || string.IsNullOrEmpty(ckey))//dataTable为空或者key为空直接返回
             {
-                return;
+                return stored;
             }
             #region 将数据写入数据库
             try
@@ -1154,7 +1153,7 @@ namespace NorraTor.DataController.Report
                 // carries route columns; if the first transaction does not return 1, no
                 // TrackingLevelInfo rows are added for this ckey.
                 int res = sqlite.Transaction(sqls.ToArray(), pars.ToArray());
-                lastREVInsertOk = res == 1;
+                stored = res == 1;
                 if (res == 1)
                 {
                     res = -1;
@@ -1164,7 +1163,7 @@ namespace NorraTor.DataController.Report
                         pars.Clear();
                         AddLevelInfo(dt, device, sqls, pars, ckey);
                         res = sqlite.Transaction(sqls.ToArray(), pars.ToArray());
-                        lastREVInsertOk = res == 1;
+                        stored = res == 1;
                     }
                 }
                 sqls = null;
@@ -1175,9 +1174,10 @@ namespace NorraTor.DataController.Report
             catch (Exception ex)
             {
                 CLLog.Error("AddREVReportToDB() : ", ex);
-                lastREVInsertOk = false;
+                stored = false;
             }
             #endregion
+            return stored;
         }
 
         private void GetParameter(DataRow row, DateTime startdiff, SQLiteParameter[] par, int haveRouteData, string ckey)
