@@ -81,6 +81,16 @@ namespace AGTaskWebService.Tests
         }
 
         [Fact]
+        public void J7_AGroupWithoutTasksIsDeleted()
+        {
+            AGTaskGroup group = new AGTaskGroup { CID = 1001, TaskName = "empty", TaskIDs = "", BeginTime = DateTime.Now, EndTime = DateTime.Now.AddDays(1) };
+            int groupId = client.AddTaskGroup(SoapClient.Demo(), group);
+            Assert.True(groupId > 0);
+            Assert.Equal(1, client.DelTaskGroup(SoapClient.Demo(), groupId, ""));
+            Assert.DoesNotContain(client.GetAGTaskGroupData(SoapClient.Demo()), g => g.ID == groupId);
+        }
+
+        [Fact]
         public void J7_ResultFileIsReadOnlyInsideTheLogFolder()
         {
             string name = "result" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".xml";

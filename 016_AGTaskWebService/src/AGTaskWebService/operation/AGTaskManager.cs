@@ -56,6 +56,10 @@ namespace AGTaskWebService.operation
             {
                 return null;
             }
+            if (!string.IsNullOrEmpty(taskID) && taskID.Split('_')[0] != CID.ToString())
+            {
+                return null;
+            }
             return GetAGTaskResult(taskID);
         }
 
@@ -87,6 +91,10 @@ namespace AGTaskWebService.operation
             {
                 return null;
             }
+            if (taskID == null || taskID.Split('_')[0] != CID.ToString())
+            {
+                return null;
+            }
             return GetAllTaskInfo(taskID);
         }
 
@@ -102,6 +110,10 @@ namespace AGTaskWebService.operation
             if (CID <= 0)
             {
                 return -1;
+            }
+            if (data != null)
+            {
+                data.CID = CID;
             }
             return AddTaskGroup(data);
         }
@@ -135,6 +147,10 @@ namespace AGTaskWebService.operation
             {
                 return null;
             }
+            if (data != null)
+            {
+                data.CID = CID;
+            }
             return AddTaskInfo(data);
         }
 
@@ -150,6 +166,10 @@ namespace AGTaskWebService.operation
             if (CID <= 0)
             {
                 return -1;
+            }
+            if (data != null)
+            {
+                data.CID = CID;
             }
             return UpdateTaskGroup(data);
         }
@@ -200,6 +220,10 @@ namespace AGTaskWebService.operation
             {
                 return -1;
             }
+            if (data != null)
+            {
+                data.CID = CID;
+            }
             return UpdateTaskInfo(data);
         }
 
@@ -213,6 +237,10 @@ namespace AGTaskWebService.operation
         {
             int CID = accountService.Validate(header);
             if (CID <= 0)
+            {
+                return -1;
+            }
+            if (!GetAGTaskGroup(CID).Any(g => g.ID == id) || (TaskIDs != null && TaskIDs.Split(',').Any(t => t.Split('_').Length > 1 && t.Split('_')[0] != CID.ToString())))
             {
                 return -1;
             }
@@ -627,13 +655,13 @@ namespace AGTaskWebService.operation
                         new SqlParameter("@Result", data.Result),
                         new SqlParameter("@FileName",data.FileName)
                     };
-                if (dbh.ExecuteSql(sql, paras) > 0)
                 {
-                    sql = string.Format("SELECT TOP 1 ID FROM AGTask.dbo.TaskResult ORDER BY ID DESC");
+                    sql = sql + "; SELECT ID FROM AGTask.dbo.TaskResult WHERE ID = SCOPE_IDENTITY()";
                     DataSet ds = new DataSet();
                     using (SqlConnection conn = dbh.GetConnection())
                     {
                         SqlDataAdapter sda = new SqlDataAdapter(sql, conn);
+                        sda.SelectCommand.Parameters.AddRange(paras);
                         sda.Fill(ds, "TOPSET");
                         if (ds != null && ds.Tables["TOPSET"] != null && ds.Tables["TOPSET"].Rows.Count > 0)
                         {
@@ -669,20 +697,19 @@ namespace AGTaskWebService.operation
                                       new SqlParameter("@Pause", data.Pause),
                                       new SqlParameter("@OprType", data.OprType)
                                       };
-                if (dbh.ExecuteSql(insert, parameters) > 0)
                 {
-                    string query = "SELECT TOP 1 ID FROM AGTask.dbo.TaskGroup ORDER BY ID DESC";
+                    string query = insert + "; SELECT ID FROM AGTask.dbo.TaskGroup WHERE ID = SCOPE_IDENTITY()";
                     DataSet ds = new DataSet();
                     using (SqlConnection conn = dbh.GetConnection())
                     {
                         SqlDataAdapter sda = new SqlDataAdapter(query, conn);
+                        sda.SelectCommand.Parameters.AddRange(parameters);
                         sda.Fill(ds, "TOPSET");
                         if (ds != null && ds.Tables["TOPSET"] != null && ds.Tables["TOPSET"].Rows.Count > 0)
                         {
                             return int.Parse(ds.Tables["TOPSET"].Rows[0]["ID"].ToString());
                         }
                     }
-                    return -1;
                 }
                 return -1;
             }
@@ -713,20 +740,19 @@ namespace AGTaskWebService.operation
                                       new SqlParameter("@RecurringTimeLevel", data.RecurringTimeLevel),
                                       new SqlParameter("@RecurringDate", data.RecurringDate)
                                       };
-                if (dbh.ExecuteSql(insert, parameters) > 0)
                 {
-                    string query = "SELECT TOP 1 ID FROM AGTask.dbo.TaskScheduleConfig ORDER BY ID DESC";
+                    string query = insert + "; SELECT ID FROM AGTask.dbo.TaskScheduleConfig WHERE ID = SCOPE_IDENTITY()";
                     DataSet ds = new DataSet();
                     using (SqlConnection conn = dbh.GetConnection())
                     {
                         SqlDataAdapter sda = new SqlDataAdapter(query, conn);
+                        sda.SelectCommand.Parameters.AddRange(parameters);
                         sda.Fill(ds, "TaskScheduleConfig");
                         if (ds != null && ds.Tables["TaskScheduleConfig"] != null && ds.Tables["TaskScheduleConfig"].Rows.Count > 0)
                         {
                             return int.Parse(ds.Tables["TaskScheduleConfig"].Rows[0]["ID"].ToString());
                         }
                     }
-                    return -1;
                 }
                 return -1;
             }
@@ -754,13 +780,13 @@ namespace AGTaskWebService.operation
                                       new SqlParameter("@Status", data.Status)
                                       };
                 string result = string.Empty;
-                if (dbh.ExecuteSql(insert, parameters) > 0)
                 {
-                    string query = "SELECT TOP 1 ID,CID FROM AGTask.dbo.TaskInfo ORDER BY ID DESC";
+                    string query = insert + "; SELECT ID,CID FROM AGTask.dbo.TaskInfo WHERE ID = SCOPE_IDENTITY()";
                     DataSet ds = new DataSet();
                     using (SqlConnection conn = dbh.GetConnection())
                     {
                         SqlDataAdapter sda = new SqlDataAdapter(query, conn);
+                        sda.SelectCommand.Parameters.AddRange(parameters);
                         sda.Fill(ds, "TOPINFO");
                         if (ds != null && ds.Tables["TOPINFO"] != null && ds.Tables["TOPINFO"].Rows.Count > 0)
                         {
@@ -1015,13 +1041,16 @@ namespace AGTaskWebService.operation
         {
             List<string> cmds = new List<string>();
             cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskGroup WHERE ID = {0}", id));
-            string[] taskIds = TaskIDs.Split(',');//taskid组合序列
+            string[] taskIds = TaskIDs.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);//taskid组合序列
             for (int i = 0; i < taskIds.Length; i++)
             {
                 string safeTaskId = taskIds[i].Replace("'", "''");
                 cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskScheduleConfig WHERE TaskID = '{0}'", safeTaskId));
                 string[] ids = taskIds[i].Split('_');
-                cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskInfo WHERE CID='{0}' AND ID='{1}'", ids[0].Replace("'", "''"), ids[1].Replace("'", "''")));
+                if (ids.Length > 1)
+                {
+                    cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskInfo WHERE CID='{0}' AND ID='{1}'", ids[0].Replace("'", "''"), ids[1].Replace("'", "''")));
+                }
                 cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskResult WHERE TaskID='{0}'", safeTaskId));
                 cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskDetails WHERE TaskID='{0}'", safeTaskId));
             }
@@ -1072,7 +1101,7 @@ namespace AGTaskWebService.operation
         private int DelTaskInfo(int id, int cid)
         {
             List<string> cmds = new List<string>();
-            cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskInfo WHERE ID = {0}", id));
+            cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskInfo WHERE ID = {0} AND CID = {1}", id, cid));
             cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskScheduleConfig WHERE TaskID = '{0}'", cid.ToString() + "_" + id.ToString()));
             cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskDetails WHERE TaskID = '{0}'", cid.ToString() + "_" + id.ToString()));
             cmds.Add(string.Format("DELETE FROM AGTask.dbo.TaskResult WHERE TaskID = '{0}'", cid.ToString() + "_" + id.ToString()));
