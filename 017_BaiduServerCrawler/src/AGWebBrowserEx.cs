@@ -43,8 +43,10 @@ namespace BaiduServerCrawler
 
                 // The casts assume the VARIANTs hold a string url, a string frame and an int
                 // statusCode, and throw otherwise. cancel is copied into the args, and a handler's
-                // Cancel is never written back.
-                parent.OnNavigateError(new WebBrowserNavigateErrorEventArgs((string)url, (string)frame, (int)statusCode, cancel));
+                // Cancel is written back to it.
+                WebBrowserNavigateErrorEventArgs e = new WebBrowserNavigateErrorEventArgs((string)url, (string)frame, (int)statusCode, cancel);
+                parent.OnNavigateError(e);
+                cancel = e.Cancel;
             }
             public void NavigateError2(object pDisp, ref object url, ref object frame, ref object statusCode, ref bool cancel)
             {
