@@ -652,6 +652,7 @@ namespace CustomerReportWebServiceV4
                                     }
                                     catch (Exception exAccNP)
                                     {
+                                        lar.status = Constants.ResponseStatus.FAIL;
                                         Global.log.Error("AddSearchAndNetWorkAccount", exAccNP);
                                     }
                                     #endregion
@@ -665,6 +666,7 @@ namespace CustomerReportWebServiceV4
                             }
                             else
                             {
+                                lar.status = Constants.ResponseStatus.FAIL;
                                 Global.log.Info("CreateCustomerMV1 FAIL!");
                             }
                         }
@@ -678,6 +680,15 @@ namespace CustomerReportWebServiceV4
                             Global.log.Error("AddCreativeMasterAccountM", exCustomer);
                         }
                     }
+                }
+                else
+                {
+                    lar.status = Constants.ResponseStatus.FAIL;
+                    WebServiceError error = new WebServiceError();
+                    error.errorCode = Constants.WebServiceErrorCode.GETCUSTOMERBYCUSTOMERNAME_FIAL;
+                    error.errmsg = "GETCUSTOMERBYCUSTOMERNAME_FIAL";
+                    lar.errors.Add(error);
+                    Global.log.Info("GetCustomerByCustomerNameM Fail");
                 }
             }
             else
@@ -1388,6 +1399,7 @@ namespace CustomerReportWebServiceV4
                                     }
                                     catch (Exception exAccNP)
                                     {
+                                        lar.status = Constants.ResponseStatus.FAIL;
                                         Global.log.Error("AddSearchAndNetWorkAccount", exAccNP);
                                     }
                                     #endregion
@@ -1402,6 +1414,7 @@ namespace CustomerReportWebServiceV4
                             }
                             else
                             {
+                                lar.status = Constants.ResponseStatus.FAIL;
                                 Global.log.Info("CreateCustomerMV1 FAIL!");
                             }
                         }
@@ -1415,6 +1428,15 @@ namespace CustomerReportWebServiceV4
                             Global.log.Error("AddBaiduSubscribeAccountM", exCustomer);
                         }
                     }
+                }
+                else
+                {
+                    lar.status = Constants.ResponseStatus.FAIL;
+                    WebServiceError error = new WebServiceError();
+                    error.errorCode = Constants.WebServiceErrorCode.GETCUSTOMERBYCUSTOMERNAME_FIAL;
+                    error.errmsg = "GETCUSTOMERBYCUSTOMERNAME_FIAL";
+                    lar.errors.Add(error);
+                    Global.log.Info("GetCustomerByCustomerNameM Fail");
                 }
             }
             else
