@@ -12,15 +12,6 @@ namespace CustomerReportWebServiceV4.Headers
             try
             {
                 int pid = 0;
-                if (srv.MyHeader.Token.Contains("."))
-                {
-                    string str = srv.MyHeader.Token.Split(new char[] { '.' })[1];
-                    if (str.Equals("YOUR_MASTER_TOKEN_HASH"))
-                    {
-                        status.ValidateResult = true;
-                        return status;
-                    }
-                }
                 pid = (srv.MyHeader.ProductId != 0) ? srv.MyHeader.ProductId : 1;
                 CustomerReportWebServiceV4.UserWebService.UserWebService service = WebServiceCreater.CreateUserWebServiceV4(srv.MyHeader.Username, srv.MyHeader.Token, pid);
                 Global.log.Info("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + "当前用户=" + srv.MyHeader.Username + ",productId=" + pid);
