@@ -225,10 +225,9 @@ namespace CustomerReportWebServiceV4.entity
                         {
                             string value = paramArr[i];
                             value = value.Replace("accid=", "");
-                            // An empty "accid=" segment gives one empty item, and Convert.ToInt32
-                            // on it throws. Ids are appended to the existing list, so parsing
-                            // twice duplicates them.
-                            string[] accidArr = value.Split(',');
+                            // An empty "accid=" segment gives no items. Ids are appended to the
+                            // existing list, so parsing twice duplicates them.
+                            string[] accidArr = value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                             if (accidArr.Length != 0)
                             {
                                 foreach (string item in accidArr)
