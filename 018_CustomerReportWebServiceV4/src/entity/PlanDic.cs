@@ -54,8 +54,8 @@ namespace CustomerReportWebServiceV4.entity
             //each cid
             try
             {
-                // The inner catch logs a failure and carries on. A NULL priceratio makes GetDouble
-                // throw, and that ends loading with only the rows read so far.
+                // The inner catch logs a failure and carries on. A read error ends loading with
+                // only the rows read so far.
                 try
                 {
                     dr = MySqlHelperBase.ExcuteReader(conn, CommandType.Text, sql);
@@ -65,14 +65,15 @@ namespace CustomerReportWebServiceV4.entity
                         // check Add would throw on a duplicate key.
                         if (!newPlanDic.ContainsKey(dr.GetString("src1")))
                         {
-                            // NULL region, scheduletime and budgetofflinetime become empty
+                            // NULL region, scheduletime, priceratio and budgetofflinetime become empty
                             // strings, so every value keeps its four $-separated fields.
                             string region = (dr["region"] != DBNull.Value) ? dr["region"].ToString() : String.Empty;
                             string scheduletime = (dr["scheduletime"] != DBNull.Value) ? dr["scheduletime"].ToString() : String.Empty;
                             string budgetofflinetime = (dr["budgetofflinetime"] != DBNull.Value) ? dr["budgetofflinetime"].ToString() : String.Empty;
+                            string priceratio = (dr["priceratio"] != DBNull.Value) ? dr.GetDouble("priceratio").ToString() : String.Empty;
 
                             //key为计划id,value为计划详情
-                            newPlanDic.Add(dr.GetString("src1"), region + "$" + scheduletime + "$" + dr.GetDouble("priceratio") + "$" + budgetofflinetime);
+                            newPlanDic.Add(dr.GetString("src1"), region + "$" + scheduletime + "$" + priceratio + "$" + budgetofflinetime);
                         }
                     }
                     dr.Close();
