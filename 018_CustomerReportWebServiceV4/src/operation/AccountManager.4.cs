@@ -51,8 +51,8 @@ namespace CustomerReportWebServiceV4.operation
                     }
                 }
                 // The account, updated with its accid where one was set, is written back as the
-                // returned value. This fails if value is null.
-                resp.value[0] = account;
+                // returned value. This is skipped if value is null or empty.
+                if (resp.value != null && resp.value.Count > 0) resp.value[0] = account;
             }
             #endregion
             #region  添加谷歌搜索引擎账户以及谷歌网盟账户
@@ -115,9 +115,8 @@ namespace CustomerReportWebServiceV4.operation
                 }
 
 
-                // resp.value may be null after a failed add, so this line can throw outside any
-                // try.
-                resp.value[0] = account;
+                // resp.value may be null after a failed add, so the write is skipped then.
+                if (resp.value != null && resp.value.Count > 0) resp.value[0] = account;
             }
             #endregion
             else
@@ -139,9 +138,9 @@ namespace CustomerReportWebServiceV4.operation
                     Global.log.Error("Add Account fail" + resp.status);
                 }
             }
-            // This throws when resp.value is null or empty, for example when the insert failed or
+            // This is skipped when resp.value is null or empty, for example when the insert failed or
             // maxAccid stayed -1.
-            Global.log.Info("account info" + resp.value[0].AccName);
+            if (resp.value != null && resp.value.Count > 0) Global.log.Info("account info" + resp.value[0].AccName);
             return resp;
         }
         /// <summary>
