@@ -546,10 +546,10 @@ namespace CustomerReportWebServiceV4.operation
 
             Global.log.Info(string.Format("AccountManager---UpdateAccountStatus---更新账户状态找到对应的accname={0}的accid={1}", accname, accountStatus));
             string tbAcc = MySQLPackage.CidConfigHelper.GetTableName("AD_BASE.Account", cid);
-            // The timestamp is formatted from DateTime.Now with the current culture's default
+            // The timestamp is formatted from DateTime.Now as yyyy-MM-dd HH:mm:ss
             // format. The pause value is written as given, with no range check.
             string sql = string.Format(@"UPDATE {2} SET pause={0},updatetime='{3}' WHERE cid={1} AND accname=@accname",
-                            pause, cid, tbAcc, DateTime.Now);
+                            pause, cid, tbAcc, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             MySqlParameter[] parameters = new MySqlParameter[]
             {
                 new MySqlParameter("@accname", (object)accname ?? DBNull.Value)
