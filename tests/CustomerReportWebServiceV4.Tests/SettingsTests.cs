@@ -44,6 +44,20 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void GetKWsInfoM_AnswersTheFiguresOfTheGivenCustomer()
+        {
+            F.Exec("DELETE FROM AGInfo.KWsInfo");
+            F.Exec("INSERT INTO AGInfo.KWsInfo (cid,accid,dateline,impression,click,cost) VALUES (91006,5,'2026-03-02',300,20,12.5),(91004,5,'2026-03-02',40,4,2),(91006,5,'2026-03-03',7,7,7)");
+
+            DailyData day = new AccountManager().GetKWsInfoM(new DateTime(2026, 3, 2), 91004);
+            DailyData latest = new AccountManager().GetKWsInfoM(new DateTime(2026, 3, 4), 91004);
+
+            Assert.Equal(40f, day.imp);
+            Assert.Equal(2f, day.cost);
+            Assert.Equal(40f, latest.imp);
+        }
+
+        [Fact]
         public void ReferenceLists_ThroughTheHost_AnswerTheMediaChannelsAndChannelTypes()
         {
             F.Exec("DELETE FROM AD_MEDIA.Media WHERE mediaid=901; DELETE FROM AD_MEDIA.Channel WHERE channelid=901; DELETE FROM AD_MEDIA.ChannelType WHERE channeltypeid=901");

@@ -223,7 +223,7 @@ namespace CustomerReportWebServiceV4.operation
             MySqlDataReader reader = null;
             MySqlDataReader reader_latest = null;
             string table = "AGInfo.KWsInfo";
-            string sqlStr = string.Format("SELECT cid,accid,impression,click,cost FROM {0} WHERE dateline='{1}'; ", table, dateline.Date);
+            string sqlStr = string.Format("SELECT cid,accid,impression,click,cost FROM {0} WHERE dateline='{1}'; ", table, dateline.ToString("yyyy-MM-dd"));
             Global.log.Info("AccountManager---GetKWsInfoM---sql=" + sqlStr);
             try
             {
@@ -286,7 +286,7 @@ namespace CustomerReportWebServiceV4.operation
             MySqlDataReader reader = null;
             MySqlDataReader reader_latest = null;
             string table = "AGInfo.KWsInfo";
-            string sqlStr = string.Format("SELECT impression,click,cost FROM {0} WHERE dateline='{1}'; ", table, dateline.Date);
+            string sqlStr = string.Format("SELECT impression,click,cost FROM {0} WHERE dateline='{1}' AND cid={2}; ", table, dateline.ToString("yyyy-MM-dd"), cid);
             Global.log.Info("AccountManager---GetKWsInfoM---sql=" + sqlStr);
             try
             {
@@ -302,7 +302,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     reader.Close();
                     reader = null;
-                    sqlStr = string.Format("SELECT impression,click,cost FROM {0}  ORDER BY id DESC LIMIT 0, 1; ", table);
+                    sqlStr = string.Format("SELECT impression,click,cost FROM {0} WHERE cid={1} ORDER BY id DESC LIMIT 0, 1; ", table, cid);
                     reader_latest = MySqlHelperBase.ExcuteReader(aginfoConn, CommandType.Text, sqlStr, null);
                     if (reader_latest.Read())
                     {
@@ -353,9 +353,12 @@ namespace CustomerReportWebServiceV4.operation
             parameters.Add("Passwd", MccPass);
             parameters.Add("accountType", "HOSTED_OR_GOOGLE");
             parameters.Add("service", "adwords");
-            HttpWebResponse m_httpPostResponse = HttpWebResponseUtility.CreatePostHttpResponse(Url, parameters, null, null, dataEncode, null);
-            StreamReader srReader = new StreamReader(m_httpPostResponse.GetResponseStream(), dataEncode);
-            string sData = srReader.ReadToEnd();
+            string sData;
+            using (HttpWebResponse m_httpPostResponse = HttpWebResponseUtility.CreatePostHttpResponse(Url, parameters, null, null, dataEncode, null))
+            using (StreamReader srReader = new StreamReader(m_httpPostResponse.GetResponseStream(), dataEncode))
+            {
+                sData = srReader.ReadToEnd();
+            }
             if (sData.Contains("Auth="))
             {
                 userToken = sData.Substring(sData.IndexOf("Auth=") + 5, sData.Length - sData.IndexOf("Auth=") - 5);
