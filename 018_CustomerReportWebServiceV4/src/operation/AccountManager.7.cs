@@ -103,10 +103,10 @@ namespace CustomerReportWebServiceV4.operation
                 triggeritem.Cronexp = cronexp;
                 triggeritem.Misfireinstruction = 2;
                 triggeritem.Status = 1;
-                // The trigger runs from the time of registration until the fixed end date on the
+                // The trigger runs from the time of registration until the open-ended end date on the
                 // next line.
                 triggeritem.StartTime = DateTime.Now;
-                triggeritem.EndTime = Convert.ToDateTime("2015-12-05");
+                triggeritem.EndTime = DateTime.MaxValue.Date;
                 // The trigger is marked dependent only when a cost import trigger key is supplied,
                 // and only then are dependencies added below.
                 triggeritem.Dependon = String.IsNullOrEmpty(costPreTri)?0:1;
