@@ -83,7 +83,7 @@ namespace CustomerReportWebServiceV4.operation
 						// StartTime is taken from the local clock at registration time, not from
 						// configuration.
 						triggerItem.StartTime = DateTime.Now;
-						triggerItem.EndTime = Convert.ToDateTime("2015-12-05");
+						triggerItem.EndTime = DateTime.MaxValue;
 						// A download job (taskType 1) gets Dependon 0. Every other taskType gets
 						// 1, which marks the to-database job as the dependent one.
 						triggerItem.Dependon = ((taskType == 1) ? 0 : 1);
@@ -354,7 +354,7 @@ namespace CustomerReportWebServiceV4.operation
 						triggerItem.Misfireinstruction = 2;
 						triggerItem.Status = 1;
 						triggerItem.StartTime = DateTime.Now;
-						triggerItem.EndTime = Convert.ToDateTime("2015-12-05");
+						triggerItem.EndTime = DateTime.MaxValue;
 						triggerItem.Dependon = ((taskType == 1) ? 0 : 1);
 						if (mediaId == 1)
 						{
