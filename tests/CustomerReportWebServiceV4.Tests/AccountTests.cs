@@ -83,6 +83,17 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void UpdateSearchAndAllianceAccount_PausingByAccidAlonePausesTheAllianceAccountToo()
+        {
+            F.Exec("INSERT INTO AD_BASE.Account (cid,accid,accname,mediaid,channelid,pause,deleteflag) VALUES (91001,2,'shop',1,1,0,0),(91001,3,'\u767e\u5ea6\u8054\u76df-shop',1,3,0,0)");
+
+            AccountListResponse r = new AccountManager().UpdateSearchAndAllianceAccount(new Account { Cid = Cid, Accid = 2, Pause = 1, Budget = -1, Balance = -1 });
+
+            Assert.Equal(1000, r.status);
+            Assert.Equal(1, new AccountManager().GetAccount(3, Cid).Pause);
+        }
+
+        [Fact]
         public void UpdateTaskStatus_AnAccountWithoutTasksChangesNothing()
         {
             Assert.Equal(0, new AccountManager().UpdateTaskStatus(Cid, 424242, 1));

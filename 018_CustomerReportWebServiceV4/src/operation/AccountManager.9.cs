@@ -640,15 +640,16 @@ namespace CustomerReportWebServiceV4.operation
                 else//暂停状态发生改变时，修改对应关联联盟账户
                 {
                     #region
+                    string searchAccname = string.IsNullOrEmpty(account.AccName) ? accountTmp.AccName : account.AccName;
                     if (accountTmp.MediaId == Constants.BAIDU_MEDIA_ID && accountTmp.ChannelId == Constants.BAIDU_SEARCH_CHANNEL_ID)
                     {
-                        // The alliance name is built from the incoming AccName, not the stored
-                        // one, so a rename in the same call points it at the new name.
-                        allianceAccname = "百度联盟-" + account.AccName;
+                        // The alliance name is built from the incoming AccName when one is given,
+                        // so a rename in the same call points it at the new name.
+                        allianceAccname = "百度联盟-" + searchAccname;
                     }
                     else if (accountTmp.MediaId == Constants.GOOGLE_MEDIA_ID && accountTmp.ChannelId == Constants.GOOGLE_SEARCH_CHANNEL_ID)
                     {
-                        allianceAccname = "谷歌联盟-" + account.AccName;
+                        allianceAccname = "谷歌联盟-" + searchAccname;
                     }
                     if (string.IsNullOrEmpty(allianceAccname))//不存在对应的信息流
                     {
@@ -675,12 +676,12 @@ namespace CustomerReportWebServiceV4.operation
                         if (isUpdateSearchAccountSucc > 0 && isUpdateNetWorkAccountSucc > 0)
                         {
                             response.status = 1000;
-                            response.value.Add(GetAccountByAccname(account.Cid, account.AccName));
+                            response.value.Add(GetAccountByAccname(account.Cid, searchAccname));
                             response.value.Add(GetAccountByAccname(account.Cid, allianceAccname));
                         }
                         else if (isUpdateSearchAccountSucc > 0)
                         {
-                            response.value.Add(GetAccountByAccname(account.Cid, account.AccName));
+                            response.value.Add(GetAccountByAccname(account.Cid, searchAccname));
                             response.status = 1001;
                             WebServiceError error = new WebServiceError();
                             error.errorCode = 5019;
