@@ -43,8 +43,8 @@ namespace CustomerReportWebServiceV4.operation
         
         /// <summary>
         /// Maps each row to an AnalysisDataRes, reading optional columns only when the query
-        /// selected them. Failures while reading are logged at Info level and the rows read so far
-        /// are returned.
+        /// selected them. Failures while reading are logged and rethrown, so a partial list is
+        /// never returned.
         /// </summary>
         private List<AnalysisDataRes> fetchResult(string sql, int cid, DateTime startDate, DateTime endDate)
         {
@@ -150,7 +150,8 @@ namespace CustomerReportWebServiceV4.operation
                 }
                 catch (System.Exception ex)
                 {
-                    Global.log.Info("AnalysisManager Read data Exception!" + ex);
+                    Global.log.Error("AnalysisManager Read data Exception!", ex);
+                    throw;
                 } finally
                 {
                     if (reader != null)
@@ -185,9 +186,9 @@ namespace CustomerReportWebServiceV4.operation
                         FROM {4}  
                         WHERE cid={0} AND accid IN ({1})  AND dateline>='{2}' AND dateline<='{3}'
                         GROUP BY cid ,accid,valid,invalid,dateline,match1,match2,match3,quality1,quality2,quality3 ";
-            // The dates are formatted with DateTime.ToString(), so the literal follows the server
-            // culture and must be one that MySQL can compare. The table name is resolved per cid.
-            Analysissql = string.Format(temp, cid.ToString(), accid, StartDate.ToString(), EndDate.ToString(), CidConfigHelper.GetTableName("AD_BASE.AdStatusCount", cid));
+            // The dates are formatted as yyyy-MM-dd HH:mm:ss, whatever the server culture. The
+            // table name is resolved per cid.
+            Analysissql = string.Format(temp, cid.ToString(), accid, StartDate.ToString("yyyy-MM-dd HH:mm:ss"), EndDate.ToString("yyyy-MM-dd HH:mm:ss"), CidConfigHelper.GetTableName("AD_BASE.AdStatusCount", cid));
             try
             {
                 listAnalysisDataRes = fetchResult(Analysissql, cid, StartDate, EndDate);
