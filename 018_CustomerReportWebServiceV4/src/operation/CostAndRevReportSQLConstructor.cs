@@ -154,14 +154,14 @@ namespace CustomerReportWebServiceV4.operation
             sql += "(\tSELECT  src1, src2, src3, {10} ukey, accid, cid, createtime FROM ";
             sql += this.adName;
             sql += " {1}) B ";
-            sql += "   ON A.src3=B.src3 ";
+            sql += "   ON A.ukey=B.ukey ";
 
             sql += "   {13} {3} ) KWS ";
 
             sql += "    LEFT JOIN ";
-            sql += "(SELECT {12} MIN(IFNULL(N.cid,M.cid)) AS cid, MIN(IFNULL(N.ukey,M.ukey)) AS ukey, MIN(evtdatetime) AS tdate, MIN(createtime) AS createtime";
+            sql += "(SELECT {12} {5}, MIN(IFNULL(N.cid,M.cid)) AS cid, MIN(IFNULL(N.ukey,M.ukey)) AS ukey, MIN(evtdatetime) AS tdate, MIN(createtime) AS createtime";
 
-            sql += @sumsql + " FROM ";
+            sql += @sumsql + ", SUM(orev) AS sumorev FROM ";
             sql += "(SELECT  cid, evtdatetime";
 
             sql += @sumgroupsql + ", orev, srcid, ukey FROM ";
@@ -172,7 +172,7 @@ namespace CustomerReportWebServiceV4.operation
             sql += "(\tSELECT  src1, src2, src3,{10}  ukey, accid, cid,createtime\r\n                                           FROM ";
             sql += this.adName;
             sql += " {1}) N ";
-            sql += "  ON M.src3=N.src3  ";
+            sql += "  ON M.ukey=N.ukey  ";
 
             sql += "  {14} {6} ) Evt";
 
@@ -235,7 +235,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     Arr2[i] = FennoRix.Util.Utility.SqlFormat(Arr2[i]);
                 }
-                grouplist = string.Join("','", Arr2);
+                grouplist = string.Join(",", Arr2);
             }
             if (opt.ideaFilterList.Count != 0)
             {
@@ -346,7 +346,7 @@ namespace CustomerReportWebServiceV4.operation
                     stat_level = 0;
 
                     //需要的列名
-                    B_need = " des1, des2, des3, des4, des5, url,  ";
+                    B_need = " des1, des2, des3, des4, des5, url, murl, mtrackingurl,  ";
                     datatemplate = " {0}, MAX(des1) AS des1, MAX(des2) AS des2, MAX(des3) AS des3, MAX(des4) AS des4, MAX(des5) AS des5, MIN(url) AS ideaurl,MIN(murl) AS mideaurl,MIN(mtrackingurl) AS mideatrackingurl, ";
                     //{0}作为占位符， AS后面的名称 是为了和后面查询统一，避免别名区分大小写
                     data1template = "  {0}, MAX(des1) AS des1, MAX(des2) AS des2, MAX(des3) AS des3, MAX(des4) AS des4, MAX(des5) AS des5,";
@@ -445,8 +445,8 @@ namespace CustomerReportWebServiceV4.operation
 
                     //需要的列名
                     B_need = " des1, des2, des3, uid, qs, matchtype,  ";
-                    datatemplate = " {0},MAX(des1) AS des1,MAX(des2) AS des2,MAX(des3) AS des3,MAX(des4) AS des4,MAX(des5) AS des5,MIN(matchtype) AS matchtype,AVG(qs) AS avgqs, ";
-                    data1template = "{0},MIN(srcid) AS srcid,MAX(des1) AS des1,MAX(des2) AS des2,MAX(des3) AS des3,MAX(des4) AS des4,MAX(des5) AS des5,MIN(matchtype) AS matchtype,";
+                    datatemplate = " {0},MAX(des1) AS des1,MAX(des2) AS des2,MAX(des3) AS des3,MIN(matchtype) AS matchtype,AVG(qs) AS avgqs, ";
+                    data1template = "{0},MIN(srcid) AS srcid,MAX(des1) AS des1,MAX(des2) AS des2,MAX(des3) AS des3,MIN(matchtype) AS matchtype,";
                     total_template = " {0} IFNULL(KWS.des1,Evt.des1)  AS des1, IFNULL(KWS.des2,Evt.des2)  AS des2, IFNULL(KWS.des3,Evt.des3)  AS des3, \r\n                    IFNULL(avgqs,0) AS avgqs, IFNULL(KWS.matchtype,Evt.matchtype) AS matchtype,   IFNULL(srcid,0) AS srcid , ";
 
                     // When the report option itself is set to UID, the whole UID setup above is
@@ -491,21 +491,21 @@ namespace CustomerReportWebServiceV4.operation
                         // Daily rows use the date itself as both ends of the period, which gives
                         // KWS and Evt a shared startdiff to join on.
                         datepart_item = " dateline AS startdiff, dateline AS enddiff ";
-                        group_by = " GROUP BY dateline ";
+                        group_by = string.Format(" GROUP BY dateline,{0} ", stat_name);
                         datepart_item1 = " evtdatetime AS startdiff, evtdatetime AS enddiff ";
-                        group_by1 = " GROUP BY evtdatetime ";
+                        group_by1 = string.Format(" GROUP BY evtdatetime,{0} ", stat_name2);
                         break;
                     case "week":
                         // Week bounds are clamped to the report range. enddiff moves MAX(dateline)
                         // forward to the following Sunday (%w is 0 for Sunday), then caps it at
                         // endDate. For example, a Wednesday (%w = 3) goes to SUBDATE(d, -4), which
                         // is d + 4 days. A Sunday keeps its own date.
-                        datepart_item = string.Format("(CASE WHEN {0} >  SUBDATE(MIN(dateline),1-DATE_FORMAT(MIN(dateline),'%w')) THEN {0} ELSE SUBDATE(MIN(dateline),1-DATE_FORMAT(MIN(dateline),'%w')) END) AS startdiff,\r\n                                                                                    (CASE WHEN DATE_FORMAT(MAX(dateline),'%w')>0 THEN  \r\n                                                                                      CASE WHEN SUBDATE(MAX(dateline),DATE_FORMAT(MAX(dateline),'%w')-7)>{1} THEN {1} ELSE SUBDATE(MAX(dateline),DATE_FORMAT(MAX(dateline),'%w')-7) END \r\n                                                                                        ELSE MAX(dateline) END) AS enddiff", Utility.SqlFormat(startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(endDate.ToString("yyyy-MM-dd")));
+                        datepart_item = string.Format("(CASE WHEN {0} >  SUBDATE(MIN(dateline),WEEKDAY(MIN(dateline))) THEN {0} ELSE SUBDATE(MIN(dateline),WEEKDAY(MIN(dateline))) END) AS startdiff,\r\n                                                                                    (CASE WHEN DATE_FORMAT(MAX(dateline),'%w')>0 THEN  \r\n                                                                                      CASE WHEN SUBDATE(MAX(dateline),DATE_FORMAT(MAX(dateline),'%w')-7)>{1} THEN {1} ELSE SUBDATE(MAX(dateline),DATE_FORMAT(MAX(dateline),'%w')-7) END \r\n                                                                                        ELSE MAX(dateline) END) AS enddiff", Utility.SqlFormat(startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(endDate.ToString("yyyy-MM-dd")));
                         // Weekly groups also include the stat columns, so each entity gets one row
                         // per week.
                         group_by = string.Format(" GROUP BY  DATE_FORMAT(dateline ,'%x-%v'),{0} ", stat_name);
 
-                        datepart_item1 = string.Format("(CASE WHEN {0} >  SUBDATE(MIN(evtdatetime),1-DATE_FORMAT(MIN(evtdatetime),'%w')) THEN {0} ELSE SUBDATE(MIN(evtdatetime),1-DATE_FORMAT(MIN(evtdatetime),'%w')) END) AS startdiff,\r\n                                                                                    (CASE WHEN DATE_FORMAT(MAX(evtdatetime),'%w')>0 THEN  \r\n                                                                                      CASE WHEN SUBDATE(MAX(evtdatetime),DATE_FORMAT(MAX(evtdatetime),'%w')-7)>{1} THEN {1} ELSE SUBDATE(MAX(evtdatetime),DATE_FORMAT(MAX(evtdatetime),'%w')-7) END \r\n                                                                                        ELSE MAX(evtdatetime) END) AS enddiff", Utility.SqlFormat(startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(endDate.ToString("yyyy-MM-dd")));
+                        datepart_item1 = string.Format("(CASE WHEN {0} >  SUBDATE(MIN(evtdatetime),WEEKDAY(MIN(evtdatetime))) THEN {0} ELSE SUBDATE(MIN(evtdatetime),WEEKDAY(MIN(evtdatetime))) END) AS startdiff,\r\n                                                                                    (CASE WHEN DATE_FORMAT(MAX(evtdatetime),'%w')>0 THEN  \r\n                                                                                      CASE WHEN SUBDATE(MAX(evtdatetime),DATE_FORMAT(MAX(evtdatetime),'%w')-7)>{1} THEN {1} ELSE SUBDATE(MAX(evtdatetime),DATE_FORMAT(MAX(evtdatetime),'%w')-7) END \r\n                                                                                        ELSE MAX(evtdatetime) END) AS enddiff", Utility.SqlFormat(startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(endDate.ToString("yyyy-MM-dd")));
                         group_by1 = string.Format(" GROUP BY  DATE_FORMAT(evtdatetime ,'%x-%v'),{0} ", stat_name2);
                         break;
                     case "month":
@@ -514,11 +514,11 @@ namespace CustomerReportWebServiceV4.operation
                         // only through on_item.
                         datepart_item1 = datepart_item = string.Format("{0} AS startdiff,{1} AS enddiff", Utility.SqlFormat(startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(endDate.ToString("yyyy-MM-dd")));
 
-                        group_by = " GROUP BY  DATE_FORMAT(dateline ,'%x-%m') ";
-                        if (!string.IsNullOrEmpty(stat_name)) group_by = string.Format(" GROUP BY  DATE_FORMAT(dateline ,'%x-%m'),{0} ", stat_name);
+                        group_by = " GROUP BY  DATE_FORMAT(dateline ,'%Y-%m') ";
+                        if (!string.IsNullOrEmpty(stat_name)) group_by = string.Format(" GROUP BY  DATE_FORMAT(dateline ,'%Y-%m'),{0} ", stat_name);
 
-                        group_by1 = " GROUP BY  DATE_FORMAT(evtdatetime ,'%x-%m') ";
-                        if (!string.IsNullOrEmpty(stat_name2)) group_by1 = string.Format(" GROUP BY  DATE_FORMAT(evtdatetime ,'%x-%m'),{0} ", stat_name2);
+                        group_by1 = " GROUP BY  DATE_FORMAT(evtdatetime ,'%Y-%m') ";
+                        if (!string.IsNullOrEmpty(stat_name2)) group_by1 = string.Format(" GROUP BY  DATE_FORMAT(evtdatetime ,'%Y-%m'),{0} ", stat_name2);
                         break;
                     case "sum":
                         datepart_item1 = datepart_item = string.Format(" {0} AS startdiff, {1}  AS enddiff ", Utility.SqlFormat(startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(endDate.ToString("yyyy-MM-dd")));
