@@ -72,6 +72,17 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void GetCostAndRev_KeepsTheCostOfAKeywordNoLongerInTheAccount()
+        {
+            F.Exec("INSERT INTO AD_BASE.KWCost (cid,accid,src1,src2,src3,dateline,device,impression,click,cost,position,updatetime) VALUES (91200,1,'p1','u1','c91200gone','2026-03-02',0,70,7,14,1,'2026-03-03 01:00:00')");
+
+            List<NewReportDataRes> rows = new NewReportManager().GetCostAndRev(Option(ReportOption.STAT_LEVEL.AD3, ReportOption.TIME_LEVEL.SUM), Cid);
+
+            Assert.Equal(14, rows.Single(r => r.src3 == "c91200gone").cost);
+            Assert.Equal(4, rows.Count);
+        }
+
+        [Fact]
         public void GetPlanCost_AddsTheKeywordCostOfEachPlan()
         {
             GetPlanCostResp resp = new NewReportManager().GetPlanCost(new GetPlanCostReq { cid = Cid, accid = 1, startDate = Start, endDate = End });

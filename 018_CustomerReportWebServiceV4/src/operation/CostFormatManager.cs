@@ -119,7 +119,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         temp.cpc = -1;
                     }
-                    if (ColDic.ContainsKey("avgposition"))
+                    if (ColDic.ContainsKey("avgposition") && !string.IsNullOrEmpty(dr["avgposition"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(dr["avgposition"].ToString()).ToString("F2"), out temp.position);
                     }
@@ -262,11 +262,11 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         double.TryParse(Convert.ToDouble(dr["avgbid"].ToString()).ToString("F2"), out temp.bid);
                     }
-                    if (ColDic.ContainsKey("avgqs"))
+                    if (ColDic.ContainsKey("avgqs") && !string.IsNullOrEmpty(dr["avgqs"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(dr["avgqs"].ToString()).ToString("F2"), out temp.qs);
                     }
-                    if (ColDic.ContainsKey("avgmqs"))
+                    if (ColDic.ContainsKey("avgmqs") && !string.IsNullOrEmpty(dr["avgmqs"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(dr["avgmqs"].ToString()).ToString("F2"), out temp.mqs);
                     }
@@ -415,6 +415,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("NewReportManager---CostFormatManager---读取处理消费数据抛出异常 sql=" + sql, e);
+                throw;
             }
             finally
             {
