@@ -96,7 +96,7 @@ namespace CustomerReportWebServiceV4.operation
                 string[] channelIdArray = opt.channelIdList.ToArray();
                 // Only the first channel id is tested. This must match the check in the
                 // constructor, or the feed SELECT would run against the wrong tables.
-                if (channelIdArray.Length > 0 && channelIdArray[0] == "12")
+                if (channelIdArray.Length > 0 && channelIdArray[0] == "12" && opt.reportStatLevel != ReportOption.STAT_LEVEL.IDEA && opt.reportStatLevel != ReportOption.STAT_LEVEL.UIDIDEA)
                 {
                     // The feed query has no data_need, avgposition, a_need or ORDER BY. Its SELECT
                     // names A.accid and A.device directly, so it assumes group_by groups on those
