@@ -472,7 +472,7 @@ namespace CustomerReportWebServiceV4.operation
                             // The merged entry keeps the latest updateTime of all the rows merged
                             // into it.
                             Dic[key].updateTime = dwd.updateTime > Dic[key].updateTime ? dwd.updateTime : Dic[key].updateTime;
-                            Dic[key].cpm = fdc.FloatFormat(Dic[key].imp == 0 ? 0 : (double)Dic[key].cost / (Dic[key].imp * 1000d), "F2");
+                            Dic[key].cpm = fdc.FloatFormat(Dic[key].imp == 0 ? 0 : (double)Dic[key].cost * 1000d / Dic[key].imp, "F2");
                             Dic[key].srchuv = Dic[key].srchuv + dwd.srchuv;
                             Dic[key].srsur = Dic[key].srsur + dwd.srsur;
                             Dic[key].clickuv = Dic[key].clickuv + dwd.clickuv;
@@ -494,10 +494,8 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                // The exception is logged and not rethrown. The caller gets Dic with whatever rows
-                // were merged before the failure, so a failed query cannot be told apart from a
-                // short result.
                 Global.log.Error("NewReportManager---DspCostFormatManager---读取处理消费数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
