@@ -77,7 +77,7 @@ namespace CustomerReportWebServiceV4.operation
             string sql = optional_join_stmt + @" SELECT {0} {1} MIN(dateline) AS datetime,MAX(createtime) AS createtime,MAX(A.updatetime) AS updatetime, 
             SUM(A.impression) AS sumimpression, SUM(A.click) AS sumclick,  SUM(A.cost) AS sumcost,
             (CASE WHEN IFNULL(SUM(A.click),0)!=0 THEN SUM(A.cost)/SUM(A.click) ELSE 0 END) AS totalCPC,
-            (CASE WHEN IFNULL(SUM(A.impression),0)!=0 THEN SUM(A.cost)/(SUM(A.impression)*1000) ELSE 0 END) AS cpm, 
+            (CASE WHEN IFNULL(SUM(A.impression),0)!=0 THEN SUM(A.cost)*1000/SUM(A.impression) ELSE 0 END) AS cpm, 
             SUM(srchuv) AS sumsrchuv, SUM(srsur) AS sumsrsur, SUM(clickuv) AS sumclickuv 
              FROM  ( SELECT  cid, accid,device,src1,src2,src3,impression, click, cost, cpc, 0 AS position, srchuv, srsur, clickuv, dateline, '' AS ukey,updatetime {2} FROM " + costName + @" {3}) A" +
             "    LEFT JOIN " + adName + @" B ON A.src3 = B.src3 " +
