@@ -160,15 +160,15 @@ namespace CustomerReportWebServiceV4.operation
                     double.TryParse(Convert.ToDouble(msdr["sumcost"].ToString()).ToString("F2"), out rdr.cost);
                     if (colNameCache.ContainsKey("CTR"))
                     {
-                        double.TryParse(Convert.ToDouble(msdr["CTR"].ToString()).ToString("F2"), out rdr.ctr);
+                        if (double.TryParse(msdr["CTR"].ToString(), out rdr.ctr)) rdr.ctr = FloatFormat(rdr.ctr, "F2");
                     }
                     if (colNameCache.ContainsKey("totalCPC"))
                     {
-                        double.TryParse(Convert.ToDouble(msdr["totalCPC"].ToString()).ToString("F2"), out rdr.cpc);
+                        if (double.TryParse(msdr["totalCPC"].ToString(), out rdr.cpc)) rdr.cpc = FloatFormat(rdr.cpc, "F2");
                     }
                     if (colNameCache.ContainsKey("ROI"))
                     {
-                        double.TryParse(Convert.ToDouble(msdr["ROI"].ToString()).ToString("F2"), out rdr.roi);
+                        if (double.TryParse(msdr["ROI"].ToString(), out rdr.roi)) rdr.roi = FloatFormat(rdr.roi, "F2");
                     }
                     if (colNameCache.ContainsKey("sumarrive"))
                     {
