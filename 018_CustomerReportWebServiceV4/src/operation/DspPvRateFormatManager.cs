@@ -279,15 +279,24 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     if (DicStruct.ContainsKey("avgbid"))
                     {
-                        double.TryParse(Convert.ToDouble(dr["avgbid"].ToString()).ToString("F2"), out d.bid);
+                        if (!String.IsNullOrEmpty(dr["avgbid"].ToString()))
+                        {
+                            double.TryParse(Convert.ToDouble(dr["avgbid"].ToString()).ToString("F2"), out d.bid);
+                        }
                     }
                     if (DicStruct.ContainsKey("avgqs"))
                     {
-                        double.TryParse(Convert.ToDouble(dr["avgqs"].ToString()).ToString("F2"), out d.qs);
+                        if (!String.IsNullOrEmpty(dr["avgqs"].ToString()))
+                        {
+                            double.TryParse(Convert.ToDouble(dr["avgqs"].ToString()).ToString("F2"), out d.qs);
+                        }
                     }
                     if (DicStruct.ContainsKey("avgmqs"))
                     {
-                        double.TryParse(Convert.ToDouble(dr["avgmqs"].ToString()).ToString("F2"), out d.mqs);
+                        if (!String.IsNullOrEmpty(dr["avgmqs"].ToString()))
+                        {
+                            double.TryParse(Convert.ToDouble(dr["avgmqs"].ToString()).ToString("F2"), out d.mqs);
+                        }
                     }
                     if (DicStruct.ContainsKey("pause"))
                     {
@@ -455,7 +464,10 @@ namespace CustomerReportWebServiceV4.operation
 
                     if (DicStruct.ContainsKey("cpm"))
                     {
-                        double.TryParse(Convert.ToDouble(dr["cpm"].ToString()).ToString("F2"), out d.cpm);
+                        if (!String.IsNullOrEmpty(dr["cpm"].ToString()))
+                        {
+                            double.TryParse(Convert.ToDouble(dr["cpm"].ToString()).ToString("F2"), out d.cpm);
+                        }
                     }
                     else
                     {
@@ -517,6 +529,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (System.Exception ex)
             {
                 Global.log.Error("NewReportManager---DspPvRateFormatManager---读取处理流量数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
