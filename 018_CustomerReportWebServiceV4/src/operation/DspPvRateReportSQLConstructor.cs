@@ -398,13 +398,13 @@ namespace CustomerReportWebServiceV4.operation
 
             // The campaign (src1) filter is applied after the join, together with A.cid.
             if (!string.IsNullOrEmpty(planlist))
-                kws_where += " AND src1 IN (" + planlist + ")";
+                kws_where += " AND A.src1 IN (" + planlist + ")";
 
             if (set_limits_of_group == 5)
             {
                 if (!string.IsNullOrEmpty(kwlist))
                 {
-                    kws_where += " AND src3 IN (" + kwlist + " ) ";
+                    kws_where += " AND A.src3 IN (" + kwlist + " ) ";
                 }
             }
         }
