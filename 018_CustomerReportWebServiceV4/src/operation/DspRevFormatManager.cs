@@ -387,6 +387,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("NewReportManager---DspRevFormatManager---" + "读取处理收益数据抛出异常" + " sql=" + sql, e);
+                throw;
             }
             finally
             {
@@ -396,7 +397,10 @@ namespace CustomerReportWebServiceV4.operation
                 }
                 // Runs even if opening the connection failed, in which case connection is still
                 // null here.
-                connection.Close();
+                if (connection != null)
+                {
+                    connection.Close();
+                }
             }
             Global.log.Info("当前线程名称：" + Thread.CurrentThread.ManagedThreadId + ",End sql , fetched data count=" + num);
             // The result is the caller's dictionary itself, not a copy.
