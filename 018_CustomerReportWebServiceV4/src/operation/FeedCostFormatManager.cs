@@ -601,9 +601,9 @@ namespace CustomerReportWebServiceV4.operation
                             // Keeps the latest updateTime across merged rows. createTime is not
                             // merged.
                             Dic[key].updateTime = record.updateTime > Dic[key].updateTime ? record.updateTime : Dic[key].updateTime;
-                            // For example, cost 30 and imp 400 give 30 / 400000, which is 0.00 at
+                            // For example, cost 30 and imp 400 give 30 * 1000 / 400, which is 75.00 at
                             // F2.
-                            Dic[key].cpm = fdc.FloatFormat((Dic[key].imp == 0 ? 0 : (Dic[key].cost / ((double)Dic[key].imp * 1000))), "F2");//cpm = cost/(imp*1000)
+                            Dic[key].cpm = fdc.FloatFormat((Dic[key].imp == 0 ? 0 : (Dic[key].cost * 1000 / (double)Dic[key].imp)), "F2");//cpm = cost*1000/imp
                             Dic[key].download = Dic[key].download + record.download;
                             Dic[key].activatedcount = Dic[key].activatedcount + record.activatedcount;
                         }
@@ -625,6 +625,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---FeedCostFormatManager---读取处理消费数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
