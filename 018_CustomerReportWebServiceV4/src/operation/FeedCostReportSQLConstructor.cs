@@ -76,13 +76,13 @@ namespace CustomerReportWebServiceV4.operation
             prepare();
 
             // CPC is cost over clicks, so cost 30 over 12 clicks gives 2.5, and zero or NULL
-            // clicks give 0 instead of a division error. The cpm column divides cost by
-            // impressions times 1000, so cost 50 over 10000 impressions gives 50 / 10,000,000 =
-            // 0.000005.
+            // clicks give 0 instead of a division error. The cpm column multiplies cost by
+            // 1000 and divides by impressions, so cost 50 over 10000 impressions gives 50000 /
+            // 10000 = 5.
             string group_sql = @"  SELECT {0} {1} MIN(dateline) AS datetime,MAX(createtime) AS createtime,MAX(A.updatetime) AS updatetime, 
             SUM(A.impression) AS sumimpression, SUM(A.click) AS sumclick,  SUM(A.cost) AS sumcost,
             (CASE WHEN IFNULL(SUM(A.click),0)!=0 THEN SUM(A.cost)/SUM(A.click) ELSE 0 END) AS totalCPC,
-            (CASE WHEN IFNULL(SUM(A.impression),0)!=0 THEN SUM(A.cost)/(SUM(A.impression)*1000) ELSE 0 END) AS cpm, SUM(download) AS download, SUM(activatedcount) AS activatedcount 
+            (CASE WHEN IFNULL(SUM(A.impression),0)!=0 THEN SUM(A.cost)*1000/SUM(A.impression) ELSE 0 END) AS cpm, SUM(download) AS download, SUM(activatedcount) AS activatedcount 
              FROM  ( SELECT  cid, accid,device,src1,src2,src3,impression, click, cost, cpc, 0 AS position, activatedcount, dateline, '' AS ukey, updatetime, download {2} FROM " + costName + @" {3}) A    LEFT JOIN " + adName + @" B ON A.src3 = B.src3   {4} {5}  ";
 
             // The placeholders are filled in this order: {0} grouping and detail columns, {1}
