@@ -164,16 +164,16 @@ namespace CustomerReportWebServiceV4.operation
                     int.TryParse(rdr["sumimpression"].ToString(), out rDRes.imp);
                     double.TryParse(Convert.ToDouble(rdr["sumcost"].ToString()).ToString("F2"), out rDRes.cost);
 
-                    if (dic.ContainsKey("CTR"))
+                    if (dic.ContainsKey("CTR") && !string.IsNullOrEmpty(rdr["CTR"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(rdr["CTR"].ToString()).ToString("F2"), out rDRes.ctr);
                     }
 
-                    if (dic.ContainsKey("totalCPC"))
+                    if (dic.ContainsKey("totalCPC") && !string.IsNullOrEmpty(rdr["totalCPC"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(rdr["totalCPC"].ToString()).ToString("F2"), out rDRes.cpc);
                     }
-                    if (dic.ContainsKey("ROI"))
+                    if (dic.ContainsKey("ROI") && !string.IsNullOrEmpty(rdr["ROI"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(rdr["ROI"].ToString()).ToString("F2"), out rDRes.roi);
                     }
