@@ -21,8 +21,7 @@ namespace CustomerReportWebServiceV4.operation
         /// <summary>
         /// Reads every row of sql on the connection for cid and adds or merges it into Dic. Dic is
         /// changed in place and the same instance is returned. Any exception is logged and
-        /// swallowed, so the caller gets whatever rows were merged before the failure, with no
-        /// error signal. revNum sets the length of each new record's rev array.
+        /// rethrown. revNum sets the length of each new record's rev array.
         /// </summary>
         public Dictionary<string, FeedReportDataRes> PvFormat(string sql, int cid, ReportOption option, Dictionary<string, FeedReportDataRes> Dic, int revNum, AccountDic accountDic, UDic uDic, PlanDic planDic)
         {
@@ -255,15 +254,15 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     if (exitsColumns.ContainsKey("avgbid"))
                     {
-                        double.TryParse(Convert.ToDouble(pvDataReader["avgbid"].ToString()).ToString("F2"), out tempRes.bid);
+                        if (!String.IsNullOrEmpty(pvDataReader["avgbid"].ToString())) double.TryParse(Convert.ToDouble(pvDataReader["avgbid"].ToString()).ToString("F2"), out tempRes.bid);
                     }
                     if (exitsColumns.ContainsKey("avgqs"))
                     {
-                        double.TryParse(Convert.ToDouble(pvDataReader["avgqs"].ToString()).ToString("F2"), out tempRes.qs);
+                        if (!String.IsNullOrEmpty(pvDataReader["avgqs"].ToString())) double.TryParse(Convert.ToDouble(pvDataReader["avgqs"].ToString()).ToString("F2"), out tempRes.qs);
                     }
                     if (exitsColumns.ContainsKey("avgmqs"))
                     {
-                        double.TryParse(Convert.ToDouble(pvDataReader["avgmqs"].ToString()).ToString("F2"), out tempRes.mqs);
+                        if (!String.IsNullOrEmpty(pvDataReader["avgmqs"].ToString())) double.TryParse(Convert.ToDouble(pvDataReader["avgmqs"].ToString()).ToString("F2"), out tempRes.mqs);
                     }
                     if (exitsColumns.ContainsKey("pause"))
                     {
@@ -484,7 +483,7 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     if (exitsColumns.ContainsKey("cpm"))
                     {
-                        double.TryParse(Convert.ToDouble(pvDataReader["cpm"].ToString()).ToString("F2"), out tempRes.cpm);
+                        if (!String.IsNullOrEmpty(pvDataReader["cpm"].ToString())) double.TryParse(Convert.ToDouble(pvDataReader["cpm"].ToString()).ToString("F2"), out tempRes.cpm);
                     }
                     else
                     {
@@ -639,6 +638,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---FeedPvRateFormatManager---读取处理流量数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
