@@ -429,12 +429,12 @@ namespace CustomerReportWebServiceV4.operation
             // and 1. This clause goes inside subquery A, so its columns refer to the page-visit
             // table.
             a_where = string.Format(" WHERE cid={0} {4} AND dateline>='{1}' AND dateline<='{2}' AND level > -1 AND level < 2 AND {3}", cid, startDate.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd"), d_where, accFilter);
-            // This clause is applied after the join, so the unprefixed src1 and src3 in the
-            // additions below must resolve without ambiguity in the joined row.
+            // This clause is applied after the join, so src1 and src3 in the additions below
+            // carry the A. prefix to resolve without ambiguity in the joined row.
             kws_where = string.Format(" WHERE A.cid={0} ", cid);
             if (!String.IsNullOrEmpty(planlist))
             {
-                kws_where += " AND src1 IN (" + planlist + ")";
+                kws_where += " AND A.src1 IN (" + planlist + ")";
             }
             // The src3 filter is added only at AD3 level (reportType 5). The src2, idea, des4 and
             // des5 lists are prepared but not used in this builder.
@@ -442,7 +442,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 if (!string.IsNullOrEmpty(kwlist))
                 {
-                    kws_where += " AND src3 IN (" + kwlist + " ) ";
+                    kws_where += " AND A.src3 IN (" + kwlist + " ) ";
                 }
             }
         }
