@@ -180,7 +180,7 @@ namespace CustomerReportWebServiceV4.operation
 				{
 					itemList[i] = (Util.SqlFormat(itemList[i]));
 				}
-                grouplist = string.Join("','", itemList);
+                grouplist = string.Join(",", itemList);
 			}
 			if (opt.ideaFilterList != null)
 			{
@@ -522,7 +522,7 @@ namespace CustomerReportWebServiceV4.operation
 				}
                 if (!String.IsNullOrEmpty(idealist))
                 {
-                    total_where += " AND src3 IN (" + idealist + " ) ";
+                    total_where += " AND B.src3 IN (" + idealist + " ) ";
                 }
 			}
 			else
