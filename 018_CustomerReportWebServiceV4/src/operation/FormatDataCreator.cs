@@ -175,15 +175,15 @@ namespace CustomerReportWebServiceV4.operation
                     int.TryParse(reader["sumclick"].ToString(), out res.click);
                     int.TryParse(reader["sumimpression"].ToString(), out res.imp);
                     double.TryParse(Convert.ToDouble(reader["sumcost"].ToString()).ToString("F2"), out res.cost);
-                    if (mapColumns.ContainsKey("CTR"))
+                    if (mapColumns.ContainsKey("CTR") && !string.IsNullOrEmpty(reader["CTR"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(reader["CTR"].ToString()).ToString("F2"), out res.ctr);
                     }
-                    if (mapColumns.ContainsKey("totalCPC"))
+                    if (mapColumns.ContainsKey("totalCPC") && !string.IsNullOrEmpty(reader["totalCPC"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(reader["totalCPC"].ToString()).ToString("F2"), out res.cpc);
                     }
-                    if (mapColumns.ContainsKey("ROI"))
+                    if (mapColumns.ContainsKey("ROI") && !string.IsNullOrEmpty(reader["ROI"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(reader["ROI"].ToString()).ToString("F2"), out res.roi);
                     }
@@ -434,7 +434,8 @@ namespace CustomerReportWebServiceV4.operation
                 if (reader != null)
                     reader.Close();
 
-                conn.Close();
+                if (conn != null)
+                    conn.Close();
             }
             // i counts rows read and equals result.Count when nothing was thrown.
             Global.log.Info("当前线程名称："+Thread.CurrentThread.ManagedThreadId.ToString()+",End sql , fetched data count=" + i);
