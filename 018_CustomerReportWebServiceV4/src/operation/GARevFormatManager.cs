@@ -28,7 +28,7 @@ namespace CustomerReportWebServiceV4.operation{
            /// Parses each row of the query into a report record and merges it into Dic by report
            /// key. Dic is filled in place and is itself the return value, so records already in it
            /// from earlier calls get this query's rows added to them. If any row throws, the error
-           /// is logged and the records merged before that row are still returned.
+           /// is logged and rethrown.
            /// </summary>
            public Dictionary<string, NewReportDataRes> RevFormat(String sql, int cid, ReportOption option, Dictionary<string, NewReportDataRes> Dic, int revNum, AccountDic accountDic, UDic uDic, PlanDic planDic)
            {
@@ -157,11 +157,11 @@ namespace CustomerReportWebServiceV4.operation{
 
                        if (keysDic.ContainsKey("sumcost"))
                        {
-                           Double.TryParse(Convert.ToDouble(rd["sumcost"].ToString()).ToString("F2"), out jsonstr.cost);
+                           Double.TryParse(String.IsNullOrEmpty(rd["sumcost"].ToString()) ? "" : Convert.ToDouble(rd["sumcost"].ToString()).ToString("F2"), out jsonstr.cost);
                        }
                        if (keysDic.ContainsKey("totalCPC"))
                        {
-                           Double.TryParse(Convert.ToDouble(rd["totalCPC"].ToString()).ToString("F2"), out jsonstr.cpc);
+                           Double.TryParse(String.IsNullOrEmpty(rd["totalCPC"].ToString()) ? "" : Convert.ToDouble(rd["totalCPC"].ToString()).ToString("F2"), out jsonstr.cpc);
                        }
                        else
                        {
@@ -170,7 +170,7 @@ namespace CustomerReportWebServiceV4.operation{
                        }
                        if (keysDic.ContainsKey("avgposition"))
                        {
-                           Double.TryParse(Convert.ToDouble(rd["avgposition"].ToString()).ToString("F2"), out jsonstr.position);
+                           Double.TryParse(String.IsNullOrEmpty(rd["avgposition"].ToString()) ? "" : Convert.ToDouble(rd["avgposition"].ToString()).ToString("F2"), out jsonstr.position);
                        }
                        if (keysDic.ContainsKey("uid"))
                        {
@@ -327,15 +327,15 @@ namespace CustomerReportWebServiceV4.operation{
                        }
                        if (keysDic.ContainsKey("avgbid"))
                        {
-                           Double.TryParse(Convert.ToDouble(rd["avgbid"].ToString()).ToString("F2"), out jsonstr.bid);
+                           Double.TryParse(String.IsNullOrEmpty(rd["avgbid"].ToString()) ? "" : Convert.ToDouble(rd["avgbid"].ToString()).ToString("F2"), out jsonstr.bid);
                        }
                        if (keysDic.ContainsKey("avgqs"))
                        {
-                           Double.TryParse(Convert.ToDouble(rd["avgqs"].ToString()).ToString("F2"), out jsonstr.qs);
+                           Double.TryParse(String.IsNullOrEmpty(rd["avgqs"].ToString()) ? "" : Convert.ToDouble(rd["avgqs"].ToString()).ToString("F2"), out jsonstr.qs);
                        }
                        if (keysDic.ContainsKey("avgmqs"))
                        {
-                           Double.TryParse(Convert.ToDouble(rd["avgmqs"].ToString()).ToString("F2"), out jsonstr.mqs);
+                           Double.TryParse(String.IsNullOrEmpty(rd["avgmqs"].ToString()) ? "" : Convert.ToDouble(rd["avgmqs"].ToString()).ToString("F2"), out jsonstr.mqs);
                        }
 
                        if (keysDic.ContainsKey("pause"))
@@ -516,6 +516,7 @@ namespace CustomerReportWebServiceV4.operation{
                catch (Exception ex)
                {
                    Global.log.Error("NewReportManager---GARevFormatManager---读取处理消费数据抛出异常 sql=" + sql, ex);
+                   throw;
                }
                finally
                {
