@@ -46,8 +46,6 @@ namespace CustomerReportWebServiceV4.operation
             {
                 Global.log.Info("当前线程名称：" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + "；开始获取消费报表数据");
                 connCost = MySQLPackage.ConnectionFactory.GetInstance().CreateCidConnection(cid);
-                // On any exception the loop stops and the rows merged so far stay in Dic, so a
-                // failed query can return partial totals with only a log entry.
                 dr = MySQLPackage.MySqlHelperBase.ExcuteReader(connCost, CommandType.Text, sql);
                 while (dr.Read())
                 {
@@ -466,9 +464,9 @@ namespace CustomerReportWebServiceV4.operation
                             Dic[key].roi = fdc.FloatFormat((Dic[key].cost == 0 ? 0 : (Dic[key].orev / Dic[key].cost)), "F2");
                             // Keeps the latest updateTime among the merged rows.
                             Dic[key].updateTime = tmp.updateTime > Dic[key].updateTime ? tmp.updateTime : Dic[key].updateTime;
-                            // This divides cost by imp times 1000. For example, cost 10 with 100
-                            // impressions gives 10 / 100000, which rounds to 0.00.
-                            Dic[key].cpm = fdc.FloatFormat((Dic[key].imp == 0 ? 0 : (Dic[key].cost / (Dic[key].imp * 1000d))), "F2");
+                            // This multiplies cost by 1000 and divides by imp. For example, cost 10 with 100
+                            // impressions gives 10000 / 100, which is 100.00.
+                            Dic[key].cpm = fdc.FloatFormat((Dic[key].imp == 0 ? 0 : (Dic[key].cost * 1000d / Dic[key].imp)), "F2");
                             Dic[key].conversion = Dic[key].conversion + tmp.conversion;
                             Dic[key].download = Dic[key].download + tmp.download;
                         }
@@ -490,6 +488,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---GdtCostFormatManager---读取处理消费数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
