@@ -224,5 +224,40 @@ namespace CustomerReportWebServiceV4.Tests
             Assert.Equal("acc-one", r.accname);
             Assert.Equal(3.5, r.cost);
         }
+
+        // Runs a report query built by a Dsp, Feed or Gdt builder and gives the column of its rows.
+        static List<double> Column(MySqlConnection c, string sql, string column)
+        {
+            List<double> values = new List<double>();
+            using (MySqlDataReader r = new MySqlCommand(sql, c).ExecuteReader())
+            {
+                while (r.Read()) values.Add(Convert.ToDouble(r[column]));
+            }
+            return values;
+        }
+
+        [Fact]
+        public void DspFeedGdtCostReports_GiveTheCostPerThousandImpressions()
+        {
+            foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })
+            {
+                F.Exec("DELETE FROM AD_BASE." + t + " WHERE cid=91200");
+                F.Exec("INSERT INTO AD_BASE." + t + " (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad')");
+            }
+            MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, adCostName = "AD_BASE.TestCost" };
+            ReportOption o = Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM);
+
+            using (MySqlConnection c = new MySqlConnection(ServiceFixture.Db))
+            {
+                c.Open();
+                // The daily cost tables of these builders come from their callers; one with the columns they read stands in.
+                new MySqlCommand("CREATE TEMPORARY TABLE AD_BASE.TestCost (cid INT, accid INT, device INT, src1 VARCHAR(64), src2 VARCHAR(64), src3 VARCHAR(64), impression FLOAT, click FLOAT, cost FLOAT, cpc FLOAT, "
+                    + "conversion INT, download INT, activatedcount INT, srchuv INT, srsur INT, clickuv INT, dateline DATE, updatetime DATETIME)", c).ExecuteNonQuery();
+                new MySqlCommand("INSERT INTO AD_BASE.TestCost VALUES (91200,1,0,'p1','u1','c91200k1',10000,10,50,5,0,0,0,0,0,0,'2026-03-02','2026-03-03')", c).ExecuteNonQuery();
+
+                foreach (string sql in new[] { new GdtCostReportSQLConstructor(o, m).build(), new FeedCostReportSQLConstructor(o, m).build(), new DspCostReportSQLConstructor(o, m).build() })
+                    Assert.Equal(new double[] { 5 }, Column(c, sql, "cpm"));
+            }
+        }
     }
 }

@@ -83,9 +83,9 @@ namespace CustomerReportWebServiceV4.operation
             buildTemplate += " SELECT {0} {1} MIN(dateline) AS datetime,MAX(createtime) AS createtime,MAX(A.updatetime) AS updatetime, \r\n" +
                              "            SUM(A.impression) AS sumimpression, SUM(A.click) AS sumclick,  SUM(A.cost) AS sumcost,\r\n" +
                              "            (CASE WHEN IFNULL(SUM(A.click),0)!=0 THEN SUM(A.cost)/SUM(A.click) ELSE 0 END) AS totalCPC,\r\n" +
-                             "            (CASE WHEN IFNULL(SUM(A.impression),0)!=0 THEN SUM(A.cost)/(SUM(A.impression)*1000) ELSE 0 END) AS cpm, \r\n" +
+                             "            (CASE WHEN IFNULL(SUM(A.impression),0)!=0 THEN SUM(A.cost)*1000/SUM(A.impression) ELSE 0 END) AS cpm, \r\n" +
                              "            SUM(conversion) AS sumconversion, SUM(download) AS sumdownload ";
-            if (this.opt.reportStatLevel == ReportOption.STAT_LEVEL.AD3)
+            if (this.opt.reportStatLevel == ReportOption.STAT_LEVEL.AD3 || this.opt.reportStatLevel == ReportOption.STAT_LEVEL.IDEA)
             {
                 // At AD3 level the table names are derived by text replacement, "AD2Cost" to
                 // "AdCost" and "GdtAD2" to "GdtAD3". A configured name without those substrings is
