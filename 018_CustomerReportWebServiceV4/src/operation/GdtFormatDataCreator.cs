@@ -194,19 +194,19 @@ namespace CustomerReportWebServiceV4.operation
 
                     // Optional metric columns keep their field defaults when absent from the
                     // result set.
-                    if (columnDic.ContainsKey("CTR"))
+                    if (columnDic.ContainsKey("CTR") && !string.IsNullOrEmpty(rdr["CTR"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(rdr["CTR"].ToString()).ToString("F2"), out gdtRDR.ctr);
                     }
 
 
-                    if (columnDic.ContainsKey("totalCPC"))
+                    if (columnDic.ContainsKey("totalCPC") && !string.IsNullOrEmpty(rdr["totalCPC"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(rdr["totalCPC"].ToString()).ToString("F2"), out gdtRDR.cpc);
                     }
 
 
-                    if (columnDic.ContainsKey("ROI"))
+                    if (columnDic.ContainsKey("ROI") && !string.IsNullOrEmpty(rdr["ROI"].ToString()))
                     {
                         double.TryParse(Convert.ToDouble(rdr["ROI"].ToString()).ToString("F2"), out gdtRDR.roi);
                     }
