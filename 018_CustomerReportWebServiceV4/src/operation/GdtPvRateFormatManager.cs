@@ -274,16 +274,19 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         // Bid and the quality scores are cut to two decimals through a string
                         // round trip.
-                        double.TryParse(Convert.ToDouble(reader["avgbid"].ToString()).ToString("F2"), out  res.bid);
+                        if (!string.IsNullOrEmpty(reader["avgbid"].ToString()))
+                            double.TryParse(Convert.ToDouble(reader["avgbid"].ToString()).ToString("F2"), out  res.bid);
                     }
 
                     if (dfield.ContainsKey("avgqs"))
                     {
-                        double.TryParse(Convert.ToDouble(reader["avgqs"].ToString()).ToString("F2"), out  res.qs);
+                        if (!string.IsNullOrEmpty(reader["avgqs"].ToString()))
+                            double.TryParse(Convert.ToDouble(reader["avgqs"].ToString()).ToString("F2"), out  res.qs);
                     }
                     if (dfield.ContainsKey("avgmqs"))
                     {
-                        double.TryParse(Convert.ToDouble(reader["avgmqs"].ToString()).ToString("F2"), out  res.mqs);
+                        if (!string.IsNullOrEmpty(reader["avgmqs"].ToString()))
+                            double.TryParse(Convert.ToDouble(reader["avgmqs"].ToString()).ToString("F2"), out  res.mqs);
                     }
                     if (dfield.ContainsKey("pause"))
                     {
@@ -454,7 +457,8 @@ namespace CustomerReportWebServiceV4.operation
 
                     if (dfield.ContainsKey("cpm"))
                     {
-                        double.TryParse(Convert.ToDouble(reader["cpm"].ToString()).ToString("F2"), out res.cpm);
+                        if (!string.IsNullOrEmpty(reader["cpm"].ToString()))
+                            double.TryParse(Convert.ToDouble(reader["cpm"].ToString()).ToString("F2"), out res.cpm);
                     }
                     else
                     {
@@ -559,12 +563,14 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---GdtPvRateFormatManager---读取处理流量数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
                 if (reader != null)
                     reader.Close();
-                conn.Close();
+                if (conn != null)
+                    conn.Close();
             }
             Global.log.Info("当前线程名称：" + Thread.CurrentThread.ManagedThreadId + ",End sql , fetched data count=" + count);
             // The caller's dictionary is filled in place and handed back, so it also holds the
