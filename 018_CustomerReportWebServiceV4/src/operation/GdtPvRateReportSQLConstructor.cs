@@ -385,14 +385,14 @@ namespace CustomerReportWebServiceV4.operation
             // is the level that sets the column index to 5.
             if (!String.IsNullOrEmpty(planlist))
             {
-                kws_where += " AND src1 IN (" + planlist + ")";
+                kws_where += " AND A.src1 IN (" + planlist + ")";
             }
 
             if (recent_column_index == 5)
             {
                 if (!string.IsNullOrEmpty(kwlist))
                 {
-                    kws_where += " AND src3 IN (" + kwlist+" ) ";
+                    kws_where += " AND A.src3 IN (" + kwlist+" ) ";
                 }
 
             }
