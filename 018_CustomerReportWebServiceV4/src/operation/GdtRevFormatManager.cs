@@ -248,15 +248,15 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     if (dictColumns.ContainsKey("avgbid"))
                     {
-                        double.TryParse(Convert.ToDouble(dataReader["avgbid"].ToString()).ToString("F2"), out ac.bid);
+                        if (double.TryParse(dataReader["avgbid"].ToString(), out ac.bid)) ac.bid = Convert.ToDouble(ac.bid.ToString("F2"));
                     }
                     if (dictColumns.ContainsKey("avgqs"))
                     {
-                        double.TryParse(Convert.ToDouble(dataReader["avgqs"].ToString()).ToString("F2"), out ac.qs);
+                        if (double.TryParse(dataReader["avgqs"].ToString(), out ac.qs)) ac.qs = Convert.ToDouble(ac.qs.ToString("F2"));
                     }
                     if (dictColumns.ContainsKey("avgmqs"))
                     {
-                        double.TryParse(Convert.ToDouble(dataReader["avgmqs"].ToString()).ToString("F2"), out ac.mqs);
+                        if (double.TryParse(dataReader["avgmqs"].ToString(), out ac.mqs)) ac.mqs = Convert.ToDouble(ac.mqs.ToString("F2"));
                     }
                     if (dictColumns.ContainsKey("pause"))
                     {
@@ -317,7 +317,7 @@ namespace CustomerReportWebServiceV4.operation
                     else { ac.ideatrackingurl = ""; }
                     if (dictColumns.ContainsKey("cpm"))
                     {
-                        double.TryParse(Convert.ToDouble(dataReader["cpm"].ToString()).ToString("F2"), out ac.cpm);
+                        if (double.TryParse(dataReader["cpm"].ToString(), out ac.cpm)) ac.cpm = Convert.ToDouble(ac.cpm.ToString("F2"));
                     }
                     else { ac.cpm = -1D; }
                     if (dictColumns.ContainsKey("ad1seid"))
@@ -395,6 +395,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("NewReportManager---GdtRevFormatManager---" + "读取处理收益数据抛出异常" + " sql=" + sql, e);
+                throw;
             }
             finally
             {
@@ -402,9 +403,12 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     dataReader.Close();
                 }
-                // Runs even if opening the connection failed, in which case connection is still
-                // null here.
-                connection.Close();
+                // If opening the connection failed, connection is still null here and is not
+                // closed.
+                if (connection != null)
+                {
+                    connection.Close();
+                }
             }
             Global.log.Info("当前线程名称：" + Thread.CurrentThread.ManagedThreadId + ",End sql , fetched data count=" + num);
             // The result is the caller's dictionary itself, not a copy.
