@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CustomerReportWebServiceV4.entity;
 using CustomerReportWebServiceV4.operation;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace CustomerReportWebServiceV4.Tests
@@ -234,6 +235,33 @@ namespace CustomerReportWebServiceV4.Tests
                 while (r.Read()) values.Add(Convert.ToDouble(r[column]));
             }
             return values;
+        }
+
+        [Fact]
+        public void DspFeedGdtRevAndPvRateReports_FilterByTwoValueLists()
+        {
+            foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })
+            {
+                F.Exec("DELETE FROM AD_BASE." + t + " WHERE cid=91200");
+                F.Exec("INSERT INTO AD_BASE." + t + " (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad'),(91200,1,'p2','u2','c91200k3','sock ad')");
+            }
+            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,device,dateline,pv,level) VALUES (91200,1,'p1','u1','c91200k1',0,'2026-03-02',7,1),(91200,1,'p2','u2','c91200k3',0,'2026-03-02',5,1)");
+            MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, revName = "AD_BASE.TEs_EvtDate", pvRateName = "AD_BASE.PvRate" };
+            ReportOption idea = Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM);
+            idea.src2FilterList = new List<string> { "u1", "u9" };
+            idea.ideaFilterList = new List<string> { "c91200k1", "c91200k9" };
+            ReportOption ad3 = Option(ReportOption.STAT_LEVEL.AD3, ReportOption.TIME_LEVEL.SUM);
+            ad3.src1FilterList = new List<string> { "p1", "p9" };
+            ad3.src3FilterList = new List<string> { "c91200k1", "c91200k9" };
+
+            using (MySqlConnection c = new MySqlConnection(ServiceFixture.Db))
+            {
+                c.Open();
+                foreach (string sql in new[] { new GdtRevReportSQLConstructor(idea, m, 2).build(), new FeedRevReportSQLConstructor(idea, m, 2).build(), new DspRevReportSQLConstructor(idea, m, 2).build() })
+                    Assert.Equal(new double[] { 90 }, Column(c, sql, "sumorev"));
+                foreach (string sql in new[] { new GdtPvRateReportSQLConstructor(ad3, m, 2).build(), new FeedPvRateReportSQLConstructor(ad3, m, 2).build(), new DspPvRateReportSQLConstructor(ad3, m, 2).build() })
+                    Assert.Equal(new double[] { 7 }, Column(c, sql, "pv"));
+            }
         }
 
         [Fact]

@@ -120,7 +120,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     arr[i] = FennoRix.Util.Utility.SqlFormat(arr[i]);
                 }
-                grouplist = String.Join("','", arr);
+                grouplist = String.Join(",", arr);
             }
 
             if (opt.ideaFilterList != null)
@@ -384,7 +384,7 @@ namespace CustomerReportWebServiceV4.operation
 
                 if (!String.IsNullOrEmpty(idealist))
                 {
-                    total_where = total_where + " AND src3 IN (" + idealist + " ) ";
+                    total_where = total_where + " AND B.src3 IN (" + idealist + " ) ";
                 }
             }
 
