@@ -201,6 +201,7 @@ namespace CustomerReportWebServiceV4.operation
                             FennoRix.Util.Utility.SqlFormat(id.Des1), FennoRix.Util.Utility.SqlFormat(id.Des2), FennoRix.Util.Utility.SqlFormat(id.Des3), FennoRix.Util.Utility.SqlFormat(id.SeId));
                         // A fresh connection is opened for each idea because the finally block
                         // closes it after every query.
+                        conn.Close();
                         conn = MySQLPackage.ConnectionFactory.GetInstance().CreateCidConnection(MySQLPackage.ReadFlag.FORCE_MASTER_ON_UID, cid);
                         MySql.Data.MySqlClient.MySqlDataReader reader = null;
                         try
@@ -218,9 +219,10 @@ namespace CustomerReportWebServiceV4.operation
                         }
                         catch (Exception ex)
                         {
-                            // After a query error nothing is added for that idea, so the list can
-                            // be shorter than the input and positions shift from there on.
+                            // After a query error an empty string is added for that idea, so the
+                            // list stays aligned with the input.
                             Global.log.Error("IdeaManager---GetSrc3ByIdea--sql=" + sql, ex);
+                            idList.Add(string.Empty);
                         }
                         finally
                         {
@@ -239,7 +241,7 @@ namespace CustomerReportWebServiceV4.operation
                         if (string.IsNullOrEmpty(t))
                             empCount++;
                     }
-                    // Every entry empty, including a list made empty by errors, gives 1001 with
+                    // Every entry empty, including entries left empty by errors, gives 1001 with
                     // error 5022 and a null value. Some entries empty gives 1001 with error 5023
                     // but keeps the list.
                     if (idList.Count == empCount)
