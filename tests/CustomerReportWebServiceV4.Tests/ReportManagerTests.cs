@@ -158,6 +158,22 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void GetIdeaRev_ByMonthKeepsACalendarMonthInOneRow()
+        {
+            F.Exec("INSERT INTO AD_BASE.IdeaCostAndRev (cid,accid,ideaid,des5,dateline,device,impression,click,cost,orev,rev1,rev2) VALUES "
+                + "(91200,1,'i1','shoe ad','2027-01-01',0,10,2,4,0,0,0),(91200,1,'i1','shoe ad','2027-01-31',0,10,1,2,0,0,0)");
+            ReportOption o = Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.MONTH);
+            o.startDate = new DateTime(2026, 12, 1);
+            o.endDate = new DateTime(2027, 2, 28);
+
+            NewReportDataRes r = Assert.Single(new NewReportManager().GetIdeaRev(o, Cid));
+
+            Assert.Equal(6, r.cost);
+            Assert.Equal(new DateTime(2027, 1, 1), r.startDiff);
+            Assert.Equal(new DateTime(2027, 1, 31), r.endDiff);
+        }
+
+        [Fact]
         public void GetUpdateTime_GivesTheLatestCostUpdateOfTheDay()
         {
             List<UpdateTimeInfo> r = new NewReportManager().GetUpdateTime(new List<UpdateTimeInfo> { new UpdateTimeInfo { cid = Cid, accid = 1, device = 0, rptDate = new DateTime(2026, 3, 2) } });

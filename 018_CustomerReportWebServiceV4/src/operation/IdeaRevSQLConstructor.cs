@@ -91,10 +91,10 @@ namespace CustomerReportWebServiceV4.operation
                         break;
                     case "week":
                         // startdiff is the later of the report start and the week start of the
-                        // group's first date (the %w weekday subtracted). enddiff is clipped to
+                        // group's first date (the days since Monday, from %w, subtracted). enddiff is clipped to
                         // the report end. For example, if the latest date is a Wednesday (%w=3),
                         // enddiff is that date plus 4 days, unless the report end is earlier.
-                        datepart_item = string.Format(@"(CASE WHEN {0} >  SUBDATE(MIN(dateline),1-DATE_FORMAT(MIN(dateline),'%w')) THEN {0} ELSE SUBDATE(MIN(dateline),1-DATE_FORMAT(MIN(dateline),'%w')) END) AS startdiff,
+                        datepart_item = string.Format(@"(CASE WHEN {0} >  SUBDATE(MIN(dateline),(DATE_FORMAT(MIN(dateline),'%w')+6)%7) THEN {0} ELSE SUBDATE(MIN(dateline),(DATE_FORMAT(MIN(dateline),'%w')+6)%7) END) AS startdiff,
                                                                                     (CASE WHEN DATE_FORMAT(MAX(dateline),'%w')>0 THEN  
                                                                                     CASE WHEN SUBDATE(MAX(dateline),DATE_FORMAT(MAX(dateline),'%w')-7)>{1} THEN {1} ELSE SUBDATE(MAX(dateline),DATE_FORMAT(MAX(dateline),'%w')-7) END 
                                                                                     ELSE MAX(dateline) END) AS enddiff", Utility.SqlFormat(opt.startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(opt.endDate.ToString("yyyy-MM-dd")));
@@ -107,14 +107,14 @@ namespace CustomerReportWebServiceV4.operation
                         datepart_item = string.Format(@"(CASE WHEN {0}> DATE_ADD(MIN(dateline),INTERVAL -DAY(MIN(dateline))+1 DAY) 
                                                                                                         THEN {0}
                                                                                                         ELSE DATE_ADD(MIN(dateline),INTERVAL -DAY(MIN(dateline))+1 DAY)  END) AS startdiff,
-                                                                                                        (CASE WHEN {1}<DATE_ADD(DATE_ADD(MAX(dateline),INTERVAL 1 MONTH),INTERVAL -DAY(MAX(dateline))DAY)
+                                                                                                        (CASE WHEN {1}<LAST_DAY(MAX(dateline))
                                                                                                         THEN {1}
-                                                                                                        ELSE DATE_ADD(DATE_ADD(MAX(dateline),INTERVAL 1 MONTH),INTERVAL -DAY(MAX(dateline)) DAY) END) AS enddiff", Utility.SqlFormat(opt.startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(opt.endDate.ToString("yyyy-MM-dd")));
+                                                                                                        ELSE LAST_DAY(MAX(dateline)) END) AS enddiff", Utility.SqlFormat(opt.startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(opt.endDate.ToString("yyyy-MM-dd")));
                         // The range is clipped to the report dates. For example, MIN on 2 days
                         // past the 1st gives the 1st of that month, and MAX on the 15th gives the
                         // month's last day, unless the report start or end falls inside that
                         // month.
-                        group_by = " GROUP BY  DATE_FORMAT(dateline ,'%x-%m'),cid,accid,ideaid,des5 ";
+                        group_by = " GROUP BY  DATE_FORMAT(dateline ,'%Y-%m'),cid,accid,ideaid,des5 ";
                         break;
                     case "sum":
                         datepart_item = string.Format(" {0} AS startdiff, {1}  AS enddiff ", Utility.SqlFormat(opt.startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(opt.endDate.ToString("yyyy-MM-dd")));
