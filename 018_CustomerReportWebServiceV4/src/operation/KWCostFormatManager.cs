@@ -144,9 +144,10 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
 
-                // Failures are only logged; rows merged before the error stay in Dic and are
-                // returned as usual.
+                // Failures are logged and rethrown to the caller; rows merged before the error
+                // stay in Dic.
                 Global.log.Error("NewReportManager---KWCostFormatManager---读取处理消费数据抛出异常 sql=" + sql, e);
+                throw;
             }
             finally
             {
@@ -154,7 +155,10 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     readerCost.Close();
                 }
-                conn.Close();
+                if (conn != null)
+                {
+                    conn.Close();
+                }
             }
 
             aktReport = Dic;
