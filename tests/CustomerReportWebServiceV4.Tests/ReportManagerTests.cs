@@ -132,6 +132,19 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void GetCostAndRevByKeyword_WithTwoKeywordsGivesARowForEach()
+        {
+            GetCostAndRevByKeywordRequest req = new GetCostAndRevByKeywordRequest { cid = Cid, keywordList = new List<string> { "shoes", "boots" }, src3List = new List<string>(), startDate = Start, endDate = End,
+                reportStatLevel = GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.AD3, reportTimeLevel = GetCostAndRevByKeywordRequest.KW_TIME_LEVEL.SUM };
+
+            GetCostAndRevByKeywordResponse resp = new NewReportManager().GetCostAndRevByKeyword(req);
+
+            Assert.Equal(new[] { "c91200k1", "c91200k2" }, resp.value.Select(r => r.src3).OrderBy(k => k).ToArray());
+            Assert.Equal(30, resp.value.Single(r => r.src3 == "c91200k1").cost);
+            Assert.Equal(90, resp.value.Single(r => r.src3 == "c91200k1").orev);
+        }
+
+        [Fact]
         public void GetSearchWord_ListsTheSearchWordsOfTheAccounts()
         {
             F.Exec("INSERT INTO AD_BASE.SearchWordCostAndRev (cid,accid,src3,searchword,dateline,device,impression,click,cost,orev,rev1,rev2) VALUES "

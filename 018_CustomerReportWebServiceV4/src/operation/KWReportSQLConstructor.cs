@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using CustomerReportWebServiceV4.entity;
 using CustomerReportWebServiceV4.Cache;
 using MySql.Data.MySqlClient;
@@ -47,8 +48,8 @@ namespace CustomerReportWebServiceV4.operation
         {
             string src3List = string.Empty;
             string keywordList = string.Empty;
-            src3List = string.Join(",", EscapeList(opt.keywordList));
-            keywordList = string.Join(",", EscapeList(opt.src3List));
+            src3List = string.Join("','", EscapeList(opt.keywordList));
+            keywordList = string.Join("','", EscapeList(opt.src3List));
             string sumSql = string.Empty;
             string groupSql = string.Empty;
 
@@ -67,8 +68,8 @@ namespace CustomerReportWebServiceV4.operation
             // instead and always groups by day, whatever the time level.
             if (opt.reportStatLevel != GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.SRC3)
             {
-                // startDate and endDate go in through DateTime's default ToString, so the date
-                // literal follows the thread's culture format.
+                // startDate and endDate go in as yyyy-MM-dd HH:mm:ss literals in the invariant
+                // culture.
                 sumSql = string.Format(@"SELECT MIN(AA.cid) AS cid,MIN(AA.accid) AS accid,MIN(AD3.des1) AS des1,MIN(AD3.des2) AS des2,MIN(AD3.des3) AS des3,MIN(matchtype) AS matchtype,MIN(AA.src3) AS src3,SUM(impression) AS impression,SUM(click) AS click,SUM(cost) AS cost,MIN(dateline) AS datetime " +
                                     "FROM(" +
                                         "(SELECT cid,accid,impression,click,cost,src3,dateline " +
@@ -77,7 +78,7 @@ namespace CustomerReportWebServiceV4.operation
                                         "AND src3 IN (SELECT src3 FROM {4} WHERE cid={3} and des3 IN ('{5}'))) AA " +
                                     "LEFT JOIN" +
                                     " {4} ON AA.src3=AD3.src3) " +
-                                    "{6}", costTableName, startDate, endDate, cid, adTableName, src3List, groupSql);
+                                    "{6}", costTableName, startDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), cid, adTableName, src3List, groupSql);
             }
             else { 
                  sumSql = string.Format(@"SELECT MIN(AA.cid) AS cid,MIN(AA.accid) AS accid,MIN(AD3.des1) AS des1,MIN(AD3.des2) AS des2,MIN(AD3.des3) AS des3,MIN(matchtype) AS matchtype,MIN(AA.src3) AS src3,SUM(impression) AS impression,SUM(click) AS click,SUM(cost) AS cost,MIN(dateline) AS datetime "+
@@ -88,7 +89,7 @@ namespace CustomerReportWebServiceV4.operation
                                         "AND src3 IN (SELECT src3 FROM {4} WHERE cid={3} and src3 IN ('{5}'))) AA "+
                                     "LEFT JOIN"+
                                     " {4} ON AA.src3=AD3.src3) "+
-                                    "GROUP BY AA.src3,AA.dateline", costTableName, startDate, endDate, cid, adTableName, keywordList);
+                                    "GROUP BY AA.src3,AA.dateline", costTableName, startDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), cid, adTableName, keywordList);
             }
             return sumSql;
         }
@@ -101,8 +102,8 @@ namespace CustomerReportWebServiceV4.operation
         {
             string src3List = string.Empty;
             string keywordList = string.Empty;
-            src3List = string.Join(",", EscapeList(opt.keywordList));
-            keywordList = string.Join(",", EscapeList(opt.src3List));
+            src3List = string.Join("','", EscapeList(opt.keywordList));
+            keywordList = string.Join("','", EscapeList(opt.src3List));
 
             string sumSql = string.Empty;
             string revSumSql = string.Empty;
@@ -139,7 +140,7 @@ namespace CustomerReportWebServiceV4.operation
                                        "AND src3 IN (SELECT src3 FROM {4} WHERE cid={3} and des3 IN ('{5}')))AA " +
                                    "LEFT JOIN" +
                                    " {4} ON AA.src3=AD3.src3) " +
-                                   "{8}", revTableName, startDate, endDate, cid, adTableName, src3List, revSql, revSumSql, groupSql);
+                                   "{8}", revTableName, startDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), cid, adTableName, src3List, revSql, revSumSql, groupSql);
             }
             else
             {
@@ -151,7 +152,7 @@ namespace CustomerReportWebServiceV4.operation
                                         "AND src3 IN (SELECT src3 FROM {4} WHERE cid={3} and src3 IN ('{5}')))AA " +
                                     "LEFT JOIN" +
                                     " {4} ON AA.src3=AD3.src3) " +
-                                    "GROUP BY AA.src3,AA.evtdatetime", revTableName, startDate, endDate, cid, adTableName, keywordList, revSql, revSumSql);
+                                    "GROUP BY AA.src3,AA.evtdatetime", revTableName, startDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), cid, adTableName, keywordList, revSql, revSumSql);
             }
             return sumSql;
         }
