@@ -153,6 +153,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---KWRevFormatManager---读取处理收益数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
