@@ -263,8 +263,7 @@ namespace CustomerReportWebServiceV4.operation
                 string sql = string.Format("SELECT src3 FROM {2} WHERE cid = {0} AND accid = {1} {3} {4} {5} ", cid, accid, tableName, src1Where, src2Where, kwWhere);
                 Global.log.Info("GetSRC3ByKW sql = " + sql);
                 MySqlDataReader dr = null;
-                // Errors while reading are only logged, so the outer response still reports 1000
-                // with whatever rows were collected before the failure.
+                // Errors while reading are logged and passed on, so the outer handler reports 1001.
                 try
                 {
                     dr = MySqlHelperBase.ExcuteReader(conn, CommandType.Text, sql, parameters.ToArray());
@@ -280,6 +279,7 @@ namespace CustomerReportWebServiceV4.operation
                 catch (Exception ex)
                 {
                     Global.log.Error("AccountManager---GetUkey---Get ukey Exception! sql=", ex);
+                    throw;
                 }
                 finally
                 {
@@ -411,6 +411,7 @@ namespace CustomerReportWebServiceV4.operation
                         Global.log.Info("GetSrc3ByKeyWord sql=" + sql);
                         // Each keyword opens its own read-only connection, which replaces the one
                         // created before the loop.
+                        conn.Close();
                         conn = MySQLPackage.ConnectionFactory.GetInstance().
                         CreateCidConnection(MySQLPackage.ReadFlag.RO, cid);
                         try
@@ -429,9 +430,10 @@ namespace CustomerReportWebServiceV4.operation
                         }
                         catch (Exception e)
                         {
-                            // A query that throws adds no entry, so after an error the list can be
-                            // shorter than kwArray and stop lining up with it.
+                            // A query that throws adds an empty entry, so the list still lines up
+                            // with kwArray.
                             Global.log.Error("KeywordManager---GetSrc3ByKeyword--sql=" + sql, e);
+                            src3List.Add(string.Empty);
                         }
                         finally
                         {
