@@ -401,8 +401,9 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed, so the partially filled Dic is still returned.
+                // Errors are logged and rethrown, so a partially filled Dic is never returned.
                 Global.log.Error("NewReportManager---NetCostFormatManager---读取处理消费数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
