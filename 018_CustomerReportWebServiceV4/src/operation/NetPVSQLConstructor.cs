@@ -78,7 +78,7 @@ namespace CustomerReportWebServiceV4.operation
                     temp[i] = Utility.SqlFormat(temp[i]);
                 }
 
-                this.src2List = string.Join("','", temp);
+                this.src2List = string.Join(",", temp);
             }
             if (opt.des4FilterList != null)
             {
@@ -249,7 +249,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     if (!string.IsNullOrEmpty(src3ListStr))
                     {
-                        total_where = total_where + " AND src3 IN (" + src3ListStr + " ) ";
+                        total_where = total_where + " AND A.src3 IN (" + src3ListStr + " ) ";
                     }
                     if (!string.IsNullOrEmpty(des4list))
                     {
