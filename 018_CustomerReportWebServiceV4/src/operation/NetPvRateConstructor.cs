@@ -104,9 +104,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     arr[i] = Utility.SqlFormat(arr[i]);
                 }
-                // Values are joined with quote-comma-quote, so this list carries inner quotes and
-                // relies on the outer quotes being added by whoever uses src2List.
-                src2List = string.Join("','", arr);
+                src2List = string.Join(",", arr);
             }
 
             if (opt.des4FilterList != null)
@@ -241,7 +239,7 @@ namespace CustomerReportWebServiceV4.operation
                     break;
 
                 case "month": //BY_MONTH
-                    group_by = string.IsNullOrEmpty(sql_src) ? " GROUP BY  DATE_FORMAT(dateline ,'%x-%m') " : string.Format(" GROUP BY  DATE_FORMAT(dateline ,'%x-%m'),{0} ", sql_src);
+                    group_by = string.IsNullOrEmpty(sql_src) ? " GROUP BY  DATE_FORMAT(dateline ,'%Y-%m') " : string.Format(" GROUP BY  DATE_FORMAT(dateline ,'%Y-%m'),{0} ", sql_src);
                     break;
 
                 case "sum": //SUM
@@ -277,11 +275,16 @@ namespace CustomerReportWebServiceV4.operation
                 total_where = total_where + " AND src1 IN (" + src1ListStr + ")";
             }
 
+            if ((opt.reportStatLevel == NetReportOption.NET_STAT_LEVEL.AD2 || opt.reportStatLevel == NetReportOption.NET_STAT_LEVEL.AD3) && string.IsNullOrEmpty(src2List) == false)
+            {
+                total_where = total_where + " AND src2 IN (" + src2List + ") ";
+            }
+
             if (level >= 5)
             {
                 if (string.IsNullOrEmpty(src3ListStr) == false)
                 {
-                    total_where = total_where + " AND src3 IN (" + src3ListStr + " ) ";
+                    total_where = total_where + " AND B.src3 IN (" + src3ListStr + " ) ";
                 }
                 if (string.IsNullOrEmpty(des4list) == false)
                 {
