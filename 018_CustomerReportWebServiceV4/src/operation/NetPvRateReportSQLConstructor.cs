@@ -271,7 +271,7 @@ namespace CustomerReportWebServiceV4.operation
             kws_where = string.Format(@" WHERE A.cid={0} ", cid);
             if (!string.IsNullOrEmpty(planlist))
             {
-                kws_where += " AND src1 IN (" + planlist + ")";
+                kws_where += " AND A.src1 IN (" + planlist + ")";
             }
             // The keyword filter applies only at the idea level (_lvl 5). At other levels kwlist
             // is ignored.
@@ -279,7 +279,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 if (!string.IsNullOrEmpty(kwlist))
                 {
-                    kws_where += " AND src3 IN (" + kwlist + " ) ";
+                    kws_where += " AND A.src3 IN (" + kwlist + " ) ";
                 }
             }
         }
