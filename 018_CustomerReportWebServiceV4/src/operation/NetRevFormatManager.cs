@@ -364,13 +364,15 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("NewReportManager---RevFormatManager---读取处理收益数据抛出异常 sql=" + sql, e);
+                throw;
             }
             finally
             {
                 // The reader is closed before its connection.
                 if (null != dataReader)
                     dataReader.Close();
-                conn.Close();
+                if (null != conn)
+                    conn.Close();
             }
 
             Global.log.Info("当前线程名称：" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + ",End sql , fetched data count=" + cnt_of_fetched_data);
