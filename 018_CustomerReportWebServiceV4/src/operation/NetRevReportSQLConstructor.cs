@@ -280,7 +280,7 @@ namespace CustomerReportWebServiceV4.operation
                     case "week":
                         // %x-%v groups by ISO week-year and week number. For example, 2021-01-01
                         // falls in week 2020-53.
-                        group_by = string.Format(" GROUP BY  DATE_FORMAT(evtdatetime ,'%x-%v'),{0} ", sLevel);
+                        group_by = (string.IsNullOrEmpty(sLevel)) ? " GROUP BY  DATE_FORMAT(evtdatetime ,'%x-%v') " : (string.Format(" GROUP BY  DATE_FORMAT(evtdatetime ,'%x-%v'),{0} ", sLevel));
                         break;
                     //按月
                     case "month":
