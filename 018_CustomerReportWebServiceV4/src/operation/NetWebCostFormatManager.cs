@@ -353,11 +353,11 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         item.ideaurl = "";
                     }
-                    if (dbFields.ContainsKey("mtrackingurl"))
+                    if (dbFields.ContainsKey("mtrackingurl") && !dbFields.ContainsKey("trackingurl"))
                     {
                         item.IdeaTrackUrl = reader["mtrackingurl"].ToString();
                     }
-                    else
+                    else if (!dbFields.ContainsKey("trackingurl"))
                     {
                         item.IdeaTrackUrl = "";
                     }
@@ -416,6 +416,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---NetCostFormatManager---读取处理消费数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
@@ -423,7 +424,10 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     reader.Close();
                 }
-                conn.Close();
+                if (conn != null)
+                {
+                    conn.Close();
+                }
             }
             returnDic = Dic;
             Global.log.Info("NewReportManager---NetCostFormatManager---当前线程名称：" + Thread.CurrentThread.ManagedThreadId.ToString() + "读取处理消费数据结束，获得结果count=" + ct);
