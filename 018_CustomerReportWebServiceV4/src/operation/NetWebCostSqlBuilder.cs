@@ -69,7 +69,7 @@ namespace CustomerReportWebServiceV4.operation
             string a_des2 = "";
             // For ADX reports src3 is added to the subquery's column list, so the outer query can
             // refer to it.
-            if (isADXReport)
+            if (isADXReport || !(isNetWorkReport && (opt.reportStatLevel == NetReportOption.NET_STAT_LEVEL.AD1 || opt.reportStatLevel == NetReportOption.NET_STAT_LEVEL.AD2 || opt.reportStatLevel == NetReportOption.NET_STAT_LEVEL.ACCID)))
             {
                 a_des2 = "src3,";
             }
@@ -122,8 +122,7 @@ namespace CustomerReportWebServiceV4.operation
         }
 
         /// <summary>
-        /// Fills the SQL fragments that Build inserts. The cost query reads only the src1 and src2
-        /// filter lists.
+        /// Fills the SQL fragments that Build inserts.
         /// </summary>
         private void prepare(bool isLuKw)
         {
@@ -276,12 +275,12 @@ namespace CustomerReportWebServiceV4.operation
                     break;
                 case "week":
                     // '%x-%v' is the ISO year and week, so days around the new year group under
-                    // the ISO week's year. '%x-%m' below pairs that ISO year with the calendar
+                    // the ISO week's year. '%Y-%m' below pairs the calendar year with the calendar
                     // month.
                     this.group_by = String.Format(" GROUP BY  DATE_FORMAT(dateline ,'%x-%v'),{0} ", data_level);
                     break;
                 case "month":
-                    this.group_by = String.IsNullOrEmpty(data_level) ? " GROUP BY  DATE_FORMAT(dateline ,'%x-%m') " : String.Format(" GROUP BY  DATE_FORMAT(dateline ,'%x-%m'),{0} ", data_level);
+                    this.group_by = String.IsNullOrEmpty(data_level) ? " GROUP BY  DATE_FORMAT(dateline ,'%Y-%m') " : String.Format(" GROUP BY  DATE_FORMAT(dateline ,'%Y-%m'),{0} ", data_level);
                     break;
                 case "sum":
                     // SUM groups only by the stat columns, so the whole span collapses into one
@@ -310,6 +309,22 @@ namespace CustomerReportWebServiceV4.operation
                 if (!string.IsNullOrEmpty(src2ListStr))
                 {
                     this.a_where += " AND src2 IN (" + src2ListStr + " ) ";
+                }
+            }
+            // The src3, des4 and des5 filters apply only at AD3, which joins the idea table.
+            if (opt.reportStatLevel == NetReportOption.NET_STAT_LEVEL.AD3)
+            {
+                if (!string.IsNullOrEmpty(src3ListStr))
+                {
+                    this.a_where += " AND src3 IN (" + src3ListStr + " ) ";
+                }
+                if (!string.IsNullOrEmpty(des4ListStr))
+                {
+                    this.total_where += " AND B.des4 IN (" + des4ListStr + " ) ";
+                }
+                if (!string.IsNullOrEmpty(des5ListStr))
+                {
+                    this.total_where += " AND B.des5 IN (" + des5ListStr + " ) ";
                 }
             }
         }
