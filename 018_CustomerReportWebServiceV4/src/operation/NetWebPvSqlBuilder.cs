@@ -190,9 +190,9 @@ namespace CustomerReportWebServiceV4.operation
                         break;
                     case "month":
                         if (!string.IsNullOrEmpty(stat_level))
-                            this.group_by = string.Format(" GROUP BY  DATE_FORMAT(dateline ,'%x-%m'),{0} ", stat_level);
+                            this.group_by = string.Format(" GROUP BY  DATE_FORMAT(dateline ,'%Y-%m'),{0} ", stat_level);
                         else
-                            this.group_by = " GROUP BY  DATE_FORMAT(dateline ,'%x-%m') ";
+                            this.group_by = " GROUP BY  DATE_FORMAT(dateline ,'%Y-%m') ";
                         break;
                     case "sum":
                         this.group_by = string.Format(" GROUP BY  {0} ", stat_level);
@@ -220,6 +220,22 @@ namespace CustomerReportWebServiceV4.operation
                 if (!string.IsNullOrEmpty(src2ListStr))
                 {
                     this.a_where = this.a_where + " AND src2 IN (" + src2ListStr + " ) ";
+                }
+            }
+
+            if (isADXReport)
+            {
+                if (!string.IsNullOrEmpty(src3ListStr))
+                {
+                    this.a_where = this.a_where + " AND src3 IN (" + src3ListStr + ")";
+                }
+                if (!string.IsNullOrEmpty(des4ListStr))
+                {
+                    this.total_where = this.total_where + " AND B.des4 IN (" + des4ListStr + ")";
+                }
+                if (!string.IsNullOrEmpty(des5ListStr))
+                {
+                    this.total_where = this.total_where + " AND B.des5 IN (" + des5ListStr + ")";
                 }
             }
         }
