@@ -20,7 +20,7 @@ namespace CustomerReportWebServiceV4.Tests
         public ReportManagerTests(ServiceFixture f) : base(f)
         {
             foreach (string t in new[] { "AD_BASE.Account", "AD_BASE.AD1", "AD_BASE.AD2", "AD_BASE.AD3", "AD_BASE.Idea", "AD_BASE.KWCost", "AD_BASE.TEs_EvtDate", "AD_BASE.PvRate",
-                "AD_BASE.SearchWordCostAndRev", "AD_BASE.IdeaCostAndRev", "AD_BASE.AutoReport", "AD_BASE.AdditionCost", "AD_BASE.IdeaCost", "AD_BASE.WebKWCost", "AD_BASE.OptSetting", "AGUsers.RevConfig" })
+                "AD_BASE.SearchWordCostAndRev", "AD_BASE.IdeaCostAndRev", "AD_BASE.AutoReport", "AD_BASE.AdditionCost", "AD_BASE.IdeaCost", "AD_BASE.WebKWCost", "AD_BASE.IdeaWebRev", "AD_BASE.OptSetting", "AGUsers.RevConfig" })
                 f.Exec("DELETE FROM " + t + " WHERE cid=" + Cid);
             f.Exec("INSERT INTO AGUsers.RevConfig (cid,eid,evtname,type,param,cname,valtype,cal) VALUES (91200,1,'order',2,'1','amount','float','p1'),(91200,1,'order',2,'2','orders','int','1')");
             f.Exec("INSERT INTO AD_BASE.Account (cid,accid,accname,mediaid,channelid) VALUES (91200,1,'acc-one',1,1),(91200,2,'acc-two',1,1)");
@@ -240,6 +240,21 @@ namespace CustomerReportWebServiceV4.Tests
             List<NetReportDataRes> rows = new NetReportManager().GetNetWebCostAndRev(o, Cid);
 
             Assert.Equal(new double[] { 2, 8 }, rows.OrderBy(r => r.cost).Select(r => r.cost).ToArray());
+        }
+
+        [Fact]
+        public void GetNetWebCostAndRev_CountsAWebsiteWithoutOrderRevenueAsZero()
+        {
+            F.Exec("INSERT INTO AD_BASE.WebKWCost (cid,accid,src1,src2,website,kw,dateline,device,impression,click,cost) VALUES (91200,1,'p1','u1','news.example','shoes','2026-03-02',0,100,4,8)");
+            F.Exec("INSERT INTO AD_BASE.Idea (cid,accid,src1,src2,src3) VALUES (91200,1,'p1','u1','i1')");
+            F.Exec("INSERT INTO AD_BASE.IdeaWebRev (cid,accid,src3,website,device,dateline,srcid,orev,rev1,rev2) VALUES (91200,1,'i1','news.example',0,'2026-03-02',1,NULL,3,1)");
+            NetReportOption o = new NetReportOption { reportStatLevel = NetReportOption.NET_STAT_LEVEL.ACCID, reportTimeLevel = NetReportOption.NET_TIME_LEVEL.SUM, startDate = Start, endDate = End, accidList = new List<int> { 1 } };
+
+            NetReportDataRes r = Assert.Single(new NetReportManager().GetNetWebCostAndRev(o, Cid));
+
+            Assert.Equal(8, r.cost);
+            Assert.Equal(0, r.orev);
+            Assert.Equal(0, r.roi);
         }
 
         [Fact]

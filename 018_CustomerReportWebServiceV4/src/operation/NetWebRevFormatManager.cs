@@ -25,7 +25,7 @@ namespace CustomerReportWebServiceV4.operation
         { }
         /// <summary>
         /// Dic is changed in place and also returned. If the query fails, the error is logged and
-        /// whatever was merged so far is returned.
+        /// rethrown.
         /// </summary>
         public Dictionary<string,NetReportDataRes> RevFormat(string sql, int cid, NetReportOption option, Dictionary<string, NetReportDataRes> Dic, int revNum,AccountDic accountDic)
         {
@@ -84,6 +84,10 @@ namespace CustomerReportWebServiceV4.operation
                     // sumorev is -1 when the group had no orev values at all, because the query
                     // uses IFNULL(...,-1).
                     tmp.orev = Convert.ToDouble(Convert.ToDouble(rdr["sumorev"].ToString()).ToString("F2"));
+                    if (tmp.orev == -1)
+                    {
+                        tmp.orev = 0;
+                    }
 
                     tmp.roi = tmp.cost == 0 ? 0 : tmp.orev / tmp.cost;
 
@@ -324,6 +328,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---RevFormatManager---读取处理收益数据抛出异常 sql=" + sql, ex);
+                throw;
             }
             finally
             {
