@@ -175,7 +175,7 @@ namespace CustomerReportWebServiceV4.operation
                     this.datatemplate = " {0}, MAX(des1) AS des1, MAX(des2) AS des2,";
                     break;
                 case NetReportOption.NET_STAT_LEVEL.AD3:
-                    net_type = 4;
+                    net_type = 5;
                     data_level = " A.accid, src1, src2 ,A.src3,A.website ";
                     this.datatemplate = " {0}, MAX(des1) AS des1, MAX(des2) AS des2, MAX(des3) AS des3,MAX(des4) AS des4,MAX(des5) AS des5,MIN(url) AS ideaurl,MIN(murl) AS mideaurl,MIN(mtrackingurl) AS mideatrackingurl,MIN(imageurl) AS imageurl,MIN(trackingurl) AS trackingurl,";
                     break;
@@ -199,7 +199,7 @@ namespace CustomerReportWebServiceV4.operation
                     this.group_by = String.Format(" GROUP BY  DATE_FORMAT(dateline ,'%x-%v'),{0} ", data_level);
                     break;
                 case "month":
-                    this.group_by = String.IsNullOrEmpty(data_level) ? " GROUP BY  DATE_FORMAT(dateline ,'%x-%m') " : String.Format(" GROUP BY  DATE_FORMAT(dateline ,'%x-%m'),{0} ", data_level);
+                    this.group_by = String.IsNullOrEmpty(data_level) ? " GROUP BY  DATE_FORMAT(dateline ,'%Y-%m') " : String.Format(" GROUP BY  DATE_FORMAT(dateline ,'%Y-%m'),{0} ", data_level);
                     break;
                 case "sum":
                     this.group_by = String.Format(" GROUP BY  {0} ", data_level);
@@ -234,7 +234,15 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     if (!string.IsNullOrEmpty(src3ListStr))
                     {
-                        this.total_where += " AND src3 IN (" + src3ListStr + " ) ";
+                        this.total_where += " AND A.src3 IN (" + src3ListStr + " ) ";
+                    }
+                    if (!string.IsNullOrEmpty(des4ListStr))
+                    {
+                        this.total_where += " AND B.des4 IN (" + des4ListStr + " ) ";
+                    }
+                    if (!string.IsNullOrEmpty(des5ListStr))
+                    {
+                        this.total_where += " AND B.des5 IN (" + des5ListStr + " ) ";
                     }
                 }
             }
