@@ -42,5 +42,15 @@ namespace CustomerReportWebServiceV4.Tests
             Assert.Equal(first + 1, m.AddOpt("b", Cid));
             Assert.True(m.AddOpt("a", Cid) < 0);
         }
+
+        [Fact]
+        public void AddOpt_ASoftDeletedNameIsRestoredUnderItsOldUid()
+        {
+            F.Exec("INSERT INTO AD_BASE.OptSetting (cid,uid,lv,paramname,paramvalue,type,st,delflag) VALUES (91005,104,1,'uname','winter',0,0,1)");
+            OptManager m = new OptManager();
+
+            Assert.Equal(104, m.AddOpt("winter", Cid));
+            Assert.Contains(m.GetAllOpt(Cid), g => g.uid == 104 && g.paramvalue == "winter");
+        }
     }
 }

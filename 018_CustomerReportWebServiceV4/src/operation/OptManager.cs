@@ -107,14 +107,15 @@ namespace CustomerReportWebServiceV4.operation
                         // affected count of 0 is returned instead of -2.
                         if (sqlreader["delflag"].ToString() == "1")
                         {
+                            int oldUid = (int)sqlreader[0];
+                            sqlreader.Close();
                             string sqlUpdate = string.Format("UPDATE {1} SET delflag=0 WHERE cid={0} AND paramname='uname' AND paramvalue=@uname AND delflag=1", cid, _OptSettingTable);
                             Global.log.Info("OptManager---AddOpt--- sqlUpdate=" + sqlUpdate);
                             uid = MySQLPackage.MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sqlUpdate, paras);
                             if (uid > 0)
                             {
-                                // The uid is read from the SELECT reader that is still open, so
-                                // this line must run before sqlreader.Close.
-                                uid = (int)sqlreader[0];
+                                // The uid was read from the SELECT reader before it was closed.
+                                uid = oldUid;
                             }
                         }
                         sqlreader.Close();
@@ -128,8 +129,9 @@ namespace CustomerReportWebServiceV4.operation
                         // MAX(uid) counts deleted groups as well, so a restored or deleted uid is
                         // never handed out again.
                         string getMaxSql = string.Format("SELECT MAX(uid) FROM {1} WHERE cid={0} AND paramname='uname'", cid, _OptSettingTable);
-                        // This opens a new connection and replaces the reference, so the one used
-                        // for the duplicate check is never closed.
+                        // This opens a new connection and replaces the reference, after closing
+                        // the one used for the duplicate check.
+                        conn.Close();
                         conn = MySQLPackage.ConnectionFactory.GetInstance().CreateCidConnection(MySQLPackage.ReadFlag.WRITE, cid);
                         Global.log.Info("OptManager---AddOpt--- Get Max uid sql=" + getMaxSql);
                         MySqlDataReader reader = MySQLPackage.MySqlHelperBase.ExcuteReader(conn, CommandType.Text, getMaxSql);
@@ -241,6 +243,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 ret = -1;
                 Global.log.Error("optmanager---deleteopt---sql1=" + sql1, ex);
+                return ret;
             }
             finally
             {
@@ -436,7 +439,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     #region 修改优化组属性
                     /*优化组属性存在吗*/
-                    string sql = string.Format("SELECT paramvalue FROM {1} WHERE cid={0} AND paramname=@paramname",cid, _OptSettingTable);
+                    string sql = string.Format("SELECT paramvalue FROM {1} WHERE cid={0} AND uid={2} AND paramname=@paramname",cid, _OptSettingTable, uid);
                     optattrib = MySQLPackage.MySqlHelperBase.ExcuteReader(conn, CommandType.Text, sql, paras);
                     if (optattrib.Read())
                     {
@@ -446,8 +449,10 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         //不存在，即新增优化组属性
                         ret = AddOptAttrib(uid, attrib, cid);
-                        // Returning here skips the UPDATE stage, which is why the first connection
-                        // must be left alone. It is not closed on this path.
+                        // Returning here skips the UPDATE stage, so the first connection is
+                        // closed on this path.
+                        optattrib.Close();
+                        conn.Close();
                         return ret;
                     }
                 }
@@ -465,7 +470,8 @@ namespace CustomerReportWebServiceV4.operation
                 try
                 {
                     string usql = string.Format("UPDATE {2} SET paramvalue=@paramvalue WHERE cid={0} AND uid={1} AND paramname=@paramname", cid, uid, _OptSettingTable);
-                    // A new connection replaces the old one without closing it.
+                    // A new connection replaces the old one, which is closed first.
+                    conn.Close();
                     conn = MySQLPackage.ConnectionFactory.GetInstance().CreateCidConnection(MySQLPackage.ReadFlag.WRITE, cid);
                     ret = MySQLPackage.MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, usql, paras) > 0 ? uid : -303;
                 }
@@ -1076,22 +1082,24 @@ namespace CustomerReportWebServiceV4.operation
 
         /// <summary>
         /// Unlike GetCustomerAllUid, this keeps duplicate entries and deleted groups, and it
-        /// rethrows any failure wrapped in a new exception. The reader is closed only when the loop
-        /// finishes without error, and the connection is not closed here.
+        /// rethrows any failure wrapped in a new exception. The reader and the connection are
+        /// closed when the method ends.
         /// </summary>
         public  List<CustomerUid> GetCustomerAllUidM(int cid)
         {
             List<CustomerUid> lstUi = new List<CustomerUid>();
+            MySqlConnection conoi = null;
+            MySqlDataReader optinfo = null;
 
             try
             {
                 string _OptSettingTable = MySQLPackage.CidConfigHelper.GetTableName("AD_BASE.OptSetting",cid);
-                MySqlConnection conoi = MySQLPackage.ConnectionFactory.GetInstance().CreateCidConnection(cid);
+                conoi = MySQLPackage.ConnectionFactory.GetInstance().CreateCidConnection(cid);
 
                 string sqloi = string.Format("SELECT uid,paramvalue FROM {1} WHERE cid={0} AND paramname='uname'"
                     , cid, _OptSettingTable);
 
-                MySqlDataReader optinfo = MySQLPackage.MySqlHelperBase.ExcuteReader(conoi, CommandType.Text, sqloi);
+                optinfo = MySQLPackage.MySqlHelperBase.ExcuteReader(conoi, CommandType.Text, sqloi);
 
                 while (optinfo.Read())
                 {
@@ -1109,6 +1117,11 @@ namespace CustomerReportWebServiceV4.operation
                 string errMsg = "根据header查找优化组信息失败";
                 Global.log.Error(errMsg, ex);
                 throw (new Exception(errMsg, ex));
+            }
+            finally
+            {
+                if (optinfo != null) optinfo.Close();
+                if (conoi != null) conoi.Close();
             }
 
             return lstUi;
