@@ -538,6 +538,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("NewReportManager---PvRateFormatManager---读取处理流量数据抛出异常 sql=" + sql, e);
+                throw;
             }
             finally
             {
