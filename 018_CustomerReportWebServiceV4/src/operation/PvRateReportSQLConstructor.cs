@@ -394,13 +394,13 @@ namespace CustomerReportWebServiceV4.operation
             this.kws_where = string.Format(" WHERE A.cid={0} ", this.cid);
             if (!string.IsNullOrEmpty(this.planlist))
             {
-                this.kws_where = this.kws_where + " AND src1 IN (" + this.planlist + ")";
+                this.kws_where = this.kws_where + " AND A.src1 IN (" + this.planlist + ")";
             }
             if (reportLevel == 5)
             {
                 if (!string.IsNullOrEmpty(kwlist))
                 {
-                    this.kws_where = this.kws_where + " AND src3 IN (" + kwlist + " ) ";
+                    this.kws_where = this.kws_where + " AND A.src3 IN (" + kwlist + " ) ";
                 }
 
                 // A matchType of 0 or less means no match-type filter.
