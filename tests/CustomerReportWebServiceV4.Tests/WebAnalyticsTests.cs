@@ -159,5 +159,18 @@ namespace CustomerReportWebServiceV4.Tests
             Assert.Equal(0.75, res.pvResolutionProportionList[0].proportion, 6);
             Assert.Equal(new[] { "zh-cn", "en-us" }, lang.legend.ToArray());
         }
+
+        [Fact]
+        public void GetPVByProvince_GivesTheLargestAndSmallestProvincesPageViews()
+        {
+            F.Exec("DELETE FROM AD_BASE.PvRegion WHERE cid=91202");
+            F.Exec("INSERT INTO AD_BASE.PvRegion (cid,device,dateline,region1,pv) VALUES (91202,0,'2026-03-02',1,50),(91202,0,'2026-03-02',2,10),(91202,1,'2026-03-03',3,30)");
+
+            GetPVByProvinceResponse r = new PvReportManager().GetPVByProvince(new GetPVByProvinceRequest { cid = Cid, startDate = Start, endDate = End });
+
+            Assert.Equal(1000, r.status);
+            Assert.Equal(50, r.maximum);
+            Assert.Equal(10, r.minimium);
+        }
     }
 }

@@ -391,10 +391,10 @@ namespace CustomerReportWebServiceV4.operation
                         pvdr.proportion = pvByProvincerResponse.pvProvinceInfoList[i].pv / tot;
                         pvByProvincerResponse.pvProvinceProportionList.Add(pvdr);
                     }
-                    // Rows are ordered by region1, not by pv. These two values are the pv of the
-                    // last and the first region code.
-                    pvByProvincerResponse.maximum = pvByProvincerResponse.pvProvinceInfoList[pvByProvincerResponse.pvProvinceInfoList.Count - 1].pv;
-                    pvByProvincerResponse.minimium = pvByProvincerResponse.pvProvinceInfoList[0].pv;
+                    // Rows are ordered by region1, not by pv. These two values are the largest and
+                    // the smallest pv over all rows.
+                    pvByProvincerResponse.maximum = pvByProvincerResponse.pvProvinceInfoList.Max(p => p.pv);
+                    pvByProvincerResponse.minimium = pvByProvincerResponse.pvProvinceInfoList.Min(p => p.pv);
 
                 }
                 pvByProvincerResponse.status = 1000;
