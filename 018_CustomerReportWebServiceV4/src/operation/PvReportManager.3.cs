@@ -90,6 +90,13 @@ namespace CustomerReportWebServiceV4.operation
                 err.errmsg = "DB_EXCEPTION";
                 getPvByPageListResponse.errors.Add(err);
             }
+            finally
+            {
+                if (connectedConnection != null)
+                {
+                    connectedConnection.Close();
+                }
+            }
             return getPvByPageListResponse;
         }
         //4.3 pv-report/getpvanalysisdatav2 - 获取pv分析数据
