@@ -535,9 +535,9 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                // The error is logged and not rethrown. Rows read before the failure are kept and
-                // returned.
+                // The error is logged and rethrown so the caller reports the failure.
                 Global.log.Error("GetDetailKWPVAnalysisDataV1 Error: " + ex);
+                throw;
             }
             finally
             {
