@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using CustomerReportWebServiceV4.entity;
 using CustomerReportWebServiceV4.operation;
 using Xunit;
@@ -158,6 +159,20 @@ namespace CustomerReportWebServiceV4.Tests
             Assert.Equal(new[] { "1920x1080", "390x844" }, res.axis.ToArray());
             Assert.Equal(0.75, res.pvResolutionProportionList[0].proportion, 6);
             Assert.Equal(new[] { "zh-cn", "en-us" }, lang.legend.ToArray());
+        }
+
+        [Fact]
+        public void AddAndUpdatePages_StoresTwoNewPagesAndReportsSuccess()
+        {
+            AddAndUpdatePagesRequest req = new AddAndUpdatePagesRequest { cid = Cid };
+            req.pageSetDetail.Add(new PageSetDetail { page = "/x", alias = "x", aliasFlag = true, status = 1, statusFlag = true });
+            req.pageSetDetail.Add(new PageSetDetail { page = "/y", alias = "y", aliasFlag = true, status = 1, statusFlag = true });
+
+            // The web method calls the internal AddAndUpdatePages behind the check.
+            KeyPagesResponse r = (KeyPagesResponse)typeof(PvReportManager).GetMethod("AddAndUpdatePages", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new PvReportManager(), new object[] { req });
+
+            Assert.Equal(1000, r.status);
+            Assert.Equal(2L, Convert.ToInt64(F.Scalar("SELECT COUNT(*) FROM AD_BASE.DAKeyPage WHERE cid=91202")));
         }
 
         [Fact]

@@ -355,9 +355,9 @@ namespace CustomerReportWebServiceV4.operation
                     totalSql += excuteSql;
                 }
                 int result = MySqlHelperBase.ExecuteNonQuery(cidconn, totalSql);
-                // Status 1000 is set only when the batch reports exactly 1 as its result. Other
+                // Status 1000 is set when the batch reports at least 1 affected row. Other
                 // counts, and exceptions, leave the status unset with no error entry.
-                if (result == 1)
+                if (result >= 1)
                 {
                     resp.status = 1000;
                 }
@@ -496,8 +496,8 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                // An exception here adds no error entry, so the status set by the lookup phase
-                // stays in place.
+                // An exception here adds no error entry and marks the write as failed.
+                resp.status = 1001;
                 Global.log.Error("AddAndUpdateDADomain update exception:" + e);
             }
             finally
