@@ -25,9 +25,8 @@ namespace CustomerReportWebServiceV4.operation
         {
         }
         /// <summary>
-        /// Dic is changed in place and returned. A read failure is logged and swallowed, so the
-        /// caller can receive a partial merge. revNum must match the sumrevN columns the query
-        /// returns.
+        /// Dic is changed in place and returned. A read failure is logged and rethrown. revNum
+        /// must match the sumrevN columns the query returns.
         /// </summary>
         public Dictionary<string, NewReportDataRes> RevFormat(string sql, int cid, ReportOption option, Dictionary<string, NewReportDataRes> Dic, int revNum, AccountDic accountDic, UDic uDic, PlanDic planDic)
         {
@@ -276,15 +275,18 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     if (dytable.ContainsKey("avgbid"))
                     {
-                        double.TryParse((Convert.ToDouble(dr["avgbid"].ToString())).ToString("F2"), out p.bid);
+                        double.TryParse(dr["avgbid"].ToString(), out p.bid);
+                        p.bid = Convert.ToDouble(p.bid.ToString("F2"));
                     }
                     if (dytable.ContainsKey("avgqs"))
                     {
-                        double.TryParse((Convert.ToDouble(dr["avgqs"].ToString())).ToString("F2"), out p.qs);
+                        double.TryParse(dr["avgqs"].ToString(), out p.qs);
+                        p.qs = Convert.ToDouble(p.qs.ToString("F2"));
                     }
                     if (dytable.ContainsKey("avgmqs"))
                     {
-                        double.TryParse((Convert.ToDouble(dr["avgmqs"].ToString())).ToString("F2"), out p.mqs);
+                        double.TryParse(dr["avgmqs"].ToString(), out p.mqs);
+                        p.mqs = Convert.ToDouble(p.mqs.ToString("F2"));
 
                     }
                     if (dytable.ContainsKey("pause"))
@@ -461,6 +463,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---RevFormatManager---读取处理收益数据抛出异常 sql=" + sql, ex);
+                throw;
                
             }
             finally
