@@ -73,6 +73,21 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void GetCostAndRev_WithPlanAndUnitFiltersKeepsRevenueAndTraffic()
+        {
+            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,dateline,device,pv,level) VALUES (91200,1,'p1','u1','c91200k1','2026-03-02',0,7,1)");
+            ReportOption o = Option(ReportOption.STAT_LEVEL.AD3, ReportOption.TIME_LEVEL.SUM);
+            o.src1FilterList = new List<string> { "p1", "p2" };
+            o.src2FilterList = new List<string> { "u1", "u2" };
+
+            NewReportDataRes k1 = new NewReportManager().GetCostAndRev(o, Cid).Single(r => r.src3 == "c91200k1");
+
+            Assert.Equal(30, k1.cost);
+            Assert.Equal(90, k1.orev);
+            Assert.Equal(7, k1.pv);
+        }
+
+        [Fact]
         public void GetCostAndRev_KeepsTheCostOfAKeywordNoLongerInTheAccount()
         {
             F.Exec("INSERT INTO AD_BASE.KWCost (cid,accid,src1,src2,src3,dateline,device,impression,click,cost,position,updatetime) VALUES (91200,1,'p1','u1','c91200gone','2026-03-02',0,70,7,14,1,'2026-03-03 01:00:00')");

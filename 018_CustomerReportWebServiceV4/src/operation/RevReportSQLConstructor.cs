@@ -167,7 +167,7 @@ namespace CustomerReportWebServiceV4.operation
 				{
 					itemList[i] = (Util.SqlFormat(itemList[i]));
 				}
-                grouplist = string.Join("','", itemList);
+                grouplist = string.Join(",", itemList);
 			}
 			if (opt.ideaFilterList != null)
 			{
@@ -455,7 +455,7 @@ namespace CustomerReportWebServiceV4.operation
 				}
                 if (!String.IsNullOrEmpty(idealist))
                 {
-                    total_where += " AND src3 IN (" + idealist + " ) ";
+                    total_where += " AND A.src3 IN (" + idealist + " ) ";
                 }
 				// The des4 and des5 lists filter only creative-level reports.
 				if (!String.IsNullOrEmpty(des4list))
