@@ -125,7 +125,7 @@ namespace CustomerReportWebServiceV4.operation
                     case "week":
                         datepart_item = String.Format(@"(CASE WHEN DATE_FORMAT(MIN(dateline),'%w')<>1 THEN 
                                                         CASE WHEN  datediff(MIN(dateline),{0}) <7 THEN {0}
-                                                        ELSE SUBDATE(MIN(dateline),DATE_FORMAT(MIN(dateline),'%w')-1) END
+                                                        ELSE SUBDATE(MIN(dateline),(DATE_FORMAT(MIN(dateline),'%w')+6)%7) END
                                                         ELSE MIN(dateline) END) AS startdiff,
                                                         (CASE WHEN DATE_FORMAT(MAX(dateline),'%w')>0 THEN  
                                                         CASE WHEN SUBDATE(MAX(dateline),DATE_FORMAT(MAX(dateline),'%w')-7)>{1} THEN {1} ELSE SUBDATE(MAX(dateline),DATE_FORMAT(MAX(dateline),'%w')-7) END 
@@ -146,16 +146,16 @@ namespace CustomerReportWebServiceV4.operation
                                                                                                         THEN {0}
                                                                                                         ELSE DATE_ADD(MIN(dateline),INTERVAL -DAY(MIN(dateline))+1 DAY)  END) AS startdiff,
 
-                                                                                                        (CASE WHEN {1}<DATE_ADD(DATE_ADD(MAX(dateline),INTERVAL 1 MONTH),INTERVAL -DAY(MAX(dateline))DAY)
+                                                                                                        (CASE WHEN {1}<LAST_DAY(MAX(dateline))
                                                                                                         THEN {1}
-                                                                                                        ELSE DATE_ADD(DATE_ADD(MAX(dateline),INTERVAL 1 MONTH),INTERVAL -DAY(MAX(dateline)) DAY) END) AS enddiff", Utility.SqlFormat(opt.startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(opt.endDate.ToString("yyyy-MM-dd")));
+                                                                                                        ELSE LAST_DAY(MAX(dateline)) END) AS enddiff", Utility.SqlFormat(opt.startDate.ToString("yyyy-MM-dd")), Utility.SqlFormat(opt.endDate.ToString("yyyy-MM-dd")));
                         if (device == 2)
                         {
-                            group_by = " GROUP BY  DATE_FORMAT(dateline ,'%x-%m'),A.cid,A.accid,searchword,des1,des2,des3,A.src3 ";
+                            group_by = " GROUP BY  DATE_FORMAT(dateline ,'%Y-%m'),A.cid,A.accid,searchword,des1,des2,des3,A.src3 ";
                         }
                         else
                         {
-                            group_by = " GROUP BY  DATE_FORMAT(dateline ,'%x-%m'),A.cid,A.accid,A.device,searchword,des1,des2,des3,A.src3 ";
+                            group_by = " GROUP BY  DATE_FORMAT(dateline ,'%Y-%m'),A.cid,A.accid,A.device,searchword,des1,des2,des3,A.src3 ";
                         }
 
                         break;
