@@ -79,7 +79,10 @@ namespace WordGroup
             else
             {
                 TalneVan info = GetAccountInfo(accName);
-                getData(dt, info.MediaId, accName);
+                if (null != info)
+                {
+                    getData(dt, info.MediaId, accName);
+                }
             }
 
             return dt;
