@@ -1797,7 +1797,7 @@ namespace WordGroup
             //判断需要的表头没有缺失
             for (int i = 0; i < dtFile.Columns.Count; i++)
             {
-                string tmp = dtFile.Rows[0][i].ToString();
+                string tmp = dtFile.Rows[0][i].ToString().Trim();
                 if (!index.ContainsValue(tmp))
                 {
                     MessageBox.Show("未找到列：" + tmp);
@@ -2191,7 +2191,7 @@ namespace WordGroup
             //判断所需的表头没有缺失
             for (int i = 0; i < dtFile.Columns.Count; i++)
             {
-                string tmp = dtFile.Rows[0][i].ToString();
+                string tmp = dtFile.Rows[0][i].ToString().Trim();
                 if (!index.ContainsValue(tmp))
                 {
                     MessageBox.Show("未找到列：" + tmp);
@@ -2639,7 +2639,8 @@ namespace WordGroup
                     {
                         string key1 = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 0].Text.Trim();
                         Dictionary<string, Dictionary<string, double>> dict1 = new Dictionary<string, Dictionary<string, double>>();
-                        if (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 1].Text.Trim().Length > 0)
+                        while (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 1].Text.Trim().Length > 0
+                            && ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 2].Text.Trim().Length > 0)
                         {
                             string key2 = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 1].Text.Trim();
                             Dictionary<string, double> dict2 = new Dictionary<string, double>();
@@ -2661,9 +2662,9 @@ namespace WordGroup
                             {
                                 dict1.Add(key2, dict2);
                             }
-                            if (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 0].Text.Trim().Length == 0)
+                            if (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 0].Text.Trim().Length > 0)
                             {
-                                continue;
+                                break;
                             }
                         }
                         if (!dictModel.ContainsKey(key1))
@@ -3649,7 +3650,7 @@ namespace WordGroup
                 for (int j = 0; j < rule.GroupA.Count; j++)
                 {
                     string ga = rule.GroupA[j].ToUpper().Trim();
-                    if (keyword.Contains(ga))
+                    if (ga.Length > 0 && keyword.Contains(ga))
                     {
                         groupA = ga;
                         pos_a = keyword.IndexOf(ga);
@@ -3660,7 +3661,7 @@ namespace WordGroup
                 for (int j = 0; j < rule.GroupB.Count; j++)
                 {
                     string gb = rule.GroupB[j].ToUpper().Trim();
-                    if (keyword.Contains(gb))
+                    if (gb.Length > 0 && keyword.Contains(gb))
                     {
                         groupB = gb;
                         pos_b = keyword.IndexOf(gb);
@@ -3671,7 +3672,7 @@ namespace WordGroup
                 for (int j = 0; j < rule.GroupC.Count; j++)
                 {
                     string gc = rule.GroupC[j].ToUpper().Trim();
-                    if (keyword.Contains(gc))
+                    if (gc.Length > 0 && keyword.Contains(gc))
                     {
                         groupC = gc;
                         pos_c = keyword.IndexOf(gc);
@@ -3706,7 +3707,7 @@ namespace WordGroup
                 for (int j = 0; j < rule.GroupA.Count; j++)
                 {
                     string ga = rule.GroupA[j].ToUpper().Trim();
-                    if (keyword.Contains(ga))
+                    if (ga.Length > 0 && keyword.Contains(ga))
                     {
                         groupA = ga;
                         pos_a = keyword.IndexOf(ga);
@@ -3717,7 +3718,7 @@ namespace WordGroup
                 for (int j = 0; j < rule.GroupB.Count; j++)
                 {
                     string gb = rule.GroupB[j].ToUpper().Trim();
-                    if (keyword.Contains(gb))
+                    if (gb.Length > 0 && keyword.Contains(gb))
                     {
                         groupB = gb;
                         pos_b = keyword.IndexOf(gb);
@@ -3751,7 +3752,7 @@ namespace WordGroup
                 for (int j = 0; j < rule.GroupA.Count; j++)
                 {
                     string ga = rule.GroupA[j].ToUpper().Trim();
-                    if (keyword.Contains(ga))
+                    if (ga.Length > 0 && keyword.Contains(ga))
                     {
                         groupA = ga;
                         pos_a = keyword.IndexOf(ga);
@@ -3762,7 +3763,7 @@ namespace WordGroup
                 for (int j = 0; j < rule.GroupC.Count; j++)
                 {
                     string gc = rule.GroupC[j].ToUpper().Trim();
-                    if (keyword.Contains(gc))
+                    if (gc.Length > 0 && keyword.Contains(gc))
                     {
                         groupC = gc;
                         pos_c = keyword.IndexOf(gc);
@@ -3796,7 +3797,7 @@ namespace WordGroup
                 for (int j = 0; j < rule.GroupA.Count; j++)
                 {
                     string ga = rule.GroupA[j].ToUpper().Trim();
-                    if (keyword.Contains(ga))
+                    if (ga.Length > 0 && keyword.Contains(ga))
                     {
                         groupA = ga;
                         pos_a = keyword.IndexOf(ga);
@@ -4074,6 +4075,7 @@ namespace WordGroup
                     for (int j = 0; j < pair.Value.Count; j++)
                     {
                         string keyWord = pair.Value[j];
+                        bool newInUnit = !dictUnitTermTimes[maxKey].ContainsKey(keyWord);
                         if (dictUnitTermTimes[maxKey].ContainsKey(keyWord))
                         {
                             int num = dictUnitTermTimes[maxKey][keyWord];
@@ -4085,13 +4087,13 @@ namespace WordGroup
                             dictUnitTermTimes[maxKey].Add(keyWord, 1);
                         }
                         //包含此词的单元数
-                        if (dictTermUnitCount.ContainsKey(keyWord))
+                        if (newInUnit && dictTermUnitCount.ContainsKey(keyWord))
                         {
                             int num2 = dictTermUnitCount[keyWord];
                             dictTermUnitCount.Remove(keyWord);
                             dictTermUnitCount.Add(keyWord, num2 + 1);
                         }
-                        else
+                        else if (newInUnit)
                         {
                             dictTermUnitCount.Add(keyWord, 1);
                         }
@@ -4108,13 +4110,14 @@ namespace WordGroup
                     for (int j = 0; j < pair.Value.Count; j++)
                     {
                         string keyWord = pair.Value[j];
-                        if (dictTermUnitCount.ContainsKey(keyWord))
+                        bool newInUnit = !tempDict1.ContainsKey(keyWord);
+                        if (newInUnit && dictTermUnitCount.ContainsKey(keyWord))
                         {
                             int num = dictTermUnitCount[keyWord];
                             dictTermUnitCount.Remove(keyWord);
                             dictTermUnitCount.Add(keyWord, num + 1);
                         }
-                        else
+                        else if (newInUnit)
                         {
                             dictTermUnitCount.Add(keyWord, 1);
                         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -92,6 +93,33 @@ namespace WordGroup.Tests
             string[] lines = File.ReadAllLines(csv, Encoding.Unicode);
             Assert.Equal("计划\t单元\t关键词\t信心指数\t", lines[0]);
             Assert.Equal(3, lines.Length);
+        }
+
+        [Fact]
+        public void HeadersWithSpaces_AreFound_InSampleAndKeywordFiles()
+        {
+            string sample = Env.TempFile(".csv"), keywords = Env.TempFile(".csv");
+            File.WriteAllText(sample, "计划, 单元, 关键词\r\n旅游,北京旅游,北京旅游攻略\r\n", Encoding.Default);
+            File.WriteAllText(keywords, " 关键词 \r\n北京旅游路线\r\n", Encoding.Default);
+            Ui.Sta(() =>
+            {
+                FormMain f = Env.NewMain();
+                using (Ui ui = new Ui())
+                {
+                    Ui.Get<RadioButton>(f, "radioButton2").Checked = true;
+                    ui.Files.Enqueue(sample);
+                    Ui.Click(f, "buttonOpenSample");
+                    Assert.Empty(ui.Messages);
+                    Assert.Equal(new[] { "北京旅游攻略" }, Ui.Get<Dictionary<string, List<string>>>(f, "dictSample").Values.Single());
+                    Ui.Next(f);
+                    ui.Files.Enqueue(keywords);
+                    Ui.Click(f, "buttonOpenWaiting");
+
+                    Assert.Empty(ui.Messages);
+                    Assert.Equal("北京旅游路线\r\n", Ui.Get<TextBox>(f, "textBoxWaiting").Text);
+                }
+                Ui.CloseMain(f);
+            });
         }
 
         [Fact]
