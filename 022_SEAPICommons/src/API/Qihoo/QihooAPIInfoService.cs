@@ -181,6 +181,7 @@ namespace SEAPICommons.API.qihoo
                 matchType == "PHRASE" || matchType == "PHRASEMATCH" || matchType.Contains("短语") ||
                 matchType == "BROAD" || matchType == "BROADMATCH" ||
                 matchType == "ABROAD" || matchType == "ABROADMATCH" ||
+                matchType == "PHRASE_INTELLIGENCE" ||
                 matchType.Contains("广泛"))
             {
                 return true;
