@@ -729,9 +729,9 @@ namespace SEAPICommons.API.qihoo
                     double budget = 0;
                     double.TryParse(qihooAccount.budget, out budget);
                     si.Budget = budget;
-                    // A null allowDomain throws here; the catch logs the error and rethrows it to
-                    // GetAccountInfo.
-                    si.OpenDomains = qihooAccount.allowDomain.Split(',');
+                    // A null allowDomain leaves OpenDomains unset.
+                    if (qihooAccount.allowDomain != null)
+                        si.OpenDomains = qihooAccount.allowDomain.Split(',');
                     int tmp = 0;
                     int.TryParse(qihooAccount.status, out tmp);
                     si.UserStat = tmp;
