@@ -659,9 +659,9 @@ namespace SEAPICommons.API.qihoo
 
                 result.Obj = creatives;
                 // Creatives with no positive id are reported as not found; the code becomes FAIL
-                // only when none of them had an id, otherwise PARTIAL_FAIL, which replaces the
-                // code set from the server's answer.
-                result.Code = failureIDs.Count == creatives.Length ? AGSTATUS.FAIL : AGSTATUS.PARTIAL_FAIL;
+                // when none of them had an id or the server call failed, otherwise PARTIAL_FAIL,
+                // which replaces the code set from the server's answer.
+                result.Code = (failureIDs.Count == creatives.Length || 10000 != smHttp.ResultCode) ? AGSTATUS.FAIL : AGSTATUS.PARTIAL_FAIL;
             }
 
             return result;
