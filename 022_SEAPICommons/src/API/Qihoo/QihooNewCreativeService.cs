@@ -297,7 +297,7 @@ namespace SEAPICommons.API.Qihoo
         /// <summary>
         /// Builds the anonymous objects serialized as the "sublinks" parameter. Only
         /// SublinkInfos[0] is sent; any further entries are ignored. Items whose SublinkInfos array
-        /// is empty are left out of the payload.
+        /// is empty are still sent, without text or link, so positions match the response.
         /// </summary>
         private System.Collections.ArrayList ConvertToAddArrayList(SESublinkType[] sublinkList)
         {
@@ -305,7 +305,7 @@ namespace SEAPICommons.API.Qihoo
             System.Collections.ArrayList subArray = new System.Collections.ArrayList();
             foreach (SESublinkType sublink in sublinkList)
             {
-                if (sublink.SublinkInfos.Length == 0) continue;
+                SESublinkInfo info = sublink.SublinkInfos.Length == 0 ? new SESublinkInfo() : sublink.SublinkInfos[0];
                 // sysStatus is included only when PauseSpecified is set, so an unset Pause leaves
                 // the service's status choice untouched. When it is set, Pause true sends "pause"
                 // and false sends "enable".
@@ -313,16 +313,16 @@ namespace SEAPICommons.API.Qihoo
                     subArray.Add(new
                     {
                         groupId = sublink.AdgroupId,
-                        text = sublink.SublinkInfos[0].Description,
-                        link = sublink.SublinkInfos[0].DestinationUrl,
+                        text = info.Description,
+                        link = info.DestinationUrl,
                         sysStatus = sublink.Pause ? "pause" : "enable"
                     });
                 else
                     subArray.Add(new
                     {
                         groupId = sublink.AdgroupId,
-                        text = sublink.SublinkInfos[0].Description,
-                        link = sublink.SublinkInfos[0].DestinationUrl,
+                        text = info.Description,
+                        link = info.DestinationUrl,
                     });
             }
             return subArray;
@@ -544,7 +544,7 @@ namespace SEAPICommons.API.Qihoo
                         if (result.FailureCollection == null) result.FailureCollection=new OperFailureCollection();
                         result.FailureCollection.Add(new OperFailure()
                         {
-                            FailureMessage = apiInfoService.GetErrorMessge(affectedRecords.failures[i].code.ToString()) + ";",
+                            FailureMessage = GetErrorMessageByIndex(i, affectedRecords.failures),
                             FailureObj = s
                         });
                     }
@@ -904,7 +904,7 @@ namespace SEAPICommons.API.Qihoo
                         if (result.FailureCollection == null) result.FailureCollection=new OperFailureCollection();
                         result.FailureCollection.Add(new OperFailure()
                         {
-                            FailureMessage = apiInfoService.GetErrorMessge(affectedRecords.failures[i].code.ToString()) + ";",
+                            FailureMessage = GetErrorMessageByIndex(i, affectedRecords.failures),
                             FailureObj = s
                         });
                     }
@@ -1058,7 +1058,7 @@ namespace SEAPICommons.API.Qihoo
         }
         /// <summary>
         /// PC images have no audit status, and Pause is read from the status field compared with
-        /// "enable".
+        /// "pause".
         /// </summary>
         private SEImageType[] ConvertToImageType(List<SublinkImage> imageList)
         {
@@ -1071,7 +1071,7 @@ namespace SEAPICommons.API.Qihoo
                 seimage.groupId = image.groupId;
                 seimage.link = image.link;
                 seimage.imgUrl = image.imgUrl;
-                seimage.Pause = "enable".Equals(image.status);
+                seimage.Pause = "pause".Equals(image.status);
                 seimageList.Add(seimage);
             }
             return seimageList.ToArray();
@@ -1517,7 +1517,7 @@ namespace SEAPICommons.API.Qihoo
                         if (result.FailureCollection == null) result.FailureCollection=new OperFailureCollection();
                         result.FailureCollection.Add(new OperFailure()
                         {
-                            FailureMessage = apiInfoService.GetErrorMessge(affectedRecords.failures[i].code.ToString()) + ";",
+                            FailureMessage = GetErrorMessageByIndex(i, affectedRecords.failures),
                             FailureObj = s
                         });
                     }
