@@ -57,6 +57,16 @@ namespace AdApiServer.Tests
         }
 
         [Fact]
+        public void PlanIdByNameAfterDeleteAndReAdd()
+        {
+            CLService cls = new CLService(Header());
+            SEPlan[] first = (SEPlan[])cls.AddPlan(new[] { new SEPlan { PlanName = "360-again", PlanNameSpecified = true, Budget = 100, BudgetSpecified = true } }).Obj;
+            Assert.Equal(AGSTATUS.SUCCESS, cls.DeletePlan(new[] { new SEPlan { PlanId = first[0].PlanId } }).Code);
+            long again = ((SEPlan[])cls.AddPlan(new[] { new SEPlan { PlanName = "360-again", PlanNameSpecified = true, Budget = 100, BudgetSpecified = true } }).Obj)[0].PlanId;
+            Assert.NotEqual(first[0].PlanId, again);
+            Assert.Equal(again, cls.GetPlanIdByName("360-again"));
+        }
+        [Fact]
         public void PreviewShowsTheAdsOfMatchingKeywords()
         {
             CLService cls = new CLService(Header());

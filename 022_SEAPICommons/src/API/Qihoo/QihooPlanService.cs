@@ -438,6 +438,7 @@ namespace SEAPICommons.API.qihoo
             catch (Exception exc)
             {
                 log.Error("UpdatePlan(),batchUpdate ", exc);
+                result.Code = AGSTATUS.FAIL;
             }
             return result;
         }
@@ -638,11 +639,10 @@ namespace SEAPICommons.API.qihoo
                             tmpPlan.Mobilehq_premium = planentity.Mobilehq_premium;
                             // Any device value other than "0" maps to 1.
                             tmpPlan.Device = (planentity.device == "0") ? 0 : 1;
-                            // This assumes both negative-word lists are present in the JSON. A
-                            // missing list throws, and the remaining campaigns are then skipped by
-                            // the catch.
-                            tmpPlan.NegativeWords = planentity.negtiveWords.ToArray();
-                            tmpPlan.ExactNegativeWords = planentity.exactNegtiveWords.ToArray();
+                            // A missing negative-word list in the JSON leaves the matching
+                            // property null.
+                            tmpPlan.NegativeWords = planentity.negtiveWords != null ? planentity.negtiveWords.ToArray() : null;
+                            tmpPlan.ExactNegativeWords = planentity.exactNegtiveWords != null ? planentity.exactNegtiveWords.ToArray() : null;
                             tmpPlan.ExtendAdType = planentity.extendAdType;
                             double priClarioTo = 0;
                             double.TryParse(planentity.mobilePriceRate, out priClarioTo);
@@ -1061,12 +1061,12 @@ namespace SEAPICommons.API.qihoo
             {
                 _planMap = new Dictionary<string, long>();
             }
-            // Keys are lower-cased and trimmed. The first id seen for a name wins, and later ids
-            // for the same name are ignored. Ids of 0 or less are never cached. A null planName
-            // throws here.
-            if (!_planMap.ContainsKey(planName.ToLower().Trim()) && planID > 0)
+            // Keys are lower-cased and trimmed. The latest id seen for a name replaces any earlier
+            // one. Ids of 0 or less are never cached. A null planName with a positive id throws
+            // here.
+            if (planID > 0)
             {
-                _planMap.Add(planName.ToLower().Trim(), planID);
+                _planMap[planName.ToLower().Trim()] = planID;
             }
         }
 
