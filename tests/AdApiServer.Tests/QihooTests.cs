@@ -66,6 +66,20 @@ namespace AdApiServer.Tests
             Assert.NotEqual(first[0].PlanId, again);
             Assert.Equal(again, cls.GetPlanIdByName("360-again"));
         }
+
+        [Fact]
+        public void UnitAddWithNegativeWords()
+        {
+            CLService cls = new CLService(Header());
+            long plan = ((SEPlan[])cls.AddPlan(new[] { new SEPlan { PlanName = "360-negative", PlanNameSpecified = true, Budget = 100, BudgetSpecified = true } }).Obj)[0].PlanId;
+            OperResult unit = cls.AddUnit(new[] { new SEUnit { PlanId = plan, UnitName = "g \"sale\"", UnitNameSpecified = true, MaxPrice = 1, MaxPriceSpecified = true, NegativeWords = new[] { "二手" }, NegativeWordsSpecified = true, ExactNegativeWords = new[] { "免费" } } });
+            Assert.Equal(AGSTATUS.SUCCESS, unit.Code);
+            SEUnit read = cls.GetUnitById(new[] { ((SEUnit[])unit.Obj)[0].UnitId }).Single();
+            Assert.Equal("g \"sale\"", read.UnitName);
+            Assert.Equal(new[] { "二手" }, read.NegativeWords);
+            Assert.Equal(new[] { "免费" }, read.ExactNegativeWords);
+        }
+
         [Fact]
         public void PreviewShowsTheAdsOfMatchingKeywords()
         {

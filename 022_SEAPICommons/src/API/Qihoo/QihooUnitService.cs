@@ -402,6 +402,7 @@ namespace SEAPICommons.API.qihoo
             catch (Exception e)
             {
                 SEAPICommons.common.BaseService.log.Error("AddUnit(),batchAddUnit ", e);
+                oper.Code = AGSTATUS.FAIL;
             }
 
 
@@ -540,7 +541,7 @@ namespace SEAPICommons.API.qihoo
 
             log.Debug(ret);
 
-            QihooResponse qRes = TranseQihooResponseForUpdate(ret);
+            QihooResponse qRes = TranseQihooResponseForUpdate(ret) ?? new QihooResponse();
 
             if (qRes.AffectedRecords != null)
             {
@@ -692,13 +693,12 @@ namespace SEAPICommons.API.qihoo
             {
                 string str = string.Empty;
                 Dictionary<string, string> dic = buildAddUnitParams(item);
-                // Every value is wrapped in quotes without escaping. This includes campaignId,
-                // price and the negativeWords JSON produced by buildNegativeWordsParams, so any
-                // value that contains a quote changes the structure of the array.
+                // Every value is written as an escaped JSON string, except the negativeWords JSON
+                // produced by buildNegativeWordsParams, which is inserted as a raw object.
                 str += "{";
                 foreach (KeyValuePair<string, string> pair in dic)
                 {
-                    str += string.Format("\"{0}\":\"{1}\",", pair.Key, pair.Value);
+                    str += JsonConvert.ToString(pair.Key) + ":" + (pair.Key == "negativeWords" ? pair.Value : JsonConvert.ToString(pair.Value)) + ",";
                 }
 
                 str = str.TrimEnd(',');
@@ -913,8 +913,8 @@ namespace SEAPICommons.API.qihoo
             }
 
             // An empty id list is returned as null, not as an empty array, and callers check for
-            // null. If groupIdList is missing, unitIdList becomes null and .Count throws.
-            if (unitIdList.Count > 0)
+            // null. If groupIdList is missing, unitIdList becomes null and null is returned.
+            if (unitIdList != null && unitIdList.Count > 0)
             {
                 return unitIdList.ToArray();
             }
