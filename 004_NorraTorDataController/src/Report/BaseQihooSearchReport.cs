@@ -153,6 +153,11 @@ namespace NorraTor.DataController.Report
                     {
                         OperResult resOpr = rs.GetQueryword(j,agTask.StartDate, agTask.EndDate);
                         var resli = resOpr.Obj as List<ReportData>;
+                        if (resli == null)
+                        {
+                            msg = "调用API失败";
+                            return false;
+                        }
                         if (resli != null && resli.Count > 0)
                         {
                             reports.AddRange(resli);
@@ -220,6 +225,11 @@ namespace NorraTor.DataController.Report
                         {
                             OperResult resOpr = rs.GetQueryword(j, d, d);
                             var resli = resOpr.Obj as List<ReportData>;
+                            if (resli == null)
+                            {
+                                msg = "调用API失败";
+                                return false;
+                            }
                             if (resli != null && resli.Count > 0)
                             {
                                 reports.AddRange(resli);

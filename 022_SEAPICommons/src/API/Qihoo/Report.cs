@@ -625,6 +625,12 @@ namespace SEAPICommons.API.qihoo
             string reponse = httphelper.Post(url, postParms);
             int totalCount = 0;
             int totalPage = 0;
+            if (10000 != httphelper.ResultCode)
+            {
+                result.Code = AGSTATUS.FAIL;
+                result.Message = apiInfoService.GetErrorMessge(httphelper.ResultCode.ToString());
+                return result;
+            }
             TransResponse_Count(reponse, "querywordCount", out totalCount, out totalPage);
             // The order is page count first, then total count. Existing callers depend on this
             // order.
@@ -647,7 +653,23 @@ namespace SEAPICommons.API.qihoo
             HTTPBase httphelper = new HTTPBase();
             httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
             string reponse = httphelper.Post(url, postParms);
-            List<ReportData> list = TransResponse_ReportData(reponse, "queryword");
+            if (10000 != httphelper.ResultCode)
+            {
+                result.Code = AGSTATUS.FAIL;
+                result.Message = apiInfoService.GetErrorMessge(httphelper.ResultCode.ToString());
+                return result;
+            }
+            List<ReportData> list = null;
+            try
+            {
+                list = TransResponse_ReportData(reponse, "queryword");
+            }
+            catch (Exception ex)
+            {
+                result.Code = AGSTATUS.FAIL;
+                log.Error(ex);
+                return result;
+            }
             result.Obj = list;
             result.Code = AGSTATUS.SUCESS;
             return result;
