@@ -134,8 +134,8 @@ namespace SEAPICommons.API.baiduV3
             else
             {
                 string strFailures = string.Empty;
-                // This loop assumes failures is not null whenever the status is non-zero.
-                foreach (syncAccountV3.Failure failure in responseHeader.failures)
+                // A null failure list is treated as empty.
+                foreach (syncAccountV3.Failure failure in responseHeader.failures ?? new syncAccountV3.Failure[0])
                 {
                     if (!string.IsNullOrEmpty(strFailures))
                     {
@@ -152,7 +152,7 @@ namespace SEAPICommons.API.baiduV3
                 }
                 // The trailing line break from the last message is removed; with messages "A" and
                 // "B", "A\r\n\r\nB\r\n" becomes "A\r\n\r\nB".
-                si.Error = si.Error.TrimEnd('\r','\n');
+                si.Error = (si.Error ?? responseHeader.desc ?? string.Empty).TrimEnd('\r','\n');
 
             }
 
@@ -237,13 +237,16 @@ namespace SEAPICommons.API.baiduV3
         {
             syncAccountV3.AccountService service = GetServie();
 
-            // The -1 starting value is overwritten by the response, whatever its status is.
+            // The -1 starting value is overwritten by the response only when its status is 0.
             double dbResult = -1;
 
             // Only the balance field is requested.
             syncAccountV3.AccountInfoType accountInfo = service.getAccountInfo(new string[] { "balance" }, 1, true);
             syncAccountV3.ResHeader responseHeader = service.ResHeaderValue;
-            dbResult = accountInfo.balance;
+            if (responseHeader.status == 0 && accountInfo != null)
+            {
+                dbResult = accountInfo.balance;
+            }
             log.Debug("[Baidu.GetBalance] - " + "status=" + responseHeader.status.ToString() + ", desc=" + responseHeader.desc +
                 ", quota=" + responseHeader.quota.ToString() + ", rquota=" + responseHeader.rquota.ToString());
 
