@@ -115,9 +115,10 @@ namespace SEAPICommons.API.baiduV3
             // Message holds only the joined failures and not the whole log line, unlike the folder
             // service.
             gResponse.Message = temp;   
-            // long.Parse throws if the session id is null or not numeric, so a reply without a
-            // session id ends in an exception.
-            gResponse.Sessionid = long.Parse(sessionId);
+            // A null or non-numeric session id is not parsed, so Sessionid keeps its default value.
+            long parsedSessionId;
+            if (long.TryParse(sessionId, out parsedSessionId))
+                gResponse.Sessionid = parsedSessionId;
             if (autoAdGroupResults != null && autoAdGroupResults.Length > 0)
             {
                 gResponse.AutoAdGroupResult = new SEAutoAdGroupResult[autoAdGroupResults.Length];
