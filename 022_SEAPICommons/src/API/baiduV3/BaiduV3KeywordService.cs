@@ -676,6 +676,8 @@ namespace SEAPICommons.API.baiduV3
         }
         private void adjustKeywordMap(SEKeyword[] kws)
         {
+            if (kws == null)
+                return;
             foreach (var kw in kws)
             {
                 // This follows the same rule as the KeywordType overload: the key is built from
