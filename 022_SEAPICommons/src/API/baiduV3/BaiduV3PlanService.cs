@@ -257,6 +257,7 @@ namespace SEAPICommons.API.baiduV3
             }
             planService.addCampaign(ref planType, 4, true);
             ResHeader re = planService.ResHeaderValue;
+            if (planType == null) planType = new BaiduAPIV3.CampaignServiceV3.CampaignType[0];
             log.Debug("Plan--AddPlan--End--" + DateTime.Now.ToString());
             // After addCampaign the array is passed back by ref, so campaignId now holds the ids
             // assigned by the service; a failed entry keeps 0 or less and is left out of the cache
@@ -340,9 +341,8 @@ namespace SEAPICommons.API.baiduV3
             result.Code = (SEAPICommons.common.Entity.AGSTATUS)re.status;
 
 
-            // Only the first campaign's id is reported in Ivalue, and only when nonzero; this
-            // reads planType[0], so an empty input array throws here after the service call.
-            if (planType[0].campaignId != 0)
+            // Only the first campaign's id is reported in Ivalue, and only when nonzero.
+            if (planType.Length > 0 && planType[0].campaignId != 0)
             {
                 result.Ivalue = planType[0].campaignId;
             }
@@ -617,9 +617,13 @@ namespace SEAPICommons.API.baiduV3
         {
             long res = 0;
 
-            // The name is normalised the same way as the cache keys. This reads _planMap without
-            // creating it, so it throws if no lookup, add or update has run since construction or
-            // ClearCache. An unknown name returns 0.
+            // The name is normalised the same way as the cache keys. When the cache is empty since
+            // construction or ClearCache, all plans are loaded first. An unknown name returns 0.
+            if (_planMap == null)
+            {
+                GetAllPlan();
+            }
+
             if (_planMap.ContainsKey(planname.ToLower().Trim()))
             {
                 _planMap.TryGetValue(planname.ToLower().Trim(), out res);
