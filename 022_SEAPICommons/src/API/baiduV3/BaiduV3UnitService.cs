@@ -176,7 +176,7 @@ namespace SEAPICommons.API.baiduV3
             // The plan is remembered even when the call fails, as long as its id is positive.
             adjustPlanMap(planId);
 
-            if (units != null)
+            if (units != null && units.Length > 0 && units[0] != null)
             {
                 // Only the first CampaignAdgroup is read, which matches the single plan id sent; a
                 // null adgroupTypes yields null.
@@ -201,9 +201,9 @@ namespace SEAPICommons.API.baiduV3
 
             log.Debug("Unit--GetUnitIdByPlan--End--" + System.DateTime.Now.ToString());
             string idStr = "";
-            // units[0] is read without checking units for null or empty; the loop only builds the
+            // units[0] is read only when units holds at least one entry; the loop only builds the
             // id list for the log.
-            if (units[0] != null && units[0].adgroupIds != null)
+            if (units != null && units.Length > 0 && units[0] != null && units[0].adgroupIds != null)
             {
                 for (int i = 0; i < units[0].adgroupIds.Length; i++)
                 {
@@ -231,7 +231,7 @@ namespace SEAPICommons.API.baiduV3
 
             // Returns the id array for the single requested plan; it can be null when the plan has
             // no groups.
-            return units[0].adgroupIds;
+            return (units != null && units.Length > 0 && units[0] != null) ? units[0].adgroupIds : null;
         }
         #endregion
 
