@@ -121,6 +121,7 @@ namespace SEAPICommons.API.baiduV4
                 // Failures "A" and "B" give "A\r\n\r\nB\r\n", which the trim below turns into
                 // "A\r\n\r\nB".
                 string str = string.Empty;
+                if (header.failures != null)
                 foreach (Failure item in header.failures)
                 {
                     if (!string.IsNullOrEmpty(str)) str += "\r\n";
@@ -132,6 +133,7 @@ namespace SEAPICommons.API.baiduV4
 
                     si.Error = str;
                 }
+                if (string.IsNullOrEmpty(si.Error)) si.Error = "status=" + header.status + ", desc=" + header.desc;
                 si.Error = si.Error.TrimEnd(new char[] { '\r', '\n' });
             }
 
@@ -267,6 +269,11 @@ namespace SEAPICommons.API.baiduV4
             catch (Exception ex)
             {
                 log.Error(ex.Message, ex);
+                OperFailure exFailure = new OperFailure();
+                exFailure.FailureMessage = ex.Message;
+                operResult.FailureCollection.Add(exFailure);
+                operResult.Message = ex.Message;
+                operResult.Code = AGSTATUS.FAIL;
             }
 
             return operResult;
