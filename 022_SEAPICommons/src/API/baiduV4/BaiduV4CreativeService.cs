@@ -78,7 +78,7 @@ namespace SEAPICommons.API.baiduV4
             string body = "\"ids\":" + requestIds + ",\"idType\":" + idType + ",\"getTemp\":" + getTemp + ",\"creativeFields\":" + requestCreativeFields;
             BaiduV4JsonCreative response = getResponseObj(url, body);
             ResHeader header = response.Header;
-            CreativeTypeWithdp[] creativeTypes = response.Body.data;
+            CreativeTypeWithdp[] creativeTypes = response.Body != null ? response.Body.data : null;
             log.Debug("Creative--GetCreativeByCreativeId--End--" + System.DateTime.Now.ToString());
             string str = "[Baidu.GetCreativeByCreativeId] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
             if (header.status == 0)
@@ -111,7 +111,7 @@ namespace SEAPICommons.API.baiduV4
             string body = "\"ids\":" + requestIds + ",\"idType\":" + type + ",\"getTemp\":" + getTemp + ",\"creativeFields\":" + requestCreativeFields;
             BaiduV4JsonCreative response = getResponseObj(url, body);
             ResHeader header = response.Header;
-            CreativeTypeWithdp[] creativeTypes = response.Body.data;
+            CreativeTypeWithdp[] creativeTypes = response.Body != null ? response.Body.data : null;
             log.Debug("Creative--GetCreativeByIdV1--End--" + System.DateTime.Now.ToString());
             string str = "[Baidu.GetCreativeByIdV1] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
             if (header.status == 0)
@@ -191,12 +191,15 @@ namespace SEAPICommons.API.baiduV4
             string body = "\"creativeTypes\":" + creativeBody;
             BaiduV4JsonCreative response = getResponseObj(url, body);
             resHeader = response.Header;
-            // When Body is null (always the case for status 3), creativeType keeps its freshly
-            // allocated array of null entries. The later transCreative and cache calls must cope
-            // with those entries.
+            // When Body is null (always the case for status 3), creativeType is set to null, so
+            // the later loop, transCreative and cache calls skip it.
             if (response.Body != null)
             {
                 creativeType = response.Body.data;
+            }
+            else
+            {
+                creativeType = null;
             }
             log.Debug("Creative--AddCreative--End--" + System.DateTime.Now.ToString());
             if (creativeType != null)
@@ -399,9 +402,8 @@ namespace SEAPICommons.API.baiduV4
             string body = "\"creativeIds\":" + requestIds;
             BaiduV4JsonCreative response = getResponseObj(url, body);
             ResHeader resHeader = response.Header;
-            // Body is dereferenced without a null check. For status 3, getResponseObj returns a
-            // null Body, so this line throws.
-            CreativeType[] creativeType = response.Body.data;
+            // For status 3, getResponseObj returns a null Body, so creativeType is null then.
+            CreativeType[] creativeType = response.Body != null ? response.Body.data : null;
             log.Debug("Creative--DeleteCreative--End--" + System.DateTime.Now.ToString());
             string errorMsg = "";
             if (resHeader.failures != null && resHeader.failures.Length != 0)
