@@ -143,9 +143,9 @@ namespace SEAPICommons.API.baiduV4
         {
             string result = null;
             string method = serviceUrl + "getKRFileIdByWords";
-            // The body is a bare member list, with no enclosing braces; seedFilter is serialized
-            // as given, unlike GetKRByseedWord, which maps it through TranstoJsonSeedFilter first.
-            string body = "\"seedWords\":" + httpBase.ObjectToJson(seedWords) + ",\"seedFilter\":" + httpBase.ObjectToJson(seedFilter);
+            // The body is a bare member list, with no enclosing braces; seedFilter is mapped
+            // through TranstoJsonSeedFilter first, as in GetKRByseedWord.
+            string body = "\"seedWords\":" + httpBase.ObjectToJson(seedWords) + ",\"seedFilter\":" + httpBase.ObjectToJson(TranstoJsonSeedFilter(seedFilter));
             JObject jobject = GetJObjectByPost(method, body);
 
             JavaScriptSerializer jserializer = new JavaScriptSerializer();
