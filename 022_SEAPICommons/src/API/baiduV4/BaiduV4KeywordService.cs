@@ -192,7 +192,7 @@ namespace SEAPICommons.API.baiduV4
             log.Debug("Keyword--GetKeywordIdByUnit--Start--" + DateTime.Now.ToString());
 
             // keywordid
-            string testfields = "[\"keywordId\"]";
+            string testfields = "[\"keywordId\",\"adgroupId\",\"keyword\"]";
 
             SEKeyword[] keywords = GetKeywordByIdAndIdType(new long[] { unitId }, (int)IdType.UnitId, testfields);
             // A null result, from a failure or from no keywords, becomes an empty id array, so
