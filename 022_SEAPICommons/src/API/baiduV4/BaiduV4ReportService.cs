@@ -106,10 +106,11 @@ namespace SEAPICommons.API.baiduV4
 
             JObject jobject = (JObject)JsonConvert.DeserializeObject(res);
 
-            // Assumes the response always has a header. A missing header or body.data throws here,
-            // and this method has no try.
+            // Assumes the response always has a header. A missing header throws here, and this
+            // method has no try.
             ResHeader reservice = jsonserial.Deserialize<ResHeader>(jobject["header"].ToString());
-            RealTimeResultType[] dataobject = jsonserial.Deserialize<RealTimeResultType[]>(jobject["body"]["data"].ToString());
+            JToken dataToken = jobject.SelectToken("body.data");
+            RealTimeResultType[] dataobject = (dataToken == null || dataToken.Type == JTokenType.Null) ? null : jsonserial.Deserialize<RealTimeResultType[]>(dataToken.ToString());
             string failuresStr = string.Empty;
             if (reservice.failures != null && reservice.failures.Length > 0)
             {
@@ -216,7 +217,8 @@ namespace SEAPICommons.API.baiduV4
             JObject jobject = (JObject)JsonConvert.DeserializeObject(res);
 
             ResHeader reservice = jsonserial.Deserialize<ResHeader>(jobject["header"].ToString());
-            RealTimeQueryResultType[] dataobject = jsonserial.Deserialize<RealTimeQueryResultType[]>(jobject["body"]["data"].ToString());
+            JToken dataToken = jobject.SelectToken("body.data");
+            RealTimeQueryResultType[] dataobject = (dataToken == null || dataToken.Type == JTokenType.Null) ? null : jsonserial.Deserialize<RealTimeQueryResultType[]>(dataToken.ToString());
             string failuresStr = string.Empty;
             if (reservice.failures != null && reservice.failures.Length > 0)
             {
@@ -313,7 +315,8 @@ namespace SEAPICommons.API.baiduV4
             JObject jobject = (JObject)JsonConvert.DeserializeObject(res);
 
             ResHeader reservice = jsonserial.Deserialize<ResHeader>(jobject["header"].ToString());
-            RealTimePairResultType[] dataobject = jsonserial.Deserialize<RealTimePairResultType[]>(jobject["body"]["data"].ToString());
+            JToken dataToken = jobject.SelectToken("body.data");
+            RealTimePairResultType[] dataobject = (dataToken == null || dataToken.Type == JTokenType.Null) ? null : jsonserial.Deserialize<RealTimePairResultType[]>(dataToken.ToString());
             string failuresStr = string.Empty;
             if (reservice.failures != null && reservice.failures.Length > 0)
             {
@@ -392,10 +395,10 @@ namespace SEAPICommons.API.baiduV4
             string failuresStr = string.Empty;
 
             ResHeader reservice = jsonserial.Deserialize<ResHeader>(jobject["header"].ToString());
-            // This is read before the try block, so a response with no body, empty data or no
-            // reportId throws to the caller instead of producing the FAIL result built in the
-            // catch.
-            reportId = jobject["body"]["data"][0]["reportId"].ToString();
+            // This is read before the try block. A response with no body, empty data or no
+            // reportId leaves reportId empty, and the header's failures are still reported below.
+            JToken reportIdToken = jobject.SelectToken("body.data[0].reportId");
+            reportId = reportIdToken == null ? string.Empty : reportIdToken.ToString();
 
             // Only the header handling and the logging are inside this try. The HTTP post and the
             // JSON parsing above it are not, so the "网络连接失败" result only covers faults raised
@@ -480,8 +483,7 @@ namespace SEAPICommons.API.baiduV4
             int loop = 0;
             // Polls at most 6 times, 30 seconds apart, so the thread can block for about 3
             // minutes. The loop ends early only when the state is 3. If the state never reaches 3,
-            // the loop still falls through and asks for the file URL, so a caller can get true
-            // with whatever address the service returns for an unfinished report.
+            // the method returns false without asking for the file URL.
             while (status != 3 && loop < 6)
             {
                 // The sleep comes before each state check, so even a report that is ready at once
@@ -496,6 +498,7 @@ namespace SEAPICommons.API.baiduV4
                 status = (int)operResult.Ivalue;
                 loop++;
             }
+            if (status != 3) return false;
 
             operResult = GetReportFileUrl(reportId);
             if (operResult.Code != AGSTATUS.SUCESS) return false;
@@ -529,9 +532,10 @@ namespace SEAPICommons.API.baiduV4
             JObject jobject = (JObject)JsonConvert.DeserializeObject(res);
 
             ResHeader reservice = jsonserial.Deserialize<ResHeader>(jobject["header"].ToString());
-            // This is read outside the try, so a missing body or an empty data array throws to the
-            // caller rather than becoming the FAIL result below.
-            reportId = jobject["body"]["data"][0]["reportId"].ToString();
+            // This is read outside the try. A missing body or an empty data array leaves reportId
+            // empty, and the header's failures are still reported below.
+            JToken reportIdToken = jobject.SelectToken("body.data[0].reportId");
+            reportId = reportIdToken == null ? string.Empty : reportIdToken.ToString();
 
             try
             {
@@ -612,9 +616,10 @@ namespace SEAPICommons.API.baiduV4
             JObject jobject = (JObject)JsonConvert.DeserializeObject(res);
 
             ResHeader reservice = jsonserial.Deserialize<ResHeader>(jobject["header"].ToString());
-            // This is outside the try, so missing body data throws to the caller instead of being
-            // turned into a FAIL result.
-            reportId = jobject["body"]["data"][0]["reportId"].ToString();
+            // This is outside the try. Missing body data leaves reportId empty, and the header's
+            // failures are still reported below.
+            JToken reportIdToken = jobject.SelectToken("body.data[0].reportId");
+            reportId = reportIdToken == null ? string.Empty : reportIdToken.ToString();
 
             try
             {
@@ -682,9 +687,10 @@ namespace SEAPICommons.API.baiduV4
             JObject jobject = (JObject)JsonConvert.DeserializeObject(res);
 
             ResHeader reservice = jsonserial.Deserialize<ResHeader>(jobject["header"].ToString());
-            // This is outside the try, so a failed response with no body data throws instead of
-            // returning the failures it carries.
-            reportFilePath = jobject["body"]["data"][0]["reportFilePath"].ToString();
+            // This is outside the try. A failed response with no body data leaves the path empty
+            // and still returns the failures it carries.
+            JToken reportFilePathToken = jobject.SelectToken("body.data[0].reportFilePath");
+            reportFilePath = reportFilePathToken == null ? string.Empty : reportFilePathToken.ToString();
 
             try
             {
