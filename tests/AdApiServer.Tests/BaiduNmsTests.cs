@@ -59,6 +59,18 @@ namespace AdApiServer.Tests
         }
 
         [Fact]
+        public void AdIdByTitleAfterAdd()
+        {
+            long planId = new BaiduNmsPlanService(Header()).AddPlan(new[] { new SEPlan { PlanName = "nms-ad-title" } }).Ivalue;
+            long unitId = ((SEUnit[])new BaiduNmsUnitService(Header()).AddUnit(new[] { new SEUnit { PlanId = planId, UnitName = "nms-title-group", MaxPrice = 1 } }).Obj).Single().UnitId;
+            BaiduNmsCreativeService ads = new BaiduNmsCreativeService(Header());
+            OperResult add = ads.AddCreative(new[] { new SECreative { AdgroupId = unitId, Title = "网盟百合", Description1 = "同城", Description2 = "配送", PcDisplayUrl = "n.example.com", PcDestinationUrl = "http://n.example.com", MobileDisplayUrl = "", MobileDestinationUrl = "" } });
+            long id = ((SECreative[])add.Obj).Single().CreativeId;
+            Assert.True(id > 0);
+            Assert.Equal(id, ads.GetCreativeIdByTitle(unitId, "网盟百合"));
+        }
+
+        [Fact]
         public void GroupOfUnknownPlanFails()
         {
             OperResult r = new BaiduNmsUnitService(Header()).AddUnit(new[] { new SEUnit { PlanId = 424242, UnitName = "x", MaxPrice = 1 } });

@@ -329,7 +329,7 @@ namespace SEAPICommons.API.baidunms
                 BaiduNmsCreativeService.log.Debug("BaiduNmsCreativeService--UpdateCreative--End--");
 
                 // A null or empty response throws here and is caught below. The caller then gets
-                // an OperResult whose Code is left at its default and which has no failures.
+                // an OperResult whose Code is FAIL and which has no failures.
                 JObject json = (JObject)JsonConvert.DeserializeObject(response);
                 JObject jHeader = (JObject)JsonConvert.DeserializeObject(json["header"].ToString());
                 int status = 0;
@@ -373,6 +373,7 @@ namespace SEAPICommons.API.baidunms
             catch (Exception ex)
             {
                 BaiduNmsCreativeService.log.Error("BaiduNmsCreativeService -- UpdateCreative() errors.", ex);
+                rs.Code = SEAPICommons.common.Entity.AGSTATUS.FAIL;
             }
             return rs;
             
@@ -661,6 +662,7 @@ namespace SEAPICommons.API.baidunms
                     }
                 }
             }
+            adjustCreativeMap(creatives);
         }
         private void adjustCreativeMap(SECreative[] creatives)
         {
@@ -688,6 +690,7 @@ namespace SEAPICommons.API.baidunms
                     }
                 }
             }
+            adjustCreativeMap(creatives);
         }
 
         /// <summary>
@@ -858,6 +861,7 @@ namespace SEAPICommons.API.baidunms
             header.Password = authHeader.password;
             header.Token = authHeader.token;
             header.Target = authHeader.target;
+            header.ClientID = authHeader.clientId;
             return header;
         }
 
