@@ -95,8 +95,6 @@ namespace SEAPICommons.API.baidunms
 
                 //创建HttpBase对象
                 BaiduNmsHttpBase httpBase = new BaiduNmsHttpBase();
-                // GetHeader copies no ClientID, but Post adds the uuid header from ClientID, so
-                // the uuid header is sent with a null value.
                 httpBase.Header = GetHeader(this.header);
                 httpBase.Body = body;
 
@@ -269,12 +267,15 @@ namespace SEAPICommons.API.baidunms
                 _planMap = new Dictionary<string, long>();
             }
             // This iterates over the array returned by the service. If the service returns null,
-            // an exception is thrown here.
-            foreach (var p in planType)
+            // the cache is left as it is.
+            if (planType != null)
             {
-                if (!_planMap.ContainsKey(p.campaignName.ToLower().Trim()) && p.campaignId > 0)
+                foreach (var p in planType)
                 {
-                    _planMap.Add(p.campaignName.ToLower().Trim(), p.campaignId);
+                    if (!_planMap.ContainsKey(p.campaignName.ToLower().Trim()) && p.campaignId > 0)
+                    {
+                        _planMap.Add(p.campaignName.ToLower().Trim(), p.campaignId);
+                    }
                 }
             }
 
@@ -284,7 +285,7 @@ namespace SEAPICommons.API.baidunms
             // Only the first campaign's ID is reported as Ivalue, which suits the single-plan
             // overload. A zero ID means it was not created, and Ivalue is then left at its
             // default.
-            if (planType[0].campaignId != 0)
+            if (planType != null && planType.Length > 0 && planType[0].campaignId != 0)
             {
                 result.Ivalue = planType[0].campaignId;
             }
@@ -471,6 +472,7 @@ namespace SEAPICommons.API.baidunms
             result.Password = authHeader.password;
             result.Token = authHeader.token;
             result.Target = authHeader.target;
+            result.ClientID = authHeader.clientId;
             return result;
 
 
