@@ -86,5 +86,21 @@ namespace AdApiServer.Tests
             Assert.Equal(AGSTATUS.SUCCESS, s.SetRegionConfig(new SERegionConfig { UnitID = 77, AllRegion = false, SeRegionItem = new[] { new SERegionItem { RegionId = 401, Type = 2 } } }).Code);
             Assert.Equal(401, s.GetRegionConfig(new long[] { 77 }).Single().SeRegionItem.Single().RegionId);
         }
+
+        [Fact]
+        public void NetworkGroupConfigWithoutLists()
+        {
+            BaiduNmsUnitConfigService s = new BaiduNmsUnitConfigService(Header());
+            // all regions, so no region list
+            Assert.Equal(AGSTATUS.SUCCESS, s.SetRegionConfig(new SERegionConfig { UnitID = 78, AllRegion = true, SeRegionItem = new SERegionItem[0] }).Code);
+            SERegionConfig region = s.GetRegionConfig(new long[] { 78 }).Single();
+            Assert.True(region.AllRegion);
+            Assert.Empty(region.SeRegionItem);
+            // only the keyword item's alive days: no words, no relation or visitor targeting
+            Assert.Equal(AGSTATUS.SUCCESS, s.SEtTargetInfo(new SETargetInfo { UnitID = 78, QtItem = new SEQtItem { AliveDays = 7 } }).Code);
+            SETargetInfo target = s.GetTargetInfo(new long[] { 78 }).Single();
+            Assert.Equal(7, target.QtItem.AliveDays);
+            Assert.Empty(target.RtItem.RtRelation);
+        }
     }
 }

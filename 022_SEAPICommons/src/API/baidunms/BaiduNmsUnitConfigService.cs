@@ -523,8 +523,8 @@ namespace SEAPICommons.API.baidunms
                 seRegionConfigType[i] = new SERegionConfig();
                 seRegionConfigType[i].AllRegion = regionConfigType[i].allRegion;
                 seRegionConfigType[i].UnitID = regionConfigType[i].groupId;
-                // regionList is read without a null check, so a config with no region list throws.
-                RegionItemType[] r_regionType = regionConfigType[i].regionList;
+                // A config with no region list maps to an empty region item array.
+                RegionItemType[] r_regionType = regionConfigType[i].regionList ?? new RegionItemType[0];
                 SERegionItem[] s_regionType = new SERegionItem[r_regionType.Length];
                 for (int j = 0; j < r_regionType.Length; j++)
                 {
@@ -584,10 +584,8 @@ namespace SEAPICommons.API.baidunms
             for (int i = 0; i < targetInfoType.Length; i++)
             {
                 seTargetInfoType[i] = new SETargetInfo();
-                // Dereferences ktItem and its ktWordList with no null check, so a unit returned
-                // without keyword targeting throws here. The null-guarded copy below is reached
-                // only when this line succeeds.
-                KeywordType[] r_ks = targetInfoType[i].ktItem.ktWordList;
+                // A unit returned without keyword targeting maps to an empty keyword array.
+                KeywordType[] r_ks = (targetInfoType[i].ktItem ?? new KtItemType()).ktWordList ?? new KeywordType[0];
                 SEKeyword[] s_ks = new SEKeyword[r_ks.Length];
                 for (int j = 0; j < r_ks.Length; j++)
                 {
@@ -597,7 +595,7 @@ namespace SEAPICommons.API.baidunms
                     s_ks[j].Keyword = r_ks[j].keyword;
                 }
                 seTargetInfoType[i].UnitID = targetInfoType[i].groupId;
-                KtItemType r_qt = targetInfoType[i].ktItem;
+                KtItemType r_qt = targetInfoType[i].ktItem ?? new KtItemType();
                 SEQtItem s_qt = new SEQtItem();
                 s_qt.AliveDays = r_qt.aliveDays;
                 // QtWordList is filled from the same ktWordList as the keyword array above,
@@ -612,12 +610,11 @@ namespace SEAPICommons.API.baidunms
                     }
                 }
                 seTargetInfoType[i].QtItem = s_qt;
-                // rtItem, its rtRelationList and vtItem are also read without null checks, so each
-                // must be present on every returned unit.
-                RtItemType r_rt = targetInfoType[i].rtItem;
+                // A missing rtItem or rtRelationList maps to an empty relation list.
+                RtItemType r_rt = targetInfoType[i].rtItem ?? new RtItemType();
                 SERtItem s_rt = new SERtItem();
                 s_rt.AliveDays = r_rt.aliveDays;
-                RtRelationType[] r_rts = r_rt.rtRelationList;
+                RtRelationType[] r_rts = r_rt.rtRelationList ?? new RtRelationType[0];
                 SERtRelation[] s_rts = new SERtRelation[r_rts.Length];
                 for (int j = 0; j < r_rts.Length; j++)
                 {
@@ -634,7 +631,7 @@ namespace SEAPICommons.API.baidunms
                 s_rt.RtRelation = s_rts;
                 seTargetInfoType[i].RtItem = s_rt;
                 seTargetInfoType[i].TargetType = targetInfoType[i].type;
-                VtItemType r_vt = targetInfoType[i].vtItem;
+                VtItemType r_vt = targetInfoType[i].vtItem ?? new VtItemType();
                 SEVtItem s_vt = new SEVtItem();
                 s_vt.RelatedPeopleIds = r_vt.relatedPeopleIds;
                 s_vt.UnRelatePeopleIds = r_vt.unRelatePeopleIds;
