@@ -434,8 +434,8 @@ namespace SEAPICommons.API.google
                 // file written by the download.
                 UnZipFile(file, filepath);
                 log.Debug("Report was unziped to " + fileName);
-                // UnZipFile logs and swallows its own errors, so this delete runs and SUCESS is
-                // set even when no ".txt" was written.
+                // UnZipFile logs and rethrows its errors, so this delete and SUCESS are skipped
+                // when unpacking fails.
                 System.IO.File.Delete(filepath+ "\\" + zippedfile);
                 log.Debug(".zip file was deleted ");
                 result.Code = Entity.AGSTATUS.SUCESS;
@@ -471,6 +471,11 @@ namespace SEAPICommons.API.google
                     result.Code = Entity.AGSTATUS.FAIL;
                 }
                 log.Error("Report download Exception.", ex);
+            }
+            catch (Exception ex)
+            {
+                result.Code = Entity.AGSTATUS.FAIL;
+                log.Error("Report unzip Exception.", ex);
             }
             return result;
 
@@ -531,6 +536,11 @@ namespace SEAPICommons.API.google
                 }
                 log.Error("Report download Exception.", ex);
             }
+            catch (Exception ex)
+            {
+                result.Code = Entity.AGSTATUS.FAIL;
+                log.Error("Report unzip Exception.", ex);
+            }
             return result;
         }
 
@@ -569,6 +579,7 @@ namespace SEAPICommons.API.google
             catch (Exception ex)
             {
                 log.Error("Report UnZipFile Exception.", ex);
+                throw;
             }
             finally 
             {
