@@ -336,6 +336,7 @@ namespace SEAPICommons.API.google
                     }
 				} catch (Exception e) {
 					BaseService.log.Error("Failed to create ad group criteria.",e);
+					rets.Code = AGSTATUS.FAIL;
 				}
 			}
             return rets;
@@ -479,6 +480,7 @@ namespace SEAPICommons.API.google
                     }
 				} catch (Exception e) {
 					BaseService.log.Error("Failed to update ad group criteria. Exception says \"{0}\"",e);
+					rets.Code = AGSTATUS.FAIL;
 				}
 			}
             return rets;
@@ -588,6 +590,7 @@ namespace SEAPICommons.API.google
                     }
 				} catch (Exception e) {
 					BaseService.log.Error("Failed to delete ad group criteria.",e);
+					rets.Code = AGSTATUS.FAIL;
 				}
 			}
             return rets;
