@@ -340,6 +340,7 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to create ad group criteria.", ex);
+                    retObj.Code = AGSTATUS.FAIL;
                 }
             }
             return retObj;
@@ -414,6 +415,9 @@ namespace SEAPICommons.API.google
                             strAGCs += campaign.id.ToString();
                             arrPlanID.Add(campaign.id);
                             log.Debug(String.Format("New ad with id = \"{0}\"  was deleted.", campaign.id));
+                            if (_planMap != null)
+                                foreach (string key in _planMap.Where(p => p.Value == campaign.id).Select(p => p.Key).ToList())
+                                    _planMap.Remove(key);
                         }
                     }
                     string strLog = "[Google.Plan] Add - result={" + strAGCs + "}";
@@ -463,6 +467,7 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to delete ad group criteria.", ex);
+                    retObj.Code = AGSTATUS.FAIL;
                 }
             }
             return retObj;
@@ -587,6 +592,7 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to update ad group criteria. ", ex);
+                    retObj.Code = AGSTATUS.FAIL;
                 }
             }
             return retObj;
