@@ -270,6 +270,9 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     log.Error("Failed to create ad group.", e);
+                    result.Code = AGSTATUS.FAIL;
+                    result.Message = e.Message;
+                    resetFailures(result, new List<int>(), unitArray);
                 }
             }
             return result;
@@ -392,6 +395,9 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     log.Error("Failed to update ad group.", e);
+                    result.Code = AGSTATUS.FAIL;
+                    result.Message = e.Message;
+                    resetFailures(result, new List<int>(), unitArray);
                 }
             }
             return result;
@@ -459,8 +465,10 @@ namespace SEAPICommons.API.google
 
                     result.Message = msg;
                     // Unlike add and update, the result object here is the array of ids, not
-                    // SEUnit objects. Cached name mappings are not removed for deleted groups.
+                    // SEUnit objects. Cached name mappings of deleted groups are removed.
                     result.Obj = ret.ToArray();
+                    foreach (string key in this._unitMap.Where(p => ret.Contains(p.Value)).Select(p => p.Key).ToList())
+                        this._unitMap.Remove(key);
                 }
                 catch (AdWordsApiException apiEx)
                 {
@@ -494,6 +502,9 @@ namespace SEAPICommons.API.google
                 catch (Exception e)
                 {
                     log.Error("Failed to delete ad group.", e);
+                    result.Code = AGSTATUS.FAIL;
+                    result.Message = e.Message;
+                    resetFailures(result, new List<int>(), unit);
                 }
             }
             return result;
