@@ -37,7 +37,7 @@ namespace SEAPICommons.API.shenma
 
                 GetCreativeTemplatesResp resp = Newtonsoft.Json.JsonConvert.DeserializeObject<GetCreativeTemplatesResp>(response);
 
-                if (resp == null || resp.body == null) return null;
+                if (resp == null || resp.body == null || resp.body.creativeTemplates == null) return null;
 
                 //缓存
                 return new Dictionary<string, List<CreativeTemplate>>() { { _header.User, resp.body.creativeTemplates } };
