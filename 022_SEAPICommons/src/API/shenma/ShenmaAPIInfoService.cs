@@ -178,15 +178,15 @@ namespace SEAPICommons.API.shenma
 				{
 					return 1;
 				}
-				else if (agMatchType == "PHRASE-1" || agMatchType == "短语-核心包含" || agMatchType == "高级短语核心包含"|| agMatchType == "核心包含")
+				else if (agMatchType == "PHRASE-1" || agMatchType == "CORE_INCLUDE" || agMatchType == "短语-核心包含" || agMatchType == "高级短语核心包含"|| agMatchType == "核心包含")
 				{
 					return 1;
 				}
-				else if (agMatchType == "PHRASE-2" || agMatchType == "短语-同义包含" || agMatchType == "高级短语同义包含" || agMatchType == "同义包含"|| agMatchType =="短语")
+				else if (agMatchType == "PHRASE-2" || agMatchType == "SYNONYMS_INCLUDE" || agMatchType == "短语-同义包含" || agMatchType == "高级短语同义包含" || agMatchType == "同义包含"|| agMatchType =="短语")
 				{
 					return 8;
 				}
-				else if (agMatchType == "PHRASE-3" || agMatchType == "短语-精确包含" || agMatchType == "高级短语精确包含" || agMatchType == "精确包含")
+				else if (agMatchType == "PHRASE-3" || agMatchType == "EXACT_INCLUDE" || agMatchType == "短语-精确包含" || agMatchType == "高级短语精确包含" || agMatchType == "精确包含")
 				{
 					return 9; 
 				}
