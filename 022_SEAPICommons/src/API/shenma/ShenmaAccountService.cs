@@ -178,7 +178,7 @@ namespace SEAPICommons.API.shenma
                     }
                     // A literal [""] is treated as having no excluded IPs. The comparison depends
                     // on Newtonsoft's formatting of that token.
-                    if (accountInfo["excludeIp"].ToString() != "[\"\"]")
+                    if (accountInfo["excludeIp"].ToString(Formatting.None) != "[\"\"]")
                     {
                         array = (JArray)JsonConvert.DeserializeObject(accountInfo["excludeIp"].ToString());
                         length = array.Count;
