@@ -126,8 +126,8 @@ namespace SEAPICommons.API.shenma
 
         /// <summary>
         /// Deletes Android app creatives by id. Here status "1" means partial failure, "2" means
-        /// total failure and any other value counts as full success, which differs from the codes
-        /// Add uses.
+        /// total failure, "0" means full success and any other value counts as total failure,
+        /// which differs from the codes Add uses.
         /// </summary>
         public OperResult DeleteAdvancedAndroidApp(SEAdvancedAndroidAppType[] advancedApps)
         {
@@ -206,10 +206,16 @@ namespace SEAPICommons.API.shenma
                         result.FailureCollection = GetFailures(ja, advancedApps); ;
                     }
                 }
-                else
+                else if (jsonHeader["status"].ToString() == "0")
                 {
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = advancedApps;
+                }
+                else
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    result.FailureCollection = GetFailures(ja, advancedApps);
                 }
             }
             catch (Exception ex)
@@ -298,10 +304,16 @@ namespace SEAPICommons.API.shenma
                         result.FailureCollection = GetFailures(ja, advancedApps);
                     }
                 }
-                else
+                else if (status == 0)
                 {
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = advancedApps;
+                }
+                else
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    result.FailureCollection = GetFailures(ja, advancedApps);
                 }
             }
             catch (Exception ex)
@@ -478,10 +490,16 @@ namespace SEAPICommons.API.shenma
                         result.FailureCollection = GetFailures(ja, advancedApps); ;
                     }
                 }
-                else
+                else if (jsonHeader["status"].ToString() == "0")
                 {
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = advancedApps;
+                }
+                else
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    result.FailureCollection = GetFailures(ja, advancedApps);
                 }
             }
             catch (Exception ex)
@@ -563,10 +581,16 @@ namespace SEAPICommons.API.shenma
                         result.FailureCollection = GetFailures(ja, advancedApps);
                     }
                 }
-                else
+                else if (status == 0)
                 {
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = advancedApps;
+                }
+                else
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    result.FailureCollection = GetFailures(ja, advancedApps);
                 }
             }
             catch (Exception ex)
@@ -745,10 +769,16 @@ namespace SEAPICommons.API.shenma
                         result.FailureCollection = GetFailures(ja, advancedCsss); ;
                     }
                 }
-                else
+                else if (jsonHeader["status"].ToString() == "0")
                 {
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = advancedCsss;
+                }
+                else
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    result.FailureCollection = GetFailures(ja, advancedCsss);
                 }
             }
             catch (Exception ex)
@@ -831,10 +861,16 @@ namespace SEAPICommons.API.shenma
                         result.FailureCollection = GetFailures(ja, advancedCsss);
                     }
                 }
-                else
+                else if (status == 0)
                 {
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = advancedCsss;
+                }
+                else
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    result.FailureCollection = GetFailures(ja, advancedCsss);
                 }
             }
             catch (Exception ex)
@@ -1124,10 +1160,16 @@ namespace SEAPICommons.API.shenma
                         result.FailureCollection = GetFailures(ja, advancedGoldens); ;
                     }
                 }
-                else
+                else if (jsonHeader["status"].ToString() == "0")
                 {
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = advancedGoldens;
+                }
+                else
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    result.FailureCollection = GetFailures(ja, advancedGoldens);
                 }
             }
             catch (Exception ex)
@@ -1407,10 +1449,16 @@ namespace SEAPICommons.API.shenma
                         result.FailureCollection = GetFailures(ja, advancedImgLinks); ;
                     }
                 }
-                else
+                else if (jsonHeader["status"].ToString() == "0")
                 {
                     result.Code = AGSTATUS.SUCESS;
                     result.Obj = advancedImgLinks;
+                }
+                else
+                {
+                    result.Code = AGSTATUS.FAIL;
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    result.FailureCollection = GetFailures(ja, advancedImgLinks);
                 }
             }
             catch (Exception ex)
