@@ -196,10 +196,10 @@ namespace SEAPICommons.API.shenma
                     {
                         creativeContent.Add("appname_h1", app.AppName);
                         creativeContent.Add("pic_img", app.AppLogo);
-                        if (advancedApp.IsAndroidChannelNameSpecified)
+                        if (advancedApp.IsAndroidChannelNameSpecified && app.ChannelPackages != null)
                         {
-                            // Channels are looked up only inside the matched app, but
-                            // GetAppSourceId searches every app's channels by name.
+                            // Channels are looked up only inside the matched app, as in
+                            // GetAppSourceId.
                             ChannelPackage cp = app.ChannelPackages.FirstOrDefault(c => c.ChannelName == advancedApp.AndroidChannelName);
                             if (cp != null)
                             {
@@ -288,8 +288,8 @@ namespace SEAPICommons.API.shenma
             List<AndroidApp> androidApps = AppUtil.GetAndroidApps(_header);
             if (androidApps == null) return null;
             // Apps with a null channel list are skipped; the first channel with a matching name in
-            // any app wins.
-            return androidApps.Where(a => a.ChannelPackages != null)
+            // an app with the given app name wins.
+            return androidApps.Where(a => a.ChannelPackages != null && a.AppName == app.AndroidAppName)
                 .SelectMany(a => a.ChannelPackages, (a, c) => new { a, c })
                 .Where(a => a.c.ChannelName == app.AndroidChannelName)
                 .Select(a => Convert.ToString(a.c.ChannelId)).FirstOrDefault();
