@@ -44,5 +44,19 @@ namespace AdApiServer.Tests
             Assert.Empty(((SECreative[])add.Obj) ?? new SECreative[0]);
             Assert.NotEmpty(add.FailureCollection);
         }
+
+        [Fact]
+        public void PartlyRejectedAddIsPartial()
+        {
+            CLService cls = new CLService(Header());
+            long plan = ((SEPlan[])cls.AddPlan(new[] { new SEPlan { PlanName = "sm-ads-part", PlanNameSpecified = true } }).Obj)[0].PlanId;
+            long unit = ((SEUnit[])cls.AddUnit(new[] { new SEUnit { PlanId = plan, UnitName = "sm-ad-part-u", UnitNameSpecified = true, MaxPrice = 1, MaxPriceSpecified = true } }).Obj)[0].UnitId;
+            OperResult add = cls.AddCreative(new[] {
+                new SECreative { AdgroupId = unit, Title = "鲜花礼盒", TitleSpecified = true, Description1 = "同城送达", Des1Specified = true,
+                    MobileDisplayUrl = "m.example.com", MobileDisplayUrlSpecified = true, MobileDestinationUrl = "http://m.example.com", MobileDestinationUrlSpecified = true },
+                new SECreative { AdgroupId = 987654, Title = "t", TitleSpecified = true } });
+            Assert.Equal(AGSTATUS.PARTIAL_FAIL, add.Code);
+            Assert.Single((SECreative[])add.Obj);
+        }
     }
 }

@@ -190,8 +190,8 @@ namespace SEAPICommons.API.shenma
                 // with a null body.
                 int tId = (new CreativeTemplateUtil(_header)).GetCreativeTemplateId("普通创意");
                 var http = new ShenmaHTTPBase() { Header = _header, Body = GetAddCreatives(creatives, tId) };
-                // A failing Post or a non-JSON reply surfaces as an exception, which is logged and
-                // swallowed below.
+                // A failing Post or a non-JSON reply surfaces as an exception, which is logged
+                // below and marks the result as failed.
                 var res = http.Post(addTemplateCreativeUrl);
 
                 string log_s = "[shenma.AddCreative] - response=" + res;
@@ -200,10 +200,18 @@ namespace SEAPICommons.API.shenma
                 string failstr = "";
                 ShenmaResponse rbj = getResponseObjByJson(res);
                 ShenmaHeader head = rbj.header;
-                // The body is read before the status is checked, so a response without a
-                // "creatives" array throws here. The catch then returns an OperResult with no Code
-                // set.
-                var arr = (JArray)JsonConvert.DeserializeObject(rbj.body["creatives"].ToString());
+                // The body is read before the status is checked. A response without a
+                // "creatives" array is treated as an empty list, so the status and failures below
+                // are still handled.
+                var arr = new JArray();
+                try
+                {
+                    arr = (JArray)JsonConvert.DeserializeObject(rbj.body["creatives"].ToString());
+                }
+                catch (Exception ex)
+                {
+                    log.Debug("AddCreative() response has no creatives array: " + ex.Message);
+                }
 
                 var retList = new List<SECreative>();
                 SECreative addCreative = null;
@@ -227,7 +235,7 @@ namespace SEAPICommons.API.shenma
                     opr.Code = AGSTATUS.SUCESS;
                     opr.Obj = retList.ToArray();
                 }
-                else if (head.status == 1 || head.status == 2)
+                else
                 {
                     opr.Obj = retList.ToArray();
                     if (head.failures != null && head.failures.Length > 0)
@@ -255,21 +263,21 @@ namespace SEAPICommons.API.shenma
                             {
                                 // The parsed index points into the caller's input array, not the
                                 // response array. An index at or past the input length throws, and
-                                // the outer catch swallows it, leaving opr with whatever Code it
-                                // had so far.
+                                // the outer catch marks opr as failed.
                                 fail.FailureObj = creatives[tmpIndex];
                             }
                             opr.FailureCollection.Add(fail);
                         }
                     }
-                    // Status 1 maps to AGSTATUS 1 and status 2 maps to AGSTATUS 2. Any other
-                    // non-zero status leaves Code at its default, because neither branch sets it.
+                    // Status 1 maps to AGSTATUS 1 (PARTIAL_FAIL) and any other non-zero status
+                    // maps to AGSTATUS 2 (FAIL).
                     opr.Code = (AGSTATUS)(head.status == 1 ? 1 : 2);
                 }
             }
             catch (Exception e)
             {
                 log.Error("AddCreative() errors.", e);
+                opr.Code = AGSTATUS.FAIL;
             }
             return opr;
         }
@@ -335,7 +343,7 @@ namespace SEAPICommons.API.shenma
                         opr.FailureCollection = GetFailures<SECreative>(failureArr, creatives);
                         
                         //如果不是全部成功 有一个失败的时候就认为时部分成功
-                        opr.Code = (AGSTATUS)(staus == 1 ? 2 : 0);
+                        opr.Code = (AGSTATUS)(staus == 1 ? 1 : 0);
                     }
                 }
                 else
@@ -390,18 +398,19 @@ namespace SEAPICommons.API.shenma
                         var failureArr = (JArray)JsonConvert.DeserializeObject(header["failures"].ToString());
                         opr.FailureCollection = GetFailures<SECreative>(failureArr, creatives);
                         opr.Obj = creatives;
+                        opr.Code = AGSTATUS.FAIL;
                     }
                 }
                 else
                 {
-                    // An empty response counts as total failure. An exception, by contrast, leaves
-                    // Code at its default.
+                    // An empty response counts as total failure, as does an exception.
                     opr.Code = AGSTATUS.FAIL;
                 }
             }
             catch (Exception e)
             {
                 log.Error("DeleteCreative() errors.", e);
+                opr.Code = AGSTATUS.FAIL;
             }
             return opr;
         }
@@ -681,8 +690,7 @@ namespace SEAPICommons.API.shenma
         }
         /// <summary>
         /// A creative without a parseable creativeId yields null. Once the id is parsed, a missing
-        /// content field throws, and the catch returns the partly filled object. AddCreative then
-        /// still keeps it, because its id is positive.
+        /// content field throws, and the catch returns null, so callers skip it.
         /// </summary>
         private SECreative TransCreative(JToken jCreative)
         {
@@ -715,6 +723,7 @@ namespace SEAPICommons.API.shenma
             catch (Exception e)
             {
                 log.Error("TransCreative() errors.", e);
+                return null;
             }
             return retCreative;
         }
