@@ -36,9 +36,8 @@ namespace SEAPICommons.API.shenma
 
 
         /// <summary>
-        /// Only this constructor sets the shared static logger; every public method here logs
-        /// through it, so this constructor must run at least once before the two-argument one is
-        /// used.
+        /// This constructor sets the shared static logger; every public method here logs
+        /// through it.
         /// </summary>
         public ShenmaHTTPBase()
         {
@@ -48,10 +47,10 @@ namespace SEAPICommons.API.shenma
             }
         }
         /// <summary>
-        /// This constructor does not initialize log, so Get, Post, Delete and DownloadFile fail on
-        /// log.Debug unless an instance was built with the parameterless constructor earlier.
+        /// This constructor initializes log through the parameterless constructor.
         /// </summary>
         public ShenmaHTTPBase(SEAuthHeader header, string body)
+            : this()
         {
             this._header = header;
             this._body = body;
@@ -240,11 +239,9 @@ namespace SEAPICommons.API.shenma
             string requestStr=string.Empty;
             if (_header != null)
             {
-                // Values are quoted without JSON escaping, so a quote or backslash in the user,
-                // password or token produces invalid JSON.
-                string user = "\"" + this.GetUser() + "\"";
-                string passward = "\"" + this.GetPassword() + "\"";
-                string token = "\"" + this.GetToken() + "\"";
+                string user = Newtonsoft.Json.JsonConvert.ToString(this.GetUser() ?? "");
+                string passward = Newtonsoft.Json.JsonConvert.ToString(this.GetPassword() ?? "");
+                string token = Newtonsoft.Json.JsonConvert.ToString(this.GetToken() ?? "");
                 // The output is {"header":{...}} or {"header":{...},"body":{_body}}. _body must be
                 // the inner members of an object, written without braces.
                 requestStr = "{\"header\":{" +
