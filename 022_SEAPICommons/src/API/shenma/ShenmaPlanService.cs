@@ -176,7 +176,7 @@ namespace SEAPICommons.API.shenma
                 log.Debug(log_msg);
                 log.Debug("Plan--AddPlan--End--");
                 // Unlike the Get methods, a null or empty response is not checked here. Any parse
-                // error is caught below, logged, and returns an opr with default values.
+                // error is caught below, logged, and returns an opr marked as failed.
                 JObject response = (JObject)JsonConvert.DeserializeObject(res);
                 JObject jheader = (JObject)JsonConvert.DeserializeObject(response["header"].ToString());
                 if (jheader["status"].ToString() == "0" || jheader["status"].ToString() == "1")
@@ -239,6 +239,7 @@ namespace SEAPICommons.API.shenma
             catch (Exception ex)
             {
                 log.Error("AddPlan() errors.", ex);
+                opr.Code = AGSTATUS.FAIL;
             }
             return opr;
         }//end method AddPlan()
@@ -307,6 +308,7 @@ namespace SEAPICommons.API.shenma
             catch (Exception ex)
             {
                 log.Error("DeletePlan() errors.", ex);
+                opr.Code = AGSTATUS.FAIL;
             }
             return opr;
         }
