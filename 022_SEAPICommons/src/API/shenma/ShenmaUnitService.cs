@@ -191,17 +191,16 @@ namespace SEAPICommons.API.shenma
                                                         where campaignAdgroup.campaignId == campaignId
                                                         select campaignAdgroup)
                         {
-                            // negativeWords and exactNegativeWords are not null-checked here,
-                            // unlike in AddUnit. A response missing either list throws inside the
-                            // try and makes the whole call return null.
+                            // A missing negativeWords or exactNegativeWords list is mapped to
+                            // null, as in AddUnit.
                             result = (from adgroupType in campaignAdgroup.adgroupTypes
                                       select new SEUnit
                                       {
                                           PlanId = adgroupType.campaignId,
                                           UnitId = adgroupType.adgroupId,
                                           UnitName = adgroupType.adgroupName,
-                                          ExactNegativeWords = adgroupType.exactNegativeWords.ToArray(),
-                                          NegativeWords = adgroupType.negativeWords.ToArray(),
+                                          ExactNegativeWords = (adgroupType.exactNegativeWords==null)?null:adgroupType.exactNegativeWords.ToArray(),
+                                          NegativeWords = (adgroupType.negativeWords==null)?null:adgroupType.negativeWords.ToArray(),
                                           MaxPrice = adgroupType.maxPrice,
                                           Pause = adgroupType.pause,
                                           Status = GetUnitStatusCode(adgroupType.status)
@@ -265,8 +264,8 @@ namespace SEAPICommons.API.shenma
                                       PlanId = adgroupType.campaignId,
                                       UnitId = adgroupType.adgroupId,
                                       UnitName = adgroupType.adgroupName,
-                                      ExactNegativeWords = adgroupType.exactNegativeWords.ToArray(),
-                                      NegativeWords = adgroupType.negativeWords.ToArray(),
+                                      ExactNegativeWords = (adgroupType.exactNegativeWords==null)?null:adgroupType.exactNegativeWords.ToArray(),
+                                      NegativeWords = (adgroupType.negativeWords==null)?null:adgroupType.negativeWords.ToArray(),
                                       MaxPrice = adgroupType.maxPrice,
                                       Pause = adgroupType.pause,
                                       Status = GetUnitStatusCode(adgroupType.status)
@@ -456,9 +455,8 @@ namespace SEAPICommons.API.shenma
                             list.Add(unit);
                         }
                         operResult.Obj = list.ToArray();
-                        // The list may contain null entries, but adjustUnitMap would throw on a
-                        // null unit.
-                        if (list.Count>0)  adjustUnitMap(list.ToArray());
+                        // The list may contain null entries; they are left out of the cache.
+                        if (list.Count>0)  adjustUnitMap(list.Where(u => u != null).ToArray());
                     }
                     // Partial success is reported as PARTIAL_FAIL, with failures mapped against
                     // the submitted array.
