@@ -645,6 +645,7 @@ namespace SEAPICommons.API.sogou
                     }
                 }
             }
+            AdjustCreativeMap(creatives);
         }
 
         /// <summary>
