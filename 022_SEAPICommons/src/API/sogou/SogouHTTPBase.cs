@@ -180,11 +180,11 @@ namespace SEAPICommons.API.sogou
                     CryptoProvider.DesDecode(_header.Token) : _header.Token;
                 if (_header != null) {
                     //request header
-                    string var_agentpassword = '"' + _header.AgentPassword + '"';
-                    string var_agentusername = '"' + _header.AgentUserName + '"';
-                    string var_username = '"' + _header.User + '"';
-                    string var_password = '"' + _header.Password + '"';
-                    string var_token = '"' + token + '"';
+                    string var_agentpassword = JsonConvert.ToString(_header.AgentPassword ?? "");
+                    string var_agentusername = JsonConvert.ToString(_header.AgentUserName ?? "");
+                    string var_username = JsonConvert.ToString(_header.User ?? "");
+                    string var_password = JsonConvert.ToString(_header.Password ?? "");
+                    string var_token = JsonConvert.ToString(token ?? "");
                     string var_apiusertype = '"' + "api" + '"';
 
                     jsonHeader = "{\"header\":" + "{\"adType\":" + 1.ToString();
