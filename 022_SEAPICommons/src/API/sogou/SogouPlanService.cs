@@ -436,10 +436,10 @@ namespace SEAPICommons.API.sogou
         /// <returns></returns>
         public long GetPlanIdByName(string planname)
         {
-            // _planMap is null until a fetch or an add has run, so this throws if called first.
+            // _planMap is null until a fetch or an add has run, and no name is known then.
             // Unknown names return 0.
             long thisID = 0;
-            if (_planMap.ContainsKey(planname.Trim()))
+            if (_planMap != null && _planMap.ContainsKey(planname.Trim()))
             {
                 _planMap.TryGetValue(planname.Trim(), out thisID);
                 return thisID;
@@ -608,7 +608,7 @@ namespace SEAPICommons.API.sogou
                 {
                     items.Add(Convert.ToInt32(regionid));
                 }
-                cplan.regions = items.ToArray();
+                cplan.regions = CLFuncation.RegionV1ToV2(seplan.RegionTarget);
             }
 
             //更新计划推广周期
