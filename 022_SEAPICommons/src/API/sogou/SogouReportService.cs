@@ -257,16 +257,15 @@ namespace SEAPICommons.API.sogou
 
 
             request.idOnly =seReportRequestType.IDOnly;
-            // All the Specified flags are false, so idOnly, format, unitOfTime and statRange are
-            // not sent even though they are copied. Only the performance data, dates, report type
-            // and stat ids take effect.
-            request.idOnlySpecified = false;
+            // idOnly, format, unitOfTime and statRange are sent when the caller set them, along
+            // with the performance data, dates, report type and stat ids.
+            request.idOnlySpecified = seReportRequestType.IDOnly;
             request.format = seReportRequestType.Format;
-            request.formatSpecified = false;
+            request.formatSpecified = seReportRequestType.Format != 0;
             request.unitOfTime = seReportRequestType.UnitOfTime;
-            request.unitOfTimeSpecified = false;
+            request.unitOfTimeSpecified = seReportRequestType.UnitOfTime != 0;
             request.statRange = seReportRequestType.StatRange;
-            request.statRangeSpecified = false;
+            request.statRangeSpecified = seReportRequestType.StatRange != 0;
             request.statIds = seReportRequestType.StatIds;
 
             return request;
