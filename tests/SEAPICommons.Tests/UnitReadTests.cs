@@ -49,5 +49,15 @@ namespace SEAPICommons.Tests
         {
             AddThenReadUnits(new SEAuthHeader { Se = 15, User = "shenma-user", Password = "shenma-pass", Token = "shenma-token" }, "sm-read");
         }
+
+        [Fact]
+        public void NewUnitListsNoKeywordsOrCreatives()
+        {
+            CLService cls = new CLService(new SEAuthHeader { Se = 15, User = "shenma-user", Password = "shenma-pass", Token = "shenma-token" });
+            long planId = ((SEPlan[])cls.AddPlan(new[] { new SEPlan { PlanName = "sm-empty", PlanNameSpecified = true } }).Obj)[0].PlanId;
+            Assert.Equal(AGSTATUS.SUCCESS, cls.AddUnit(new[] { new SEUnit { PlanId = planId, UnitName = "sm-empty-u", UnitNameSpecified = true, MaxPrice = 1f, MaxPriceSpecified = true } }).Code);
+            Assert.Empty(cls.GetKeywordByUnitName("sm-empty", "sm-empty-u"));
+            Assert.Empty(cls.GetCreativeByAdgroupName("sm-empty", "sm-empty-u"));
+        }
     }
 }

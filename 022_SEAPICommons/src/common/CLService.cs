@@ -882,6 +882,7 @@ namespace SEAPICommons.common
             else
             {
                 List<SEKeyword> keywords = new List<SEKeyword>();
+                if (_seUnitKeywordMap.ContainsKey(unitId))
                 foreach (long kwId in _seUnitKeywordMap[unitId])
                 {
                     keywords.Add(_seKeywordMap[kwId]);
@@ -1516,6 +1517,7 @@ namespace SEAPICommons.common
             else
             {
                 List<SECreative> creatives = new List<SECreative>();
+                if (_seUnitCreativeMap.ContainsKey(unitId))
                 foreach (long kwId in _seUnitCreativeMap[unitId])
                 {
                     creatives.Add(_seCreativeMap[kwId]);
@@ -1805,7 +1807,7 @@ namespace SEAPICommons.common
         {
             if (string.IsNullOrEmpty(newValue) || string.IsNullOrEmpty(newValue.Trim())) return false;
             newValue = newValue.ToLower().Trim();
-            oldValue = oldValue.ToLower().Trim();
+            oldValue = (oldValue ?? string.Empty).ToLower().Trim();
             // Only the first matching branch applies, so each side gains at most one prefix.
             if (newValue.StartsWith("http://") && !oldValue.StartsWith("http://"))
             {
