@@ -508,7 +508,7 @@ namespace CustomerReportWebServiceV4.operation
         {
             AccountListResponse accountResponse = new AccountListResponse();
             // Media 1 with channel 1, and media 2 with channel 4, also get a companion network
-            // account. Media 1 on any other channel adds nothing, but still overwrites value[0]
+            // account. Media 1 on any other channel adds nothing, and value[0] is then left alone
             // below.
             if (account.MediaId == 1)
             {
@@ -572,9 +572,9 @@ namespace CustomerReportWebServiceV4.operation
                     }
                 }
 
-                // The caller always gets the main account back in value[0], whether the companion
-                // account was added or not.
-                accountResponse.value[0] = account;
+                // The caller gets the main account back in value[0], whether the companion
+                // account was added or not. This is skipped if value is null or empty.
+                if (accountResponse.value != null && accountResponse.value.Count > 0) accountResponse.value[0] = account;
             }
             else if (account.MediaId == 2 && account.ChannelId == 4)
             {
@@ -628,7 +628,7 @@ namespace CustomerReportWebServiceV4.operation
                 }
 
                 // As above, value[0] is reset to the main account.
-                accountResponse.value[0] = account;
+                if (accountResponse.value != null && accountResponse.value.Count > 0) accountResponse.value[0] = account;
             }
             else
             {
@@ -649,9 +649,8 @@ namespace CustomerReportWebServiceV4.operation
                     Global.log.Error("Add Account fail" + accountResponse.status);
                 }
             }
-            // Assumes value holds at least one entry on every path, including after a caught
-            // exception.
-            Global.log.Info("account info" + accountResponse.value[0].AccName);
+            // This is skipped when value is null or empty, for example after a caught exception.
+            if (accountResponse.value != null && accountResponse.value.Count > 0) Global.log.Info("account info" + accountResponse.value[0].AccName);
             return accountResponse;
         }
 
