@@ -37,8 +37,7 @@ namespace CustomerReportWebServiceV4.operation
         /// <returns></returns>
         public Dictionary<string, NetReportDataRes> PVFormat(string sql, int cid, NetReportOption option, Dictionary<string, NetReportDataRes> Dic, int revNum, AccountDic accountDic,PlanWebDic planWebDic)
         {
-            // Stays empty if the query throws, so a failed read returns an empty dictionary rather
-            // than Dic, even though Dic may already hold rows merged before the failure.
+            // Set to Dic once every row is read.
             Dictionary<string, NetReportDataRes> rtn = new Dictionary<string, NetReportDataRes>();
             // Column names of the result set, taken once from the first row. Every optional field
             // below is read only if its column is listed here, so one query shape serves all
@@ -469,6 +468,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---NetPvRateFormatManager---读取处理流量数据抛出异常 sql=" + sql, ex);
+                throw;
 
             }
             finally
