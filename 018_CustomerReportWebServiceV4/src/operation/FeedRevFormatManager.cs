@@ -26,10 +26,8 @@ namespace CustomerReportWebServiceV4.operation
         }
         /// <summary>
         /// Dic is changed in place and is also the value returned. Any failure while reading is
-        /// logged and swallowed, so rows merged before the failure stay in Dic and the caller
-        /// cannot tell a partial result from a full one. revNum must not exceed the number of
-        /// sumrevN columns the query returns. Otherwise the first row throws, and the method
-        /// returns Dic unchanged.
+        /// logged and rethrown. revNum must not exceed the number of sumrevN columns the query
+        /// returns. Otherwise the first row throws.
         /// </summary>
         public Dictionary<string, FeedReportDataRes> RevFormat(string sql, int cid, ReportOption option, Dictionary<string, FeedReportDataRes> Dic, int revNum, AccountDic accountDic, UDic uDic, PlanDic planDic)
         {
@@ -655,6 +653,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("NewReportManager---FeedRevFormatManager---读取处理收益数据抛出异常 sql=" + sql, ex);
+                throw;
 
             }
             finally
