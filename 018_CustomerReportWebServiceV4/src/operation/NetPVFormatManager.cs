@@ -24,8 +24,7 @@ namespace CustomerReportWebServiceV4.operation
         /// <summary>
         /// Reads one query result for a single cid and folds each row into Dic under the key from
         /// GetKey; Dic is changed in place and also returned. On any exception the error is logged
-        /// and an empty new dictionary is returned, while rows already added stay in the caller's
-        /// Dic.
+        /// and rethrown.
         /// </summary>
         public Dictionary<String, NetReportDataRes> PVFormat(String sql, int cid, NetReportOption option, Dictionary<String, NetReportDataRes> Dic, int revNum, AccountDic accountDic)
         {
@@ -326,11 +325,11 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("NewReportManager---PVFormatManager---读取处理收益数据抛出异常 sql=" + sql, e);
+                throw;
             }
             finally
             {
-                // Reader and connection are closed even after a failed read, because the catch
-                // above does not rethrow.
+                // Reader and connection are closed even after a failed read.
                 if (reader != null)
                 {
                     reader.Close();
