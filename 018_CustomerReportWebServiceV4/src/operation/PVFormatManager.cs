@@ -373,9 +373,8 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                // Errors are logged, not rethrown, so the caller cannot tell a failed read from an
-                // empty result except by the log.
                 Global.log.Error("NewReportManager---PVFormatManager---读取处理收益数据抛出异常 sql=" + sql, e);
+                throw;
             }
             finally
             {
