@@ -469,6 +469,7 @@ namespace SEAPICommons.API.baidunms
             seAuthHeader.Password = authHeader.password;
             seAuthHeader.Token = authHeader.token;
             seAuthHeader.Target = authHeader.target;
+            seAuthHeader.ClientID = authHeader.clientId;
 
             return seAuthHeader;
         }
