@@ -483,7 +483,7 @@ namespace SEAPICommons.API.baiduV3
             int i = 0;
 
             // The loop ends when state 3 is reached or after 6 polls. After 6 polls without state
-            // 3, the URL is still requested, and that request may fail or return nothing usable.
+            // 3, the method returns false without requesting the URL.
             while (status != 3 && i < 6)
             {
                 System.Threading.Thread.Sleep(30000);
@@ -496,6 +496,7 @@ namespace SEAPICommons.API.baiduV3
                 status = (int)tmpResult.Ivalue;
                 i++;
             }
+            if (status != 3) return false;
             tmpResult = GetReportFileUrl(reportId);
             if (tmpResult.Code != AGSTATUS.SUCESS)
             {
