@@ -348,13 +348,13 @@ namespace SEAPICommons.API.shenma
                     adjustKeywordMap(list.ToArray());
                 }
                 // Status 0 means all succeeded, 1 means some items failed and 2 means all failed.
-                // Any other status leaves oper at its defaults.
+                // Any other status counts as all failed.
                 if (header.status == 0)
                 {
                     oper.Code = AGSTATUS.SUCESS;
                     oper.Obj =  list.ToArray();
                 }
-                else if (header.status == 1 || header.status == 2)
+                else
                 {
                     oper.Obj = list.ToArray();
                     if (header.failures != null && header.failures.Length > 0)
@@ -388,6 +388,7 @@ namespace SEAPICommons.API.shenma
             catch (Exception ex)
             {
                 BaseService.log.Error(ex.Message, ex);
+                oper.Code = AGSTATUS.FAIL;
             }
 
             return oper;
@@ -468,7 +469,7 @@ namespace SEAPICommons.API.shenma
                     }
                     oper.Obj = list.ToArray();
                 }
-                else if (header.status == 2)
+                else
                 {
                     if (header.failures != null && header.failures.Length > 0)
                     {
@@ -544,7 +545,7 @@ namespace SEAPICommons.API.shenma
                         // there until ClearCache is called.
                         oper.Obj = keyword;
                     }
-                    else if (header.status == 1 || header.status == 2)
+                    else
                     {
                         if (header.failures != null && header.failures.Length > 0)
                         {
@@ -581,6 +582,7 @@ namespace SEAPICommons.API.shenma
             catch (Exception ex)
             {
                 BaseService.log.Error(ex.Message, ex);
+                oper.Code = AGSTATUS.FAIL;
             }
             return oper;
         }
