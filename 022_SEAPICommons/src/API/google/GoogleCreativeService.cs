@@ -353,6 +353,7 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to create Ad(s).", ex);
+                    result.Code = AGSTATUS.FAIL;
                 }
             }
 
@@ -504,6 +505,7 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to create Ad(s). Exception says \"{0}\"", ex);
+                    result.Code = AGSTATUS.FAIL;
                 }
             }
             return result;
@@ -681,6 +683,7 @@ namespace SEAPICommons.API.google
                 catch (Exception ex)
                 {
                     log.Error("Failed to create Ad(s).", ex);
+                    result.Code = AGSTATUS.FAIL;
                 }
             }
 
