@@ -145,9 +145,9 @@ namespace SEAPICommons.API.baidunms
             string result = string.Empty;
             if (_header != null && !string.IsNullOrEmpty(_body))
             {
-                string userName = "\"" + _header.User + "\"";
-                string password = "\"" + _header.Password + "\"";
-                string token = "\"" + _header.Token + "\"";
+                string userName = JsonConvert.ToString(_header.User ?? "");
+                string password = JsonConvert.ToString(_header.Password ?? "");
+                string token = JsonConvert.ToString(_header.Token ?? "");
 
                 result = "{\"header\":{\"token\":" + token + ",\"username\":" + userName + ",\"password\":" + password;
                 if (!string.IsNullOrEmpty(_header.Target))
