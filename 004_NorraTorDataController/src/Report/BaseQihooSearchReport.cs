@@ -158,7 +158,7 @@ namespace NorraTor.DataController.Report
                             msg = "调用API失败";
                             return false;
                         }
-                        if (resli != null && resli.Count > 0)
+                        if (resli.Count > 0)
                         {
                             reports.AddRange(resli);
                         }
@@ -230,7 +230,7 @@ namespace NorraTor.DataController.Report
                                 msg = "调用API失败";
                                 return false;
                             }
-                            if (resli != null && resli.Count > 0)
+                            if (resli.Count > 0)
                             {
                                 reports.AddRange(resli);
                             }
