@@ -19,7 +19,7 @@ using static NorraTor.DataViewer.Tests.Page;
 
 namespace NorraTor.DataViewer.Tests
 {
-    /// <summary>管理 → 账户 (as MainForm opens it) and 账户设置, over the local cache and the ad-API stand-in (issue 19).</summary>
+    /// <summary>管理 → 账户 (as MainForm opens it) and 账户设置, over the local cache and the ad-API stand-in.</summary>
     public class AccountTreePageTests : IClassFixture<AdApiProcess>
     {
         const string Acc = AdApiProcess.Acc;

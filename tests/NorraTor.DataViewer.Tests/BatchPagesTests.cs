@@ -18,7 +18,7 @@ using static NorraTor.DataViewer.Tests.Page;
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>
-    /// The batch pages of 管理 (issue 20): quick-bid and quick-upload records, the tabs-bid page,
+    /// The batch pages of 管理: quick-bid and quick-upload records, the tabs-bid page,
     /// the deep-link query's template check, the keyword tab's sheet. The jobs that call the ad
     /// API wait for the ad-API stand-in fixture.
     /// </summary>

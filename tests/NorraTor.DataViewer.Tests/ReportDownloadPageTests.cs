@@ -14,7 +14,7 @@ using static NorraTor.DataViewer.Tests.Page;
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>
-    /// The report download page (报表 → 报表下载, issue 21) opened as MainForm opens it: a new task
+    /// The report download page (报表 → 报表下载) opened as MainForm opens it: a new task
     /// from the dialog, started, refused by 018 (no licence), deleted; one cancelled while 018 is slow to
     /// refuse; a finished report exported.
     /// </summary>

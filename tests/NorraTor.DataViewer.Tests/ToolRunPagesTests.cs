@@ -16,7 +16,7 @@ using static NorraTor.DataViewer.Tests.Page;
 namespace NorraTor.DataViewer.Tests
 {
     /// <summary>
-    /// The tool pages of issue 22 as MainForm opens them: rank and brand-steal monitoring through 008
+    /// The tool pages as MainForm opens them: rank and brand-steal monitoring through 008
     /// against stubs/PreviewServer (8090), search-invalid keywords over the ad-API stand-in, the
     /// optimising groups (018 refuses without a licence).
     /// </summary>
