@@ -837,7 +837,8 @@ namespace CustomerReportWebServiceV4.TaskSchedService {
 
 // Client proxy of the maker's TaskSchedWebService (SOAP, http://tempuri.org/): the task scheduler's
 // task configurations, triggers and trigger dependencies. As a web reference generates it, with the
-// methods and types that AccountManager.7/.8 use. Address: appSetting TaskSchedWebServiceAddr.
+// methods and types that AccountManager.CommonReportTaskConfig.cs and AccountManager.TaskConfigAdd.cs
+// use. Address: appSetting TaskSchedWebServiceAddr.
 namespace CustomerReportWebServiceV4.TaskSchedService
 {
     using System.Web.Services;
