@@ -451,8 +451,8 @@ namespace CustomerReportWebServiceV4
                         }
                         //量刃--客户授权记录表
                         SetRefreshTokenRequest reqSetRefreshToken = new SetRefreshTokenRequest();
-                        UpdateRefreshTokenResponse resknpSetRefreshToken = new operation.AccountManager().UpdateRefreshToken(customerResp.Value.cid, request.accName, request.clientId, request.refreshToken);
-                        if (resknpSetRefreshToken.status == Constants.ResponseStatus.SUCCESS)
+                        UpdateRefreshTokenResponse refreshTokenResp = new operation.AccountManager().UpdateRefreshToken(customerResp.Value.cid, request.accName, request.clientId, request.refreshToken);
+                        if (refreshTokenResp.status == Constants.ResponseStatus.SUCCESS)
                         {
                             lar.status = Constants.ResponseStatus.SUCCESS;
                             lar.cid = customerResp.Value.cid;
@@ -611,8 +611,8 @@ namespace CustomerReportWebServiceV4
                                             reqSetRefreshToken.accName = request.accName;
                                             reqSetRefreshToken.clientId = request.clientId;
                                             reqSetRefreshToken.refreshToken = request.refreshToken;
-                                            SetRefreshTokenResponse resknpSetRefreshToken = new operation.AccountManager().SetRefreshToken(reqSetRefreshToken);
-                                            if (resknpSetRefreshToken.status == Constants.ResponseStatus.SUCCESS)
+                                            SetRefreshTokenResponse refreshTokenResp = new operation.AccountManager().SetRefreshToken(reqSetRefreshToken);
+                                            if (refreshTokenResp.status == Constants.ResponseStatus.SUCCESS)
                                             {
                                                 lar.status = Constants.ResponseStatus.SUCCESS;
                                                 lar.cid = cid;
@@ -836,8 +836,8 @@ namespace CustomerReportWebServiceV4
                                     reqSetRefreshToken.accName = request.accName;
                                     reqSetRefreshToken.clientId = request.clientId;
                                     reqSetRefreshToken.refreshToken = request.refreshToken;
-                                    SetRefreshTokenResponse resknpSetRefreshToken = new operation.AccountManager().SetRefreshToken(reqSetRefreshToken);
-                                    if (resknpSetRefreshToken.status == Constants.ResponseStatus.SUCCESS)
+                                    SetRefreshTokenResponse refreshTokenResp = new operation.AccountManager().SetRefreshToken(reqSetRefreshToken);
+                                    if (refreshTokenResp.status == Constants.ResponseStatus.SUCCESS)
                                     {
                                         lar.status = Constants.ResponseStatus.SUCCESS;
                                         lar.cid = cid;
@@ -1081,8 +1081,8 @@ namespace CustomerReportWebServiceV4
                                     reqSetRefreshToken.accName = request.accName;
                                     reqSetRefreshToken.clientId = request.clientId;
                                     reqSetRefreshToken.refreshToken = request.refreshToken;
-                                    SetRefreshTokenResponse resknpSetRefreshToken = new operation.AccountManager().SetRefreshToken(reqSetRefreshToken);
-                                    if (resknpSetRefreshToken.status == Constants.ResponseStatus.SUCCESS)
+                                    SetRefreshTokenResponse refreshTokenResp = new operation.AccountManager().SetRefreshToken(reqSetRefreshToken);
+                                    if (refreshTokenResp.status == Constants.ResponseStatus.SUCCESS)
                                     {
                                         lar.status = Constants.ResponseStatus.SUCCESS;
                                         lar.cid = cid;
@@ -1198,8 +1198,8 @@ namespace CustomerReportWebServiceV4
                         }
                         //量刃--客户授权记录表
                         SetRefreshTokenRequest reqSetRefreshToken = new SetRefreshTokenRequest();
-                        UpdateRefreshTokenResponse resknpSetRefreshToken = new operation.AccountManager().UpdateRefreshToken(customerResp.Value.cid, request.accName, request.clientId, request.refreshToken);
-                        if (resknpSetRefreshToken.status == Constants.ResponseStatus.SUCCESS)
+                        UpdateRefreshTokenResponse refreshTokenResp = new operation.AccountManager().UpdateRefreshToken(customerResp.Value.cid, request.accName, request.clientId, request.refreshToken);
+                        if (refreshTokenResp.status == Constants.ResponseStatus.SUCCESS)
                         {
                             lar.status = Constants.ResponseStatus.SUCCESS;
                             lar.cid = customerResp.Value.cid;
@@ -1358,8 +1358,8 @@ namespace CustomerReportWebServiceV4
                                             reqSetRefreshToken.accName = request.accName;
                                             reqSetRefreshToken.clientId = request.clientId;
                                             reqSetRefreshToken.refreshToken = request.refreshToken;
-                                            SetRefreshTokenResponse resknpSetRefreshToken = new operation.AccountManager().SetRefreshToken(reqSetRefreshToken);
-                                            if (resknpSetRefreshToken.status == Constants.ResponseStatus.SUCCESS)
+                                            SetRefreshTokenResponse refreshTokenResp = new operation.AccountManager().SetRefreshToken(reqSetRefreshToken);
+                                            if (refreshTokenResp.status == Constants.ResponseStatus.SUCCESS)
                                             {
                                                 lar.status = Constants.ResponseStatus.SUCCESS;
                                                 lar.cid = cid;

@@ -53,14 +53,14 @@ namespace CustomerReportWebServiceV4.Headers
             return service;
         }
 
-        public static string GetAccToken(string userName, string password, int produtId)
+        public static string GetAccToken(string userName, string password, int productId)
         {
             string token = string.Empty;
             string url = ConfigurationManager.AppSettings["UserWebServiceAddr"].ToString();
             if (!string.IsNullOrEmpty(url))
             {
                 CustomerReportWebServiceV4.UserWebService.UserWebService service = new CustomerReportWebServiceV4.UserWebService.UserWebService(url);
-                CustomerReportWebServiceV4.UserWebService.GetAccessTokenResp resp = service.GetAccessToken(userName, password, produtId);
+                CustomerReportWebServiceV4.UserWebService.GetAccessTokenResp resp = service.GetAccessToken(userName, password, productId);
                 if (resp.OperateCode == CustomerReportWebServiceV4.UserWebService.OperateCode.SUCCESS)
                 {
                     token = resp.Value;

@@ -729,8 +729,8 @@ namespace CustomerReportWebServiceV4.operation
             List<ChannelType> channeltypes = null;
             try
             {
-                ChannelTypeOperator operater = new ChannelTypeOperator();
-                channeltypes = operater.GetAllChannelType();
+                ChannelTypeOperator channelTypeOperator = new ChannelTypeOperator();
+                channeltypes = channelTypeOperator.GetAllChannelType();
             }
             catch (Exception ex)
             {

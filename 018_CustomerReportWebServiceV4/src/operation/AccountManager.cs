@@ -23,13 +23,13 @@ namespace CustomerReportWebServiceV4.operation
         /// <summary>
         /// 根据channelType查询Account
         /// </summary>
-        /// <param name="channelTypeIdLsit"></param>
+        /// <param name="channelTypeIdList"></param>
         /// <returns></returns>
-        public List<AccountV1> GetAccountByChannelTypeV1(List<int> channelTypeIdLsit, int cid)
+        public List<AccountV1> GetAccountByChannelTypeV1(List<int> channelTypeIdList, int cid)
         {
             List<AccountV1> accountList = new List<AccountV1>();
             // A null or empty list returns an empty list without opening any connection.
-            if (channelTypeIdLsit != null && channelTypeIdLsit.Count != 0)
+            if (channelTypeIdList != null && channelTypeIdList.Count != 0)
             {
                 MySqlConnection conn = null, conn2 = null;
                 MySqlDataReader read = null;
@@ -41,14 +41,14 @@ namespace CustomerReportWebServiceV4.operation
                     string inChannelTypeIdStr="";
                     // This joins the ids with commas and no trailing comma. For example, [1, 2, 5]
                     // becomes "1,2,5", which goes straight into IN (...).
-                    for(int i=0;i<channelTypeIdLsit.Count;i++){
-                        if (channelTypeIdLsit.Count - 1 == i)
+                    for(int i=0;i<channelTypeIdList.Count;i++){
+                        if (channelTypeIdList.Count - 1 == i)
                         {
-                            inChannelTypeIdStr += channelTypeIdLsit[i];
+                            inChannelTypeIdStr += channelTypeIdList[i];
                         }
                         else
                         {
-                            inChannelTypeIdStr += channelTypeIdLsit[i] + ",";
+                            inChannelTypeIdStr += channelTypeIdList[i] + ",";
                         }
                     }
                     string sql = "SELECT channelid FROM AD_MEDIA.Channel WHERE channeltypeid IN (" + inChannelTypeIdStr + ");";
@@ -174,15 +174,15 @@ namespace CustomerReportWebServiceV4.operation
         /// <summary>
         /// 根据channelType查询Account
         /// </summary>
-        /// <param name="channelTypeIdLsit"></param>
+        /// <param name="channelTypeIdList"></param>
         /// <returns></returns>
-        public List<Account> GetAccountByChannelType(List<int> channelTypeIdLsit, int cid)
+        public List<Account> GetAccountByChannelType(List<int> channelTypeIdList, int cid)
         {
             // This is the same two-step lookup as GetAccountByChannelTypeV1, but it fills Account
             // and skips the region column.
             List<Account> accountList = new List<Account>();
             // A null or empty list returns an empty list without touching the database.
-            if (channelTypeIdLsit != null && channelTypeIdLsit.Count != 0)
+            if (channelTypeIdList != null && channelTypeIdList.Count != 0)
             {
                 MySqlConnection conn = null, conn2 = null;
                 MySqlDataReader read = null;
@@ -193,15 +193,15 @@ namespace CustomerReportWebServiceV4.operation
                     conn = ConnectionFactory.GetInstance().CreateNormalConnection(ReadFlag.SUPER, "admedia");
                     string inChannelTypeIdStr = "";
                     // This joins the ids with commas, so [4, 9] becomes "4,9".
-                    for (int i = 0; i < channelTypeIdLsit.Count; i++)
+                    for (int i = 0; i < channelTypeIdList.Count; i++)
                     {
-                        if (channelTypeIdLsit.Count - 1 == i)
+                        if (channelTypeIdList.Count - 1 == i)
                         {
-                            inChannelTypeIdStr += channelTypeIdLsit[i];
+                            inChannelTypeIdStr += channelTypeIdList[i];
                         }
                         else
                         {
-                            inChannelTypeIdStr += channelTypeIdLsit[i] + ",";
+                            inChannelTypeIdStr += channelTypeIdList[i] + ",";
                         }
                     }
                     string sql = "SELECT channelid FROM AD_MEDIA.Channel WHERE channeltypeid IN (" + inChannelTypeIdStr + ");";

@@ -220,9 +220,9 @@ namespace CustomerReportWebServiceV4.operation
             #endregion
 
 
-            string timedatilstr = string.Empty;
+            string timeDetailStr = string.Empty;
             string gbstr = string.Empty;
-            int statLeal = -1;
+            int statLevel = -1;
             #region stat need according to report option
             // Extra inner columns for the bid, match type and quality levels. The idea and
             // UID-idea cases remove them again because their outer SELECT does not use them.
@@ -230,19 +230,19 @@ namespace CustomerReportWebServiceV4.operation
             switch (opt.reportTimeLevel)
             {
                 case ReportOption.TIME_LEVEL.DAY:
-                    timedatilstr = "day";
+                    timeDetailStr = "day";
                     break;
                 case ReportOption.TIME_LEVEL.WEEK:
-                    timedatilstr = "week";
+                    timeDetailStr = "week";
                     break;
                 case ReportOption.TIME_LEVEL.WEEK2:
-                    timedatilstr = "week";
+                    timeDetailStr = "week";
                     break;
                 case ReportOption.TIME_LEVEL.MONTH:
-                    timedatilstr = "month";
+                    timeDetailStr = "month";
                     break;
                 case ReportOption.TIME_LEVEL.SUM:
-                    timedatilstr = "sum";
+                    timeDetailStr = "sum";
                     break;
             }
 
@@ -261,7 +261,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         gbstr = " A.accid, " + gbstr;
                     }
-                    statLeal = 0;
+                    statLevel = 0;
                     a_where = string.Empty;
                     datatemplate = "{0}, MAX(des1) AS des1, MAX(des2) AS des2, MAX(des3) AS des3, MAX(des4) AS des4, MAX(des5) AS des5,MIN(url) AS ideaurl,MIN(murl) AS mideaurl,MIN(mtrackingurl) AS mideatrackingurl,MIN(trackingurl) AS ideatrackingurl, MIN(seid) AS seid,MIN(murl) AS murl,MIN(mtrackingurl) AS mtrackingurl, ";
                     // columnList must be non-null at every level that checks for planseid or
@@ -276,7 +276,7 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     break;
                 case ReportOption.STAT_LEVEL.AD1:
-                    statLeal = 3;
+                    statLevel = 3;
                     // Device 2 leaves device out of the grouping. Together with the device filter
                     // below, this merges devices 0 and 1 into one row.
                     if (device == 2)
@@ -295,7 +295,7 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     break;
                 case ReportOption.STAT_LEVEL.AD2:
-                    statLeal = 4;
+                    statLevel = 4;
                     if (device == 2)
                     {
                         gbstr = " A.accid,A.src1, A.src2 ";
@@ -315,7 +315,7 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     break;
                 case ReportOption.STAT_LEVEL.AD3:
-                    statLeal = 5;
+                    statLevel = 5;
                     if (device == 2)
                     {
                         gbstr = " A.accid,  A.src1, A.src2 , A.src3 ";
@@ -328,7 +328,7 @@ namespace CustomerReportWebServiceV4.operation
                     // Day rows prefer the cost row's own match type, quality and bid (averaged),
                     // because those values are stored per day. Longer periods take them from the
                     // current ad table instead.
-                    if (timedatilstr == "day")
+                    if (timeDetailStr == "day")
                     {
                         datatemplate = " {0}, MIN(uid) AS uid, MAX(des1) AS des1, MAX(des2) AS des2, MAX(des3) AS des3, MIN(IFNULL(A.matchtype,B.matchtype)) AS matchtype,\r\n                    MIN(seid) AS seid,MIN(tag) AS tag, MIN(A.qs) AS avgqs, MIN(A.mqs) AS avgmqs, AVG(A.bid) AS avgbid, MIN(pause) AS pause, MIN(status) AS status,MIN(url) AS kwurl, \r\n                    MIN(trackingurl) AS kwtrackingurl,MIN(murl) AS murl,MIN(mtrackingurl) AS mtrackingurl,MIN(leftPriceGuide) as leftPriceGuide,MIN(mPriceGuide) as mPriceGuide,";
                     }
@@ -343,7 +343,7 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     break;
                 case ReportOption.STAT_LEVEL.UID:
-                    statLeal = 6;
+                    statLevel = 6;
                     if (device == 2)
                     {
                         gbstr = " A.accid,A.src1, A.src2 , A.src3, uid ";
@@ -369,7 +369,7 @@ namespace CustomerReportWebServiceV4.operation
                     break;
                 case ReportOption.STAT_LEVEL.UIDKEYWORD:
                 case ReportOption.STAT_LEVEL.UIDIDEA:
-                    statLeal = 6;
+                    statLevel = 6;
                     if (device == 2)
                     {
                         gbstr = " uid ";
@@ -395,7 +395,7 @@ namespace CustomerReportWebServiceV4.operation
                         gbstr = " A.accid,A.device ";
                     }
 
-                    statLeal = 7;
+                    statLevel = 7;
                     datatemplate = " {0} , MIN(A.qs) AS avgqs,MIN(A.mqs) AS avgmqs, AVG(A.bid) AS avgbid,";
                     break;
             }
@@ -406,9 +406,9 @@ namespace CustomerReportWebServiceV4.operation
             #endregion
 
             #region gourp by
-            // An unknown time level leaves timedatilstr empty. group_by then keeps its previous
+            // An unknown time level leaves timeDetailStr empty. group_by then keeps its previous
             // value, which is null on the first call and adds nothing to the query.
-            switch (timedatilstr)
+            switch (timeDetailStr)
             {
                 case "day":
                     group_by = string.IsNullOrEmpty(gbstr) ? " GROUP BY dateline " : (" GROUP BY dateline, " + gbstr);
@@ -455,9 +455,9 @@ namespace CustomerReportWebServiceV4.operation
             a_where = string.Format("WHERE cid={0} {4} AND dateline>='{1}' AND dateline<='{2}' AND {3}", cid, startDate.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd"), d_where, accidlike);
             kws_where = string.Format("WHERE A.cid={0} ", cid);
 
-            // statLeal 0 is the idea level. It filters on src1, src2 and src3 and applies the
+            // statLevel 0 is the idea level. It filters on src1, src2 and src3 and applies the
             // des4/des5 filters after the join.
-            if (statLeal == 0)
+            if (statLevel == 0)
             {
                 if (!string.IsNullOrEmpty(planlist))
                 {
@@ -489,21 +489,21 @@ namespace CustomerReportWebServiceV4.operation
 
                 // The filters add up by level. 3 uses src1 only, 4 adds src2, and 5 or more adds
                 // src3 and match type. UID levels (6) also filter uid after the join.
-                if (statLeal >= 4)
+                if (statLevel >= 4)
                 {//除了Ad1,plan报告，都需要该筛选
                     if (!string.IsNullOrEmpty(grouplist))
                     {
                         a_where += " AND src2 IN (" + grouplist + " ) ";
                     }
 
-                    if (statLeal >= 5)
+                    if (statLevel >= 5)
                     {//除了Ad1,plan报告，、unit都需要该筛选
                         if (!string.IsNullOrEmpty(kwlist))
                         {
                             a_where += " AND src3 IN (" + kwlist + " ) ";
                         }
 
-                        if (statLeal == 6)
+                        if (statLevel == 6)
                         {
                             if (!string.IsNullOrEmpty(uidlist))
                             {

@@ -68,13 +68,13 @@ namespace CustomerReportWebServiceV4.operation
                 return 1001;
             }
             int successCount = 0;
-            int fialCount = 0;
+            int failCount = 0;
             // Items are read through the OpResult base type and compared to OpResult.STATUS codes.
             foreach (OpResult item in orsList)
             {
                 if (item.code == OpResult.STATUS.CID_ERROR)
                 {
-                    fialCount++;
+                    failCount++;
                 }
                 else if (item.code == OpResult.STATUS.SUCCEED)
                 {
@@ -85,7 +85,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 return 1000;
             }
-            else if (fialCount == orsList.Count)
+            else if (failCount == orsList.Count)
             {
                 return 1001;
             }

@@ -26,7 +26,7 @@ namespace CustomerReportWebServiceV4.operation
         public Dictionary<string, FeedReportDataRes> PvFormat(string sql, int cid, ReportOption option, Dictionary<string, FeedReportDataRes> Dic, int revNum, AccountDic accountDic, UDic uDic, PlanDic planDic)
         {
             Dictionary<string, FeedReportDataRes> Dic2 = new Dictionary<string, FeedReportDataRes>();
-            Dictionary<string, bool> exitsColumns = new Dictionary<string, bool>();
+            Dictionary<string, bool> existColumns = new Dictionary<string, bool>();
             MySqlDataReader pvDataReader = null;
             MySqlConnection mySqlCon = null;
             int lineCount = 0;
@@ -44,9 +44,9 @@ namespace CustomerReportWebServiceV4.operation
                     // one reader has the same columns. Later ContainsKey checks decide whether a
                     // field is read or given its default. An empty result leaves the set empty and
                     // Dic unchanged.
-                    if (exitsColumns.Count == 0)
+                    if (existColumns.Count == 0)
                         for (int i = 0; i < pvDataReader.FieldCount; i++)
-                            exitsColumns[pvDataReader.GetName(i)] = true;
+                            existColumns[pvDataReader.GetName(i)] = true;
                     FeedReportDataRes tempRes = new FeedReportDataRes();
                     tempRes.startDate = option.startDate;
                     tempRes.endDate = option.endDate;
@@ -65,7 +65,7 @@ namespace CustomerReportWebServiceV4.operation
                     // When the column exists but the value is empty, createTime is left at
                     // whatever a new record holds. It is not set to MinValue as it is when the
                     // column is absent.
-                    if (exitsColumns.ContainsKey("createtime"))
+                    if (existColumns.ContainsKey("createtime"))
                     {
                         if (!String.IsNullOrEmpty(pvDataReader["createtime"].ToString()))
                         {
@@ -76,7 +76,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.createTime = DateTime.MinValue;
                     }
-                    if (exitsColumns.ContainsKey("updatetime"))
+                    if (existColumns.ContainsKey("updatetime"))
                     {
                         if (!String.IsNullOrEmpty(pvDataReader["updatetime"].ToString()))
                         {
@@ -87,7 +87,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.updateTime = DateTime.MinValue;
                     }
-                    if (exitsColumns.ContainsKey("accid")) //账户
+                    if (existColumns.ContainsKey("accid")) //账户
                     {
                         int.TryParse(pvDataReader["accid"].ToString(), out tempRes.accid);
                         // The account name is looked up only for a real id and a non-empty account
@@ -119,7 +119,7 @@ namespace CustomerReportWebServiceV4.operation
                     tempRes.medianame = media !=null ? media.MediaName : "未知媒体";
                     tempRes.channelname = channel !=null ? channel.ChannelName : "未知渠道";
 
-                    if (exitsColumns.ContainsKey("des1"))
+                    if (existColumns.ContainsKey("des1"))
                     {
                         tempRes.des1 = pvDataReader["des1"].ToString();
                     }
@@ -127,7 +127,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.des1 = null;
                     }
-                    if (exitsColumns.ContainsKey("des2"))
+                    if (existColumns.ContainsKey("des2"))
                     {
                         tempRes.des2 = pvDataReader["des2"].ToString();
                     }
@@ -135,7 +135,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.des2 = null;
                     }
-                    if (exitsColumns.ContainsKey("des3"))
+                    if (existColumns.ContainsKey("des3"))
                     {
                         tempRes.des3 = pvDataReader["des3"].ToString();
                     }
@@ -143,7 +143,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.des3 = null;
                     }
-                    if (exitsColumns.ContainsKey("des4"))
+                    if (existColumns.ContainsKey("des4"))
                     {
                         tempRes.des4 = pvDataReader["des4"].ToString();
                     }
@@ -151,7 +151,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.des4 = null;
                     }
-                    if (exitsColumns.ContainsKey("des5"))
+                    if (existColumns.ContainsKey("des5"))
                     {
                         tempRes.des5 = pvDataReader["des5"].ToString();
                     }
@@ -159,7 +159,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.des5 = null;
                     }
-                    if (exitsColumns.ContainsKey("searchword"))
+                    if (existColumns.ContainsKey("searchword"))
                     {
                         tempRes.searchword = pvDataReader["searchword"].ToString();
                     }
@@ -167,7 +167,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.searchword = null;
                     }
-                    if (exitsColumns.ContainsKey("seid"))
+                    if (existColumns.ContainsKey("seid"))
                     {
                         tempRes.seid = pvDataReader["seid"].ToString();
                     }
@@ -175,7 +175,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.seid = string.Empty;
                     }
-                    if (exitsColumns.ContainsKey("src1"))
+                    if (existColumns.ContainsKey("src1"))
                     {   
                         tempRes.src1 = pvDataReader["src1"].ToString();
                         // Plan info is expected to hold at least four '$'-separated parts, with a
@@ -195,7 +195,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.src1 = null;
                     }
-                    if (exitsColumns.ContainsKey("src2"))
+                    if (existColumns.ContainsKey("src2"))
                     {
                         tempRes.src2 = pvDataReader["src2"].ToString();
                     }
@@ -203,7 +203,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.src2 = null;
                     }
-                    if (exitsColumns.ContainsKey("src3"))
+                    if (existColumns.ContainsKey("src3"))
                     {
                         tempRes.src3 = pvDataReader["src3"].ToString();
                     }
@@ -211,7 +211,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.src3 = null;
                     }
-                    if (exitsColumns.ContainsKey("uid"))
+                    if (existColumns.ContainsKey("uid"))
                     {
                         int.TryParse(pvDataReader["uid"].ToString(), out tempRes.uid);
                         // A uid of 0 or -1, an empty user dictionary, or an unknown uid all give
@@ -235,7 +235,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.uid = -1;
                     }
-                    // At every level except IDEA, device is read without checking exitsColumns, so
+                    // At every level except IDEA, device is read without checking existColumns, so
                     // the query must return a device column there or the read aborts. An
                     // option.device of 2 forces every row to 2 whatever the column says.
                     if (option.reportStatLevel != ReportOption.STAT_LEVEL.IDEA)
@@ -248,23 +248,23 @@ namespace CustomerReportWebServiceV4.operation
                             int.TryParse(pvDataReader["device"].ToString(), out tempRes.device);
                         }
                     }
-                    if (exitsColumns.ContainsKey("matchtype"))
+                    if (existColumns.ContainsKey("matchtype"))
                     {
                         int.TryParse(pvDataReader["matchtype"].ToString(), out tempRes.matchType);
                     }
-                    if (exitsColumns.ContainsKey("avgbid"))
+                    if (existColumns.ContainsKey("avgbid"))
                     {
                         if (!String.IsNullOrEmpty(pvDataReader["avgbid"].ToString())) double.TryParse(Convert.ToDouble(pvDataReader["avgbid"].ToString()).ToString("F2"), out tempRes.bid);
                     }
-                    if (exitsColumns.ContainsKey("avgqs"))
+                    if (existColumns.ContainsKey("avgqs"))
                     {
                         if (!String.IsNullOrEmpty(pvDataReader["avgqs"].ToString())) double.TryParse(Convert.ToDouble(pvDataReader["avgqs"].ToString()).ToString("F2"), out tempRes.qs);
                     }
-                    if (exitsColumns.ContainsKey("avgmqs"))
+                    if (existColumns.ContainsKey("avgmqs"))
                     {
                         if (!String.IsNullOrEmpty(pvDataReader["avgmqs"].ToString())) double.TryParse(Convert.ToDouble(pvDataReader["avgmqs"].ToString()).ToString("F2"), out tempRes.mqs);
                     }
-                    if (exitsColumns.ContainsKey("pause"))
+                    if (existColumns.ContainsKey("pause"))
                     {
                         int.TryParse(pvDataReader["pause"].ToString(), out tempRes.pause);
                     }
@@ -273,7 +273,7 @@ namespace CustomerReportWebServiceV4.operation
                         tempRes.pause = -1;
                     }
 
-                    if (exitsColumns.ContainsKey("status"))
+                    if (existColumns.ContainsKey("status"))
                     {
                         int.TryParse(pvDataReader["status"].ToString(), out tempRes.status);
                     }
@@ -281,7 +281,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.status = -1;
                     }
-                    if (exitsColumns.ContainsKey("srcid"))
+                    if (existColumns.ContainsKey("srcid"))
                     {
                         int.TryParse(pvDataReader["srcid"].ToString(), out tempRes.revSrcId);
                     }
@@ -289,7 +289,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.revSrcId = -1;
                     }
-                    if (exitsColumns.ContainsKey("kwurl"))
+                    if (existColumns.ContainsKey("kwurl"))
                     {
                         tempRes.kwurl = pvDataReader["kwurl"].ToString();
                     }
@@ -297,7 +297,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.kwurl = "";
                     }
-                    if (exitsColumns.ContainsKey("kwtrackingurl"))
+                    if (existColumns.ContainsKey("kwtrackingurl"))
                     {
                         tempRes.kwtrackingurl = pvDataReader["kwtrackingurl"].ToString();
                     }
@@ -305,7 +305,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.kwtrackingurl = "";
                     }
-                    if (exitsColumns.ContainsKey("murl"))
+                    if (existColumns.ContainsKey("murl"))
                     {
                         tempRes.murl = pvDataReader["murl"].ToString();
                     }
@@ -313,7 +313,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.murl = "";
                     }
-                    if (exitsColumns.ContainsKey("mtrackingurl"))
+                    if (existColumns.ContainsKey("mtrackingurl"))
                     {
                         tempRes.mtrackingurl = pvDataReader["mtrackingurl"].ToString();
                     }
@@ -321,7 +321,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.mtrackingurl = "";
                     }
-                    if (exitsColumns.ContainsKey("ideaurl"))
+                    if (existColumns.ContainsKey("ideaurl"))
                     {
                         tempRes.ideaurl = pvDataReader["ideaurl"].ToString();
                     }
@@ -329,7 +329,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.ideaurl = "";
                     }
-                    if (exitsColumns.ContainsKey("mideatrackingurl"))
+                    if (existColumns.ContainsKey("mideatrackingurl"))
                     {
                         tempRes.mideatrackingurl = pvDataReader["mideatrackingurl"].ToString();
                     }
@@ -337,7 +337,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.mideatrackingurl = "";
                     }
-                    if (exitsColumns.ContainsKey("mideaurl"))
+                    if (existColumns.ContainsKey("mideaurl"))
                     {
                         tempRes.mideaurl = pvDataReader["mideaurl"].ToString();
                     }
@@ -345,7 +345,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.mideaurl = "";
                     }
-                    if (exitsColumns.ContainsKey("pv"))
+                    if (existColumns.ContainsKey("pv"))
                     {
                         int.TryParse(pvDataReader["pv"].ToString(), out tempRes.pv);
                     }
@@ -353,7 +353,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.pv = 0;
                     }
-                    if (exitsColumns.ContainsKey("entryvisit"))
+                    if (existColumns.ContainsKey("entryvisit"))
                     {
                         int.TryParse(pvDataReader["entryvisit"].ToString(), out tempRes.entryvisit);
                     }
@@ -361,7 +361,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.entryvisit = 0;
                     }
-                    if (exitsColumns.ContainsKey("uv"))
+                    if (existColumns.ContainsKey("uv"))
                     {
                         int.TryParse(pvDataReader["uv"].ToString(), out tempRes.da_uv);
                     }
@@ -369,7 +369,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.da_uv = 0;
                     }
-                    if (exitsColumns.ContainsKey("nuv"))
+                    if (existColumns.ContainsKey("nuv"))
                     {
                         int.TryParse(pvDataReader["nuv"].ToString(), out tempRes.nuv);
                     }
@@ -377,7 +377,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.nuv = 0;
                     }
-                    if (exitsColumns.ContainsKey("ip"))
+                    if (existColumns.ContainsKey("ip"))
                     {
                         int.TryParse(pvDataReader["ip"].ToString(), out tempRes.ip);
                     }
@@ -385,7 +385,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.ip = 0;
                     }
-                    if (exitsColumns.ContainsKey("bounce"))
+                    if (existColumns.ContainsKey("bounce"))
                     {
                         int.TryParse(pvDataReader["bounce"].ToString(), out tempRes.bounce);
                         tempRes.bouncerate = tempRes.entryvisit == 0 ? 0 : tempRes.bounce / tempRes.entryvisit;
@@ -398,7 +398,7 @@ namespace CustomerReportWebServiceV4.operation
                     // With bounce 30 and entryvisit 120 it is 0.25. Zero entry visits give 0
                     // instead of a division by zero.
                     tempRes.bouncerate = tempRes.entryvisit == 0 ? 0f : (float)(tempRes.bounce*1.0 / tempRes.entryvisit);
-                    if (exitsColumns.ContainsKey("pagenum"))
+                    if (existColumns.ContainsKey("pagenum"))
                     {
                         Single.TryParse(pvDataReader["pagenum"].ToString(), out tempRes.pagenum);
                     }
@@ -411,7 +411,7 @@ namespace CustomerReportWebServiceV4.operation
                     // to two decimals. With 450 pages over 120 entry visits it becomes 3.75. This
                     // must come after entryvisit is read.
                     Single.TryParse((tempRes.entryvisit == 0 ? 0 : tempRes.pagenum/tempRes.entryvisit ).ToString("F2"),out tempRes.pagenum);
-                    if (exitsColumns.ContainsKey("avgduration"))
+                    if (existColumns.ContainsKey("avgduration"))
                     {
                         Single.TryParse(pvDataReader["avgduration"].ToString(), out tempRes.avgduration);
                     }
@@ -425,7 +425,7 @@ namespace CustomerReportWebServiceV4.operation
                     Single.TryParse(Math.Round((double)tempRes.avgduration,2).ToString(), out tempRes.avgduration);
                     Global.log.Info($"FeedPvRateFormatManager end avgduration={tempRes.avgduration}");
 
-                    if (exitsColumns.ContainsKey("feedname"))
+                    if (existColumns.ContainsKey("feedname"))
                     {
                         tempRes.feedname = pvDataReader["feedname"].ToString();
                     }
@@ -433,7 +433,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.feedname = null;
                     }
-                    if (exitsColumns.ContainsKey("title"))
+                    if (existColumns.ContainsKey("title"))
                     {
                         tempRes.title = pvDataReader["title"].ToString();
                     }
@@ -441,7 +441,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.title = null;
                     }
-                    if (exitsColumns.ContainsKey("content"))
+                    if (existColumns.ContainsKey("content"))
                     {
                         tempRes.content = pvDataReader["content"].ToString();
                     }
@@ -449,7 +449,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.content = null;
                     }
-                    if (exitsColumns.ContainsKey("pictures1"))
+                    if (existColumns.ContainsKey("pictures1"))
                     {
                         tempRes.pictures1 = pvDataReader["pictures1"].ToString();
                     }
@@ -457,7 +457,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.pictures1 = null;
                     }
-                    if (exitsColumns.ContainsKey("pictures2"))
+                    if (existColumns.ContainsKey("pictures2"))
                     {
                         tempRes.pictures2 = pvDataReader["pictures2"].ToString();
                     }
@@ -465,7 +465,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.pictures2 = null;
                     }
-                    if (exitsColumns.ContainsKey("pictures3"))
+                    if (existColumns.ContainsKey("pictures3"))
                     {
                         tempRes.pictures3 = pvDataReader["pictures3"].ToString();
                     }
@@ -473,7 +473,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.pictures3 = null;
                     }
-                    if (exitsColumns.ContainsKey("feedurl"))
+                    if (existColumns.ContainsKey("feedurl"))
                     {
                         tempRes.feedurl = pvDataReader["feedurl"].ToString();
                     }
@@ -481,7 +481,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.feedurl = null;
                     }
-                    if (exitsColumns.ContainsKey("cpm"))
+                    if (existColumns.ContainsKey("cpm"))
                     {
                         if (!String.IsNullOrEmpty(pvDataReader["cpm"].ToString())) double.TryParse(Convert.ToDouble(pvDataReader["cpm"].ToString()).ToString("F2"), out tempRes.cpm);
                     }
@@ -490,7 +490,7 @@ namespace CustomerReportWebServiceV4.operation
                         // -1 marks "no cpm column" so it is not taken for a real zero cost.
                         tempRes.cpm = -1;
                     }
-                    if (exitsColumns.ContainsKey("planseid"))
+                    if (existColumns.ContainsKey("planseid"))
                     {
                         tempRes.planseid = pvDataReader["planseid"].ToString();
                     }
@@ -498,7 +498,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.planseid = "";
                     }
-                    if (exitsColumns.ContainsKey("unitseid"))
+                    if (existColumns.ContainsKey("unitseid"))
                     {
                         tempRes.unitseid = pvDataReader["unitseid"].ToString();
                     }
@@ -506,7 +506,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.unitseid = "";
                     }
-                    if (exitsColumns.ContainsKey("biztype"))
+                    if (existColumns.ContainsKey("biztype"))
                     {
                         tempRes.biztype = pvDataReader["biztype"].ToString();
                     }
@@ -514,7 +514,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.biztype = "";
                     }
-                    if (exitsColumns.ContainsKey("adspec"))
+                    if (existColumns.ContainsKey("adspec"))
                     {
                         tempRes.adspec = pvDataReader["adspec"].ToString();
                     }
@@ -522,7 +522,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.adspec = "";
                     }
-                    if (exitsColumns.ContainsKey("billingtype"))
+                    if (existColumns.ContainsKey("billingtype"))
                     {
                         tempRes.billingtype = pvDataReader["billingtype"].ToString();
                     }
@@ -531,7 +531,7 @@ namespace CustomerReportWebServiceV4.operation
                         tempRes.billingtype = "";
                     }
                     
-                    if (exitsColumns.ContainsKey("auditstatus"))
+                    if (existColumns.ContainsKey("auditstatus"))
                     {
                         tempRes.auditstatus = pvDataReader["auditstatus"].ToString();
                     }
@@ -539,7 +539,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.auditstatus = "";
                     }
-                    if (exitsColumns.ContainsKey("materialstyle"))
+                    if (existColumns.ContainsKey("materialstyle"))
                     {
                         tempRes.materialstyle = pvDataReader["materialstyle"].ToString();
                     }
@@ -547,7 +547,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.materialstyle = "";
                     }
-                    if (exitsColumns.ContainsKey("apppackage"))
+                    if (existColumns.ContainsKey("apppackage"))
                     {
                         tempRes.apppackage = pvDataReader["apppackage"].ToString();
                     }
@@ -555,7 +555,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.apppackage = "";
                     }
-                    if (exitsColumns.ContainsKey("sts"))
+                    if (existColumns.ContainsKey("sts"))
                     {
                         tempRes.sts = pvDataReader["sts"].ToString();
                     }
@@ -563,7 +563,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.sts = "";
                     }
-                    if (exitsColumns.ContainsKey("sbf"))
+                    if (existColumns.ContainsKey("sbf"))
                     {
                         tempRes.sbf = pvDataReader["sbf"].ToString();
                     }
@@ -571,7 +571,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         tempRes.sbf = "";
                     }
-                    if (exitsColumns.ContainsKey("price"))
+                    if (existColumns.ContainsKey("price"))
                     {
                         // An unparsable price is ignored and the record keeps its initial price
                         // rather than failing the row.

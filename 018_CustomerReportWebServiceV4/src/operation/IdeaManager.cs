@@ -72,12 +72,12 @@ namespace CustomerReportWebServiceV4.operation
                 return 1001;
             }
             int successCount = 0;
-            int fialCount = 0;
+            int failCount = 0;
             foreach (IdeaOpResult item in orsList)
             {
                 if (item.code == IdeaOpResult.STATUS.CID_ERROR)
                 {
-                    fialCount++;
+                    failCount++;
                 }
                 else if (item.code == IdeaOpResult.STATUS.SUCCEED)
                 {
@@ -90,7 +90,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 return 1000;
             }
-            else if (fialCount == orsList.Count)
+            else if (failCount == orsList.Count)
             {
                 return 1001;
             }

@@ -58,11 +58,11 @@ namespace CustomerReportWebServiceV4.operation
                     //每日结束时间  
                     temp.endDate = option.endDate;
                     //相差天数
-                    CommonMethod commen = new CommonMethod();
+                    CommonMethod commonMethod = new CommonMethod();
                     // GetStartAndEnd is called twice for the same date, once per element; the
                     // first element is the start offset and the second the end offset.
-                    temp.startDiff = commen.GetStartAndEnd(Convert.ToDateTime(reader["datetime"]), option).ToArray()[0];
-                    temp.endDiff = commen.GetStartAndEnd(Convert.ToDateTime(reader["datetime"]), option).ToArray()[1];
+                    temp.startDiff = commonMethod.GetStartAndEnd(Convert.ToDateTime(reader["datetime"]), option).ToArray()[0];
+                    temp.endDiff = commonMethod.GetStartAndEnd(Convert.ToDateTime(reader["datetime"]), option).ToArray()[1];
 
                     temp.cid = cid;
 

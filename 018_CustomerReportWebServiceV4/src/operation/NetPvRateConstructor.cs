@@ -80,10 +80,10 @@ namespace CustomerReportWebServiceV4.operation
             Global.log.Info("NetPvRateConstructor device="+device);
             if (opt.accidList != null)
             {
-                CommonMethod commom = new CommonMethod();
+                CommonMethod commonMethod = new CommonMethod();
                 // Account ids are numeric, so they are joined without quotes, for example 12, 34
                 // gives "12, 34".
-                List<String> StrList = opt.accidList.ConvertAll<String>(commom.IntToString);
+                List<String> StrList = opt.accidList.ConvertAll<String>(commonMethod.IntToString);
                 accidlist = string.Join(", ", StrList.ToArray());
             }
 

@@ -130,19 +130,19 @@ namespace CustomerReportWebServiceV4.operation
                         tmp.accid = -1;
                         tmp.accname = "--";
                     }
-                    Media midiaentity = null;
-                    Channel chanelentity = null;
+                    Media mediaEntity = null;
+                    Channel channelEntity = null;
                     // Media and channel are looked up for any accid other than -1. If a cache
                     // lookup misses, the name becomes 未知媒体 or 未知渠道.
                     if (tmp.accid != -1)
                     {
                         tmp.medialid = accountDic.GetMediaId(tmp.accid);
                         tmp.channelid = accountDic.GetChannelId(tmp.accid);
-                        midiaentity = MediaCache.GetInstance().Get(tmp.medialid.ToString());
-                        chanelentity = ChannelCache.GetInstance().Get(tmp.channelid.ToString());
+                        mediaEntity = MediaCache.GetInstance().Get(tmp.medialid.ToString());
+                        channelEntity = ChannelCache.GetInstance().Get(tmp.channelid.ToString());
                     }
-                    tmp.medianame = midiaentity != null ? midiaentity.MediaName : "未知媒体";
-                    tmp.channelname = chanelentity != null ? chanelentity.ChannelName : "未知渠道";
+                    tmp.medianame = mediaEntity != null ? mediaEntity.MediaName : "未知媒体";
+                    tmp.channelname = channelEntity != null ? channelEntity.ChannelName : "未知渠道";
                     if (Colunms.ContainsKey("des1"))
                     {
                         tmp.des1 = rdr["des1"].ToString();

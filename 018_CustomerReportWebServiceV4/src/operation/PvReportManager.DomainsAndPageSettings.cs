@@ -40,20 +40,20 @@ namespace CustomerReportWebServiceV4.operation
             }
 
             MySqlDataReader dr = null;
-            String excuteOleSql = "";
+            String executeSql = "";
             if (time_LEVEL == GetPVAnalysisDataByDateRequest.TIME_LEVEL.DAY)
             {
                 // Only the DAY level builds a query. avgduration is multiplied back by entryvisit
                 // so that days can be summed and then divided again, for example 10 visits at 30s
                 // plus 30 visits at 10s gives 600/40 = 15s. Rows with type 10 are left out.
-                excuteOleSql = string.Format("SELECT SUM(pv) AS pv,SUM(ip) AS ip,SUM(entryvisit) AS entryvisit,SUM(uv) AS uv,SUM(nuv) AS nuv,SUM(bounce) AS bounce," +
+                executeSql = string.Format("SELECT SUM(pv) AS pv,SUM(ip) AS ip,SUM(entryvisit) AS entryvisit,SUM(uv) AS uv,SUM(nuv) AS nuv,SUM(bounce) AS bounce," +
                     "SUM(avgduration*entryvisit) AS duration,dateline FROM {0} WHERE cid = {1} AND dateline>='{2}' AND dateline <='{3}' AND type<>10 AND device IN({4}) GROUP BY dateline ORDER BY dateline ASC;",
                     tableName, cid, startDate, endDate, deviceCondition);
-                Global.log.Info("GetDetailedPVAnalysisDataByDate：" + excuteOleSql);
+                Global.log.Info("GetDetailedPVAnalysisDataByDate：" + executeSql);
             }
 
 
-            dr = MySqlHelperBase.ExcuteReader(mysqlConn, System.Data.CommandType.Text, excuteOleSql, null);
+            dr = MySqlHelperBase.ExcuteReader(mysqlConn, System.Data.CommandType.Text, executeSql, null);
             // The cursor starts the day before startDate because every row first moves it forward
             // one day. Rows for the 1st and the 4th give the 1st, then zero rows for the 2nd and
             // 3rd, then the 4th.
@@ -297,7 +297,7 @@ namespace CustomerReportWebServiceV4.operation
                 string totalSql = string.Empty;
                 foreach (PageSetDetail detail in keyPagesRequest.pageSetDetail)
                 {
-                    string excuteSql = string.Empty;
+                    string executeSql = string.Empty;
                     // Rows with status -1 are not counted as existing, so such a page takes the
                     // insert path.
                     string selectSql = string.Format("SELECT * FROM {0} WHERE cid={2} AND page='{1}' AND `status`<>-1", tableName, EscapeSql(detail.page), cid);
@@ -325,34 +325,34 @@ namespace CustomerReportWebServiceV4.operation
                             // Only the fields whose flags are set are written. The trailing comma
                             // of each part is absorbed by the updatetime assignment that always
                             // follows.
-                            excuteSql = string.Format("UPDATE {0} SET {1} {2} updatetime='{5}' WHERE page=\"{3}\" AND cid={4};", tableName, pageAndAlias, status, EscapeSql(detail.page), cid, DateTime.Now);
+                            executeSql = string.Format("UPDATE {0} SET {1} {2} updatetime='{5}' WHERE page=\"{3}\" AND cid={4};", tableName, pageAndAlias, status, EscapeSql(detail.page), cid, DateTime.Now);
                         }
-                        Global.log.Info("update sql=" + excuteSql);
+                        Global.log.Info("update sql=" + executeSql);
                     }
                     else
                     {
                         Global.log.Info("page: " + detail.page + " NOT existed in DAKeyPage");
                         if (detail.aliasFlag && detail.statusFlag)
                         {
-                            excuteSql = string.Format("INSERT INTO {0} (cid,page,pagealias,`status`,createtime,updatetime) VALUES({1},'{2}','{3}',{4},'{5}','{5}');", tableName, cid, EscapeSql(detail.page), EscapeSql(detail.alias), detail.status, DateTime.Now);
+                            executeSql = string.Format("INSERT INTO {0} (cid,page,pagealias,`status`,createtime,updatetime) VALUES({1},'{2}','{3}',{4},'{5}','{5}');", tableName, cid, EscapeSql(detail.page), EscapeSql(detail.alias), detail.status, DateTime.Now);
                         }
                         else if (detail.aliasFlag && !detail.statusFlag)
                         {
                             // An insert that has only an alias stores status 0.
-                            excuteSql = string.Format("INSERT INTO {0} (cid,page,pagealias,`status`,createtime,updatetime) VALUES({1},'{2}','{3}',0,'{4}','{4}');", tableName, cid, EscapeSql(detail.page), EscapeSql(detail.alias), DateTime.Now);
+                            executeSql = string.Format("INSERT INTO {0} (cid,page,pagealias,`status`,createtime,updatetime) VALUES({1},'{2}','{3}',0,'{4}','{4}');", tableName, cid, EscapeSql(detail.page), EscapeSql(detail.alias), DateTime.Now);
                         }
                         else if (detail.statusFlag && !detail.aliasFlag)
                         {
                             // An insert that has only a status leaves pagealias to the column
                             // default.
-                            excuteSql = string.Format("INSERT INTO {0} (cid,page,`status`,createtime,updatetime) VALUES({1},'{2}',{3},'{4}','{4}');", tableName, cid, EscapeSql(detail.page), detail.status, DateTime.Now);
+                            executeSql = string.Format("INSERT INTO {0} (cid,page,`status`,createtime,updatetime) VALUES({1},'{2}',{3},'{4}','{4}');", tableName, cid, EscapeSql(detail.page), detail.status, DateTime.Now);
                         }
-                        Global.log.Info("insert sql=" + excuteSql);
+                        Global.log.Info("insert sql=" + executeSql);
                     }
                     dr.Close();
                     // The statements end with ';' so that appending them builds a multi-statement
                     // batch.
-                    totalSql += excuteSql;
+                    totalSql += executeSql;
                 }
                 int result = MySqlHelperBase.ExecuteNonQuery(cidconn, totalSql);
                 // Status 1000 is set when the batch reports at least 1 affected row. Other

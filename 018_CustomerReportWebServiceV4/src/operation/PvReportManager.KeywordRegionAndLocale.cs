@@ -32,7 +32,7 @@ namespace CustomerReportWebServiceV4.operation
             int totalmobpp = 0;
             int totalpppp = 0;
             List<string> words = new List<string>();
-            GetKWPVAnalysisDataResponse kwPvAnalysisDataRespsonse = new GetKWPVAnalysisDataResponse();
+            GetKWPVAnalysisDataResponse kwPvAnalysisDataResponse = new GetKWPVAnalysisDataResponse();
             // A top of zero or less means no limit. 100000000 becomes the LIMIT of the top-word
             // query, so in practice every word is returned.
             if (0 >= getKWPVAnalysisDataRequest.top)
@@ -73,11 +73,11 @@ namespace CustomerReportWebServiceV4.operation
                 // and total.
                 words = GetTopWordsFromPvSearchWord(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, getKWPVAnalysisDataRequest.device, getKWPVAnalysisDataRequest.top, kws);
 
-                kwPvAnalysisDataRespsonse.pcValue = GetDetailKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 0, words, getKWPVAnalysisDataRequest.isSUM);
-                kwPvAnalysisDataRespsonse.mobValue = GetDetailKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 1, words, getKWPVAnalysisDataRequest.isSUM);
-                kwPvAnalysisDataRespsonse.totalValue = GetDetailKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 2, words, getKWPVAnalysisDataRequest.isSUM);
+                kwPvAnalysisDataResponse.pcValue = GetDetailKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 0, words, getKWPVAnalysisDataRequest.isSUM);
+                kwPvAnalysisDataResponse.mobValue = GetDetailKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 1, words, getKWPVAnalysisDataRequest.isSUM);
+                kwPvAnalysisDataResponse.totalValue = GetDetailKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 2, words, getKWPVAnalysisDataRequest.isSUM);
 
-                kwPvAnalysisDataRespsonse.status = 1000;
+                kwPvAnalysisDataResponse.status = 1000;
             }
             catch (Exception ex)
             {
@@ -85,14 +85,14 @@ namespace CustomerReportWebServiceV4.operation
                 // This logs the exception twice, the second time with the thread id so overlapping
                 // requests can be told apart. The caller gets status 1001 and error 2202.
                 Global.log.Error("fail to GetKWPVAnalysisData,ex=" + ex);
-                kwPvAnalysisDataRespsonse.status = 1001;
+                kwPvAnalysisDataResponse.status = 1001;
                 WebServiceError webServiceError = new WebServiceError();
 
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ex);
                 webServiceError.errorCode = 2202;
                 webServiceError.errmsg = "DB_SELECT_EXCEPTION";
 
-                kwPvAnalysisDataRespsonse.errors.Add(webServiceError);
+                kwPvAnalysisDataResponse.errors.Add(webServiceError);
 
             }
             finally
@@ -110,18 +110,18 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // The last argument is a total only in sum mode. Otherwise -1 is passed in its
                 // place.
-                kwPvAnalysisDataRespsonse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.pcValue, words, totalpppp, getKWPVAnalysisDataRequest.isSUM, totalpp);
-                kwPvAnalysisDataRespsonse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.mobValue, words, totalpcpp, getKWPVAnalysisDataRequest.isSUM, totalpc);
-                kwPvAnalysisDataRespsonse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.totalValue, words, totalmobpp, getKWPVAnalysisDataRequest.isSUM, totalmob);
+                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, totalpppp, getKWPVAnalysisDataRequest.isSUM, totalpp);
+                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, totalpcpp, getKWPVAnalysisDataRequest.isSUM, totalpc);
+                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, totalmobpp, getKWPVAnalysisDataRequest.isSUM, totalmob);
 
             }
             else
             {
-                kwPvAnalysisDataRespsonse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.pcValue, words, totalpppp, getKWPVAnalysisDataRequest.isSUM, -1);
-                kwPvAnalysisDataRespsonse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.mobValue, words, totalpcpp, getKWPVAnalysisDataRequest.isSUM, -1);
-                kwPvAnalysisDataRespsonse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.totalValue, words, totalmobpp, getKWPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, totalpppp, getKWPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, totalpcpp, getKWPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, totalmobpp, getKWPVAnalysisDataRequest.isSUM, -1);
             }
-            return kwPvAnalysisDataRespsonse;
+            return kwPvAnalysisDataResponse;
         }
 
 
@@ -138,7 +138,7 @@ namespace CustomerReportWebServiceV4.operation
             int totalmobpp = 0;
             int totalpppp = 0;
             List<string> words = new List<string>();
-            GetKWPVAnalysisDataResponse kwPvAnalysisDataRespsonse = new GetKWPVAnalysisDataResponse();
+            GetKWPVAnalysisDataResponse kwPvAnalysisDataResponse = new GetKWPVAnalysisDataResponse();
             if (0 >= getKWsPVAnalysisDataRequest.top)
             {
                 getKWsPVAnalysisDataRequest.top = 1 * 100000000;
@@ -164,24 +164,24 @@ namespace CustomerReportWebServiceV4.operation
                 // elements in place, so the caller sees the changed strings afterwards.
                 words = GetTopWordsFromPvSearchWord(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, getKWsPVAnalysisDataRequest.device, getKWsPVAnalysisDataRequest.top, getKWsPVAnalysisDataRequest.keywords);
 
-                kwPvAnalysisDataRespsonse.pcValue = GetDetailKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 0, words, getKWsPVAnalysisDataRequest.isSUM);
-                kwPvAnalysisDataRespsonse.mobValue = GetDetailKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 1, words, getKWsPVAnalysisDataRequest.isSUM);
-                kwPvAnalysisDataRespsonse.totalValue = GetDetailKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 2, words, getKWsPVAnalysisDataRequest.isSUM);
+                kwPvAnalysisDataResponse.pcValue = GetDetailKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 0, words, getKWsPVAnalysisDataRequest.isSUM);
+                kwPvAnalysisDataResponse.mobValue = GetDetailKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 1, words, getKWsPVAnalysisDataRequest.isSUM);
+                kwPvAnalysisDataResponse.totalValue = GetDetailKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 2, words, getKWsPVAnalysisDataRequest.isSUM);
 
-                kwPvAnalysisDataRespsonse.status = 1000;
+                kwPvAnalysisDataResponse.status = 1000;
             }
             catch (Exception ex)
             {
 
                 Global.log.Error("fail to GetKWPVAnalysisData,ex=" + ex);
-                kwPvAnalysisDataRespsonse.status = 1001;
+                kwPvAnalysisDataResponse.status = 1001;
                 WebServiceError webServiceError = new WebServiceError();
 
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ex);
                 webServiceError.errorCode = 2202;
                 webServiceError.errmsg = "DB_SELECT_EXCEPTION";
 
-                kwPvAnalysisDataRespsonse.errors.Add(webServiceError);
+                kwPvAnalysisDataResponse.errors.Add(webServiceError);
 
             }
             finally
@@ -194,18 +194,18 @@ namespace CustomerReportWebServiceV4.operation
             }
             if (getKWsPVAnalysisDataRequest.isSUM)
             {
-                kwPvAnalysisDataRespsonse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.pcValue, words, totalpppp, getKWsPVAnalysisDataRequest.isSUM, totalpp);
-                kwPvAnalysisDataRespsonse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.mobValue, words, totalpcpp, getKWsPVAnalysisDataRequest.isSUM, totalpc);
-                kwPvAnalysisDataRespsonse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.totalValue, words, totalmobpp, getKWsPVAnalysisDataRequest.isSUM, totalmob);
+                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, totalpppp, getKWsPVAnalysisDataRequest.isSUM, totalpp);
+                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, totalpcpp, getKWsPVAnalysisDataRequest.isSUM, totalpc);
+                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, totalmobpp, getKWsPVAnalysisDataRequest.isSUM, totalmob);
 
             }
             else
             {
-                kwPvAnalysisDataRespsonse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.pcValue, words, totalpppp, getKWsPVAnalysisDataRequest.isSUM, -1);
-                kwPvAnalysisDataRespsonse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.mobValue, words, totalpcpp, getKWsPVAnalysisDataRequest.isSUM, -1);
-                kwPvAnalysisDataRespsonse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataRespsonse.totalValue, words, totalmobpp, getKWsPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, totalpppp, getKWsPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, totalpcpp, getKWsPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, totalmobpp, getKWsPVAnalysisDataRequest.isSUM, -1);
             }
-            return kwPvAnalysisDataRespsonse;
+            return kwPvAnalysisDataResponse;
         }
 
         /// <summary>
@@ -327,7 +327,7 @@ namespace CustomerReportWebServiceV4.operation
         /// </summary>
         public GetPVByProvinceResponse GetPVByProvince(GetPVByProvinceRequest pvRequest)
         {
-            GetPVByProvinceResponse pvByProvincerResponse = new GetPVByProvinceResponse();
+            GetPVByProvinceResponse pvByProvinceResponse = new GetPVByProvinceResponse();
             string selectPvByProvinceSql = string.Empty;
             int cid = pvRequest.cid;
             string device = string.Empty;
@@ -376,7 +376,7 @@ namespace CustomerReportWebServiceV4.operation
                     // A NULL region maps to index 0, the first name in the setting.
                     province = DBNull.Value == reader["region"] ? 0 : reader.GetInt32("region");
                     pvd.province = provinces[province];
-                    pvByProvincerResponse.pvProvinceInfoList.Add(pvd);
+                    pvByProvinceResponse.pvProvinceInfoList.Add(pvd);
                     tot = tot + pvd.pv;
                 }
                 // Shares are computed only when some pv exists, which avoids dividing by zero.
@@ -384,28 +384,28 @@ namespace CustomerReportWebServiceV4.operation
                 // out of a total of 120 gives 0.25.
                 if (tot != 0.0)
                 {
-                    for (int i = 0; i < pvByProvincerResponse.pvProvinceInfoList.Count; i++)
+                    for (int i = 0; i < pvByProvinceResponse.pvProvinceInfoList.Count; i++)
                     {
                         PvProvinceProportion pvdr = new PvProvinceProportion();
-                        pvdr.Province = pvByProvincerResponse.pvProvinceInfoList[i].province;
-                        pvdr.proportion = pvByProvincerResponse.pvProvinceInfoList[i].pv / tot;
-                        pvByProvincerResponse.pvProvinceProportionList.Add(pvdr);
+                        pvdr.Province = pvByProvinceResponse.pvProvinceInfoList[i].province;
+                        pvdr.proportion = pvByProvinceResponse.pvProvinceInfoList[i].pv / tot;
+                        pvByProvinceResponse.pvProvinceProportionList.Add(pvdr);
                     }
                     // Rows are ordered by region1, not by pv. These two values are the largest and
                     // the smallest pv over all rows.
-                    pvByProvincerResponse.maximum = pvByProvincerResponse.pvProvinceInfoList.Max(p => p.pv);
-                    pvByProvincerResponse.minimium = pvByProvincerResponse.pvProvinceInfoList.Min(p => p.pv);
+                    pvByProvinceResponse.maximum = pvByProvinceResponse.pvProvinceInfoList.Max(p => p.pv);
+                    pvByProvinceResponse.minimium = pvByProvinceResponse.pvProvinceInfoList.Min(p => p.pv);
 
                 }
-                pvByProvincerResponse.status = 1000;
+                pvByProvinceResponse.status = 1000;
             }
             catch (Exception e)
             {
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ",GetPvByProvince sql=" + selectPvByProvinceSql, e);
                 we.errorCode = 2202;
                 we.errmsg = "DB_SELECT_EXCEPTION";
-                pvByProvincerResponse.errors.Add(we);
-                pvByProvincerResponse.status = 1001;
+                pvByProvinceResponse.errors.Add(we);
+                pvByProvinceResponse.status = 1001;
             }
             finally
             {
@@ -418,7 +418,7 @@ namespace CustomerReportWebServiceV4.operation
                     connectedConnection.Close();
                 }
             }
-            return pvByProvincerResponse;
+            return pvByProvinceResponse;
         }
 
         /// <summary>

@@ -231,43 +231,43 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // Only the WEBSITE level with both devices passes refdomains here, so the sorter
                 // can line rows up with the referer order returned by the top or fuzzy query.
-                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.totalValue, refdomains, alltotalpv, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.totalValue, refdomains, alltotalpv, getPVAnalysisDataRequest.level, -1);
             }
             else if (0 == getPVAnalysisDataRequest.level
                 && 2 == getPVAnalysisDataRequest.device && !getPVAnalysisDataRequest.isSum)
             {
                 // Level value 0 with both devices is sorted against alltotalpv without a domain
                 // list.
-                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.totalValue, null, alltotalpv, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.totalValue, null, alltotalpv, getPVAnalysisDataRequest.level, -1);
             }
             else if (2 != getPVAnalysisDataRequest.device && !getPVAnalysisDataRequest.isSum)
             {
                 if (getPVAnalysisDataRequest.device == 0)
                 {
-                    getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.pcValue, null, PCtotalpv, getPVAnalysisDataRequest.level, -1);
+                    getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.pcValue, null, PCtotalpv, getPVAnalysisDataRequest.level, -1);
                 }
                 else if (1 == getPVAnalysisDataRequest.device)
                 {
-                    getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.mobValue, null, Mobiletotalpv, getPVAnalysisDataRequest.level, -1);
+                    getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.mobValue, null, Mobiletotalpv, getPVAnalysisDataRequest.level, -1);
                 }
                 else
                 {
-                    getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.totalValue, null, alltotalpv, getPVAnalysisDataRequest.level, -1);
+                    getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.totalValue, null, alltotalpv, getPVAnalysisDataRequest.level, -1);
                 }
             }
             else
             {
                 if (getPVAnalysisDataRequest.device == 0)
                 {
-                    getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.pcValue, null, PCtotalpv, getPVAnalysisDataRequest.level, PCtotaluv);
+                    getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.pcValue, null, PCtotalpv, getPVAnalysisDataRequest.level, PCtotaluv);
                 }
                 else if (1 == getPVAnalysisDataRequest.device)
                 {
-                    getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.mobValue, null, Mobiletotalpv, getPVAnalysisDataRequest.level, Mobiletotaluv);
+                    getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.mobValue, null, Mobiletotalpv, getPVAnalysisDataRequest.level, Mobiletotaluv);
                 }
                 else
                 {
-                    getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.totalValue, null, alltotalpv, getPVAnalysisDataRequest.level, alltotaluv);
+                    getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.totalValue, null, alltotalpv, getPVAnalysisDataRequest.level, alltotaluv);
                 }
             }
             return getPVAnalysisDataResponse;
@@ -298,12 +298,12 @@ namespace CustomerReportWebServiceV4.operation
                 websitePatterns.Add("CONCAT('%', @website" + index + ", '%')");
                 parameters.Add(new MySqlParameter("@website" + index, websiteList[index]));
             }
-            string rdomferer = "(refererdomain LIKE " + String.Join(" OR refererdomain LIKE ", websitePatterns) + ")";
+            string refererCondition = "(refererdomain LIKE " + String.Join(" OR refererdomain LIKE ", websitePatterns) + ")";
             // When grouping by first-level domain, the LIKE match is also done against
             // refererfirstdomain, so the filter and the grouping use the same column.
             if (isFirstRefDomain)
             {
-                rdomferer = "(refererfirstdomain LIKE " + String.Join(" OR refererfirstdomain LIKE ", websitePatterns) + ")";
+                refererCondition = "(refererfirstdomain LIKE " + String.Join(" OR refererfirstdomain LIKE ", websitePatterns) + ")";
             }
             string tableNameWithCID = CidConfigHelper.GetTableName("AD_BASE.PvRef", cid);
             string sql = string.Empty;
@@ -318,7 +318,7 @@ namespace CustomerReportWebServiceV4.operation
                     // then not passed, because {7} does not occur in this string. The @domain
                     // parameter is added after the LIKE parameters, so every parameter name must
                     // stay unique.
-                    sql = string.Format(sql, tableNameWithCID, cid, startDate, endDate, device_str, rdomferer, top);
+                    sql = string.Format(sql, tableNameWithCID, cid, startDate, endDate, device_str, refererCondition, top);
                     parameters.Add(new MySqlParameter("@domain", domain));
                 }
                 else
@@ -327,7 +327,7 @@ namespace CustomerReportWebServiceV4.operation
                     sql = @"SELECT refererfirstdomain AS refererdomain,SUM(pv) AS sumpv FROM {0} WHERE cid = {1} AND level={7} AND dateline >= '{2}' AND dateline <= '{3}' AND device IN ({4}) AND type<>10 AND refererdomain<>"""" AND {5} GROUP BY refererfirstdomain ORDER BY sumpv DESC LIMIT {6};";
                     // Without a domain the rows are filtered by level through placeholder {7}.
                     // Rows with type 10 and rows with an empty refererdomain are always excluded.
-                    sql = string.Format(sql, tableNameWithCID, cid, startDate, endDate, device_str, rdomferer, top, level);
+                    sql = string.Format(sql, tableNameWithCID, cid, startDate, endDate, device_str, refererCondition, top, level);
                 }
             }
             else
@@ -336,14 +336,14 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     //如果域名不为空
                     sql = @"SELECT refererdomain,SUM(pv) AS sumpv FROM {0} WHERE cid = {1} AND domain=@domain AND dateline >= '{2}' AND dateline <= '{3}' AND device IN ({4}) AND type<>10 AND refererdomain<>"""" AND {5} GROUP BY refererdomain ORDER BY sumpv DESC LIMIT {6};";
-                    sql = string.Format(sql, tableNameWithCID, cid, startDate, endDate, device_str, rdomferer, top);
+                    sql = string.Format(sql, tableNameWithCID, cid, startDate, endDate, device_str, refererCondition, top);
                     parameters.Add(new MySqlParameter("@domain", domain));
                 }
                 else
                 {
                     //域名为空
                     sql = @"SELECT refererdomain,SUM(pv) AS sumpv FROM {0} WHERE cid = {1} AND level={7} AND dateline >= '{2}' AND dateline <= '{3}' AND device IN ({4}) AND type<>10 AND refererdomain<>"""" AND {5} GROUP BY refererdomain ORDER BY sumpv DESC LIMIT {6};";
-                    sql = string.Format(sql, tableNameWithCID, cid, startDate, endDate, device_str, rdomferer, top, level);
+                    sql = string.Format(sql, tableNameWithCID, cid, startDate, endDate, device_str, refererCondition, top, level);
                 }
             }
 

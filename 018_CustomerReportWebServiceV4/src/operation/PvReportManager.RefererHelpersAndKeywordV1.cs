@@ -408,7 +408,7 @@ namespace CustomerReportWebServiceV4.operation
         /// keyword with status 0 exists in the focus keyword table for the same cid. With isSum,
         /// all rows are folded into one.
         /// </summary>
-        private List<KWPVAnalysisDataV1> GetDetailKWPVAnalysisDataV1(int cid, MySqlConnection connectedConnection, DateTime starDate, DateTime endDate
+        private List<KWPVAnalysisDataV1> GetDetailKWPVAnalysisDataV1(int cid, MySqlConnection connectedConnection, DateTime startDate, DateTime endDate
             , int device, List<string> words, bool isSum, GetKWPVAnalysisDataRequestV1.KW_TYPE kW_TYPE, int top, string domain)
         {
             List<KWPVAnalysisDataV1> res = new List<KWPVAnalysisDataV1>();
@@ -467,12 +467,12 @@ namespace CustomerReportWebServiceV4.operation
                         // The LIMIT applies to the grouped words before the LEFT JOIN. Every top
                         // word is returned, and keyword is NULL for words that are not watched.
                         strSql = string.Format("SELECT *,B.keyword FROM(SELECT cid,refererdomain,word,SUM(pv) AS pv,SUM(ip) AS ip,SUM(entryvisit) AS entryvisit,SUM(uv) AS uv,SUM(nuv) AS nuv,SUM(bounce) AS bounce,SUM(avgduration*entryvisit) AS duration FROM {0}  WHERE dateline>='{1}' AND dateline<='{2}' AND cid={3} AND domain=@domain AND level=1 AND device IN({4}) {5} GROUP BY word ORDER BY SUM(pv) DESC LIMIT {6})A LEFT JOIN (SELECT * FROM {7} WHERE `status`=0) B ON A.word=B.keyword AND A.cid=B.cid;",
-                 tableName, starDate.ToString(), endDate.ToString(), cid, platform, tmpSql, top, focuskwTableName);
+                 tableName, startDate.ToString(), endDate.ToString(), cid, platform, tmpSql, top, focuskwTableName);
                     }
                     else
                     {
                         strSql = string.Format("SELECT *,B.keyword FROM(SELECT cid,refererdomain,word,SUM(pv) AS pv,SUM(ip) AS ip,SUM(entryvisit) AS entryvisit,SUM(uv) AS uv,SUM(nuv) AS nuv,SUM(bounce) AS bounce,SUM(avgduration*entryvisit) AS duration FROM {0}  WHERE dateline>='{1}' AND dateline<='{2}' AND cid={3} AND domainlevel={8} AND level=1 AND device IN({4}) {5} GROUP BY word ORDER BY SUM(pv) DESC LIMIT {6})A LEFT JOIN (SELECT * FROM {7} WHERE `status`=0) B ON A.word=B.keyword AND A.cid=B.cid;",
-                    tableName, starDate.ToString(), endDate.ToString(), cid, platform, tmpSql, top, focuskwTableName, level);
+                    tableName, startDate.ToString(), endDate.ToString(), cid, platform, tmpSql, top, focuskwTableName, level);
 
                     }
                     Global.log.Info("GetDetailKWPVAnalysisDataV1(ALL) sql= " + strSql);
@@ -501,12 +501,12 @@ namespace CustomerReportWebServiceV4.operation
                         // The FOCUS queries use an inner join and have no LIMIT, so top does not
                         // restrict this branch.
                         strSql = string.Format("SELECT *,B.keyword FROM(SELECT cid,refererdomain,word,SUM(pv) AS pv,SUM(ip) AS ip,SUM(entryvisit) AS entryvisit,SUM(uv) AS uv,SUM(nuv) AS nuv,SUM(bounce) AS bounce,SUM(avgduration*entryvisit) AS duration FROM {0}  WHERE dateline>='{1}' AND dateline<='{2}' AND cid={3} AND domain=@domain AND level=1 AND device IN({4}) {5} GROUP BY word ORDER BY SUM(pv) DESC )A  JOIN (SELECT * FROM {6} WHERE `status`=0 ) B ON A.word=B.keyword AND A.cid=B.cid;",
-         tableName, starDate.ToString(), endDate.ToString(), cid, platform, tmpSql, focuskwTableName);
+         tableName, startDate.ToString(), endDate.ToString(), cid, platform, tmpSql, focuskwTableName);
                     }
                     else
                     {
                         strSql = string.Format("SELECT *,B.keyword FROM(SELECT cid,refererdomain,word,SUM(pv) AS pv,SUM(ip) AS ip,SUM(entryvisit) AS entryvisit,SUM(uv) AS uv,SUM(nuv) AS nuv,SUM(bounce) AS bounce,SUM(avgduration*entryvisit) AS duration FROM {0}  WHERE dateline>='{1}' AND dateline<='{2}' AND cid={3} AND domainlevel={7} AND level=1 AND device IN({4}) {5} GROUP BY word ORDER BY SUM(pv) DESC )A  JOIN (SELECT * FROM {6} WHERE `status`=0 ) B ON A.word=B.keyword AND A.cid=B.cid;",
-                   tableName, starDate.ToString(), endDate.ToString(), cid, platform, tmpSql, focuskwTableName, level);
+                   tableName, startDate.ToString(), endDate.ToString(), cid, platform, tmpSql, focuskwTableName, level);
                     }
                     Global.log.Info("GetDetailKWPVAnalysisDataV1(FOCUS) sql= " + strSql);
                     reader = MySqlHelperBase.ExcuteReader(connectedConnection, CommandType.Text, strSql, parameters.ToArray());

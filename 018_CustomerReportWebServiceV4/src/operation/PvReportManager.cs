@@ -26,7 +26,7 @@ namespace CustomerReportWebServiceV4.operation
         public List<PVAnalysisData> GetDetailedPVAnalysisData(int cid, MySqlConnection connectedConnection, DateTime startDate, DateTime endDate, int device, List<object> refererdomains, GetPVAnalysisDataRequest.SRC_STAT_LEVEL statLevel, bool isSum,string domain,int level,bool isFirstRefDomain)
         {
             // Each returned row holds raw sums only. Ratios and averages are filled in later by
-            // SortPVAnalysisDataaResAndImproveData.
+            // SortPVAnalysisDataResAndImproveData.
             List<PVAnalysisData> pVAnalysisDatas = new List<PVAnalysisData>();
 
             // client.device 值:0.PC  1.移动  2.汇总[条件PC+移动]
@@ -240,39 +240,39 @@ namespace CustomerReportWebServiceV4.operation
                 // Each device list is padded against the same referer list, so index n refers to
                 // the same domain in the PC, mobile and total lists. A domain missing for a device
                 // gets a null at its index.
-                getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.pcValue, refererdomains, detailTotal_pv_outPC, getPVAnalysisDataRequest.level, -1);
-                getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.mobValue, refererdomains, totalKWPV_mob, getPVAnalysisDataRequest.level, -1);
-                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.totalValue, refererdomains, totalKWPV_SUM, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.pcValue, refererdomains, detailTotal_pv_outPC, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.mobValue, refererdomains, totalKWPV_mob, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.totalValue, refererdomains, totalKWPV_SUM, getPVAnalysisDataRequest.level, -1);
             }
             else if (GetPVAnalysisDataRequest.SRC_STAT_LEVEL.TYPE == getPVAnalysisDataRequest.level && 2 == getPVAnalysisDataRequest.device && !getPVAnalysisDataRequest.isSum)//来源类型且汇总的且是全部的补齐数据
             {
                 // The total list is ordered first with no base list (pv DESC from the query). Its
                 // type order then becomes the base for the mobile and PC lists, so all three line
                 // up by index.
-                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.totalValue, null, totalKWPV_SUM, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.totalValue, null, totalKWPV_SUM, getPVAnalysisDataRequest.level, -1);
                 List<object> statLevelDic = new List<object>();
                 foreach (PVAnalysisData pVAnalysisData in getPVAnalysisDataResponse.totalValue)
                 {
                     statLevelDic.Add(pVAnalysisData.type);
                 }
-                getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.mobValue, statLevelDic, totalKWPV_mob, getPVAnalysisDataRequest.level, -1);
-                getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.pcValue, statLevelDic, detailTotal_pv_outPC, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.mobValue, statLevelDic, totalKWPV_mob, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.pcValue, statLevelDic, detailTotal_pv_outPC, getPVAnalysisDataRequest.level, -1);
             }
             else if (2 != getPVAnalysisDataRequest.device && !getPVAnalysisDataRequest.isSum)//非全部数据、无需补齐数据
             {
                 // Lists are kept in query order without padding. -1 tells the sorter to use each
                 // row's own uv for nuvRatio.
-                getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.pcValue, null, detailTotal_pv_outPC, getPVAnalysisDataRequest.level, -1);
-                getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.mobValue, null, totalKWPV_mob, getPVAnalysisDataRequest.level, -1);
-                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.totalValue, null, totalKWPV_SUM, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.pcValue, null, detailTotal_pv_outPC, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.mobValue, null, totalKWPV_mob, getPVAnalysisDataRequest.level, -1);
+                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.totalValue, null, totalKWPV_SUM, getPVAnalysisDataRequest.level, -1);
             }
             else
             {
                 // In sum mode the device's total uv is passed instead of -1, so nuvRatio becomes
                 // new visitors over the total unique visitors rather than the row's own.
-                getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.pcValue, null, detailTotal_pv_outPC, getPVAnalysisDataRequest.level, detailTotal_uv_outPC);
-                getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.mobValue, null, totalKWPV_mob, getPVAnalysisDataRequest.level, totalKWUV_mob);
-                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataaResAndImproveData(getPVAnalysisDataResponse.totalValue, null, totalKWPV_SUM, getPVAnalysisDataRequest.level, totalKWUV_SUM);
+                getPVAnalysisDataResponse.pcValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.pcValue, null, detailTotal_pv_outPC, getPVAnalysisDataRequest.level, detailTotal_uv_outPC);
+                getPVAnalysisDataResponse.mobValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.mobValue, null, totalKWPV_mob, getPVAnalysisDataRequest.level, totalKWUV_mob);
+                getPVAnalysisDataResponse.totalValue = SortPVAnalysisDataResAndImproveData(getPVAnalysisDataResponse.totalValue, null, totalKWPV_SUM, getPVAnalysisDataRequest.level, totalKWUV_SUM);
             }
             return getPVAnalysisDataResponse;
         }
@@ -281,7 +281,7 @@ namespace CustomerReportWebServiceV4.operation
         /// <summary>
         /// 对PV流量概况数据进行排序，并且补齐baseList中的数据
         /// </summary>
-        public List<PVAnalysisData> SortPVAnalysisDataaResAndImproveData(List<PVAnalysisData> rawData, List<object> baseList, int pv, GetPVAnalysisDataRequest.SRC_STAT_LEVEL statLevel, int uv)
+        public List<PVAnalysisData> SortPVAnalysisDataResAndImproveData(List<PVAnalysisData> rawData, List<object> baseList, int pv, GetPVAnalysisDataRequest.SRC_STAT_LEVEL statLevel, int uv)
         {
             // When a base list is given, the result has one entry per base item in base-list
             // order. Items with no matching row are null, so positions stay aligned across lists.
@@ -293,7 +293,7 @@ namespace CustomerReportWebServiceV4.operation
                     // At WEBSITE level every base item must be a string, and at TYPE level an int.
                     // Any other type throws InvalidCastException.
                     string refererdomain = (string)baseItem;
-                    bool isCurrenIn = false;//判断来源域名是否在域名词库中
+                    bool isCurrentIn = false;//判断来源域名是否在域名词库中
                     foreach (PVAnalysisData item in rawData)
                     {
                         int tpuv = 0;
@@ -314,14 +314,14 @@ namespace CustomerReportWebServiceV4.operation
                             item.avgduration = item.entryvisit == 0 ? 0 : item.duration / item.entryvisit;
                             item.nuvRatio = tpuv == 0 ? 0 : (double)item.nuv / (double)tpuv;
                             result.Add(item);
-                            isCurrenIn = true;
+                            isCurrentIn = true;
                             // Only the first row matching a base item is used. If the base list
                             // repeats an item, the same row object is added again.
                             break;
                         }
                     }
                     // Rows whose domain is not in the base list are dropped from the result.
-                    if (!isCurrenIn) result.Add(null);
+                    if (!isCurrentIn) result.Add(null);
                 }
             }
             else if (GetPVAnalysisDataRequest.SRC_STAT_LEVEL.TYPE == statLevel && baseList != null)
@@ -329,7 +329,7 @@ namespace CustomerReportWebServiceV4.operation
                 foreach (object baseItem in baseList)
                 {
                     int temptype = (int)baseItem;
-                    bool isCurrenIn_type = false;
+                    bool isCurrentIn_type = false;
                     foreach (PVAnalysisData item in rawData)
                     {
                         int tpuv = 0;
@@ -342,11 +342,11 @@ namespace CustomerReportWebServiceV4.operation
                             item.avgduration = item.entryvisit == 0 ? 0 : item.duration / item.entryvisit;
                             item.nuvRatio = tpuv == 0 ? 0 : (double)item.nuv / (double)tpuv;
                             result.Add(item);
-                            isCurrenIn_type = true;
+                            isCurrentIn_type = true;
                             break;
                         }
                     }
-                    if (!isCurrenIn_type) result.Add(null);
+                    if (!isCurrentIn_type) result.Add(null);
                 }
             }
             else
@@ -418,12 +418,12 @@ namespace CustomerReportWebServiceV4.operation
         /// </summary>
         /// <param name="cid"></param>
         /// <param name="connectedConnection"></param>
-        /// <param name="starDate"></param>
+        /// <param name="startDate"></param>
         /// <param name="endDate"></param>
         /// <param name="device"></param>
         /// <param name="words"></param>
         /// <returns></returns>
-        public List<KWPVAnalysisData> GetDetailKWPVAnalysisData(int cid, MySqlConnection connectedConnection, DateTime starDate, DateTime endDate, int device, List<string> words, bool isSum)
+        public List<KWPVAnalysisData> GetDetailKWPVAnalysisData(int cid, MySqlConnection connectedConnection, DateTime startDate, DateTime endDate, int device, List<string> words, bool isSum)
         {
             List<KWPVAnalysisData> kwPVAnalysisDataList = new List<KWPVAnalysisData>();
 
@@ -456,7 +456,7 @@ namespace CustomerReportWebServiceV4.operation
             string PvSearchWord_SUMTable = CidConfigHelper.GetTableName("AD_BASE.PvSearchWord", cid);
             // The query groups by word only, so the refererdomain it returns is taken from an
             // arbitrary row of each group and is not read below.
-            string sql = string.Format("SELECT refererdomain,word,SUM(pv) AS pv,SUM(ip) AS ip,SUM(entryvisit) AS entryvisit,SUM(uv) AS uv,SUM(nuv) AS nuv,SUM(bounce) AS bounce,SUM(avgduration*entryvisit) AS duration FROM {0} WHERE cid = {1} AND level = 1 AND dateline>='{2}' AND dateline <='{3}' AND device IN({4}) {5} GROUP BY word ORDER BY pv DESC;", PvSearchWord_SUMTable, cid, starDate, endDate, deviceArrStr, inWordForSql);
+            string sql = string.Format("SELECT refererdomain,word,SUM(pv) AS pv,SUM(ip) AS ip,SUM(entryvisit) AS entryvisit,SUM(uv) AS uv,SUM(nuv) AS nuv,SUM(bounce) AS bounce,SUM(avgduration*entryvisit) AS duration FROM {0} WHERE cid = {1} AND level = 1 AND dateline>='{2}' AND dateline <='{3}' AND device IN({4}) {5} GROUP BY word ORDER BY pv DESC;", PvSearchWord_SUMTable, cid, startDate, endDate, deviceArrStr, inWordForSql);
             Global.log.Info("GetDetailKWPVAnalysisData sql=" + sql);
             MySqlDataReader msread = MySqlHelperBase.ExcuteReader(connectedConnection, System.Data.CommandType.Text, sql, myParameterList.ToArray());
             while (msread.Read())
@@ -512,7 +512,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 foreach (string word in words)
                 {
-                    bool isCurrenIn = false;
+                    bool isCurrentIn = false;
                     foreach (KWPVAnalysisData item in rawData)
                     {
                         int tpuv = 0;
@@ -527,11 +527,11 @@ namespace CustomerReportWebServiceV4.operation
                             item.avgduration = item.entryvisit == 0 ? 0 : item.duration / item.entryvisit;
                             item.nuvRatio = tpuv == 0 ? 0 : (double)item.nuv /(double) tpuv;
                             result.Add(item);
-                            isCurrenIn = true;
+                            isCurrentIn = true;
                             break;
                         }
                     }
-                    if (!isCurrenIn) result.Add(null);
+                    if (!isCurrentIn) result.Add(null);
                 }
             }
             else
