@@ -117,7 +117,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // The code is compared as an int against -1 for failure; any code that is neither
                 // -1 nor SUCCESS counts toward neither tally and forces the mixed result 1002.
-                if ((int)temp.code == -1)
+                if (temp.code == DspPlanOpResult.STATUS.FAIL)
                     oprFail++;
                 else if (temp.code == DspPlanOpResult.STATUS.SUCCESS)
                     oprSuccess++;

@@ -96,7 +96,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // -1 counts as failure, SUCCESS as success, and any other code counts as neither,
                 // which yields 1002.
-                if ((int)temp.code == -1)
+                if (temp.code == FeedPlanOpResult.STATUS.FAIL)
                     oprFail++;
                 else if (temp.code == FeedPlanOpResult.STATUS.SUCCESS)
                     oprSuccess++;

@@ -93,7 +93,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // Codes other than -1 and SUCCESS fall into neither count, so even one of them
                 // makes the result 1002.
-                if ((int)temp.code == -1)
+                if (temp.code == PlanOpResult.STATUS.FAIL)
                     oprFail++;
                 else if (temp.code == PlanOpResult.STATUS.SUCCESS)
                     oprSuccess++;
