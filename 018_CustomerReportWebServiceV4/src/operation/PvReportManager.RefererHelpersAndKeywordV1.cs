@@ -96,9 +96,9 @@ namespace CustomerReportWebServiceV4.operation
                 // gives an average weighted by entries. For example, rows of 10s over 2 entries
                 // and 40s over 1 entry give 60/3 = 20s. Zero entries yield 0 for all three ratios
                 // instead of dividing by zero.
-                item.bouncerate = ((double)item.entryvisit == 0) ? 0 : ((double)item.bounce / item.entryvisit);
-                item.avgPV = ((double)item.entryvisit == 0) ? 0 : ((double)item.pv / item.entryvisit);
-                item.avgduration = ((double)item.entryvisit == 0) ? 0 : (item.duration / item.entryvisit);
+                item.bouncerate = (item.entryvisit == 0) ? 0 : ((double)item.bounce / item.entryvisit);
+                item.avgPV = (item.entryvisit == 0) ? 0 : ((double)item.pv / item.entryvisit);
+                item.avgduration = (item.entryvisit == 0) ? 0 : (item.duration / item.entryvisit);
             }
 
             return res;
@@ -289,15 +289,15 @@ namespace CustomerReportWebServiceV4.operation
             MySqlConnection connectedConnection = null;
             try
             {
-                connectedConnection = ConnectionFactory.GetInstance().CreateCidConnection((int)getKWPVAnalysisDataRequest.cid);
+                connectedConnection = ConnectionFactory.GetInstance().CreateCidConnection(getKWPVAnalysisDataRequest.cid);
 
 
-                int[] pvAndUv = getTotalPVAndUVForKWPVAnalysisData((int)getKWPVAnalysisDataRequest.cid, connectedConnection
+                int[] pvAndUv = getTotalPVAndUVForKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection
                     , getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, getKWPVAnalysisDataRequest.device, getKWPVAnalysisDataRequest.domain, getKWPVAnalysisDataRequest.domainlevel);
                 pv = pvAndUv[0];
                 uv = pvAndUv[1];
 
-                res.value = GetDetailKWPVAnalysisDataV1((int)getKWPVAnalysisDataRequest.cid, connectedConnection
+                res.value = GetDetailKWPVAnalysisDataV1(getKWPVAnalysisDataRequest.cid, connectedConnection
                   , getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, getKWPVAnalysisDataRequest.device, getKWPVAnalysisDataRequest.keywords, getKWPVAnalysisDataRequest.isSUM, getKWPVAnalysisDataRequest.type, (int)getKWPVAnalysisDataRequest.top, getKWPVAnalysisDataRequest.domain);
 
                 // 1000 marks success. Failure sets 1001 and adds error 2202.
