@@ -75,8 +75,7 @@ namespace CustomerReportWebServiceV4.entity
         /// </summary>
         public String GetUName(Int32 uid)
         {
-            String uname = uDic[uid];
-            return uname;
+            return uDic[uid];
         }
 
 

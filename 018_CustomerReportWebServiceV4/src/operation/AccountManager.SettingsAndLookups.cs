@@ -536,8 +536,7 @@ namespace CustomerReportWebServiceV4.operation
         {
             if (string.IsNullOrEmpty(plainText))
                 return null;
-            string enc = DesEncode(plainText, DesKey(DateTime.Now));
-            return enc;
+            return DesEncode(plainText, DesKey(DateTime.Now));
         }
 
         private static string DesKey(DateTime date)

@@ -114,8 +114,7 @@ namespace CustomerReportWebServiceV4.operation {
 				                            ON  AdStatusCount.dateline= Evt_KWS.dateline {11}";
 
             // The arguments follow the placeholder map above ({8} is not used by the template).
-            string sql = string.Format(AnalysisSql, cid, accidlist,startdate,enddate,objectstr, device, evtkwsaccid, evtkwsaccidselect,totalselect,AdStatusCountSelect,AdStatusGroupBy,AdStatusOn, totalselect);
-            return sql;
+            return string.Format(AnalysisSql, cid, accidlist,startdate,enddate,objectstr, device, evtkwsaccid, evtkwsaccidselect,totalselect,AdStatusCountSelect,AdStatusGroupBy,AdStatusOn, totalselect);
         }
 
         /// <summary>

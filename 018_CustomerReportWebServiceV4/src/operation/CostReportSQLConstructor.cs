@@ -112,8 +112,7 @@ namespace CustomerReportWebServiceV4.operation
 
                     // a_where filters the cost rows inside the subquery. kws_where filters the
                     // joined result after the LEFT JOIN on src3.
-                    string sql = string.Format(sqltpl, a_where, kws_where, group_by);
-                    return sql;
+                    return string.Format(sqltpl, a_where, kws_where, group_by);
                 }
 
             }

@@ -49,8 +49,7 @@ namespace CustomerReportWebServiceV4.operation
             sql_total += "   B ON A.src3 = B.src3  ";
             sql_total += "   {2} {3} ";
             sql_total += "   ORDER BY datetime ";
-            string total_sql_format = string.Format(sql_total, data_need, a_where, total_where, group_by);
-            return total_sql_format;
+            return string.Format(sql_total, data_need, a_where, total_where, group_by);
         }
 
         private void prepare()

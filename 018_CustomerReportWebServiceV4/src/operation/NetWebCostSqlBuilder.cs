@@ -117,8 +117,7 @@ namespace CustomerReportWebServiceV4.operation
 
             // The SQL text has literal braces only at the {n} placeholders, so string.Format can
             // fill it. Any brace added to the SQL text would make Format throw.
-            string str_sql = string.Format(sql.ToString(), data_need, avgposition, a_where, total_where, group_by);
-            return str_sql;
+            return string.Format(sql.ToString(), data_need, avgposition, a_where, total_where, group_by);
         }
 
         /// <summary>

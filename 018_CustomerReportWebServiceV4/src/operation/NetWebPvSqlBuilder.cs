@@ -69,8 +69,7 @@ namespace CustomerReportWebServiceV4.operation
                 sb.Append(" B ON A.src1 = B.src1  {3} {4}  ");
             }
             sb.Append(" ORDER BY datetime");
-            string sql = string.Format(sb.ToString(), this.data_need, this.avgposition, this.a_where, this.total_where, this.group_by);
-            return sql;
+            return string.Format(sb.ToString(), this.data_need, this.avgposition, this.a_where, this.total_where, this.group_by);
         }
 
         private void prepare(bool isADXReport)

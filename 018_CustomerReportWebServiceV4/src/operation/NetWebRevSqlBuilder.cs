@@ -74,8 +74,7 @@ namespace CustomerReportWebServiceV4.operation
 
             // The placeholders are filled in this order: {0} data_need, {1} a_where (inside the
             // subquery), {2} total_where (after the join), {3} group_by.
-            string ReturnSQL = string.Format(sql.ToString(), this.data_need, this.a_where, total_where, this.group_by);
-            return ReturnSQL;
+            return string.Format(sql.ToString(), this.data_need, this.a_where, total_where, this.group_by);
         }
 
         private void prepare()
