@@ -602,8 +602,8 @@ namespace CustomerReportWebServiceV4
                                         acc.DeleteFlag = 0;
                                         acc.MediaId = 1;//百度
                                         acc.ChannelId = 1;//搜索
-                                        AccountListResponse lanp = new operation.AccountManager().AddBaiduSearchAndNetWorkAccount(acc);
-                                        if (lanp.status == Constants.ResponseStatus.SUCCESS)
+                                        AccountListResponse addResp = new operation.AccountManager().AddBaiduSearchAndNetWorkAccount(acc);
+                                        if (addResp.status == Constants.ResponseStatus.SUCCESS)
                                         {
                                             //量刃--客户授权记录表
                                             SetRefreshTokenRequest reqSetRefreshToken = new SetRefreshTokenRequest();
@@ -638,7 +638,7 @@ namespace CustomerReportWebServiceV4
                                         }
 
                                         //Account表创建(真正的账户)
-                                        if (lanp.status == Constants.ResponseStatus.SUCCESS)
+                                        if (addResp.status == Constants.ResponseStatus.SUCCESS)
                                         {
                                             Global.log.Info("AddBaiduSearchAndNetWorkAccount Success");
                                         }
@@ -827,8 +827,8 @@ namespace CustomerReportWebServiceV4
                                 acc.DeleteFlag = 0;
                                 acc.MediaId = 10;//360
                                 acc.ChannelId = 51;
-                                AccountListResponse lanp = new operation.AccountManager().AddBaiduSearchAndNetWorkAccount(acc);
-                                if (lanp.status == Constants.ResponseStatus.SUCCESS)
+                                AccountListResponse addResp = new operation.AccountManager().AddBaiduSearchAndNetWorkAccount(acc);
+                                if (addResp.status == Constants.ResponseStatus.SUCCESS)
                                 {
                                     //量刃--客户授权记录表
                                     SetRefreshTokenRequest reqSetRefreshToken = new SetRefreshTokenRequest();
@@ -861,9 +861,9 @@ namespace CustomerReportWebServiceV4
                                         threadAddbackCidAndAccidTask.IsBackground = true;
                                         TaskJobInfo taskInfo = new TaskJobInfo();
                                         taskInfo.cid = cid;
-                                        taskInfo.accid = lanp.value[0].Accid;
-                                        taskInfo.mediaId = lanp.value[0].MediaId;
-                                        taskInfo.channelId = lanp.value[0].ChannelId;
+                                        taskInfo.accid = addResp.value[0].Accid;
+                                        taskInfo.mediaId = addResp.value[0].MediaId;
+                                        taskInfo.channelId = addResp.value[0].ChannelId;
                                         threadAddbackCidAndAccidTask.Start(taskInfo);
                                         Global.log.Info("CID:" + cid + ",Thread EndTime:" + DateTime.Now);
                                     }
@@ -1072,8 +1072,8 @@ namespace CustomerReportWebServiceV4
                                 acc.DeleteFlag = 0;
                                 acc.MediaId = 1;//百度
                                 acc.ChannelId = 1;//搜索
-                                AccountListResponse lanp = new operation.AccountManager().AddBaiduSearchAndNetWorkAccount(acc);
-                                if (lanp.status == Constants.ResponseStatus.SUCCESS)
+                                AccountListResponse addResp = new operation.AccountManager().AddBaiduSearchAndNetWorkAccount(acc);
+                                if (addResp.status == Constants.ResponseStatus.SUCCESS)
                                 {
                                     //量刃--客户授权记录表
                                     SetRefreshTokenRequest reqSetRefreshToken = new SetRefreshTokenRequest();
@@ -1349,8 +1349,8 @@ namespace CustomerReportWebServiceV4
                                         acc.DeleteFlag = 0;
                                         acc.MediaId = 1;//百度
                                         acc.ChannelId = 1;//搜索
-                                        AccountListResponse lanp = AddAccountV2(acc);
-                                        if (lanp.status == Constants.ResponseStatus.SUCCESS)
+                                        AccountListResponse addResp = AddAccountV2(acc);
+                                        if (addResp.status == Constants.ResponseStatus.SUCCESS)
                                         {
                                             //量刃--客户授权记录表
                                             SetRefreshTokenRequest reqSetRefreshToken = new SetRefreshTokenRequest();
@@ -1376,7 +1376,7 @@ namespace CustomerReportWebServiceV4
                                                 Global.log.Info("SetRefreshToken Fail");
                                             }
 
-                                            int accid = lanp.value[0].Accid;
+                                            int accid = addResp.value[0].Accid;
 
                                             #region 添加辅助关键词抓取调度任务
                                             if (new operation.AccountManager().AddBizAppTask(cid, accid))
@@ -2599,28 +2599,28 @@ namespace CustomerReportWebServiceV4
         public AccountListResponse DeleteSearchAndAllianceAccount(string accname,int cid)
         {
             DateTime startTime = DateTime.Now;
-            AccountListResponse alrE = null;
+            AccountListResponse response = null;
 
             CheckStatus checkStatus = new HeaderCheckV4().check(this, cid);
 
             if (checkStatus.ValidateResult)
             {
-                alrE = new operation.AccountManager().DeleteSearchAndAllianceAccount(accname,cid);
+                response = new operation.AccountManager().DeleteSearchAndAllianceAccount(accname,cid);
             }
             else
             {
-                alrE = new AccountListResponse();
-                alrE.status = Constants.ResponseStatus.FAIL;
+                response = new AccountListResponse();
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
-                alrE.errors.Add(error);
+                response.errors.Add(error);
             }
 
             DateTime endTime = DateTime.Now;
-            alrE.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
+            response.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
 
-            return alrE;
+            return response;
         }
 
 
@@ -2629,28 +2629,28 @@ namespace CustomerReportWebServiceV4
         public AccountListResponse DeleteSearchAndAllianceAccountByAccid(int cid, int accid)
         {
             DateTime startTime = DateTime.Now;
-            AccountListResponse alrE = null;
+            AccountListResponse response = null;
 
             CheckStatus checkStatus = new HeaderCheckV4().check(this, cid);
 
             if (checkStatus.ValidateResult)
             {
-                alrE = new operation.AccountManager().DeleteSearchAndAllianceAccountByAccid(cid, accid);
+                response = new operation.AccountManager().DeleteSearchAndAllianceAccountByAccid(cid, accid);
             }
             else
             {
-                alrE = new AccountListResponse();
-                alrE.status = Constants.ResponseStatus.FAIL;
+                response = new AccountListResponse();
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
-                alrE.errors.Add(error);
+                response.errors.Add(error);
             }
 
             DateTime endTime = DateTime.Now;
-            alrE.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
+            response.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
 
-            return alrE;
+            return response;
         }
         #endregion
         #region 2.1.27 更新账户
@@ -2741,28 +2741,28 @@ namespace CustomerReportWebServiceV4
         public AccountListResponse UpdateSearchAndAllianceAccount(Account account)
         {
             DateTime startTime = DateTime.Now;
-            AccountListResponse alrE = null;
+            AccountListResponse response = null;
 
             CheckStatus checkStatus = new HeaderCheckV4().check(this, account.Cid);
 
             if (checkStatus.ValidateResult)
             {
-                alrE = new operation.AccountManager().UpdateSearchAndAllianceAccount(account);
+                response = new operation.AccountManager().UpdateSearchAndAllianceAccount(account);
             }
             else
             {
-                alrE = new AccountListResponse();
-                alrE.status = Constants.ResponseStatus.FAIL;
+                response = new AccountListResponse();
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
-                alrE.errors.Add(error);
+                response.errors.Add(error);
             }
 
             DateTime endTime = DateTime.Now;
-            alrE.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
+            response.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
 
-            return alrE;
+            return response;
         }
         #region 2.1.28 更新账户状态
         /// <summary>
@@ -2824,29 +2824,29 @@ namespace CustomerReportWebServiceV4
         public AccountListResponse UpdateSearchAndAllianceAccountStatus(string accname, int status, int cid)
         {
             DateTime startTime = DateTime.Now;
-            AccountListResponse alrE = null;
+            AccountListResponse response = null;
 
             CheckStatus checkStatus = new HeaderCheckV4().check(this, cid);
 
             if (checkStatus.ValidateResult)
             {
-                alrE = new operation.AccountManager().UpdateSearchAndAllianceAccountStatus(accname, status, cid);
+                response = new operation.AccountManager().UpdateSearchAndAllianceAccountStatus(accname, status, cid);
             }
             else
             {
-                alrE = new AccountListResponse();
-                alrE.status = Constants.ResponseStatus.FAIL;
+                response = new AccountListResponse();
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
-                alrE.errors.Add(error);
+                response.errors.Add(error);
             }
             
 
             DateTime endTime = DateTime.Now;
-            alrE.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
+            response.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
 
-            return alrE;
+            return response;
         }
         #endregion
 
