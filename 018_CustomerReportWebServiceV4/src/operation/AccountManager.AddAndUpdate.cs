@@ -173,8 +173,8 @@ namespace CustomerReportWebServiceV4.operation
                 // The existence check picks between UPDATE and INSERT, so each (cid, accid) pair
                 // gets at most one extension row from this method. The check and the write are
                 // separate statements.
-                string sqlexit = string.Format("SELECT * FROM {0} WHERE cid={1} AND accid={2}", CidConfigHelper.GetTableName("AD_BASE.AccountExtension", account.Cid), account.Cid, account.Accid);
-                reader = MySqlHelperBase.ExcuteReader(con, CommandType.Text, sqlexit);
+                string existSql = string.Format("SELECT * FROM {0} WHERE cid={1} AND accid={2}", CidConfigHelper.GetTableName("AD_BASE.AccountExtension", account.Cid), account.Cid, account.Accid);
+                reader = MySqlHelperBase.ExcuteReader(con, CommandType.Text, existSql);
                 // The reader must be closed before a second command runs on this connection. Both
                 // branches close it first.
                 if (reader.Read())
@@ -396,11 +396,11 @@ namespace CustomerReportWebServiceV4.operation
             MySqlDataReader reader = null;
             // An existing row is matched on cid, account name, media and channel together. The
             // same name under another channel therefore counts as a new account.
-            string sqlexit = string.Format("SELECT accid,accname,deleteflag FROM {0} WHERE cid={1} AND accname=@accname AND mediaid={2} AND channelid={3}", accountTable, cid, account.MediaId, account.ChannelId);
-            Global.log.Info("AccountManager---AddAccount---selectSql=" + sqlexit);
+            string existSql = string.Format("SELECT accid,accname,deleteflag FROM {0} WHERE cid={1} AND accname=@accname AND mediaid={2} AND channelid={3}", accountTable, cid, account.MediaId, account.ChannelId);
+            Global.log.Info("AccountManager---AddAccount---selectSql=" + existSql);
             try
             {
-                reader = MySqlHelperBase.ExcuteReader(con, CommandType.Text, sqlexit, new MySqlParameter[] { TextParameter("@accname", account.AccName) });
+                reader = MySqlHelperBase.ExcuteReader(con, CommandType.Text, existSql, new MySqlParameter[] { TextParameter("@accname", account.AccName) });
                 if (reader.Read())
                 {
                     account.Accid = DBNull.Value == reader["accid"] ? 0 : Convert.ToInt32(reader["accid"].ToString());

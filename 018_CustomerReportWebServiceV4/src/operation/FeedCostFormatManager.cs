@@ -55,12 +55,12 @@ namespace CustomerReportWebServiceV4.operation
                     FeedReportDataRes record = new FeedReportDataRes();
                     record.startDate = option.startDate;
                     record.endDate = option.endDate;
-                    CommonMethod cntMd = new CommonMethod();
+                    CommonMethod commonMethod = new CommonMethod();
                     // The datetime column is required; a missing column or a DBNull there throws
                     // and ends reading. GetStartAndEnd is called twice with the same input, once
                     // for each element.
-                    record.startDiff = cntMd.GetStartAndEnd(Convert.ToDateTime(mdr["datetime"]), option).ToArray()[0];
-                    record.endDiff = cntMd.GetStartAndEnd(Convert.ToDateTime(mdr["datetime"]), option).ToArray()[1];
+                    record.startDiff = commonMethod.GetStartAndEnd(Convert.ToDateTime(mdr["datetime"]), option).ToArray()[0];
+                    record.endDiff = commonMethod.GetStartAndEnd(Convert.ToDateTime(mdr["datetime"]), option).ToArray()[1];
                     record.cid = cid;
                     // rev holds revNum zero slots. A negative revNum throws when the array is
                     // created.

@@ -57,11 +57,11 @@ namespace CustomerReportWebServiceV4.operation
                     NetReportDataRes tmp = new NetReportDataRes();
                     tmp.startDate = option.startDate;
                     tmp.endDate = option.endDate;
-                    CommonMethod am = new CommonMethod();
+                    CommonMethod commonMethod = new CommonMethod();
                     // startDiff and endDiff are the first two values that GetStartAndEnd returns
                     // for the row date.
-                    tmp.startDiff = am.GetStartAndEnd(Convert.ToDateTime(rdr["datetime"]),option).ToArray()[0];
-                    tmp.endDiff = am.GetStartAndEnd(Convert.ToDateTime(rdr["datetime"]), option).ToArray()[1];
+                    tmp.startDiff = commonMethod.GetStartAndEnd(Convert.ToDateTime(rdr["datetime"]),option).ToArray()[0];
+                    tmp.endDiff = commonMethod.GetStartAndEnd(Convert.ToDateTime(rdr["datetime"]), option).ToArray()[1];
                     tmp.cid = cid;
 
                     tmp.rev = new double[revNum]; // 收益

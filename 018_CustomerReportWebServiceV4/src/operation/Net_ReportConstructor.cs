@@ -97,8 +97,8 @@ namespace CustomerReportWebServiceV4.operation
             device = opt.device;
             if (opt.accidList != null)
             {
-                CommonMethod cmdth = new CommonMethod();
-                var newlist = opt.accidList.ConvertAll<string>(cmdth.IntToString);
+                CommonMethod commonMethod = new CommonMethod();
+                var newlist = opt.accidList.ConvertAll<string>(commonMethod.IntToString);
                 accidlist = string.Join(", ", newlist.ToArray()); //去除引号
             }
             if (opt.des4FilterList != null)
@@ -476,22 +476,22 @@ namespace CustomerReportWebServiceV4.operation
                         tmp.accname = "--";
                     }
 
-                    Media muse = null;
-                    Channel cuse = null;
+                    Media mediaEntity = null;
+                    Channel channelEntity = null;
 
                     if (tmp.accid != -1)
                     {//do media channel 
                         tmp.medialid = accounts.GetMediaId(tmp.accid);
                         tmp.channelid = accounts.GetChannelId(tmp.accid);
 
-                        muse = MediaCache.GetInstance().Get(tmp.medialid.ToString());
-                        cuse = ChannelCache.GetInstance().Get(tmp.channelid.ToString());
+                        mediaEntity = MediaCache.GetInstance().Get(tmp.medialid.ToString());
+                        channelEntity = ChannelCache.GetInstance().Get(tmp.channelid.ToString());
                     }
 
                     // A missing media or channel in the cache falls back to a fixed "unknown"
                     // label instead of leaving the name null.
-                    tmp.medianame = muse != null ? muse.MediaName : "未知媒体";
-                    tmp.channelname = cuse != null ? cuse.ChannelName : "未知渠道";
+                    tmp.medianame = mediaEntity != null ? mediaEntity.MediaName : "未知媒体";
+                    tmp.channelname = channelEntity != null ? channelEntity.ChannelName : "未知渠道";
                     #endregion
                     #region url 部分
                     if (existColumn.ContainsKey("ukey"))
