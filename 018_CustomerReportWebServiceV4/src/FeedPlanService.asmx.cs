@@ -41,7 +41,7 @@ namespace CustomerReportWebServiceV4
             {
                 // An invalid token gives status 1001 with one error, code 2001 and message
                 // INVALID_TOKEN_ERROR; the plan list is not touched.
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 2001;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -77,7 +77,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 2001;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -107,7 +107,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 2001;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -137,7 +137,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 2001;
                 err.errmsg = "INVALID_TOKEN_ERROR";

@@ -37,14 +37,14 @@ namespace CustomerReportWebServiceV4
                 // Status is 1000 whenever the token passes, even if the returned list is empty; an
                 // empty result is not reported as a failure.
                 response.value = manager.GetAllOpt(cid);
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
                 // A token failure is the only path that adds an error entry. It sets status 1001
                 // with errorCode 2001, which lets callers tell it apart from a data failure that
                 // also returns 1001.
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -71,11 +71,11 @@ namespace CustomerReportWebServiceV4
                 // compressed. A client must be able to deserialise those exact .NET types, so
                 // changing the entity classes changes this wire format.
                 response.value = manager.zp.getZipDataUsingBinaryFormatter(manager.GetAllOpt(cid));
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -101,16 +101,16 @@ namespace CustomerReportWebServiceV4
             // status 1001 but adds no error entry, unlike the token failure branch.
             if (0 < response.value)
             {
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
             }
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -137,16 +137,16 @@ namespace CustomerReportWebServiceV4
             // is still returned to the caller.
             if (0 < response.value)
             {
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
             }
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -169,11 +169,11 @@ namespace CustomerReportWebServiceV4
             if (cs.ValidateResult)
             {
                 response.value = manager.GetOptAttrib(uid, cid);
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -198,16 +198,16 @@ namespace CustomerReportWebServiceV4
             // Same rule as AddOpt: only a positive value counts as success.
             if (0 < response.value)
             {
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
             }
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -232,11 +232,11 @@ namespace CustomerReportWebServiceV4
                 // Compressed counterpart of GetOptAttrib, with the same BinaryFormatter coupling
                 // to the .NET types as GetAllOptZip.
                 response.value = manager.zp.getZipDataUsingBinaryFormatter(manager.GetOptAttrib(uid, cid));
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -260,11 +260,11 @@ namespace CustomerReportWebServiceV4
                 response.value = manager.CountOptAttrib(uid, cid);
                 // The count is returned with status 1000 even when it is zero, so a zero here does
                 // not mean failure, unlike the add, delete and update methods.
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -292,16 +292,16 @@ namespace CustomerReportWebServiceV4
             // anything else gives 1001 with an empty error list.
             if (0 < response.value)
             {
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
             }
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -326,16 +326,16 @@ namespace CustomerReportWebServiceV4
                 // Same positive-value rule as AddOptAttrib.
                 if (0 < response.value)
                 {
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                 }
                 else
                 {
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                 }
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -362,7 +362,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -389,7 +389,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -414,7 +414,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -439,7 +439,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -464,7 +464,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -489,7 +489,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -519,7 +519,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -546,7 +546,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -571,7 +571,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -596,7 +596,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -624,7 +624,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -650,7 +650,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -676,12 +676,12 @@ namespace CustomerReportWebServiceV4
                 rt.value = manager.GetCustomerAllUid(cid);
                 // Status is 1000 for any successful token check, whether or not the customer has
                 // any uids.
-                rt.status = 1000;
+                rt.status = Constants.ResponseStatus.SUCCESS;
 
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -707,12 +707,12 @@ namespace CustomerReportWebServiceV4
                 OptManager manager = new OptManager();
                 // The same data call as GetCustomerAllUid; only the header validation differs.
                 rt.value = manager.GetCustomerAllUid(cid);
-                rt.status = 1000;
+                rt.status = Constants.ResponseStatus.SUCCESS;
 
             }
             else
             {
-                rt.status = 1001;
+                rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";

@@ -40,7 +40,7 @@ namespace CustomerReportWebServiceV4
             {
                 // A rejected token returns status 1001 with a single error, code 2001,
                 // INVALID_TOKEN_ERROR, and no plan is processed.
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 2001;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -74,7 +74,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 2001;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -103,7 +103,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 2001;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -134,7 +134,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 2001;
                 err.errmsg = "INVALID_TOKEN_ERROR";

@@ -45,7 +45,7 @@ namespace CustomerReportWebServiceV4
             {
                 // Status 1001 marks failure at the envelope level, and the detail lives in errors.
                 // AddFocusKeywords reads status 1000 as success from GetAllFocusKeywords.
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -77,7 +77,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -106,7 +106,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -135,7 +135,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -164,7 +164,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -195,7 +195,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -229,11 +229,11 @@ namespace CustomerReportWebServiceV4
                 // what GetAllFocusKeywords returns. A count of 100 or more refuses the whole
                 // request, whatever the number of keywords it carries. With 99 stored and 5 sent,
                 // the request still goes through, because only the stored count is compared.
-                if (response2 != null && response2.status == 1000 && response2.count >= 100)
+                if (response2 != null && response2.status == Constants.ResponseStatus.SUCCESS && response2.count >= 100)
                 {
                     // A refusal for the keyword limit uses the same outer status 1001 as a token
                     // failure. Callers tell the two apart only by errorCode 2203 against 2001.
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                  
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 2203;
@@ -249,7 +249,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -278,7 +278,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -306,7 +306,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -335,7 +335,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -364,7 +364,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -393,7 +393,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -421,7 +421,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -448,7 +448,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -474,7 +474,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -504,7 +504,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -541,7 +541,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -573,7 +573,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -604,7 +604,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -635,7 +635,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -667,7 +667,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -697,7 +697,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -731,7 +731,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -765,7 +765,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -796,7 +796,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -829,7 +829,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -860,7 +860,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -893,7 +893,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -923,7 +923,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -958,7 +958,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
@@ -993,7 +993,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;

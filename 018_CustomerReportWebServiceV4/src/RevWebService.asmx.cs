@@ -336,7 +336,7 @@ namespace CustomerReportWebServiceV4 {
                 // status is set to 1000 by hand because the manager returns a bare list, not a
                 // response object. 1000 is the success code this method sends.
                 response.value = new CustomerReportWebServiceV4.operation.RevManager().GetRevMinUpdateTimeByDate(updateList, cid);
-                response.status = 1000;
+                response.status = CustomerReportWebServiceV4.entity.Constants.ResponseStatus.SUCCESS;
             }
             else {
                 response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
@@ -363,7 +363,7 @@ namespace CustomerReportWebServiceV4 {
                 // The status literal 1000 matches the value above. Both must change together if
                 // the success code changes.
                 response.value = new CustomerReportWebServiceV4.operation.RevManager().GetRevRouteMaxUpdateTime(updateList, cid);
-                response.status = 1000;
+                response.status = CustomerReportWebServiceV4.entity.Constants.ResponseStatus.SUCCESS;
             }
             else {
                 response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;

@@ -54,7 +54,7 @@ namespace CustomerReportWebServiceV4
                 // Status 1001 is the general failure code. The specific reason goes in the errors
                 // list as 2001, so callers must read errors to tell a bad token from other 1001
                 // failures.
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -93,7 +93,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -124,7 +124,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -156,7 +156,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -187,7 +187,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -230,7 +230,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -263,7 +263,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -296,7 +296,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -326,7 +326,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -366,7 +366,7 @@ namespace CustomerReportWebServiceV4
             {
                 // A failed token rejects the whole batch. No creative in the list is passed on,
                 // and the reply carries the single 2001 error.
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";
@@ -395,7 +395,7 @@ namespace CustomerReportWebServiceV4
             {
                 // As with add, an invalid token stops the whole update before any creative is
                 // touched.
-                response.status = 1001; //失败
+                response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2001;
                 error.errmsg = "INVALID_TOKEN_ERROR";

@@ -73,7 +73,7 @@ namespace CustomerReportWebServiceV4.operation
                     Global.log.Error("AccountManager--Search--AddAccountV2--添加谷歌搜索引擎账户抛出异常", e);
                 }
                 //判断是否添加谷歌搜索引擎账户是否成功-成功添加谷歌网盟账户
-                if (resp.status == 1000)
+                if (resp.status == Constants.ResponseStatus.SUCCESS)
                 {
                     Global.log.Info("AccountManager--Search--AddAccountV2--添加谷歌默认网盟账户");
                     AccountListResponse respGoogleNetWork = new AccountListResponse();
@@ -98,7 +98,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         Global.log.Error("AccountManager--Network--AddAccountV2--添加谷歌默认网盟账户抛出异常", e);
                     }
-                    if (respGoogleNetWork.status == 1000)
+                    if (respGoogleNetWork.status == Constants.ResponseStatus.SUCCESS)
                     {
                         // Success is logged at Error level, as in the other branches.
                         Global.log.Error("AccountManager---AddAccountV2--添加谷歌默认网盟账户成功");
@@ -129,7 +129,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     Global.log.Error("AccountManager--AddAccountV2--添加账户抛出异常", e);
                 }
-                if (resp.status == 1000)
+                if (resp.status == Constants.ResponseStatus.SUCCESS)
                 {
                     Global.log.Error("Add Account success");
                 }
@@ -239,7 +239,7 @@ namespace CustomerReportWebServiceV4.operation
                         retAccount = result > 0 ? account : new Account();
                         if (result > 0)
                         {
-                            resp.status = 1000;
+                            resp.status = Constants.ResponseStatus.SUCCESS;
 
 
                             int res = 0;
@@ -320,7 +320,7 @@ namespace CustomerReportWebServiceV4.operation
                         }
                         else
                         {
-                            resp.status = 1001;
+                            resp.status = Constants.ResponseStatus.FAIL;
                             WebServiceError enableError = new WebServiceError();
                             enableError.errorCode = 5004;
                             enableError.errmsg = "ENABLE_EXISTING_ACCOUNT_FAIL";
@@ -332,7 +332,7 @@ namespace CustomerReportWebServiceV4.operation
                         Global.log.Info("AccountManager---AddAccountV2---delflag=0，RetCode.AlreadyExist");
                         retAccount.Accid = account.Accid;
                         retAccount.AccName = account.AccName;
-                        resp.status = 1001;
+                        resp.status = Constants.ResponseStatus.FAIL;
 
                         WebServiceError existError = new WebServiceError();
                         existError.errorCode = 5001;
@@ -441,7 +441,7 @@ namespace CustomerReportWebServiceV4.operation
                         account.Cid = cid;
                         account.Accid = maxAccid;
                         resp.value = new List<Account>() { account };
-                        resp.status = 1000;
+                        resp.status = Constants.ResponseStatus.SUCCESS;
                         Global.log.Info("AccountManager---AccountAdd---新添账户sql执行成功");
                         // If AddTask fails, this is only logged. The response still reports
                         // success with the new accid.
@@ -461,7 +461,7 @@ namespace CustomerReportWebServiceV4.operation
                     else
                     {
                         resp.value = null;
-                        resp.status = 1001;
+                        resp.status = Constants.ResponseStatus.FAIL;
                         WebServiceError addError = new WebServiceError();
                         addError.errorCode = 5003;
                         addError.errmsg = "ADD_ACCOUNT_FAIL";
@@ -568,7 +568,7 @@ namespace CustomerReportWebServiceV4.operation
                         retAccount = result > 0 ? account : new Account();
                         if (result > 0)
                         {
-                            resp.status = 1000;
+                            resp.status = Constants.ResponseStatus.SUCCESS;
 
 
                             int res = 0;
@@ -591,7 +591,7 @@ namespace CustomerReportWebServiceV4.operation
                         }
                         else
                         {
-                            resp.status = 1001;
+                            resp.status = Constants.ResponseStatus.FAIL;
                             WebServiceError enableError = new WebServiceError();
                             enableError.errorCode = 5004;
                             enableError.errmsg = "ENABLE_EXISTING_ACCOUNT_FAIL";
@@ -603,7 +603,7 @@ namespace CustomerReportWebServiceV4.operation
                         Global.log.Info("AccountManager---AddAccountV2---delflag=0，RetCode.AlreadyExist");
                         retAccount.Accid = account.Accid;
                         retAccount.AccName = account.AccName;
-                        resp.status = 1001;
+                        resp.status = Constants.ResponseStatus.FAIL;
 
                         WebServiceError existError = new WebServiceError();
                         existError.errorCode = 5001;
@@ -672,13 +672,13 @@ namespace CustomerReportWebServiceV4.operation
                         account.Cid = cid;
                         account.Accid = maxAccid;
                         resp.value = new List<Account>() { account };
-                        resp.status = 1000;
+                        resp.status = Constants.ResponseStatus.SUCCESS;
                         Global.log.Info("AccountManager---AccountAdd---新添账户sql执行成功");
                     }
                     else
                     {
                         resp.value = null;
-                        resp.status = 1001;
+                        resp.status = Constants.ResponseStatus.FAIL;
                         WebServiceError addError = new WebServiceError();
                         addError.errorCode = 5003;
                         addError.errmsg = "ADD_ACCOUNT_FAIL";

@@ -532,7 +532,7 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     // Only status 1000 counts as success. The companion account is created only
                     // after the main account has been added.
-                    if (accountResponse.status == 1000)
+                    if (accountResponse.status == Constants.ResponseStatus.SUCCESS)
                     {
                         Global.log.Info("AccountManager--Search--AddAccountV2--添加网盟账户");
                         AccountListResponse accountResponse2N = new AccountListResponse();
@@ -557,7 +557,7 @@ namespace CustomerReportWebServiceV4.operation
                         {
                             Global.log.Error("AccountManager--Network--AddAccountV2--添加账户抛出异常", ex);
                         }
-                        if (accountResponse2N.status == 1000)
+                        if (accountResponse2N.status == Constants.ResponseStatus.SUCCESS)
                         {
                             Global.log.Error("Add Network Account success");
                         }
@@ -590,7 +590,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     Global.log.Error("AccountManager--Search--AddAccountV2--添加谷歌搜索引擎账户抛出异常", ex);
                 }
-                if (accountResponse.status == 1000)
+                if (accountResponse.status == Constants.ResponseStatus.SUCCESS)
                 {
                     Global.log.Info("AccountManager--Search--AddAccountV2--添加谷歌默认网盟账户");
                     AccountListResponse accountResponse2N = new AccountListResponse();
@@ -613,7 +613,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         Global.log.Error("AccountManager--Network--AddAccountV2--添加谷歌默认网盟账户抛出异常", ex);
                     }
-                    if (accountResponse2N.status == 1000)
+                    if (accountResponse2N.status == Constants.ResponseStatus.SUCCESS)
                     {
                         Global.log.Error("AccountManager---AddAccountV2--添加谷歌默认网盟账户成功");
                     }
@@ -640,7 +640,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     Global.log.Error("AccountManager--AddAccountV2--添加账户抛出异常", ex);
                 }
-                if (accountResponse.status == 1000)
+                if (accountResponse.status == Constants.ResponseStatus.SUCCESS)
                 {
                     Global.log.Error("Add Account success");
                 }

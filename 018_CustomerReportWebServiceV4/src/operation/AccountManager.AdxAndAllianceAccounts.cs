@@ -76,7 +76,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2202;
                 error.errmsg = "DB_SELECT_EXCEPTION";
@@ -103,7 +103,7 @@ namespace CustomerReportWebServiceV4.operation
             // transaction, so two concurrent calls for one cid can both pass it.
             if (isAccountExist)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5027;
                 error.errmsg = "ADX_DEFAULT_ACCOUNT_ALREADY_EXIST";
@@ -159,7 +159,7 @@ namespace CustomerReportWebServiceV4.operation
                     account.Cid = cid;
                     account.Accid = insertAccid;
                     response.value = new List<Account> { account }; ;
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                     Global.log.Info("AccountManager---AddAdxDefaultAccount---新添默认Adx账户sql执行成功");
 
                     // The data-pull task is scheduled only after a successful insert, and its
@@ -174,7 +174,7 @@ namespace CustomerReportWebServiceV4.operation
                 else
                 {
                     response.value = null;
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5003;
                     error.errmsg = "ADD_ACCOUNT_FAIL";
@@ -238,7 +238,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 2202;
                 error.errmsg = "DB_SELECT_EXCEPTION";
@@ -261,7 +261,7 @@ namespace CustomerReportWebServiceV4.operation
 
             if (isAccountExist)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5027;
                 error.errmsg = "ADX_DEFAULT_ACCOUNT_ALREADY_EXIST";
@@ -310,13 +310,13 @@ namespace CustomerReportWebServiceV4.operation
                     account.Cid = cid;
                     account.Accid = insertAccid;
                     response.value = new List<Account> { account }; ;
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                     Global.log.Info("AccountManager---AddAdxDefaultAccount---新添默认Adx账户sql执行成功");
                 }
                 else
                 {
                     response.value = null;
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5003;
                     error.errmsg = "ADD_ACCOUNT_FAIL";
@@ -388,7 +388,7 @@ namespace CustomerReportWebServiceV4.operation
                 // On this path a failed delete leaves status unset and adds no error entry.
                 if (DeleteAccount(accname, cid) > 0)
                 {
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                     Global.log.Info("AccountManager---DeleteSearchAndNetWorkAccount--仅删除搜索引擎账户accname=" + accname);
                 }
                 else
@@ -403,7 +403,7 @@ namespace CustomerReportWebServiceV4.operation
                 int isDeleteNetWorkSucc = DeleteAccount(allianceAccname, cid);
                 if (isDeleteSearchSucc > 0 && isDeleteNetWorkSucc > 0)
                 {
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                     // Accounts are looked up by name again after deletion, so what is returned
                     // depends on how GetAccountByAccname treats deleted rows.
                     response.value.Add(GetAccountByAccname(cid, accname));
@@ -412,7 +412,7 @@ namespace CustomerReportWebServiceV4.operation
                 else if (isDeleteSearchSucc > 0)
                 {
                     response.value.Add(GetAccountByAccname(cid, accname));
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5016;
                     error.errmsg = "FAIL_TO_DELETE_ASSOCIATED_ACCOUNT";
@@ -421,7 +421,7 @@ namespace CustomerReportWebServiceV4.operation
                 else if (isDeleteNetWorkSucc > 0)
                 {
                     response.value.Add(GetAccountByAccname(cid, allianceAccname));
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5017;
                     error.errmsg = "FAIL_TO_DELETE_ACCOUNT_BUT_SUCCESS_TO_DELETE_ASSOCIATED_ACCOUNT";
@@ -429,7 +429,7 @@ namespace CustomerReportWebServiceV4.operation
                 }
                 else
                 {
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5013;
                     error.errmsg = "DELETE_ACCOUNT_FAIL";
@@ -466,7 +466,7 @@ namespace CustomerReportWebServiceV4.operation
                 // On this path a failed delete leaves status unset and adds no error entry.
                 if (DeleteAccountByAccid(cid, accid) > 0)
                 {
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                     Global.log.Info("AccountManager---DeleteSearchAndNetWorkAccount--仅删除搜索引擎账户accname=" + accname);
                 }
                 else
@@ -480,14 +480,14 @@ namespace CustomerReportWebServiceV4.operation
                 int isDeleteNetWorkSucc = DeleteAccount(allianceAccname, cid);
                 if (isDeleteSearchSucc > 0 && isDeleteNetWorkSucc > 0)
                 {
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                     response.value.Add(GetAccountByAccname(cid, accname));
                     response.value.Add(GetAccountByAccname(cid, allianceAccname));
                 }
                 else if (isDeleteSearchSucc > 0)
                 {
                     response.value.Add(GetAccountByAccname(cid, accname));
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5016;
                     error.errmsg = "FAIL_TO_DELETE_ASSOCIATED_ACCOUNT";
@@ -496,7 +496,7 @@ namespace CustomerReportWebServiceV4.operation
                 else if (isDeleteNetWorkSucc > 0)
                 {
                     response.value.Add(GetAccountByAccname(cid, allianceAccname));
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5017;
                     error.errmsg = "FAIL_TO_DELETE_ACCOUNT_BUT_SUCCESS_TO_DELETE_ASSOCIATED_ACCOUNT";
@@ -504,7 +504,7 @@ namespace CustomerReportWebServiceV4.operation
                 }
                 else
                 {
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5013;
                     error.errmsg = "DELETE_ACCOUNT_FAIL";
@@ -550,7 +550,7 @@ namespace CustomerReportWebServiceV4.operation
                 // On this path a failed update leaves status unset and adds no error entry.
                 if (UpdateAccountStatus(accname, status, cid) > 0)
                 {
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                     Global.log.Info("AccountManager---UpdateSearchAndAllianceAccountStatus--修改状态的账户accname=" + accname);
                 }
                 else
@@ -566,7 +566,7 @@ namespace CustomerReportWebServiceV4.operation
                 int isUpdateNetWorkAccountSucc = UpdateAccountStatus(allianceAccname, status, cid);
                 if (isUpdateSearchAccountSucc > 0 && isUpdateNetWorkAccountSucc > 0)
                 {
-                    response.status = 1000;
+                    response.status = Constants.ResponseStatus.SUCCESS;
                     response.value.Add(GetAccountByAccname(cid, accname));
                     response.value.Add(GetAccountByAccname(cid, allianceAccname));
                 }
@@ -590,7 +590,7 @@ namespace CustomerReportWebServiceV4.operation
                 }
                 else
                 {
-                    response.status = 1001;
+                    response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5053;
                     error.errmsg = "UPDATE_SEARCH_AND_ALLIANCE_ACCOUNT_STATUS_FAIL";
@@ -625,12 +625,12 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     if (UpdateAccount(account) == Constants.UPDATE_ACCOUNT_SUCCESS)
                     {
-                        response.status = 1000;
+                        response.status = Constants.ResponseStatus.SUCCESS;
                         response.value.Add(GetAccount(accountTmp.Accid, accountTmp.Cid));
                     }
                     else
                     {
-                        response.status = 1001;
+                        response.status = Constants.ResponseStatus.FAIL;
                         WebServiceError error = new WebServiceError();
                         error.errorCode = 5014;
                         error.errmsg = "UPDATE_ACCOUNT_FAIL";
@@ -655,12 +655,12 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         if (UpdateAccount(account) == Constants.UPDATE_ACCOUNT_SUCCESS)
                         {
-                            response.status = 1000;
+                            response.status = Constants.ResponseStatus.SUCCESS;
                             response.value.Add(GetAccount(accountTmp.Accid, accountTmp.Cid));
                         }
                         else
                         {
-                            response.status = 1001;
+                            response.status = Constants.ResponseStatus.FAIL;
                             WebServiceError error = new WebServiceError();
                             error.errorCode = 5014;
                             error.errmsg = "UPDATE_ACCOUNT_FAIL";
@@ -675,14 +675,14 @@ namespace CustomerReportWebServiceV4.operation
                         int isUpdateNetWorkAccountSucc = UpdateAccountStatus(allianceAccname, account.Pause, account.Cid);
                         if (isUpdateSearchAccountSucc > 0 && isUpdateNetWorkAccountSucc > 0)
                         {
-                            response.status = 1000;
+                            response.status = Constants.ResponseStatus.SUCCESS;
                             response.value.Add(GetAccountByAccname(account.Cid, searchAccname));
                             response.value.Add(GetAccountByAccname(account.Cid, allianceAccname));
                         }
                         else if (isUpdateSearchAccountSucc > 0)
                         {
                             response.value.Add(GetAccountByAccname(account.Cid, searchAccname));
-                            response.status = 1001;
+                            response.status = Constants.ResponseStatus.FAIL;
                             WebServiceError error = new WebServiceError();
                             error.errorCode = 5019;
                             error.errmsg = "SUCCESS_TO_UPDATE_ACCOUNT_BUT_FAIL_TO_UPDATE_ASSOCIATED_ACCOUNT";
@@ -691,7 +691,7 @@ namespace CustomerReportWebServiceV4.operation
                         else if (isUpdateNetWorkAccountSucc > 0)
                         {
                             response.value.Add(GetAccountByAccname(account.Cid, allianceAccname));
-                            response.status = 1001;
+                            response.status = Constants.ResponseStatus.FAIL;
                             WebServiceError error = new WebServiceError();
                             error.errorCode = 5018;
                             error.errmsg = "FAIL_TO_UPDATE_ACCOUNT_BUT_SUCCESS_TO_UPDATE_ASSOCIATED_ACCOUNT";
@@ -699,7 +699,7 @@ namespace CustomerReportWebServiceV4.operation
                         }
                         else
                         {
-                            response.status = 1001;
+                            response.status = Constants.ResponseStatus.FAIL;
                             WebServiceError error = new WebServiceError();
                             error.errorCode = 5020;
                             error.errmsg = "FAIL_TO_UPDATE_ACCOUNT_AND_ASSOCIATED_ACCOUNT";
@@ -711,7 +711,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             else
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5021;
                 error.errmsg = "FAIL_TO_GET_ACCOUNT_INFO_WITH_THE_ACCID_OR_ACCNAME_INPUT";

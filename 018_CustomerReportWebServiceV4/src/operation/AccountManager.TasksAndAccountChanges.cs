@@ -45,7 +45,7 @@ namespace CustomerReportWebServiceV4.operation
                     // account. Any other value is logged, and the method still goes on to queue
                     // the account tasks.
                     CustomerReportWebServiceV4.entity.AccountListResponse list = AddAdxDefaultAccount(item);
-                    if (list.status == 1000)
+                    if (list.status == Constants.ResponseStatus.SUCCESS)
                     {
                         Global.log.Info("AdxDefaultAccount Success cid=" + cid + ",status=" + ret);
                     }

@@ -30,7 +30,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5035;
                 error.errmsg = "ADD_KEYWORD_FAIL";
@@ -52,7 +52,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5036;
                 error.errmsg = "UPDATE_KEYWORD_FAIL";

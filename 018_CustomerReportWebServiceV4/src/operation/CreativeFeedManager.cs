@@ -25,7 +25,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = 5035;
                 err.errmsg = "ADD_KEYWORD_FAIL";
@@ -47,7 +47,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = 5036;
                 err.errmsg = "UPDATE_KEYWORD_FAIL";

@@ -32,7 +32,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // On an exception value stays unset, so callers must check status before reading
                 // per-item results.
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5035;
                 error.errmsg = "ADD_KEYWORD_FAIL";
@@ -58,7 +58,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5035;
                 error.errmsg = "ADD_KEYWORD_FAIL";
@@ -83,7 +83,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5036;
                 error.errmsg = "UPDATE_KEYWORD_FAIL";

@@ -23,7 +23,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5047;
                 error.errmsg = "ADD_UNIT_FAIL";
@@ -96,7 +96,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5048;
                 error.errmsg = "UPDATE_UNIT_FAIL";
@@ -117,7 +117,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5049;
                 error.errmsg = "DELETE_UNIT_FAIL";
@@ -136,11 +136,11 @@ namespace CustomerReportWebServiceV4.operation
                 FennoRix.Operation.FeedUnitOperator unitOperator = new FeedUnitOperator();
                 var result = unitOperator.GetUnitByPlanId(cid, accid, src1);
                 response.value = result;
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5050;
                 error.errmsg = "GET_UNIT_BY_PLAN_ID_FAIL";

@@ -34,7 +34,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = 5058;
                 err.errmsg = "ADD_IDEA_FAIL";
@@ -116,7 +116,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = 5059;
                 err.errmsg = "UPDATE_IDEA_FAIL";
@@ -141,7 +141,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = 5061;
                 err.errmsg = "DELETE_IDEA_FAIL";
@@ -162,11 +162,11 @@ namespace CustomerReportWebServiceV4.operation
                 FennoRix.Operation.IdeaOperator ideaOperator = new FennoRix.Operation.IdeaOperator();
                 List<Idea> ideaList = ideaOperator.GetIdeaByUnitId(cid,accid,src1,src2);
                 resp.value = ideaList;
-                resp.status = 1000;
+                resp.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = 5060;
                 err.errmsg = "GET_IDEA_BY_UNIT_ID";
@@ -247,7 +247,7 @@ namespace CustomerReportWebServiceV4.operation
                     if (idList.Count == empCount)
                     {
                         resp.value = null;
-                        resp.status = 1001;
+                        resp.status = Constants.ResponseStatus.FAIL;
                         WebServiceError err = new WebServiceError();
                         err.errorCode = 5022;
                         err.errmsg = "CAN_NOT_FIND_ANY_IDEA";
@@ -256,7 +256,7 @@ namespace CustomerReportWebServiceV4.operation
                     else if (empCount > 0 && empCount < idList.Count)
                     {
                         resp.value = idList;
-                        resp.status = 1001;
+                        resp.status = Constants.ResponseStatus.FAIL;
                         WebServiceError err = new WebServiceError();
                         err.errorCode = 5023;
                         err.errmsg = "CAN_NOT_FIND_PARTIAL_IDEA";
@@ -264,14 +264,14 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     else
                     {
-                        resp.status = 1000;
+                        resp.status = Constants.ResponseStatus.SUCCESS;
                         resp.value = idList;
                     }
                 }
             }
             else
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = 5024;
                 err.errmsg = "ARRAY_OF_KEYWORD_IS_NULL";

@@ -48,7 +48,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                res.status = 1001;
+                res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 5035;
                 err.errmsg = "ADD_KEYWORD_FAIL";
@@ -136,7 +136,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                res.status = 1001;
+                res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 5036;
                 err.errmsg = "UPDATE_KEYWORD_FAIL";
@@ -169,7 +169,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                res.status = 1001;
+                res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 5037;
                 err.errmsg = "DELETE_KEYWORD_FAIL";
@@ -203,11 +203,11 @@ namespace CustomerReportWebServiceV4.operation
                 // The result list is returned as is, so an empty list still yields status 1000.
                 List<Keyword> keywordList = kwO.GetKeywordByUnitId(cid, accid, src1, src2);
                 res.value = keywordList;
-                res.status = 1000;
+                res.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
-                res.status = 1001;
+                res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 5040;
                 err.errmsg = "GET_KEYWORD_BY_UINT_ID_FAIL";
@@ -289,11 +289,11 @@ namespace CustomerReportWebServiceV4.operation
                     conn.Close();
                 }
                 res.value = src3List;
-                res.status = 1000;
+                res.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
-                res.status = 1001;
+                res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 5041;
                 err.errmsg = "GET_SRC3_BY_KW_FAIL";
@@ -347,7 +347,7 @@ namespace CustomerReportWebServiceV4.operation
                     keywordList.Add(keyWord);
                 }
                 res.value = keywordList;
-                res.status = 1000;
+                res.status = entity.Constants.ResponseStatus.SUCCESS;
 
             }
             catch (Exception e)
@@ -355,7 +355,7 @@ namespace CustomerReportWebServiceV4.operation
                 string msg = "KeywordManager--GetKeywordByUkey关键词异常,sql=" + selectOption;
                 Global.log.Error(msg, e);
 
-                res.status = 1001;
+                res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 5038;
                 err.errmsg = "GET_KEYWORD_BY_UKEY_FAIL";
@@ -456,7 +456,7 @@ namespace CustomerReportWebServiceV4.operation
                         // With nothing found the value is cleared to null rather than returning a
                         // list of empty strings.
                         res.value = null;
-                        res.status = 1001;
+                        res.status = entity.Constants.ResponseStatus.FAIL;
                         entity.WebServiceError err = new entity.WebServiceError();
                         err.errorCode = 5025;
                         err.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
@@ -475,14 +475,14 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     else
                     {
-                        res.status = 1000;
+                        res.status = entity.Constants.ResponseStatus.SUCCESS;
                         res.value = src3List;
                     }
                 }
             }
             else
             {
-                res.status = 1001;
+                res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
                 err.errorCode = 5024;
                 err.errmsg = "ARRAY_OF_KEYWORD_IS_NULL";

@@ -521,7 +521,7 @@ namespace CustomerReportWebServiceV4.operation
                 string[] src3Array = (kwm.GetSrc3ByKeyWord(kwArray, cid).value == null ? null : kwm.GetSrc3ByKeyWord(kwArray, cid).value.ToArray());
                 if (src3Array == null)
                 {
-                    ret.status = 1001;
+                    ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5025;
                     error.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
@@ -553,7 +553,7 @@ namespace CustomerReportWebServiceV4.operation
                 string[] src3Array = (iom.GetSrc3ByIdea(ideaArray, cid).value == null ? null : iom.GetSrc3ByIdea(ideaArray, cid).value.ToArray());
                 if (src3Array == null)
                 {
-                    ret.status = 1001;
+                    ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5025;
                     error.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
@@ -622,7 +622,7 @@ namespace CustomerReportWebServiceV4.operation
                 }
                 else if (!src3StatusList.Contains(1))
                 {
-                    ret.status = 1001;
+                    ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5028;
                     error.errmsg = "DO_NOT_UPDATE_ANY_DATA";
@@ -630,12 +630,12 @@ namespace CustomerReportWebServiceV4.operation
                 }
                 else
                 {
-                    ret.status = 1000;
+                    ret.status = Constants.ResponseStatus.SUCCESS;
                 }
             }
             catch (Exception ex)
             {
-                ret.status = 1001;
+                ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5029;
                 error.errmsg = "ADD_OPT_SRC3_FAIL";
@@ -700,7 +700,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             else if (!src3StatusList.Contains(1))
             {
-                ret.status = 1001;
+                ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5028;
                 error.errmsg = "DO_NOT_UPDATE_ANY_DATA";
@@ -708,7 +708,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             else
             {
-                ret.status = 1000;
+                ret.status = Constants.ResponseStatus.SUCCESS;
             }
             return ret;
         }
@@ -729,7 +729,7 @@ namespace CustomerReportWebServiceV4.operation
                 string[] src3Array = (kwm.GetSrc3ByKeyWord(kwArray, cid).value == null ? null : kwm.GetSrc3ByKeyWord(kwArray, cid).value.ToArray());
                 if (src3Array == null)
                 {
-                    ret.status = 1001;
+                    ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5025;
                     error.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
@@ -768,12 +768,12 @@ namespace CustomerReportWebServiceV4.operation
                     src3StatusList.Add(n);
                 }
                 ret.value = src3StatusList;
-                ret.status = 1000;
+                ret.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
                 Global.log.Error("OptManager---DelOptIdea---sql=" + sql, ex);
-                ret.status = 1001;
+                ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5031;
                 error.errmsg = "DELETE_OPT_IDEA_SRC3_FAIL";
@@ -804,7 +804,7 @@ namespace CustomerReportWebServiceV4.operation
                 string[] src3Array = (iom.GetSrc3ByIdea(ideaArray, cid).value == null ? null : iom.GetSrc3ByIdea(ideaArray, cid).value.ToArray());
                 if (src3Array == null)
                 {
-                    ret.status = 1001;
+                    ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5025;
                     error.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
@@ -911,12 +911,12 @@ namespace CustomerReportWebServiceV4.operation
                     uidlist.Add(reader["src3"].ToString() + "_" + reader["uid"].ToString());//将src3与uid以“_”字符拼接后添加到list集合中
                 }
                 ret.value = uidlist;
-                ret.status = 1000;
+                ret.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
                 Global.log.Error("optManager---Get" + tableName + "Src3_Uid---sql=" + sql, ex);
-                ret.status = 1001;
+                ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5032;
                 error.errmsg = "GET_ISRC3_UID_FAIL";
@@ -963,11 +963,11 @@ namespace CustomerReportWebServiceV4.operation
                     ideaslist.Add(idea);
                 }
                 ret.value = zp.getZipDataUsingBinaryFormatter(ideaslist);
-                ret.status = 1000;
+                ret.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
-                ret.status = 1001;
+                ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5033;
                 error.errmsg = "GET_IDEA_BY_UID_FAIL";
@@ -1016,13 +1016,13 @@ namespace CustomerReportWebServiceV4.operation
                     kwlist.Add(kw);
                 }
                 ret.value = zp.getZipDataUsingBinaryFormatter(kwlist);
-                ret.status = 1000;
+                ret.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
                 string errorMessage = "OptManager--GetKeywordByUid关键词异常,sql=" + sql;
                 Global.log.Error(errorMessage, ex);
-                ret.status = 1001;
+                ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5034;
                 error.errmsg = "GET_KEYWORD_BY_UID_FAIL";

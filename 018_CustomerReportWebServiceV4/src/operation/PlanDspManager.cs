@@ -43,7 +43,7 @@ namespace CustomerReportWebServiceV4.operation
                 // 1001 is the same status getRetCode gives when every item fails, so callers
                 // cannot tell a thrown failure from an all-failed batch by status alone; check
                 // errors for 5054.
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5054;
                 er.errmsg = "ADD_PLAN_FAIL";
@@ -149,7 +149,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5055;
                 er.errmsg = "UPDATE_PLAN_FAIL";
@@ -176,7 +176,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5056;
                 er.errmsg = "DELETE_PLAN_FAIL";
@@ -204,11 +204,11 @@ namespace CustomerReportWebServiceV4.operation
 
                 List<DspPlan> oState = optr.GetPlanByAccid(cid, accid);
                 resp.value = oState;
-                resp.status = 1000;
+                resp.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5057;
                 er.errmsg = "GET_PLAN_BY_ACCID_FAIL";

@@ -42,7 +42,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // Same status as an all-failed batch; the 5054 entry in errors is what marks an
                 // exception.
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5054;
                 er.errmsg = "ADD_PLAN_FAIL";
@@ -128,7 +128,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5055;
                 er.errmsg = "UPDATE_PLAN_FAIL";
@@ -154,7 +154,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5056;
                 er.errmsg = "DELETE_PLAN_FAIL";
@@ -183,11 +183,11 @@ namespace CustomerReportWebServiceV4.operation
 
                 List<FeedPlan> oState = optr.GetPlanByAccid(cid, accid);
                 resp.value = oState;
-                resp.status = 1000;
+                resp.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5057;
                 er.errmsg = "GET_PLAN_BY_ACCID_FAIL";

@@ -29,7 +29,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5054;
                 error.errmsg = "ADD_PLAN_FAIL";
@@ -122,7 +122,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5055;
                 error.errmsg = "UPDATE_PLAN_FAIL";
@@ -144,7 +144,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5056;
                 error.errmsg = "DELETE_PLAN_FAIL";
@@ -167,12 +167,12 @@ namespace CustomerReportWebServiceV4.operation
                 GdtPlanOperator opInterface = new GdtPlanOperator();
                 List<GdtPlan> planList = opInterface.GetPlanByAccid(cid, accid);
                 response.value = planList;
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
 
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5057;
                 error.errmsg = "GET_PLAN_BY_ACCID_FAIL";
@@ -193,12 +193,12 @@ namespace CustomerReportWebServiceV4.operation
                 GdtPlanOperator opInterface = new GdtPlanOperator();
                var planList = new List<GdtPlan> { opInterface.GetPlanBySeId(cid, accid, seid) };
                 response.value = planList;
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
 
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5057;
                 error.errmsg = "GET_PLAN_BY_ACCID_FAIL";

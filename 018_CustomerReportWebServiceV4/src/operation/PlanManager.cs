@@ -39,7 +39,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5054;
                 er.errmsg = "ADD_PLAN_FAIL";
@@ -123,7 +123,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5055;
                 er.errmsg = "UPDATE_PLAN_FAIL";
@@ -149,7 +149,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5056;
                 er.errmsg = "DELETE_PLAN_FAIL";
@@ -177,11 +177,11 @@ namespace CustomerReportWebServiceV4.operation
 
                 List<Plan> oState = optr.GetPlanByAccid(cid, accid);
                 resp.value = oState;
-                resp.status = 1000;
+                resp.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
                 er.errorCode = 5057;
                 er.errmsg = "GET_PLAN_BY_ACCID_FAIL";

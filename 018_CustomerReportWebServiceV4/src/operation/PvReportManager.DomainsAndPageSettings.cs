@@ -262,7 +262,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value.Add(pv);
                 }
                 // 1000 is the success status. Failures leave status unset and add error 2202.
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
@@ -359,7 +359,7 @@ namespace CustomerReportWebServiceV4.operation
                 // counts, and exceptions, leave the status unset with no error entry.
                 if (result >= 1)
                 {
-                    resp.status = 1000;
+                    resp.status = Constants.ResponseStatus.SUCCESS;
                 }
             }
             catch (Exception e)
@@ -399,7 +399,7 @@ namespace CustomerReportWebServiceV4.operation
                     // are returned with status 1000.
                     resp.step = System.DBNull.Value == dr["step"] ? -1 : dr.GetInt32("step");
                 }
-                resp.status = 1000;
+                resp.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
@@ -447,7 +447,7 @@ namespace CustomerReportWebServiceV4.operation
                     //域名不存在
                     existence = false;
                 }
-                resp.status = 1000;
+                resp.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
@@ -485,19 +485,19 @@ namespace CustomerReportWebServiceV4.operation
                 // Any result other than -1 counts as success. 1001 marks a failed write.
                 if (dataupdate != -1)
                 {
-                    resp.status = 1000;
+                    resp.status = Constants.ResponseStatus.SUCCESS;
                     Global.log.Info("AddAndUpdateDADomain update Success! ");
                 }
                 else
                 {
-                    resp.status = 1001;
+                    resp.status = Constants.ResponseStatus.FAIL;
                     Global.log.Info("AddAndUpdateDADomain update Fail! ");
                 }
             }
             catch (Exception e)
             {
                 // An exception here adds no error entry and marks the write as failed.
-                resp.status = 1001;
+                resp.status = Constants.ResponseStatus.FAIL;
                 Global.log.Error("AddAndUpdateDADomain update exception:" + e);
             }
             finally

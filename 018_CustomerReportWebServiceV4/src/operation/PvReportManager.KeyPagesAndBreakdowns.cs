@@ -43,7 +43,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.results.Add(page);
                 }, ps.ToArray());
                 response.count = response.results.Count;
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -74,7 +74,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.results.Add(new PageResult { page = page, result = "success" });
                     response.count++;
                 }
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -149,7 +149,7 @@ namespace CustomerReportWebServiceV4.operation
                         response.count++;
                     }
                 }
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -177,7 +177,7 @@ namespace CustomerReportWebServiceV4.operation
                         response.count++;
                     }
                 }
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -196,7 +196,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 PvRead(cid, "SELECT DISTINCT domain FROM " + CidConfigHelper.GetTableName("AD_BASE.PvDomain", cid) + " WHERE cid=@cid AND domain<>'' ORDER BY domain",
                     dr => response.value.Add(dr["domain"].ToString()), new MySqlParameter("@cid", cid));
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -222,7 +222,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     response.pvBrowserProportionList.Add(new PvBrowserProportion { browser = r.browser, proportion = total == 0 ? 0 : r.pv / total });
                 }
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -248,7 +248,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     response.pvOSProportionList.Add(new PvOSProportion { OS = r.OS, proportion = total == 0 ? 0 : r.pv / total });
                 }
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -283,7 +283,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.pvHourList.Add(new PvHourInfo { pv = pv[h] });
                     response.PvHourProportionList.Add(new PvHourProportion { proportion = total == 0 ? 0 : pv[h] / total });
                 }
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -328,7 +328,7 @@ namespace CustomerReportWebServiceV4.operation
                     sum.ip_avg = sum.ip_sum / days.Count;
                     response.pvSumList.Add(sum);
                 }
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -360,7 +360,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     response.totalValue = GetDetailPvPage(request.cid, conn, request.startDate, request.endDate, pages, 2, pages, request.isSUM);
                 }
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -627,7 +627,7 @@ namespace CustomerReportWebServiceV4.operation
 
         private static void PvFail(BaseResponse response, int code, string message)
         {
-            response.status = 1001;
+            response.status = Constants.ResponseStatus.FAIL;
             response.errors.Add(new WebServiceError { errorCode = code, errmsg = message });
         }
     }

@@ -77,7 +77,7 @@ namespace CustomerReportWebServiceV4.operation
                 kwPvAnalysisDataResponse.mobValue = GetDetailKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 1, words, getKWPVAnalysisDataRequest.isSUM);
                 kwPvAnalysisDataResponse.totalValue = GetDetailKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 2, words, getKWPVAnalysisDataRequest.isSUM);
 
-                kwPvAnalysisDataResponse.status = 1000;
+                kwPvAnalysisDataResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -85,7 +85,7 @@ namespace CustomerReportWebServiceV4.operation
                 // This logs the exception twice, the second time with the thread id so overlapping
                 // requests can be told apart. The caller gets status 1001 and error 2202.
                 Global.log.Error("fail to GetKWPVAnalysisData,ex=" + ex);
-                kwPvAnalysisDataResponse.status = 1001;
+                kwPvAnalysisDataResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError webServiceError = new WebServiceError();
 
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ex);
@@ -168,13 +168,13 @@ namespace CustomerReportWebServiceV4.operation
                 kwPvAnalysisDataResponse.mobValue = GetDetailKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 1, words, getKWsPVAnalysisDataRequest.isSUM);
                 kwPvAnalysisDataResponse.totalValue = GetDetailKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 2, words, getKWsPVAnalysisDataRequest.isSUM);
 
-                kwPvAnalysisDataResponse.status = 1000;
+                kwPvAnalysisDataResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
 
                 Global.log.Error("fail to GetKWPVAnalysisData,ex=" + ex);
-                kwPvAnalysisDataResponse.status = 1001;
+                kwPvAnalysisDataResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError webServiceError = new WebServiceError();
 
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ex);
@@ -397,7 +397,7 @@ namespace CustomerReportWebServiceV4.operation
                     pvByProvinceResponse.minimium = pvByProvinceResponse.pvProvinceInfoList.Min(p => p.pv);
 
                 }
-                pvByProvinceResponse.status = 1000;
+                pvByProvinceResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
@@ -405,7 +405,7 @@ namespace CustomerReportWebServiceV4.operation
                 we.errorCode = 2202;
                 we.errmsg = "DB_SELECT_EXCEPTION";
                 pvByProvinceResponse.errors.Add(we);
-                pvByProvinceResponse.status = 1001;
+                pvByProvinceResponse.status = Constants.ResponseStatus.FAIL;
             }
             finally
             {
@@ -513,7 +513,7 @@ namespace CustomerReportWebServiceV4.operation
                     pvdr.proportion = pvByResolutionResponse.pvResolutionList[i].pv / tot;
                     pvByResolutionResponse.pvResolutionProportionList.Add(pvdr);
                 }
-                pvByResolutionResponse.status = 1000;
+                pvByResolutionResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
@@ -638,7 +638,7 @@ namespace CustomerReportWebServiceV4.operation
                         pvLocaResponse.pvLocaleProportionList.Add(pvdp);
                     }
                 }
-                pvLocaResponse.status = 1000;
+                pvLocaResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {

@@ -43,7 +43,7 @@ namespace CustomerReportWebServiceV4.operation
                 // results is assigned only on success. On a database error, only the error entry
                 // and status 1001 are set.
                 focusKeywordsResponse.results = res;
-                focusKeywordsResponse.status = 1000;
+                focusKeywordsResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
@@ -51,7 +51,7 @@ namespace CustomerReportWebServiceV4.operation
                 wee.errorCode = 2202;
                 wee.errmsg = "DB_SELECT_EXCEPTION";
                 focusKeywordsResponse.errors.Add(wee);
-                focusKeywordsResponse.status = 1001;
+                focusKeywordsResponse.status = Constants.ResponseStatus.FAIL;
             }
             finally
             {
@@ -78,13 +78,13 @@ namespace CustomerReportWebServiceV4.operation
                     pvRequest.endDate, pvRequest.pagesList, pvRequest.device, pvRequest.pagesList,
                     pvRequest.isSUM);
                 getPvByPageListResponse.PagePvList = pagePvList;
-                getPvByPageListResponse.status = 1000;
+                getPvByPageListResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString()
                     + ",GetPvByPageList", ex);
-                getPvByPageListResponse.status = 1001;
+                getPvByPageListResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = 2201;
                 err.errmsg = "DB_EXCEPTION";
@@ -203,11 +203,11 @@ namespace CustomerReportWebServiceV4.operation
                           , getPVAnalysisDataRequest.domainlevel, getPVAnalysisDataRequest.isFirstRefDomain);
                     }
                 }
-                getPVAnalysisDataResponse.status = 1000;
+                getPVAnalysisDataResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
-                getPVAnalysisDataResponse.status = 1001;
+                getPVAnalysisDataResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wee = new WebServiceError();
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + e);
                 wee.errorCode = 2202;
@@ -568,7 +568,7 @@ namespace CustomerReportWebServiceV4.operation
                     List<PVAnalysisData> sumDataList = new List<PVAnalysisData>();
                     sumDataList.Add(pVAnalysisData);
                     getPVAnalysisDataByTypeWebsiteResponse.sumValue = sumDataList;
-                    getPVAnalysisDataByTypeWebsiteResponse.status = 1000;
+                    getPVAnalysisDataByTypeWebsiteResponse.status = Constants.ResponseStatus.SUCCESS;
 
                     return getPVAnalysisDataByTypeWebsiteResponse;
                 }
@@ -611,11 +611,11 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     detailValue.Add(typeDataList);
                 }
-                getPVAnalysisDataByTypeWebsiteResponse.status = 1000;
+                getPVAnalysisDataByTypeWebsiteResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
-                getPVAnalysisDataByTypeWebsiteResponse.status = 1001;
+                getPVAnalysisDataByTypeWebsiteResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wee = new WebServiceError();
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + e);
                 wee.errorCode = 2202;

@@ -301,12 +301,12 @@ namespace CustomerReportWebServiceV4.operation
                   , getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, getKWPVAnalysisDataRequest.device, getKWPVAnalysisDataRequest.keywords, getKWPVAnalysisDataRequest.isSUM, getKWPVAnalysisDataRequest.type, (int)getKWPVAnalysisDataRequest.top, getKWPVAnalysisDataRequest.domain);
 
                 // 1000 marks success. Failure sets 1001 and adds error 2202.
-                res.status = 1000;
+                res.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
                 Global.log.Error("fail to GetKWPVAnalysisData,ex=" + ex);
-                res.status = 1001;
+                res.status = Constants.ResponseStatus.FAIL;
 
                 WebServiceError wse = new WebServiceError();
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + ex);

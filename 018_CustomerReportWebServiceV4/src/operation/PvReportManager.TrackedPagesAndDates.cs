@@ -102,7 +102,7 @@ namespace CustomerReportWebServiceV4.operation
                 }
 
                 getTrackedPagesResponse.pvPages = pvPageUrlList;
-                getTrackedPagesResponse.status = 1000;
+                getTrackedPagesResponse.status = Constants.ResponseStatus.SUCCESS;
                 return getTrackedPagesResponse;
             }
             catch (Exception e)
@@ -110,7 +110,7 @@ namespace CustomerReportWebServiceV4.operation
                 Global.log.Error("GetTrackedPages exception：" + e);
                 // 1001 stays the result only when the two-month query fails; a one-month failure
                 // has no fallback.
-                getTrackedPagesResponse.status = 1001;
+                getTrackedPagesResponse.status = Constants.ResponseStatus.FAIL;
 
                 #region 查询异常时改为只查本月
                 // A failed two-month query is retried against the current month only, and that
@@ -165,7 +165,7 @@ namespace CustomerReportWebServiceV4.operation
                     openDateStr = (reader["dateline"] == DBNull.Value) ? "" : reader.GetString("dateline");
                 }
                 getOpenDateResponse.openDate = openDateStr;
-                getOpenDateResponse.status = 1000;
+                getOpenDateResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
@@ -407,12 +407,12 @@ namespace CustomerReportWebServiceV4.operation
                         reader.Close();
                     }
                 }
-                getPvByPageAndDateResponse.status = 1000;
+                getPvByPageAndDateResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + ",GetPvByPageAndDate", e);
-                getPvByPageAndDateResponse.status = 1001;
+                getPvByPageAndDateResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
                 wse.errorCode = 2201;
                 wse.errmsg = "DB_EXCEPTION";
@@ -637,12 +637,12 @@ namespace CustomerReportWebServiceV4.operation
                     item.avgpv = item.entryvisit == 0 ? 0 : (double)item.pagenum / (double)item.entryvisit;
                     item.bouncerate = item.entryvisit == 0 ? 0 : (double)item.bounce / (double)item.entryvisit;
                 }
-                getPvPageByXResponse.status = 1000;
+                getPvPageByXResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + ",GetPvPageByX", e);
-                getPvPageByXResponse.status = 1001;
+                getPvPageByXResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
                 wse.errorCode = 2201;
                 wse.errmsg = "DB_EXCEPTION";
@@ -679,12 +679,12 @@ namespace CustomerReportWebServiceV4.operation
                 List<PVAnalysisData> pvAnalysisDataList = new List<PVAnalysisData>();
                 pvAnalysisDataList = GetDetailedPVAnalysisDataByDate(getPVAnalysisDataByDateRequest.cid,getPVAnalysisDataByDateRequest.level,conn, getPVAnalysisDataByDateRequest.startTime, getPVAnalysisDataByDateRequest.endTime, getPVAnalysisDataByDateRequest.device,getPVAnalysisDataByDateRequest.isSum);
                 getPVAnalysisDataByDateResponse.pvAnalysisDataList = pvAnalysisDataList;
-                getPVAnalysisDataByDateResponse.status = 1000;
+                getPVAnalysisDataByDateResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
                 // Any failure returns status 1001 with error 2202 and no data list set.
-                getPVAnalysisDataByDateResponse.status = 1001;
+                getPVAnalysisDataByDateResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + e);
                 wse.errorCode = 2202;

@@ -217,11 +217,11 @@ namespace CustomerReportWebServiceV4.operation
                 }
                 // 1000 marks success. On any exception status becomes 1001 with error 2202, and
                 // execution still reaches the post-processing below.
-                getPVAnalysisDataResponse.status = 1000;
+                getPVAnalysisDataResponse.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
-                getPVAnalysisDataResponse.status = 1001;
+                getPVAnalysisDataResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError webServiceError = new WebServiceError();
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + e);
                 webServiceError.errorCode = 2202;

@@ -28,7 +28,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5047;
                 error.errmsg = "ADD_UNIT_FAIL";
@@ -126,7 +126,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5048;
                 error.errmsg = "UPDATE_UNIT_FAIL";
@@ -148,7 +148,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5049;
                 error.errmsg = "DELETE_UNIT_FAIL";
@@ -171,11 +171,11 @@ namespace CustomerReportWebServiceV4.operation
                 GdtUnitOperator opInterface = new GdtUnitOperator();
                 var unitList = opInterface.GetUnitByPlanId(cid, accid, src1);
                 response.value = unitList;
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5050;
                 error.errmsg = "GET_UNIT_BY_PLAN_ID_FAIL";
@@ -196,11 +196,11 @@ namespace CustomerReportWebServiceV4.operation
                 GdtUnitOperator opInterface = new GdtUnitOperator();
                 var unitList =  new List<GdtUnit> { opInterface.GetUnitBySeId(cid, accid, src1, seid)};
                 response.value = unitList;
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception e)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5050;
                 error.errmsg = "GET_UNIT_BY_PLAN_ID_FAIL";

@@ -23,7 +23,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5047;
                 error.errmsg = "ADD_UNIT_FAIL";
@@ -97,7 +97,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5048;
                 error.errmsg = "UPDATE_UNIT_FAIL"; 
@@ -118,7 +118,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5049;
                 error.errmsg = "DELETE_UNIT_FAIL";
@@ -137,11 +137,11 @@ namespace CustomerReportWebServiceV4.operation
                 FennoRix.Operation.UnitOperator unitOperator = new UnitOperator();
                 var result = unitOperator.GetUnitByPlanId(cid, accid, src1);
                 response.value = result;
-                response.status = 1000;
+                response.status = Constants.ResponseStatus.SUCCESS;
             }
             catch (Exception ex)
             {
-                response.status = 1001;
+                response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
                 error.errorCode = 5050;
                 error.errmsg = "GET_UNIT_BY_PLAN_ID_FAIL";
