@@ -48,7 +48,7 @@ using FennoRix.Operation;
                 WebServiceError err = new WebServiceError();
                 // Clients tell a rejected token apart from other failures by this error code. The
                 // errmsg text only repeats its name.
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }
@@ -80,7 +80,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }

@@ -45,7 +45,7 @@ using FennoRix.Operation;
                 // services do not do.
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
                 Global.log.Error("AddAsyncReportJobV3 INVALID_TOKEN_ERROR");
@@ -78,7 +78,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
                 Global.log.Error("AddAsyncReportJobV3 INVALID_TOKEN_ERROR");
@@ -109,7 +109,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
                 Global.log.Error("AddAsyncReportJobV3 INVALID_TOKEN_ERROR");

@@ -52,7 +52,7 @@ using FennoRix.Operation;
                 // A rejected token is recorded only in the response, not in the log.
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }
@@ -87,7 +87,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }

@@ -53,7 +53,7 @@ using FennoRix.Operation;
                 // INVALID_TOKEN_ERROR entry.
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }
@@ -90,7 +90,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }
@@ -125,7 +125,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }

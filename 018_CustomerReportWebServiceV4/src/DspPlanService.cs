@@ -51,7 +51,7 @@ using FennoRix.Operation;
                 // On a rejected token no plan is sent to PlanDspManager.
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }
@@ -89,7 +89,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }
@@ -127,7 +127,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }
@@ -166,7 +166,7 @@ using FennoRix.Operation;
             {
                 ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)ErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 ret.errors.Add(err);
             }

@@ -34,9 +34,9 @@ namespace CustomerReportWebServiceV4 {
             else {
                 // On a rejected token no unit is written. The caller gets apiError with
                 // INVALID_TOKEN_ERROR.
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -59,9 +59,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.UnitManager().UpdateUnit(unitList, cid);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -82,9 +82,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.UnitManager().DeleteUnit(unitList, cid);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -108,9 +108,9 @@ namespace CustomerReportWebServiceV4 {
                 response = new CustomerReportWebServiceV4.operation.UnitManager().GetUnitByPlanId(cid, accid, src1);
             else
             {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }

@@ -45,9 +45,9 @@ namespace CustomerReportWebServiceV4
             {
                 // On a bad token the reply keeps its default payload and carries
                 // INVALID_TOKEN_FAILED plus one INVALID_TOKEN_ERROR entry.
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 // This relies on the errors list being created by the response's constructor.
                 res.errors.Add(err);
@@ -82,9 +82,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -116,9 +116,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -152,9 +152,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -185,9 +185,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }

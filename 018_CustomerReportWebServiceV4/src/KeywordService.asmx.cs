@@ -42,9 +42,9 @@ namespace CustomerReportWebServiceV4
             {
                 // On a bad token the reply carries INVALID_TOKEN_FAILED and a single
                 // INVALID_TOKEN_ERROR entry.
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -71,9 +71,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -100,9 +100,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -136,9 +136,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -173,9 +173,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -207,9 +207,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }
@@ -240,9 +240,9 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                res.status = (int)T_AeWsStatus.INVALID_TOKEN_FAILED;
+                res.status = T_AeWsStatus.INVALID_TOKEN_FAILED;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = (int)T_AeWsErrorCode.INVALID_TOKEN_ERROR;
+                err.errorCode = T_AeWsErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 res.errors.Add(err);
             }

@@ -36,9 +36,9 @@ namespace CustomerReportWebServiceV4 {
                 // A failed check never reaches the manager. The caller gets apiError with one
                 // INVALID_TOKEN_ERROR entry and no value. This relies on a new response already
                 // holding a non-null errors list.
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -71,9 +71,9 @@ namespace CustomerReportWebServiceV4 {
                 response.errors = r.errors;
             }
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -95,9 +95,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.RevManager().GetRevDetailDef(cid);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -119,9 +119,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.RevManager().GetRevDef(cid);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -144,9 +144,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.RevManager().GetRevName(cid);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -166,9 +166,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.RevManager().GetRevRoute(option, cid);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -196,9 +196,9 @@ namespace CustomerReportWebServiceV4 {
                 response.errors = r.errors;
             }
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -221,9 +221,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.RevManager().GetTrackingEventRoute(startTime, endTime, eid, cid, device);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -244,9 +244,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.RevManager().GetTrackingEventRouteV1(startTime, endTime, eid, cid, device);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -274,9 +274,9 @@ namespace CustomerReportWebServiceV4 {
                 response.errors = r.errors;
             }
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -305,9 +305,9 @@ namespace CustomerReportWebServiceV4 {
                 response.errors = r.errors;
             }
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -339,9 +339,9 @@ namespace CustomerReportWebServiceV4 {
                 response.status = CustomerReportWebServiceV4.entity.Constants.ResponseStatus.SUCCESS;
             }
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -366,9 +366,9 @@ namespace CustomerReportWebServiceV4 {
                 response.status = CustomerReportWebServiceV4.entity.Constants.ResponseStatus.SUCCESS;
             }
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }

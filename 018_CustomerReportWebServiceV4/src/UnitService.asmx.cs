@@ -32,9 +32,9 @@ namespace CustomerReportWebServiceV4 {
             else {
                 // On an invalid token the response carries only the error and oprtime, and no unit
                 // results.
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -57,9 +57,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.UnitManager().UpdateUnit(unitList, cid);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -82,9 +82,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.UnitManager().DeleteUnit(unitList, cid);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -107,9 +107,9 @@ namespace CustomerReportWebServiceV4 {
             if (cs.ValidateResult)
                 response = new CustomerReportWebServiceV4.operation.UnitManager().GetUnitByPlanId(cid, accid, src1);
             else {
-                response.status = (int)CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
+                response.status = CustomerReportWebServiceV4.entity.RestResultStatus.apiError;
                 CustomerReportWebServiceV4.entity.WebServiceError error = new CustomerReportWebServiceV4.entity.WebServiceError();
-                error.errorCode = (int)CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
+                error.errorCode = CustomerReportWebServiceV4.entity.WebServiceErrorConst.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }

@@ -342,7 +342,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.refreshToken = refreshToken;
                     response.status = (int)StatusCode.EXCEPTION;
                     WebServiceError wsexcep = new WebServiceError();
-                    wsexcep.errorCode = (int)ErrorCode.UPDATEREFRESHTOKEN_FAIL;
+                    wsexcep.errorCode = ErrorCode.UPDATEREFRESHTOKEN_FAIL;
                     wsexcep.errmsg = "UPDATEREFRESHTOKEN_FAIL";
                     response.errors.Add(wsexcep);
                     Global.log.Error("UpdateRefreshToken UPDATEREFRESHTOKEN_FAIL cid=" + cid + ",accName=" + accName);
@@ -352,7 +352,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = (int)StatusCode.EXCEPTION;
                 WebServiceError wsexcep = new WebServiceError();
-                wsexcep.errorCode = (int)ErrorCode.DB_INSERT_EXCEPTION;
+                wsexcep.errorCode = ErrorCode.DB_INSERT_EXCEPTION;
                 wsexcep.errmsg = "DB_INSERT_EXCEPTION";
                 response.errors.Add(wsexcep);
                 Global.log.Error("GetRefreshToken cid=" + cid + ",accName=" + accName, e);
@@ -397,7 +397,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     response.status = (int)StatusCode.EXCEPTION;
                     WebServiceError wsexcep = new WebServiceError();
-                    wsexcep.errorCode = (int)ErrorCode.SETREFRESHTOKEN_FAIL;
+                    wsexcep.errorCode = ErrorCode.SETREFRESHTOKEN_FAIL;
                     wsexcep.errmsg = "SETREFRESHTOKEN_FAIL";
                     response.errors.Add(wsexcep);
                     Global.log.Error("GetRefreshToken SETREFRESHTOKEN_FAIL cid=" + request.cid + ",accName=" + request.accName);
@@ -407,7 +407,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = (int)StatusCode.EXCEPTION;
                 WebServiceError wsexcep = new WebServiceError();
-                wsexcep.errorCode = (int)ErrorCode.DB_INSERT_EXCEPTION;
+                wsexcep.errorCode = ErrorCode.DB_INSERT_EXCEPTION;
                 wsexcep.errmsg = "DB_INSERT_EXCEPTION";
                 response.errors.Add(wsexcep);
                 Global.log.Error("GetRefreshToken cid=" + request.cid + ",accName=" + request.accName, e);
@@ -459,7 +459,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = (int)StatusCode.EXCEPTION;
                 WebServiceError wsexcep = new WebServiceError();
-                wsexcep.errorCode = (int)ErrorCode.DB_DELETE_EXCEPTION;
+                wsexcep.errorCode = ErrorCode.DB_DELETE_EXCEPTION;
                 wsexcep.errmsg = "DB_DELETE_EXCEPTION";
                 response.errors.Add(wsexcep);
                 Global.log.Error("GetRefreshToken sql=" + sql, e);

@@ -37,9 +37,9 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // Any exception means the whole call fails; value stays unset, so results from
                 // units processed before the throw are not returned.
-                rv.status = (int)ErrorCode.WebServiceStatus.FAIL;
+                rv.status = ErrorCode.WebServiceStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
-                wse.errorCode = (int)ErrorCode.WSErrorCode.OPERATION_ADD_UNIT_FAIL;
+                wse.errorCode = ErrorCode.WSErrorCode.OPERATION_ADD_UNIT_FAIL;
                 wse.errmsg = "ADD_UNIT_FAIL";
                 rv.errors.Add(wse);
                 Global.log.Error("UnitManager---AddUnit---使用cid=" + cid, e);
@@ -96,7 +96,7 @@ namespace CustomerReportWebServiceV4.operation
         private int getRetCode(List<DspUnitOpResult> orsList)
         {
             // A null or empty result list is treated as total failure, not as trivial success.
-            if (orsList == null || orsList.Count == 0) return (int)ErrorCode.WebServiceStatus.FAIL;
+            if (orsList == null || orsList.Count == 0) return ErrorCode.WebServiceStatus.FAIL;
             // Codes other than SUCCESS and FAIL count toward neither total, so a mix that includes
             // them ends up as PART_SUCCESS.
             int sc = 0, fc = 0;
@@ -116,15 +116,15 @@ namespace CustomerReportWebServiceV4.operation
             // successes with 1 failure gives PART_SUCCESS.
             if (sc == orsList.Count)
             {
-                return (int)ErrorCode.WebServiceStatus.SUCCESS;
+                return ErrorCode.WebServiceStatus.SUCCESS;
             }
             else if (fc == orsList.Count)
             {
-                return (int)ErrorCode.WebServiceStatus.FAIL;
+                return ErrorCode.WebServiceStatus.FAIL;
             }
             else
             {
-                return (int)ErrorCode.WebServiceStatus.PART_SUCCESS;
+                return ErrorCode.WebServiceStatus.PART_SUCCESS;
             }
 
         }
@@ -146,9 +146,9 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                rv.status = (int)ErrorCode.WebServiceStatus.FAIL;
+                rv.status = ErrorCode.WebServiceStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
-                wse.errorCode = (int)ErrorCode.WSErrorCode.OPERATION_UPDATE_UNIT_FAIL;
+                wse.errorCode = ErrorCode.WSErrorCode.OPERATION_UPDATE_UNIT_FAIL;
                 wse.errmsg = "UPDATE_UNIT_FAIL";
 
                 rv.errors.Add(wse);
@@ -172,9 +172,9 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                rv.status = (int)ErrorCode.WebServiceStatus.FAIL;
+                rv.status = ErrorCode.WebServiceStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
-                wse.errorCode = (int)ErrorCode.WSErrorCode.OPERATION_DEL_UNIT_FAIL;
+                wse.errorCode = ErrorCode.WSErrorCode.OPERATION_DEL_UNIT_FAIL;
                 wse.errmsg = "DELETE_UNIT_FAIL";
                 rv.errors.Add(wse);
                 Global.log.Error("UnitManager---DeleteUnit---使用cid=" + cid, e);
@@ -193,13 +193,13 @@ namespace CustomerReportWebServiceV4.operation
                 DspUnitOperator unitop = new DspUnitOperator();
                 List<DspUnit> unitList = unitop.GetUnitByPlanId(cid, accid, src1);
                 rv.value = unitList;
-                rv.status = (int)ErrorCode.WebServiceStatus.SUCCESS;
+                rv.status = ErrorCode.WebServiceStatus.SUCCESS;
             }
             catch (Exception e)
             {
-                rv.status = (int)ErrorCode.WebServiceStatus.FAIL;
+                rv.status = ErrorCode.WebServiceStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
-                wse.errorCode = (int)ErrorCode.WSErrorCode.OPERATION_GET_UNIT_BY_PLAN_ID_FAIL;
+                wse.errorCode = ErrorCode.WSErrorCode.OPERATION_GET_UNIT_BY_PLAN_ID_FAIL;
                 wse.errmsg = "GET_UNIT_BY_PLAN_ID_FAIL";
                 rv.errors.Add(wse);
                 Global.log.Error(string.Format("UnitManager---GetUnitByPlanId---使用cid={0},accid={1},src1={2}", cid, accid, src1), e);
