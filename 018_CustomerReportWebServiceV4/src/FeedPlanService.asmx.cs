@@ -43,7 +43,7 @@ namespace CustomerReportWebServiceV4
                 // INVALID_TOKEN_ERROR; the plan list is not touched.
                 response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 2001;
+                err.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 // This relies on errors being non-null on a newly built response, since nothing
                 // here creates the list.
@@ -79,7 +79,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 2001;
+                err.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(err);
             }
@@ -109,7 +109,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 2001;
+                err.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(err);
             }
@@ -139,7 +139,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 2001;
+                err.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(err);
             }

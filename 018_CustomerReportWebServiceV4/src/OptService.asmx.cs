@@ -46,7 +46,7 @@ namespace CustomerReportWebServiceV4
                 // also returns 1001.
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -77,7 +77,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -112,7 +112,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -148,7 +148,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -175,7 +175,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -209,7 +209,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -238,7 +238,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -266,7 +266,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -303,7 +303,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -337,7 +337,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -364,7 +364,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -391,7 +391,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -416,7 +416,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -441,7 +441,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -466,7 +466,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -491,7 +491,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -521,7 +521,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -548,7 +548,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -573,7 +573,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -598,7 +598,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -626,7 +626,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -652,7 +652,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -683,7 +683,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }
@@ -714,7 +714,7 @@ namespace CustomerReportWebServiceV4
             {
                 rt.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 rt.errors.Add(error);
             }

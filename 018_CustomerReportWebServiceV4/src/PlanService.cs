@@ -42,7 +42,7 @@ namespace CustomerReportWebServiceV4
                 // INVALID_TOKEN_ERROR, and no plan is processed.
                 response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 2001;
+                err.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 // This assumes a new response already holds a non-null errors list, as nothing
                 // here creates one.
@@ -76,7 +76,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 2001;
+                err.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(err);
             }
@@ -105,7 +105,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 2001;
+                err.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(err);
             }
@@ -136,7 +136,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 2001;
+                err.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(err);
             }

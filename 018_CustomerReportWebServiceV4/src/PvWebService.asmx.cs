@@ -48,7 +48,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 // Adding to errors assumes the response constructor has already created the list.
                 // A new response type without that would throw here instead of returning the token
@@ -80,7 +80,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -109,7 +109,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -138,7 +138,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -167,7 +167,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -198,7 +198,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -252,7 +252,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -281,7 +281,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -309,7 +309,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -338,7 +338,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -367,7 +367,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -396,7 +396,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -424,7 +424,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -451,7 +451,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -477,7 +477,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -507,7 +507,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -544,7 +544,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -576,7 +576,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -607,7 +607,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -638,7 +638,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -670,7 +670,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -700,7 +700,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -734,7 +734,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -768,7 +768,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -799,7 +799,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -832,7 +832,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -863,7 +863,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -896,7 +896,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -926,7 +926,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -961,7 +961,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 
@@ -996,7 +996,7 @@ namespace CustomerReportWebServiceV4
                 response.status = Constants.ResponseStatus.FAIL;
              
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
 

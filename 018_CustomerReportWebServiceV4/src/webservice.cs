@@ -56,7 +56,7 @@ namespace CustomerReportWebServiceV4
                 // failures.
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 // Add relies on a new response already holding an errors list. The list ends up
                 // with exactly one entry on this path.
@@ -95,7 +95,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -126,7 +126,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -158,7 +158,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -189,7 +189,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -232,7 +232,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -265,7 +265,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -298,7 +298,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -328,7 +328,7 @@ namespace CustomerReportWebServiceV4
             {
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -368,7 +368,7 @@ namespace CustomerReportWebServiceV4
                 // and the reply carries the single 2001 error.
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
@@ -397,7 +397,7 @@ namespace CustomerReportWebServiceV4
                 // touched.
                 response.status = Constants.ResponseStatus.FAIL; //失败
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2001;
+                error.errorCode = Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR;
                 error.errmsg = "INVALID_TOKEN_ERROR";
                 response.errors.Add(error);
             }
