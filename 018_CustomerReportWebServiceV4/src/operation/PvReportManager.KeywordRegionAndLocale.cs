@@ -25,12 +25,12 @@ namespace CustomerReportWebServiceV4.operation
         /// </summary>
         public GetKWPVAnalysisDataResponse GetKWPVAnalysisData(GetKWPVAnalysisDataRequest getKWPVAnalysisDataRequest)
         {
-            int totalpc = 0;
-            int totalmob = 0;
-            int totalpp = 0;
-            int totalpcpp = 0;
-            int totalmobpp = 0;
-            int totalpppp = 0;
+            int mobUv = 0;
+            int sumUv = 0;
+            int pcUv = 0;
+            int mobPv = 0;
+            int sumPv = 0;
+            int pcPv = 0;
             List<string> words = new List<string>();
             GetKWPVAnalysisDataResponse kwPvAnalysisDataResponse = new GetKWPVAnalysisDataResponse();
             // A top of zero or less means no limit. 100000000 becomes the LIMIT of the top-word
@@ -47,19 +47,19 @@ namespace CustomerReportWebServiceV4.operation
                 // finally block closes it whether the queries succeed or throw.
                 connectedConnection = ConnectionFactory.GetInstance().CreateCidConnection(getKWPVAnalysisDataRequest.cid);
 
-                // Each call returns a pair: index 0 goes into a *pp total and index 1 into the
-                // matching plain total. Device 0 feeds pcValue, device 1 feeds mobValue and device
+                // Each call returns a pair: index 0 (PV) goes into a *Pv total and index 1 (UV) into the
+                // matching *Uv total. Device 0 feeds pcValue, device 1 feeds mobValue and device
                 // 2 feeds totalValue in the sorting step below.
-                int[] totalPpValues = getTotalPVAndUVForKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 0, string.Empty, 1);
-                int[] totalMobValues = getTotalPVAndUVForKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 1, string.Empty, 1);
-                int[] totalPcValues = getTotalPVAndUVForKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 2, string.Empty, 1);
+                int[] pcTotals = getTotalPVAndUVForKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 0, string.Empty, 1);
+                int[] mobTotals = getTotalPVAndUVForKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 1, string.Empty, 1);
+                int[] sumTotals = getTotalPVAndUVForKWPVAnalysisData(getKWPVAnalysisDataRequest.cid, connectedConnection, getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, 2, string.Empty, 1);
 
-                totalmobpp = totalPcValues[0];
-                totalmob = totalPcValues[1];
-                totalpcpp = totalMobValues[0];
-                totalpc = totalMobValues[1];
-                totalpppp = totalPpValues[0];
-                totalpp = totalPpValues[1];
+                sumPv = sumTotals[0];
+                sumUv = sumTotals[1];
+                mobPv = mobTotals[0];
+                mobUv = mobTotals[1];
+                pcPv = pcTotals[0];
+                pcUv = pcTotals[1];
                 // An empty array means no word filter. GetTopWordsFromPvSearchWord then ranks
                 // every word, and a null or empty keyword ends up the same way.
                 string[] kws = new string[0];
@@ -110,16 +110,16 @@ namespace CustomerReportWebServiceV4.operation
             {
                 // The last argument is a total only in sum mode. Otherwise -1 is passed in its
                 // place.
-                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, totalpppp, getKWPVAnalysisDataRequest.isSUM, totalpp);
-                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, totalpcpp, getKWPVAnalysisDataRequest.isSUM, totalpc);
-                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, totalmobpp, getKWPVAnalysisDataRequest.isSUM, totalmob);
+                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, pcPv, getKWPVAnalysisDataRequest.isSUM, pcUv);
+                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, mobPv, getKWPVAnalysisDataRequest.isSUM, mobUv);
+                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, sumPv, getKWPVAnalysisDataRequest.isSUM, sumUv);
 
             }
             else
             {
-                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, totalpppp, getKWPVAnalysisDataRequest.isSUM, -1);
-                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, totalpcpp, getKWPVAnalysisDataRequest.isSUM, -1);
-                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, totalmobpp, getKWPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, pcPv, getKWPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, mobPv, getKWPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, sumPv, getKWPVAnalysisDataRequest.isSUM, -1);
             }
             return kwPvAnalysisDataResponse;
         }
@@ -131,12 +131,12 @@ namespace CustomerReportWebServiceV4.operation
         /// </summary>
         public GetKWPVAnalysisDataResponse GetKWsPVAnalysisData(GetKWsPVAnalysisDataRequest getKWsPVAnalysisDataRequest)
         {
-            int totalpc = 0;
-            int totalmob = 0;
-            int totalpp = 0;
-            int totalpcpp = 0;
-            int totalmobpp = 0;
-            int totalpppp = 0;
+            int mobUv = 0;
+            int sumUv = 0;
+            int pcUv = 0;
+            int mobPv = 0;
+            int sumPv = 0;
+            int pcPv = 0;
             List<string> words = new List<string>();
             GetKWPVAnalysisDataResponse kwPvAnalysisDataResponse = new GetKWPVAnalysisDataResponse();
             if (0 >= getKWsPVAnalysisDataRequest.top)
@@ -149,16 +149,16 @@ namespace CustomerReportWebServiceV4.operation
                 
                 connectedConnection = ConnectionFactory.GetInstance().CreateCidConnection(getKWsPVAnalysisDataRequest.cid);
 
-                int[] totalPpValues = getTotalPVAndUVForKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 0, string.Empty, 1);
-                int[] totalMobValues = getTotalPVAndUVForKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 1, string.Empty, 1);
-                int[] totalPcValues = getTotalPVAndUVForKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 2, string.Empty, 1);
+                int[] pcTotals = getTotalPVAndUVForKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 0, string.Empty, 1);
+                int[] mobTotals = getTotalPVAndUVForKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 1, string.Empty, 1);
+                int[] sumTotals = getTotalPVAndUVForKWPVAnalysisData(getKWsPVAnalysisDataRequest.cid, connectedConnection, getKWsPVAnalysisDataRequest.startTime, getKWsPVAnalysisDataRequest.endTime, 2, string.Empty, 1);
 
-                totalmobpp = totalPcValues[0];
-                totalmob = totalPcValues[1];
-                totalpcpp = totalMobValues[0];
-                totalpc = totalMobValues[1];
-                totalpppp = totalPpValues[0];
-                totalpp = totalPpValues[1];
+                sumPv = sumTotals[0];
+                sumUv = sumTotals[1];
+                mobPv = mobTotals[0];
+                mobUv = mobTotals[1];
+                pcPv = pcTotals[0];
+                pcUv = pcTotals[1];
 
                 // The request's keyword array is handed over as is. Quotes are removed from its
                 // elements in place, so the caller sees the changed strings afterwards.
@@ -194,16 +194,16 @@ namespace CustomerReportWebServiceV4.operation
             }
             if (getKWsPVAnalysisDataRequest.isSUM)
             {
-                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, totalpppp, getKWsPVAnalysisDataRequest.isSUM, totalpp);
-                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, totalpcpp, getKWsPVAnalysisDataRequest.isSUM, totalpc);
-                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, totalmobpp, getKWsPVAnalysisDataRequest.isSUM, totalmob);
+                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, pcPv, getKWsPVAnalysisDataRequest.isSUM, pcUv);
+                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, mobPv, getKWsPVAnalysisDataRequest.isSUM, mobUv);
+                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, sumPv, getKWsPVAnalysisDataRequest.isSUM, sumUv);
 
             }
             else
             {
-                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, totalpppp, getKWsPVAnalysisDataRequest.isSUM, -1);
-                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, totalpcpp, getKWsPVAnalysisDataRequest.isSUM, -1);
-                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, totalmobpp, getKWsPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.pcValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.pcValue, words, pcPv, getKWsPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.mobValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.mobValue, words, mobPv, getKWsPVAnalysisDataRequest.isSUM, -1);
+                kwPvAnalysisDataResponse.totalValue = SortKWPVAnalysisDataResAndImproveData(kwPvAnalysisDataResponse.totalValue, words, sumPv, getKWsPVAnalysisDataRequest.isSUM, -1);
             }
             return kwPvAnalysisDataResponse;
         }
