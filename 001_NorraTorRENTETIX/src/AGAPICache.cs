@@ -175,7 +175,7 @@ namespace NorraTor.RENTETIX
                     TalneVan accContext = null;
                     if (CheckAccount(seId, accName, ref accContext))
                     {
-                        AGAPI rolebackApi = null;
+                        AGAPI rollbackApi = null;
                         AGAPI apiNext = new AGAPI();
                         while (true)
                         {
@@ -211,13 +211,13 @@ namespace NorraTor.RENTETIX
                                     return null;
                                 }
 
-                                if (null == rolebackApi && null != seAccInfo && ((SEAccountInfoBaiduV2)seAccInfo).Rquota > 0)
+                                if (null == rollbackApi && null != seAccInfo && ((SEAccountInfoBaiduV2)seAccInfo).Rquota > 0)
                                 {
-                                    rolebackApi = apiNext;
+                                    rollbackApi = apiNext;
                                     CLLog.Debug(String.Format("account:{0}---rquota:{1}", accContext.Accname, ((SEAccountInfoBaiduV2)seAccInfo).Rquota));
                                 }
                                 // The loop continues only while GetNextProxy returns a proxy. When
-                                // the proxies run out, the loop ends with rolebackApi possibly
+                                // the proxies run out, the loop ends with rollbackApi possibly
                                 // null, and the method returns null.
                                 apiNext.NextProxyIndex++;
                                 TalneVan accInfo = apiNext.GetNextProxy(accContext);
@@ -230,14 +230,14 @@ namespace NorraTor.RENTETIX
                             {
                                 // A successful result is cast to the Baidu V2 info type for every
                                 // engine that reaches this point.
-                                rolebackApi = apiNext;
-                                rolebackApi.OpenDomains = ((SEAccountInfoBaiduV2)seAccInfo).OpenDomains;
-                                rolebackApi.AccLevelUserId = ((SEAccountInfoBaiduV2)seAccInfo).Userid;
+                                rollbackApi = apiNext;
+                                rollbackApi.OpenDomains = ((SEAccountInfoBaiduV2)seAccInfo).OpenDomains;
+                                rollbackApi.AccLevelUserId = ((SEAccountInfoBaiduV2)seAccInfo).Userid;
                                 CLLog.Debug(String.Format("account:{0}---rquota:{1}", accContext.Accname, ((SEAccountInfoBaiduV2)seAccInfo).Rquota));                               
                                 break;
                             }
                         }
-                        if (rolebackApi != null)
+                        if (rollbackApi != null)
                         {
                             if (!agAPIs.ContainsKey(seId))
                             {
@@ -247,7 +247,7 @@ namespace NorraTor.RENTETIX
                             // This check only guards the Add.
                             if (!agAPIs[seId].ContainsKey(accName))
                             {
-                                agAPIs[seId].Add(accName, rolebackApi);
+                                agAPIs[seId].Add(accName, rollbackApi);
                             }
                             return agAPIs[seId][accName];
                         }

@@ -659,14 +659,14 @@ namespace NorraTor.RENTETIX
             }
         }
 
-        public OperResult getTaskDetailList(long taskId, int pagenumm, int pagesize)
+        public OperResult getTaskDetailList(long taskId, int pageNum, int pagesize)
         {
             clService = new CLService(authheader);
             try
             {
                 AsyncGetTaskDataRequest req = new AsyncGetTaskDataRequest();
                 req.taskId = taskId;
-                req.limit = new int[] { pagenumm, pagesize };
+                req.limit = new int[] { pageNum, pagesize };
                 OperResult taskDetailList = clService.getTaskDetailList(req);
                 return taskDetailList;
             }

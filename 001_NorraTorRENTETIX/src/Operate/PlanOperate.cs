@@ -550,32 +550,32 @@ namespace NorraTor.RENTETIX.Operate
         /// </summary>
         private int GetWeekIndex(string weekDes)
         {
-            int itmp = -1;
+            int weekIndex = -1;
             switch (weekDes)
             {
                 case "周一":
-                    itmp = 1;
+                    weekIndex = 1;
                     break;
                 case "周二":
-                    itmp = 2;
+                    weekIndex = 2;
                     break;
                 case "周三":
-                    itmp = 3;
+                    weekIndex = 3;
                     break;
                 case "周四":
-                    itmp = 4;
+                    weekIndex = 4;
                     break;
                 case "周五":
-                    itmp = 5;
+                    weekIndex = 5;
                     break;
                 case "周六":
-                    itmp = 6;
+                    weekIndex = 6;
                     break;
                 case "周日":
-                    itmp = 7;
+                    weekIndex = 7;
                     break;
             }
-            return itmp;
+            return weekIndex;
         }
 
         /// <summary>
@@ -759,11 +759,11 @@ namespace NorraTor.RENTETIX.Operate
                                 dicAck_plan[plan.MediaID].Add(plan.AccName, new SEPlanCollection());
                                 dicAck_pList[plan.MediaID].Add(plan.AccName, new List<OperateInfo>());
                             }
-                            SEPlan sepais = new SEPlan();
-                            sepais.PlanName = plan.Name;
+                            SEPlan sePlan = new SEPlan();
+                            sePlan.PlanName = plan.Name;
 
-                            sepais.PlanLine = plan.LineNum;
-                            dicAck_plan[plan.MediaID][plan.AccName].Add(sepais);
+                            sePlan.PlanLine = plan.LineNum;
+                            dicAck_plan[plan.MediaID][plan.AccName].Add(sePlan);
                             dicAck_pList[plan.MediaID][plan.AccName].Add(plan);
                         }
                         #endregion
@@ -1046,10 +1046,10 @@ namespace NorraTor.RENTETIX.Operate
                     }
 
                     // 取得计划ID
-                    var targeIds = GetPlanIds(opList);
+                    var targetIds = GetPlanIds(opList);
                     // Null when every attempt failed. TransToDic turns that into an empty map, so
                     // every row of the account is marked not found.
-                    var resFromPlus = GetPlans(api, targeIds.ToArray());
+                    var resFromPlus = GetPlans(api, targetIds.ToArray());
 
                     // 把API返回结果转换为字典更方便查找
                     var seDataDic = TransToDic(resFromPlus);
@@ -1535,9 +1535,9 @@ namespace NorraTor.RENTETIX.Operate
                     }
 
                     // 取得计划ID
-                    var targeIds = GetPlanIds(opList);
+                    var targetIds = GetPlanIds(opList);
 
-                    var resFromPlus = GetPlans(api, targeIds.ToArray());
+                    var resFromPlus = GetPlans(api, targetIds.ToArray());
 
                     // 把API返回结果转换为字典更方便查找
                     var seDataDic = TransToDic(resFromPlus);
