@@ -17,13 +17,13 @@ namespace NorraTor.Common.DbReltOprt
         /// Returns false when arguments are null or empty, the table is missing, the index does not
         /// exist, or the statement throws; true only after DROP INDEX has run.
         /// </summary>
-        public static bool DropIndex(SQLite.SQLite sqlite, string tableName, List<string> collumns)
+        public static bool DropIndex(SQLite.SQLite sqlite, string tableName, List<string> columns)
         {
             bool result = true;
 
             try
             {
-                if (sqlite == null || string.IsNullOrEmpty(tableName) || collumns == null || collumns.Count == 0)
+                if (sqlite == null || string.IsNullOrEmpty(tableName) || columns == null || columns.Count == 0)
                 {
                     result = false;
                     return result;
@@ -35,10 +35,10 @@ namespace NorraTor.Common.DbReltOprt
                     return result;
                 }
 
-                int ccount = collumns.Count;
+                int ccount = columns.Count;
                 // The name is rebuilt from the same table and column order used by CreateIndex, so
                 // a different column order names a different index and the drop is skipped.
-                string indexName = GenerateIndexName(tableName, collumns);
+                string indexName = GenerateIndexName(tableName, columns);
                 if(!sqlite.IsIndexExisted(indexName))
                 {
                     result = false;
@@ -61,13 +61,13 @@ namespace NorraTor.Common.DbReltOprt
         /// Returns false on bad arguments, a missing table or an index that already exists. An
         /// exception is logged and the method returns false.
         /// </summary>
-        public static bool CreateIndex(SQLite.SQLite sqlite, string tableName, List<string> collumns)
+        public static bool CreateIndex(SQLite.SQLite sqlite, string tableName, List<string> columns)
         {
             bool result = true;
 
             try
             {
-                if (sqlite == null || string.IsNullOrEmpty(tableName) || collumns == null || collumns.Count == 0)
+                if (sqlite == null || string.IsNullOrEmpty(tableName) || columns == null || columns.Count == 0)
                 {
                     result = false;
                     return result;
@@ -79,8 +79,8 @@ namespace NorraTor.Common.DbReltOprt
                     return result;
                 }
 
-                int ccount = collumns.Count;
-                string indexName = GenerateIndexName(tableName, collumns);
+                int ccount = columns.Count;
+                string indexName = GenerateIndexName(tableName, columns);
                 if (sqlite.IsIndexExisted(indexName))
                 {
                     result = false;
@@ -89,16 +89,16 @@ namespace NorraTor.Common.DbReltOprt
 
                 // For table T and columns a,b this builds "T(a,b)", giving CREATE INDEX I_T_a_b ON
                 // T(a,b).
-                string ccollumns = tableName;
+                string indexTarget = tableName;
                 for (int i = 0; i < ccount; i++)
                 {
-                    if (i == 0) ccollumns = ccollumns + "(" + collumns[i];
-                    else ccollumns = ccollumns + "," + collumns[i];
+                    if (i == 0) indexTarget = indexTarget + "(" + columns[i];
+                    else indexTarget = indexTarget + "," + columns[i];
 
-                    if (i == ccount - 1) ccollumns = ccollumns + ")";
+                    if (i == ccount - 1) indexTarget = indexTarget + ")";
                 }
 
-                string sql = string.Format("CREATE INDEX {0} ON {1}", indexName, ccollumns);
+                string sql = string.Format("CREATE INDEX {0} ON {1}", indexName, indexTarget);
                 sqlite.ExecuteNonQuery(sql);
             }
             catch (Exception ex)
@@ -112,19 +112,19 @@ namespace NorraTor.Common.DbReltOprt
         /// se,id gives I_Plan_se_id. Returns null when the table is empty or the list is null or
         /// empty.
         /// </summary>
-        public static string GenerateIndexName(string table, List<string> colummns)
+        public static string GenerateIndexName(string table, List<string> columns)
         {
             string result = null;
 
             try
             {
-                if (!string.IsNullOrEmpty(table) && colummns != null && colummns.Count > 0)
+                if (!string.IsNullOrEmpty(table) && columns != null && columns.Count > 0)
                 {
                     result = "I_" + table;
-                    int count = colummns.Count;
+                    int count = columns.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        result = result + "_" + colummns[i];
+                        result = result + "_" + columns[i];
                     }
                 }
             }
