@@ -472,26 +472,26 @@ namespace NorraTor.Controls
 
             foreach (var info in list)
             {
-                var senfo = info as CreativeInfo;
+                var creativeInfo = info as CreativeInfo;
                 string sb = "";
                 // The field order must match the 16 columns of the creative log title set in the
                 // constructor.
                 sb += time + "\t";
-                sb += CLFunction.GetMediaName(senfo.MediaID) + "\t";
-                sb += senfo.AccName + "\t";
-                sb += senfo.PlanName + "\t";
-                sb += senfo.UnitName + "\t";
-                sb += senfo.ID + "\t";
-                sb += senfo.Name + "\t";
-                sb += senfo.Description1 + "\t";
-                sb += senfo.Description2 + "\t";
-                sb += senfo.DestinationUrl + "\t";
-                sb += senfo.DisplayUrl + "\t";
-                sb += senfo.MobileDestinationUrl + "\t";
-                sb += senfo.MobileDisplayUrl + "\t";
-                sb += senfo.Pause + "\t";
-                sb += senfo.OperateResult + "\t";
-                sb += senfo.OperateMsg;
+                sb += CLFunction.GetMediaName(creativeInfo.MediaID) + "\t";
+                sb += creativeInfo.AccName + "\t";
+                sb += creativeInfo.PlanName + "\t";
+                sb += creativeInfo.UnitName + "\t";
+                sb += creativeInfo.ID + "\t";
+                sb += creativeInfo.Name + "\t";
+                sb += creativeInfo.Description1 + "\t";
+                sb += creativeInfo.Description2 + "\t";
+                sb += creativeInfo.DestinationUrl + "\t";
+                sb += creativeInfo.DisplayUrl + "\t";
+                sb += creativeInfo.MobileDestinationUrl + "\t";
+                sb += creativeInfo.MobileDisplayUrl + "\t";
+                sb += creativeInfo.Pause + "\t";
+                sb += creativeInfo.OperateResult + "\t";
+                sb += creativeInfo.OperateMsg;
 
                 creativelogger.Debug(sb);
             }
