@@ -895,8 +895,8 @@ namespace NorraTor.DataController.AccData {
         private Dictionary<string, int> GetColIndexDic(string text) {
             Dictionary<string, int> colDic = new Dictionary<string, int>();
             string[] arry = text.Split(new char[] { '\t' });
-            int i = 0, leng = arry.Length;
-            for (; i < leng; ++i) {
+            int i = 0, length = arry.Length;
+            for (; i < length; ++i) {
                 var col = arry[i].ToLower();
                 if (!colDic.ContainsKey(col))
                     colDic.Add(col, i);

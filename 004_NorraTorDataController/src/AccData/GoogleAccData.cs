@@ -299,7 +299,7 @@ namespace NorraTor.DataController.AccData
                     // truncated, so 7.9 is stored as 7.
                     float.TryParse(strs[12], out fquality);
                     int quality = (int)fquality;
-                    string stauts = "";
+                    string status = "";
                     KeyWordInfo oi = new KeyWordInfo();
                     oi.AccName = curAccname;
                     oi.MediaID = SE;
@@ -313,7 +313,7 @@ namespace NorraTor.DataController.AccData
                     oi.RealURL = realurl;
                     oi.Pause = pause.ToString();
                     oi.Quality = quality.ToString();
-                    oi.Status = stauts;
+                    oi.Status = status;
                     keyWords.Add(oi);
                     subIndex++;
                     // Keywords are written in batches of 20000 to keep the list small on large

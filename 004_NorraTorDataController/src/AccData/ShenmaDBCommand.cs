@@ -1290,7 +1290,7 @@ namespace NorraTor.DataController.AccData
         /// set.
         /// </summary>
         private void AddAndroidAppToDB(string tableName, List<string> sqls, List<SQLiteParameter[]> pars, string accid_planid_unitid_appID, int accid, long src1, long src2,
-            long appid, int pause, string status, string androiAppName, string androidChannelName)
+            long appid, int pause, string status, string androidAppName, string androidChannelName)
         {
             string sql = "INSERT INTO " + tableName +
                 " (cid, accid,src1,src2,appid,androidappname,androidchannelname,pause,status" +
@@ -1305,7 +1305,7 @@ namespace NorraTor.DataController.AccData
             par[2] = new SQLiteParameter("src1", src1);
             par[3] = new SQLiteParameter("src2", src2);
             par[4] = new SQLiteParameter("appid", appid);
-            par[5] = new SQLiteParameter("androidappname", androiAppName);
+            par[5] = new SQLiteParameter("androidappname", androidAppName);
             par[6] = new SQLiteParameter("androidchannelname", androidChannelName);
             par[7] = new SQLiteParameter("pause", pause);
             par[8] = new SQLiteParameter("status", status);

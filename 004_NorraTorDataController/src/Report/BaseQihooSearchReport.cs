@@ -152,15 +152,15 @@ namespace NorraTor.DataController.Report
                     for (int j = 1; j <= totalPage; j++)
                     {
                         OperResult resOpr = rs.GetQueryword(j,agTask.StartDate, agTask.EndDate);
-                        var resli = resOpr.Obj as List<ReportData>;
-                        if (resli == null)
+                        var resultList = resOpr.Obj as List<ReportData>;
+                        if (resultList == null)
                         {
                             msg = "调用API失败";
                             return false;
                         }
-                        if (resli.Count > 0)
+                        if (resultList.Count > 0)
                         {
-                            reports.AddRange(resli);
+                            reports.AddRange(resultList);
                         }
                         // Each page adds 5, so the bar reaches its 90 cap after 18 pages summed
                         // across all accounts. For example, 3 accounts with 10 pages each show 90
@@ -224,15 +224,15 @@ namespace NorraTor.DataController.Report
                         for (int j = 1; j <= totalPage; j++)
                         {
                             OperResult resOpr = rs.GetQueryword(j, d, d);
-                            var resli = resOpr.Obj as List<ReportData>;
-                            if (resli == null)
+                            var resultList = resOpr.Obj as List<ReportData>;
+                            if (resultList == null)
                             {
                                 msg = "调用API失败";
                                 return false;
                             }
-                            if (resli.Count > 0)
+                            if (resultList.Count > 0)
                             {
-                                reports.AddRange(resli);
+                                reports.AddRange(resultList);
                             }
                         }
                         string date = d.ToString("yyyy-MM-dd");

@@ -102,7 +102,7 @@ namespace NorraTor.DataController.Report
 			_ret = dataReader.GetAGSearchWordData(getAccidList(accountInfo), startDate, endDate, rptType);
             if (_ret != null)
             {
-                SavaDataToDataTable(dt,rptType, accountInfo.Accid);
+                SaveDataToDataTable(dt,rptType, accountInfo.Accid);
             }
 		}
 
@@ -114,7 +114,7 @@ namespace NorraTor.DataController.Report
 
             if (_ret != null)
             {
-                SavaDataToDataTable(dt, rptType, accountInfo.Accid);
+                SaveDataToDataTable(dt, rptType, accountInfo.Accid);
             }
 		}
 
@@ -123,7 +123,7 @@ namespace NorraTor.DataController.Report
         /// Rows.Add must match dt's column order: period, media, account, three levels, match type,
         /// search term, Orev.
         /// </summary>
-        private void SavaDataToDataTable(DataTable dt, string rptType, int accid)
+        private void SaveDataToDataTable(DataTable dt, string rptType, int accid)
         {
 
             int l = _ret.Count;
