@@ -96,13 +96,13 @@ namespace NorraTor.DDL
 
                                 // AllConditions is likewise always non-null on every copied rule.
                                 newAgRule.AllConditions = new List<AGConditon>();
-                                List<AGTaskWebService.entity.AGCondition> agCondtionList = agRuleItem.AllConditions;
-                                if (agCondtionList != null)
+                                List<AGTaskWebService.entity.AGCondition> agConditionList = agRuleItem.AllConditions;
+                                if (agConditionList != null)
                                 {
-                                    int rulrCount = agCondtionList.Count;
-                                    for (int k = 0; k < rulrCount; k++)
+                                    int conditionCount = agConditionList.Count;
+                                    for (int k = 0; k < conditionCount; k++)
                                     {
-                                        AGTaskWebService.entity.AGCondition webAgCondition = agCondtionList[k];
+                                        AGTaskWebService.entity.AGCondition webAgCondition = agConditionList[k];
                                         AGConditon newAgCondition = new AGConditon();
                                         newAgCondition.ID = webAgCondition.ID;
                                         newAgCondition.LogicSymbol = webAgCondition.LogicSymbol;

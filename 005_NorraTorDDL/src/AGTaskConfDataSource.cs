@@ -187,15 +187,15 @@ namespace NorraTor.DDL
                     {
                         if (groupid == 2 || groupid == 8 || groupid == 9 || groupid == 68)
                         {
-                            TriggerItem[] trggerArray = confTrigger.triggerlist;
-                            if (trggerArray != null && trggerArray.Length != 0)
+                            TriggerItem[] triggerArray = confTrigger.triggerlist;
+                            if (triggerArray != null && triggerArray.Length != 0)
                             {
-                                string taskTriggerkey = trggerArray[0].Trkey.KeyStr;
-                                taskClient.PreTime = trggerArray[0].PrevFireTime;
-                                taskClient.NextTime = trggerArray[0].NextFireTime;
-                                taskClient.Cronexp = trggerArray[0].Cronexp;
-                                taskClient.Schedule.StartDate = trggerArray[0].StartTime;
-                                taskClient.Schedule.EndDate = trggerArray[0].EndTime;
+                                string taskTriggerkey = triggerArray[0].Trkey.KeyStr;
+                                taskClient.PreTime = triggerArray[0].PrevFireTime;
+                                taskClient.NextTime = triggerArray[0].NextFireTime;
+                                taskClient.Cronexp = triggerArray[0].Cronexp;
+                                taskClient.Schedule.StartDate = triggerArray[0].StartTime;
+                                taskClient.Schedule.EndDate = triggerArray[0].EndTime;
                                 taskClient.TriggerUrl = confTrigger.InputFileUrl;
                                 taskClient.Appid = appid;
                                 taskClient.TaskKey = taskKey.KeyStr;
@@ -207,7 +207,7 @@ namespace NorraTor.DDL
                                 taskClient.Groupid = (AGTask.groupid)taskKey.GroupId;
                                 taskClient.Name = taskKey.Name;
 
-                                int type = trggerArray[0].Type;
+                                int type = triggerArray[0].Type;
                                 string temp = taskData.GetTheLastTask(taskKey.KeyStr, UserInfoHelper.GetInstance().Account.UserCID);
                                 // For a cron (repeating) trigger, the status shown is the last
                                 // entry of the history. For a one-off date trigger, it is the
@@ -296,16 +296,16 @@ namespace NorraTor.DDL
                     {
                         if (groupid == 2 || groupid == 8 || groupid == 9)
                         {
-                            TriggerItem[] trggerArray = confTrigger.triggerlist;
-                            if (trggerArray != null && trggerArray.Length != 0)
+                            TriggerItem[] triggerArray = confTrigger.triggerlist;
+                            if (triggerArray != null && triggerArray.Length != 0)
                             {
-                                string taskTriggerkey = trggerArray[0].Trkey.KeyStr;
-                                task.PreTime = trggerArray[0].PrevFireTime;
-                                task.NextTime = trggerArray[0].NextFireTime;
-                                task.Cronexp = trggerArray[0].Cronexp;
-                                task.Schedule.StartDate = trggerArray[0].StartTime;
-                                task.Schedule.EndDate = trggerArray[0].EndTime;
-                                int type = trggerArray[0].Type;
+                                string taskTriggerkey = triggerArray[0].Trkey.KeyStr;
+                                task.PreTime = triggerArray[0].PrevFireTime;
+                                task.NextTime = triggerArray[0].NextFireTime;
+                                task.Cronexp = triggerArray[0].Cronexp;
+                                task.Schedule.StartDate = triggerArray[0].StartTime;
+                                task.Schedule.EndDate = triggerArray[0].EndTime;
+                                int type = triggerArray[0].Type;
                                 if (type == 2)
                                 {
                                     task.CronType = AGTask.scheduleType.cron;

@@ -268,33 +268,33 @@ namespace NorraTor.DDL
         /// <returns></returns>
         public List<string> GetQueryFields(AGReportDownloadTask agReportDownloadTask)
         {
-            List<string> fildlist = new List<string>();
+            List<string> fieldList = new List<string>();
             // A null task or an empty selection returns an empty list, never null. A null
             // SelectedDataItems still throws.
             if (agReportDownloadTask != null && agReportDownloadTask.SelectedDataItems.Count > 0)
             {
 
-                var filds = agReportDownloadTask.SelectedDataItems;
-                foreach (NameValuePair Filds in filds)
+                var selectedItems = agReportDownloadTask.SelectedDataItems;
+                foreach (NameValuePair selectedItem in selectedItems)
                 {
                     // Each Value is cast directly to Column, so a pair holding another type throws
                     // InvalidCastException and leaves this method without a result.
-                    var getcolunm = ((Column)Filds.Value);
+                    var column = ((Column)selectedItem.Value);
                     // A RevIndex other than -1 takes precedence over KuduField. For example, index
                     // 3 is sent as "rev3". Columns that have neither are dropped silently.
-                    if (getcolunm.RevIndex != -1)
+                    if (column.RevIndex != -1)
                     {
-                        fildlist.Add("rev" + getcolunm.RevIndex.ToString());
+                        fieldList.Add("rev" + column.RevIndex.ToString());
                     }
-                    else if (!string.IsNullOrEmpty(getcolunm.KuduField))
+                    else if (!string.IsNullOrEmpty(column.KuduField))
                     {
-                        fildlist.Add(getcolunm.KuduField.ToString());
+                        fieldList.Add(column.KuduField.ToString());
 
                     }
                 }
 
             }
-            return fildlist;
+            return fieldList;
         }
 
         /// <summary>

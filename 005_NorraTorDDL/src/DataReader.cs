@@ -125,7 +125,7 @@ namespace NorraTor.DDL
 
                    }
                    //处理数据
-                   aglist = MerageData(aglist, rptType);
+                   aglist = MergeData(aglist, rptType);
                }
                catch (Exception e)
                {
@@ -140,11 +140,11 @@ namespace NorraTor.DDL
             return aglist;
         }
         /// <summary>
-        /// Holds the merged records keyed by the composite key built in MerageData; as an instance
-        /// field it keeps its entries after MerageData returns.
+        /// Holds the merged records keyed by the composite key built in MergeData; as an instance
+        /// field it keeps its entries after MergeData returns.
         /// </summary>
         public Dictionary<string, AGReportData> dicReportData = new Dictionary<string, AGReportData>();
-        private List<AGReportData> MerageData(List<AGReportData> list,string rptType)
+        private List<AGReportData> MergeData(List<AGReportData> list,string rptType)
         {
             List<AGReportData> aglist = new List<AGReportData>();
             dicReportData.Clear();
@@ -155,10 +155,10 @@ namespace NorraTor.DDL
                 string key = a.SearchWord+"_"+a.NewSrc3+"_"+ a.StartDiff.ToString("yyyy-MM-dd")+"_"+ a.EndDiff.ToString("yyyy-MM-dd")+"_"+rptType;
                 if (dicReportData.ContainsKey(key)) //key已经存在，进入判断
                 {
-                    AGReportData adta = dicReportData[key];
-                    adta.Orev = adta.Orev + a.Orev;
-                    adta.Click = adta.Click + a.Click;
-                    double[] REV = adta.REV;
+                    AGReportData existingData = dicReportData[key];
+                    existingData.Orev = existingData.Orev + a.Orev;
+                    existingData.Click = existingData.Click + a.Click;
+                    double[] REV = existingData.REV;
                     double[] REV2 = a.REV;
                     // r runs 1..24, so the slots touched are REV[0]..REV[23]; both arrays must
                     // hold at least 24 values.
@@ -166,7 +166,7 @@ namespace NorraTor.DDL
                     {
                         REV[i - 1] = REV[i - 1] + REV2[i - 1];
                     }
-                    adta.REV = REV;
+                    existingData.REV = REV;
 
                 }
                 else
@@ -323,9 +323,9 @@ namespace NorraTor.DDL
                 string sorts = "[{\"field\":\"click\",\"type\":\"DESC\"},{\"field\": \"searchword\", \"type\": \"ASC\"}]";
                 // The filter and sort JSON go into the query string as built, and dates are sent
                 // as yyyy-MM-dd.
-                RestRequest requset = new RestRequest(string.Format("searchword/get?cid={0}&filtering={1}&timeLevel=1&startDate={2}&endDate={3}&sorts={4}&page={5}&size={6}", cid, filtering,startDate.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd"), sorts, page,size), Method.GET);
-                requset.AddHeader("token", headertoken);
-                IRestResponse resp = client.Execute(requset);
+                RestRequest restRequest = new RestRequest(string.Format("searchword/get?cid={0}&filtering={1}&timeLevel=1&startDate={2}&endDate={3}&sorts={4}&page={5}&size={6}", cid, filtering,startDate.ToString("yyyy-MM-dd"), endDate.ToString("yyyy-MM-dd"), sorts, page,size), Method.GET);
+                restRequest.AddHeader("token", headertoken);
+                IRestResponse resp = client.Execute(restRequest);
                 
                 if (resp.StatusCode == System.Net.HttpStatusCode.OK)
                 {
@@ -358,12 +358,12 @@ namespace NorraTor.DDL
                                 ags.MatchTypeDes = datajtoken[i]["matchtype"].ToString();
                                 // Failed numeric parses leave 0; an unparsable dateline leaves
                                 // DateTime.MinValue, which then feeds the period calculations.
-                                double ss;
-                                double.TryParse(datajtoken[i]["orev"].ToString(), out ss);
-                                ags.Orev =ss;
-                                int ss2;
-                                int.TryParse(datajtoken[i]["click"].ToString(), out ss2);
-                                ags.Click = ss2;
+                                double parsedOrev;
+                                double.TryParse(datajtoken[i]["orev"].ToString(), out parsedOrev);
+                                ags.Orev =parsedOrev;
+                                int parsedClick;
+                                int.TryParse(datajtoken[i]["click"].ToString(), out parsedClick);
+                                ags.Click = parsedClick;
                               DateTime dt;
                                 DateTime.TryParse(datajtoken[i]["dateline"].ToString(), out dt);
                               // The period bounds are derived per row from its own dateline,
@@ -375,10 +375,10 @@ namespace NorraTor.DDL
                                 // Server fields rev1..rev24 map to rev[0]..rev[23].
                                 for(int r=1;r<25;r++)
                                 {
-                                    double ss3;
-                                    double.TryParse(datajtoken[i]["rev"+r].ToString(), out ss3);
+                                    double parsedRev;
+                                    double.TryParse(datajtoken[i]["rev"+r].ToString(), out parsedRev);
                                     int index=r-1;
-                                    rev[index] = ss3;
+                                    rev[index] = parsedRev;
                                 }
                                 ags.REV =rev;
                                 aglist.Add(ags);
@@ -433,7 +433,7 @@ namespace NorraTor.DDL
             // into one quoted, comma-joined value.
             String filtering = "";
             string c = string.Empty;
-            String datte = "";
+            String accidValues = "";
             if (accidList != null)
             {
                 Filtering filter = new Filtering();
@@ -455,10 +455,10 @@ namespace NorraTor.DDL
 
 
                 }
-                datte = String.Format("[\"{0}\"]", String.Join(",", accidList));
+                accidValues = String.Format("[\"{0}\"]", String.Join(",", accidList));
 
 
-                filtering = "[{\"field\":\"accid\",\"operator\":\"IN\",\"values\":" + datte + "}]";
+                filtering = "[{\"field\":\"accid\",\"operator\":\"IN\",\"values\":" + accidValues + "}]";
 
 
             }
