@@ -338,7 +338,7 @@ namespace NorraTor.DDL
                         int.TryParse(jsondata["data"]["total"].ToString(), out ii);
                         // Page count from the reported total at 500 rows per page, e.g. total 1201
                         // gives ceil(2.402) = 3 pages; a total that fails to parse gives 0.
-                        allPageNum = (int)Math.Ceiling((double)ii / (double)size);
+                        allPageNum = (int)Math.Ceiling((double)ii / size);
 
                        JToken datajtoken= jsondata["data"]["list"];
                         if (datajtoken != null && datajtoken.Count() > 0)

@@ -1471,7 +1471,7 @@ namespace NorraTor.RENTETIX.Operate
                         sekeyword.MatchType = data.MatchType;
                         sekeyword.KeywordLine = data.LineNum;
                         arrSEKeyword[data.MediaID][accName].Add(sekeyword);
-                        delKeywordDatas[data.MediaID][accName].Add(data as OperateInfo);
+                        delKeywordDatas[data.MediaID][accName].Add(data);
                     }
                 }
                 catch (Exception e)
@@ -2139,7 +2139,7 @@ namespace NorraTor.RENTETIX.Operate
                 seKw.MobileDestinationUrlSpecified = true;
                 seKw.KeywordLine = data.LineNum;
                 arrUpdateSEKeyword[data.MediaID][accName].Add(seKw);
-                updateKeywordDatas[data.MediaID][accName].Add(data as OperateInfo);
+                updateKeywordDatas[data.MediaID][accName].Add(data);
             }
             else
             {

@@ -504,7 +504,7 @@ namespace NorraTor.DataController.AccData
                     // Convert.ToInt32 rounds to the nearest even integer, so a mobile quality of
                     // 7.5 becomes 8 and 6.5 becomes 6, unlike the truncated PC quality.
                     k.Mobilequality = Convert.ToInt32(f_mquality);
-                    k.Status = ((BaseService)seService).GetKeywordStatus(ps[9]);
+                    k.Status = seService.GetKeywordStatus(ps[9]);
                     k.Temp = ps.Length > 11 ? ps[11] : "0";
 
                     keywordlist.Add(k);
@@ -584,7 +584,7 @@ namespace NorraTor.DataController.AccData
                     bool pause = true;
                     if (ps.Length <= 11 || !bool.TryParse(ps[11], out pause))
                         pause = true;
-                    string status = ((BaseService)seService).GetCreativeStatus(ps.Length > 12 ? ps[12] : string.Empty);
+                    string status = seService.GetCreativeStatus(ps.Length > 12 ? ps[12] : string.Empty);
                     CreativeInfo c = new CreativeInfo();
                     c.AccName = curAccname;
                     c.MediaID = this.SE;

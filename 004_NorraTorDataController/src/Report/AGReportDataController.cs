@@ -335,11 +335,11 @@ namespace NorraTor.DataController.Report
                 Byte[] by = new byte[1024];
                 // Copies the response to the file in 1024-byte chunks until Read returns 0 at the
                 // end of the stream.
-                int osize = st.Read(by, 0, (int)by.Length);
+                int osize = st.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
                     so.Write(by, 0, osize);
-                    osize = st.Read(by, 0, (int)by.Length);
+                    osize = st.Read(by, 0, by.Length);
                 }
                 so.Close();
                 st.Close();

@@ -142,7 +142,7 @@ namespace NorraTor.DataController.Report
                             paramList.Add(taskList[key]);
                             paramList.Add(agTask);
                             //下载完成  文件和acc数据写入文件
-                            if (DownLoadReportFile((object)paramList))
+                            if (DownLoadReportFile(paramList))
                             {
                                 downloadedJobIds.Add(key);
                                 downLoadCount++;
@@ -228,7 +228,7 @@ namespace NorraTor.DataController.Report
                             paramList.Add(taskList[key]);
                             paramList.Add(agTask);
                             //下载完成  文件和acc数据写入文件，fileUrl直接传url到方法里
-                            if (DownLoadReportFileForKudu((object)paramList, fileUrl))
+                            if (DownLoadReportFileForKudu(paramList, fileUrl))
                             {
                                 downloadedJobIds.Add(key);
                                 downLoadCount++;

@@ -905,7 +905,7 @@ namespace NorraTor.DataController.Report
 
             // Pages 2 onward share about 80 progress points. For example, 4 pages gives Ceiling(80
             // / 4) = 20 per page.
-            int step = (int)Math.Ceiling(80.0 / (double)allPageNum);
+            int step = (int)Math.Ceiling(80.0 / allPageNum);
             // Each call refreshes allPageNum, so the loop bound follows the latest count the
             // server reported.
             for (int j = 2; j <= allPageNum; j++)
