@@ -591,8 +591,7 @@ namespace NorraTor.RENTETIX
                 clService = new CLService(authheader);
                 try
                 {
-                    SETabs[] tabs = clService.GetTabs(idType);
-                    return tabs;
+                    return clService.GetTabs(idType);
                 }
                 catch (Exception ex)
                 {
@@ -648,8 +647,7 @@ namespace NorraTor.RENTETIX
                 tempCondition.ids = new long[] { userId };
                 asyRequest.checkAllCondition = tempCondition;
 
-                OperResult result = clService.UpdateKeywordPriceByTabs(asyRequest);
-                return result;
+                return clService.UpdateKeywordPriceByTabs(asyRequest);
 
             }
             catch (Exception ex)
@@ -667,8 +665,7 @@ namespace NorraTor.RENTETIX
                 AsyncGetTaskDataRequest req = new AsyncGetTaskDataRequest();
                 req.taskId = taskId;
                 req.limit = new int[] { pageNum, pagesize };
-                OperResult taskDetailList = clService.getTaskDetailList(req);
-                return taskDetailList;
+                return clService.getTaskDetailList(req);
             }
             catch (Exception ex)
             {

@@ -358,9 +358,7 @@ namespace NorraTor.Common
             {
                 Uri uri = new Uri(url);
                 string query = uri.Query.Replace("?", "");
-                Dictionary<string, string> normalParams = GetUrlParamDic(query);
-
-                return normalParams;
+                return GetUrlParamDic(query);
             }
             catch (Exception e)
             {

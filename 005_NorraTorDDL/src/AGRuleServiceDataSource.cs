@@ -143,8 +143,7 @@ namespace NorraTor.DDL
             try
             {
                 AGRuleService ags = GetInstance();
-                float result = ags.GetServiceVer(header, schemaKey);
-                return result;
+                return ags.GetServiceVer(header, schemaKey);
             }
             catch (Exception exc)
             {
@@ -158,8 +157,7 @@ namespace NorraTor.DDL
             try
             {
                 AGRuleService ags = GetInstance();
-                string result = ags.GetName(header, schemaKey);
-                return result;
+                return ags.GetName(header, schemaKey);
             }
             catch (Exception exc)
             {
@@ -183,8 +181,7 @@ namespace NorraTor.DDL
                 byte[] aws = ags.DownLoadfileDataZip(header, UserInfoHelper.GetInstance().Account.UserName.Trim(), schemaKey);
                 if (aws != null)
                 {
-                    byte[] result = CLFunction.UnzipResult(aws) as byte[];
-                    return result;
+                    return CLFunction.UnzipResult(aws) as byte[];
                 }
             }
             catch (Exception exc)
@@ -203,8 +200,7 @@ namespace NorraTor.DDL
             try
             {
                 AGRuleService ags = GetInstance();
-                int result = ags.UpLoadfileData(header, data, fileName);
-                return result;
+                return ags.UpLoadfileData(header, data, fileName);
             }
             catch (Exception exc)
             {
@@ -235,8 +231,7 @@ namespace NorraTor.DDL
                     agSchemaWs.Version = agSchema.Version;
                     agSchemaWs.Status = agSchema.Status;
 
-                    int result = ags.AddAGSchema(header, agSchemaWs);
-                    return result;
+                    return ags.AddAGSchema(header, agSchemaWs);
                 }
             }
             catch (Exception exc)

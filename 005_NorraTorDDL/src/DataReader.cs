@@ -1399,9 +1399,7 @@ namespace NorraTor.DDL
         public string GetAGReportUrl(int jobID)
         {
             AsyncJobWebServiceDataSource asyncjobservice = new AsyncJobWebServiceDataSource();
-            string tmpUrl = asyncjobservice.GetAGReportUrl(jobID);
-         
-            return tmpUrl;
+            return asyncjobservice.GetAGReportUrl(jobID);
         }
         public AGUpdateTimeInfo[] GetUpdateTime(AGUpdateTimeInfo[] agUpdateList)
         {

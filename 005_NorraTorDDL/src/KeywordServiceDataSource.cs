@@ -79,8 +79,7 @@ namespace NorraTor.DDL
             try
             {
                 KeywordService keywordService = GetInstance();
-                KeywordListResponse response = keywordService.GetKeywordByUkey(ukeys, UserInfoHelper.GetInstance().Account.UserCID);
-                return response;
+                return keywordService.GetKeywordByUkey(ukeys, UserInfoHelper.GetInstance().Account.UserCID);
             }
             catch (Exception exception1)
             {

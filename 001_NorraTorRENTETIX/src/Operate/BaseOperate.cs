@@ -1127,8 +1127,7 @@ namespace NorraTor.RENTETIX.Operate
             // match type is converted from the lower-cased text, so a null matchType throws.
             int accId = AGAPICache.GetAccID(mediaId, accname);
             string ukeyword = Utility.GenUKey(UserInfoHelper.GetInstance().Account.UserCID, accId, campname, gpname, keyword, (int)FennoRix.Entity.Keyword.GetMatchType(matchType.ToLower()));
-            string tid = Utility.GenTid(UserInfoHelper.GetInstance().Account.UserCID, accId, ukeyword);
-            return tid;
+            return Utility.GenTid(UserInfoHelper.GetInstance().Account.UserCID, accId, ukeyword);
         }
 
         /// <summary>

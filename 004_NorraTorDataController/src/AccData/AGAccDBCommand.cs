@@ -2656,8 +2656,7 @@ namespace NorraTor.DataController.AccData
             {
                 string tableName = getTableName(tableNamesDic, accid, "AD3");
                 string sql = string.Format("SELECT src3,des3 FROM {0} WHERE src1 = {1} AND src2 = {2}", tableName, planID, unitID);
-                DataTable table = sqlite.GetDataTable(sql);
-                return table;
+                return sqlite.GetDataTable(sql);
             }
             catch (Exception ex)
             {
@@ -2672,8 +2671,7 @@ namespace NorraTor.DataController.AccData
             {
                 string tableName = getTableName(tableNamesDic, accid, "Idea");
                 string sql = string.Format("SELECT src3,des3 FROM {0} WHERE src1 = {1} AND src2 = {2}", tableName, planID, unitID);
-                DataTable table = sqlite.GetDataTable(sql);
-                return table;
+                return sqlite.GetDataTable(sql);
             }
             catch (Exception ex)
             {

@@ -699,8 +699,7 @@ namespace NorraTor.DataController.AccData {
         private int[] ChangeTabsArry(string strTabs) {
             try {
                 string[] strtabs = strTabs.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);
-                int[] intTabs = Array.ConvertAll<string, int>(strtabs, s => int.Parse(s));
-                return intTabs;
+                return Array.ConvertAll<string, int>(strtabs, s => int.Parse(s));
             }
             catch (Exception er) {
                 Function.CLLog.Error(er.Message, er);

@@ -835,8 +835,7 @@ namespace NorraTor.DataController.Report
                 string line = string.Empty;
                 while ((line = reader.ReadLine()) != null)
                 {
-                    string[] arrWholeItem = line.Split('\t');
-                    return arrWholeItem;
+                    return line.Split('\t');
                 }
             }
             return null;

@@ -477,8 +477,7 @@ namespace NorraTor.DataController.SEMTool
         private string getRegionName(RemoteRegion region)
         {
             // A null region is shown as "本地", matching the default in Execute.
-            string regionName = region != null ? region.RegionName : "本地";
-            return regionName;
+            return region != null ? region.RegionName : "本地";
         }
         /// <summary>
         /// 根据搜索引擎的枚举类型获取搜索引擎的中文名称。
