@@ -1106,7 +1106,7 @@ namespace NorraTor.RENTETIX.Operate
         }
 
         private void GetResultForPlanForById(OperResult oresult,
-            Dictionary<string, OperateInfo> requestDic, List<OperateInfo> kwList)
+            Dictionary<string, OperateInfo> requestDic, List<OperateInfo> planList)
         {
             if (oresult.Code == PRIVILIA.成功 || oresult.Code == PRIVILIA.成功)
             {
@@ -1123,11 +1123,11 @@ namespace NorraTor.RENTETIX.Operate
                 {
                     requestDic[se.PlanId.ToString()].OperateResult = OperateResultFlag.成功;
                 }
-                SetError(requestDic, oresult, kwList);
+                SetError(requestDic, oresult, planList);
             }
             if (oresult.Code == PRIVILIA.失败 || oresult.Code == PRIVILIA.失败)
             {
-                SetError(requestDic, oresult, kwList);
+                SetError(requestDic, oresult, planList);
             }
         }
 
@@ -1137,7 +1137,7 @@ namespace NorraTor.RENTETIX.Operate
         /// failure list, every requested row is marked 错误 with the overall message.
         /// </summary>
         private void SetError(Dictionary<string, OperateInfo> requestDic,
-            OperResult oresult, List<OperateInfo> kwList = null)
+            OperResult oresult, List<OperateInfo> planList = null)
         {
             if (oresult.FailureCollection != null)
             {
@@ -1146,14 +1146,14 @@ namespace NorraTor.RENTETIX.Operate
                     var position = error.FailurePosition;
                     if (position > -1)
                     {
-                        // Assumes the position is a valid index into kwList. A position past its
+                        // Assumes the position is a valid index into planList. A position past its
                         // end throws.
-                        var ert = kwList[position] as PlanInfo;
-                        var seedTmp = ert.ID;
-                        if (requestDic.ContainsKey(seedTmp))
+                        var failedPlan = planList[position] as PlanInfo;
+                        var failedPlanId = failedPlan.ID;
+                        if (requestDic.ContainsKey(failedPlanId))
                         {
-                            requestDic[seedTmp].OperateMsg = error.FailureMessage;
-                            requestDic[seedTmp].OperateResult = OperateResultFlag.错误;
+                            requestDic[failedPlanId].OperateMsg = error.FailureMessage;
+                            requestDic[failedPlanId].OperateResult = OperateResultFlag.错误;
                         }
                     }
                     else
@@ -1166,9 +1166,9 @@ namespace NorraTor.RENTETIX.Operate
             {
                 foreach (var key in requestDic.Keys)
                 {
-                    var ert = key;
-                    requestDic[ert].OperateMsg = oresult.Message;
-                    requestDic[ert].OperateResult = OperateResultFlag.错误;
+                    var planKey = key;
+                    requestDic[planKey].OperateMsg = oresult.Message;
+                    requestDic[planKey].OperateResult = OperateResultFlag.错误;
                 }
             }
         }
@@ -1592,11 +1592,11 @@ namespace NorraTor.RENTETIX.Operate
         /// position. On failure, only the errors are applied.
         /// </summary>
         private void GetDelResultForPlan(OperResult oresult,
-            Dictionary<string, OperateInfo> requestDic, List<OperateInfo> kwList)
+            Dictionary<string, OperateInfo> requestDic, List<OperateInfo> planList)
         {
             if (oresult.Code == PRIVILIA.成功)
             {
-                foreach (var item in kwList)
+                foreach (var item in planList)
                 {
                     item.OperateResult = OperateResultFlag.成功;
                 }
@@ -1608,11 +1608,11 @@ namespace NorraTor.RENTETIX.Operate
                 {
                     requestDic[se.PlanId.ToString()].OperateResult = OperateResultFlag.成功;
                 }
-                SetError(requestDic, oresult, kwList);
+                SetError(requestDic, oresult, planList);
             }
             if (oresult.Code == PRIVILIA.失败 || oresult.Code == PRIVILIA.失败)
             {
-                SetError(requestDic, oresult, kwList);
+                SetError(requestDic, oresult, planList);
             }
         }
 
