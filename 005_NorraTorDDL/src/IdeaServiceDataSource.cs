@@ -23,28 +23,28 @@ namespace NorraTor.DDL
         {
             try
             {
-                ideaService.IdeaService webservice1 = GetInstance();
-                ideaService.IdeaListResponse response1 = webservice1.GetIdeaByUnitId(UserInfoHelper.GetInstance().Account.UserCID, accid, plan, group);
-                CLLog.Debug("[IdeaServiceDataSource.GetIdea] - RetCode=" + response1.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response1.errors));
+                ideaService.IdeaService webservice = GetInstance();
+                ideaService.IdeaListResponse response = webservice.GetIdeaByUnitId(UserInfoHelper.GetInstance().Account.UserCID, accid, plan, group);
+                CLLog.Debug("[IdeaServiceDataSource.GetIdea] - RetCode=" + response.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response.errors));
                 // Only status 1000 is treated as success; any other code falls through to the null
                 // return after being logged above.
-                if (response1.status == 1000)
+                if (response.status == 1000)
                 {
-                    int num1 = response1.value.Length;
-                    AGDescription[] descriptionArray1 = new AGDescription[num1];
-                    for (int num2 = 0; num2 < num1; num2++)
+                    int count = response.value.Length;
+                    AGDescription[] descriptionArray = new AGDescription[count];
+                    for (int i = 0; i < count; i++)
                     {
                         // An element can be null if its conversion threw, so the array may hold
                         // gaps.
-                        AGDescription dataInfo1 = transGetIdeaData(response1.value[num2]);
-                        descriptionArray1[num2] = dataInfo1;
+                        AGDescription dataInfo = transGetIdeaData(response.value[i]);
+                        descriptionArray[i] = dataInfo;
                     }
-                    return descriptionArray1;
+                    return descriptionArray;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行GetIdea()时发生错误！", exception1);
+                CLLog.Error("执行GetIdea()时发生错误！", exception);
             }
             return null;
         }
@@ -57,29 +57,29 @@ namespace NorraTor.DDL
         {
             try
             {
-                AGDescription descriptionInfo1 = new AGDescription();
-                descriptionInfo1.Accid = idea.Accid;
-                descriptionInfo1.Cid = idea.Cid;
-                descriptionInfo1.Des3 = idea.Des1;
-                descriptionInfo1.Des4 = idea.Des2;
-                descriptionInfo1.Des5 = idea.Des3;
-                descriptionInfo1.Des6 = idea.Des4;
-                descriptionInfo1.Des7 = idea.Des5;
-                descriptionInfo1.Pause = idea.Pause;
-                descriptionInfo1.Seid = idea.SeId;
-                descriptionInfo1.Src5 = idea.Id;
-                descriptionInfo1.Status = idea.Status;
-                descriptionInfo1.Tag = idea.Tag;
-                descriptionInfo1.TrackingURL = idea.TrackingUrl;
-                descriptionInfo1.Uid = idea.Uid;
-                descriptionInfo1.Ukey = idea.Src3;
-                descriptionInfo1.UpdateTime = idea.UpdateTime;
-                descriptionInfo1.URL = idea.Url;
-                return descriptionInfo1;
+                AGDescription descriptionInfo = new AGDescription();
+                descriptionInfo.Accid = idea.Accid;
+                descriptionInfo.Cid = idea.Cid;
+                descriptionInfo.Des3 = idea.Des1;
+                descriptionInfo.Des4 = idea.Des2;
+                descriptionInfo.Des5 = idea.Des3;
+                descriptionInfo.Des6 = idea.Des4;
+                descriptionInfo.Des7 = idea.Des5;
+                descriptionInfo.Pause = idea.Pause;
+                descriptionInfo.Seid = idea.SeId;
+                descriptionInfo.Src5 = idea.Id;
+                descriptionInfo.Status = idea.Status;
+                descriptionInfo.Tag = idea.Tag;
+                descriptionInfo.TrackingURL = idea.TrackingUrl;
+                descriptionInfo.Uid = idea.Uid;
+                descriptionInfo.Ukey = idea.Src3;
+                descriptionInfo.UpdateTime = idea.UpdateTime;
+                descriptionInfo.URL = idea.Url;
+                return descriptionInfo;
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行transGetIdeaData()时发生错误！", exception1);
+                CLLog.Error("执行transGetIdeaData()时发生错误！", exception);
             }
             return null;
         }
@@ -96,33 +96,33 @@ namespace NorraTor.DDL
         {
             try
             {
-                string[] strArray1 = null;
-                ideaService.IdeaService webservice1 = GetInstance();
-                ideaService.Idea[] ideaArray1 = transAGDescriptionToIdea(ideaList);
-                ideaService.StringListResponse response1 = webservice1.GetSrc3ByIdea(ideaArray1, UserInfoHelper.GetInstance().Account.UserCID);
-                CLLog.Debug("[IdeaServiceDataSource.GetSrc3ByIdea] - RetCode=" + response1.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response1.errors));
+                string[] strArray = null;
+                ideaService.IdeaService webservice = GetInstance();
+                ideaService.Idea[] ideaArray = transAGDescriptionToIdea(ideaList);
+                ideaService.StringListResponse response = webservice.GetSrc3ByIdea(ideaArray, UserInfoHelper.GetInstance().Account.UserCID);
+                CLLog.Debug("[IdeaServiceDataSource.GetSrc3ByIdea] - RetCode=" + response.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response.errors));
 
                 // The service's reply is returned as is; nothing here checks that its length
                 // matches ideaList.Count.
-                if (response1.value != null && response1.value.Length > 0)
+                if (response.value != null && response.value.Length > 0)
                 {
-                    strArray1 = response1.value;
+                    strArray = response.value;
                 }
                 else
                 {
                     // If ideaList is null this throws, and the catch below turns it into a null
                     // result.
-                    strArray1 = new string[ideaList.Count];
-                    for (int num1 = 0; num1 < strArray1.Length; num1++)
+                    strArray = new string[ideaList.Count];
+                    for (int i = 0; i < strArray.Length; i++)
                     {
-                        strArray1[num1] = string.Empty;
+                        strArray[i] = string.Empty;
                     }
                 }
-                return strArray1;
+                return strArray;
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行GetSrc3ByIdea()时发生错误！", exception1);
+                CLLog.Error("执行GetSrc3ByIdea()时发生错误！", exception);
             }
             return null;
         }
@@ -136,12 +136,12 @@ namespace NorraTor.DDL
             if (ideaInfos == null || ideaInfos.Count == 0)
                 return null;
 
-            ideaService.Idea[] ideaArray1 = new ideaService.Idea[ideaInfos.Count];
-            for (int num1 = 0; num1 < ideaInfos.Count; num1++)
+            ideaService.Idea[] ideaArray = new ideaService.Idea[ideaInfos.Count];
+            for (int i = 0; i < ideaInfos.Count; i++)
             {
-                ideaArray1[num1] = transAGDescriptionToIdea(ideaInfos[num1]);
+                ideaArray[i] = transAGDescriptionToIdea(ideaInfos[i]);
             }
-            return ideaArray1;
+            return ideaArray;
         }
 
         /// <summary>
@@ -152,17 +152,17 @@ namespace NorraTor.DDL
         {
             try
             {
-                ideaService.Idea idea1 = new ideaService.Idea();
-                idea1.Accid = ideaInfo.Accid;
-                idea1.Des1 = ideaInfo.Des1;
-                idea1.Des2 = ideaInfo.Des2;
-                idea1.Des3 = ideaInfo.Des3;
-                idea1.SeId = ideaInfo.Seid;
-                return idea1;
+                ideaService.Idea idea = new ideaService.Idea();
+                idea.Accid = ideaInfo.Accid;
+                idea.Des1 = ideaInfo.Des1;
+                idea.Des2 = ideaInfo.Des2;
+                idea.Des3 = ideaInfo.Des3;
+                idea.SeId = ideaInfo.Seid;
+                return idea;
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行transAGDescriptionToKeyword()时发生错误！", exception1);
+                CLLog.Error("执行transAGDescriptionToKeyword()时发生错误！", exception);
             }
             return null;
         }
@@ -177,12 +177,12 @@ namespace NorraTor.DDL
             if (errors == null)
                 return string.Empty;
 
-            string text1 = string.Empty;
-            foreach (ideaService.WebServiceError error1 in errors)
+            string text = string.Empty;
+            foreach (ideaService.WebServiceError error in errors)
             {
-                text1 = text1 + "[errorCode:" + error1.errorCode + ",errmsg:" + error1.errmsg + "];";
+                text = text + "[errorCode:" + error.errorCode + ",errmsg:" + error.errmsg + "];";
             }
-            return text1;
+            return text;
         }
 
         /// <summary>
@@ -192,35 +192,35 @@ namespace NorraTor.DDL
         /// </summary>
         private ideaService.IdeaService GetInstance()
         {
-            ideaService.IdeaService service1 = null;
+            ideaService.IdeaService service = null;
 
             try
             {
                 // A missing key makes ToString throw; the catch logs it and null is returned.
-                string url1 = ConfigurationSettings.AppSettings["IdeaServiceAddr"].ToString();
-                if (!string.IsNullOrEmpty(url1))
+                string url = ConfigurationSettings.AppSettings["IdeaServiceAddr"].ToString();
+                if (!string.IsNullOrEmpty(url))
                 {
-                    service1 = new ideaService.IdeaService();
-                    service1.Url = url1;
+                    service = new ideaService.IdeaService();
+                    service.Url = url;
 
                     // The SOAP header carries the current account's UserID, ProductID and Token,
                     // so the session must be logged in before any call.
-                    ideaService.MySoapHeader header1 = new ideaService.MySoapHeader();
-                    header1.Username = UserInfoHelper.GetInstance().Account.AuthHeader.UserID;
-                    header1.ProductId = UserInfoHelper.GetInstance().Account.AuthHeader.ProductID;
-                    header1.Token = UserInfoHelper.GetInstance().Account.AuthHeader.Token;
-                    service1.MySoapHeaderValue = header1;
+                    ideaService.MySoapHeader header = new ideaService.MySoapHeader();
+                    header.Username = UserInfoHelper.GetInstance().Account.AuthHeader.UserID;
+                    header.ProductId = UserInfoHelper.GetInstance().Account.AuthHeader.ProductID;
+                    header.Token = UserInfoHelper.GetInstance().Account.AuthHeader.Token;
+                    service.MySoapHeaderValue = header;
                 }
                 else
                 {
                     CLLog.Info("NorraTor.DDL.ideaService.IdeaService URL is null.");
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error(exception1.Message, exception1);
+                CLLog.Error(exception.Message, exception);
             }
-            return service1;
+            return service;
         }
 
         /// <summary>
@@ -230,11 +230,11 @@ namespace NorraTor.DDL
         internal ideaService.Idea[] GetIdeaByMatch(List<AGDescription> datas)
         {
 
-            ideaService.IdeaService service1 = this.GetInstance();
+            ideaService.IdeaService service = this.GetInstance();
             int cid = UserInfoHelper.GetInstance().Account.UserCID;
-            ideaService.Idea[] ideaArray1 = this.TransToIdea(datas);
+            ideaService.Idea[] ideaArray = this.TransToIdea(datas);
 
-            return service1.GetIdeaByMatch(cid, ideaArray1);
+            return service.GetIdeaByMatch(cid, ideaArray);
 
         }
 
@@ -244,12 +244,12 @@ namespace NorraTor.DDL
         /// </summary>
         private ideaService.Idea[] TransToIdea(List<AGDescription> datas)
         {
-            ideaService.Idea[] ideaArray1 = new ideaService.Idea[datas.Count];
-            for (int num1 = 0; num1 < datas.Count; num1++)
+            ideaService.Idea[] ideaArray = new ideaService.Idea[datas.Count];
+            for (int i = 0; i < datas.Count; i++)
             {
-                ideaArray1[num1] = this.transAGDescriptionToIdea(datas[num1]);
+                ideaArray[i] = this.transAGDescriptionToIdea(datas[i]);
             }
-            return ideaArray1;
+            return ideaArray;
         }
     }
 }

@@ -25,48 +25,48 @@ namespace NorraTor.DDL
             {
                 // getKWInfoByUkey returns null on failure, so reading status then throws and the
                 // catch below logs it and yields null.
-                KeywordListResponse response1 = getKWInfoByUkey(ukeys);
-                CLLog.Debug("[KeywordServiceDataSource.getKWInfoByUkey] - RetCode=" + response1.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response1.errors));
+                KeywordListResponse response = getKWInfoByUkey(ukeys);
+                CLLog.Debug("[KeywordServiceDataSource.getKWInfoByUkey] - RetCode=" + response.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response.errors));
 
-                if (response1.status == 1000)
+                if (response.status == 1000)
                 {
                     // The mapping is written out inline instead of calling transGetKWData, so
                     // changes to the field mapping must be made in both places.
-                    Keyword[] keywordArray1 = response1.value;
-                    AGDescription[] descriptionArray1 = new AGDescription[keywordArray1.Length];
-                    for (int num1 = 0; num1 < keywordArray1.Length; num1++)
+                    Keyword[] keywordArray = response.value;
+                    AGDescription[] descriptionArray = new AGDescription[keywordArray.Length];
+                    for (int i = 0; i < keywordArray.Length; i++)
                     {
-                        AGDescription description1 = new AGDescription();
-                        description1.Accid = keywordArray1[num1].Accid;
-                        description1.Cid = keywordArray1[num1].Cid;
+                        AGDescription description = new AGDescription();
+                        description.Accid = keywordArray[i].Accid;
+                        description.Cid = keywordArray[i].Cid;
                         // Service Des1 to Des3 are shifted into Des3 to Des5, as in
                         // transGetKWData.
-                        description1.Des3 = keywordArray1[num1].Des1;
-                        description1.Des4 = keywordArray1[num1].Des2;
-                        description1.Des5 = keywordArray1[num1].Des3;
-                        description1.MatchType = (int)keywordArray1[num1].MatchType;
+                        description.Des3 = keywordArray[i].Des1;
+                        description.Des4 = keywordArray[i].Des2;
+                        description.Des5 = keywordArray[i].Des3;
+                        description.MatchType = (int)keywordArray[i].MatchType;
                         // Prices and quality score are cast to double, so any decimal values may
                         // lose precision.
-                        description1.MiniPrice = (double)keywordArray1[num1].MiniPrice;
-                        description1.Pause = keywordArray1[num1].Pause;
-                        description1.Price = (double)keywordArray1[num1].Price;
-                        description1.QS = (double)keywordArray1[num1].Qs;
-                        description1.Seid = keywordArray1[num1].SeId;
-                        description1.Status = keywordArray1[num1].Status;
-                        description1.Tag = keywordArray1[num1].Tag;
-                        description1.TrackingURL = keywordArray1[num1].TrackingUrl;
-                        description1.Uid = keywordArray1[num1].Uid;
-                        description1.Ukey = keywordArray1[num1].Src3;
-                        description1.UpdateTime = keywordArray1[num1].UpdateTime;
-                        description1.URL = keywordArray1[num1].Url;
-                        descriptionArray1[num1] = description1;
+                        description.MiniPrice = (double)keywordArray[i].MiniPrice;
+                        description.Pause = keywordArray[i].Pause;
+                        description.Price = (double)keywordArray[i].Price;
+                        description.QS = (double)keywordArray[i].Qs;
+                        description.Seid = keywordArray[i].SeId;
+                        description.Status = keywordArray[i].Status;
+                        description.Tag = keywordArray[i].Tag;
+                        description.TrackingURL = keywordArray[i].TrackingUrl;
+                        description.Uid = keywordArray[i].Uid;
+                        description.Ukey = keywordArray[i].Src3;
+                        description.UpdateTime = keywordArray[i].UpdateTime;
+                        description.URL = keywordArray[i].Url;
+                        descriptionArray[i] = description;
                     }
-                    return descriptionArray1;
+                    return descriptionArray;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行GetKWInfoByUkey()时发生错误！", exception1);
+                CLLog.Error("执行GetKWInfoByUkey()时发生错误！", exception);
             }
             return null;
         }
@@ -81,9 +81,9 @@ namespace NorraTor.DDL
                 KeywordService keywordService = GetInstance();
                 return keywordService.GetKeywordByUkey(ukeys, UserInfoHelper.GetInstance().Account.UserCID);
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行getKWInfoByUkey()时发生错误！", exception1);
+                CLLog.Error("执行getKWInfoByUkey()时发生错误！", exception);
             }
             return null;
         }
@@ -99,25 +99,25 @@ namespace NorraTor.DDL
         {
             try
             {
-                KeywordService webservice1 = GetInstance();
-                KeywordListResponse response1 = webservice1.GetKeywordByUnitId(UserInfoHelper.GetInstance().Account.UserCID, accid, plan, group);
-                CLLog.Debug("[KeywordServiceDataSource.GetKW] - RetCode=" + response1.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response1.errors));
-                if (response1.status == 1000)
+                KeywordService webservice = GetInstance();
+                KeywordListResponse response = webservice.GetKeywordByUnitId(UserInfoHelper.GetInstance().Account.UserCID, accid, plan, group);
+                CLLog.Debug("[KeywordServiceDataSource.GetKW] - RetCode=" + response.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response.errors));
+                if (response.status == 1000)
                 {
-                    int num1 = response1.value.Length;
-                    AGDescription[] descriptionArray1 = new AGDescription[num1];
-                    for (int num2 = 0; num2 < num1; num2++)
+                    int count = response.value.Length;
+                    AGDescription[] descriptionArray = new AGDescription[count];
+                    for (int i = 0; i < count; i++)
                     {
                         // Elements whose conversion failed are left null in the result.
-                        AGDescription dataInfo1 = transGetKWData(response1.value[num2]);
-                        descriptionArray1[num2] = dataInfo1;
+                        AGDescription dataInfo = transGetKWData(response.value[i]);
+                        descriptionArray[i] = dataInfo;
                     }
-                    return descriptionArray1;
+                    return descriptionArray;
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行GetKW()时发生错误！", exception1);
+                CLLog.Error("执行GetKW()时发生错误！", exception);
             }
             return null;
         }
@@ -133,29 +133,29 @@ namespace NorraTor.DDL
         {
             try
             {
-                string[] strArray1 = null;
+                string[] strArray = null;
                 KeywordService keywordService = GetInstance();
-                Keyword[] keywordArray1 = transAGDescriptionToKeyword(kwList);
-                StringListResponse response1 = keywordService.GetSrc3ByKeyWord(keywordArray1, UserInfoHelper.GetInstance().Account.UserCID);
-                CLLog.Info("[KeywordServiceDataSource.GetSrc3ByKeyWord] - RetCode=" + response1.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response1.errors));
+                Keyword[] keywordArray = transAGDescriptionToKeyword(kwList);
+                StringListResponse response = keywordService.GetSrc3ByKeyWord(keywordArray, UserInfoHelper.GetInstance().Account.UserCID);
+                CLLog.Info("[KeywordServiceDataSource.GetSrc3ByKeyWord] - RetCode=" + response.status.ToString() + ", ErrorMessage=" + GetErrorMessage(response.errors));
 
-                if (response1.value != null && response1.value.Length > 0)
+                if (response.value != null && response.value.Length > 0)
                 {
-                    strArray1 = response1.value;
+                    strArray = response.value;
                 }
                 else
                 {
-                    strArray1 = new string[kwList.Count];
-                    for (int num1 = 0; num1 < strArray1.Length; num1++)
+                    strArray = new string[kwList.Count];
+                    for (int i = 0; i < strArray.Length; i++)
                     {
-                        strArray1[num1] = string.Empty;
+                        strArray[i] = string.Empty;
                     }
                 }
-                return strArray1;
+                return strArray;
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行GetSrc3ByKeyWord()时发生错误！", exception1);
+                CLLog.Error("执行GetSrc3ByKeyWord()时发生错误！", exception);
             }
             return null;
         }
@@ -169,9 +169,9 @@ namespace NorraTor.DDL
                 return null;
 
             Keyword[] info = new Keyword[kwInfos.Count];
-            for (int num1 = 0; num1 < kwInfos.Count; num1++)
+            for (int i = 0; i < kwInfos.Count; i++)
             {
-                info[num1] = transAGDescriptionToKeyword(kwInfos[num1]);
+                info[i] = transAGDescriptionToKeyword(kwInfos[i]);
             }
             return info;
         }
@@ -184,29 +184,29 @@ namespace NorraTor.DDL
         {
             try
             {
-                Keyword keyword1 = new Keyword();
-                keyword1.Accid = kwInfo.Accid;
-                keyword1.Des1 = kwInfo.Des1;
-                keyword1.Des2 = kwInfo.Des2;
-                keyword1.Des3 = kwInfo.Des3;
+                Keyword keyword = new Keyword();
+                keyword.Accid = kwInfo.Accid;
+                keyword.Des1 = kwInfo.Des1;
+                keyword.Des2 = kwInfo.Des2;
+                keyword.Des3 = kwInfo.Des3;
                 // The reverse direction uses (int)MatchType, so a code read from the service comes
                 // back unchanged only if the enum's numeric values match these cases.
                 switch (kwInfo.MatchType)
                 {
-                    case 1: keyword1.MatchType = MATCH_TYPE.EXACT; break;
-                    case 2: keyword1.MatchType = MATCH_TYPE.BROAD; break;
-                    case 3: keyword1.MatchType = MATCH_TYPE.PHRASE; break;
-                    case 5: keyword1.MatchType = MATCH_TYPE.PHRASE_INTELLIGENCE; break;
-                    case 31: keyword1.MatchType = MATCH_TYPE.SYNONYMS_INCLUDE; break;
-                    case 32: keyword1.MatchType = MATCH_TYPE.EXACT_INCLUDE; break;
-                    case 33: keyword1.MatchType = MATCH_TYPE.CORE_INCLUDE; break;
-                    default: keyword1.MatchType = MATCH_TYPE.UNKNOWN; break;
+                    case 1: keyword.MatchType = MATCH_TYPE.EXACT; break;
+                    case 2: keyword.MatchType = MATCH_TYPE.BROAD; break;
+                    case 3: keyword.MatchType = MATCH_TYPE.PHRASE; break;
+                    case 5: keyword.MatchType = MATCH_TYPE.PHRASE_INTELLIGENCE; break;
+                    case 31: keyword.MatchType = MATCH_TYPE.SYNONYMS_INCLUDE; break;
+                    case 32: keyword.MatchType = MATCH_TYPE.EXACT_INCLUDE; break;
+                    case 33: keyword.MatchType = MATCH_TYPE.CORE_INCLUDE; break;
+                    default: keyword.MatchType = MATCH_TYPE.UNKNOWN; break;
                 }
-                return keyword1;
+                return keyword;
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行transAGDescriptionToKeyword()时发生错误！", exception1);
+                CLLog.Error("执行transAGDescriptionToKeyword()时发生错误！", exception);
             }
             return null;
         }
@@ -222,30 +222,30 @@ namespace NorraTor.DDL
         {
             try
             {
-                AGDescription description1 = new AGDescription();
-                description1.Accid = keyword.Accid;
-                description1.Cid = keyword.Cid;
-                description1.Des3 = keyword.Des1;
-                description1.Des4 = keyword.Des2;
-                description1.Des5 = keyword.Des3;
-                description1.MatchType = (int)keyword.MatchType;
-                description1.MiniPrice = (double)keyword.MiniPrice;
-                description1.Pause = keyword.Pause;
-                description1.Price = (double)keyword.Price;
-                description1.QS = (double)keyword.Qs;
-                description1.Seid = keyword.SeId;
-                description1.Status = keyword.Status;
-                description1.Tag = keyword.Tag;
-                description1.TrackingURL = keyword.TrackingUrl;
-                description1.Uid = keyword.Uid;
-                description1.Ukey = keyword.Src3;
-                description1.UpdateTime = keyword.UpdateTime;
-                description1.URL = keyword.Url;
-                return description1;
+                AGDescription description = new AGDescription();
+                description.Accid = keyword.Accid;
+                description.Cid = keyword.Cid;
+                description.Des3 = keyword.Des1;
+                description.Des4 = keyword.Des2;
+                description.Des5 = keyword.Des3;
+                description.MatchType = (int)keyword.MatchType;
+                description.MiniPrice = (double)keyword.MiniPrice;
+                description.Pause = keyword.Pause;
+                description.Price = (double)keyword.Price;
+                description.QS = (double)keyword.Qs;
+                description.Seid = keyword.SeId;
+                description.Status = keyword.Status;
+                description.Tag = keyword.Tag;
+                description.TrackingURL = keyword.TrackingUrl;
+                description.Uid = keyword.Uid;
+                description.Ukey = keyword.Src3;
+                description.UpdateTime = keyword.UpdateTime;
+                description.URL = keyword.Url;
+                return description;
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error("执行transGetKWData()时发生错误！", exception1);
+                CLLog.Error("执行transGetKWData()时发生错误！", exception);
             }
             return null;
         }
@@ -258,12 +258,12 @@ namespace NorraTor.DDL
             if (errors == null)
                 return string.Empty;
 
-            string text1 = string.Empty;
-            foreach (keywordService.WebServiceError error1 in errors)
+            string text = string.Empty;
+            foreach (keywordService.WebServiceError error in errors)
             {
-                text1 = text1 + "[errorCode:" + error1.errorCode + ",errmsg:" + error1.errmsg + "];";
+                text = text + "[errorCode:" + error.errorCode + ",errmsg:" + error.errmsg + "];";
             }
-            return text1;
+            return text;
         }
         #endregion
 
@@ -274,32 +274,32 @@ namespace NorraTor.DDL
         /// </summary>
         private KeywordService GetInstance()
         {
-            NorraTor.DDL.keywordService.KeywordService service1 = null;
+            NorraTor.DDL.keywordService.KeywordService service = null;
 
             try
             {
-                string url1 = ConfigurationSettings.AppSettings["KeywordServiceAddr"].ToString();
-                if (!string.IsNullOrEmpty(url1))
+                string url = ConfigurationSettings.AppSettings["KeywordServiceAddr"].ToString();
+                if (!string.IsNullOrEmpty(url))
                 {
-                    service1 = new NorraTor.DDL.keywordService.KeywordService();
-                    service1.Url = url1;
+                    service = new NorraTor.DDL.keywordService.KeywordService();
+                    service.Url = url;
 
-                    NorraTor.DDL.keywordService.MySoapHeader header1 = new NorraTor.DDL.keywordService.MySoapHeader();
-                    header1.Username = UserInfoHelper.GetInstance().Account.AuthHeader.UserID;
-                    header1.ProductId = UserInfoHelper.GetInstance().Account.AuthHeader.ProductID;
-                    header1.Token = UserInfoHelper.GetInstance().Account.AuthHeader.Token;
-                    service1.MySoapHeaderValue = header1;
+                    NorraTor.DDL.keywordService.MySoapHeader header = new NorraTor.DDL.keywordService.MySoapHeader();
+                    header.Username = UserInfoHelper.GetInstance().Account.AuthHeader.UserID;
+                    header.ProductId = UserInfoHelper.GetInstance().Account.AuthHeader.ProductID;
+                    header.Token = UserInfoHelper.GetInstance().Account.AuthHeader.Token;
+                    service.MySoapHeaderValue = header;
                 }
                 else
                 {
                     CLLog.Info("NorraTor.DDL.keywordService.KeywordService URL is null.");
                 }
             }
-            catch (Exception exception1)
+            catch (Exception exception)
             {
-                CLLog.Error(exception1.Message, exception1);
+                CLLog.Error(exception.Message, exception);
             }
-            return service1;
+            return service;
         } 
         #endregion
 
