@@ -630,13 +630,13 @@ namespace NorraTor.RENTETIX.Operate
                         // For ShenMa the listed entries are hours to remove. Every day starts with
                         // hours 0..23, and what remains is sent as the active time. The loop
                         // assumes the ShenMa weekday enum runs contiguously from 周一 to 周日.
-                        Dictionary<int, List<int>> dTmp = new Dictionary<int, List<int>>();
+                        Dictionary<int, List<int>> hoursByWeek = new Dictionary<int, List<int>>();
                         for (int w = (int)WeekDayEnumShenMa.周一; w <= (int)WeekDayEnumShenMa.周日; w++)
                         {
-                            dTmp.Add(w, new List<int>());
+                            hoursByWeek.Add(w, new List<int>());
                             for (int i = 0; i < 24; i++)
                             {
-                                dTmp[w].Add(i);
+                                hoursByWeek[w].Add(i);
                             }
                         }
                         foreach (string item in tmpStr)
@@ -651,16 +651,16 @@ namespace NorraTor.RENTETIX.Operate
                             // a key, and is ignored.
                             for (int i = start; i < end; i++)
                             {
-                                if (dTmp.ContainsKey(week))
+                                if (hoursByWeek.ContainsKey(week))
                                 {
-                                    dTmp[week].Remove(i);
+                                    hoursByWeek[week].Remove(i);
                                 }
                             }
                         }
-                        foreach (int w in dTmp.Keys)
+                        foreach (int w in hoursByWeek.Keys)
                         {
                             int week = w;
-                            List<int> lHours = dTmp[week];
+                            List<int> lHours = hoursByWeek[week];
                             // A day with every hour removed produces no entry at all. Days with
                             // hours left are split into runs of consecutive hours.
                             if (lHours.Count > 0)

@@ -140,8 +140,8 @@ namespace NorraTor.DataController.AccData
                     // doesn't parse, the budget stays 0.
                     if (double.TryParse(strs[1], out budget))
                     {
-                        double ji = 1000000;
-                        budget /= ji;
+                        double microsPerUnit = 1000000;
+                        budget /= microsPerUnit;
                     }
                     bool pause = strs[7].ToLower().Trim() == "paused";
                     PlanInfo pln = new PlanInfo();
@@ -213,8 +213,8 @@ namespace NorraTor.DataController.AccData
                     // field doesn't parse, it stays 0.
                     if (double.TryParse(strs[8], out maxprice))
                     {
-                        double ji = 1000000;
-                        maxprice /= ji;
+                        double microsPerUnit = 1000000;
+                        maxprice /= microsPerUnit;
                     }
                     bool pause = strs[7].ToLower().Trim() == "paused";
                     UnitInfo unit = new UnitInfo();
@@ -287,8 +287,8 @@ namespace NorraTor.DataController.AccData
                     // The bid is converted from micro-units, so 800000 becomes 0.8.
                     if (double.TryParse(strs[14], out price))
                     {
-                        double ji = 1000000;
-                        price /= ji;
+                        double microsPerUnit = 1000000;
+                        price /= microsPerUnit;
                     }
                     string url = strs[6];
                     // Both the raw URL from the report and its decoded form are stored.
