@@ -583,9 +583,9 @@ CREATE TABLE IF NOT EXISTS AGInfo.KWsInfo (
 );
 
 -- ===========================================================================================
--- 018_CustomerReportWebServiceV4, reports (issue 12): the tables that NewReportManager,
+-- 018_CustomerReportWebServiceV4, reports: the tables that NewReportManager,
 -- NetReportManager, RevManager, AdditionReportManager, AsyncJobManager, KuduManager and the
--- web-analytics methods of PvReportManager read and write (added by the issue-12 helper; this
+-- web-analytics methods of PvReportManager read and write (this
 -- block only adds to the tables above, so it can be loaded again). Date-split tables (read through
 -- CidConfigHelper.GetTableNames) are one table each under the default naming.
 -- ===========================================================================================
