@@ -1898,8 +1898,7 @@ namespace WordGroup
             }
             else
             {
-                Dictionary<string, List<string>> dictSample = this.FetchSampleFromDataTable(dtTemp);
-                return dictSample;
+                return this.FetchSampleFromDataTable(dtTemp);
             }
         }
 

@@ -935,8 +935,7 @@ namespace CrawlerLibrary.Common
                                 brandLink.WebName = "无效的uri，无法分析的域名";
                             }
 
-                            ArrayList brandLinkList = new ArrayList() { brandLink };
-                            return brandLinkList;
+                            return new ArrayList() { brandLink };
                         }
                     }
                 }

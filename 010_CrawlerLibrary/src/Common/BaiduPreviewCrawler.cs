@@ -95,8 +95,7 @@ namespace CrawlerLibrary.Common
                 outStream.Write(buf, 0, size);
             }
             zis.Close();
-            string sResult = System.Text.Encoding.UTF8.GetString(outStream.ToArray());
-            return sResult;
+            return System.Text.Encoding.UTF8.GetString(outStream.ToArray());
         }
         /// <summary>
         /// 带有cookie抓取预览进来的数据

@@ -124,16 +124,14 @@ namespace CrawlerLibrary.Common
         /// </summary>
         private int AnalyzeHeader(HtmlDocument doc)
         {
-            int TotalResults = 0;
-            return TotalResults;
+            return 0;
         }
         /// <summary>
         /// Always returns 0, so TotalPages in the output is 0.
         /// </summary>
         private int AnalyzeFooter(HtmlDocument doc)
         {
-            int TotalPages = 0;
-            return TotalPages;
+            return 0;
         }
 
         /// <summary>

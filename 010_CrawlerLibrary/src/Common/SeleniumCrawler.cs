@@ -68,8 +68,7 @@ namespace CrawlerLibrary.Common
             get_search_page searchpage = new get_search_page();
             searchpage.keyword = kw.KwName;
             byte[] buff = Convert.FromBase64String(app.get_search_page(searchpage).get_search_pageResult);
-            string str1 = System.Text.Encoding.UTF8.GetString(buff);
-            return str1;
+            return System.Text.Encoding.UTF8.GetString(buff);
         }
 
         public string CrawlWithCookie(Keyword keyword, int pageNumber)

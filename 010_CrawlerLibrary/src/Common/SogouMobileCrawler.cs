@@ -638,8 +638,7 @@ namespace CrawlerLibrary.Common
                         }
 
                         // Returns inside the loop, so only the first matched node is ever parsed.
-                        ArrayList brandLinkList = new ArrayList { linkMessage };
-                        return brandLinkList;
+                        return new ArrayList { linkMessage };
                         #endregion
                     }
 
