@@ -192,12 +192,12 @@ namespace CrawlerLibrary.Common
 
                 if (totalResults == 0)
                 {
-                    string tresults1 = node.InnerText;
+                    string totalResultsText = node.InnerText;
 
-                    tresults1 = tresults1.Replace("百度为您找到相关结果", "");
-                    tresults1 = tresults1.Replace("个", "");
-                    tresults1 = tresults1.Replace(",", "");
-                    int.TryParse(tresults1, out totalResults);
+                    totalResultsText = totalResultsText.Replace("百度为您找到相关结果", "");
+                    totalResultsText = totalResultsText.Replace("个", "");
+                    totalResultsText = totalResultsText.Replace(",", "");
+                    int.TryParse(totalResultsText, out totalResults);
                 }
             }
             return totalResults;
@@ -1208,8 +1208,8 @@ namespace CrawlerLibrary.Common
                 if (code == 200)
                 {
                     JToken msgTemp = o["msg"];
-                    JObject msgTemp2 = JObject.Parse(msgTemp.ToString());
-                    JToken header = msgTemp2["header"];
+                    JObject msgJs = JObject.Parse(msgTemp.ToString());
+                    JToken header = msgJs["header"];
                     string desc = (string)header["desc"];
                     int oprs = (int)header["oprs"];
                     int succ = (int)header["succ"];
@@ -1217,14 +1217,14 @@ namespace CrawlerLibrary.Common
                     int status = (int)header["status"];
                     JArray failures = (JArray)header["failures"];
 
-                    JArray body = (JArray)msgTemp2["body"]["data"];//msg/body/data
+                    JArray body = (JArray)msgJs["body"]["data"];//msg/body/data
                     foreach (JToken parentToken in body)
                     {
-                        JArray bodyObj2Arr = (JArray)parentToken["previewInfos"];
-                        foreach (JToken bodyObj2 in bodyObj2Arr)
+                        JArray previewInfos = (JArray)parentToken["previewInfos"];
+                        foreach (JToken previewInfoToken in previewInfos)
                         {
-                            string keyword = bodyObj2["keyword"].ToString();
-                            string detailString = bodyObj2["data"].ToString().Replace("\\n", "");
+                            string keyword = previewInfoToken["keyword"].ToString();
+                            string detailString = previewInfoToken["data"].ToString().Replace("\\n", "");
                             string html = Unzip(detailString);
                             if (!previewDic.ContainsKey(keyword))
                             {

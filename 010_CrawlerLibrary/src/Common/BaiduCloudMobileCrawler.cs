@@ -341,10 +341,10 @@ namespace CrawlerLibrary.Common
                         {
                             if (!string.IsNullOrEmpty(webNameNode.InnerText) && webNameNode.InnerText != "推广")
                             {
-                                string webNameNodeStr02 = webNameNode.InnerText;
+                                string webNameText = webNameNode.InnerText;
                                 if (webNameNode.NextSibling != null && webNameNode.NextSibling.InnerText != "官方")
-                                    webNameNodeStr02 += webNameNode.NextSibling.InnerText;
-                                rankInfo.url = webNameNodeStr02;
+                                    webNameText += webNameNode.NextSibling.InnerText;
+                                rankInfo.url = webNameText;
                             }
                             else if (!String.IsNullOrEmpty(webNameNode.Name) && webNameNode.Name == "link" && webNameNode.Attributes.Contains("href") && !String.IsNullOrEmpty(webNameNode.Attributes["href"].Value))
                             {
@@ -1280,9 +1280,9 @@ namespace CrawlerLibrary.Common
                     int status = headerToken["status"].Value<int>();
                     JArray failuresToken = (JArray)headerToken["failures"];
                     JArray bodyInfos = (JArray)msgJs["body"]["data"];
-                    foreach (JToken tk in bodyInfos)
+                    foreach (JToken bodyInfo in bodyInfos)
                     {
-                        JArray previewInfos = (JArray)tk["previewInfos"];
+                        JArray previewInfos = (JArray)bodyInfo["previewInfos"];
                         foreach (JToken previewInfoToken in previewInfos)
                         {
                             string keyword = previewInfoToken["keyword"].ToString();
@@ -1322,10 +1322,10 @@ namespace CrawlerLibrary.Common
                             // the code to -1.
                             string condition = position.Substring(position.IndexOf("keywords") + "keywords".Length).Trim(new char[] { '[', ']' });
                             int idx = Convert.ToInt32(condition);
-                            string kk = keywordList[idx];
-                            if (!errDic.ContainsKey(kk))
+                            string keyword = keywordList[idx];
+                            if (!errDic.ContainsKey(keyword))
                             {
-                                errDic.Add(kk, failtmp);
+                                errDic.Add(keyword, failtmp);
                             }
                         }
                         else if (position.Contains(FailerHeader_USER))
@@ -1349,16 +1349,16 @@ namespace CrawlerLibrary.Common
                 {
                     // A non-200 reply yields no previews, and every requested keyword gets the
                     // same server error entry.
-                    foreach (string kk in keywordList)
+                    foreach (string keyword in keywordList)
                     {
-                        if (!errDic.ContainsKey(kk))
+                        if (!errDic.ContainsKey(keyword))
                         {
                             Failure_preview failtmp = new Failure_preview();
                             failtmp.Code = CustomCrawlCode.BaiduCloudError;
                             failtmp.Content = ErrorContainer.GetInstance().ServerException;
                             failtmp.Message = ErrorContainer.GetInstance().ServerException;
                             failtmp.Position = "_sys";
-                            errDic.Add(kk, failtmp);
+                            errDic.Add(keyword, failtmp);
                         }
                     }
                 }

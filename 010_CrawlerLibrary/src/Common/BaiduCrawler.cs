@@ -191,12 +191,12 @@ namespace CrawlerLibrary.Common
                 int.TryParse(numString, out totalResults);
                 if (totalResults == 0)
                 {
-                    string numString1 = hBaiduNumNode.InnerText;
+                    string totalResultsText = hBaiduNumNode.InnerText;
 
-                    numString1 = numString1.Replace("百度为您找到相关结果", "");
-                    numString1 = numString1.Replace("个", "");
-                    numString1 = numString1.Replace(",", "");
-                    int.TryParse(numString1, out totalResults);
+                    totalResultsText = totalResultsText.Replace("百度为您找到相关结果", "");
+                    totalResultsText = totalResultsText.Replace("个", "");
+                    totalResultsText = totalResultsText.Replace(",", "");
+                    int.TryParse(totalResultsText, out totalResults);
                 }
             }
             return totalResults;

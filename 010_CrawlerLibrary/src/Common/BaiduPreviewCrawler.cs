@@ -83,18 +83,18 @@ namespace CrawlerLibrary.Common
 
             byte[] byData = Convert.FromBase64String(res.previewInfo[0].data);
             MemoryStream ms = new MemoryStream(byData);
-            GZipStream zis = new GZipStream(ms, CompressionMode.Decompress);
+            GZipStream gzipStream = new GZipStream(ms, CompressionMode.Decompress);
             MemoryStream outStream = new MemoryStream();
             byte[] buf = new byte[1024];
             // Reads in 1 KB chunks until Read returns 0, because one Read may return fewer bytes
             // than remain.
             while (true)
             {
-                int size = zis.Read(buf, 0, buf.Length);
+                int size = gzipStream.Read(buf, 0, buf.Length);
                 if (size <= 0) break;
                 outStream.Write(buf, 0, size);
             }
-            zis.Close();
+            gzipStream.Close();
             return System.Text.Encoding.UTF8.GetString(outStream.ToArray());
         }
         /// <summary>
@@ -200,11 +200,11 @@ namespace CrawlerLibrary.Common
                 Int32.TryParse(snums, out totalResults);
                 if (totalResults == 0)
                 {
-                    string snums2 = nums.InnerText;
-                    snums2 = snums2.Replace("百度为您找到相关结果", "");
-                    snums2 = snums2.Replace("个", "");
-                    snums2 = snums2.Replace(",", "");
-                    Int32.TryParse(snums2, out totalResults);
+                    string totalResultsText = nums.InnerText;
+                    totalResultsText = totalResultsText.Replace("百度为您找到相关结果", "");
+                    totalResultsText = totalResultsText.Replace("个", "");
+                    totalResultsText = totalResultsText.Replace(",", "");
+                    Int32.TryParse(totalResultsText, out totalResults);
                 }
             }
 

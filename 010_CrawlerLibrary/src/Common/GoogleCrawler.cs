@@ -180,8 +180,8 @@ namespace CrawlerLibrary.Common
             }
             else if(n1.SelectSingleNode(".//table")==null)  //自然搜索结果
             {
-              HtmlNode n11 = n1.SelectSingleNode(".//cite");
-              if (n11 == null)
+              HtmlNode citeNode = n1.SelectSingleNode(".//cite");
+              if (citeNode == null)
               {
                 continue;
               }
@@ -190,7 +190,7 @@ namespace CrawlerLibrary.Common
               rankInfo.semNum = 0;
               rankInfo.semPos = 0;
               rankInfo.semType = 0;
-              rankInfo.url = n11.InnerText.Trim();
+              rankInfo.url = citeNode.InnerText.Trim();
               rankInfo.url = rankInfo.url.Contains(" &rsaquo; ") == true ? Regex.Split(rankInfo.url, " &rsaquo; ").ElementAt(0) : rankInfo.url;
               rankInfo.webName = UtilHelper.GetHostName(rankInfo.url);
               List.Add(rankInfo);
@@ -201,13 +201,13 @@ namespace CrawlerLibrary.Common
               {
                 // No null check here: a matching entry without a cite throws, which Parse turns
                 // into a parse error.
-                HtmlNode n11 = n1.SelectSingleNode(".//cite");
+                HtmlNode citeNode = n1.SelectSingleNode(".//cite");
                 RankInfo rankInfo = new RankInfo();
                 rankInfo.isLeft = 1;
                 rankInfo.semNum = 0;
                 rankInfo.semPos = 0;
                 rankInfo.semType = 0;
-                rankInfo.url = n11.InnerText.Trim();
+                rankInfo.url = citeNode.InnerText.Trim();
                 rankInfo.url = rankInfo.url.Contains(" &rsaquo; ") == true ? Regex.Split(rankInfo.url, " &rsaquo; ").ElementAt(0) : rankInfo.url;
                 rankInfo.webName = UtilHelper.GetHostName(rankInfo.url);
                 List.Add(rankInfo);

@@ -137,13 +137,13 @@ namespace CrawlerLibrary.Common
             List<RankInfo> rInfoSet = new List<RankInfo>();
             //获取模板
             XmlNodeList templateNode = TopTemplateDoc.SelectNodes("//template");
-            foreach (XmlNode ineode in templateNode)
+            foreach (XmlNode template in templateNode)
             {
                 //寻找搜索节点
-                XmlNode containnerTemplateNode = ineode.SelectSingleNode("./containerPath");
-                if (containnerTemplateNode == null)
+                XmlNode containerTemplateNode = template.SelectSingleNode("./containerPath");
+                if (containerTemplateNode == null)
                     continue;
-                XmlNodeList containerPathList = ineode.SelectNodes("./containerPath");
+                XmlNodeList containerPathList = template.SelectNodes("./containerPath");
                 HtmlNode containerNode = null;
                 foreach (XmlNode item in containerPathList)
                 {
@@ -156,7 +156,7 @@ namespace CrawlerLibrary.Common
                 if (containerNode == null)
                     continue;
                 //获取每个结果子节点的模板
-                XmlNodeList nodeTemplateList = ineode.SelectNodes("./node");
+                XmlNodeList nodeTemplateList = template.SelectNodes("./node");
 
                 foreach (XmlNode nodeTemplate in nodeTemplateList)
                 {
@@ -336,12 +336,12 @@ namespace CrawlerLibrary.Common
             foreach (XmlNode templateNode in templateNodeList)
             {
                 HtmlNode containNode = null;
-                XmlNodeList containnerPathTemplateList = templateNode.SelectNodes("./containerPath");
-                if (containnerPathTemplateList == null)
+                XmlNodeList containerPathTemplateList = templateNode.SelectNodes("./containerPath");
+                if (containerPathTemplateList == null)
                     continue;
-                foreach (XmlNode containnerPathTemplate in containnerPathTemplateList)
+                foreach (XmlNode containerPathTemplate in containerPathTemplateList)
                 {
-                    containNode = doc.DocumentNode.SelectSingleNode(containnerPathTemplate.InnerText);
+                    containNode = doc.DocumentNode.SelectSingleNode(containerPathTemplate.InnerText);
                     if (containNode != null)
                         break;
                 }

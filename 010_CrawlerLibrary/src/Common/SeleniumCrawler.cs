@@ -144,11 +144,11 @@ namespace CrawlerLibrary.Common
                 // The second pass strips the shorter prefix instead.
                 if(totalResults==0)
                 {
-                    string o1 = node.InnerText;
-                    o1 = o1.Replace("百度为您找到相关结果", "");
-                    o1 = o1.Replace("个", "");
-                    o1 = o1.Replace(",", "");
-                    Int32.TryParse(o1, out totalResults);
+                    string totalResultsText = node.InnerText;
+                    totalResultsText = totalResultsText.Replace("百度为您找到相关结果", "");
+                    totalResultsText = totalResultsText.Replace("个", "");
+                    totalResultsText = totalResultsText.Replace(",", "");
+                    Int32.TryParse(totalResultsText, out totalResults);
                 }
             }          
 
@@ -909,11 +909,11 @@ namespace CrawlerLibrary.Common
         /// </summary>
         private static string[] dealInfo(string str)
         {
-            string[] ary1 = Regex.Split(str, "},{", RegexOptions.IgnoreCase);
+            string[] pieces = Regex.Split(str, "},{", RegexOptions.IgnoreCase);
             var info = new List<String>();
-            foreach (string ary in ary1)
+            foreach (string piece in pieces)
             {
-                string y = ary;
+                string y = piece;
                 // Splitting removes the braces at each join, so a missing brace is added back on
                 // each piece.
                 if (y.IndexOf("{") < 0)
