@@ -44,11 +44,11 @@ namespace WordGroup
         /// </summary>
         public List<string> AccNames
         {
-            get { return listAcountName; }
+            get { return listAccountName; }
             set
             {
-                listAcountName = value;
-                this.comboBoxAccName.DataSource = this.listAcountName;
+                listAccountName = value;
+                this.comboBoxAccName.DataSource = this.listAccountName;
             }
         }
 
@@ -76,7 +76,7 @@ namespace WordGroup
         /// Finish.
         /// </summary>
         private bool saveResult = false;
-        private List<string> listAcountName = null;
+        private List<string> listAccountName = null;
 
         /*  聚类分组中用到的变量    起始  * 2014-12-01 */
         /**
@@ -1339,14 +1339,14 @@ namespace WordGroup
             }
         }
 
-        private DataTable ReadXlsToDataTable_2(string rulesFileName)
+        private DataTable ReadXlsToDataTable(string rulesFileName)
         {
             try
             {
                 WorkbookView ResultWorkbookView = new WorkbookView();
                 ResultWorkbookView.GetLock();
-                IWorkbook ResultWorkBook2 = Factory.GetWorkbook(rulesFileName, System.Globalization.CultureInfo.CurrentCulture);
-                ResultWorkbookView.ActiveWorkbook = ResultWorkBook2;
+                IWorkbook workbook = Factory.GetWorkbook(rulesFileName, System.Globalization.CultureInfo.CurrentCulture);
+                ResultWorkbookView.ActiveWorkbook = workbook;
                 DataTable dt = new DataTable();
 
                 for (int i = 0; i < ResultWorkbookView.ActiveWorksheet.UsedRange.ColumnCount; i++)
@@ -1849,8 +1849,8 @@ namespace WordGroup
                 // Access to the workbook through the WorkbookView is wrapped in GetLock and
                 // ReleaseLock.
                 ResultWorkbookView.GetLock();
-                IWorkbook ResultWorkBook2 = Factory.GetWorkbook(fileName, System.Globalization.CultureInfo.CurrentCulture);
-                ResultWorkbookView.ActiveWorkbook = ResultWorkBook2;
+                IWorkbook workbook = Factory.GetWorkbook(fileName, System.Globalization.CultureInfo.CurrentCulture);
+                ResultWorkbookView.ActiveWorkbook = workbook;
                 DataTable dt = new DataTable();
 
                 for (int i = 0; i < ResultWorkbookView.ActiveWorksheet.UsedRange.ColumnCount; i++)
@@ -1886,7 +1886,7 @@ namespace WordGroup
         {
             this.labelReadingSampleFromExcel.Visible = true;
             wizardPageChooseGroupType.AllowNext = false;
-            DataTable dtTemp = this.ReadXlsToDataTable_2(sampleFileName);
+            DataTable dtTemp = this.ReadXlsToDataTable(sampleFileName);
             this.labelReadingSampleFromExcel.Visible = false;
             wizardPageChooseGroupType.AllowNext = true;
             if (dtTemp == null || dtTemp.Columns.Count < 3)
@@ -2329,7 +2329,7 @@ namespace WordGroup
             this.textBoxWaiting.Clear();
             wizardPagePrepareWaiting.AllowNext = false;
             wizardPagePrepareWaiting.AllowBack = false;
-            DataTable dt = this.ReadXlsToDataTable_2(waitingFileName);
+            DataTable dt = this.ReadXlsToDataTable(waitingFileName);
             wizardPagePrepareWaiting.AllowNext = true;
             wizardPagePrepareWaiting.AllowBack = true;
             if (dt.Columns.Count < 1)
@@ -2405,14 +2405,14 @@ namespace WordGroup
             }
             SaveFileDialog SaveFileOpenFile = new SaveFileDialog();
             SaveFileOpenFile.Filter = "Excel2007文件|*.xlsx|Excel文件|*.xls|文本文件|*.txt|Csv文件|*.csv";
-            StringBuilder defautltFileName = new StringBuilder();
+            StringBuilder defaultFileName = new StringBuilder();
             // The default name joins the user name, a fixed label, the chosen method's radio
             // button text and today's date as yyyyMMdd.
-            defautltFileName.Append(UserInfoHelper.GetInstance().Account.UserName + "_");
-            defautltFileName.Append("关键词分组_");
-            defautltFileName.Append(this.GetGroupType() + "_");
-            defautltFileName.Append(DateTime.Now.ToString("yyyyMMdd"));
-            SaveFileOpenFile.FileName = defautltFileName.ToString();
+            defaultFileName.Append(UserInfoHelper.GetInstance().Account.UserName + "_");
+            defaultFileName.Append("关键词分组_");
+            defaultFileName.Append(this.GetGroupType() + "_");
+            defaultFileName.Append(DateTime.Now.ToString("yyyyMMdd"));
+            SaveFileOpenFile.FileName = defaultFileName.ToString();
             if (DialogResult.OK != SaveFileOpenFile.ShowDialog())
             {
                 return;
@@ -2629,8 +2629,8 @@ namespace WordGroup
 
                 WorkbookView ResultWorkbookView = new WorkbookView();
                 ResultWorkbookView.GetLock();
-                IWorkbook ResultWorkBook2 = Factory.GetWorkbook(modelFileName, System.Globalization.CultureInfo.CurrentCulture);
-                ResultWorkbookView.ActiveWorkbook = ResultWorkBook2;
+                IWorkbook workbook = Factory.GetWorkbook(modelFileName, System.Globalization.CultureInfo.CurrentCulture);
+                ResultWorkbookView.ActiveWorkbook = workbook;
                 for (int i = 0; i < ResultWorkbookView.ActiveWorksheet.UsedRange.RowCount; i++)
                 {
                     ShowProgress(i, ResultWorkbookView.ActiveWorksheet.UsedRange.RowCount);
@@ -3177,9 +3177,9 @@ namespace WordGroup
                     }
                     List<string> listTerm = new List<string>();
                     Dictionary<string, double> dicTF = new Dictionary<string, double>();
-                    foreach (var item11 in item1.Value)
+                    foreach (var keywordTerms in item1.Value)
                     {
-                        string[] newStrArray = item11.Value.Split(',');
+                        string[] newStrArray = keywordTerms.Value.Split(',');
                         for (int k = 0; k < newStrArray.Length; k++)
                         {
                             if (!listTerm.Contains(newStrArray[k]))
@@ -3233,9 +3233,9 @@ namespace WordGroup
                 int lenOfItemValue = itemValue.Count;
                 for (int k = 0; k < lenOfItemValue; k++)
                 {
-                    string keyWorOfItemValue = itemValue[k];
-                    keyWorOfItemValue = Check(keyWorOfItemValue);
-                    listKeywordsOfSample.Add(keyWorOfItemValue);
+                    string keywordOfItemValue = itemValue[k];
+                    keywordOfItemValue = Check(keywordOfItemValue);
+                    listKeywordsOfSample.Add(keywordOfItemValue);
                 }
             }
             Application.DoEvents();
@@ -3968,7 +3968,7 @@ namespace WordGroup
             labelControlStatus.Text = "正在分组……";
             labelControlStatus.Refresh();
 
-            DoCluster7(dictWaiting, dtResult, threadHold);
+            DoCluster(dictWaiting, dtResult, threadHold);
 
             progressBarControl.Text = "100";
             progressBarControl.Refresh();
@@ -3978,7 +3978,7 @@ namespace WordGroup
             labelControlStatus.Refresh();
         }
 
-        private void DoCluster7(Dictionary<string, List<string>> dictWaiting, DataTable dtResult, double threadHold)
+        private void DoCluster(Dictionary<string, List<string>> dictWaiting, DataTable dtResult, double threadHold)
         {
             // Clustering is greedy and single-pass. The first keyword seeds cluster 0, and every
             // later keyword either joins its best cluster or opens a new one, so the outcome
@@ -4207,9 +4207,9 @@ namespace WordGroup
             {
                 string term = end[i];
                 int numOfTerm = dictUnitTermTimes[unitName][term];//某个词出现的次数
-                int numOfOthter = dictTermUnitCount[term];//包含此词的单元数
+                int numOfUnitsWithTerm = dictTermUnitCount[term];//包含此词的单元数
                 double tf = (double)numOfTerm / (double)numOfP2;//某个词出现的次数，除以这个单元总的词数
-                double idf = Math.Log((double)m / (double)numOfOthter) + 0.01;
+                double idf = Math.Log((double)m / (double)numOfUnitsWithTerm) + 0.01;
                 dictOfP2.Add(term, tf * idf);
             }
             double sum1 = 0;
