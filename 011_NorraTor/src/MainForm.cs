@@ -150,8 +150,8 @@ namespace NorraTor
             FrmLogin frmLogin = new FrmLogin();
             if (frmLogin.ShowDialog() == DialogResult.OK)
             {
-                string builTime = string.Concat("发布时间：", GetBuildTime().ToString("yyyy-MM-dd HH:00"));
-                this.Mainversion = string.Concat(frmLogin.Mainversion," ", builTime);
+                string buildTime = string.Concat("发布时间：", GetBuildTime().ToString("yyyy-MM-dd HH:00"));
+                this.Mainversion = string.Concat(frmLogin.Mainversion," ", buildTime);
                 pnlOpr.Enabled = false;
                 this.initCmbAvdUserName();
                 this.initLoad();
@@ -178,10 +178,10 @@ namespace NorraTor
 
         private void AddLogonHist()
         {
-            BackgroundWorker workder = new BackgroundWorker();
-            workder.DoWork += new DoWorkEventHandler(Worker_DoWork);
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += new DoWorkEventHandler(Worker_DoWork);
 
-            workder.RunWorkerAsync();
+            worker.RunWorkerAsync();
         }
 
         void Worker_DoWork(object sender, DoWorkEventArgs e)
