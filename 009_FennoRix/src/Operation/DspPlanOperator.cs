@@ -58,7 +58,7 @@ namespace FennoRix.Operation
         /// </summary>
         public string getPlanNameBySeid(int cid, string seid)
         {
-            string str = string.Empty;
+            string planName = string.Empty;
             string cmdText = string.Empty;
             MySqlDataReader reader = null;
             try
@@ -70,7 +70,7 @@ namespace FennoRix.Operation
                 reader = MySqlHelperBase.ExcuteReader(this.conn, CommandType.Text, cmdText, new MySqlParameter[] { new MySqlParameter("@seid", seid ?? string.Empty) });
                 if (reader.Read())
                 {
-                    str = reader[0].ToString();
+                    planName = reader[0].ToString();
                 }
                 else
                 {
@@ -93,7 +93,7 @@ namespace FennoRix.Operation
                     this.conn.Close();
                 }
             }
-            return str;
+            return planName;
         }
 
         /// <summary>
@@ -225,24 +225,24 @@ namespace FennoRix.Operation
             Utility.log.Info("AddPlan  begin");
             foreach (DspPlan plan in planList)
             {
-                DspPlanOpResult item = this.checkAccountExist(cid, plan.accid);
-                if (item.code == OpResult.STATUS.SUCCESS)
+                DspPlanOpResult accountExistRes = this.checkAccountExist(cid, plan.accid);
+                if (accountExistRes.code == OpResult.STATUS.SUCCESS)
                 {
-                    DspPlanOpResult result2 = this.checkPlanExist(cid, plan.accid, plan.des1);
-                    if (result2.code == OpResult.STATUS.FAIL)
+                    DspPlanOpResult checkPlanExistRes = this.checkPlanExist(cid, plan.accid, plan.des1);
+                    if (checkPlanExistRes.code == OpResult.STATUS.FAIL)
                     {
-                        list.Add(result2);
+                        list.Add(checkPlanExistRes);
                         continue;
                     }
-                    DspPlanOpResult result3 = this.addPlanSpecific(cid, plan);
-                    list.Add(result3);
+                    DspPlanOpResult dspPlanOpResult = this.addPlanSpecific(cid, plan);
+                    list.Add(dspPlanOpResult);
                     continue;
                 }
                 // A check result that is neither success nor failure adds nothing, so the output
                 // list can be shorter than planList.
-                if (item.code == OpResult.STATUS.FAIL)
+                if (accountExistRes.code == OpResult.STATUS.FAIL)
                 {
-                    list.Add(item);
+                    list.Add(accountExistRes);
                 }
             }
             // All per-plan work runs on the one cached connection, which is closed once at the
@@ -311,7 +311,7 @@ namespace FennoRix.Operation
         /// </summary>
         private DspPlanOpResult updatePlanSpecific(int cid, DspPlan planInfo, bool queryBySeid)
         {
-            string str = string.Empty;
+            string cmdText = string.Empty;
             DspPlanOpResult opResult = new DspPlanOpResult(OpResult.OPER_TYPE.UPDATE);
             // The no-op "id=id" keeps the SET clause valid even when every field is skipped, and
             // lets each later part start with a comma. For example, des1="A" and pause=0 give
@@ -351,19 +351,19 @@ namespace FennoRix.Operation
             try
             {
                 this.conn = this.getMySqlConnection(cid);
-                str = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} ", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), setClause, cid, planInfo.accid });
+                cmdText = string.Format("UPDATE {0} SET {1} WHERE cid={2} and accid={3} ", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), setClause, cid, planInfo.accid });
                 // queryBySeid chooses the match key. By id, the name can be renamed as well. By
                 // name, only rows with no external id match, so a plan that already has a seid is
                 // never reached by name.
                 if (queryBySeid)
                 {
-                    str = str + " and seid=@seid";
+                    cmdText = cmdText + " and seid=@seid";
                 }
                 else
                 {
-                    str = str + " and des1=@des1 and (seid is null or seid='') ";
+                    cmdText = cmdText + " and des1=@des1 and (seid is null or seid='') ";
                 }
-                int num = MySqlHelperBase.ExecuteNonQuery(this.conn, CommandType.Text, str, new MySqlParameter[] { new MySqlParameter("@des1", planInfo.des1 ?? string.Empty), new MySqlParameter("@seid", planInfo.seid ?? string.Empty) });
+                int num = MySqlHelperBase.ExecuteNonQuery(this.conn, CommandType.Text, cmdText, new MySqlParameter[] { new MySqlParameter("@des1", planInfo.des1 ?? string.Empty), new MySqlParameter("@seid", planInfo.seid ?? string.Empty) });
                 if (num > 0)
                 {
                     opResult.code = OpResult.STATUS.SUCCESS;
@@ -384,7 +384,7 @@ namespace FennoRix.Operation
                 opResult.code = OpResult.STATUS.FAIL;
                 opResult.failType = OpResult.FAIL_TYPE.DB;
                 opResult.errorMsg = OpResult.GetErrorMsgByFailCode(opResult.failType);
-                string message = "[" + method + "] updateDspPlanSpecific异常,sql=" + str;
+                string message = "[" + method + "] updateDspPlanSpecific异常,sql=" + cmdText;
                 Utility.log.Error(message, exception);
             }
             finally
@@ -407,27 +407,27 @@ namespace FennoRix.Operation
         {
             DspPlanOpResult result = new DspPlanOpResult(OpResult.OPER_TYPE.CHECK);
             MySqlDataReader reader = null;
-            string str = string.Empty;
-            string str2 = string.Empty;
+            string sql = string.Empty;
+            string sqlByDes1 = string.Empty;
             try
             {
                 this.conn = this.getMySqlConnection(cid);
-                str = string.Format("SELECT * FROM {0}  where cid={1} and accid={2} and pause<>-1 and seid=@seid ", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), cid, accid });
-                str2 = string.Format("SELECT * from {0} where cid={1} and accid={2} and pause<>-1 and des1=@des1 and (seid is null or seid='') ", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), cid, accid });
-                bool flag = false;
-                // flag records that the name query was used, so the seid-miss fallback below does
+                sql = string.Format("SELECT * FROM {0}  where cid={1} and accid={2} and pause<>-1 and seid=@seid ", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), cid, accid });
+                sqlByDes1 = string.Format("SELECT * from {0} where cid={1} and accid={2} and pause<>-1 and des1=@des1 and (seid is null or seid='') ", new object[] { CidConfigHelper.GetTableName("AD_BASE.DSP1", cid), cid, accid });
+                bool isByPlanNameQuery = false;
+                // isByPlanNameQuery records that the name query was used, so the seid-miss fallback below does
                 // not run a second time.
                 if (string.IsNullOrEmpty(seid))
                 {
-                    str = str2;
-                    flag = true;
+                    sql = sqlByDes1;
+                    isByPlanNameQuery = true;
                 }
-                reader = MySqlHelperBase.ExcuteReader(this.conn, CommandType.Text, str, new MySqlParameter[] { new MySqlParameter("@seid", seid ?? string.Empty), new MySqlParameter("@des1", des1 ?? string.Empty) });
+                reader = MySqlHelperBase.ExcuteReader(this.conn, CommandType.Text, sql, new MySqlParameter[] { new MySqlParameter("@seid", seid ?? string.Empty), new MySqlParameter("@des1", des1 ?? string.Empty) });
                 if (reader.Read())
                 {
                     result.code = OpResult.STATUS.SUCCESS;
                     result.MyDspPlan = this.BuildDspPlan(reader);
-                    if (flag)
+                    if (isByPlanNameQuery)
                     {
                         result.returnMsg = "bydes1";
                     }
@@ -436,12 +436,12 @@ namespace FennoRix.Operation
                         result.returnMsg = "byseid";
                     }
                 }
-                else if (isUpdate && !flag)
+                else if (isUpdate && !isByPlanNameQuery)
                 {
                     // The first reader must be closed before the next query can run on the same
                     // connection.
                     reader.Close();
-                    reader = MySqlHelperBase.ExcuteReader(this.conn, CommandType.Text, str2, new MySqlParameter[] { new MySqlParameter("@des1", des1 ?? string.Empty) });
+                    reader = MySqlHelperBase.ExcuteReader(this.conn, CommandType.Text, sqlByDes1, new MySqlParameter[] { new MySqlParameter("@des1", des1 ?? string.Empty) });
                     if (reader.Read())
                     {
                         result.code = OpResult.STATUS.SUCCESS;
@@ -469,7 +469,7 @@ namespace FennoRix.Operation
                 result.code = OpResult.STATUS.FAIL;
                 result.failType = OpResult.FAIL_TYPE.DB;
                 result.errorMsg = OpResult.GetErrorMsgByFailCode(result.failType);
-                string message = "[" + method + "] checkDspPlanExistWithUpdateDspPlan异常 ,sql=" + str;
+                string message = "[" + method + "] checkDspPlanExistWithUpdateDspPlan异常 ,sql=" + sql;
                 Utility.log.Error(message, exception);
             }
             finally
@@ -497,38 +497,38 @@ namespace FennoRix.Operation
             Utility.log.Info("UpdatePlan  begin");
             foreach (DspPlan plan in planList)
             {
-                DspPlanOpResult item = this.checkAccountExist(cid, plan.accid);
-                if (item.code == OpResult.STATUS.SUCCESS)
+                DspPlanOpResult accountExistRes = this.checkAccountExist(cid, plan.accid);
+                if (accountExistRes.code == OpResult.STATUS.SUCCESS)
                 {
-                    DspPlanOpResult result2 = this.checkPlanExistWithUpdatePlan(cid, plan.accid, plan.des1, plan.seid, true);
-                    if (result2.code == OpResult.STATUS.FAIL)
+                    DspPlanOpResult checkPlanExistRes = this.checkPlanExistWithUpdatePlan(cid, plan.accid, plan.des1, plan.seid, true);
+                    if (checkPlanExistRes.code == OpResult.STATUS.FAIL)
                     {
-                        list.Add(result2);
+                        list.Add(checkPlanExistRes);
                         continue;
                     }
-                    DspPlanOpResult result3 = null;
+                    DspPlanOpResult dspPlanOpResult = null;
                     // Carries the stored src1 into the update so the row can be read back
                     // afterwards.
-                    plan.src1 = result2.MyDspPlan.src1;
-                    string str = result2.MyDspPlan.des1;
-                    if (result2.returnMsg == "byseid")
+                    plan.src1 = checkPlanExistRes.MyDspPlan.src1;
+                    string originDes1 = checkPlanExistRes.MyDspPlan.des1;
+                    if (checkPlanExistRes.returnMsg == "byseid")
                     {
-                        result3 = this.updatePlanSpecific(cid, plan, true);
-                        if (result3.code == OpResult.STATUS.SUCCESS)
+                        dspPlanOpResult = this.updatePlanSpecific(cid, plan, true);
+                        if (dspPlanOpResult.code == OpResult.STATUS.SUCCESS)
                         {
-                            list.Add(result3);
+                            list.Add(dspPlanOpResult);
                             continue;
                         }
-                        list.Add(result3);
+                        list.Add(dspPlanOpResult);
                         continue;
                     }
-                    result3 = this.updatePlanSpecific(cid, plan, false);
-                    list.Add(result3);
+                    dspPlanOpResult = this.updatePlanSpecific(cid, plan, false);
+                    list.Add(dspPlanOpResult);
                     continue;
                 }
-                if (item.code == OpResult.STATUS.FAIL)
+                if (accountExistRes.code == OpResult.STATUS.FAIL)
                 {
-                    list.Add(item);
+                    list.Add(accountExistRes);
                 }
             }
             this.closeMySqlConnection();
@@ -955,47 +955,47 @@ namespace FennoRix.Operation
             List<DspPlanOpResult> list = new List<DspPlanOpResult>();
             foreach (DspPlan plan in planList)
             {
-                DspPlanOpResult item = this.checkAccountExist(cid, plan.accid);
-                if (item.code == OpResult.STATUS.SUCCESS)
+                DspPlanOpResult accountExistRes = this.checkAccountExist(cid, plan.accid);
+                if (accountExistRes.code == OpResult.STATUS.SUCCESS)
                 {
                     // isUpdate=false: when a seid is given, there is no fallback to a name match.
-                    DspPlanOpResult result2 = this.checkPlanExistWithUpdatePlan(cid, plan.accid, plan.des1, plan.seid,false);
-                    if (result2.code == OpResult.STATUS.FAIL)
+                    DspPlanOpResult checkPlanExistRes = this.checkPlanExistWithUpdatePlan(cid, plan.accid, plan.des1, plan.seid,false);
+                    if (checkPlanExistRes.code == OpResult.STATUS.FAIL)
                     {
-                        list.Add(result2);
+                        list.Add(checkPlanExistRes);
                         continue;
                     }
-                    DspPlanOpResult result3 = this.deletePlanSpecific(cid, plan);
-                    if (result3.code == OpResult.STATUS.FAIL)
+                    DspPlanOpResult dspPlanOpResult = this.deletePlanSpecific(cid, plan);
+                    if (dspPlanOpResult.code == OpResult.STATUS.FAIL)
                     {
-                        list.Add(result3);
+                        list.Add(dspPlanOpResult);
                         continue;
                     }
                     // The plan is re-read after marking it, because only the stored row provides
                     // the src1 that the cascade needs. A plan without seid uses the row found by
                     // name before the delete.
-                    DspPlan plan2 = string.IsNullOrEmpty(plan.seid) ? result2.MyDspPlan : this.GetPlanBySeidWithPaused(cid, plan.accid, plan.seid);
-                    if (plan2 == null)
+                    DspPlan planTmp = string.IsNullOrEmpty(plan.seid) ? checkPlanExistRes.MyDspPlan : this.GetPlanBySeidWithPaused(cid, plan.accid, plan.seid);
+                    if (planTmp == null)
                     {
-                        DspPlanOpResult result4 = new DspPlanOpResult(OpResult.OPER_TYPE.GET);
-                        result4.code = OpResult.STATUS.FAIL;
-                        result4.failType = OpResult.FAIL_TYPE.GETDELETEDPLANDB;
-                        result4.errorMsg = OpResult.GetErrorMsgByFailCode(result4.failType);
-                        list.Add(result4);
+                        DspPlanOpResult planNotExist = new DspPlanOpResult(OpResult.OPER_TYPE.GET);
+                        planNotExist.code = OpResult.STATUS.FAIL;
+                        planNotExist.failType = OpResult.FAIL_TYPE.GETDELETEDPLANDB;
+                        planNotExist.errorMsg = OpResult.GetErrorMsgByFailCode(planNotExist.failType);
+                        list.Add(planNotExist);
                         continue;
                     }
-                    DspPlanOpResult result5 = this.deleteUnit(cid, plan2.accid, plan2.src1);
-                    if (result5.code == OpResult.STATUS.FAIL)
+                    DspPlanOpResult deleteUnitRes = this.deleteUnit(cid, planTmp.accid, planTmp.src1);
+                    if (deleteUnitRes.code == OpResult.STATUS.FAIL)
                     {
-                        list.Add(result5);
+                        list.Add(deleteUnitRes);
                         continue;
                     }
-                    DspPlanOpResult result6 = this.deleteKeyword(cid, plan2.accid, plan2.src1);
-                    list.Add(result6);
+                    DspPlanOpResult deleteKeywordRes = this.deleteKeyword(cid, planTmp.accid, planTmp.src1);
+                    list.Add(deleteKeywordRes);
                 }
-                else if (item.code == OpResult.STATUS.FAIL)
+                else if (accountExistRes.code == OpResult.STATUS.FAIL)
                 {
-                    list.Add(item);
+                    list.Add(accountExistRes);
                 }
             }
             this.closeMySqlConnection();

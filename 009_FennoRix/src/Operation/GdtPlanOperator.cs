@@ -1074,8 +1074,8 @@ namespace FennoRix.Operation
                                 }
                                 else
                                 {
-                                    GdtPlanOpResult deleteKerwordRes = deleteKeyword(cid, planTmp.accid, planTmp.src1);
-                                    planOpResultList.Add(deleteKerwordRes);
+                                    GdtPlanOpResult deleteKeywordRes = deleteKeyword(cid, planTmp.accid, planTmp.src1);
+                                    planOpResultList.Add(deleteKeywordRes);
                                 }
                             }
                         }
