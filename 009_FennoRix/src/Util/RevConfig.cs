@@ -615,9 +615,8 @@ namespace FennoRix.Util
             {
                 // Loops over a copy so that entries can be removed from revDefList during the
                 // loop. The caller's list is changed as well.
-                foreach (RevDef var in revDefList.ToList())
+                foreach (RevDef revDef in revDefList.ToList())
                 {
-                    RevDef revDef = var;
                     // cnameMapParam is cleared and reloaded for each entry's eid. After the loop
                     // it therefore holds the parameters of the last entry's eid only.
                     getAllParmterByEid(cid, revDef.eid);
@@ -634,9 +633,8 @@ namespace FennoRix.Util
                     // The maximum is taken from that last reload. When its params are "1" and "2",
                     // the remaining entries get revIndex 3, 4 and so on, in list order.
                     int maxParam = getMaxParamValue();
-                    foreach (RevDef var in revDefList)
+                    foreach (RevDef revDef in revDefList)
                     {
-                        RevDef revDef = var;
                         i = i + 1;
                         revDef.revIndex = maxParam + i;
                         addEvent(cid, revDef);

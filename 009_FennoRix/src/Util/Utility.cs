@@ -111,8 +111,7 @@ namespace FennoRix.Util
         public static string GenUKey(int mediaId, int cid, int accid, 
             string campname, string gpname, string kwname, int matchType)
         {
-            int midaId_ = mediaId;
-            string key = makeKey(midaId_, new string[] { System.Convert.ToString(cid),
+            string key = makeKey(mediaId, new string[] { System.Convert.ToString(cid),
                     System.Convert.ToString(accid), campname, gpname, kwname, System.Convert.ToString(matchType)}
                     );
             return MD5(key);
