@@ -893,8 +893,7 @@ namespace CrawlerLibrary.Common
                             HtmlNode titleNode = null;
                             foreach (string titlePath in titlePathList)
                             {
-                                string path = titlePath;
-                                titleNode = node.SelectSingleNode(path);
+                                titleNode = node.SelectSingleNode(titlePath);
                                 if (titleNode != null)
                                     break;
                             }
@@ -902,8 +901,7 @@ namespace CrawlerLibrary.Common
                             HtmlNode ideaNode = null;
                             foreach (string ideaPath in ideaPathList)
                             {
-                                string path = ideaPath;
-                                ideaNode = node.SelectSingleNode(path);
+                                ideaNode = node.SelectSingleNode(ideaPath);
                                 if (ideaNode != null)
                                     break;
                             }
@@ -911,8 +909,7 @@ namespace CrawlerLibrary.Common
                             HtmlNode urlNode = null;
                             foreach (string urlPath in urlPathList)
                             {
-                                string path = urlPath;
-                                urlNode = node.SelectSingleNode(path);
+                                urlNode = node.SelectSingleNode(urlPath);
                                 if (urlNode != null)
                                     break;
                             }

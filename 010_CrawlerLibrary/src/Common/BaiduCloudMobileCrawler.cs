@@ -801,22 +801,19 @@ namespace CrawlerLibrary.Common
                         HtmlNode titleNode = null;
                         foreach (string templateStr in titleTemplateList)
                         {
-                            string xpath = templateStr;
-                            titleNode = subnode.SelectSingleNode(xpath);
+                            titleNode = subnode.SelectSingleNode(templateStr);
                             if (titleNode != null) break;
                         }
                         HtmlNode ideaNode = null;
                         foreach (string templateStr in ideaTemplateList)
                         {
-                            string xpath = templateStr;
-                            ideaNode = subnode.SelectSingleNode(xpath);
+                            ideaNode = subnode.SelectSingleNode(templateStr);
                             if (ideaNode != null) break;
                         }
                         HtmlNode webNameNode = null;
                         foreach (string templateStr in urlTemplateList)
                         {
-                            string xpath = templateStr;
-                            webNameNode = subnode.SelectSingleNode(xpath);
+                            webNameNode = subnode.SelectSingleNode(templateStr);
                             if (webNameNode != null) break;
                         }
 

@@ -771,24 +771,21 @@ namespace CrawlerLibrary.Common
                         HtmlNode titleNode = null;
                         foreach (String titlePath in titlePathList)
                         {
-                            String key = titlePath;
-                            titleNode = n0.SelectSingleNode(key);
+                            titleNode = n0.SelectSingleNode(titlePath);
                             if (titleNode != null) break;
                         }
 
                         HtmlNode ideaNode = null;
                         foreach (String ideaPath in ideaPathList)
                         {
-                            String key = ideaPath;
-                            ideaNode = n0.SelectSingleNode(key);
+                            ideaNode = n0.SelectSingleNode(ideaPath);
                             if (ideaNode != null) break;
                         }
 
                         HtmlNode urlNode = null;
                         foreach (String urlPath in urlPathList)
                         {
-                            String key = urlPath;
-                            urlNode = n0.SelectSingleNode(key);
+                            urlNode = n0.SelectSingleNode(urlPath);
                             if (urlNode != null) break;
                         }
 
