@@ -362,17 +362,14 @@ namespace NorraTor.Entity
             get { return url; }
         }
 
-        /// <summary>
-        /// Backing field named v holds the review result.
-        /// </summary>
-        private string v;
+        private string result;
         /// <summary>
         /// 审核结果
         /// </summary>
         public string Result
         {
-            get { return v; }
-            set { v = value; }
+            get { return result; }
+            set { result = value; }
         }
     }
     #endregion
