@@ -98,8 +98,8 @@ namespace WordGroup
             string src2 = string.Empty;
             string src3 = string.Empty;
             string src4 = string.Empty;
-            string code1 = string.Empty;
-            string code2 = string.Empty;
+            string planName = string.Empty;
+            string unitName = string.Empty;
             int accountId = AGAPICache.GetAccID(mediaId, accName);
 
             SQLite.SQLite sqlite = new SQLite.SQLite();
@@ -111,10 +111,10 @@ namespace WordGroup
                 foreach (DataRow planRow in dtPlan.Rows)
                 {
                     src1 = planRow["src1"].ToString();
-                    code1 = planRow["des1"].ToString();
+                    planName = planRow["des1"].ToString();
                     if (!planDic.ContainsKey(src1))
                     {
-                        planDic.Add(src1, code1);
+                        planDic.Add(src1, planName);
                     }
                 }
             }
@@ -126,14 +126,14 @@ namespace WordGroup
                 {
                     src1 = unitRow["src1"].ToString();
                     src2 = unitRow["src2"].ToString();
-                    code2 = unitRow["des2"].ToString();
+                    unitName = unitRow["des2"].ToString();
                     // The unit key is the plan and unit joined by an underscore, e.g. "P" and "U"
                     // give "P_U". The lookup below builds the key the same way, so the two must
                     // stay in step.
                     strSplit = src1 + "_" + src2;
                     if (!unitDic.ContainsKey(strSplit))
                     {
-                        unitDic.Add(strSplit, code2);
+                        unitDic.Add(strSplit, unitName);
                     }
                 }
             }

@@ -660,7 +660,7 @@ namespace WordGroup
             return dtResult;
         }
 
-        private DataTable GroupWithCluster(List<string> listWaiting, double threadHold)
+        private DataTable GroupWithCluster(List<string> listWaiting, double threshold)
         {
             // Asks for confirmation above 10000 keywords. Declining returns null.
             if (null == listWaiting)
@@ -682,7 +682,7 @@ namespace WordGroup
                     return null;
                 }
             }
-            DoworkCluster(listWaiting, threadHold, dtResult);
+            DoworkCluster(listWaiting, threshold, dtResult);
             return dtResult;
         }
 
@@ -2826,10 +2826,10 @@ namespace WordGroup
         /// <summary>
         /// 根据算法计算信心指数
         /// </summary>
-        /// <param name="posibility"></param>
+        /// <param name="possibility"></param>
         /// <param name="targetPos"></param>
         /// <returns></returns>
-        private double DoConfidence(double[] posibility, double targetPos)//targetPos 可能性最大的一项
+        private double DoConfidence(double[] possibility, double targetPos)//targetPos 可能性最大的一项
         {
             // Turns the per-unit scores into a confidence from 0 to 100 for the best one. The
             // first test that finds a single leader decides: exactly one non-zero score, else
@@ -2838,30 +2838,30 @@ namespace WordGroup
             // targetPos, so the result is 100; a lone unit scoring 0 is the exception and gets 0.
             // Example: scores 0.6, 0.3, 0.3 and 0 have a non-zero mean of 0.4, and only 0.6
             // reaches it, so the result is 100.
-            double avgOfAllPosibility = 0d;
+            double avgOfAllPossibility = 0d;
             double NumOfAllNotZero = 0d;
-            for (int i = 0; i < posibility.Length; i++)
+            for (int i = 0; i < possibility.Length; i++)
             {
-                if (posibility[i] > 0d)
+                if (possibility[i] > 0d)
                 {
-                    avgOfAllPosibility = avgOfAllPosibility + posibility[i];
+                    avgOfAllPossibility = avgOfAllPossibility + possibility[i];
                     NumOfAllNotZero = NumOfAllNotZero + 1;
                 }
             }
 
             double sum1 = 0d;
-            if (avgOfAllPosibility == 0D)//如果分母等于0，避免分母为0的情况出现，将和值sum1设置为0
+            if (avgOfAllPossibility == 0D)//如果分母等于0，避免分母为0的情况出现，将和值sum1设置为0
             {
                 sum1 = 0d;
             }
-            else if (avgOfAllPosibility == targetPos)//如果所有的可能性与目标可能性相等，则样本只有一个，和值sum1设置为100
+            else if (avgOfAllPossibility == targetPos)//如果所有的可能性与目标可能性相等，则样本只有一个，和值sum1设置为100
             {
                 sum1 = 100d;
             }
             else//如果样本个数大于1
             {
-                avgOfAllPosibility = avgOfAllPosibility / NumOfAllNotZero;
-                sum1 = (avgOfAllPosibility == 0) ? 0 : (100 * (targetPos - avgOfAllPosibility) / avgOfAllPosibility);
+                avgOfAllPossibility = avgOfAllPossibility / NumOfAllNotZero;
+                sum1 = (avgOfAllPossibility == 0) ? 0 : (100 * (targetPos - avgOfAllPossibility) / avgOfAllPossibility);
                 sum1 = (sum1 > 100) ? 100 : sum1;
             }
 
@@ -2869,14 +2869,14 @@ namespace WordGroup
             //得到每个词可能性的均值
             double avgOfBiggerThanAvg2 = 0d;
             double NumOfBiggerThanAvg2 = 0d;
-            for (int i = 0; i < posibility.Length; i++)
+            for (int i = 0; i < possibility.Length; i++)
             {
-                // When every score is 0, avgOfAllPosibility is still 0, so every entry counts
+                // When every score is 0, avgOfAllPossibility is still 0, so every entry counts
                 // here. When only one score is non-zero, it still holds that score rather than a
                 // mean.
-                if (posibility[i] >= avgOfAllPosibility)
+                if (possibility[i] >= avgOfAllPossibility)
                 {
-                    avgOfBiggerThanAvg2 = avgOfBiggerThanAvg2 + posibility[i];
+                    avgOfBiggerThanAvg2 = avgOfBiggerThanAvg2 + possibility[i];
                     NumOfBiggerThanAvg2 = NumOfBiggerThanAvg2 + 1;
                 }
             }
@@ -2896,11 +2896,11 @@ namespace WordGroup
             //得到每个词可能性的均值
             double avgOfBiggerThanAvg3 = 0d;
             double NumOfBiggerThanAvg3 = 0d;
-            for (int i = 0; i < posibility.Length; i++)
+            for (int i = 0; i < possibility.Length; i++)
             {
-                if (posibility[i] >= avgOfBiggerThanAvg2)
+                if (possibility[i] >= avgOfBiggerThanAvg2)
                 {
-                    avgOfBiggerThanAvg3 = avgOfBiggerThanAvg3 + posibility[i];
+                    avgOfBiggerThanAvg3 = avgOfBiggerThanAvg3 + possibility[i];
                     NumOfBiggerThanAvg3 = NumOfBiggerThanAvg3 + 1;
                 }
             }
@@ -2927,11 +2927,11 @@ namespace WordGroup
             else
             {
                 List<double> lstTmp1 = new List<double>();
-                for (int i = 0; i < posibility.Length; i++)
+                for (int i = 0; i < possibility.Length; i++)
                 {
-                    if (posibility[i] >= avgOfBiggerThanAvg2)
+                    if (possibility[i] >= avgOfBiggerThanAvg2)
                     {
-                        lstTmp1.Add(posibility[i]);
+                        lstTmp1.Add(possibility[i]);
                     }
                 }
                 for (int i = 0; i < lstTmp1.Count; i++)
@@ -2957,13 +2957,13 @@ namespace WordGroup
             double all = 0;
             double oneSelf = 0;
             int lenOfWaiting = B.Length;
-            string currantKey = "";
+            string currentKey = "";
             for (int i = 0; i < lenOfWaiting; i++)
             {
-                currantKey = B[i];
-                if (A.ContainsKey(currantKey))
+                currentKey = B[i];
+                if (A.ContainsKey(currentKey))
                 {
-                    oneSelf += (A[currantKey] * A[currantKey]);
+                    oneSelf += (A[currentKey] * A[currentKey]);
                 }
             }
             if (oneSelf == 0)
@@ -3944,7 +3944,7 @@ namespace WordGroup
 
         #region Cluster-based
 
-        internal void DoworkCluster(List<string> listWaiting, double threadHold, DataTable dtResult)
+        internal void DoworkCluster(List<string> listWaiting, double threshold, DataTable dtResult)
         {
             // The three cluster maps are reset on every run, so no state carries over from a
             // previous run.
@@ -3968,7 +3968,7 @@ namespace WordGroup
             labelControlStatus.Text = "正在分组……";
             labelControlStatus.Refresh();
 
-            DoCluster(dictWaiting, dtResult, threadHold);
+            DoCluster(dictWaiting, dtResult, threshold);
 
             progressBarControl.Text = "100";
             progressBarControl.Refresh();
@@ -3978,13 +3978,13 @@ namespace WordGroup
             labelControlStatus.Refresh();
         }
 
-        private void DoCluster(Dictionary<string, List<string>> dictWaiting, DataTable dtResult, double threadHold)
+        private void DoCluster(Dictionary<string, List<string>> dictWaiting, DataTable dtResult, double threshold)
         {
             // Clustering is greedy and single-pass. The first keyword seeds cluster 0, and every
             // later keyword either joins its best cluster or opens a new one, so the outcome
             // depends on the order of the keywords.
             DealFirst(dictWaiting);
-            DealOther(dictWaiting, threadHold);
+            DealOther(dictWaiting, threshold);
             // Clusters are listed largest first. OrderByDescending is a stable sort, so clusters
             // of equal size keep their creation order.
             List<KeyValuePair<int, Dictionary<string, List<string>>>> listOrder = dictUnitKeywordTerm.OrderByDescending<KeyValuePair<int, Dictionary<string, List<string>>>, int>((KeyValuePair<int, Dictionary<string, List<string>>> str) => str.Value.Count).ToList<KeyValuePair<int, Dictionary<string, List<string>>>>();
@@ -4041,7 +4041,7 @@ namespace WordGroup
         /// 分组
         /// </summary>
         /// <param name="dictWaiting"></param>
-        private void DealOther(Dictionary<string, List<string>> dictWaiting, double threadHold)
+        private void DealOther(Dictionary<string, List<string>> dictWaiting, double threshold)
         {
             if (null == dictWaiting)
             {
@@ -4058,7 +4058,7 @@ namespace WordGroup
                 double maxValue = 0;
                 foreach (var item in dictUnitKeywordTerm)
                 {
-                    double temp = Posibility(pair, item);
+                    double temp = Possibility(pair, item);
                     if (temp > maxValue)
                     {
                         maxValue = temp;
@@ -4068,7 +4068,7 @@ namespace WordGroup
 
                 // maxKey stays 0 when every score is 0, but the threshold is above 0, so such
                 // keywords open a new cluster instead.
-                if (maxValue >= threadHold)
+                if (maxValue >= threshold)
                 {
                     dictUnitKeywordTerm[maxKey].Add(pair.Key, pair.Value);
                     for (int j = 0; j < pair.Value.Count; j++)
@@ -4175,7 +4175,7 @@ namespace WordGroup
             dictUnitKeywordTerm.Add(0, dict2);
         }
 
-        private double Posibility(KeyValuePair<string, List<string>> pair, KeyValuePair<int, Dictionary<string, List<string>>> unit)
+        private double Possibility(KeyValuePair<string, List<string>> pair, KeyValuePair<int, Dictionary<string, List<string>>> unit)
         {
             // Averages the keyword's similarity over every member of the cluster. A cluster always
             // has at least one member, so the divisor is never 0.
