@@ -183,21 +183,21 @@ namespace CrawlerLibrary.Common
 
             if (node != null)
             {
-                string tresults = node.InnerText;
+                string numString = node.InnerText;
 
-                tresults = tresults.Replace("百度为您找到相关结果约", "");
-                tresults = tresults.Replace("个", "");
-                tresults = tresults.Replace(",", "");
-                int.TryParse(tresults, out totalResults);
+                numString = numString.Replace("百度为您找到相关结果约", "");
+                numString = numString.Replace("个", "");
+                numString = numString.Replace(",", "");
+                int.TryParse(numString, out totalResults);
 
                 if (totalResults == 0)
                 {
-                    string totalResultsText = node.InnerText;
+                    string exactNumString = node.InnerText;
 
-                    totalResultsText = totalResultsText.Replace("百度为您找到相关结果", "");
-                    totalResultsText = totalResultsText.Replace("个", "");
-                    totalResultsText = totalResultsText.Replace(",", "");
-                    int.TryParse(totalResultsText, out totalResults);
+                    exactNumString = exactNumString.Replace("百度为您找到相关结果", "");
+                    exactNumString = exactNumString.Replace("个", "");
+                    exactNumString = exactNumString.Replace(",", "");
+                    int.TryParse(exactNumString, out totalResults);
                 }
             }
             return totalResults;
@@ -1167,9 +1167,9 @@ namespace CrawlerLibrary.Common
                 }
                 using (HttpWebResponse httpWebResponse = (HttpWebResponse)webRequest.GetResponse())
                 {
-                    using (Stream goodUrs = httpWebResponse.GetResponseStream())
+                    using (Stream responseStream = httpWebResponse.GetResponseStream())
                     {
-                        using (StreamReader sr = new StreamReader(goodUrs, System.Text.Encoding.UTF8))
+                        using (StreamReader sr = new StreamReader(responseStream, System.Text.Encoding.UTF8))
                         {
                             result = sr.ReadToEnd();
                         }

@@ -191,12 +191,12 @@ namespace CrawlerLibrary.Common
                 int.TryParse(numString, out totalResults);
                 if (totalResults == 0)
                 {
-                    string totalResultsText = hBaiduNumNode.InnerText;
+                    string exactNumString = hBaiduNumNode.InnerText;
 
-                    totalResultsText = totalResultsText.Replace("百度为您找到相关结果", "");
-                    totalResultsText = totalResultsText.Replace("个", "");
-                    totalResultsText = totalResultsText.Replace(",", "");
-                    int.TryParse(totalResultsText, out totalResults);
+                    exactNumString = exactNumString.Replace("百度为您找到相关结果", "");
+                    exactNumString = exactNumString.Replace("个", "");
+                    exactNumString = exactNumString.Replace(",", "");
+                    int.TryParse(exactNumString, out totalResults);
                 }
             }
             return totalResults;

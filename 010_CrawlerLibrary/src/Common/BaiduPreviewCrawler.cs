@@ -193,18 +193,18 @@ namespace CrawlerLibrary.Common
             // count above 2,147,483,647 also ends as 0.
             if (nums != null)
             {
-                string snums = nums.InnerText;
-                snums = snums.Replace("百度为您找到相关结果约", "");
-                snums = snums.Replace("个", "");
-                snums = snums.Replace(",", "");
-                Int32.TryParse(snums, out totalResults);
+                string numString = nums.InnerText;
+                numString = numString.Replace("百度为您找到相关结果约", "");
+                numString = numString.Replace("个", "");
+                numString = numString.Replace(",", "");
+                Int32.TryParse(numString, out totalResults);
                 if (totalResults == 0)
                 {
-                    string totalResultsText = nums.InnerText;
-                    totalResultsText = totalResultsText.Replace("百度为您找到相关结果", "");
-                    totalResultsText = totalResultsText.Replace("个", "");
-                    totalResultsText = totalResultsText.Replace(",", "");
-                    Int32.TryParse(totalResultsText, out totalResults);
+                    string exactNumString = nums.InnerText;
+                    exactNumString = exactNumString.Replace("百度为您找到相关结果", "");
+                    exactNumString = exactNumString.Replace("个", "");
+                    exactNumString = exactNumString.Replace(",", "");
+                    Int32.TryParse(exactNumString, out totalResults);
                 }
             }
 

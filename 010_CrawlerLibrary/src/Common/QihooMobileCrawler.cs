@@ -202,12 +202,12 @@ namespace CrawlerLibrary.Common
                         rInfo.seoPos = 0;
 
                         //寻找title节点
-                        HtmlNode tn = null;
+                        HtmlNode titleNode = null;
                         int i = 0;
                         for (i = 0; i < titleTemplateList.Count; i++)
                         {
-                            tn = rsNode.SelectSingleNode(titleTemplateList[i]);
-                            if (tn != null)
+                            titleNode = rsNode.SelectSingleNode(titleTemplateList[i]);
+                            if (titleNode != null)
                                 break;
                         }
                         //寻找Idea节点
@@ -234,9 +234,9 @@ namespace CrawlerLibrary.Common
                         {
                             rInfo.url = "";
                         }
-                        if (tn != null)
+                        if (titleNode != null)
                         {
-                            rInfo.Title = tn.InnerText;
+                            rInfo.Title = titleNode.InnerText;
                         }
                         else
                         {
@@ -264,19 +264,19 @@ namespace CrawlerLibrary.Common
                             rInfo.webName = "";
                         }
                         //开始获取标红信息,获取标红搜索节点
-                        HtmlNodeCollection hnc = null;
-                        if (tn != null)
+                        HtmlNodeCollection titleRedNodes = null;
+                        if (titleNode != null)
                         {
-                            hnc = tn.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
+                            titleRedNodes = titleNode.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         }
                         //开拍获取idea标红搜索节点
-                        HtmlNodeCollection ideahnc = null;
+                        HtmlNodeCollection ideaRedNodes = null;
                         if (ideaNode != null)
                         {
-                            ideahnc = ideaNode.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
+                            ideaRedNodes = ideaNode.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         }
-                        if(hnc!=null)
-                            foreach (HtmlNode redNode in hnc)
+                        if(titleRedNodes!=null)
+                            foreach (HtmlNode redNode in titleRedNodes)
                             {
                                 if (!redWordList.Contains(redNode.InnerText))
                                 {
@@ -287,8 +287,8 @@ namespace CrawlerLibrary.Common
                                 // while the detail map receives every occurrence.
                                 UtilHelper.AddRedWordToList(redWordDetailList, redNode.InnerText, 0);
                             }
-                        if (ideahnc != null)
-                            foreach (HtmlNode redNode in ideahnc)
+                        if (ideaRedNodes != null)
+                            foreach (HtmlNode redNode in ideaRedNodes)
                             {
                                 if (!redWordList.Contains(redNode.InnerText))
                                 {
@@ -453,7 +453,7 @@ namespace CrawlerLibrary.Common
             int semPosNum = 0;
             int seoPosNum = 0;
             List<string> allTitleList = new List<string>();
-            List<long> alleLeftpositionList = new List<long>();
+            List<long> allLeftPositionList = new List<long>();
             //记录第一个自然排名结果的位置
             foreach (RankInfo rinfo in rankInfoSet)
             {
@@ -493,13 +493,13 @@ namespace CrawlerLibrary.Common
                         // Organic entries are deduplicated by stream position, not by title. Two
                         // template nodes matching the same HTML element become one result; the
                         // later one is marked -1.
-                        if (alleLeftpositionList.Contains(rinfo.rankPosition))
+                        if (allLeftPositionList.Contains(rinfo.rankPosition))
                         {
                             rinfo.semType = -1;
                         }
                         else
                         {
-                            alleLeftpositionList.Add(rinfo.rankPosition);
+                            allLeftPositionList.Add(rinfo.rankPosition);
                             rinfo.semType = 0;
                         }
                     }
@@ -519,7 +519,7 @@ namespace CrawlerLibrary.Common
                 //判断疑问链接中的真假
                 if (rinfo.semType == -2)
                 {
-                    if (alleLeftpositionList.Contains(rinfo.rankPosition))
+                    if (allLeftPositionList.Contains(rinfo.rankPosition))
                     {
                         rinfo.semType = -1;
                     }

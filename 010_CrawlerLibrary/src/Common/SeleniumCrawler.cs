@@ -135,20 +135,20 @@ namespace CrawlerLibrary.Common
             {
                 // The first pass strips the prefix that includes "约". For example, "…约1,230个"
                 // becomes "1230".
-                string o = node.InnerText;
-                o = o.Replace("百度为您找到相关结果约", "");
-                o = o.Replace("个", "");
-                o = o.Replace(",", "");
-                Int32.TryParse(o, out totalResults);
+                string numString = node.InnerText;
+                numString = numString.Replace("百度为您找到相关结果约", "");
+                numString = numString.Replace("个", "");
+                numString = numString.Replace(",", "");
+                Int32.TryParse(numString, out totalResults);
                 // Some pages omit "约" in the prefix, so the first parse leaves text and gives 0.
                 // The second pass strips the shorter prefix instead.
                 if(totalResults==0)
                 {
-                    string totalResultsText = node.InnerText;
-                    totalResultsText = totalResultsText.Replace("百度为您找到相关结果", "");
-                    totalResultsText = totalResultsText.Replace("个", "");
-                    totalResultsText = totalResultsText.Replace(",", "");
-                    Int32.TryParse(totalResultsText, out totalResults);
+                    string exactNumString = node.InnerText;
+                    exactNumString = exactNumString.Replace("百度为您找到相关结果", "");
+                    exactNumString = exactNumString.Replace("个", "");
+                    exactNumString = exactNumString.Replace(",", "");
+                    Int32.TryParse(exactNumString, out totalResults);
                 }
             }          
 

@@ -210,25 +210,25 @@ namespace CrawlerLibrary.Utility
                 // one carry the same user agent.
                 int random = r.Next(ualist.Length);
 
-                HttpWebRequest request1 = (HttpWebRequest)HttpWebRequest.Create(HostSettings.Get("BaiduCookieHost", "http://www.baidu.com") + "/");
-                request1.UserAgent = ualist[random];
-                request1.KeepAlive = true;
+                HttpWebRequest cookieRequest = (HttpWebRequest)HttpWebRequest.Create(HostSettings.Get("BaiduCookieHost", "http://www.baidu.com") + "/");
+                cookieRequest.UserAgent = ualist[random];
+                cookieRequest.KeepAlive = true;
                 if (myProxy != null)
                 {
                     WebProxy proxy = new WebProxy(string.Format("{0}:{1}", myProxy.Address, myProxy.Port), true);
                     proxy.Credentials = new NetworkCredential(myProxy.UserName, myProxy.PassWord);
-                    request1.Proxy = proxy;
+                    cookieRequest.Proxy = proxy;
                 }
-                request1.ProtocolVersion = HttpVersion.Version11;
-                HttpWebResponse res1 = request1.GetResponse() as HttpWebResponse;
+                cookieRequest.ProtocolVersion = HttpVersion.Version11;
+                HttpWebResponse cookieResponse = cookieRequest.GetResponse() as HttpWebResponse;
                 // WebHeaderCollection merges repeated Set-Cookie headers into one comma-separated
                 // entry, so one string can hold all three cookies. That is why each name is
                 // searched in the same str.
-                for (int j = 0; j < res1.Headers.Count; j++)
+                for (int j = 0; j < cookieResponse.Headers.Count; j++)
                 {
-                    if (res1.Headers.Keys[j] == "Set-Cookie")
+                    if (cookieResponse.Headers.Keys[j] == "Set-Cookie")
                     {
-                        string str = res1.Headers[j];
+                        string str = cookieResponse.Headers[j];
                         int start;
                         int end;
                         //取得H_PS_PSSID
@@ -260,8 +260,8 @@ namespace CrawlerLibrary.Utility
                         }
                     }
                 }
-                request1.Abort();
-                res1.Close();
+                cookieRequest.Abort();
+                cookieResponse.Close();
 
                 request = (HttpWebRequest)HttpWebRequest.Create(url);
                 request.Method = "GET";
