@@ -48,9 +48,9 @@ namespace AGStockDocking
         /// there is none. A missing, non-numeric or -1 customer id ends the start with no message
         /// and leaves the file; a refused sign-in shows "登录失败！".
         /// </summary>
-        public static bool SignIn(string bookName)
+        public static bool SignIn(string handOffPath)
         {
-            if (!File.Exists(bookName))
+            if (!File.Exists(handOffPath))
             {
                 using (FrmLogin form = new FrmLogin())
                 {
@@ -59,7 +59,7 @@ namespace AGStockDocking
             }
 
             string strUsername, strpassword, strCID, strCUserName;
-            using (StreamReader sr = new StreamReader(bookName, Encoding.GetEncoding("GB2312")))
+            using (StreamReader sr = new StreamReader(handOffPath, Encoding.GetEncoding("GB2312")))
             {
                 strUsername = sr.ReadLine();
                 strpassword = sr.ReadLine();
@@ -73,7 +73,7 @@ namespace AGStockDocking
                 return false;
             }
 
-            File.Delete(bookName);
+            File.Delete(handOffPath);
 
             if (!Function.ValidUser(strUsername, strpassword))
             {

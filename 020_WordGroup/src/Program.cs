@@ -57,9 +57,9 @@ namespace WordGroup
                 NorraTor.Common.Const.REGNAME = "AGWordGroup";
 
                 // A relative path, so it resolves against the current working directory.
-                string bookName = "wordgroup.ld";
+                string handOffFile = "wordgroup.ld";
 
-                if (!File.Exists(bookName))
+                if (!File.Exists(handOffFile))
                 {
                     t1.Abort();
 
@@ -102,7 +102,7 @@ namespace WordGroup
                 else
                 {
                     // 012's more-tools page writes the file in GB2312.
-                    StreamReader sr = new StreamReader(bookName, System.Text.Encoding.GetEncoding("GB2312"));
+                    StreamReader sr = new StreamReader(handOffFile, System.Text.Encoding.GetEncoding("GB2312"));
 
                     string strUsername;
                     string strpassword = "";
@@ -130,7 +130,7 @@ namespace WordGroup
                         // up even when sign-in fails.
                         sr.Close();
 
-                        File.Delete(bookName);
+                        File.Delete(handOffFile);
 
                         if (Function.ValidUser(strUsername, strpassword))
                         {
