@@ -30,9 +30,9 @@ namespace NorraTor
             Application.ThreadException += Application_ThreadException;
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
 
-            Thread t1 = new Thread(new ParameterizedThreadStart(NorraTor.Login.SplashScreen.ShowSplashScreen));
-            t1.IsBackground = true;
-            t1.Start(new string[] { "AG广告系统(旗舰版)", "正在启动" });
+            Thread splashThread = new Thread(new ParameterizedThreadStart(NorraTor.Login.SplashScreen.ShowSplashScreen));
+            splashThread.IsBackground = true;
+            splashThread.Start(new string[] { "AG广告系统(旗舰版)", "正在启动" });
             NorraTor.Login.SplashScreen.WaitUntilShown(10000);
 
             // AGAPICache.InitMediaList gives the full media list only to "NORRATOR" and

@@ -46,13 +46,13 @@ namespace WordGroup
             {
                 NorraTor.Function.CLLog.InitLog();
 
-                Thread t1 = new Thread(new ParameterizedThreadStart(NorraTor.Login.SplashScreen.ShowSplashScreen));
+                Thread splashThread = new Thread(new ParameterizedThreadStart(NorraTor.Login.SplashScreen.ShowSplashScreen));
                 // A background thread, so a splash that is never closed cannot keep the process
                 // alive.
-                t1.IsBackground = true;
+                splashThread.IsBackground = true;
 
                 object obj = new string[] { "关键词自动分组程序", "正在启动" };
-                t1.Start(obj);
+                splashThread.Start(obj);
 
                 NorraTor.Common.Const.REGNAME = "AGWordGroup";
 
@@ -61,7 +61,7 @@ namespace WordGroup
 
                 if (!File.Exists(handOffFile))
                 {
-                    t1.Abort();
+                    splashThread.Abort();
 
                     var form = new FrmLogin();
 
@@ -120,7 +120,7 @@ namespace WordGroup
                     // file in place.
                     if (!int.TryParse(strCID,out cId) || -1 == cId)
                     {
-                        t1.Abort();
+                        splashThread.Abort();
                     }
                     else
                     {
