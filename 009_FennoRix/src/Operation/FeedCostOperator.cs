@@ -36,8 +36,8 @@ namespace FennoRix.Operation
                 conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.READ_SLAVE, feedCost.Cid);
                 // Asking for a one-day range with dateline as both ends yields the single table
                 // for that day, so only element 0 is used.
-                String tn = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
-                String sql = "SELECT * FROM " + tn + " where src3=@src3 and dateline=@dateline and device=@device ";
+                String tableName = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
+                String sql = "SELECT * FROM " + tableName + " where src3=@src3 and dateline=@dateline and device=@device ";
                 MySqlParameter paraSrc3 = new MySqlParameter("@src3", feedCost.Src3);
                 MySqlParameter paraDataline = new MySqlParameter("@dateLine", feedCost.Dateline);
                 MySqlParameter paraDevice = new MySqlParameter("@device", feedCost.Device);
@@ -87,8 +87,8 @@ namespace FennoRix.Operation
             try
             {
                 conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.READ_SLAVE, cid);
-                String tn = CidConfigHelper.GetTableNames(dt, dt, "AD_BASE.Feed3Cost", cid)[0];
-                String sql = "SELECT * FROM " + tn + " where src3=@src3 and dateline=@dateline";
+                String tableName = CidConfigHelper.GetTableNames(dt, dt, "AD_BASE.Feed3Cost", cid)[0];
+                String sql = "SELECT * FROM " + tableName + " where src3=@src3 and dateline=@dateline";
                 MySqlParameter paraSrc3 = new MySqlParameter("@src3", src3);
                 MySqlParameter paraDateline = new MySqlParameter("@dateline", dt);
                 MySqlParameter[] parasIsExist = { paraSrc3, paraDateline };
@@ -169,7 +169,7 @@ namespace FennoRix.Operation
             // The connection is opened before the existence check but used only by the insert
             // branch. The update and duplicate paths close it themselves before returning.
             MySqlConnection conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.READ_SLAVE, feedCost.Cid);
-            String tn = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
+            String tableName = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
             OpResult opResult = new OpResult(OpResult.OPER_TYPE.ADD);
 
             if (IsExist(feedCost))
@@ -191,7 +191,7 @@ namespace FennoRix.Operation
             }
             else if (opResult.code != OpResult.STATUS.FAIL)
             {
-                String sql = "insert into " + tn + " (cid, accid,src1, src2, src3,des3,dateline,impression,click,cost,ctr,cpc,cpm,materialstyle,device,createtime, updatetime)" +
+                String sql = "insert into " + tableName + " (cid, accid,src1, src2, src3,des3,dateline,impression,click,cost,ctr,cpc,cpm,materialstyle,device,createtime, updatetime)" +
                                                           " values (@cid, @accid, @src1, @src2, @src3, @des3,@dateline,@impression,@click,@cost,@ctr,@cpc,@cpm,@materialstyle,@device, @createtime, @updatetime)";
 
                 // Parmeters Declaration
@@ -269,11 +269,11 @@ namespace FennoRix.Operation
         public OpResult Update(FeedCost feedCost)
         {
             MySqlConnection conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.READ_SLAVE, feedCost.Cid);
-            String tn = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
+            String tableName = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
             OpResult opResult = new OpResult(OpResult.OPER_TYPE.UPDATE);
             
             
-            string sql = "update " + tn + " set updatetime=@updatetime, des3=@des3, impression=@impression,click=@click,cost=@cost,cpc=@cpc,cpm=@cpm,ctr=@ctr,materialstyle=@materialstyle where src3=@src3 and dateline=@dateline and device=@device";
+            string sql = "update " + tableName + " set updatetime=@updatetime, des3=@des3, impression=@impression,click=@click,cost=@cost,cpc=@cpc,cpm=@cpm,ctr=@ctr,materialstyle=@materialstyle where src3=@src3 and dateline=@dateline and device=@device";
             MySqlParameter paraDateline = new MySqlParameter("@dateline", feedCost.Dateline);
             MySqlParameter paraSrc3 = new MySqlParameter("@src3", feedCost.Src3);
             MySqlParameter paraDes3 = new MySqlParameter("@des3", feedCost.Des3);
@@ -324,10 +324,10 @@ namespace FennoRix.Operation
         /// </summary>
         public bool DeleteFeedCost(FeedCost feedCost)
         {
-            String tn = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
+            String tableName = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
             MySqlConnection conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.READ_SLAVE, feedCost.Cid);
 
-            string sql = "delete from " + tn + " where src3=@src3 and dateline=@dateline";
+            string sql = "delete from " + tableName + " where src3=@src3 and dateline=@dateline";
             MySqlParameter paraDateline = new MySqlParameter("@dateline", feedCost.Dateline);
             MySqlParameter paraSrc3 = new MySqlParameter("@src3", feedCost.Src3);
             MySqlParameter[] paras = { paraSrc3, paraDateline };
@@ -368,9 +368,9 @@ namespace FennoRix.Operation
             MySqlDataReader rd = null;
             try
             {
-                String tn = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
+                String tableName = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
                 conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.READ_SLAVE, feedCost.Cid);
-                String sql = "SELECT * FROM " + tn + " where src3=@src3 and dateline=@dateline and device=@device";
+                String sql = "SELECT * FROM " + tableName + " where src3=@src3 and dateline=@dateline and device=@device";
                 MySqlParameter paraDateline = new MySqlParameter("@dateline", feedCost.Dateline);
                 MySqlParameter paraSrc3 = new MySqlParameter("@src3", feedCost.Src3);
                 MySqlParameter paraDevice = new MySqlParameter("@device", feedCost.Device);

@@ -222,18 +222,18 @@ namespace FennoRix.Util
         public RevDetailDef getRevDetailByIndex(int eid, int index)
         {
             //获取的是key为index的参数，非索引++
-            List<RevDetailDef> lrd = new List<RevDetailDef>();
+            List<RevDetailDef> details = new List<RevDetailDef>();
             // Throws when the eid is absent. When the eid exists but has no parameter with that
             // paramIndex, it returns null.
-            lrd = detailMap[eid];
-            for (int i = 0; i < lrd.Count; i++ )
+            details = detailMap[eid];
+            for (int i = 0; i < details.Count; i++ )
             {
 
                 // Matches on the paramIndex value, not the list position. Index 3 finds the detail
                 // whose paramIndex is 3 wherever it sits in the list.
-                if (index == lrd[i].paramIndex)
+                if (index == details[i].paramIndex)
                 {
-                    return lrd[i];
+                    return details[i];
                 }
             }
             return null;
@@ -811,22 +811,22 @@ namespace FennoRix.Util
         //生成随机字符串
         public string GenerateRandomCharacter(int Length)
         {
-            string[] Arr = {"a", "b", "c", "d", "e", "f", "g", "h", "i", "j",
+            string[] letters = {"a", "b", "c", "d", "e", "f", "g", "h", "i", "j",
                               "k", "l", "m", "n", "o", "p", "q", "r", "s", "t",
                                "u", "v", "w", "x", "y", "z"};
 
-            int ArrLength = Arr.Length - 1;
-            String Str = string.Empty;
+            int lastIndex = letters.Length - 1;
+            String result = string.Empty;
             // Seeds from a new Guid on each call, so calls made in quick succession do not repeat
             // the same sequence the way time-based seeds can.
             Random random = new Random(Guid.NewGuid().GetHashCode());
             for (int i = 0; i < Length; i++)
             {
                 // The upper bound of Random.Next is exclusive.
-                int Number = random.Next(0, ArrLength);
-                Str += Arr[Number];
+                int index = random.Next(0, lastIndex);
+                result += letters[index];
             }
-            return Str;
+            return result;
         }
 
         //是不有重复的pname 
