@@ -2636,20 +2636,20 @@ namespace WordGroup
                     ShowProgress(i, ResultWorkbookView.ActiveWorksheet.UsedRange.RowCount);
                     if (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 0].Text.Trim().Length > 0)
                     {
-                        string key1 = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 0].Text.Trim();
-                        Dictionary<string, Dictionary<string, double>> dict1 = new Dictionary<string, Dictionary<string, double>>();
+                        string unitKey = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 0].Text.Trim();
+                        Dictionary<string, Dictionary<string, double>> unitKeywords = new Dictionary<string, Dictionary<string, double>>();
                         while (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 1].Text.Trim().Length > 0
                             && ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 2].Text.Trim().Length > 0)
                         {
-                            string key2 = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 1].Text.Trim();
-                            Dictionary<string, double> dict2 = new Dictionary<string, double>();
+                            string keyword = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 1].Text.Trim();
+                            Dictionary<string, double> termWeights = new Dictionary<string, double>();
                             while (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 2].Text.Trim().Length > 0
                                 && ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 3].Text.Trim().Length > 0)
                             {
-                                string key3 = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 2].Text.Trim();
-                                if (!dict2.ContainsKey(key3))
+                                string term = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 2].Text.Trim();
+                                if (!termWeights.ContainsKey(term))
                                 {
-                                    dict2.Add(key3, double.Parse(ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 3].Text.Trim()));
+                                    termWeights.Add(term, double.Parse(ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 3].Text.Trim()));
                                 }
                                 i++;
                                 if (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 1].Text.Trim().Length > 0)
@@ -2657,18 +2657,18 @@ namespace WordGroup
                                     break;
                                 }
                             }
-                            if (!dict1.ContainsKey(key2))
+                            if (!unitKeywords.ContainsKey(keyword))
                             {
-                                dict1.Add(key2, dict2);
+                                unitKeywords.Add(keyword, termWeights);
                             }
                             if (ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[i, 0].Text.Trim().Length > 0)
                             {
                                 break;
                             }
                         }
-                        if (!dictModel.ContainsKey(key1))
+                        if (!dictModel.ContainsKey(unitKey))
                         {
-                            dictModel.Add(key1, dict1);
+                            dictModel.Add(unitKey, unitKeywords);
                         }
                         i--;
                     }
@@ -4105,11 +4105,11 @@ namespace WordGroup
                     Dictionary<string, List<string>> tempDict = new Dictionary<string, List<string>>();
                     tempDict.Add(pair.Key, pair.Value);
                     dictUnitKeywordTerm.Add(id, tempDict);
-                    Dictionary<string, int> tempDict1 = new Dictionary<string, int>();
+                    Dictionary<string, int> termTimes = new Dictionary<string, int>();
                     for (int j = 0; j < pair.Value.Count; j++)
                     {
                         string keyWord = pair.Value[j];
-                        bool newInUnit = !tempDict1.ContainsKey(keyWord);
+                        bool newInUnit = !termTimes.ContainsKey(keyWord);
                         if (newInUnit && dictTermUnitCount.ContainsKey(keyWord))
                         {
                             int num = dictTermUnitCount[keyWord];
@@ -4120,18 +4120,18 @@ namespace WordGroup
                         {
                             dictTermUnitCount.Add(keyWord, 1);
                         }
-                        if (tempDict1.ContainsKey(keyWord))
+                        if (termTimes.ContainsKey(keyWord))
                         {
-                            int num2 = tempDict1[keyWord];
-                            tempDict1.Remove(keyWord);
-                            tempDict1.Add(keyWord, num2 + 1);
+                            int times = termTimes[keyWord];
+                            termTimes.Remove(keyWord);
+                            termTimes.Add(keyWord, times + 1);
                         }
                         else
                         {
-                            tempDict1.Add(keyWord, 1);
+                            termTimes.Add(keyWord, 1);
                         }
                     }
-                    dictUnitTermTimes.Add(id, tempDict1);
+                    dictUnitTermTimes.Add(id, termTimes);
                 }
             }
         }
