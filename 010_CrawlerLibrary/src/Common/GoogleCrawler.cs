@@ -126,34 +126,32 @@ namespace CrawlerLibrary.Common
       {
         // Ads above (tads) and below (tadsb) the organic results are both tagged semType 3 and
         // kept in that order.
-        HtmlNodeCollection node1 = resNode.SelectNodes(".//div[@id='tads']//cite");
-        HtmlNodeCollection node2 = resNode.SelectNodes(".//div[@id='tadsb']//cite");
-        if (node1 != null)
+        HtmlNodeCollection topAdCites = resNode.SelectNodes(".//div[@id='tads']//cite");
+        HtmlNodeCollection bottomAdCites = resNode.SelectNodes(".//div[@id='tadsb']//cite");
+        if (topAdCites != null)
         {
-          foreach (HtmlNode n1 in node1)
+          foreach (HtmlNode cite in topAdCites)
           {
-            HtmlNode n = n1;
             RankInfo rankInfo = new RankInfo();
             rankInfo.isLeft = 1;
             rankInfo.semType = 3;
             rankInfo.seoPos = 0;
-            rankInfo.url = n.InnerText;
+            rankInfo.url = cite.InnerText;
             // Keeps only the host part before the breadcrumb separator.
             if (rankInfo.url.Contains("&rsaquo;")) rankInfo.url = Regex.Split(rankInfo.url, "&rsaquo;")[0].Trim();
             rankInfo.webName = UtilHelper.GetHostName(rankInfo.url);
             List.Add(rankInfo);
           }
         }
-        if (node2 != null)
+        if (bottomAdCites != null)
         {
-          foreach (HtmlNode n1 in node2)
+          foreach (HtmlNode cite in bottomAdCites)
           {
-            HtmlNode n = n1;
             RankInfo rankInfo = new RankInfo();
             rankInfo.isLeft = 1;
             rankInfo.semType = 3;
             rankInfo.seoPos = 0;
-            rankInfo.url = n.InnerText;
+            rankInfo.url = cite.InnerText;
             if (rankInfo.url.Contains("&rsaquo;")) rankInfo.url = Regex.Split(rankInfo.url, "&rsaquo;")[0].Trim();
             rankInfo.webName = UtilHelper.GetHostName(rankInfo.url);
             List.Add(rankInfo);

@@ -935,9 +935,8 @@ namespace CrawlerLibrary.Common
                                 HtmlNodeCollection nodes = titleNode.SelectNodes(".//em");
                                 if (nodes != null)
                                 {
-                                    foreach (HtmlNode node in nodes)
+                                    foreach (HtmlNode redNode in nodes)
                                     {
-                                        var redNode = node;
                                         var redWord = redNode.InnerText;
                                         // Highlight markers can appear as text inside em, so they
                                         // are stripped before de-duplication. That way one word
@@ -961,9 +960,8 @@ namespace CrawlerLibrary.Common
                                 HtmlNodeCollection nodes = ideaNode.SelectNodes(".//em");
                                 if (nodes != null)
                                 {
-                                    foreach (HtmlNode node in nodes)
+                                    foreach (HtmlNode redNode in nodes)
                                     {
-                                        var redNode = node;
                                         var redWord = redNode.InnerText;
                                         redWord = redWord.Replace("<!--red_beg-->", "");
                                         redWord = redWord.Replace("<!--red_end-->", "");
@@ -988,9 +986,8 @@ namespace CrawlerLibrary.Common
                                 HtmlNodeCollection nodes = titleNode.SelectNodes(".//em");
                                 if (nodes != null)
                                 {
-                                    foreach (HtmlNode node in nodes)
+                                    foreach (HtmlNode redNode in nodes)
                                     {
-                                        var redNode = node;
                                         var redWord = redNode.InnerText;
                                         redWord = redWord.Replace("<!--red_beg-->", "");
                                         redWord = redWord.Replace("<!--red_end-->", "");
@@ -1010,9 +1007,8 @@ namespace CrawlerLibrary.Common
                                 HtmlNodeCollection nodes = ideaNode.SelectNodes(".//em");
                                 if (nodes != null)
                                 {
-                                    foreach (HtmlNode node in nodes)
+                                    foreach (HtmlNode redNode in nodes)
                                     {
-                                        var redNode = node;
                                         var redWord = redNode.InnerText;
                                         redWord = redWord.Replace("<!--red_beg-->", "");
                                         redWord = redWord.Replace("<!--red_end-->", "");
@@ -1044,9 +1040,8 @@ namespace CrawlerLibrary.Common
                                 HtmlNodeCollection nodes = ideaNode1.SelectNodes(".//em");
                                 if (nodes != null)
                                 {
-                                    foreach (HtmlNode node in nodes)
+                                    foreach (HtmlNode redNode in nodes)
                                     {
-                                        var redNode = node;
                                         var redWord = redNode.InnerText;
                                         redWord = redWord.Replace("<!--red_beg-->", "");
                                         redWord = redWord.Replace("<!--red_end-->", "");
@@ -1070,9 +1065,8 @@ namespace CrawlerLibrary.Common
                                 HtmlNodeCollection nodes = ideaNode.SelectNodes(".//em");
                                 if (nodes != null)
                                 {
-                                    foreach (HtmlNode node in nodes)
+                                    foreach (HtmlNode redNode in nodes)
                                     {
-                                        var redNode = node;
                                         var redWord = redNode.InnerText;
                                         redWord = redWord.Replace("<!--red_beg-->", "");
                                         redWord = redWord.Replace("<!--red_end-->", "");
