@@ -1101,23 +1101,23 @@ namespace CrawlerLibrary.Common
         /// <returns></returns>
         private static string[] dealInfo(string str)
         {
-            string[] spis = Regex.Split(str, "},{", RegexOptions.IgnoreCase);
+            string[] pieces = Regex.Split(str, "},{", RegexOptions.IgnoreCase);
             List<string> list_A = new List<string>();
-            foreach (string s in spis)
+            foreach (string s in pieces)
             {
-                string s1 = s;
+                string item = s;
                 if (s.IndexOf("{") < 0)
                 {
-                    s1 = "{" + s1;
+                    item = "{" + item;
                 }
                 if (s.IndexOf("}") < 0)
                 {
-                    s1 = s1 + "}";
+                    item = item + "}";
                 }
-                s1 = s1.Replace("<font color=#CC0000>", "");
-                s1 = s1.Replace("</font>", "");
-                s1 = s1.Replace("\\", "");
-                list_A.Add(s1);
+                item = item.Replace("<font color=#CC0000>", "");
+                item = item.Replace("</font>", "");
+                item = item.Replace("\\", "");
+                list_A.Add(item);
             }
             return list_A.ToArray();
         }

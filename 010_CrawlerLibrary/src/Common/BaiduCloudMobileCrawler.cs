@@ -1157,27 +1157,27 @@ namespace CrawlerLibrary.Common
             // Splits the raw string on the literal "},{" and restores any brace the split removed,
             // so each piece can stand alone as one object. The pattern has no regex metacharacters
             // that matter here; a "},{" inside a value would also be split.
-            string[] sArray = Regex.Split(str, "},{", RegexOptions.IgnoreCase);
+            string[] pieces = Regex.Split(str, "},{", RegexOptions.IgnoreCase);
 
             List<string> retVal = new List<string>();
-            foreach (string subStr in sArray)
+            foreach (string subStr in pieces)
             {
-                string finalstr = subStr;
+                string item = subStr;
                 if (subStr.IndexOf("{") < 0)
                 {
-                    finalstr = "{" + finalstr;
+                    item = "{" + item;
                 }
                 if (subStr.IndexOf("}") < 0)
                 {
-                    finalstr = finalstr + "}";
+                    item = item + "}";
                 }
                 // Highlight font tags and every backslash are stripped from each piece. Removing
                 // backslashes also removes JSON escapes, so quoted text inside values loses its
                 // escaping.
-                finalstr = finalstr.Replace("<font color=#CC0000>", "");
-                finalstr = finalstr.Replace("</font>", "");
-                finalstr = finalstr.Replace("\\", "");
-                retVal.Add(finalstr);
+                item = item.Replace("<font color=#CC0000>", "");
+                item = item.Replace("</font>", "");
+                item = item.Replace("\\", "");
+                retVal.Add(item);
             }
 
             return retVal.ToArray();

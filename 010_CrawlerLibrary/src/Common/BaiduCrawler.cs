@@ -1051,24 +1051,24 @@ namespace CrawlerLibrary.Common
             // The string is split on "},{" and each piece has its missing brace put back, so each
             // element is one standalone object literal. Highlight font tags and backslashes are
             // removed from each piece.
-            string[] strs = System.Text.RegularExpressions.Regex.Split(str, "},{", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            string[] pieces = System.Text.RegularExpressions.Regex.Split(str, "},{", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
             List<string> ret = new List<string>();
-            foreach (string s in strs)
+            foreach (string s in pieces)
             {
-                var tmp = s;
+                var item = s;
                 if (s.IndexOf("{") < 0)
                 {
-                    tmp = "{" + tmp;
+                    item = "{" + item;
                 }
                 if (s.IndexOf("}") < 0)
                 {
-                    tmp = tmp + "}";
+                    item = item + "}";
                 }
-                tmp = tmp.Replace("<font color=#CC0000>", "");
-                tmp = tmp.Replace("</font>", "");
-                tmp = tmp.Replace("\\", "");
-                ret.Add(tmp);
+                item = item.Replace("<font color=#CC0000>", "");
+                item = item.Replace("</font>", "");
+                item = item.Replace("\\", "");
+                ret.Add(item);
             }
 
             return ret.ToArray();

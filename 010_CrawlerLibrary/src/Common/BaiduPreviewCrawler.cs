@@ -1045,25 +1045,25 @@ namespace CrawlerLibrary.Common
             // each split. For example, "{a},{b}" splits into "{a" and "b}", which become "{a}" and
             // "{b}". Font highlight tags and all backslashes are then removed, including escape
             // characters.
-            string[] firststr = System.Text.RegularExpressions.Regex.Split(str, "},{", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            string[] pieces = System.Text.RegularExpressions.Regex.Split(str, "},{", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
             List<string> newStr = new List<string>();
-            foreach (string s in firststr)
+            foreach (string s in pieces)
             {
-                string _s = s;
+                string item = s;
                 if (s.IndexOf("{") < 0)
                 {
-                    _s = "{" + _s;
+                    item = "{" + item;
                 }
                 if (s.IndexOf("}") < 0)
                 {
-                    _s = _s + "}";
+                    item = item + "}";
                 }
 
-                _s = _s.Replace("<font color=#CC0000>", "");
-                _s = _s.Replace("</font>", "");
-                _s = _s.Replace("\\", "");
-                newStr.Add(_s);
+                item = item.Replace("<font color=#CC0000>", "");
+                item = item.Replace("</font>", "");
+                item = item.Replace("\\", "");
+                newStr.Add(item);
             }
             return newStr.ToArray();
         }

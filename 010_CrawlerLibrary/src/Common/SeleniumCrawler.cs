@@ -913,21 +913,21 @@ namespace CrawlerLibrary.Common
             var info = new List<String>();
             foreach (string piece in pieces)
             {
-                string y = piece;
+                string item = piece;
                 // Splitting removes the braces at each join, so a missing brace is added back on
                 // each piece.
-                if (y.IndexOf("{") < 0)
+                if (item.IndexOf("{") < 0)
                 {
-                    y = "{" + y;
+                    item = "{" + item;
                 }
-                if (y.IndexOf("}") < 0)
+                if (item.IndexOf("}") < 0)
                 {
-                    y += "}";
+                    item += "}";
                 }
-                y = y.Replace("<font color=#CC0000>", "");
-                y = y.Replace("</font>", "");
-                y = y.Replace("\\", "");
-                info.Add(y);
+                item = item.Replace("<font color=#CC0000>", "");
+                item = item.Replace("</font>", "");
+                item = item.Replace("\\", "");
+                info.Add(item);
             }
             return info.ToArray();
         }
