@@ -52,7 +52,7 @@ namespace NorraTor
             }
             else if (imgbtn.Tag.ToString().ToLower() == "trackingevent")
             {
-                initTrankingEventReportPage();
+                initTrackingEventReportPage();
             } else if (imgbtn.Tag.ToString().ToLower() == "searchword") {
                 initSearchWordReportPage();
             } else if (imgbtn.Tag.ToString().ToLower() == "acctreemap")

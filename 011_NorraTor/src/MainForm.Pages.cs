@@ -213,7 +213,7 @@ namespace NorraTor
         /// <summary>
         /// Same create-once, then activate pattern. This one re-enables the report bar.
         /// </summary>
-        private void initTrankingEventReportPage()
+        private void initTrackingEventReportPage()
         {
             if (!dicAllForms.ContainsKey("trackingevent"))
             {
@@ -472,7 +472,7 @@ namespace NorraTor
                 }
                 else if (btnTrackingEvent.ThisControlSelected)
                 {
-                    this.initTrankingEventReportPage();
+                    this.initTrackingEventReportPage();
                 }
                 else if (btnSearchWord.ThisControlSelected)
                 {
