@@ -11,7 +11,7 @@ namespace DravaVo
     class SimpleTrigger : ITrigger
     {
 
-        private const int type = (int) TriggerType.SIMPLE;
+        private const int type = TriggerType.SIMPLE;
         private SchedKey trigKey = null;
         private string taskConfKey = null;
         /// <summary>

@@ -16,10 +16,10 @@ namespace DravaVo
             // -100 matches neither case.
             switch (item.Type)
             {
-                case (int)TriggerType.CRON:
+                case TriggerType.CRON:
                     t = createCronTrigger(item);
                     break;
-                case (int)TriggerType.SIMPLE:
+                case TriggerType.SIMPLE:
                     t = createSimpleTrigger(item);
                     break;               
             }
