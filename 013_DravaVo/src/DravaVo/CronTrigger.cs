@@ -7,7 +7,7 @@ namespace DravaVo {
     /// Cron trigger that works out its next run time from prevFireTime and the misfire setting.
     /// </summary>
     class CronTrigger : ITrigger {
-        private const int type = 1;
+        private const int type = Entity.TriggerType.CRON;
         /// <summary>
         /// Caps how many missed runs a misfire catch-up will step through.
         /// </summary>
@@ -89,11 +89,11 @@ namespace DravaVo {
         /// </summary>
         public DateTime GetNextFireTimeByMisFireInstruction() {
             DateTime time = DateTime.MinValue;
-            if(this.misfireInstruction == 2) {
+            if(this.misfireInstruction == MisfireInstructionType.FIRE_ALL) {
                 time = GetFireTimeAfter(prevFireTime);
                 if(time > this.endTime) time = SchedConst.STOP_DATETIME;
             }
-            else if(this.misfireInstruction == 1) {
+            else if(this.misfireInstruction == MisfireInstructionType.IGNORE) {
                 DateTime lastTime = prevFireTime;
                 DateTime tmpTime = SchedConst.NULL_DATETIME;
                 int maxCal = MAX_CAL_TIME;

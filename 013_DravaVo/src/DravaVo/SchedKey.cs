@@ -1,3 +1,5 @@
+using DravaVo.Util;
+
 namespace DravaVo {
     public class KeyTypeDef {
         public const int UNKNOWN = -1;
@@ -9,7 +11,7 @@ namespace DravaVo {
 
     public class SchedKey {
         //KeyType: JobDetail=1, TaskConf=2, Task=3, Trigger=4
-        private int keyType = -100;
+        private int keyType = SchedConst.INT_DEFAULT;
         //KeyStr
         private string keyStr = null;
         //Name
@@ -19,7 +21,7 @@ namespace DravaVo {
         //AppId
         private int appId;
         //CalendarId
-        private int cid = -100;
+        private int cid = SchedConst.INT_DEFAULT;
 
         public int KeyType {
             get { return keyType; }

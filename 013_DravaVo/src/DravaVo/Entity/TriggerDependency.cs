@@ -8,7 +8,7 @@ namespace DravaVo.Entity {
     /// </summary>
     public class TriggerDependency {
         //TriggerDependency.DepScope
-        private int depScope = -100;
+        private int depScope = SchedConst.INT_DEFAULT;
         //TriggerDependency.PreqTrKey
         private String preqTrKey = null;
         //TriggerDependency.DepTrKey
@@ -16,9 +16,9 @@ namespace DravaVo.Entity {
         /// <summary>
         /// -100 marks a timeout that has not been set, as with depScope.
         /// </summary>
-        private int timeout = -100;
+        private int timeout = SchedConst.INT_DEFAULT;
         //@enum=MarkDepTimeout:1, RunNowRightAway:2
-        private int timeoutStrategy = 1;
+        private int timeoutStrategy = DEP_TIMEOUT_STRATEGY.MARK_DEP_TIMEOUT;
 
         /// <summary>
         /// NULL_DATETIME marks a time that has not been set yet.

@@ -15,16 +15,16 @@ namespace DravaVo.Entity
         /// -100 marks a field not yet loaded; it matches no TriggerType constant, so Create returns
         /// null for an unloaded record.
         /// </summary>
-        private int type = -100;
+        private int type = SchedConst.INT_DEFAULT;
         private string tckey = null;
         private string cronexp = null;        
         /// <summary>
         /// Also -100 when unset, which matches no misfire instruction a trigger handles, leaving
         /// its next fire time at DateTime.MinValue.
         /// </summary>
-        private int misfireinstruction = -100;
-        private int dependon = -100;
-        private int status = -100;
+        private int misfireinstruction = SchedConst.INT_DEFAULT;
+        private int dependon = SchedConst.INT_DEFAULT;
+        private int status = SchedConst.INT_DEFAULT;
         private string description = null;
         /// <summary>
         /// All times start as NULL_DATETIME, and the factory copies them as they are, so an unset

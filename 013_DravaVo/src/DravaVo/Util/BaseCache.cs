@@ -9,7 +9,7 @@ namespace DravaVo.Util
     /// </summary>
     public abstract class BaseCache<T>
     {
-        private int updateInterval = 60 * 1000;
+        private int updateInterval = DEFAULT_UPDATE_INTERVAL;
         private object cacheLock = new object();
         public const int DEFAULT_UPDATE_INTERVAL = 60 * 1000;
 
