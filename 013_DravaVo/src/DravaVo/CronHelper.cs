@@ -87,40 +87,40 @@ namespace DravaVo
         public static String CronToString(String CronStr)
         {
             String[] splitCron = CronStr.Split(' ');
-            String Secend = splitCron[0];
+            String Second = splitCron[0];
             String Minute = splitCron[1] == "*" ? "每" : splitCron[1];
             String Hour = splitCron[2] == "*" ? "每" : splitCron[2];
             String Day = splitCron[3] == "*" ? "每" : splitCron[3];
             String Month = splitCron[4] == "*" ? "每" : splitCron[4];
             String Week = splitCron[5] == "*" ? "每" : splitCron[5];
-            String WeekddayString = "";
+            String WeekdayString = "";
             // Weekday numbers run 1 for Sunday to 7 for Saturday; lists, ranges and "?" fall to
             // the default text.
             switch (Week)
             {
                 case "1":
-                    WeekddayString = "周日";
+                    WeekdayString = "周日";
                     break;
                 case "2":
-                    WeekddayString = "周一";
+                    WeekdayString = "周一";
                     break;
                 case "3":
-                    WeekddayString = "周二";
+                    WeekdayString = "周二";
                     break;
                 case "4":
-                    WeekddayString = "周三";
+                    WeekdayString = "周三";
                     break;
                 case "5":
-                    WeekddayString = "周四";
+                    WeekdayString = "周四";
                     break;
                 case "6":
-                    WeekddayString = "周五";
+                    WeekdayString = "周五";
                     break;
                 case "7":
-                    WeekddayString = "周六";
+                    WeekdayString = "周六";
                     break;  
                 default:
-                    WeekddayString = "每";
+                    WeekdayString = "每";
                     break;
             }
             String sCronStr = String.Empty;
@@ -131,7 +131,7 @@ namespace DravaVo
                 sCronStr = "task 将于" + Month + "月 " + Day + "日 " + Hour + "时 " + Minute + "分执行 ";
             }
             else
-                sCronStr = "task 将于" + Month + "月 " + WeekddayString + " " + Hour + "时 " + Minute + "分执行 ";
+                sCronStr = "task 将于" + Month + "月 " + WeekdayString + " " + Hour + "时 " + Minute + "分执行 ";
 
 
             return sCronStr;
@@ -145,7 +145,7 @@ namespace DravaVo
         {
             CronDescripton result = new CronDescripton();
             String[] splitCron = cronStr.Split(' ');
-            String Secend = splitCron[0];
+            String Second = splitCron[0];
             String Minute = splitCron[1];
             String Hour = splitCron[2];
             String Day = splitCron[3];
@@ -163,9 +163,9 @@ namespace DravaVo
                 if (Minute.Contains(","))
                 {
                     String[] tsplit = Minute.Split(',');
-                    foreach (String var in tsplit)
+                    foreach (String part in tsplit)
                     {
-                        Minutes.Add(Convert.ToInt32(var));
+                        Minutes.Add(Convert.ToInt32(part));
                     }
                 }
                 else
@@ -178,9 +178,9 @@ namespace DravaVo
                 if (Hour.Contains(","))
                 {
                     String[] tsplit = Hour.Split(',');
-                    foreach (String var in tsplit)
+                    foreach (String part in tsplit)
                     {
-                        Hours.Add(Convert.ToInt32(var));
+                        Hours.Add(Convert.ToInt32(part));
                     }
                 }
                 else
@@ -193,9 +193,9 @@ namespace DravaVo
                 if (Day.Contains(","))
                 {
                     String[] tsplit = Day.Split(',');
-                    foreach (String var in tsplit)
+                    foreach (String part in tsplit)
                     {
-                        Days.Add(Convert.ToInt32(var));
+                        Days.Add(Convert.ToInt32(part));
                     }
                 }
                 else
@@ -208,9 +208,9 @@ namespace DravaVo
                 if (Month.Contains(","))
                 {
                     String[] tsplit = Month.Split(',');
-                    foreach (String var in tsplit)
+                    foreach (String part in tsplit)
                     {
-                        Months.Add(Convert.ToInt32(var));
+                        Months.Add(Convert.ToInt32(part));
                     }
                 }
                 else
@@ -223,10 +223,10 @@ namespace DravaVo
                 if (Week.Contains(","))
                 {
                     String[] tsplit = Week.Split(',');
-                    foreach (String var in tsplit)
+                    foreach (String part in tsplit)
                     {                        
                         //Sun 0
-                        Weeks.Add((DayOfWeek)Convert.ToInt32(var)-1);
+                        Weeks.Add((DayOfWeek)Convert.ToInt32(part)-1);
                     }
                 }
                 else

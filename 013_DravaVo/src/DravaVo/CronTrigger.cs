@@ -97,12 +97,12 @@ namespace DravaVo {
                 DateTime lastTime = prevFireTime;
                 DateTime tmpTime = SchedConst.NULL_DATETIME;
                 int maxCal = MAX_CAL_TIME;
-                int mcnt = 0;
+                int calCount = 0;
                 // Stops at the first time that is not before now, at endTime, or after 100 steps.
                 // So a long outage may end the loop while tmpTime is still in the past.
-                while((tmpTime=GetFireTimeAfter(lastTime)) < DateTime.Now && tmpTime < endTime  && mcnt < maxCal) {
+                while((tmpTime=GetFireTimeAfter(lastTime)) < DateTime.Now && tmpTime < endTime  && calCount < maxCal) {
                     lastTime = tmpTime;
-                    mcnt++;
+                    calCount++;
                     
                 }
                 // If the loop stopped on a past time because of the cap or endTime, fall back to

@@ -140,16 +140,16 @@ namespace DravaVo
             }
             else if (this.misfireInstruction == (int)Misfireinstruction.IGNORE_MISFIRE_POLICY)
             {
-                DateTime tmpD = GetFireTimeAfter(this.prevFireTime);
+                DateTime fireTime = GetFireTimeAfter(this.prevFireTime);
                 // Both branches assign the same value, so whether the time has already passed does
                 // not change the result.
-                if (tmpD < DateTime.Now)
+                if (fireTime < DateTime.Now)
                 {
-                    d = tmpD;
+                    d = fireTime;
                 }
                 else
                 {
-                    d = tmpD;
+                    d = fireTime;
                 }
             }
 
