@@ -196,7 +196,7 @@ namespace MongoDBWebService
                     // init the count of the word  in server.
                     string[] words = { word };                    
 
-                    BsonArray ba = (BsonArray)BsonArray.Create(words);
+                    BsonArray ba = BsonArray.Create(words);
                   
                     QueryDocument filter = new QueryDocument();
                     filter.Add("words", word);
@@ -254,7 +254,7 @@ namespace MongoDBWebService
                 if (mode == 1)
                 {
 
-                    BsonArray _words = (BsonArray)BsonArray.Create(test);
+                    BsonArray _words = BsonArray.Create(test);
 
                     QueryConditionList qlList = new QueryConditionList("words");
                     qlList.All(_words);
@@ -667,7 +667,7 @@ namespace MongoDBWebService
                 target.Add("epv", epv);
                 target.Add("imp", imp);
                 target.Add("click", click);
-                target.Add("charge", (double)charge);
+                target.Add("charge", charge);
 
                 return target;
             }
@@ -684,7 +684,7 @@ namespace MongoDBWebService
                 target.Add("epv", epv);
                 target.Add("imp", imp);
                 target.Add("click", click);
-                target.Add("charge", (double)charge);
+                target.Add("charge", charge);
 
                 return target;
             }

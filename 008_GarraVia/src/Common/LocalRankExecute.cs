@@ -59,7 +59,7 @@ namespace GarraVia.Common
             this.keywordDic = keywordDic;
             foreach (SearchEngine se in keywordDic.Keys)
             {
-                rankBySEType((object)se);
+                rankBySEType(se);
             }
             return 0;
         }

@@ -44,7 +44,7 @@ namespace CenterScheduler.Collection
             TreeSet<T> treeSet = new TreeSet<T>(this.Comparer);
             IDirectedCollectionValue<T> ts = this.RangeFrom(limit);
             treeSet.AddAll(ts);
-            return (ISortedSet<T>)treeSet;
+            return treeSet;
         }
 
         T ISortedSet<T>.this[int index]

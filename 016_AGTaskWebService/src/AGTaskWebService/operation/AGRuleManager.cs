@@ -662,7 +662,7 @@ namespace AGTaskWebService.operation
                 string strSQL = "DELETE FROM AGTask.dbo.AGCondition WHERE rkey = @rkey";
                 SqlParameter[] listParam =
                 {
-                    new SqlParameter("@rkey",(object)rkey ?? string.Empty)
+                    new SqlParameter("@rkey",rkey ?? string.Empty)
                 };
                 if (dh.ExecuteSql(strSQL, listParam) > 0)
                 {
@@ -718,7 +718,7 @@ namespace AGTaskWebService.operation
                 string strSQL = "DELETE FROM AGTask.dbo.AGScope WHERE dkey = @dkey";
                 SqlParameter[] listParam =
                 {
-                    new SqlParameter("@dkey",(object)dkey ?? string.Empty)
+                    new SqlParameter("@dkey",dkey ?? string.Empty)
                 };
                 if (dh.ExecuteSql(strSQL, listParam) > 0)
                 {
