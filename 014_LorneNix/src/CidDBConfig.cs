@@ -68,7 +68,7 @@ namespace LorneNix
         /// <summary>
         /// A DBHelper on the datasource that holds the customer's database.
         /// </summary>
-        public static DBHelper GetDBhepler(int cid)
+        public static DBHelper GetDBHelper(int cid)
         {
             return new DBHelper(CidDBConfig.Lookup(cid)[1]);
         }

@@ -303,7 +303,7 @@ namespace AGTaskWebService.operation
             try
             {
                 string suffix = CidDBSelector.GetSuffix(cid);
-                DBHelper dbh = CidDBSelector.GetDBhepler(cid);
+                DBHelper dbh = CidDBSelector.GetDBHelper(cid);
                 string id = string.Empty;
                 if (!isKW)
                 {
