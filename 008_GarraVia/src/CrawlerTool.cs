@@ -553,9 +553,7 @@ namespace GarraVia
             RemoteCrawlServiceV2 service = new RemoteCrawlServiceV2();
             service.MaxTryCnt = MaxRemoteRetryCnt;
             service.RemoteSleepTime = RemoteSleepTime;
-            PageRecord pageRecord = service.GetAsnychPageRecord(keywordRecord, page, monitorType);
-
-            return pageRecord;
+            return service.GetAsnychPageRecord(keywordRecord, page, monitorType);
 
         }
 
@@ -1022,9 +1020,7 @@ namespace GarraVia
             RemoteCrawlService service = new RemoteCrawlService();
             service.MaxTryCnt = MaxRemoteRetryCnt;
             service.RemoteSleepTime = RemoteSleepTime;
-            PageRecord pageRecord = service.GetAsnychPageRecord(keywordRecord, page,monitorType);
-
-            return pageRecord;
+            return service.GetAsnychPageRecord(keywordRecord, page,monitorType);
             
         }
 

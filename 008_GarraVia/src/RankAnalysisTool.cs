@@ -45,9 +45,7 @@ namespace GarraVia
         public static bool BelongDomainYn(string domain, string site,bool isCaseSensitive)
         {
             //判断site 含有 domain
-            bool blong =NorraTor.Function.CLFunction.CheckWebSite(site, domain, isCaseSensitive);
-            
-            return blong;
+            return NorraTor.Function.CLFunction.CheckWebSite(site, domain, isCaseSensitive);
         }
 
 

@@ -392,8 +392,7 @@ namespace MongoDBWebService
                 zip.Close();
                 ms.Close();
                 tmp.Close();
-                byte[] compressedData = tmp.ToArray();
-                return compressedData;
+                return tmp.ToArray();
         }
 
 

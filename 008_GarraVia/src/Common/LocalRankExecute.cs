@@ -334,10 +334,7 @@ namespace GarraVia.Common
 
             CommonWorker.GetInstance().Put(entity);
 
-            PageRecordV2 result = CommonWorker.GetInstance().GetResult(entity);
-
-
-            return result;
+            return CommonWorker.GetInstance().GetResult(entity);
         }
 
         private PageRecordV2 GetPageRecordByBaidu(KeywordRecord record, int pageNo)

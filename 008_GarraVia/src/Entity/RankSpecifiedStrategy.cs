@@ -39,8 +39,7 @@ namespace GarraVia.Entity
         {
             get
             {
-                string strategy = getPageSideStr(this.PageSideFrom) + " " + this.getPositionStr(this.PositionFrom) + " 到 " + getPageSideStr(this.PageSideTo) + " " + this.getPositionStr(this.PositionTo);
-                return strategy;
+                return getPageSideStr(this.PageSideFrom) + " " + this.getPositionStr(this.PositionFrom) + " 到 " + getPageSideStr(this.PageSideTo) + " " + this.getPositionStr(this.PositionTo);
             }
         }
         /// <summary>

@@ -15,9 +15,7 @@ namespace DravaVo
         public static IJob Create(JobDetail jobDetail)
         {
             Assembly asb = Assembly.GetExecutingAssembly();
-            IJob job = (IJob)asb.CreateInstance(jobDetail.JobClass);
-
-            return job;
+            return (IJob)asb.CreateInstance(jobDetail.JobClass);
         }
 
         /// <summary>
@@ -26,9 +24,7 @@ namespace DravaVo
         public static IJob Create(string jobClass)
         {
             Assembly asb = Assembly.GetEntryAssembly();
-            IJob job = (IJob)asb.CreateInstance(jobClass);
-
-            return job;
+            return (IJob)asb.CreateInstance(jobClass);
         }
     }
 }

@@ -85,16 +85,14 @@ namespace DravaVo {
                 // escaping.
                 hashstr = SchedUtility.GetMd5Hash(keyType + "_" + name + "_" + appid + "_" + groupid + "_" + cid);
             }
-            SchedKey key = new SchedKey(keyType, hashstr, name, appid, groupid, cid);
-            return key;
+            return new SchedKey(keyType, hashstr, name, appid, groupid, cid);
         }
         /// <summary>
         /// Uses cid 0, which matches the five-argument constructor, so both overloads give the same
         /// key.
         /// </summary>
         public static SchedKey GenSchedKey(int keyType, string name, int appid, int groupid) {
-            SchedKey key = GenSchedKey(keyType, name, appid, groupid,0);
-            return key;
+            return GenSchedKey(keyType, name, appid, groupid,0);
         }
 
         /// <summary>

@@ -218,8 +218,7 @@ namespace MongoDBWebService.operations
             DateTime start = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
             long ticks = long.Parse(timeStamp + "0000");
             TimeSpan toNow = new TimeSpan(ticks);
-            DateTime target = start.Add(toNow);
-            return target;
+            return start.Add(toNow);
         }
         //post data to the solr server
         //return json array.
@@ -305,8 +304,7 @@ namespace MongoDBWebService.operations
             }
             else
             {
-                string original = SearchKeywordFromSolr(keyword, mode, limit, orderby);
-                return original;
+                return SearchKeywordFromSolr(keyword, mode, limit, orderby);
             }
         }
 
@@ -316,8 +314,7 @@ namespace MongoDBWebService.operations
         public List<KeywordCost> GetKeywordSUMInfoByName(string[] words)
         {
             MongoDBHelper helper = new MongoDBHelper();
-            List<KeywordCost> result = helper.GetKeywordSUMInfoByName(words);
-            return result;
+            return helper.GetKeywordSUMInfoByName(words);
         }
 
         /// <summary>
@@ -393,8 +390,7 @@ namespace MongoDBWebService.operations
         internal string GetSolrKeywordsByOrderLimitStr(string keyword, int mode, int limit, int orderby)
         {
             {
-                string original = SearchKeywordFromSolr(keyword, mode, limit, orderby);
-                return original;
+                return SearchKeywordFromSolr(keyword, mode, limit, orderby);
             }
         }
     }

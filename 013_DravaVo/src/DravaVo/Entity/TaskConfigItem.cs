@@ -47,8 +47,7 @@ namespace DravaVo.Entity
         /// </summary>
         public Dictionary<string, string> GetParsedParams()
         {
-            Dictionary<string, string> paramMap = new Dictionary<string, string>();
-            return paramMap;
+            return new Dictionary<string, string>();
         }
 
 
