@@ -28,22 +28,22 @@ namespace AGTaskService
         {
             string fileDBPath = "";
             string databaseSet = "";
-            string dbCnfgs = ConfigurationManager.AppSettings[dataSourceConfig];
-            string[] dbCnfgsArray = dbCnfgs.Split(';');
-            foreach (string dbPathAndSelet in dbCnfgsArray)
+            string dbConfigs = ConfigurationManager.AppSettings[dataSourceConfig];
+            string[] dbConfigsArray = dbConfigs.Split(';');
+            foreach (string dbPathAndSelect in dbConfigsArray)
             {
-                string dbPathAndSeletTrim = dbPathAndSelet.Trim();
-                string[] dbPathAndSeletStr = dbPathAndSeletTrim.Split('=');
-                if ("file".Equals(dbPathAndSeletStr[0]))
+                string dbPathAndSelectTrim = dbPathAndSelect.Trim();
+                string[] dbPathAndSelectStr = dbPathAndSelectTrim.Split('=');
+                if ("file".Equals(dbPathAndSelectStr[0]))
                 {
-                    if (dbPathAndSeletStr.Length == 2)
+                    if (dbPathAndSelectStr.Length == 2)
                     {
-                        fileDBPath = dbPathAndSeletStr[1];
+                        fileDBPath = dbPathAndSelectStr[1];
                     }
                 }
-                else if ("default".Equals(dbPathAndSeletStr[0]))
+                else if ("default".Equals(dbPathAndSelectStr[0]))
                 {
-                    databaseSet = dbPathAndSeletStr[1];
+                    databaseSet = dbPathAndSelectStr[1];
                 }
             }
             if (string.IsNullOrEmpty(fileDBPath))

@@ -90,7 +90,7 @@ namespace AGTaskWebService
         [WebMethod]
         public byte[] ReadRusultFileData(AuthHeader header, string fileName)
         {
-            return AGTaskManager.GetInstance().ReadRusultFile(header, fileName);
+            return AGTaskManager.GetInstance().ReadResultFile(header, fileName);
         }
     }
 }

@@ -33,14 +33,14 @@ namespace AGTaskWebService.operation
         /// <param name="fileName"></param>
         /// <returns></returns>
         /// <exception cref="System.IO.EndOfStreamException"></exception>
-        public byte[] ReadRusultFile(AccountService.AuthHeader header,  string fileName)
+        public byte[] ReadResultFile(AccountService.AuthHeader header,  string fileName)
         {
             int CID = accountService.Validate(header);
             if (CID <= 0)
             {
                 return null;
             }
-            return ReadRusultFile(fileName);
+            return ReadResultFile(fileName);
         }
 
         /// <summary>
@@ -304,19 +304,19 @@ namespace AGTaskWebService.operation
             {
                 string suffix = CidDBSelector.GetSuffix(cid);
                 DBHelper dbh = CidDBSelector.GetDBHelper(cid);
-                string id = string.Empty;
+                string sql = string.Empty;
                 if (!isKW)
                 {
-                    id = string.Format("SELECT Ukey FROM AD_BASE{0}.dbo.ADDesc WHERE CID={1} and tag <> 0", suffix, cid);
+                    sql = string.Format("SELECT Ukey FROM AD_BASE{0}.dbo.ADDesc WHERE CID={1} and tag <> 0", suffix, cid);
                 }
                 else
                 {
-                    id = string.Format("SELECT Ukey FROM AD_BASE{0}.dbo.ADIdea WHERE CID={1} ", suffix, cid);
+                    sql = string.Format("SELECT Ukey FROM AD_BASE{0}.dbo.ADIdea WHERE CID={1} ", suffix, cid);
                 }                
                 using (SqlConnection connection = dbh.GetConnection())
                 {                    
                     DataSet set = new DataSet();
-                    SqlDataAdapter adapter = new SqlDataAdapter(id, connection);
+                    SqlDataAdapter adapter = new SqlDataAdapter(sql, connection);
                     adapter.Fill(set, "Ukey");
                     if (((set != null) && (set.Tables["Ukey"] != null)) && (set.Tables["Ukey"].Rows.Count > 0))
                     {
@@ -340,11 +340,11 @@ namespace AGTaskWebService.operation
         /// <param name="fileName"></param>
         /// <returns></returns>
         /// <exception cref="System.IO.EndOfStreamException"></exception>
-        public byte[] ReadRusultFile(string fileName)
+        public byte[] ReadResultFile(string fileName)
         {
-            string _GZPath = System.Configuration.ConfigurationManager.AppSettings["AGTaskLogPath"];
-            string filePath = _GZPath + Path.DirectorySeparatorChar + fileName;
-            if (!IsInsideFolder(_GZPath + Path.DirectorySeparatorChar, filePath) || !File.Exists(filePath))
+            string logPath = System.Configuration.ConfigurationManager.AppSettings["AGTaskLogPath"];
+            string filePath = logPath + Path.DirectorySeparatorChar + fileName;
+            if (!IsInsideFolder(logPath + Path.DirectorySeparatorChar, filePath) || !File.Exists(filePath))
             {
                 return null;
             }
@@ -354,13 +354,13 @@ namespace AGTaskWebService.operation
             int count = destination.Length;
             while (count > 0)
             {
-                int num3 = fileStream.Read(destination, offset, count);
-                if (num3 <= 0)
+                int bytesRead = fileStream.Read(destination, offset, count);
+                if (bytesRead <= 0)
                 {
-                    throw new EndOfStreamException("文件读取到" + num3.ToString() + "失败！");
+                    throw new EndOfStreamException("文件读取到" + bytesRead.ToString() + "失败！");
                 }
-                count -= num3;
-                offset += num3;
+                count -= bytesRead;
+                offset += bytesRead;
             }
             fileStream.Close();
             return destination;
