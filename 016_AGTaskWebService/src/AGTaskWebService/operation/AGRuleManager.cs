@@ -744,13 +744,13 @@ namespace AGTaskWebService.operation
                 FileStream fs = File.OpenRead(pathStr + Path.DirectorySeparatorChar + schemaFileName);
                 byte[] buffer = new byte[fs.Length];
                 int offset = 0;
-                int lenght = buffer.Length;
-                while (lenght > 0)
+                int length = buffer.Length;
+                while (length > 0)
                 {
-                    int readSize = fs.Read(buffer, offset, lenght);
+                    int readSize = fs.Read(buffer, offset, length);
                     if (readSize <= 0)
                         throw new EndOfStreamException("文件读取到" + readSize.ToString() + "失败！");
-                    lenght -= readSize;
+                    length -= readSize;
                     offset += readSize;
                 }
                 fs.Close();
