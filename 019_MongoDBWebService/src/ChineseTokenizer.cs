@@ -554,11 +554,11 @@ namespace MongoDBWebService
         /**
          * 检查是否符号
         */
-        private bool IsSymbol(string tmp)
+        private bool IsSymbol(string word)
         {
             bool result = false;
             //进行对比判断 
-            char[] ch = tmp.ToCharArray();
+            char[] ch = word.ToCharArray();
             if (ch.Length == 1 && ch[0] > '\x0000' && ch[0] < '\x00ff')
             {
                 result = true;//单字节表示的字符         

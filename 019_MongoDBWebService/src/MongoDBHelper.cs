@@ -173,12 +173,12 @@ namespace MongoDBWebService
             
             // Sized to the input, so it ends up holding the words in ascending count order after
             // the sort below.
-            string[] test = new string[keywords.Length];
+            string[] sortedWords = new string[keywords.Length];
             ArrayList diffkey = new ArrayList();
             List<KeywordCount> diffwords = new List<KeywordCount>();
            
            
-            string tmpinfo = "";
+            string wordInfo = "";
 
             foreach (string word in keywords)
             {
@@ -234,17 +234,17 @@ namespace MongoDBWebService
             diffwords.Sort(new Comp());
 
 
-            foreach (var errRslt in diffwords)  //循环输出返回结果集
+            foreach (var wordCount in diffwords)  //循环输出返回结果集
             {
 
                 // The info string carries each word's count, its source (F = counted, S = cached)
                 // and the time taken, for the caller's log line.
-                tmpinfo += "/"+errRslt.keyword + "(" + errRslt.count + "," + errRslt.type + "," + errRslt.usetime + "ms)";
-                diffkey.Add(errRslt.keyword);
+                wordInfo += "/"+wordCount.keyword + "(" + wordCount.count + "," + wordCount.type + "," + wordCount.usetime + "ms)";
+                diffkey.Add(wordCount.keyword);
 
             }
 
-            diffkey.CopyTo(test);
+            diffkey.CopyTo(sortedWords);
 
             try
             {
@@ -254,10 +254,10 @@ namespace MongoDBWebService
                 if (mode == 1)
                 {
 
-                    BsonArray _words = BsonArray.Create(test);
+                    BsonArray wordArray = BsonArray.Create(sortedWords);
 
                     QueryConditionList qlList = new QueryConditionList("words");
-                    qlList.All(_words);
+                    qlList.All(wordArray);
 
                     MongoCursor<BsonDocument> cres = keymcol.Find(qlList);
                     // The limit is applied by the server together with the sort, so the top N are
@@ -315,16 +315,16 @@ namespace MongoDBWebService
             {
             }
             // Set on every path, including errors, so the out parameter is always assigned.
-            info = tmpinfo;
+            info = wordInfo;
             return ret;
         }
 
-        public KeywordCount GetKeywordCount(MongoCollection<BsonDocument> colletion, string key)
+        public KeywordCount GetKeywordCount(MongoCollection<BsonDocument> collection, string key)
         {
             QueryDocument filter = new QueryDocument();
             filter.Add("keyword", key);
             // Matches on the "keyword" field, which for this collection is the single query word.
-            BsonDocument result = colletion.FindOne(filter);
+            BsonDocument result = collection.FindOne(filter);
 
             KeywordCount rcount = null;
             if (result != null)
@@ -379,20 +379,20 @@ namespace MongoDBWebService
             formatter.Serialize(ms, obj);
             byte[] buff = ms.ToArray();
 
-            int _VS = buff.Length;
+            int length = buff.Length;
 
 
-                MemoryStream tmp = new MemoryStream();
+                MemoryStream compressed = new MemoryStream();
                
-                // leaveOpen is true, so tmp survives zip.Close(). Close must come before ToArray
+                // leaveOpen is true, so compressed survives zip.Close(). Close must come before ToArray
                 // to flush the gzip footer. ToArray still works on a closed MemoryStream.
-                GZipStream zip = new GZipStream(tmp, CompressionMode.Compress, true);
+                GZipStream zip = new GZipStream(compressed, CompressionMode.Compress, true);
 
-                zip.Write(buff, 0, _VS);
+                zip.Write(buff, 0, length);
                 zip.Close();
                 ms.Close();
-                tmp.Close();
-                return tmp.ToArray();
+                compressed.Close();
+                return compressed.ToArray();
         }
 
 
@@ -506,14 +506,14 @@ namespace MongoDBWebService
                          MongoCursor<BsonDocument> _cursor = keymcol.Find(Query.EQ("keyword", one)).SetSkip(skip).SetLimit(1000);
                          // Size() counts with skip and limit applied. This is an extra round trip
                          // per page before ToArray fetches the page.
-                         int _vs = _cursor.Size();
+                         int pageSize = _cursor.Size();
 
-                         if (_vs==0)
+                         if (pageSize==0)
                          {
                              log.Info("keyword="+one+",总共取出"+skip+"条数据");
                              break;
                          }
-                         skip += _vs;
+                         skip += pageSize;
 
                          BsonDocument[] _array =_cursor.ToArray();
 
