@@ -25,9 +25,7 @@ namespace MongoDBWebService.operations
             // accepted the caller.
             if (Validate(ah) != -1)
             {
-                Segmention[] single = new Segmention[0];
-                single = ChineseTokenizer.GetInstance().Segment(keyword, mode, singleword, wordtype);
-                return single;
+                return ChineseTokenizer.GetInstance().Segment(keyword, mode, singleword, wordtype);
             }
             else
             {
@@ -39,9 +37,7 @@ namespace MongoDBWebService.operations
         {
             if (Validate(ah) != -1)
             {
-                List<Segmention[]> single;
-                single = ChineseTokenizer.GetInstance().Segment(keywords, mode, singleword, wordtype);
-                return single;
+                return ChineseTokenizer.GetInstance().Segment(keywords, mode, singleword, wordtype);
             }
             else
             {
@@ -56,10 +52,8 @@ namespace MongoDBWebService.operations
             if (Validate(ah) != -1)
             {
                 string tid = "";
-                List<BaiduSearchKeyword> single = new List<BaiduSearchKeyword>();
                 MongoDBHelper helper = new MongoDBHelper();
-                single = helper.QueryKeywords(words, mode, limit, orderby, out tid);
-                return single;
+                return helper.QueryKeywords(words, mode, limit, orderby, out tid);
             }
             else
             {
@@ -322,24 +316,18 @@ namespace MongoDBWebService.operations
         /// </summary>
         public Segmention[] GetTokenizedWords(string keyword, int mode, Boolean singleword, string[] wordtype)
         {
-            Segmention[] single = new Segmention[0];
-            single = ChineseTokenizer.GetInstance().Segment(keyword, mode, singleword, wordtype);
-            return single;
+            return ChineseTokenizer.GetInstance().Segment(keyword, mode, singleword, wordtype);
         }
         public List<Segmention[]> GetTokenizedWords(string[] keywords, int mode, Boolean singleword, string[] wordtype)
         {
-            List<Segmention[]> single;
-            single = ChineseTokenizer.GetInstance().Segment(keywords, mode, singleword, wordtype);
-            return single;
+            return ChineseTokenizer.GetInstance().Segment(keywords, mode, singleword, wordtype);
         }
         public List<BaiduSearchKeyword> GetKeywordsByOrderLimit(string[] words, int mode, int limit, int orderby)
         {
             {
                 string tid = "";
-                List<BaiduSearchKeyword> single = new List<BaiduSearchKeyword>();
                 MongoDBHelper helper = new MongoDBHelper();
-                single = helper.QueryKeywords(words, mode, limit, orderby, out tid);
-                return single;
+                return helper.QueryKeywords(words, mode, limit, orderby, out tid);
             }
         }
         public byte[] GetZipKeywordsByOrderLimit(string[] words, int mode, int limit, int orderby)
