@@ -23,7 +23,7 @@ namespace BaiduServerCrawler
         private static List<String> keywordsList = new List<string>();
         private static WebClient instance = new WebClient();
         private static bool isWorking;
-        private static Thread t;
+        private static Thread workerThread;
 
         [DllImport("kernel32.dll")]
         private static extern UInt32 GetTickCount();
@@ -37,12 +37,12 @@ namespace BaiduServerCrawler
         private Mutex changeMutex;
         private Mutex wordMutex;
         /// <summary>
-        /// Each instance builds its own WebForm and links it back to itself. Resetting the static t
+        /// Each instance builds its own WebForm and links it back to itself. Resetting the static workerThread
         /// here lets StartToRun on the new instance start a worker.
         /// </summary>
         private WebClient()
         {
-            t = null;
+            workerThread = null;
             keywdMutex = new Mutex();
             loginMutex = new Mutex();
             changeMutex = new Mutex();
@@ -153,13 +153,13 @@ namespace BaiduServerCrawler
         //******线程
         public void StartToRun()
         {
-            // Only one worker runs. t is only cleared by the constructor, so after the worker
+            // Only one worker runs. workerThread is only cleared by the constructor, so after the worker
             // ends, a restart needs a new instance.
-            if (isWorking || t != null) return;
+            if (isWorking || workerThread != null) return;
             isWorking = true;
-            t = new Thread(GrabThread);
-            t.IsBackground = true;
-            t.Start();
+            workerThread = new Thread(GrabThread);
+            workerThread.IsBackground = true;
+            workerThread.Start();
         }
 
         /// <summary>
@@ -453,7 +453,7 @@ namespace BaiduServerCrawler
             }
             catch (Exception e)
             {
-                // Any exception ends the loop. The finally block clears isWorking, but t stays
+                // Any exception ends the loop. The finally block clears isWorking, but workerThread stays
                 // set.
                 log.Error(e.Message);
             }
