@@ -534,8 +534,8 @@ namespace GarraVia
         {
             if (!pageDic.ContainsKey(page) || pageDic[page] == null || pageDic[page].RecordItems == null) return "无";
             int device = Settings.GetInstance().Device;
-            string fisrtSideMsg = device == 0 ? "左" : "顶";
-            string sencondSideMsg = device == 0 ? "右" : "底";
+            string firstSideMsg = device == 0 ? "左" : "顶";
+            string secondSideMsg = device == 0 ? "右" : "底";
 
             string result = string.Empty;
             RecordItem[] items = pageDic[page].RecordItems;
@@ -547,7 +547,7 @@ namespace GarraVia
                 {
                     // Each match adds text such as " 1页左2". For right or bottom ads the number is
                     // the rank within that side.
-                    result += " " + page + "页" + (item.IsLeft ? fisrtSideMsg : sencondSideMsg) + (item.IsLeft ? item.SemPos : item.SemPos - getLeftSEMCnt(pageDic, page));
+                    result += " " + page + "页" + (item.IsLeft ? firstSideMsg : secondSideMsg) + (item.IsLeft ? item.SemPos : item.SemPos - getLeftSEMCnt(pageDic, page));
                 }
             }
             if (result == string.Empty) result = "无";
@@ -1736,8 +1736,8 @@ namespace GarraVia
             List<string> domainList, bool saveLocalYn)
         {
             int device = Settings.GetInstance().Device;
-            string fisrtSideMsg = device == 0 ? "左侧" : "顶部"; ;
-            string sencondSideMsg = device == 0 ? "右侧" : "底部";
+            string firstSideMsg = device == 0 ? "左侧" : "顶部"; ;
+            string secondSideMsg = device == 0 ? "右侧" : "底部";
             DataTable monitorResultTable = new DataTable();
             //固定列
             for (int i = 0; i < 10; i++)
@@ -1788,10 +1788,10 @@ namespace GarraVia
             tr0["col3"] = "执行状态";
             tr0["col4"] = "SEO\r\n第一";
             tr0["col5"] = "ZONE展示";
-            tr0["col6"] = "SEM\r\n" + fisrtSideMsg + "\r\n第一";
-            tr0["col7"] = "SEM\r\n" + sencondSideMsg + "\r\n第一";
-            tr0["col8"] = "首页\r\n" + fisrtSideMsg + "\r\n广告\r\n条数";
-            tr0["col9"] = "首页\r\n" + sencondSideMsg + "\r\n广告\r\n条数";
+            tr0["col6"] = "SEM\r\n" + firstSideMsg + "\r\n第一";
+            tr0["col7"] = "SEM\r\n" + secondSideMsg + "\r\n第一";
+            tr0["col8"] = "首页\r\n" + firstSideMsg + "\r\n广告\r\n条数";
+            tr0["col9"] = "首页\r\n" + secondSideMsg + "\r\n广告\r\n条数";
             comCnt = 10;
             // The header walks domainList, while the columns above were created from the
             // dictionary keys. Both come from the same dictionary, so the order matches.
@@ -1980,8 +1980,8 @@ namespace GarraVia
             Dictionary<string, int> mostCntSeoDomainDic, List<string> domainList, SearchEngine se, bool saveLocalYn)
         {
             int device = Settings.GetInstance().Device;
-            string fisrtSideMsg = device == 0 ? "左" : "顶"; ;
-            string sencondSideMsg = device == 0 ? "右" : "底";
+            string firstSideMsg = device == 0 ? "左" : "顶"; ;
+            string secondSideMsg = device == 0 ? "右" : "底";
             for (int i = 0; i < keywordMonitorResultList.Count; i++)
             {
                 KeywordMonitorResult temp = keywordMonitorResultList[i];//每条关键词记录的监控结果
@@ -2028,7 +2028,7 @@ namespace GarraVia
                                 var item = temArr[x];
                                 tr["col" + comCnt++] = item.SemPos;
                                 tr["col" + comCnt++] = page;
-                                tr["col" + comCnt++] = item.IsLeft ? fisrtSideMsg : sencondSideMsg;
+                                tr["col" + comCnt++] = item.IsLeft ? firstSideMsg : secondSideMsg;
                                 // A right-side SemPos continues after the left ads, so the
                                 // right-side rank is SemPos minus the page's left-ad count. With 4
                                 // left ads, SemPos 6 becomes 2.

@@ -553,7 +553,7 @@ namespace GarraVia
             RemoteCrawlServiceV2 service = new RemoteCrawlServiceV2();
             service.MaxTryCnt = MaxRemoteRetryCnt;
             service.RemoteSleepTime = RemoteSleepTime;
-            return service.GetAsnychPageRecord(keywordRecord, page, monitorType);
+            return service.GetAsynchPageRecord(keywordRecord, page, monitorType);
 
         }
 
@@ -1020,7 +1020,7 @@ namespace GarraVia
             RemoteCrawlService service = new RemoteCrawlService();
             service.MaxTryCnt = MaxRemoteRetryCnt;
             service.RemoteSleepTime = RemoteSleepTime;
-            return service.GetAsnychPageRecord(keywordRecord, page,monitorType);
+            return service.GetAsynchPageRecord(keywordRecord, page,monitorType);
             
         }
 

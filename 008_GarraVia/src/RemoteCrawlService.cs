@@ -20,7 +20,7 @@ namespace GarraVia
         private int maxTryCnt= 30;//5 mins
 
         /// <summary>
-        /// Milliseconds to wait between polls in GetAsnychPageRecord; with the defaults, 30 tries
+        /// Milliseconds to wait between polls in GetAsynchPageRecord; with the defaults, 30 tries
         /// of 10 000 ms give a wait of about 5 minutes.
         /// </summary>
         public int RemoteSleepTime
@@ -157,7 +157,7 @@ namespace GarraVia
         /// Submits one keyword page, then polls until a result shows up or maxTryCnt is spent; this
         /// blocks the calling thread for up to sleepTime * maxTryCnt.
         /// </summary>
-        internal PageRecord GetAsnychPageRecord(KeywordRecord keywordRecord, int pageNo,MonitorType monitorType)
+        internal PageRecord GetAsynchPageRecord(KeywordRecord keywordRecord, int pageNo,MonitorType monitorType)
         {
             PageRecord pageRecord = null;
             Dictionary<string, PageRecord> pageRecordDic = null;
@@ -172,13 +172,13 @@ namespace GarraVia
                 if (!string.IsNullOrEmpty(id))
                 {
                     ids.Add(id);
-                    pageRecordDic = GetAsnychPageRecordDicByIdList(ids);
+                    pageRecordDic = GetAsynchPageRecordDicByIdList(ids);
                     int tryCnt = 0;
                     while (pageRecordDic.Keys.Count == 0 && tryCnt < maxTryCnt)
                     {
                         tryCnt++;
                         Thread.Sleep(sleepTime);
-                        pageRecordDic = GetAsnychPageRecordDicByIdList(ids);
+                        pageRecordDic = GetAsynchPageRecordDicByIdList(ids);
                     }
 
                     // Only a single keyed result is accepted; after a timeout the caller gets a
@@ -248,7 +248,7 @@ namespace GarraVia
         /// Results without content yet are simply absent from the dictionary, which is how the poll
         /// loop detects "not ready". Duplicate ids keep the first result.
         /// </summary>
-        internal Dictionary<string, PageRecord> GetAsnychPageRecordDicByIdList(List<string> idList)
+        internal Dictionary<string, PageRecord> GetAsynchPageRecordDicByIdList(List<string> idList)
         {
             Dictionary<string, PageRecord> pageRecordDic = new Dictionary<string, PageRecord>();
             RemoteCrawlTaskService.KeywordResult[] keywordRecsultsArr = null;
@@ -433,9 +433,9 @@ namespace GarraVia
         }
 
         /// <summary>
-        /// Same as GetAsnychPageRecordDicByIdList, but errors go to CLLog instead of Logger.
+        /// Same as GetAsynchPageRecordDicByIdList, but errors go to CLLog instead of Logger.
         /// </summary>
-        public Dictionary<string, PageRecord> getAsnychPageRecordDicByIdList(List<string> idList)
+        public Dictionary<string, PageRecord> getAsynchPageRecordDicByIdList(List<string> idList)
         {
 
             Dictionary<string, PageRecord> pageRecordDic = new Dictionary<string, PageRecord>();

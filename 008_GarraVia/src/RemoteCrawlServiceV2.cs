@@ -69,7 +69,7 @@ namespace GarraVia
         /// </summary>
         /// <param name="idList"></param>
         /// <returns></returns>
-        internal Dictionary<String, PageRecord> getAsnychPageRecordDicByIdList(List<string> idList)
+        internal Dictionary<String, PageRecord> getAsynchPageRecordDicByIdList(List<string> idList)
         {
             Dictionary<String, PageRecord> dic = new Dictionary<string, PageRecord>();
             RemoteCrawlTaskServiceV2.KeywordResult[] resultArray = null;
@@ -389,7 +389,7 @@ namespace GarraVia
         /// <param name="keywordRecord"></param>
         /// <param name="pageNo"></param>
         /// <returns></returns>
-        internal PageRecord GetAsnychPageRecord(KeywordRecord keywordRecord, int pageNo, MonitorType monitorType)
+        internal PageRecord GetAsynchPageRecord(KeywordRecord keywordRecord, int pageNo, MonitorType monitorType)
         {
             PageRecord pageRecord = null;
             Dictionary<string, PageRecord> dic = null;
@@ -401,7 +401,7 @@ namespace GarraVia
                 if (!string.IsNullOrEmpty(id))
                 {
                     idList.Add(id);
-                    dic = getAsnychPageRecordDicByIdList(idList);
+                    dic = getAsynchPageRecordDicByIdList(idList);
                     //Dictionary 为空，最多重试 maxTryCnt 遍，重试间隔 sleeptime
                     int i = 0;
                     // The first fetch plus up to maxTryCnt retries, each after sleepTime ms. With
@@ -411,7 +411,7 @@ namespace GarraVia
                     {
                         i++;
                         System.Threading.Thread.Sleep(sleepTime);
-                        dic = getAsnychPageRecordDicByIdList(idList);
+                        dic = getAsynchPageRecordDicByIdList(idList);
                     }
                     //（这里面可能不存在id对应的值）
                     if (dic.Keys.Count == 1)

@@ -243,7 +243,7 @@ namespace GarraVia.Common
                             {
                                 // An empty array marks the page as successfully parsed with no
                                 // items. A null array is treated as a failed page by
-                                // excuteLocalRankMonitor.
+                                // executeLocalRankMonitor.
                                 pageRecord.RecordItems = new RecordItem[] { };
                             }
                             QueueUtil q = QueueUtil.GetInstance();

@@ -261,7 +261,7 @@ namespace GarraVia.Common
             try
             {
                 KeywordRecord record = obj as KeywordRecord;
-                excuteLocalRankMonitor(record);
+                executeLocalRankMonitor(record);
             }
             catch (Exception e)
             {
@@ -274,7 +274,7 @@ namespace GarraVia.Common
         /// marks the whole keyword FAIL. Rerunning a record throws, because the page number is
         /// already a key in its dictionaries.
         /// </summary>
-        private void excuteLocalRankMonitor(KeywordRecord keywordRecord)
+        private void executeLocalRankMonitor(KeywordRecord keywordRecord)
         {
             keywordRecord.Date = DateTime.Now;
             keywordRecord.Status = MonitorStatus.RUNNING;

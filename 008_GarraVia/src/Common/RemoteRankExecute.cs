@@ -277,7 +277,7 @@ namespace GarraVia.Common
                 // s = 111 s.
                 int time = 1;
                 int RetryCnt = 60;
-                dic = remoteWs.getAsnychPageRecordDicByIdList(asynchCacheKeyList);
+                dic = remoteWs.getAsynchPageRecordDicByIdList(asynchCacheKeyList);
                 while (time <= RetryCnt)
                 {
                     if (dic.Count > 0)
@@ -328,7 +328,7 @@ namespace GarraVia.Common
                     // after the last round are simply absent from the returned map.
                     if (asynchCacheKeyList.Count > 0)
                     {
-                        dic = remoteWs.getAsnychPageRecordDicByIdList(asynchCacheKeyList);
+                        dic = remoteWs.getAsynchPageRecordDicByIdList(asynchCacheKeyList);
                     }
                     else
                         break;

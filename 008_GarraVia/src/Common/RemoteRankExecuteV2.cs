@@ -231,7 +231,7 @@ namespace GarraVia.Common
                 // The round limit comes from Settings, 180 by default. With a 10 s sleep on every
                 // tenth round, the worst case at 180 rounds is about 162x1 s + 18x10 s = 342 s.
                 int RetryCnt = Settings.GetInstance().AsynchRetryCnt;
-                dic = remoteWs.getAsnychPageRecordDicByIdList(responseCacheKeyList);
+                dic = remoteWs.getAsynchPageRecordDicByIdList(responseCacheKeyList);
                 while (time <= RetryCnt)
                 {
                     if (dic.Count > 0)
@@ -260,7 +260,7 @@ namespace GarraVia.Common
                     // caller then marks those pages failed.
                     if (responseCacheKeyList.Count > 0)
                     {
-                       dic = remoteWs.getAsnychPageRecordDicByIdList(responseCacheKeyList);
+                       dic = remoteWs.getAsynchPageRecordDicByIdList(responseCacheKeyList);
                     }
                     else
                         break;
