@@ -266,10 +266,10 @@ namespace GarraVia
             string desc = string.Empty;
             try
             {
-                CrawlerLibrary.Entity.SE_TYPE crawlerSeType = (CrawlerLibrary.Entity.SE_TYPE)4;
+                CrawlerLibrary.Entity.SE_TYPE crawlerSeType = CrawlerLibrary.Entity.SE_TYPE.baiduMobile;
 
                 if (se_type == 0)
-                    crawlerSeType = (CrawlerLibrary.Entity.SE_TYPE)4;
+                    crawlerSeType = CrawlerLibrary.Entity.SE_TYPE.baiduMobile;
                 else if (se_type == 1)
                     crawlerSeType = CrawlerLibrary.Entity.SE_TYPE.sougouMobile;
                 else if (se_type == 10)
