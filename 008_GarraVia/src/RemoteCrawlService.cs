@@ -292,7 +292,7 @@ namespace GarraVia
                 // being fetched.
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(xmlStr);
-                List<RecordItem> keywordRecordList = new List<RecordItem>();
+                List<RecordItem> recordItemList = new List<RecordItem>();
                 foreach (XmlNode rootNode in xmlDoc.ChildNodes[0].ChildNodes)
                 {
                     string kwName = string.Empty;
@@ -331,7 +331,7 @@ namespace GarraVia
                         {
                             if (node.Name == "RankInfo")
                             {
-                                RecordItem keywordRecord = new RecordItem();
+                                RecordItem recordItem = new RecordItem();
                                 string webName = string.Empty;
                                 string url = string.Empty;
                                 string seo = string.Empty;
@@ -374,41 +374,41 @@ namespace GarraVia
                                     // Fields that fail to parse leave the RecordItem's default
                                     // value, so an item with no SemPos stays non-positive and is
                                     // not counted as paid.
-                                    int tempInt = -1;
-                                    if (int.TryParse(seo, out tempInt))
-                                        keywordRecord.Seopos = tempInt;
+                                    int parsedValue = -1;
+                                    if (int.TryParse(seo, out parsedValue))
+                                        recordItem.Seopos = parsedValue;
 
-                                    tempInt = -1;
-                                    if (int.TryParse(sem, out tempInt))
-                                        keywordRecord.SemPos = tempInt;
+                                    parsedValue = -1;
+                                    if (int.TryParse(sem, out parsedValue))
+                                        recordItem.SemPos = parsedValue;
 
-                                    tempInt = -1;
-                                    if (int.TryParse(isLeft, out tempInt))
-                                        keywordRecord.IsLeft = tempInt == 1 ? true : false;
+                                    parsedValue = -1;
+                                    if (int.TryParse(isLeft, out parsedValue))
+                                        recordItem.IsLeft = parsedValue == 1 ? true : false;
 
-                                    tempInt = -1;
-                                    if (int.TryParse(position, out tempInt))
-                                        keywordRecord.Position = tempInt;
+                                    parsedValue = -1;
+                                    if (int.TryParse(position, out parsedValue))
+                                        recordItem.Position = parsedValue;
 
-                                    tempInt = -1;
-                                    if (int.TryParse(semNum, out tempInt))
-                                        keywordRecord.SemNum = tempInt;
-                                    keywordRecord.Website = webName;
-                                    keywordRecord.Url = url;
-                                    keywordRecord.Title = title;
-                                    keywordRecord.Idea=idea;
-                                    keywordRecord.SnapshotUrl = snapshotUrl;
+                                    parsedValue = -1;
+                                    if (int.TryParse(semNum, out parsedValue))
+                                        recordItem.SemNum = parsedValue;
+                                    recordItem.Website = webName;
+                                    recordItem.Url = url;
+                                    recordItem.Title = title;
+                                    recordItem.Idea=idea;
+                                    recordItem.SnapshotUrl = snapshotUrl;
                                     if (!string.IsNullOrEmpty(semWords))
-                                        keywordRecord.RedWords = semWords.Split(';').ToList<string>();
+                                        recordItem.RedWords = semWords.Split(';').ToList<string>();
                                     //百度返回红词中有一分号 不知为何
-                                    if (keywordRecord.RedWords != null && keywordRecord.RedWords.Count > 1)
+                                    if (recordItem.RedWords != null && recordItem.RedWords.Count > 1)
                                     {
-                                        keywordRecord.RedWords.RemoveAt(keywordRecord.RedWords.Count - 1);
+                                        recordItem.RedWords.RemoveAt(recordItem.RedWords.Count - 1);
                                     }
                                     if (string.IsNullOrEmpty(pageRecord.SnapshotUrl))
                                         pageRecord.SnapshotUrl = snapshotUrl;
                                 }
-                                keywordRecordList.Add(keywordRecord);
+                                recordItemList.Add(recordItem);
                             }
                         }
                     }
@@ -417,9 +417,9 @@ namespace GarraVia
 
                 // RecordItems stays null when no RankInfo was found; every consumer in
                 // RankAnalysisTool checks for null.
-                if (keywordRecordList != null && keywordRecordList.Count > 0)
+                if (recordItemList != null && recordItemList.Count > 0)
                 {
-                    pageRecord.RecordItems = keywordRecordList.ToArray();
+                    pageRecord.RecordItems = recordItemList.ToArray();
                 }
 
             }

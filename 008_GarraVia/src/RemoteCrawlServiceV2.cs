@@ -187,25 +187,25 @@ namespace GarraVia
                                         idea = subNode.InnerText;
                                     if (subNode.Name == "SemPos")
                                         semPos = subNode.InnerText;
-                                    int tmpNum = -1;
-                                    if (Int32.TryParse(seoPos,out tmpNum))
-                                        item.Seopos = tmpNum;
-                                    tmpNum = -1;
-                                    if (Int32.TryParse(semPos, out tmpNum))
-                                        item.SemPos = tmpNum;
-                                    tmpNum = -1;
+                                    int parsedValue = -1;
+                                    if (Int32.TryParse(seoPos,out parsedValue))
+                                        item.Seopos = parsedValue;
+                                    parsedValue = -1;
+                                    if (Int32.TryParse(semPos, out parsedValue))
+                                        item.SemPos = parsedValue;
+                                    parsedValue = -1;
                                     // Only the exact value 1 counts as left; any other number is
                                     // false.
-                                    if (Int32.TryParse(isLeft, out tmpNum))
-                                        item.IsLeft = tmpNum==1;
+                                    if (Int32.TryParse(isLeft, out parsedValue))
+                                        item.IsLeft = parsedValue==1;
 
-                                    tmpNum = -1;
-                                    if (Int32.TryParse(position, out tmpNum))
-                                        item.Position = tmpNum;
+                                    parsedValue = -1;
+                                    if (Int32.TryParse(position, out parsedValue))
+                                        item.Position = parsedValue;
 
-                                    tmpNum = -1;
-                                    if (Int32.TryParse(semNum, out tmpNum))
-                                        item.SemNum = tmpNum;
+                                    parsedValue = -1;
+                                    if (Int32.TryParse(semNum, out parsedValue))
+                                        item.SemNum = parsedValue;
                                     item.Website = webName;
                                     item.Url = url;
                                     item.Title = title;
