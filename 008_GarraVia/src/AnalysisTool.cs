@@ -1656,15 +1656,15 @@ namespace GarraVia
                     // in the report even when it never appears. This count also sizes the header,
                     // so the header and the row writers stay aligned.
                     if (!resultDic.ContainsKey(domain)) resultDic.Add(domain, 1);
-                    int temp = 0;
+                    int total = 0;
                     foreach (int page in semDomainResultDic[domain].Keys)
                     {
                         List<RecordItem> pageResult = semDomainResultDic[domain][page];
-                        if (pageResult != null) temp = temp + pageResult.Count;
+                        if (pageResult != null) total = total + pageResult.Count;
                     }
-                    if (temp > resultDic[domain])
+                    if (total > resultDic[domain])
                     {
-                        resultDic[domain] = temp;
+                        resultDic[domain] = total;
                     }
                 }
             }
@@ -1701,15 +1701,15 @@ namespace GarraVia
                     // Every domain starts at 1, so each domain keeps at least one SEO column
                     // group. The header and the row writers rely on the same count.
                     if (!resultDic.ContainsKey(domain)) resultDic.Add(domain, 1);
-                    int temp = 0;
+                    int total = 0;
                     foreach (int page in seoDomainResultDic[domain].Keys)
                     {
                         List<RecordItem> pageResult = seoDomainResultDic[domain][page];
-                        if (pageResult != null) temp = temp + pageResult.Count;
+                        if (pageResult != null) total = total + pageResult.Count;
                     }
-                    if (temp > resultDic[domain])
+                    if (total > resultDic[domain])
                     {
-                        resultDic[domain] = temp;
+                        resultDic[domain] = total;
                     }
                 }
             }
@@ -1906,12 +1906,12 @@ namespace GarraVia
                     //添加同一个域名的推广
                     foreach (int page in semDomainResult.Keys)
                     {
-                        List<RecordItem> temArr = semDomainResult[page];
-                        if (temArr != null)
+                        List<RecordItem> pageItems = semDomainResult[page];
+                        if (pageItems != null)
                         {
-                            for (int x = 0; x < temArr.Count; x++)
+                            for (int x = 0; x < pageItems.Count; x++)
                             {
-                                var item = temArr[x];
+                                var item = pageItems[x];
                                 tr["col" + comCnt++] = item.SemPos;
                                 tr["col" + comCnt++] = page;
                                 tr["col" + comCnt++] = item.IsLeft ? "左" : "右";
@@ -1929,12 +1929,12 @@ namespace GarraVia
                     comCnt = comCnt + mostCntSemDomainDic[domain] * 4;
                     foreach (int page in seoDomainResult.Keys)
                     {
-                        List<RecordItem> temArr = seoDomainResult[page];
-                        if (temArr != null)
+                        List<RecordItem> pageItems = seoDomainResult[page];
+                        if (pageItems != null)
                         {
-                            for (int x = 0; x < temArr.Count; x++)
+                            for (int x = 0; x < pageItems.Count; x++)
                             {
-                                var item = temArr[x];
+                                var item = pageItems[x];
                                 tr["col" + comCnt++] = page;
                                 tr["col" + comCnt++] = item.Seopos;
                                 if (string.IsNullOrEmpty(snapshotUrl)) snapshotUrl = item.SnapshotUrl;
@@ -2020,12 +2020,12 @@ namespace GarraVia
                     //添加同一个域名的推广
                     foreach (int page in semDomainResult.Keys)
                     {
-                        List<RecordItem> temArr = semDomainResult[page];
-                        if (temArr != null)
+                        List<RecordItem> pageItems = semDomainResult[page];
+                        if (pageItems != null)
                         {
-                            for (int x = 0; x < temArr.Count; x++)
+                            for (int x = 0; x < pageItems.Count; x++)
                             {
-                                var item = temArr[x];
+                                var item = pageItems[x];
                                 tr["col" + comCnt++] = item.SemPos;
                                 tr["col" + comCnt++] = page;
                                 tr["col" + comCnt++] = item.IsLeft ? firstSideMsg : secondSideMsg;
@@ -2048,12 +2048,12 @@ namespace GarraVia
                     comCnt = comCnt + mostCntSemDomainDic[domain] * 4;
                     foreach (int page in seoDomainResult.Keys)
                     {
-                        List<RecordItem> temArr = seoDomainResult[page];
-                        if (temArr != null)
+                        List<RecordItem> pageItems = seoDomainResult[page];
+                        if (pageItems != null)
                         {
-                            for (int x = 0; x < temArr.Count; x++)
+                            for (int x = 0; x < pageItems.Count; x++)
                             {
-                                var item = temArr[x];
+                                var item = pageItems[x];
                                 tr["col" + comCnt++] = page;
                                 tr["col" + comCnt++] = item.Seopos;
                                 if (string.IsNullOrEmpty(snapshotUrl)) snapshotUrl = item.SnapshotUrl;

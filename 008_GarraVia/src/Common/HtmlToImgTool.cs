@@ -76,10 +76,10 @@ namespace GarraVia.Common
                     Application.DoEvents();
                 }
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                string messageDetail = e1.StackTrace;
-                Logger.Error(messageDetail, e1);
+                string messageDetail = ex.StackTrace;
+                Logger.Error(messageDetail, ex);
             }
             finally
             {
@@ -121,10 +121,10 @@ namespace GarraVia.Common
                 bitmap.Save(imagepath, ImageFormat.Jpeg);
                 Logger.Info("截图" + imagepath + "生成成功！");
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
 
-                Logger.Error("SEMOpewrations.m_WebBrowser_DocumentCompleted:", e1);
+                Logger.Error("SEMOpewrations.m_WebBrowser_DocumentCompleted:", ex);
             }
             finally
             {
