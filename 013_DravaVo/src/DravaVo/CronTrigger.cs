@@ -1,6 +1,7 @@
 using DravaVo.Util;
 using System;
 using System.Collections.Generic;
+using Quartz;
 
 namespace DravaVo {
     /// <summary>
