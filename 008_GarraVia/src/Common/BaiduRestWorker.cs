@@ -83,18 +83,18 @@ namespace GarraVia.Common
                             // still capped at one request by the check below.
                             while (q.queue.Count > 0)
                             {
-                                KeywordAPI temp = q.queue.Peek();
+                                KeywordAPI head = q.queue.Peek();
                                 // Device is taken from the last peeked item. Items of a different
                                 // device are not separated, so the batch relies on its size of
                                 // one.
-                                device = temp.Deivice;
+                                device = head.Device;
                                 bool isEqualPageNo = true;//判断传进来的页码是否相同，只有相同的关键词才能set到同一个账户
 
                                 if (pageNo == -1)
-                                    pageNo = temp.PageNo;
+                                    pageNo = head.PageNo;
                                 else
                                 {
-                                    if (pageNo != temp.PageNo)
+                                    if (pageNo != head.PageNo)
                                         isEqualPageNo = false;
                                 }
 
@@ -214,7 +214,7 @@ namespace GarraVia.Common
         {
             KeywordRecord record = new KeywordRecord();
             record.Keyword = kapi.Keyword;
-            record.Device = kapi.Deivice;
+            record.Device = kapi.Device;
             return record;
         }
 

@@ -346,7 +346,7 @@ namespace GarraVia.Common
 
                 api.Keyword = record.Keyword;
                 api.PageNo = pageNo;
-                api.Deivice = record.Device;
+                api.Device = record.Device;
 
                 QueueUtil.GetInstance().Put(api);
 

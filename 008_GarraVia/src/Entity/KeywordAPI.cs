@@ -3,9 +3,9 @@ namespace GarraVia.Entity
     public class KeywordAPI
     {
         /// <summary>
-        /// Deivice and PageNo default to 0 and Keyword to null when unset.
+        /// Device and PageNo default to 0 and Keyword to null when unset.
         /// </summary>
-        public int Deivice { get; set; }
+        public int Device { get; set; }
         public string Keyword { get; set; }
         public int PageNo { get; set; }
     }
