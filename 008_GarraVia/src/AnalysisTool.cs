@@ -402,8 +402,8 @@ namespace GarraVia
 
         public int getSemPos(int page, Dictionary<int, PageRecord> pageDic, string domain)
         {
-            int inde = -1;
-            if (!pageDic.ContainsKey(page) || pageDic[page] == null || pageDic[page].RecordItems == null) return inde;
+            int index = -1;
+            if (!pageDic.ContainsKey(page) || pageDic[page] == null || pageDic[page].RecordItems == null) return index;
             RecordItem[] items = pageDic[page].RecordItems;
             foreach (RecordItem item in items)
             {
@@ -412,7 +412,7 @@ namespace GarraVia
                     return item.SemPos;
                 }
             }
-            return inde;
+            return index;
         }
 
         //判断是否包含右侧推广
@@ -610,12 +610,12 @@ namespace GarraVia
         */
         public DataTable getDistributionOverviewTable(Dictionary<SearchEngine, List<KeywordRecord>> keywordRecordDic)
         {
-            DataTable table = getInitialedOverviewTable(keywordRecordDic);
+            DataTable table = getInitializedOverviewTable(keywordRecordDic);
             setDistributionResult(keywordRecordDic, table);
             return table;
         }
 
-        private DataTable getInitialedOverviewTable(Dictionary<SearchEngine, List<KeywordRecord>> keywordRecordDic)
+        private DataTable getInitializedOverviewTable(Dictionary<SearchEngine, List<KeywordRecord>> keywordRecordDic)
         {
             int keywordCnt = getKeywordCnt(keywordRecordDic);
             int monitorPageCnt = getMonitorPageCnt(keywordRecordDic);
@@ -879,16 +879,16 @@ namespace GarraVia
         public DataTable getCompetitionTableV2(
             Dictionary<SearchEngine, List<KeywordRecord>> keywordRecordDic)
         {
-            DataTable table = getInitialedCompetitionTableV2(keywordRecordDic);
+            DataTable table = getInitializedCompetitionTableV2(keywordRecordDic);
             List<SearchEngine> seList = keywordRecordDic.Keys.ToList();
-            setKeywordStatisticTablerHeader(table, seList);
+            setKeywordStatisticTableHeader(table, seList);
             setKeywordStatisticValues(table, seList, keywordRecordDic);
             setKeywordDetailTableHeader(table, seList);
             setKeywordDetailValues(table, seList, keywordRecordDic);
             return table;
         }
 
-        private DataTable getInitialedCompetitionTable(
+        private DataTable getInitializedCompetitionTable(
             Dictionary<SearchEngine, List<KeywordRecord>> keywordRecordDic)
         {
             int keywordCnt = getKeywordCnt(keywordRecordDic);
@@ -939,7 +939,7 @@ namespace GarraVia
             return table;
         }
 
-        private DataTable getInitialedCompetitionTableV2(
+        private DataTable getInitializedCompetitionTableV2(
             Dictionary<SearchEngine, List<KeywordRecord>> keywordRecordDic)
         {
             int keywordCnt = getKeywordCnt(keywordRecordDic);
@@ -990,7 +990,7 @@ namespace GarraVia
             return table;
         }
 
-        private void setKeywordStatisticTablerHeader(DataTable competitionTable, List<SearchEngine> seList)
+        private void setKeywordStatisticTableHeader(DataTable competitionTable, List<SearchEngine> seList)
         {
             DataRow dataRow1 = competitionTable.NewRow();
             DataRow dataRow2 = competitionTable.NewRow();
@@ -1337,12 +1337,12 @@ namespace GarraVia
                     bool flag = true;
                     if (relatedDomainList != null && relatedDomainList.Count > 0)
                     {
-                        foreach (string domian in relatedDomainList)
+                        foreach (string domain in relatedDomainList)
                         {
                             int notDomainCnt = 0;
                             for (int j = 0; j < compDomains.Length; j++)
                             {
-                                if (domian != compDomains[j]) notDomainCnt++;
+                                if (domain != compDomains[j]) notDomainCnt++;
                             }
                             // notDomainCnt equal to the competitor count means this domain matched
                             // none of them, so it must be ours and the keyword is not
@@ -1454,12 +1454,12 @@ namespace GarraVia
                     bool flag = true;
                     if (seoRelatedDomainList != null && seoRelatedDomainList.Count > 0)
                     {
-                        foreach (string domian in seoRelatedDomainList)
+                        foreach (string domain in seoRelatedDomainList)
                         {
                             int notDomainCnt = 0;
                             for (int j = 0; j < compDomains.Length; j++)
                             {
-                                if (domian != compDomains[j]) notDomainCnt++;
+                                if (domain != compDomains[j]) notDomainCnt++;
                             }
                             if (notDomainCnt == compDomains.Length)
                             {
@@ -1571,8 +1571,8 @@ namespace GarraVia
                     keywordMonitorResult.firstRightSemURL = getRight1stSEMURL(keywordRecord.PageRecordInfoDic, 1);
                     keywordMonitorResult.firstSeoURL = get1stSEOURL(keywordRecord.PageRecordInfoDic
                         , keywordRecord.RecordMsgDic, 1);
-                    keywordMonitorResult.fistPageLeftSemCnt = getLeftSEMCnt(keywordRecord.PageRecordInfoDic, 1);
-                    keywordMonitorResult.fistPageRightSemCnt = getRightSEMCnt(keywordRecord.PageRecordInfoDic, 1);
+                    keywordMonitorResult.firstPageLeftSemCnt = getLeftSEMCnt(keywordRecord.PageRecordInfoDic, 1);
+                    keywordMonitorResult.firstPageRightSemCnt = getRightSEMCnt(keywordRecord.PageRecordInfoDic, 1);
                     keywordMonitorResult.domainSemRecord = getDomainSemRecord(keywordRecord, domainList);
                     keywordMonitorResult.domainSeoRecord = getDomainSeoRecord(keywordRecord, domainList);
                     keywordMonitorResult.sourceRecordItemDic = keywordRecord.PageRecordInfoDic;
@@ -1884,8 +1884,8 @@ namespace GarraVia
                 tr["col" + 3] = temp.firstSeoURL;
                 tr["col" + 4] = temp.firstLeftSemURL;
                 tr["col" + 5] = temp.firstRightSemURL;
-                tr["col" + 6] = temp.fistPageLeftSemCnt;
-                tr["col" + 7] = temp.fistPageRightSemCnt;
+                tr["col" + 6] = temp.firstPageLeftSemCnt;
+                tr["col" + 7] = temp.firstPageRightSemCnt;
                 Dictionary<string, Dictionary<int, List<RecordItem>>> semResults = temp.domainSemRecord;
                 Dictionary<string, Dictionary<int, List<RecordItem>>> seoResults = temp.domainSeoRecord;
                 string snapshotUrl = string.Empty;
@@ -1994,8 +1994,8 @@ namespace GarraVia
                 tr["col" + 5] = temp.ZoneUrl;
                 tr["col" + 6] = temp.firstLeftSemURL;
                 tr["col" + 7] = temp.firstRightSemURL;
-                tr["col" + 8] = temp.fistPageLeftSemCnt;
-                tr["col" + 9] = temp.fistPageRightSemCnt;
+                tr["col" + 8] = temp.firstPageLeftSemCnt;
+                tr["col" + 9] = temp.firstPageRightSemCnt;
                 Dictionary<string, Dictionary<int, List<RecordItem>>> semResults = temp.domainSemRecord;
                 Dictionary<string, Dictionary<int, List<RecordItem>>> seoResults = temp.domainSeoRecord;
                 string snapshotUrl = string.Empty;

@@ -61,13 +61,13 @@ namespace GarraVia
         /// Single-keyword request for the async path; IsSaveLocal is always 1 here and monitorType
         /// is not consulted.
         /// </summary>
-        internal RemoteCrawlTaskService.KeywordRequest ConvertToAsyncKeywordRequest(KeywordRecord keywordReocrd, int pageNo, MonitorType monitorType)
+        internal RemoteCrawlTaskService.KeywordRequest ConvertToAsyncKeywordRequest(KeywordRecord keywordRecord, int pageNo, MonitorType monitorType)
         {
             RemoteCrawlTaskService.KeywordRequest keywordRequest = new RemoteCrawlTaskService.KeywordRequest();
-            keywordRequest.KwName = keywordReocrd.Keyword;
+            keywordRequest.KwName = keywordRecord.Keyword;
             keywordRequest.PageNo = pageNo;
-            keywordRequest.SeType = GetRemoteSearchEngineByLocal(keywordReocrd.Se);
-            keywordRequest.Agent = GetRemoteAgentByLocal(keywordReocrd.Agent);
+            keywordRequest.SeType = GetRemoteSearchEngineByLocal(keywordRecord.Se);
+            keywordRequest.Agent = GetRemoteAgentByLocal(keywordRecord.Agent);
             keywordRequest.IsSaveLocal = 1;
             return keywordRequest;
         }
@@ -128,7 +128,7 @@ namespace GarraVia
         /// Returns null unless the service hands back exactly one id for the one request; service
         /// errors are logged and rethrown.
         /// </summary>
-        internal string GetRemoteCrawlResultId(KeywordRecord keywordReocrd,int pageNo, MonitorType monitorType)
+        internal string GetRemoteCrawlResultId(KeywordRecord keywordRecord,int pageNo, MonitorType monitorType)
         {
             string id = null;
             string[] rids = null; ;
@@ -136,7 +136,7 @@ namespace GarraVia
             try
             {
                 RemoteCrawlTaskService.KeywordRequest[] keywordRequests = new RemoteCrawlTaskService.KeywordRequest[1];
-                RemoteCrawlTaskService.KeywordRequest keywordRequest = ConvertToAsyncKeywordRequest(keywordReocrd, pageNo,monitorType);
+                RemoteCrawlTaskService.KeywordRequest keywordRequest = ConvertToAsyncKeywordRequest(keywordRecord, pageNo,monitorType);
                 keywordRequests[0] = keywordRequest;
                 rids = service.GetCrawlResultId(keywordRequests, 1);
                 if (rids != null && rids.Length == 1)
@@ -251,16 +251,16 @@ namespace GarraVia
         internal Dictionary<string, PageRecord> GetAsynchPageRecordDicByIdList(List<string> idList)
         {
             Dictionary<string, PageRecord> pageRecordDic = new Dictionary<string, PageRecord>();
-            RemoteCrawlTaskService.KeywordResult[] keywordRecsultsArr = null;
+            RemoteCrawlTaskService.KeywordResult[] keywordResultsArr = null;
             RemoteCrawlTaskService.CrawTaskService service = new RemoteCrawlTaskService.CrawTaskService();
             try
             {
-                keywordRecsultsArr = service.GetCrawlResultByIds(idList.ToArray());
-                if (keywordRecsultsArr != null && keywordRecsultsArr.Length > 0)
+                keywordResultsArr = service.GetCrawlResultByIds(idList.ToArray());
+                if (keywordResultsArr != null && keywordResultsArr.Length > 0)
                 {
-                    for (int i = 0; i < keywordRecsultsArr.Length; i++)
+                    for (int i = 0; i < keywordResultsArr.Length; i++)
                     {
-                        RemoteCrawlTaskService.KeywordResult keywordResult = keywordRecsultsArr[i];
+                        RemoteCrawlTaskService.KeywordResult keywordResult = keywordResultsArr[i];
                         string id = keywordResult.Id;
                         PageRecord pageRecord = ParseXmlToPageRecord(keywordResult.Result);
                         if (!pageRecordDic.ContainsKey(id))
@@ -439,16 +439,16 @@ namespace GarraVia
         {
 
             Dictionary<string, PageRecord> pageRecordDic = new Dictionary<string, PageRecord>();
-            RemoteCrawlTaskService.KeywordResult[] keywordRecsultsArr = null;
+            RemoteCrawlTaskService.KeywordResult[] keywordResultsArr = null;
             RemoteCrawlTaskService.CrawTaskService service = new RemoteCrawlTaskService.CrawTaskService();
             try
             {
-                keywordRecsultsArr = service.GetCrawlResultByIds(idList.ToArray());
-                if (keywordRecsultsArr != null && keywordRecsultsArr.Length > 0)
+                keywordResultsArr = service.GetCrawlResultByIds(idList.ToArray());
+                if (keywordResultsArr != null && keywordResultsArr.Length > 0)
                 {
-                    for (int i = 0; i < keywordRecsultsArr.Length; i++)
+                    for (int i = 0; i < keywordResultsArr.Length; i++)
                     {
-                        RemoteCrawlTaskService.KeywordResult keywordResult = keywordRecsultsArr[i];
+                        RemoteCrawlTaskService.KeywordResult keywordResult = keywordResultsArr[i];
                         string id = keywordResult.Id;
                         PageRecord pageRecord = ParseXmlToPageRecord(keywordResult.Result);
                         if (!pageRecordDic.ContainsKey(id))

@@ -336,10 +336,10 @@ namespace GarraVia
         /// <summary>
         /// 异步获取抓取结果编码
         /// </summary>
-        /// <param name="keywordReocrd"></param>
+        /// <param name="keywordRecord"></param>
         /// <param name="pageNo"></param>
         /// <returns></returns>
-        internal String GetRemoteCrawlResultId(KeywordRecord keywordReocrd, int pageNo,MonitorType monitorType)
+        internal String GetRemoteCrawlResultId(KeywordRecord keywordRecord, int pageNo,MonitorType monitorType)
         {
             string id = null;
             string[] idArray = null;
@@ -348,7 +348,7 @@ namespace GarraVia
             try
             {
                 RemoteCrawlTaskServiceV2.KeywordRequest request =
-                    ConvertToAsyncKeywordRequest(keywordReocrd, pageNo,monitorType);
+                    ConvertToAsyncKeywordRequest(keywordRecord, pageNo,monitorType);
                 requestArray[0] = request;
                 // The timeout here is fixed at 1, while the list variant uses the configured
                 // AsynchTimeout. An id is returned only when exactly one comes back; otherwise the
@@ -369,17 +369,17 @@ namespace GarraVia
         /// <summary>
         /// 转换为异步抓取请求
         /// </summary>
-        /// <param name="keywordReocrd"></param>
+        /// <param name="keywordRecord"></param>
         /// <param name="pageNo"></param>
         /// <returns></returns>
-        private KeywordRequest ConvertToAsyncKeywordRequest(KeywordRecord keywordReocrd, int pageNo
+        private KeywordRequest ConvertToAsyncKeywordRequest(KeywordRecord keywordRecord, int pageNo
             , MonitorType monitorType)
         {
             RemoteCrawlTaskServiceV2.KeywordRequest request = new KeywordRequest();
-            request.KwName = keywordReocrd.Keyword;
+            request.KwName = keywordRecord.Keyword;
             request.PageNo = pageNo;
-            request.SeType = GetRemoteSearchEngineByLocal(keywordReocrd.Se);
-            request.Agent = keywordReocrd.Region.RegionId;
+            request.SeType = GetRemoteSearchEngineByLocal(keywordRecord.Se);
+            request.Agent = keywordRecord.Region.RegionId;
             request.IsSaveLocal = 1;
             return request;
         }

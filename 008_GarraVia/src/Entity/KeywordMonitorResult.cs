@@ -18,8 +18,8 @@ namespace GarraVia.Entity
         public string firstSeoURL = null;
         public string firstLeftSemURL = null;
         public string firstRightSemURL = null;
-        public int fistPageLeftSemCnt = 0;
-        public int fistPageRightSemCnt = 0;
+        public int firstPageLeftSemCnt = 0;
+        public int firstPageRightSemCnt = 0;
         public string ZoneUrl = null;
         public RemoteRegion Region = null;
         /// <summary>
