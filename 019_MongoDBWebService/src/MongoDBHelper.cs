@@ -46,7 +46,7 @@ namespace MongoDBWebService
         /// <summary>
         /// 连接其他配置
         /// </summary>
-        public static string TIMEOTE_SETTING = "/?connecttimeoutms=120000&sockettimeoutms=300000&waitqueuetimeoutms=300000";
+        public static string TIMEOUT_SETTING = "/?connecttimeoutms=120000&sockettimeoutms=300000&waitqueuetimeoutms=300000";
        
 
 
@@ -80,7 +80,7 @@ namespace MongoDBWebService
             {
                 try
                 {
-                    servers[i] = MongoServer.Create(connPool[i] + TIMEOTE_SETTING);
+                    servers[i] = MongoServer.Create(connPool[i] + TIMEOUT_SETTING);
                 }
                 catch (Exception ex)
                 {

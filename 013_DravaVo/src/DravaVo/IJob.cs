@@ -10,6 +10,6 @@ namespace DravaVo
         /// <summary>
         /// Gets the context for a single run and returns its outcome as a JobResult.
         /// </summary>
-        JobResult Run(JobExecutionContext contaxt);
+        JobResult Run(JobExecutionContext context);
     }
 }
