@@ -45,7 +45,7 @@ namespace GarraVia.Common
 
         /// <summary>
         /// The sleep between actions comes from the "crawlfrequency" app setting. If that value
-        /// does not parse, TryParse sets f to 0 rather than keeping 3000. A missing key gives 3000
+        /// does not parse, TryParse sets interval to 0 rather than keeping 3000. A missing key gives 3000
         /// (read through HostSettings, which also works under Mono once System.Web has taken over
         /// the configuration).
         /// </summary>
@@ -54,14 +54,14 @@ namespace GarraVia.Common
             Action action = param as Action;
             executing = true;
             string frequency = CrawlerLibrary.Utility.HostSettings.Get("crawlfrequency", "3000");
-            int f = 3000;
-            int.TryParse(frequency, out f);
+            int interval = 3000;
+            int.TryParse(frequency, out interval);
             try
             {
                 while (true)
                 {
                     action.Invoke();
-                    System.Threading.Thread.Sleep(f);
+                    System.Threading.Thread.Sleep(interval);
                 }
             }
             catch (Exception e)
