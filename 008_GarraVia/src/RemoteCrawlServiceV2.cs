@@ -8,10 +8,8 @@ using GarraVia.RemoteCrawlTaskServiceV2;
 using Region = GarraVia.RemoteCrawlTaskServiceV2.Region;
 using SE_TYPE = GarraVia.RemoteCrawlTaskServiceV2.SE_TYPE;
 using KeywordRequest = GarraVia.RemoteCrawlTaskServiceV2.KeywordRequest;
-using GarraVia.Entity;
 using System.Linq;
 using NorraTor.Function;
-using GarraVia.Common;
 
 namespace GarraVia
 {
