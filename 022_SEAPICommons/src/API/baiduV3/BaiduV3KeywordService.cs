@@ -105,10 +105,10 @@ namespace SEAPICommons.API.baiduV3
             var result = service.getKeywordByKeywordId(id, 0, true, 1, true);
             // ResHeaderValue holds the response header of the last call made on this service
             // instance. It must be read right after that call.
-            var resoult2 = service.ResHeaderValue;
+            var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--GetKeywordById--End--" + DateTime.Now.ToString());
-            string msg = "[Baidu.GetKeywordById] - status=" + resoult2.status + ", desc=" + resoult2.desc + ", quota=" + resoult2.quota + ", rquota=" + resoult2.rquota;
-            if (resoult2.status == 0)
+            string msg = "[Baidu.GetKeywordById] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota;
+            if (resHeader.status == 0)
             {
                 log.Debug(msg);
             }
@@ -126,10 +126,10 @@ namespace SEAPICommons.API.baiduV3
             log.Debug("Keyword--GetKeywordByUnit--Start--" + DateTime.Now.ToString());
             var service = GetServie();
             var result = service.getKeywordByAdgroupId(new long[] { unitId }, 0, true, 1, true);
-            var resoult2 = service.ResHeaderValue;
+            var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--GetKeywordByUnit--End--" + DateTime.Now.ToString());
-            string msg = "[Baidu.GetKeywordByUnit] - unitId=" + unitId + ", status=" + resoult2.status + ", desc=" + resoult2.desc + ", quota=" + resoult2.quota + ", rquota=" + resoult2.rquota;
-            if (resoult2.status == 0)
+            string msg = "[Baidu.GetKeywordByUnit] - unitId=" + unitId + ", status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota;
+            if (resHeader.status == 0)
             {
                 log.Debug(msg);
             }
@@ -158,10 +158,10 @@ namespace SEAPICommons.API.baiduV3
             log.Debug("Keyword--GetKeywordIdByUnit--Start--" + DateTime.Now.ToString());
             var service = GetServie();
             var result = service.getKeywordIdByAdgroupId(new long[] { unitId }, 0, true);
-            var resoult2 = service.ResHeaderValue;
+            var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--GetKeywordIdByUnit--End--" + DateTime.Now.ToString());
-            string msg = "[Baidu.GetKeywordIdByUnit] - unitId=" + unitId + ", status=" + resoult2.status + ", desc=" + resoult2.desc + ", quota=" + resoult2.quota + ", rquota=" + resoult2.rquota;
-            if (resoult2.status == 0)
+            string msg = "[Baidu.GetKeywordIdByUnit] - unitId=" + unitId + ", status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota;
+            if (resHeader.status == 0)
             {
                 log.Debug(msg);
             }
@@ -185,9 +185,9 @@ namespace SEAPICommons.API.baiduV3
         {
             var service = GetServie();
             var result = service.getKeywordQuality(ids, 0);
-            var resoult2 = service.ResHeaderValue;
-            string msg = "[Baidu.GetKeywordQuality] - result, status=" + resoult2.status + ", desc=" + resoult2.desc + ", quota=" + resoult2.quota + ", rquota=" + resoult2.rquota;
-            if (resoult2.status == 0)
+            var resHeader = service.ResHeaderValue;
+            string msg = "[Baidu.GetKeywordQuality] - result, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota;
+            if (resHeader.status == 0)
             {
                 log.Debug(msg);
             }
@@ -220,7 +220,7 @@ namespace SEAPICommons.API.baiduV3
             // The array is passed by ref and replaced with the response entries. The new ids are
             // read from these returned entries, not from the request.
             service.addKeyword(ref keywordtypes, 1, true);
-            var result2 = service.ResHeaderValue;
+            var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--AddKeyword--End--" + DateTime.Now.ToString());
             if (keywordtypes != null)
             {
@@ -232,9 +232,9 @@ namespace SEAPICommons.API.baiduV3
                     newids[i] = keywordtypes[i].keywordId;
                 }
             }
-            if (result2.failures != null && result2.failures.Length > 0)
+            if (resHeader.failures != null && resHeader.failures.Length > 0)
             {
-                foreach (var failure in result2.failures)
+                foreach (var failure in resHeader.failures)
                 {
                     if (!string.IsNullOrEmpty(failStr))
                         failStr += "|";
@@ -264,7 +264,7 @@ namespace SEAPICommons.API.baiduV3
             // Status 3 adds one failure for every input keyword, on top of the per-failure entries
             // above. The same keyword can therefore appear more than once in FailureCollection.
             // Each of these entries carries the whole joined failure text.
-            if (result2.status == 3)
+            if (resHeader.status == 3)
             {
                 for (int i = 0; i < keyword.Length; i++)
                 {
@@ -275,8 +275,8 @@ namespace SEAPICommons.API.baiduV3
                 }
             }
 
-            string res = "[Baidu.AddKeyword] - result={" + successStr + "}, status=" + result2.status + ", desc=" + result2.desc + ", quota=" + result2.quota + ", rquota=" + result2.rquota + ", failures=" + failStr;
-            if (result2.status == 0)
+            string res = "[Baidu.AddKeyword] - result={" + successStr + "}, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failStr;
+            if (resHeader.status == 0)
             {
                 log.Debug(res);
             }
@@ -294,10 +294,10 @@ namespace SEAPICommons.API.baiduV3
 
             //添加函数结果并返回
             SEKeyword[] sk = buildSEKeyword(keywordtypes);
-            rt.Rquota = result2.rquota;
+            rt.Rquota = resHeader.rquota;
             // The raw response status is cast straight to AGSTATUS, so the numeric values of the
             // two have to line up.
-            rt.Code = (AGSTATUS)result2.status;
+            rt.Code = (AGSTATUS)resHeader.status;
             rt.Obj = sk;
             rt.Message = failStr;
             return rt;
@@ -318,12 +318,12 @@ namespace SEAPICommons.API.baiduV3
                 keywordtypes[i] = buildKeywordType(keyword[i]);
             }
             service.updateKeyword(ref keywordtypes, 1, true);
-            var result2 = service.ResHeaderValue;
+            var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--UpdateKeyword--End--" + DateTime.Now.ToString());
 
-            if (result2.failures != null && result2.failures.Length > 0)
+            if (resHeader.failures != null && resHeader.failures.Length > 0)
             {
-                foreach (var failure in result2.failures)
+                foreach (var failure in resHeader.failures)
                 {
                     if (!string.IsNullOrEmpty(failStr))
                         failStr += "|";
@@ -349,7 +349,7 @@ namespace SEAPICommons.API.baiduV3
             }
             // This uses the same status-3 rule as AddKeyword: every input keyword gets an extra
             // failure holding the joined failure text.
-            if (result2.status == 3)
+            if (resHeader.status == 3)
             {
                 for (int i = 0; i < keyword.Length; i++)
                 {
@@ -359,8 +359,8 @@ namespace SEAPICommons.API.baiduV3
                     rt.FailureCollection.Add(of);
                 }
             }
-            string res = "[Baidu.UpdateKeyword] - result={---}, status=" + result2.status + ", desc=" + result2.desc + ", quota=" + result2.quota + ", rquota=" + result2.rquota + ", failures=" + failStr;
-            if (result2.status == 0)
+            string res = "[Baidu.UpdateKeyword] - result={---}, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failStr;
+            if (resHeader.status == 0)
             {
                 log.Debug(res);
             }
@@ -371,8 +371,8 @@ namespace SEAPICommons.API.baiduV3
 
             //添加函数结果并返回
             SEKeyword[] sk = buildSEKeyword(keywordtypes);
-            rt.Rquota = result2.rquota;
-            rt.Code = (AGSTATUS)result2.status;
+            rt.Rquota = resHeader.rquota;
+            rt.Code = (AGSTATUS)resHeader.status;
             rt.Svalue = string.Empty;
 
             rt.Message = failStr;
@@ -392,12 +392,12 @@ namespace SEAPICommons.API.baiduV3
             var service = GetServie();
             // The return value of deleteKeyword is passed through unchanged as Ivalue.
             int result = service.deleteKeyword(ids);
-            var result2 = service.ResHeaderValue;
+            var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--DeleteKeyword--End--" + DateTime.Now.ToString());
             string failStr = "";
-            if (result2.failures != null && result2.failures.Length > 0)
+            if (resHeader.failures != null && resHeader.failures.Length > 0)
             {
-                foreach (var failure in result2.failures)
+                foreach (var failure in resHeader.failures)
                 {
                     if (!string.IsNullOrEmpty(failStr))
                         failStr += "|";
@@ -415,8 +415,8 @@ namespace SEAPICommons.API.baiduV3
                     rt.FailureCollection.Add(of);
                 }
             }
-            string res = "[Baidu.DeleteKeyword] - result={" + result + "}, status=" + result2.status + ", desc=" + result2.desc + ", quota=" + result2.quota + ", rquota=" + result2.rquota + ", failures=" + failStr;
-            if (result2.status == 0)
+            string res = "[Baidu.DeleteKeyword] - result={" + result + "}, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failStr;
+            if (resHeader.status == 0)
             {
                 log.Debug(res);
             }
@@ -426,8 +426,8 @@ namespace SEAPICommons.API.baiduV3
             }
 
             //添加函数结果并返回
-            rt.Rquota = result2.rquota;
-            rt.Code = (AGSTATUS)result2.status;
+            rt.Rquota = resHeader.rquota;
+            rt.Code = (AGSTATUS)resHeader.status;
             rt.Ivalue = (Int64)result;
             rt.Message = failStr;
             return rt;
@@ -460,10 +460,10 @@ namespace SEAPICommons.API.baiduV3
             // The status list arrives as a gzip-compressed, binary-serialized StatusType array. It
             // is null when the service returns nothing.
             var result = service.getKeywordStatusZip(ids, type);
-            var resoult2 = service.ResHeaderValue;
+            var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--GetKeywordStatus--End--" + DateTime.Now.ToString());
-            string msg = "[Baidu.GetKeywordStatus] - status=" + resoult2.status + ", desc=" + resoult2.desc + ", quota=" + resoult2.quota + ", rquota=" + resoult2.rquota;
-            if (resoult2.status == 0)
+            string msg = "[Baidu.GetKeywordStatus] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota;
+            if (resHeader.status == 0)
             {
                 log.Debug(msg);
             }

@@ -110,8 +110,8 @@ namespace SEAPICommons.API.baiduV4
             jserializer.MaxJsonLength = int.MaxValue;
             // The reply header is read before the body; any nonzero status skips the body and
             // returns null after logging the whole reply.
-            ResHeader header2 = jserializer.Deserialize<ResHeader>(jobject["header"].ToString());
-            if (header2.status == 0)
+            ResHeader resHeader = jserializer.Deserialize<ResHeader>(jobject["header"].ToString());
+            if (resHeader.status == 0)
             {
                 KRResult[] krresult = jserializer.Deserialize<KRResult[]>(jobject["body"]["data"].ToString());
                 // A success with no entries also yields null, not an empty array.
@@ -150,8 +150,8 @@ namespace SEAPICommons.API.baiduV4
 
             JavaScriptSerializer jserializer = new JavaScriptSerializer();
             jserializer.MaxJsonLength = int.MaxValue;
-            ResHeader header2 = jserializer.Deserialize<ResHeader>(jobject["header"].ToString());
-            if (header2.status == 0)
+            ResHeader resHeader = jserializer.Deserialize<ResHeader>(jobject["header"].ToString());
+            if (resHeader.status == 0)
             {
                 JArray krresult = (JArray)jobject["body"]["data"];
                 // Only the first data entry is read; an empty data array throws here instead of
@@ -181,10 +181,10 @@ namespace SEAPICommons.API.baiduV4
 
             JavaScriptSerializer jserializer = new JavaScriptSerializer();
             jserializer.MaxJsonLength = int.MaxValue;
-            ResHeader header2 = jserializer.Deserialize<ResHeader>(jobject["header"].ToString());
-            if (header2.status == 0)
+            ResHeader resHeader = jserializer.Deserialize<ResHeader>(jobject["header"].ToString());
+            if (resHeader.status == 0)
             {
-                result.Rquota = header2.rquota;
+                result.Rquota = resHeader.rquota;
                 JArray krresult = (JArray)jobject["body"]["data"];
                 // Only the first data entry is read; the flag stays 0 when the call fails.
                 isGenerated = krresult[0].Value<int>("isGenerated");
@@ -192,9 +192,9 @@ namespace SEAPICommons.API.baiduV4
             else
             {
                 string message = "";
-                if (header2.failures != null)
+                if (resHeader.failures != null)
                 {
-                    foreach (Failure item in header2.failures)
+                    foreach (Failure item in resHeader.failures)
                     {
                         // Failures are joined with "|", each as message(content); for two failures
                         // this gives "a(x)|b(y)".
@@ -208,7 +208,7 @@ namespace SEAPICommons.API.baiduV4
             }
             // The code is set from the header status on both paths, so a caller sees the failure
             // code even when Message is empty.
-            result.Code = (AGSTATUS)header2.status;
+            result.Code = (AGSTATUS)resHeader.status;
             return result;
         }
 
@@ -228,10 +228,10 @@ namespace SEAPICommons.API.baiduV4
 
             JavaScriptSerializer jserializer = new JavaScriptSerializer();
             jserializer.MaxJsonLength = int.MaxValue;
-            ResHeader header2 = jserializer.Deserialize<ResHeader>(jobject["header"].ToString());
-            if (header2.status == 0)
+            ResHeader resHeader = jserializer.Deserialize<ResHeader>(jobject["header"].ToString());
+            if (resHeader.status == 0)
             {
-                result.Rquota = header2.rquota;
+                result.Rquota = resHeader.rquota;
                 JArray krresult = (JArray)jobject["body"]["data"];
                 // filePath stays null on failure, so callers should check Code before using it.
                 filePath = krresult[0].Value<string>("filePath");
@@ -239,9 +239,9 @@ namespace SEAPICommons.API.baiduV4
             else
             {
                 string message = "";
-                if (header2.failures != null)
+                if (resHeader.failures != null)
                 {
-                    foreach (Failure item in header2.failures)
+                    foreach (Failure item in resHeader.failures)
                     {
                         if (!string.IsNullOrEmpty(message)) message += "|";
                         message += item.message + "(" + item.content + ")";
@@ -251,7 +251,7 @@ namespace SEAPICommons.API.baiduV4
 
                 log.Error(jobject.ToString());
             }
-            result.Code = (AGSTATUS)header2.status;
+            result.Code = (AGSTATUS)resHeader.status;
             return result;
         }
 

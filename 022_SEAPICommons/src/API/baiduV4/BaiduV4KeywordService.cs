@@ -114,11 +114,11 @@ namespace SEAPICommons.API.baiduV4
             string body = "\"ids\":" + ids + ",\"idType\":" + idType + ",\"getTemp\":" + getTemp + ",\"wordFields\":" + fields;
             var resObj = getResponseObj(url, body);
             ResHeader header = resObj.Header;
-            string str1 = "[Baidu.GetKeywordById] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
+            string logMessage = "[Baidu.GetKeywordById] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
             // Both branches log at debug level, so a failed read leaves no error-level log entry
             // here.
-            if (header.status == 0) log.Debug(str1);
-            else log.Debug(str1);
+            if (header.status == 0) log.Debug(logMessage);
+            else log.Debug(logMessage);
 
             SEKeyword[] keywords = null;
             // A status-3 response has no body (see getResponseObj), so keywords stays null and the
@@ -167,9 +167,9 @@ namespace SEAPICommons.API.baiduV4
             string body = "\"ids\":" + ids + ",\"idType\":" + idType + ",\"getTemp\":" + getTemp + ",\"wordFields\":" + fields;
             var resObj = getResponseObj(url, body);
             ResHeader header = resObj.Header;
-            string str1 = "[Baidu.GetKeywordById] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
-            if (header.status == 0) log.Debug(str1);
-            else log.Debug(str1);
+            string logMessage = "[Baidu.GetKeywordById] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
+            if (header.status == 0) log.Debug(logMessage);
+            else log.Debug(logMessage);
 
             SEKeyword[] keywords = null;
             if (resObj.Body != null)
@@ -323,14 +323,14 @@ namespace SEAPICommons.API.baiduV4
                 }
             }
 
-            string str1 = "[Baidu.AddKeyword] - result={" + addResult + "}, status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota + ", failures=" + failMsg;
+            string logMessage = "[Baidu.AddKeyword] - result={" + addResult + "}, status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota + ", failures=" + failMsg;
             if (header.status == 0)
             {
-                log.Debug(str1);
+                log.Debug(logMessage);
             }
             else
             {
-                log.Error(str1);
+                log.Error(logMessage);
             }
             result.Rquota = header.rquota;
             // The service status is cast straight to AGSTATUS, so the numbers in that enum must
@@ -442,14 +442,14 @@ namespace SEAPICommons.API.baiduV4
                     result.Obj = kws;
                 }
 
-                string str1 = "[Baidu.UpdateKeyword] - result={---}, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failMsg;
+                string logMessage = "[Baidu.UpdateKeyword] - result={---}, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failMsg;
                 if (resHeader.status == 0)
                 {
-                    log.Debug(str1);
+                    log.Debug(logMessage);
                 }
                 else
                 {
-                    log.Debug(str1);
+                    log.Debug(logMessage);
                 }
 
                 result.Rquota = resHeader.rquota;
@@ -528,14 +528,14 @@ namespace SEAPICommons.API.baiduV4
                 }
             }
 
-            string str1 = "[Baidu.DeleteKeyword] - result={" + deletecount + "}, status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota + ", failures=" + failMsg;
+            string logMessage = "[Baidu.DeleteKeyword] - result={" + deletecount + "}, status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota + ", failures=" + failMsg;
             if (header.status == 0)
             {
-                log.Debug(str1);
+                log.Debug(logMessage);
             }
             else
             {
-                log.Debug(str1);
+                log.Debug(logMessage);
             }
             result.Rquota = header.rquota;
             result.Code = (AGSTATUS)header.status;
@@ -1030,14 +1030,14 @@ namespace SEAPICommons.API.baiduV4
                 }
             }
 
-            string str1 = "[Baidu.AddKeyword] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota + ", failures=" + failMsg;
+            string logMessage = "[Baidu.AddKeyword] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota + ", failures=" + failMsg;
             if (header.status == 0)
             {
-                log.Debug(str1);
+                log.Debug(logMessage);
             }
             else
             {
-                log.Debug(str1);
+                log.Debug(logMessage);
             }
             result.Rquota = header.rquota;
             result.Code = (AGSTATUS)header.status;
@@ -1084,8 +1084,8 @@ namespace SEAPICommons.API.baiduV4
             }
             else
             {
-                string str1 = "[Baidu.GetKeywordById] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
-                log.Error(str1);
+                string logMessage = "[Baidu.GetKeywordById] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
+                log.Error(logMessage);
                 result.Message = header.desc;
                 if (header.failures != null)
                 {
@@ -1136,8 +1136,8 @@ namespace SEAPICommons.API.baiduV4
             }
             else
             {
-                string str1 = "[Baidu.GetKeywordById] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
-                log.Error(str1);
+                string logMessage = "[Baidu.GetKeywordById] - status=" + header.status + ", desc=" + header.desc + ", quota=" + header.quota + ", rquota=" + header.rquota;
+                log.Error(logMessage);
                 result.Message = header.desc;
                 if (header.failures != null)
                 {

@@ -78,21 +78,21 @@ namespace SEAPICommons.API.baiduV4
                 // A reply that is not a JSON object, or one without a header, throws and goes to
                 // the catch below.
                 JObject jr = (JObject)JsonConvert.DeserializeObject(respones);
-                ResHeader header2 = jserializer.Deserialize<ResHeader>(jr["header"].ToString());
+                ResHeader resHeader = jserializer.Deserialize<ResHeader>(jr["header"].ToString());
                 // Status 3 replies are not mapped in full: only the header is kept and Body stays
                 // null.
-                if (header2.status != 3)
+                if (resHeader.status != 3)
                 {
                     response = jserializer.Deserialize<BaiduV4JsonPaymentRecord>(respones);
                 }
                 else
                 {
                     response = new BaiduV4JsonPaymentRecord();
-                    response.Header = header2;
+                    response.Header = resHeader;
                 }
                 // Every nonzero status is logged, including those whose body was still
                 // deserialized.
-                if (header2.status != 0) log.Error(respones);
+                if (resHeader.status != 0) log.Error(respones);
             }
             catch (Exception ex)
             {

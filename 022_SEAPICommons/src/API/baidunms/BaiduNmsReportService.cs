@@ -88,14 +88,14 @@ namespace SEAPICommons.API.baidunms
             string reportId = seService.getReportId(reportRequestType);
             NMSAPIV2.ReportService.ResHeader resHeader = seService.ResHeaderValue;
 
-            string result2 = string.Empty;
+            string failureMessages = string.Empty;
             if (resHeader.failures != null && resHeader.failures.Length > 0)
             {
                 foreach (NMSAPIV2.ReportService.Failure failure in resHeader.failures)
                 {
                     OperFailure operFail = new OperFailure();
-                    if (!string.IsNullOrEmpty(result2)) result2 += "|";
-                    result2 += failure.message + "(" + failure.content + ")";
+                    if (!string.IsNullOrEmpty(failureMessages)) failureMessages += "|";
+                    failureMessages += failure.message + "(" + failure.content + ")";
                     operFail.FailureCode = failure.code;
                     operFail.FailureMessage = apiInfoService.GetErrorMessge(failure.code.ToString());
                     // Report failures carry their raw content as FailureObj instead of an index
@@ -104,7 +104,7 @@ namespace SEAPICommons.API.baidunms
                     result.FailureCollection.Add(operFail);
                 }
             }
-            string infoMsg = "[Baidunms.GetProfessionalReportId] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + result2;
+            string infoMsg = "[Baidunms.GetProfessionalReportId] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failureMessages;
             if (resHeader.status == 0) log.Debug(infoMsg);
             else log.Error(infoMsg);
 
@@ -159,7 +159,7 @@ namespace SEAPICommons.API.baidunms
             int isGenerated = 0;
             // isTryLater is passed by ref, but its returned value is never read.
             bool isTryLater = true;
-            string result2 = string.Empty;
+            string failureMessages = string.Empty;
             seService.getReportState(reportId, ref isGenerated, ref isTryLater);
             NMSAPIV2.ReportService.ResHeader resHeader = seService.ResHeaderValue;
             if (resHeader.failures != null && resHeader.failures.Length > 0)
@@ -167,15 +167,15 @@ namespace SEAPICommons.API.baidunms
                 foreach (NMSAPIV2.ReportService.Failure failure in resHeader.failures)
                 {
                     OperFailure operFail = new OperFailure();
-                    if (!string.IsNullOrEmpty(result2)) result2 += "|";
-                    result2 += failure.message + "(" + failure.content + ")";
+                    if (!string.IsNullOrEmpty(failureMessages)) failureMessages += "|";
+                    failureMessages += failure.message + "(" + failure.content + ")";
                     operFail.FailureCode = failure.code;
                     operFail.FailureMessage = apiInfoService.GetErrorMessge(failure.code.ToString());
                     operFail.FailureObj = failure.content;
                     result.FailureCollection.Add(operFail);
                 }
             }
-            string infoMsg = "[Baidunms.GetReportState] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + result2;
+            string infoMsg = "[Baidunms.GetReportState] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failureMessages;
             if (resHeader.status == 0) log.Debug(infoMsg);
             else log.Error(infoMsg);
 
@@ -189,7 +189,7 @@ namespace SEAPICommons.API.baidunms
         {
             OperResult result = new OperResult();
             NMSAPIV2.ReportService.ReportService seService = GetServie();
-            string result2 = string.Empty;
+            string failureMessages = string.Empty;
             string fileUrl = seService.getReportFileUrl(reportId);
             NMSAPIV2.ReportService.ResHeader resHeader = seService.ResHeaderValue;
             if (resHeader.failures != null && resHeader.failures.Length > 0)
@@ -197,15 +197,15 @@ namespace SEAPICommons.API.baidunms
                 foreach (NMSAPIV2.ReportService.Failure failure in resHeader.failures)
                 {
                     OperFailure operFail = new OperFailure();
-                    if (!string.IsNullOrEmpty(result2)) result2 += "|";
-                    result2 += failure.message + "(" + failure.content + ")";
+                    if (!string.IsNullOrEmpty(failureMessages)) failureMessages += "|";
+                    failureMessages += failure.message + "(" + failure.content + ")";
                     operFail.FailureCode = failure.code;
                     operFail.FailureMessage = apiInfoService.GetErrorMessge(failure.code.ToString());
                     operFail.FailureObj = failure.content;
                     result.FailureCollection.Add(operFail);
                 }
             }
-            string infoMsg = "[Baidunms.GetReportFileUrl] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + result2;
+            string infoMsg = "[Baidunms.GetReportFileUrl] - status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failureMessages;
             if (resHeader.status == 0) log.Debug(infoMsg);
             else log.Error(infoMsg);
             result.Rquota = resHeader.rquota;

@@ -229,14 +229,14 @@ namespace SEAPICommons.API.baidunms
             seService.addGroup(ref groupType);
             NMSAPIV2.GroupService.ResHeader resHeader = seService.ResHeaderValue;
 
-            string result1 = "";
-            string result2 = "";
+            string addedGroupIds = "";
+            string failureMessages = "";
             if (groupType != null)
             {
                 for (int i = 0; i < groupType.Length; i++)
                 {
-                    if (!string.IsNullOrEmpty(result1)) result1 += ", ";
-                    result1 += groupType[i].groupId.ToString();
+                    if (!string.IsNullOrEmpty(addedGroupIds)) addedGroupIds += ", ";
+                    addedGroupIds += groupType[i].groupId.ToString();
                 }
             }
 
@@ -244,8 +244,8 @@ namespace SEAPICommons.API.baidunms
             {
                 foreach (NMSAPIV2.GroupService.Failure failure in resHeader.failures)
                 {
-                    if (!string.IsNullOrEmpty(result2)) result2 += "|";
-                    result2 += failure.message + "(" + failure.content + ")";
+                    if (!string.IsNullOrEmpty(failureMessages)) failureMessages += "|";
+                    failureMessages += failure.message + "(" + failure.content + ")";
                     OperFailure operFail = new OperFailure();
                     operFail.FailureCode = failure.code;
                     operFail.FailureMessage = apiInfoService.GetErrorMessge(failure.code.ToString());
@@ -259,7 +259,7 @@ namespace SEAPICommons.API.baidunms
                     result.FailureCollection.Add(operFail);
                 }
             }
-            string infoMsg = "[Baidunms.AddUnit] - result={" + result1 + "}, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + result2;
+            string infoMsg = "[Baidunms.AddUnit] - result={" + addedGroupIds + "}, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failureMessages;
             // Only groups with a positive groupId are cached. A name already present in the cache
             // keeps its first id.
             adjustUnitMap(groupType);
@@ -270,7 +270,7 @@ namespace SEAPICommons.API.baidunms
             result.Rquota = resHeader.rquota;
             result.Code = (AGSTATUS)resHeader.status;
             result.Obj = seUnit;
-            result.Message = result2;
+            result.Message = failureMessages;
             return result;
         }
 
@@ -289,13 +289,13 @@ namespace SEAPICommons.API.baidunms
             seService.updateGroup(ref groupType);
             NMSAPIV2.GroupService.ResHeader resHeader = seService.ResHeaderValue;
 
-            string result2 = "";
+            string failureMessages = "";
             if (resHeader.failures != null && resHeader.failures.Length > 0)
             {
                 foreach (NMSAPIV2.GroupService.Failure failure in resHeader.failures)
                 {
-                    if (!string.IsNullOrEmpty(result2)) result2 += "|";
-                    result2 += failure.message + "(" + failure.content + ")";
+                    if (!string.IsNullOrEmpty(failureMessages)) failureMessages += "|";
+                    failureMessages += failure.message + "(" + failure.content + ")";
                     OperFailure operFail = new OperFailure();
                     operFail.FailureCode = failure.code;
                     operFail.FailureMessage = apiInfoService.GetErrorMessge(failure.code.ToString());
@@ -307,7 +307,7 @@ namespace SEAPICommons.API.baidunms
                     result.FailureCollection.Add(operFail);
                 }
             }
-            string infoMsg = "[Baidunms.UpdateUnit] - result={---}" + ", status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + result2;
+            string infoMsg = "[Baidunms.UpdateUnit] - result={---}" + ", status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + failureMessages;
 
             if (resHeader.status == 0) log.Debug(infoMsg);
             else log.Error(infoMsg);
@@ -315,7 +315,7 @@ namespace SEAPICommons.API.baidunms
             result.Rquota = resHeader.rquota;
             result.Code = (AGSTATUS)resHeader.status;
             result.Svalue = string.Empty;
-            result.Message = result2;
+            result.Message = failureMessages;
             result.Obj = seUnit;
             return result;
         }
