@@ -148,16 +148,16 @@ namespace SEAPICommons.API.qihoo
                 result = AddPlan(plan);
                 if (result != null)
                 {
-                    SEPlan obj1 = result.Obj as SEPlan;
+                    SEPlan resultPlan = result.Obj as SEPlan;
                     if (result.Code == AGSTATUS.SUCESS)
                     {
-                        plansAdded.Add(obj1);
+                        plansAdded.Add(resultPlan);
                     }
                     else
                     {
                         OperFailure operfail = new OperFailure();
                         operfail.FailureMessage = result.Message;
-                        operfail.FailureObj = obj1;
+                        operfail.FailureObj = resultPlan;
                         failcoll.Add(operfail);
                     }
                 }
@@ -198,16 +198,16 @@ namespace SEAPICommons.API.qihoo
                 result = DeletePlan(plan);
                 if (result != null)
                 {
-                    SEPlan obj1 = result.Obj as SEPlan;
+                    SEPlan resultPlan = result.Obj as SEPlan;
                     if (result.Code == AGSTATUS.SUCESS)
                     {
-                        plansDeleted.Add(obj1);
+                        plansDeleted.Add(resultPlan);
                     }
                     else
                     {
                         OperFailure operfail = new OperFailure();
                         operfail.FailureMessage = result.Message;
-                        operfail.FailureObj = obj1;
+                        operfail.FailureObj = resultPlan;
                         failcoll.Add(operfail);
                     }
                 }

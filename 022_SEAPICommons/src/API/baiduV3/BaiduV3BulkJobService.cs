@@ -475,20 +475,20 @@ namespace SEAPICommons.API.baiduV3
 
                 //保存解压缩后的文件
                 System.IO.FileStream stream = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
-                System.IO.MemoryStream ms2 = new System.IO.MemoryStream(bynew);
-                long length = ms2.Length;
+                System.IO.MemoryStream unzippedStream = new System.IO.MemoryStream(bynew);
+                long length = unzippedStream.Length;
 
                 int byteread = 2048, i;
 
                 byte[] buffer2 = new byte[byteread];
 
-                i = ms2.Read(buffer2, 0, byteread);
+                i = unzippedStream.Read(buffer2, 0, byteread);
                 while (i > 0)
                 {
                     stream.Write(buffer2, 0, i);
-                    i = ms2.Read(buffer2, 0, byteread);
+                    i = unzippedStream.Read(buffer2, 0, byteread);
                 }
-                ms2.Close();
+                unzippedStream.Close();
                 stream.Close();
                 return true;
             }

@@ -674,17 +674,17 @@ namespace SEAPICommons.API.baiduV4
             // after the key.
             if (keywords == null || keywords.Length == 0) return null;
             StringBuilder sb = new StringBuilder();
-            StringBuilder sb2 = new StringBuilder();
+            StringBuilder keywordList = new StringBuilder();
             foreach (SEKeyword kw in keywords)
             {
                 // Unlike buildKeywordParams, a null element is not skipped here and will throw.
-                string sbtemp = BuildKeywordParamsV2(kw, method);
-                if (sb2.Length == 0)
-                    sb2.Append(sbtemp);
+                string keywordJson = BuildKeywordParamsV2(kw, method);
+                if (keywordList.Length == 0)
+                    keywordList.Append(keywordJson);
                 else
-                    sb2.Append(",").Append(sbtemp);
+                    keywordList.Append(",").Append(keywordJson);
             }
-            sb.Append("[").Append(sb2).Append("]");
+            sb.Append("[").Append(keywordList).Append("]");
             log.Info("BuildKeywordParamsV2 end");
             return sb.ToString();
         }
@@ -777,7 +777,7 @@ namespace SEAPICommons.API.baiduV4
             log.Info("buildKeywordParams start");
             if (keywords == null || keywords.Length == 0) return null;
             string keyword = string.Empty;
-            string keywords2 = string.Empty;
+            string keywordList = string.Empty;
             foreach (SEKeyword kw in keywords)
             {
                 keyword = buildKeywordParams(kw, method);
@@ -785,16 +785,16 @@ namespace SEAPICommons.API.baiduV4
                 // in the caller's array.
                 if (keyword != null)
                 {
-                    keywords2 = keywords2 + keyword + ",";
+                    keywordList = keywordList + keyword + ",";
                 }
             }
-            keywords2 = keywords2.TrimEnd(',');
-            if (!string.IsNullOrEmpty(keywords2))
+            keywordList = keywordList.TrimEnd(',');
+            if (!string.IsNullOrEmpty(keywordList))
             {
-                keywords2 = "[" + keywords2 + "]";
+                keywordList = "[" + keywordList + "]";
             }
             log.Info("buildKeywordParams end");
-            return keywords2;
+            return keywordList;
         }
 
         private string buildKeywordParams(SEKeyword keyword, string method)

@@ -190,8 +190,8 @@ namespace SEAPICommons.API.baiduV4
             req.header = this.TransToV4Header(header);
             BaiduHTTPBase httpbase = new BaiduHTTPBase(header);
             string jsondata = httpbase.Post(endpoint, ser.Serialize(req));
-            JObject obj1 = (JObject)JsonConvert.DeserializeObject(jsondata);
-            ResHeader resHeader = ser.Deserialize<ResHeader>(obj1["header"].ToString());
+            JObject jresponse = (JObject)JsonConvert.DeserializeObject(jsondata);
+            ResHeader resHeader = ser.Deserialize<ResHeader>(jresponse["header"].ToString());
             BaiduV4JsonTabsBid jsonResult = null;
             // For any other status the body is read; a missing Body throws when data is read.
             if (resHeader.status != 2 && resHeader.status != 3)
@@ -236,8 +236,8 @@ namespace SEAPICommons.API.baiduV4
             req.header = this.TransToV4Header(header);
             BaiduHTTPBase httpbase = new BaiduHTTPBase(header);
             string jsondata = httpbase.Post(endpoint, ser.Serialize(req));
-            JObject obj1 = (JObject)JsonConvert.DeserializeObject(jsondata);
-            ResHeader resHeader = ser.Deserialize<ResHeader>(obj1["header"].ToString());
+            JObject jresponse = (JObject)JsonConvert.DeserializeObject(jsondata);
+            ResHeader resHeader = ser.Deserialize<ResHeader>(jresponse["header"].ToString());
             BaiduV4JsonTabsBidResult jsonResult = null;
             if (resHeader.status != 3)
             {

@@ -67,11 +67,11 @@ namespace SEAPICommons.API.google
 			List<SEKeyword> rets = new List<SEKeyword>();
 			Selector selector = new Selector();
 			selector.fields = new string[] {"Id", "AdGroupId", "KeywordText", "PlacementUrl","MaxCpc","DestinationUrl"};
-			Predicate pre1 = new Predicate();
-			pre1.field = "AdGroupId";
-			pre1.@operator = PredicateOperator.EQUALS;
-			pre1.values = new string[] {unitId.ToString()};
-			selector.predicates = new Predicate[] {pre1};
+			Predicate predicate = new Predicate();
+			predicate.field = "AdGroupId";
+			predicate.@operator = PredicateOperator.EQUALS;
+			predicate.values = new string[] {unitId.ToString()};
+			selector.predicates = new Predicate[] {predicate};
 			try {
 				AdGroupCriterionPage page = adGroupCriterionService.get(selector);
                 BaseService.log.Debug("Keyword--GetKeywordByUnit--End--" + DateTime.Now.ToString());
@@ -144,11 +144,11 @@ namespace SEAPICommons.API.google
             List<long> rets = new List<long>();
 			Selector selector = new Selector();
 			selector.fields = new string[] {"Id"};
-			Predicate pre1 = new Predicate();
-			pre1.field = "AdGroupId";
-			pre1.@operator = PredicateOperator.EQUALS;
-			pre1.values = new string[] {unitId.ToString()};
-			selector.predicates = new Predicate[] {pre1};
+			Predicate predicate = new Predicate();
+			predicate.field = "AdGroupId";
+			predicate.@operator = PredicateOperator.EQUALS;
+			predicate.values = new string[] {unitId.ToString()};
+			selector.predicates = new Predicate[] {predicate};
 			try {
 				AdGroupCriterionPage page = adGroupCriterionService.get(selector);
                 BaseService.log.Debug("Keyword--GetKeywordIdByUnit--End--" + DateTime.Now.ToString());

@@ -65,8 +65,8 @@ namespace SEAPICommons.API.shenma
             string resp = http.Post(updateAccountUrl);
             if (!String.IsNullOrEmpty(resp))
             {
-                JObject jobj1 = (JObject)JsonConvert.DeserializeObject(resp);
-                JObject header = (JObject)JsonConvert.DeserializeObject(jobj1["header"].ToString());
+                JObject jresponse = (JObject)JsonConvert.DeserializeObject(resp);
+                JObject header = (JObject)JsonConvert.DeserializeObject(jresponse["header"].ToString());
 
                 string msg = "[ShenmaAccountService.UpdateAccountInfo] - status=" + header["status"].ToString() + ", desc=" + header["desc"];
                 if (header["status"].ToString().Equals("0"))

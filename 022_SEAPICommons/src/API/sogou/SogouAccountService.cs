@@ -277,35 +277,35 @@ namespace SEAPICommons.API.sogou
                 or.FailureCollection.Add(of);
                 return or;
             }
-            OperResult or1 = getReportStatusFilePath(null);
-            if (or1.Code != AGSTATUS.SUCESS)
-                return or1;
-            var uri = or1.Svalue;
+            OperResult result = getReportStatusFilePath(null);
+            if (result.Code != AGSTATUS.SUCESS)
+                return result;
+            var uri = result.Svalue;
             if (string.IsNullOrEmpty(uri))
             {
-                or1.Code = AGSTATUS.FAIL;
+                result.Code = AGSTATUS.FAIL;
                 OperFailure of = new OperFailure();
                 of.FailureMessage = "获取账户下载信息失败！";
-                or1.FailureCollection.Add(of);
-                return or1;
+                result.FailureCollection.Add(of);
+                return result;
             }
-            // A fresh result replaces or1, so the download path stored in Svalue is not returned
+            // A fresh result replaces the first, so the download path stored in Svalue is not returned
             // to the caller.
-            or1 = new OperResult();
+            result = new OperResult();
             bool success = getStatusReportFile(uri, fileNames);
             if (!success)
             {
-                or1.Code = AGSTATUS.FAIL;
+                result.Code = AGSTATUS.FAIL;
                 OperFailure of = new OperFailure();
                 of.FailureMessage = "下载文件失败！";
-                or1.FailureCollection.Add(of);
+                result.FailureCollection.Add(of);
             }
             else
             {
-                or1.Code = AGSTATUS.SUCESS;
+                result.Code = AGSTATUS.SUCESS;
 
             }
-            return or1;
+            return result;
         }
 
 

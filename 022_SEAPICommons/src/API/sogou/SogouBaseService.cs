@@ -255,13 +255,13 @@ namespace SEAPICommons.API.sogou
                 string[] tmp = failContent.Split('.');
                 if (tmp.Length >= 2)
                 {
-                    string failContensIndex = tmp[1];
+                    string failContentIndex = tmp[1];
                     // If there is no "[", start is -1, so the whole segment is kept. Only its last
                     // character is dropped.
-                    int start = failContensIndex.IndexOf("[");
-                    string start1 = failContensIndex.Substring(start + 1);
+                    int start = failContentIndex.IndexOf("[");
+                    string afterBracket = failContentIndex.Substring(start + 1);
                     // This drops the closing "]": "cpcTypes[2]" becomes "2]" and then "2".
-                    string end = start1.Substring(0, start1.Length - 1);
+                    string end = afterBracket.Substring(0, afterBracket.Length - 1);
 
                     int index = -1;
                     if (int.TryParse(end, out index))
@@ -336,19 +336,19 @@ namespace SEAPICommons.API.sogou
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="response"></param>
-        /// <param name="key1"></param>
-        /// <param name="key2"></param>
+        /// <param name="outerKey"></param>
+        /// <param name="innerKey"></param>
         /// <returns></returns>
-        public T[] BuildSougouModels<T>(string response, string key1, string key2)
+        public T[] BuildSougouModels<T>(string response, string outerKey, string innerKey)
         {
             // A null or empty reply gives null. A reply whose list is empty gives an empty array
             // instead.
             if (string.IsNullOrEmpty(response)) return null;
 
             JObject result = (JObject)JsonConvert.DeserializeObject(response);
-            // The list sits two levels down, at result[key1][key2]. A missing key1 makes the next
+            // The list sits two levels down, at result[outerKey][innerKey]. A missing outerKey makes the next
             // access throw.
-            var models = result[key1][key2];
+            var models = result[outerKey][innerKey];
             List<T> modelsList = new List<T>();
             for (int i = 0; i < models.Count(); i++)
             {

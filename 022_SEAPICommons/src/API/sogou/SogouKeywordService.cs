@@ -71,17 +71,17 @@ namespace SEAPICommons.API.sogou
         {
             List<SEKeyword> kws = new List<SEKeyword>();
             //先获取已存在关键词
-            SEKeyword[] kws1 = GetKeywordById(id, 0, true);
-            if (kws1 != null && kws1.Length > 0)
+            SEKeyword[] liveKeywords = GetKeywordById(id, 0, true);
+            if (liveKeywords != null && liveKeywords.Length > 0)
             {
-                kws.AddRange(kws1);
+                kws.AddRange(liveKeywords);
             }
 
             //再获取回收站关键词
-            SEKeyword[] kws2 = GetKeywordById(id, 1, true);
-            if (kws2 != null && kws2.Length > 0)
+            SEKeyword[] recycledKeywords = GetKeywordById(id, 1, true);
+            if (recycledKeywords != null && recycledKeywords.Length > 0)
             {
-                kws.AddRange(kws2);
+                kws.AddRange(recycledKeywords);
             }
 
             return kws.ToArray();
@@ -121,17 +121,17 @@ namespace SEAPICommons.API.sogou
             List<SEKeyword> kws = new List<SEKeyword>();
             long[] uid = new long[] { id };
             //先获取已存在关键词
-            SEKeyword[] kws1 = GetKeywordByUnit(uid, 0, true);
-            if (kws1 != null && kws1.Length > 0)
+            SEKeyword[] liveKeywords = GetKeywordByUnit(uid, 0, true);
+            if (liveKeywords != null && liveKeywords.Length > 0)
             {
-                kws.AddRange(kws1);
+                kws.AddRange(liveKeywords);
             }
 
             //再获取回收站关键词
-            SEKeyword[] kws2 = GetKeywordByUnit(uid, 1, true);
-            if (kws2 != null && kws2.Length > 0)
+            SEKeyword[] recycledKeywords = GetKeywordByUnit(uid, 1, true);
+            if (recycledKeywords != null && recycledKeywords.Length > 0)
             {
-                kws.AddRange(kws2);
+                kws.AddRange(recycledKeywords);
             }
 
             return kws.ToArray();
