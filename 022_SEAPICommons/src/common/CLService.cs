@@ -840,7 +840,7 @@ namespace SEAPICommons.common
             {
                 // The cached keyword object itself is adjusted before it is returned, so the
                 // adjusted values stay in the cache.
-                rejustKWPrice(_seKeywordMap[kwId], planName, unitName);
+                readjustKWPrice(_seKeywordMap[kwId], planName, unitName);
                 return _seKeywordMap[kwId];
             }
             return result;
@@ -1132,7 +1132,7 @@ namespace SEAPICommons.common
         /// Status of -1 triggers one fetch by id, and the fetched status is copied over only when
         /// exactly one keyword comes back.
         /// </summary>
-        private void rejustKWPrice(SEKeyword kw, string planName, string unitName)
+        private void readjustKWPrice(SEKeyword kw, string planName, string unitName)
         {
             if (kw != null && kw.Price <= 0)
             {

@@ -230,8 +230,8 @@ namespace SEAPICommons.API.qihoo
             // A fresh result is used here so the download outcome does not carry over the Obj and
             // Svalue from the polling step.
             operResult = new OperResult();
-            bool downloadStauts = getStatusReportFile(filePath, fileNames);
-            if (downloadStauts == false)
+            bool downloadStatus = getStatusReportFile(filePath, fileNames);
+            if (downloadStatus == false)
             {
                 operResult.Code = AGSTATUS.FAIL;
                 OperFailure operFailure = new OperFailure();

@@ -554,15 +554,15 @@ namespace SEAPICommons.API.qihoo
 
 				cs.FlushFinalBlock();
 
-				byte[] encrypteData = ms.ToArray();
+				byte[] encryptedData = ms.ToArray();
 
 				StringBuilder sBuilder = new StringBuilder();
 
-				for (int i = 0; i < encrypteData.Length; i++)
+				for (int i = 0; i < encryptedData.Length; i++)
 
 				{
 
-					sBuilder.Append(encrypteData[i].ToString("x2"));
+					sBuilder.Append(encryptedData[i].ToString("x2"));
 
 				}
 

@@ -478,10 +478,10 @@ namespace SEAPICommons.API.qihoo
                 {
                     if (campaignListNode.Name.ToLower() == "campaignlist")
                     {
-                        foreach (XmlNode campainNode in campaignListNode.ChildNodes)
+                        foreach (XmlNode campaignNode in campaignListNode.ChildNodes)
                         {
                             plan = new SEPlan();
-                            foreach (XmlNode singleNode in campainNode.ChildNodes)
+                            foreach (XmlNode singleNode in campaignNode.ChildNodes)
                             {
                                 xmlNodeName = singleNode.Name.ToLower();
                                 switch (xmlNodeName)
@@ -547,9 +547,9 @@ namespace SEAPICommons.API.qihoo
                                         List<string> exactNegativeWords = new List<string>();
                                         if (singleNode.ChildNodes != null && singleNode.ChildNodes.Count > 0)
                                         {
-                                            foreach (XmlNode exatctNegativeWordNode in singleNode.ChildNodes)
+                                            foreach (XmlNode exactNegativeWordNode in singleNode.ChildNodes)
                                             {
-                                                exactNegativeWords.Add(exatctNegativeWordNode.InnerText);
+                                                exactNegativeWords.Add(exactNegativeWordNode.InnerText);
                                             }
                                             plan.ExactNegativeWords = exactNegativeWords.ToArray();
                                         }
@@ -644,9 +644,9 @@ namespace SEAPICommons.API.qihoo
                             tmpPlan.NegativeWords = planentity.negtiveWords != null ? planentity.negtiveWords.ToArray() : null;
                             tmpPlan.ExactNegativeWords = planentity.exactNegtiveWords != null ? planentity.exactNegtiveWords.ToArray() : null;
                             tmpPlan.ExtendAdType = planentity.extendAdType;
-                            double priClarioTo = 0;
-                            double.TryParse(planentity.mobilePriceRate, out priClarioTo);
-                            tmpPlan.PriceRatio = priClarioTo;
+                            double priceRatio = 0;
+                            double.TryParse(planentity.mobilePriceRate, out priceRatio);
+                            tmpPlan.PriceRatio = priceRatio;
                             RefreshPlanMap(tmpPlan.PlanName, tmpPlan.PlanId);
                             result.Add(tmpPlan);
                         }
@@ -809,15 +809,15 @@ namespace SEAPICommons.API.qihoo
         /// </summary>
         private int TransResponseToDeleteRecords(string response)
         {
-            int deleteReocrds = 0;
+            int deleteRecords = 0;
             xmlDoc = new XmlDocument();
             try
             {
                 QihooDelResult deleteResult = ConvetJsonToObj<QihooDelResult>(response);
                 if (deleteResult != null)
                 {
-                    deleteReocrds = deleteResult.affectedRecords;
-                    return deleteReocrds;
+                    deleteRecords = deleteResult.affectedRecords;
+                    return deleteRecords;
                 }
             }
             catch (Exception exc)

@@ -54,7 +54,7 @@ namespace SEAPICommons.API.baiduV3
         /// 获取Service服务对象
         /// </summary>
         /// <returns></returns>
-        private syncAccountV3.AccountService GetServie()
+        private syncAccountV3.AccountService GetService()
         {
             syncAccountV3.AccountService service = new syncAccountV3.AccountService();
             // A new proxy and a new header copy per call keep ResHeaderValue from one request
@@ -91,7 +91,7 @@ namespace SEAPICommons.API.baiduV3
         /// <returns></returns>
         public SEAccountInfo GetAccountInfo()
         {
-            syncAccountV3.AccountService service = GetServie();
+            syncAccountV3.AccountService service = GetService();
             // The status is read from ResHeaderValue, which the proxy fills after the call
             // returns, so the header must be read after this call and never before it.
             syncAccountV3.AccountInfoType accountInfo = service.getAccountInfo(null, 4, true);
@@ -168,7 +168,7 @@ namespace SEAPICommons.API.baiduV3
         {
             OperResult result = new OperResult();
 
-            syncAccountV3.AccountService service = GetServie();
+            syncAccountV3.AccountService service = GetService();
             syncAccountV3.AccountInfoType accountInfo = new syncAccountV3.AccountInfoType();
             accountInfo.budget = si.Budget;
             accountInfo.budgetSpecified =true ;
@@ -235,7 +235,7 @@ namespace SEAPICommons.API.baiduV3
 
         public double GetBalance()
         {
-            syncAccountV3.AccountService service = GetServie();
+            syncAccountV3.AccountService service = GetService();
 
             // The -1 starting value is overwritten by the response only when its status is 0.
             double dbResult = -1;

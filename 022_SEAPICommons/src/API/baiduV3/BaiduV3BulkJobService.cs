@@ -44,7 +44,7 @@ namespace SEAPICommons.API.baiduV3
         /// 获取Service服务对象
         /// </summary>
         /// <returns></returns>
-        private syncBulkJobV3.BulkJobService GetServie()
+        private syncBulkJobV3.BulkJobService GetService()
         {
             syncBulkJobV3.BulkJobService service = new syncBulkJobV3.BulkJobService();
             service.AuthHeaderValue = this.GetCopyWithEncryptedToken(this.header);
@@ -274,7 +274,7 @@ namespace SEAPICommons.API.baiduV3
         private OperResult getFilePath(string fileId)
         {
             OperResult rs = new OperResult();
-            syncBulkJobV3.BulkJobService service = GetServie();
+            syncBulkJobV3.BulkJobService service = GetService();
             string code = string.Empty;
             string strCodes = string.Empty;
             SEReportStatus status = null;
@@ -337,7 +337,7 @@ namespace SEAPICommons.API.baiduV3
         private OperResult getAllObjects()
         {
             OperResult rs = new OperResult();
-            syncBulkJobV3.BulkJobService service = GetServie();
+            syncBulkJobV3.BulkJobService service = GetService();
             string fileId;
             string code = string.Empty;
             string strCodes = string.Empty;
@@ -385,7 +385,7 @@ namespace SEAPICommons.API.baiduV3
         private OperResult getFileState(string fileId)
         {
             OperResult rs = new OperResult();
-            syncBulkJobV3.BulkJobService service = GetServie();
+            syncBulkJobV3.BulkJobService service = GetService();
             string code = string.Empty;
             string strCodes = string.Empty;
             int isGenerated = 0;

@@ -59,7 +59,7 @@ namespace SEAPICommons.API.baiduV3
             return tempHeader;
         }
 
-        private BdService.CreativeService GetServie()
+        private BdService.CreativeService GetService()
         {
             // A new proxy is created for each call so that ResHeaderValue read after the call
             // belongs only to that call.
@@ -117,7 +117,7 @@ namespace SEAPICommons.API.baiduV3
         public SECreative[] GetCreativeByCreativeId(long[] ids)
         {
             log.Debug("Creative--GetCreativeByCreativeId--Start--" + DateTime.Now.ToString());
-            BdService.CreativeService service = this.GetServie();
+            BdService.CreativeService service = this.GetService();
             // The 0 and true arguments are passed unchanged to the remote query. A null result
             // gives a null obj, and the cache is updated only when at least one creative has a
             // positive id.
@@ -138,7 +138,7 @@ namespace SEAPICommons.API.baiduV3
         public SECreative[] GetCreativeByAdgroupId(long adgroupId)
         {
             log.Debug("Creative--GetCreativeByAdgroupId--Start--" + DateTime.Now.ToString());
-            BdService.CreativeService service = this.GetServie();
+            BdService.CreativeService service = this.GetService();
             BdService.GroupCreative[] types = service.getCreativeByAdgroupId(new long[] { adgroupId }, 0, true);
             BdService.ResHeader res = service.ResHeaderValue;
             log.Debug("Creative--GetCreativeByAdgroupId--End--" + DateTime.Now.ToString());
@@ -169,7 +169,7 @@ namespace SEAPICommons.API.baiduV3
         public long[] GetCreativeIdByAdgroupId(long adgroupId)
         {
             log.Debug("Creative--GetCreativeIdByAdgroupId--Start--" + DateTime.Now.ToString());
-            BdService.CreativeService service = this.GetServie();
+            BdService.CreativeService service = this.GetService();
             BdService.GroupCreativeId[] types = service.getCreativeIdByAdgroupId(new long[] { adgroupId }, 0, true);
             BdService.ResHeader res = service.ResHeaderValue;
             log.Debug("Creative--GetCreativeIdByAdgroupId--End--" + DateTime.Now.ToString());
@@ -195,7 +195,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Creative--AddCreative--Start--" + DateTime.Now.ToString());
             OperResult rs = new OperResult(); // 返回结果
-            BdService.CreativeService service = this.GetServie();
+            BdService.CreativeService service = this.GetService();
             string creativeIds = "";
             string message = "";
             long[] ids = new long[creatives.Length];
@@ -287,7 +287,7 @@ namespace SEAPICommons.API.baiduV3
             {
                 ids[i] = creatives[i].CreativeId;
             }
-            BdService.CreativeService service = this.GetServie();
+            BdService.CreativeService service = this.GetService();
             int result = -1;
             bool failOnError = true;
             // result and failOnError are passed by ref and written back by the call. result starts
@@ -331,7 +331,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Creative--ActivateCreative--Start--" + DateTime.Now.ToString());
             OperResult rs = new OperResult();
-            BdService.CreativeService service = this.GetServie();
+            BdService.CreativeService service = this.GetService();
             // Activation results are converted but not added to the cache, and no per-creative
             // failures are recorded. The failure text appears only in Message.
             BdService.CreativeType[] types = service.activateCreative(creativeIds);
@@ -366,7 +366,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Creative--UpdateCreative--Start--" + DateTime.Now.ToString());
             OperResult rs = new OperResult(); // 返回结果
-            BdService.CreativeService service = this.GetServie();
+            BdService.CreativeService service = this.GetService();
             string message = "";
             long[] ids = new long[creatives.Length];
             for (int i = 0; i < creatives.Length; i++)

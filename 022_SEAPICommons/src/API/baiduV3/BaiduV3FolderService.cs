@@ -46,7 +46,7 @@ namespace SEAPICommons.API.baiduV3
             header.target = seheader.Target;
             return header;
         }
-        private FolderService GetServie()
+        private FolderService GetService()
         {
             FolderService service = new FolderService();
             // Each proxy gets its own copy of the header, so anything a proxy changes on its
@@ -126,7 +126,7 @@ namespace SEAPICommons.API.baiduV3
         {
             SEFolder[] newfolders = null;
             Folder[] baidufolders = converter.Folder2BaiduGroup(folders);
-            FolderService service = GetServie();
+            FolderService service = GetService();
             // The array is passed by ref, so the service can replace it with the folders it
             // returns. ResHeaderValue has to be read after the call because the call is what fills
             // it.
@@ -141,7 +141,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult UpdateFolder(SEFolder[] folders)
         {
             Folder[] baidufolders = converter.Folder2BaiduGroup(folders);
-            FolderService service = GetServie();
+            FolderService service = GetService();
             service.updateFolder(ref baidufolders);
             ResHeader resHeader = service.ResHeaderValue;
             SEFolder[] newfolders = converter.Folder2SEGroup(baidufolders);
@@ -149,7 +149,7 @@ namespace SEAPICommons.API.baiduV3
         }
         public OperResult GetFolder(long[] folderIds)
         {
-            FolderService service = GetServie();
+            FolderService service = GetService();
             Folder[] baidufolder = service.getFolder(folderIds);
             ResHeader resHeader = service.ResHeaderValue;
             SEFolder[] newfolder = converter.Folder2SEGroup(baidufolder);
@@ -158,36 +158,36 @@ namespace SEAPICommons.API.baiduV3
 
         public OperResult GetMonitorWordByMonitorId(long[] monitorIds)
         {
-            FolderService service = GetServie();
-            Monitor[] basidumoritor = service.getMonitorWordByMonitorId(monitorIds);
+            FolderService service = GetService();
+            Monitor[] baiduMonitors = service.getMonitorWordByMonitorId(monitorIds);
             ResHeader resHeader = service.ResHeaderValue;
-            SEMonitor[] monitors = converter.Monitor2SEGroup(basidumoritor);
+            SEMonitor[] monitors = converter.Monitor2SEGroup(baiduMonitors);
             return SetOperResultAndLog(resHeader, monitors, "GetMonitorWordByMonitorId", string.Empty);
         }
         public OperResult GetMonitorWordByFolderId(long[] folderIds)
         {
             SEFolderMonitor[] folderMonitors = null;
-            FolderService service = GetServie();
-            FolderMonitor[] folderMoitors = service.getMonitorWordByFolderId(folderIds);
+            FolderService service = GetService();
+            FolderMonitor[] baiduFolderMonitors = service.getMonitorWordByFolderId(folderIds);
             ResHeader resHeader = service.ResHeaderValue;
             // A null reply leaves Obj null instead of passing null to the converter.
-            if (folderMoitors != null)
-                folderMonitors = converter.FolderMoitor2SEGroup(folderMoitors);
+            if (baiduFolderMonitors != null)
+                folderMonitors = converter.FolderMonitor2SEGroup(baiduFolderMonitors);
             return SetOperResultAndLog(resHeader, folderMonitors, "GetMonitorWordByFolderId", string.Empty);
         }
 
         public OperResult GetMonitorWordByKeywordId(long[] keywordIds)
         {
-            FolderService service = GetServie();
-            KeywordMonitor[] basidukeywordMoitor = service.getMonitorWordByKeywordId(keywordIds);
+            FolderService service = GetService();
+            KeywordMonitor[] baiduKeywordMonitors = service.getMonitorWordByKeywordId(keywordIds);
             ResHeader resHeader = service.ResHeaderValue;
-            SEKeywordMonitor[] keywordMonitors = converter.KeywordMoitor2SEGroup(basidukeywordMoitor);
+            SEKeywordMonitor[] keywordMonitors = converter.KeywordMonitor2SEGroup(baiduKeywordMonitors);
             return SetOperResultAndLog(resHeader, keywordMonitors, "GetMonitorWordByKeywordId", string.Empty);
         }
 
         public OperResult DeleteFolder(long[] folderIds)
         {
-            FolderService service = GetServie();
+            FolderService service = GetService();
             // The status string from the service goes into Svalue, and Obj is null.
             string deleteStatus = service.deleteFolder(folderIds);
             ResHeader resHeader = service.ResHeaderValue;
@@ -196,7 +196,7 @@ namespace SEAPICommons.API.baiduV3
 
         public OperResult DeleteMonitorWord(long[] monitorIds)
         {
-            FolderService service = GetServie();
+            FolderService service = GetService();
             string deleteStatus = service.deleteMonitorWord(monitorIds);
             ResHeader resHeader = service.ResHeaderValue;
             return SetOperResultAndLog(resHeader, null, "DeleteMonitorWord", deleteStatus);
@@ -205,7 +205,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult AddMonitorWord(SEMonitor[] monitors)
         {
             Monitor[] baidumonitors = converter.Monitor2BaiduGroup(monitors);
-            FolderService service = GetServie();
+            FolderService service = GetService();
             service.addMonitorWord(ref baidumonitors);
             ResHeader resHeader = service.ResHeaderValue;
             SEMonitor[] newmonitors = converter.Monitor2SEGroup(baidumonitors);

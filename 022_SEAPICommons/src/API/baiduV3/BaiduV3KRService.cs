@@ -33,7 +33,7 @@ namespace SEAPICommons.API.baiduV3
             header.target = seheader.Target;
             return header;
         }
-        private KRService GetServie()
+        private KRService GetService()
         {
             KRService service = new KRService();
             service.AuthHeaderValue = GetCopyWithEncryptedToken(header);
@@ -63,7 +63,7 @@ namespace SEAPICommons.API.baiduV3
         /// <returns></returns>
         public SEKRResult[] GetKRByseedWord(string seedWord, SESeedFilter seedFilter)
         {
-            KRService service = GetServie();
+            KRService service = GetService();
             // The 0 and true arguments are always passed as they stand. A null seedFilter reaches
             // the service as null.
             KRResult[] krResults = service.getKRbySeedWord(seedWord,buildSeedFilter(seedFilter),0,true);
@@ -83,7 +83,7 @@ namespace SEAPICommons.API.baiduV3
         }
         public GetAdgroupByseedWordResponse GetAdGroupBySeedWords(long[] adGroupIDs, string[] seedwords)
         {
-            KRService service = GetServie();
+            KRService service = GetService();
             GetAdgroupByseedWordResponse gResponse = new GetAdgroupByseedWordResponse();
             string sessionId = null;
             // The session id comes back as an out string next to the results.
@@ -140,7 +140,7 @@ namespace SEAPICommons.API.baiduV3
         /// <returns></returns>
         public string GetKRFileIdbySeedWord(string[] seedWords, SESeedFilter seedFilter)
         {
-            KRService service = GetServie();
+            KRService service = GetService();
             // The file id is returned whatever the status. Status reaches only the log.
             string krFileId = service.getKRFileIdbySeedWord(seedWords, buildSeedFilter(seedFilter), 0, true);
             ResHeader header = service.ResHeaderValue;
@@ -164,7 +164,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult GetKRFileState(string krFileId, out int isGenerated)
         {
             OperResult op = new OperResult();
-            KRService service = GetServie();
+            KRService service = GetService();
             // The initial value is overwritten by the out argument and is never read afterwards.
             bool iscbl=true;
             // The second out value is taken but not returned.
@@ -204,7 +204,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult GetKRFilePath(string krFileId, out string filePath)
         {
             OperResult op = new OperResult();
-            KRService service = GetServie();
+            KRService service = GetService();
             // filePath is set from the reply before the status is looked at, so it is returned
             // even when status is not 0.
             filePath = service.getKRFilePath(krFileId);
@@ -237,7 +237,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult GetKRQuota(out long total, out long remain)
         {
             OperResult op = new OperResult();
-            KRService service = GetServie();
+            KRService service = GetService();
             // The total comes back as the return value and the remaining quota as the out
             // argument.
             total = service.getKRQuota(out remain);

@@ -40,7 +40,7 @@ namespace SEAPICommons.API.baiduV3
             baiduheader.target = seheader.Target;
             return baiduheader;
         }
-        private BaiduAPIV3.KeywordServiceV3.KeywordService GetServie()
+        private BaiduAPIV3.KeywordServiceV3.KeywordService GetService()
         {
             BaiduAPIV3.KeywordServiceV3.KeywordService service = new BaiduAPIV3.KeywordServiceV3.KeywordService();
             // Each service instance gets its own copy of the stored header, so nothing set on a
@@ -101,7 +101,7 @@ namespace SEAPICommons.API.baiduV3
         public SEKeyword[] GetKeywordById(long[] id)
         {
             log.Debug("Keyword--GetKeywordById--Start--" + DateTime.Now.ToString());
-            var service = GetServie();
+            var service = GetService();
             var result = service.getKeywordByKeywordId(id, 0, true, 1, true);
             // ResHeaderValue holds the response header of the last call made on this service
             // instance. It must be read right after that call.
@@ -124,7 +124,7 @@ namespace SEAPICommons.API.baiduV3
         public SEKeyword[] GetKeywordByUnit(long unitId)
         {
             log.Debug("Keyword--GetKeywordByUnit--Start--" + DateTime.Now.ToString());
-            var service = GetServie();
+            var service = GetService();
             var result = service.getKeywordByAdgroupId(new long[] { unitId }, 0, true, 1, true);
             var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--GetKeywordByUnit--End--" + DateTime.Now.ToString());
@@ -156,7 +156,7 @@ namespace SEAPICommons.API.baiduV3
         public long[] GetKeywordIdByUnit(long unitId)
         {
             log.Debug("Keyword--GetKeywordIdByUnit--Start--" + DateTime.Now.ToString());
-            var service = GetServie();
+            var service = GetService();
             var result = service.getKeywordIdByAdgroupId(new long[] { unitId }, 0, true);
             var resHeader = service.ResHeaderValue;
             log.Debug("Keyword--GetKeywordIdByUnit--End--" + DateTime.Now.ToString());
@@ -183,7 +183,7 @@ namespace SEAPICommons.API.baiduV3
 
         public SeKeywordQuality[] GetKeywordQuality(long[] ids, int type)
         {
-            var service = GetServie();
+            var service = GetService();
             var result = service.getKeywordQuality(ids, 0);
             var resHeader = service.ResHeaderValue;
             string msg = "[Baidu.GetKeywordQuality] - result, status=" + resHeader.status + ", desc=" + resHeader.desc + ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota;
@@ -208,7 +208,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Keyword--AddKeyword--Start--" + DateTime.Now.ToString());
             OperResult rt = new OperResult();
-            var service = GetServie();
+            var service = GetService();
             string successStr = "";
             string failStr = "";
             long[] newids = new long[keyword.Length];
@@ -310,7 +310,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Keyword--UpdateKeyword--Start--" + DateTime.Now.ToString());
             OperResult rt = new OperResult();
-            var service = GetServie();
+            var service = GetService();
             string failStr = "";
             var keywordtypes = new BaiduAPIV3.KeywordServiceV3.KeywordType[keyword.Length];
             for (int i = 0; i < keywordtypes.Length; i++)
@@ -389,7 +389,7 @@ namespace SEAPICommons.API.baiduV3
             {
                 ids[i] = keyword[i].KeywordId;
             }
-            var service = GetServie();
+            var service = GetService();
             // The return value of deleteKeyword is passed through unchanged as Ivalue.
             int result = service.deleteKeyword(ids);
             var resHeader = service.ResHeaderValue;
@@ -456,7 +456,7 @@ namespace SEAPICommons.API.baiduV3
         public SEKeyword[] GetKeywordStatus(long[] ids, int type)
         {
             log.Debug("Keyword--GetKeywordStatus--Start--" + DateTime.Now.ToString());
-            var service = GetServie();
+            var service = GetService();
             // The status list arrives as a gzip-compressed, binary-serialized StatusType array. It
             // is null when the service returns nothing.
             var result = service.getKeywordStatusZip(ids, type);

@@ -66,7 +66,7 @@ namespace SEAPICommons.API.baiduV3
        /// Each call builds a new service client with its own copy of the header, so ResHeaderValue
        /// read after a call belongs to that call alone.
        /// </summary>
-       private BaiduAPIV3.CampaignServiceV3.CampaignService GetServie()
+       private BaiduAPIV3.CampaignServiceV3.CampaignService GetService()
        {
            BaiduAPIV3.CampaignServiceV3.CampaignService planService = new BaiduAPIV3.CampaignServiceV3.CampaignService();
            planService.AuthHeaderValue = GetCopyWithEncryptedToken(this.header);
@@ -119,7 +119,7 @@ namespace SEAPICommons.API.baiduV3
         public SEPlan[] GetPlanById(long[] planId)
         {
             log.Debug("Plan--GetPlanById--Start--" + DateTime.Now.ToString());
-           BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetServie();
+           BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetService();
 
             BaiduAPIV3.CampaignServiceV3.CampaignType[] planType = planService.getCampaignByCampaignId(planId, 4, true);
             ResHeader re = planService.ResHeaderValue;
@@ -145,14 +145,14 @@ namespace SEAPICommons.API.baiduV3
 
             if (planType != null)
             {
-                foreach (BaiduAPIV3.CampaignServiceV3.CampaignType camapignType in planType)
+                foreach (BaiduAPIV3.CampaignServiceV3.CampaignType campaignType in planType)
                 {
                     // Cache keys are the name lowercased and trimmed, e.g. " Spring Sale " becomes
                     // "spring sale". The first id seen for a key wins, later duplicates are
                     // ignored, and entries with id 0 or less are never cached.
-                    if (!_planMap.ContainsKey(camapignType.campaignName.ToLower().Trim()) && camapignType.campaignId > 0)
+                    if (!_planMap.ContainsKey(campaignType.campaignName.ToLower().Trim()) && campaignType.campaignId > 0)
                     {
-                        _planMap.Add(camapignType.campaignName.ToLower().Trim(), camapignType.campaignId);
+                        _planMap.Add(campaignType.campaignName.ToLower().Trim(), campaignType.campaignId);
                     }
                 }
             }
@@ -169,7 +169,7 @@ namespace SEAPICommons.API.baiduV3
         public SEPlan[] GetAllPlan()
         {
             log.Debug("Plan--GetAllPlan--Start--" + DateTime.Now.ToString());
-            BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetServie();
+            BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetService();
             BaiduAPIV3.CampaignServiceV3.CampaignType[] planType = planService.getAllCampaign(4, true);
             ResHeader re = planService.ResHeaderValue;
             log.Debug("Plan--GetAllPlan--End--" + DateTime.Now.ToString());
@@ -245,7 +245,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Plan--AddPlan--Start--" + DateTime.Now.ToString());
             OperResult result = new OperResult();
-            BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetServie();
+            BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetService();
 
             string resultStr = "";
             string failuresStr = "";
@@ -372,7 +372,7 @@ namespace SEAPICommons.API.baiduV3
             {
                 planIds[i] = plans[i].PlanId;
             }
-            BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetServie();
+            BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetService();
 
             // The service writes back through these ref values; failedCampaignId starts at -1 and
             // is returned in Ivalue, and missing campaigns are passed as to be ignored.
@@ -455,7 +455,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Plan--UpdatePlan--Start--" + DateTime.Now.ToString());
             OperResult result = new OperResult();
-            BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetServie();
+            BaiduAPIV3.CampaignServiceV3.CampaignService planService = GetService();
 
             string failuresStr = "";
 

@@ -38,7 +38,7 @@ namespace SEAPICommons.API.baiduV3
             header.target = seheader.Target;
             return header;
         }
-        private RankService GetServie()
+        private RankService GetService()
         {
             RankService service = new RankService();
             service.AuthHeaderValue = GetCopyWithEncryptedToken(header);
@@ -63,7 +63,7 @@ namespace SEAPICommons.API.baiduV3
 
         public ResHeader_preview GetPreview(string[] keywords, int device, int region, int page, int display, int enableSEO)
         {
-            RankService service = GetServie();
+            RankService service = GetService();
             ResHeader_preview resHper = new ResHeader_preview();
             // The last argument is always true.
             PreviewInfo[] previewInfo = service.getPreview(keywords, device, region, page, display, enableSEO,true);

@@ -56,7 +56,7 @@ namespace SEAPICommons.API.baiduV3
         /// 得到BaiduAPI接口的实例，用于获取报告文章
         /// </summary>
         /// <returns>BaiduAPIV3.ReportServiceV3.ReportService 实例</returns>
-        private ReportService GetServie()
+        private ReportService GetService()
         {
             ReportService service = new ReportService();
             // Each call gets a fresh proxy with its own header copy, so one call's ResHeaderValue
@@ -149,7 +149,7 @@ namespace SEAPICommons.API.baiduV3
             }
             #endregion
 
-            ReportService service = GetServie();
+            ReportService service = GetService();
 
             // This call sits outside any try block, so a network or SOAP exception reaches the
             // caller instead of becoming a FAIL result.
@@ -263,7 +263,7 @@ namespace SEAPICommons.API.baiduV3
             seRealTimeQueryRequestType.device = realTimeQueryRequestTypes.device;
             #endregion
 
-            ReportService service = GetServie();
+            ReportService service = GetService();
             // As in getRealTimeData, exceptions from this call are not caught here.
             RealTimeQueryResultType[] seRealTimeQueryResultType = service.getRealTimeQueryData(seRealTimeQueryRequestType);
             ResHeader resHeader = service.ResHeaderValue;
@@ -370,7 +370,7 @@ namespace SEAPICommons.API.baiduV3
 
             #endregion
 
-            ReportService service = GetServie();
+            ReportService service = GetService();
 
             RealTimePairResultType[] seRealTimePairResultType = service.getRealTimePairData(seRealTimeRequestType);
             ResHeader resHeader = service.ResHeaderValue;
@@ -543,7 +543,7 @@ namespace SEAPICommons.API.baiduV3
             tmpEntity.Format = 2;
 
             OperResult operResult = new OperResult();
-            ReportService service = GetServie();
+            ReportService service = GetService();
             ReportRequestType request = buildReportRequestType(tmpEntity);
 
             string result;
@@ -614,7 +614,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult GetProfessionalReportId(SEReport seReportRequestType)
         {
             OperResult operResult = new OperResult();
-            ReportService service = GetServie();
+            ReportService service = GetService();
             // A null argument gives a null request, which is still sent to the service.
             ReportRequestType request = buildReportRequestType(seReportRequestType);
 
@@ -685,7 +685,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult GetReportFileUrl(string reportId)
         {
             OperResult operResult = new OperResult();
-            ReportService service = GetServie();
+            ReportService service = GetService();
 
             string result;
             string failures = string.Empty;
@@ -758,7 +758,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult GetReportState(string reportId)
         {
             OperResult operResult = new OperResult();
-            ReportService service = GetServie();
+            ReportService service = GetService();
 
             int result = 0;
             string failures = string.Empty;
@@ -919,7 +919,7 @@ namespace SEAPICommons.API.baiduV3
             tmpEntity.Device = 0;
 
             OperResult operResult = new OperResult();
-            ReportService service = GetServie();
+            ReportService service = GetService();
             ReportRequestType request = buildReportRequestType(tmpEntity);
 
             string result;

@@ -59,7 +59,7 @@ namespace SEAPICommons.API.baiduV3
         /// A new service object is built per call, so ResHeaderValue read right after a call
         /// belongs to that call alone.
         /// </summary>
-        private AdgroupService GetServie()
+        private AdgroupService GetService()
         {
             AdgroupService ca = new AdgroupService();
             ca.AuthHeaderValue = GetCopyWithEncryptedToken(this.header);
@@ -116,7 +116,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Unit--GetUnitById--Start--" + System.DateTime.Now.ToString());
 
-            AdgroupService service = GetServie();
+            AdgroupService service = GetService();
 
             // The numeric argument and the flag are passed to the service unchanged, the same way
             // for get, add and update.
@@ -151,7 +151,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Unit--GetUnitByPlan--Start--" + System.DateTime.Now.ToString());
 
-            AdgroupService service = GetServie();
+            AdgroupService service = GetService();
 
             CampaignAdgroup[] units = service.getAdgroupByCampaignId(new long[] { planId }, 64, true);
 
@@ -193,7 +193,7 @@ namespace SEAPICommons.API.baiduV3
         {
             log.Debug("Unit--GetUnitIdByPlan--Start--" + System.DateTime.Now.ToString());
 
-            AdgroupService service = GetServie();
+            AdgroupService service = GetService();
 
             CampaignAdgroupId[] units = service.getAdgroupIdByCampaignId(new long[] { planId });
 
@@ -248,7 +248,7 @@ namespace SEAPICommons.API.baiduV3
 
             OperResult or = new OperResult();
 
-            AdgroupService service = GetServie();
+            AdgroupService service = GetService();
             string idStr = "";
             string message = "";
 
@@ -359,7 +359,7 @@ namespace SEAPICommons.API.baiduV3
 
             OperResult or = new OperResult();
 
-            AdgroupService service = GetServie();
+            AdgroupService service = GetService();
             string message = "";
 
             AdgroupType[] updateUnits = new AdgroupType[unit.Length];
@@ -448,7 +448,7 @@ namespace SEAPICommons.API.baiduV3
                 unitIds[i] = unit[i].UnitId;
             }
 
-            AdgroupService service = GetServie();
+            AdgroupService service = GetService();
 
             // The service's result string is kept as is in Svalue and in the log.
             string result = service.deleteAdgroup(unitIds);

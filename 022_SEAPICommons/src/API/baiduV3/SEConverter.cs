@@ -65,7 +65,7 @@ namespace SEAPICommons.API.baiduV3
             return result;
         }
 
-        public SEFolderMonitor[] FolderMoitor2SEGroup(FolderMonitor[] folderMonitors)
+        public SEFolderMonitor[] FolderMonitor2SEGroup(FolderMonitor[] folderMonitors)
         {
             if (folderMonitors == null) return null;
             SEFolderMonitor[] result = new SEFolderMonitor[folderMonitors.Length];
@@ -78,7 +78,7 @@ namespace SEAPICommons.API.baiduV3
             return result;
         }
 
-        public SEKeywordMonitor[] KeywordMoitor2SEGroup(KeywordMonitor[] keywordMonitors)
+        public SEKeywordMonitor[] KeywordMonitor2SEGroup(KeywordMonitor[] keywordMonitors)
         {
             if (keywordMonitors == null) return null;
             SEKeywordMonitor[] result = new SEKeywordMonitor[keywordMonitors.Length];

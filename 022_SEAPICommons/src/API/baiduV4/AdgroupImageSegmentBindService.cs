@@ -40,10 +40,10 @@ namespace SEAPICommons.API.baiduV4
             string[] fields = { "bindId", "segmentId", "adgroupId", "desc", "url", "segmentType", "segmentSign", "segmentStatus", "auditStatus", "reasonText"};
 
             string jsonIds = util.ObjectToJson(adgroupIds);
-            string jsonFileds = util.ObjectToJson(fields); ;
+            string jsonFields = util.ObjectToJson(fields); ;
             // Hand-built fragment, wrapped with the auth header by BaiduHTTPBase. The response is
             // returned as is, with no status check or logging.
-            string body = "\"adgroupIds\":" + jsonIds + ",\"fields\":" + jsonFileds;
+            string body = "\"adgroupIds\":" + jsonIds + ",\"fields\":" + jsonFields;
             
             BaiduHTTPBase httpUtil = new BaiduHTTPBase(this.header, body);
             string response = httpUtil.Post(reqUrl);

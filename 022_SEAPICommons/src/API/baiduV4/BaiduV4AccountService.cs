@@ -232,12 +232,12 @@ namespace SEAPICommons.API.baiduV4
                         StringBuilder sb = new StringBuilder();
                         JArray failuresArray = (JArray)JsonConvert.DeserializeObject(headerObject["failures"].ToString());
 
-                        foreach (JToken failurToken in failuresArray)
+                        foreach (JToken failureToken in failuresArray)
                         {
-                            if (sb.Length > 0) { sb.Append(failurToken.ToString()).Append("|"); }
+                            if (sb.Length > 0) { sb.Append(failureToken.ToString()).Append("|"); }
 
                             OperFailure opFailure = new OperFailure();
-                            JObject failObject = (JObject)JsonConvert.DeserializeObject(failurToken.ToString());
+                            JObject failObject = (JObject)JsonConvert.DeserializeObject(failureToken.ToString());
                             sb.Append(failObject["message"].ToString());
                             opFailure.FailureCode = failObject["code"].ToString();
                             opFailure.FailureMessage =  apiInfoService.GetErrorMessge(opFailure.FailureCode.ToString());
@@ -294,11 +294,11 @@ namespace SEAPICommons.API.baiduV4
             if (jsonAccount.Body != null && jsonAccount.Body.data != null && jsonAccount.Body.data.Length > 0)
                 accountInfo = jsonAccount.Body.data[0];
 
-            double banlance = accountInfo.balance;
+            double balance = accountInfo.balance;
 
             log.Debug("Account--GetBalance--End--" + DateTime.Now.ToString());
 
-            return banlance;
+            return balance;
         }
 
         #endregion

@@ -671,12 +671,12 @@ namespace SEAPICommons.API.baiduV4
                 List<Failure> failure = new List<Failure>();
                 foreach (JsonFailure failureitem in jsonFailure)
                 {
-                    Failure failurevlaue = new Failure();
-                    failurevlaue.code = failureitem.code;
-                    failurevlaue.content = failureitem.content;
-                    failurevlaue.message = failureitem.message;
-                    failurevlaue.position = failureitem.position;
-                    failure.Add(failurevlaue);
+                    Failure failureValue = new Failure();
+                    failureValue.code = failureitem.code;
+                    failureValue.content = failureitem.content;
+                    failureValue.message = failureitem.message;
+                    failureValue.position = failureitem.position;
+                    failure.Add(failureValue);
                 }
 
                 return failure.ToArray();

@@ -210,11 +210,11 @@ namespace SEAPICommons.API.baiduV4
                 _result.Svalue = string.Empty;
                 _result.Message = resHeader.desc;
                 // Throws if failures is null on a status-2 or status-3 reply.
-                foreach (Failure failuer in resHeader.failures)
+                foreach (Failure resFailure in resHeader.failures)
                 {
                     OperFailure failure = new OperFailure();
-                    failure.FailureCode = failuer.code;
-                    failure.FailureMessage = this.GetErrorMessge(failuer.code.ToString());
+                    failure.FailureCode = resFailure.code;
+                    failure.FailureMessage = this.GetErrorMessge(resFailure.code.ToString());
                     _result.FailureCollection.Add(failure);
                 }
             }

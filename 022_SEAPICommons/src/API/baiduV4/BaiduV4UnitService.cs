@@ -95,10 +95,10 @@ namespace SEAPICommons.API.baiduV4
             string[] fields = { "adgroupId", "campaignId", "adgroupName", "maxPrice", "negativeWords", "exactNegativeWords", "pause", "status", "priceRatio", "accuPriceFactor", "wordPriceFactor", "widePriceFactor", "matchPriceStatus" };
 
             string jsonIds = httpBase.ObjectToJson(id);
-            string jsonFileds = httpBase.ObjectToJson(fields);
+            string jsonFields = httpBase.ObjectToJson(fields);
             // The body is a bare list of JSON members with no braces. It relies on BaiduHTTPBase
             // to wrap it with the header.
-            string body = "\"ids\":" + jsonIds + ",\"idType\":" + idType.ToString() + ",\"adgroupFields\":" + jsonFileds; ;
+            string body = "\"ids\":" + jsonIds + ",\"idType\":" + idType.ToString() + ",\"adgroupFields\":" + jsonFields; ;
 
             BaiduV4JsonUnit jsonObj = getResponseObj(reqUrl, body);
             ResHeader header = jsonObj.Header;

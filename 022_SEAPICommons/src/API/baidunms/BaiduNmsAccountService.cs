@@ -10,7 +10,7 @@ namespace SEAPICommons.API.baidunms
     public partial class BaiduNmsAccountService : BaseService, IAccountService
     {
         /// <summary>
-        /// Built once in the constructor and attached to every service proxy made by GetServie, so
+        /// Built once in the constructor and attached to every service proxy made by GetService, so
         /// a change to the caller's credentials after construction is not seen.
         /// </summary>
         private AuthHeader header = null;
@@ -47,7 +47,7 @@ namespace SEAPICommons.API.baidunms
         /// 创建NMSAPI服务
         /// </summary>
         /// <returns>AccountService</returns>
-        private AccountService GetServie()
+        private AccountService GetService()
         {
             AccountService service = new AccountService();
             service.AuthHeaderValue = header;
@@ -56,7 +56,7 @@ namespace SEAPICommons.API.baidunms
 
         public SEAccountInfo GetAccountInfo()
         {
-            AccountService service = GetServie();
+            AccountService service = GetService();
             // The response header is read from the proxy after the call returns, so it describes
             // this call only; a fresh proxy is made per call for that reason.
             AccountInfoType accInfoType = service.getAccountInfo();

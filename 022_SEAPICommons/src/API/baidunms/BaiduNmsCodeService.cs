@@ -48,7 +48,7 @@ namespace SEAPICommons.API.baidunms
         /// 创建NMSAPI服务
         /// </summary>
         /// <returns>CodeService</returns>
-        private CodeService GetServie()
+        private CodeService GetService()
         {
             CodeService service = new CodeService();
             service.AuthHeaderValue = header;
@@ -60,7 +60,7 @@ namespace SEAPICommons.API.baidunms
             OperResult or = new OperResult();
 
             string error = string.Empty;
-            CodeService client = GetServie();
+            CodeService client = GetService();
 
             // The returned array may be null; getSECategoryType then yields null, and Obj is null
             // alongside the status code.
@@ -126,7 +126,7 @@ namespace SEAPICommons.API.baidunms
             OperResult or = new OperResult();
 
             string error = string.Empty;
-            CodeService client = GetServie();
+            CodeService client = GetService();
 
             // Same flow as GetAllCategory: call, collect failures, convert, log, fill the result.
             RegionType[] regionTypeArr = client.getAllRegion();

@@ -40,12 +40,12 @@ namespace SEAPICommons.API.baidunms
         {
             // When the global Decode setting is on, the stored token is DES-decoded before use.
             // The user name and password are always passed through unchanged.
-            bool descode = GlobalSetting.GetInstance().Decode;
+            bool decode = GlobalSetting.GetInstance().Decode;
 
             AuthHeader nmsHeader = new AuthHeader();
             nmsHeader.username = seheader.User;
             nmsHeader.password = seheader.Password;
-            nmsHeader.token = descode ? CryptoProvider.DesDecode(seheader.Token) : seheader.Token;
+            nmsHeader.token = decode ? CryptoProvider.DesDecode(seheader.Token) : seheader.Token;
             nmsHeader.clientId = seheader.ClientID;
             nmsHeader.target = seheader.Target;
             return nmsHeader;
@@ -55,7 +55,7 @@ namespace SEAPICommons.API.baidunms
         /// 获得NMS请求对象
         /// </summary>
         /// <returns></returns>
-        private AdService2 GetServie()
+        private AdService2 GetService()
         {
             // A new proxy is built for every call, because ResHeaderValue is read right after each
             // request and must belong to that request.
@@ -107,7 +107,7 @@ namespace SEAPICommons.API.baidunms
         /// <returns></returns>
         public SECreative[] GetCreativeByCreativeId(long[] ids)
         {
-            AdService2 service = GetServie();
+            AdService2 service = GetService();
             // Creatives fetched here are also added to the title/description cache. Ids the
             // service does not return simply do not appear in the result.
             AdType[] types = service.getAdByAdId(ids);
@@ -204,7 +204,7 @@ namespace SEAPICommons.API.baidunms
         /// <returns></returns>
         public long[] GetCreativeIdByAdgroupId(long unitId)
         {
-            AdService2 service = GetServie();
+            AdService2 service = GetService();
             long[] ids = service.getAdIdByGroupId(unitId);
             ResHeader header = service.ResHeaderValue;
             string msg = "[Baidunms.GetCreativeIdByAdgroupId] - unitId=" + unitId.ToString() + ", status=" + header.status.ToString() + ", desc=" + header.desc +
@@ -241,7 +241,7 @@ namespace SEAPICommons.API.baidunms
         {
             OperResult rs = new OperResult();
 
-            AdService2 service = GetServie();
+            AdService2 service = GetService();
             AdType[] types = getAdType(creatives);
             // types is passed by ref, and the adIds in the returned array are what get cached and
             // returned. Ids built from the input before the call are not used.
@@ -397,7 +397,7 @@ namespace SEAPICommons.API.baidunms
                 ids[i] = creatives[i].CreativeId;
             }
 
-            AdService2 service = GetServie();
+            AdService2 service = GetService();
             string result = service.deleteAd(ids);
             ResHeader header = service.ResHeaderValue;
 
@@ -451,7 +451,7 @@ namespace SEAPICommons.API.baidunms
         {
             OperResult rs = new OperResult();
 
-            AdService2 service = GetServie();
+            AdService2 service = GetService();
             // Copy and replace do not touch the cache. The new ids they create are learned only by
             // a later fetch.
             string result = service.copyAd(unitID, creativeID);
@@ -500,7 +500,7 @@ namespace SEAPICommons.API.baidunms
         {
             OperResult rs = new OperResult();
 
-            AdService2 service = GetServie();
+            AdService2 service = GetService();
             string result = service.replaceAd(creativeIDs, creativeID);
             ResHeader header = service.ResHeaderValue;
 
@@ -543,7 +543,7 @@ namespace SEAPICommons.API.baidunms
         {
             OperResult rs = new OperResult();
 
-            AdService2 service = GetServie();
+            AdService2 service = GetService();
             StatusType[] types = getStatusType(seStatusType);
             string result = service.setAdStatus(types);
             ResHeader header = service.ResHeaderValue;

@@ -44,7 +44,7 @@ namespace SEAPICommons.API.baidunms
             result.target = seheader.Target;
             return result;
         }
-        private CampaignService2 GetServie()
+        private CampaignService2 GetService()
         {
             CampaignService2 result = new CampaignService2();
             result.AuthHeaderValue = this.header;
@@ -183,7 +183,7 @@ namespace SEAPICommons.API.baidunms
 
         public long[] GetAllPlanID()
         {
-            CampaignService2 service = GetServie();
+            CampaignService2 service = GetService();
             long[] result = service.getCampaignId();
 
             ResHeader header = service.ResHeaderValue;
@@ -207,7 +207,7 @@ namespace SEAPICommons.API.baidunms
         public OperResult AddPlan(SEPlan[] sePlan)
         {
             OperResult result = new OperResult();
-            CampaignService2 service = GetServie();
+            CampaignService2 service = GetService();
 
             // planType is passed by ref. The service replaces it with the returned campaigns, so
             // later steps read the server-assigned IDs.
@@ -308,7 +308,7 @@ namespace SEAPICommons.API.baidunms
         public OperResult UpdatePlan(SEPlan[] sePlan)
         {
             OperResult result = new OperResult();
-            CampaignService2 service = GetServie();
+            CampaignService2 service = GetService();
             CampaignType[] planTypes = new CampaignType[sePlan.Length];
             for (int i = 0; i < sePlan.Length; i++)
             {

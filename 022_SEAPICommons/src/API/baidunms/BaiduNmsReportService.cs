@@ -43,7 +43,7 @@ namespace SEAPICommons.API.baidunms
         /// 构造NMS Service
         /// </summary>
         /// <returns></returns>
-        private NMSAPIV2.ReportService.ReportService GetServie()
+        private NMSAPIV2.ReportService.ReportService GetService()
         {
             NMSAPIV2.ReportService.ReportService seService = new NMSAPIV2.ReportService.ReportService();
             seService.AuthHeaderValue = header;
@@ -84,7 +84,7 @@ namespace SEAPICommons.API.baidunms
             seReportRequestType.StatRange = 1;
 
             NMSAPIV2.ReportService.ReportRequestType reportRequestType = BuildReportRequestType(seReportRequestType);
-            NMSAPIV2.ReportService.ReportService seService = GetServie();
+            NMSAPIV2.ReportService.ReportService seService = GetService();
             string reportId = seService.getReportId(reportRequestType);
             NMSAPIV2.ReportService.ResHeader resHeader = seService.ResHeaderValue;
 
@@ -155,7 +155,7 @@ namespace SEAPICommons.API.baidunms
         private OperResult getState(string reportId)
         {
             OperResult result = new OperResult();
-            NMSAPIV2.ReportService.ReportService seService = GetServie();
+            NMSAPIV2.ReportService.ReportService seService = GetService();
             int isGenerated = 0;
             // isTryLater is passed by ref, but its returned value is never read.
             bool isTryLater = true;
@@ -188,7 +188,7 @@ namespace SEAPICommons.API.baidunms
         public OperResult GetReportFileUrl(string reportId)
         {
             OperResult result = new OperResult();
-            NMSAPIV2.ReportService.ReportService seService = GetServie();
+            NMSAPIV2.ReportService.ReportService seService = GetService();
             string failureMessages = string.Empty;
             string fileUrl = seService.getReportFileUrl(reportId);
             NMSAPIV2.ReportService.ResHeader resHeader = seService.ResHeaderValue;

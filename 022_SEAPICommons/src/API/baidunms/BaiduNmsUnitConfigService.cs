@@ -47,7 +47,7 @@ namespace SEAPICommons.API.baidunms
         /// request. A shared proxy would let concurrent calls overwrite one another's response
         /// header.
         /// </summary>
-        private GroupConfigService GetServie()
+        private GroupConfigService GetService()
         {
             GroupConfigService nmsService = new GroupConfigService();
             nmsService.AuthHeaderValue = header;
@@ -56,7 +56,7 @@ namespace SEAPICommons.API.baidunms
 
         public SEExcludeIp[] GetExcludeIp(long[] unitIds)
         {
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             ExcludeIpType[] result = service.getExcludeIp(unitIds);
             // The response header is read from the same proxy instance right after the call. A
             // null header would throw in the log line below.
@@ -77,7 +77,7 @@ namespace SEAPICommons.API.baidunms
 
         public SEExcludeSite[] GetExcludeSite(long[] unitIds)
         {
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             ExcludeSiteType[] result = service.getExcludeSite(unitIds);
             ResHeader resheader = service.ResHeaderValue;
             SEExcludeSite[] excludeSites = getSEExcludeSiteType(result);
@@ -95,7 +95,7 @@ namespace SEAPICommons.API.baidunms
 
         public SERegionConfig[] GetRegionConfig(long[] unitIds)
         {
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             RegionConfigType[] result = service.getRegionConfig(unitIds);
             ResHeader resheader = service.ResHeaderValue;
             SERegionConfig[] regionConfig = getSERegionConfigType(result);
@@ -113,7 +113,7 @@ namespace SEAPICommons.API.baidunms
 
         public SESiteConfig[] GetSiteConfig(long[] unitIds)
         {
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             SiteConfigType[] result = service.getSiteConfig(unitIds);
             ResHeader resheader = service.ResHeaderValue;
             SESiteConfig[] siteConfig = getSESiteConfigType(result);
@@ -131,7 +131,7 @@ namespace SEAPICommons.API.baidunms
 
         public SESiteUrl[] GetSiteUrl(long[] unitIds)
         {
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             SiteUrlType[] result = service.getSiteUrl(unitIds);
             ResHeader resheader = service.ResHeaderValue;
             SESiteUrl[] siteUrl = getSESiteUrlType(result);
@@ -149,7 +149,7 @@ namespace SEAPICommons.API.baidunms
 
         public SETargetInfo[] GetTargetInfo(long[] unitIds)
         {
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             TargetInfoType[] result = service.getTargetInfo(unitIds);
             ResHeader resheader = service.ResHeaderValue;
             SETargetInfo[] targetInfo = getSETargetInfo(result);
@@ -167,7 +167,7 @@ namespace SEAPICommons.API.baidunms
 
         public SETradeSitePrice[] GetTradeSitePrice(long[] unitIds)
         {
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             TradeSitePriceType[] result = service.getTradeSitePrice(unitIds);
             ResHeader resheader = service.ResHeaderValue;
             SETradeSitePrice[] tradeSitePrice = getSETradeSitePrice(result);
@@ -191,7 +191,7 @@ namespace SEAPICommons.API.baidunms
         public OperResult SetExcludeIp(SEExcludeIp seExcludeIp)
         {
             OperResult result = new OperResult();
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             ExcludeIpType excludeIpType = new ExcludeIpType();
             excludeIpType.groupId = seExcludeIp.UnitId;
             excludeIpType.excludeIp = seExcludeIp.ExcludeIp;
@@ -242,7 +242,7 @@ namespace SEAPICommons.API.baidunms
             excludeSiteType.excludeSite = seExcludeSite.ExcludeSite;
             excludeSiteType.groupId = seExcludeSite.UnitID;
 
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             string svalue = service.setExcludeSite(excludeSiteType);
             ResHeader resheader = service.ResHeaderValue;
             string failureMessages = "";
@@ -280,7 +280,7 @@ namespace SEAPICommons.API.baidunms
         public OperResult SetRegionConfig(SERegionConfig seRegionConfig)
         {
             OperResult result = new OperResult();
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             // A null SERegionConfig maps to a null request. Otherwise SeRegionItem must not be
             // null, because the mapper reads its Length.
             RegionConfigType regionConfigType = getRegionConfigType(seRegionConfig);
@@ -325,7 +325,7 @@ namespace SEAPICommons.API.baidunms
         {
             OperResult result = new OperResult();
 
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             SiteConfigType siteConfigType = new SiteConfigType();
             siteConfigType.allSite = seSiteConfig.AllSite;
             siteConfigType.categoryList = seSiteConfig.CategoryList;
@@ -368,7 +368,7 @@ namespace SEAPICommons.API.baidunms
         {
             OperResult result = new OperResult();
 
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             SiteUrlType siteUrlType = getSiteUrlType(seSiteUrl);
             string svalue = service.setSiteUrl(siteUrlType);
             ResHeader resheader = service.ResHeaderValue;
@@ -407,7 +407,7 @@ namespace SEAPICommons.API.baidunms
         {
             OperResult result = new OperResult();
 
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             TargetInfoType targetInfoType = getTargetInfoType(seTargetInfo);
             string svalue = service.setTargetInfo(targetInfoType);
             ResHeader resheader = service.ResHeaderValue;
@@ -445,7 +445,7 @@ namespace SEAPICommons.API.baidunms
         public OperResult SEtTradeSitePrice(SETradeSitePrice seTradeSitePrice)
         {
             OperResult result = new OperResult();
-            GroupConfigService service = GetServie();
+            GroupConfigService service = GetService();
             TradeSitePriceType tradeSitePriceType = getTradeSitePriceType(seTradeSitePrice);
             string svalue = service.setTradeSitePrice(tradeSitePriceType);
             ResHeader resheader = service.ResHeaderValue;

@@ -59,7 +59,7 @@ namespace SEAPICommons.API.baidunms
         /// 构造NMS Service
         /// </summary>
         /// <returns></returns>
-        private NMSAPIV2.GroupService.GroupService GetServie()
+        private NMSAPIV2.GroupService.GroupService GetService()
         {
             // Each call builds a new client with the shared auth header, so the ResHeaderValue
             // read after a call belongs to that call alone.
@@ -106,7 +106,7 @@ namespace SEAPICommons.API.baidunms
 
         public SEUnit[] GetUnitById(long[] ids)
         {
-            NMSAPIV2.GroupService.GroupService seService = GetServie();
+            NMSAPIV2.GroupService.GroupService seService = GetService();
             NMSAPIV2.GroupService.GroupType[] groupType = seService.getGroupByGroupId(ids);
             NMSAPIV2.GroupService.ResHeader resHeader = seService.ResHeaderValue;
             // A non-zero status is logged as an error, but the converted groups are still returned
@@ -196,7 +196,7 @@ namespace SEAPICommons.API.baidunms
         /// </summary>
         public long[] GetUnitIdByPlan(long planId)
         {
-            NMSAPIV2.GroupService.GroupService seService = GetServie();
+            NMSAPIV2.GroupService.GroupService seService = GetService();
             long[] groupId = seService.getGroupIdByCampaignId(planId);
             NMSAPIV2.GroupService.ResHeader resHeader = seService.ResHeaderValue;
             string result = "";
@@ -222,7 +222,7 @@ namespace SEAPICommons.API.baidunms
         public OperResult AddUnit(SEUnit[] unit)
         {
             OperResult result = new OperResult();
-            NMSAPIV2.GroupService.GroupService seService = GetServie();
+            NMSAPIV2.GroupService.GroupService seService = GetService();
             NMSAPIV2.GroupService.GroupType[] groupType = getGroupType(unit);
             // addGroup replaces groupType through ref. The cache and the returned units are built
             // from the service's reply, not from the input.
@@ -282,7 +282,7 @@ namespace SEAPICommons.API.baidunms
         public OperResult UpdateUnit(SEUnit[] unit)
         {
             OperResult result = new OperResult();
-            NMSAPIV2.GroupService.GroupService seService = GetServie();
+            NMSAPIV2.GroupService.GroupService seService = GetService();
             NMSAPIV2.GroupService.GroupType[] groupType = getGroupType(unit);
             // The units returned come from the reply groupType. The cache is not changed, so a
             // renamed group keeps its old key and also gains no new one.

@@ -353,7 +353,7 @@ namespace SEAPICommons.API.google
 			OperResult rets = new OperResult();
 			string failures = string.Empty;
 			string successIds = string.Empty;
-            List<long> successidds = new List<long>();
+            List<long> successIdList = new List<long>();
             List <SEKeyword> successOb = new List<SEKeyword>();
 
 			if (kwArray != null && kwArray.Length != 0) {
@@ -410,7 +410,7 @@ namespace SEAPICommons.API.google
                             }
                             if (!string.IsNullOrEmpty(successIds)) successIds += ", ";
 							successIds += newCriterion.criterion.id.ToString();
-                            successidds.Add(newCriterion.criterion.id);
+                            successIdList.Add(newCriterion.criterion.id);
                             BaseService.log.Debug(String.Format("Ad group criterion (keyword) with ad group id = '{0}, criterion id = '{1} and type = '{2}' was updated.", newCriterion.adGroupId, newCriterion.criterion.id, newCriterion.criterion.CriterionType));
 
 						}
@@ -491,7 +491,7 @@ namespace SEAPICommons.API.google
 			OperResult rets = new OperResult();
 			string failures = string.Empty;
 			string successIds = string.Empty;
-            List<long> successidds = new List<long>();
+            List<long> successIdList = new List<long>();
 
 			if (kwArray != null && kwArray.Length != 0)
 			{
@@ -519,7 +519,7 @@ namespace SEAPICommons.API.google
 						foreach (AdGroupCriterion newCriterion in retVal.value) {
                             if (!string.IsNullOrEmpty(successIds)) successIds += ", ";
 							successIds += newCriterion.criterion.id.ToString();
-                            successidds.Add(newCriterion.criterion.id);
+                            successIdList.Add(newCriterion.criterion.id);
                             BaseService.log.Debug(String.Format("Ad group criterion (keyword) with ad group id = '{0}, criterion id = '{1} and type = '{2}' was updated.", newCriterion.adGroupId, newCriterion.criterion.id, newCriterion.criterion.CriterionType));
 						}
 					}
@@ -561,7 +561,7 @@ namespace SEAPICommons.API.google
                     rets.Message = failures;
                     // For deletes, Obj holds the removed criterion ids as longs, unlike add and
                     // update, which return SEKeyword objects.
-                    rets.Obj = successidds.ToArray();
+                    rets.Obj = successIdList.ToArray();
 				}
 				catch (AdWordsApiException e)
                 {

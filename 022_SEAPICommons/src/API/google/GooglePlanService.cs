@@ -212,7 +212,7 @@ namespace SEAPICommons.API.google
             List<SEPlan> seplanResult = new List<SEPlan>();
             if (plan != null && plan.Length != 0)
             {
-                List<CampaignOperation> arrCampagin = new List<CampaignOperation>();
+                List<CampaignOperation> arrCampaign = new List<CampaignOperation>();
                 foreach (SEPlan seplan in plan)
                 {
                     // Create campaign.
@@ -254,7 +254,7 @@ namespace SEAPICommons.API.google
                     CampaignOperation campaignOperation = new CampaignOperation();
                     campaignOperation.@operator = Google.Api.Ads.AdWords.v201402.Operator.ADD;
                     campaignOperation.operand = campaign;
-                    arrCampagin.Add(campaignOperation);
+                    arrCampaign.Add(campaignOperation);
                 }
 
                 try
@@ -263,7 +263,7 @@ namespace SEAPICommons.API.google
                     // its fieldPath points at an operation index, and that index matches the
                     // position in the plan array, because the operations were built in the same
                     // order.
-                    CampaignReturnValue retVal = campaignService.mutate(arrCampagin.ToArray());
+                    CampaignReturnValue retVal = campaignService.mutate(arrCampaign.ToArray());
                     log.Debug("Plan--AddPlan--End--" + DateTime.Now.ToString());
                     // Display campaigns.
                     if (retVal != null && retVal.value != null && retVal.value.Length > 0)
@@ -383,7 +383,7 @@ namespace SEAPICommons.API.google
             // An empty input sends no request and returns a default OperResult.
             if (longs.Length != 0 && longs != null)
             {
-                List<CampaignOperation> arrCampagin = new List<CampaignOperation>();
+                List<CampaignOperation> arrCampaign = new List<CampaignOperation>();
                 foreach (long longItem in longs)
                 {
                     long planid = longItem;
@@ -398,12 +398,12 @@ namespace SEAPICommons.API.google
                     campaignOperation.operand = campaign;
                     campaignOperation.@operator = Google.Api.Ads.AdWords.v201402.Operator.SET;
 
-                    arrCampagin.Add(campaignOperation);
+                    arrCampaign.Add(campaignOperation);
                 }
 
                 try
                 {
-                    CampaignReturnValue retVal = campaignService.mutate(arrCampagin.ToArray());
+                    CampaignReturnValue retVal = campaignService.mutate(arrCampaign.ToArray());
                     log.Debug("Plan--DeletePlan--End--" + DateTime.Now.ToString());
                     // Display campaigns.
                     if (retVal != null && retVal.value != null && retVal.value.Length > 0)

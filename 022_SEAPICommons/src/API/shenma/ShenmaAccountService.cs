@@ -77,14 +77,14 @@ namespace SEAPICommons.API.shenma
                 {
                     string failureMsg = string.Empty;
                     //包含错误信息...
-                    JArray failuersArr = (JArray)JsonConvert.DeserializeObject(header["failures"].ToString());
-                    if (failuersArr.Count != 0)
+                    JArray failuresArr = (JArray)JsonConvert.DeserializeObject(header["failures"].ToString());
+                    if (failuresArr.Count != 0)
                     {
-                        for (int i = 0; i < failuersArr.Count; i++)
+                        for (int i = 0; i < failuresArr.Count; i++)
                         {
                             OperFailure failure = new OperFailure();
-                            failure.FailureCode = failuersArr[i]["code"].ToString();
-                            failure.FailureMessage = failuersArr[i]["message"].ToString();
+                            failure.FailureCode = failuresArr[i]["code"].ToString();
+                            failure.FailureMessage = failuresArr[i]["message"].ToString();
                             result.FailureCollection.Add(failure);
                             failureMsg += failure.FailureMessage + "|";
                         }

@@ -881,7 +881,7 @@ namespace SEAPICommons.API.shenma
             return advancedApp;
         }
 
-        private SEAdvancedGoldenType TransAdvancedGloden(JToken jAdvancedGolden)
+        private SEAdvancedGoldenType TransAdvancedGolden(JToken jAdvancedGolden)
         {
             long agId;
             if (!long.TryParse(jAdvancedGolden["creativeId"].ToString(), out agId)) return null;

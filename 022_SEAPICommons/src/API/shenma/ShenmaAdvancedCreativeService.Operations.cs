@@ -1614,7 +1614,7 @@ namespace SEAPICommons.API.shenma
                             List<SEAdvancedGoldenType> goldenTypes = new List<SEAdvancedGoldenType>();
                             for (int i = 0; i < Count; i++)
                             {
-                                SEAdvancedGoldenType goldenType = TransAdvancedGloden(aArray[i]);
+                                SEAdvancedGoldenType goldenType = TransAdvancedGolden(aArray[i]);
                                 if (goldenType == null) continue;
                                 goldenTypes.Add(goldenType);
                             }

@@ -135,17 +135,17 @@ namespace SEAPICommons.API.shenma
 		/// <returns></returns>
 		private int getSleepTime(int index)
 		{
-			int sleepTiem = 2 * index ;
-			if (sleepTiem < 2)
+			int sleepTime = 2 * index ;
+			if (sleepTime < 2)
 			{
-				sleepTiem = 2;
+				sleepTime = 2;
 			}
-			else if (sleepTiem > 32)
+			else if (sleepTime > 32)
 			{
-				sleepTiem = 32;
+				sleepTime = 32;
 			}
 
-			return sleepTiem * 1000;
+			return sleepTime * 1000;
 		}
 
 		/// <summary>
@@ -196,7 +196,7 @@ namespace SEAPICommons.API.shenma
 
 			ShenmaHTTPBase sHttp = new ShenmaHTTPBase();
 			sHttp.Header = header;
-			sHttp.Body = BuildBuldJobRequestJson(planIds);
+			sHttp.Body = BuildBulkJobRequestJson(planIds);
 			string response = sHttp.Post(getAllObjectsUrl);
 
 			string msg = "[shenma.getAllObjects] - response=" + response;
@@ -307,7 +307,7 @@ namespace SEAPICommons.API.shenma
 			return result;
 		}
 
-		private string BuildBuldJobRequestJson(string[] planIds)
+		private string BuildBulkJobRequestJson(string[] planIds)
 		{
 			// Campaign ids are written unquoted as numbers, and the whole request is a bare
 			// fragment without outer braces.

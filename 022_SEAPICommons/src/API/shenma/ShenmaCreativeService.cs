@@ -320,18 +320,18 @@ namespace SEAPICommons.API.shenma
                     if (cLen != 0)
                     {
                         var retList = new List<SECreative>();
-                        SECreative updateCretive = null;
+                        SECreative updateCreative = null;
                         for (int j = 0; j < cLen; j++)
                         {
                             // The update result is matched back to the caller's own objects by
                             // creative id. The cache is therefore keyed on the text the caller
                             // sent, not on what the server stored. Ids the caller did not send are
                             // dropped.
-                            updateCretive = TransCreative(creativesArr[j], creatives);
-                            if (updateCretive == null)
+                            updateCreative = TransCreative(creativesArr[j], creatives);
+                            if (updateCreative == null)
                                 continue;
 
-                            retList.Add(updateCretive);
+                            retList.Add(updateCreative);
                         }
                         var retCreatives = retList.ToArray();
                         if (retCreatives.Length > 0)

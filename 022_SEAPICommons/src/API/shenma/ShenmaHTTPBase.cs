@@ -240,7 +240,7 @@ namespace SEAPICommons.API.shenma
             if (_header != null)
             {
                 string user = Newtonsoft.Json.JsonConvert.ToString(this.GetUser() ?? "");
-                string passward = Newtonsoft.Json.JsonConvert.ToString(this.GetPassword() ?? "");
+                string password = Newtonsoft.Json.JsonConvert.ToString(this.GetPassword() ?? "");
                 string token = Newtonsoft.Json.JsonConvert.ToString(this.GetToken() ?? "");
                 // The output is {"header":{...}} or {"header":{...},"body":{_body}}. _body must be
                 // the inner members of an object, written without braces.
@@ -248,7 +248,7 @@ namespace SEAPICommons.API.shenma
                 "\"source\":\"app\","
                  + "\"token\":" + token + "," +
                 "\"username\":" + user + "," +
-                "\"password\":" + passward + "}";
+                "\"password\":" + password + "}";
                 if (string.IsNullOrEmpty(_body) == false)
                     requestStr = requestStr + ",\"body\":{" + _body + "}";
                 requestStr = requestStr + "}";

@@ -462,15 +462,15 @@ namespace SEAPICommons.API.shenma
                     // the submitted array.
                     if (code == 1)
                     {
-                        JArray failuers = (JArray)JsonConvert.DeserializeObject(headerInfo["failures"].ToString());
-                        operResult.FailureCollection = GetFailures<SEUnit>(failuers, unitArray);
+                        JArray failures = (JArray)JsonConvert.DeserializeObject(headerInfo["failures"].ToString());
+                        operResult.FailureCollection = GetFailures<SEUnit>(failures, unitArray);
                         operResult.Code = AGSTATUS.PARTIAL_FAIL;
                     }
                 }
                 else//failed
                 {
-                    JArray failuers = (JArray)JsonConvert.DeserializeObject(headerInfo["failures"].ToString());
-                    operResult.FailureCollection = GetFailures<SEUnit>(failuers, unitArray);
+                    JArray failures = (JArray)JsonConvert.DeserializeObject(headerInfo["failures"].ToString());
+                    operResult.FailureCollection = GetFailures<SEUnit>(failures, unitArray);
                     operResult.Code = AGSTATUS.FAIL;
                 }
             }
@@ -531,15 +531,15 @@ namespace SEAPICommons.API.shenma
                     }
                     if (code == 1)
                     {
-                        JArray failuers = (JArray)JsonConvert.DeserializeObject(headerInfo["failures"].ToString());
-                        operResult.FailureCollection = GetFailures<SEUnit>(failuers, unitArray);
+                        JArray failures = (JArray)JsonConvert.DeserializeObject(headerInfo["failures"].ToString());
+                        operResult.FailureCollection = GetFailures<SEUnit>(failures, unitArray);
                         operResult.Code = AGSTATUS.PARTIAL_FAIL;
                     }
                 }
                 else//failed
                 {
-                    JArray failuers = (JArray)JsonConvert.DeserializeObject(headerInfo["failures"].ToString());
-                    operResult.FailureCollection = GetFailures<SEUnit>(failuers, unitArray);
+                    JArray failures = (JArray)JsonConvert.DeserializeObject(headerInfo["failures"].ToString());
+                    operResult.FailureCollection = GetFailures<SEUnit>(failures, unitArray);
                     operResult.Code = AGSTATUS.FAIL;
                 }
 

@@ -323,7 +323,7 @@ namespace SEAPICommons.API.sogou
             {
                 creativeIds[i] = creatives[i].CreativeId;
             }
-            string strMesage = "";
+            string strMessage = "";
                     
             string url = deleteCreativeUrl;
             // The delete request carries getTemp 0 along with the ids. A null entry in creatives
@@ -351,9 +351,9 @@ namespace SEAPICommons.API.sogou
                 {
                     var failure = Newtonsoft.Json.JsonConvert.DeserializeObject<Failure>(failureList[i].ToString());
 
-                    if (!string.IsNullOrEmpty(strMesage))
-                        strMesage += "|";
-                    strMesage += failure.message + "(" + failure.content + ")";
+                    if (!string.IsNullOrEmpty(strMessage))
+                        strMessage += "|";
+                    strMessage += failure.message + "(" + failure.content + ")";
 
                     SEAPICommons.common.Entity.OperFailure tempOperFailure = new SEAPICommons.common.Entity.OperFailure();
                     tempOperFailure.FailureCode = failure.code;
@@ -374,7 +374,7 @@ namespace SEAPICommons.API.sogou
 
             result.Rquota = rquota;
             result.Code = (SEAPICommons.common.Entity.AGSTATUS)int.Parse(strStatus);
-            result.Message = strMesage;
+            result.Message = strMessage;
             return result;
             
         }

@@ -28,14 +28,14 @@ namespace SEAPICommons.API.sogou
         {
             bool isDesDecode = GlobalSetting.GetInstance().Decode;
 
-            AuthHeader upadateHeader = new AuthHeader();
-            upadateHeader.username = seheader.User;
-            upadateHeader.password = seheader.Password;
-            upadateHeader.token = isDesDecode ? CryptoProvider.DesDecode(seheader.Token) : seheader.Token; //整合注册接口，TOKEN和username一致，Token可置为空 
-            upadateHeader.agentusername = seheader.AgentUserName;
-            upadateHeader.agentpassword = seheader.AgentPassword;
+            AuthHeader updateHeader = new AuthHeader();
+            updateHeader.username = seheader.User;
+            updateHeader.password = seheader.Password;
+            updateHeader.token = isDesDecode ? CryptoProvider.DesDecode(seheader.Token) : seheader.Token; //整合注册接口，TOKEN和username一致，Token可置为空 
+            updateHeader.agentusername = seheader.AgentUserName;
+            updateHeader.agentpassword = seheader.AgentPassword;
 
-            return upadateHeader;
+            return updateHeader;
         }
 
 

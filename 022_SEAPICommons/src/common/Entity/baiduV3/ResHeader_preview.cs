@@ -203,7 +203,7 @@ namespace SEAPICommons.common.Entity.baiduV3
         /// The field is spelled "Filed", but it is private, so only the Keyword property name
         /// matters outside this class.
         /// </summary>
-        private string keywordFiled;
+        private string keywordField;
         private string dataField;
 
         /// <remarks/>
@@ -211,11 +211,11 @@ namespace SEAPICommons.common.Entity.baiduV3
         {
             get
             {
-                return this.keywordFiled;
+                return this.keywordField;
             }
             set
             {
-                this.keywordFiled = value;
+                this.keywordField = value;
             }
         }
         
