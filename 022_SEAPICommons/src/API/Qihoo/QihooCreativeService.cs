@@ -153,10 +153,10 @@ namespace SEAPICommons.API.qihoo
         /// <summary>
         /// Trans Json Response Info List to SECreatives
         /// </summary>
-        /// <param name="responeseJson">response json</param>
-        private SECreative[] TransInfoListResponse_Json(string responeseJson)
+        /// <param name="responseJson">response json</param>
+        private SECreative[] TransInfoListResponse_Json(string responseJson)
         {
-            if (string.IsNullOrEmpty(responeseJson))
+            if (string.IsNullOrEmpty(responseJson))
                 return null;
 
             SECreative[] creatives = null;
@@ -164,7 +164,7 @@ namespace SEAPICommons.API.qihoo
             long id = -1;
             // Each field is copied only when present; a missing id or groupId leaves the property
             // at its default, and an unparsable value sets 0 because TryParse writes 0 on failure.
-            JObject jobj = (JObject)JsonConvert.DeserializeObject(responeseJson);
+            JObject jobj = (JObject)JsonConvert.DeserializeObject(responseJson);
             if (jobj != null && jobj["creativeList"] != null
                 && jobj["creativeList"].Count() > 0)
             {
@@ -249,8 +249,8 @@ namespace SEAPICommons.API.qihoo
         /// <summary>
         /// Trans Xml Response Info List to SECreatives
         /// </summary>
-        /// <param name="responeseXML">response xml</param>
-        private SECreative[] TransInfoListResponse_Xml(string responeseXML)
+        /// <param name="responseXml">response xml</param>
+        private SECreative[] TransInfoListResponse_Xml(string responseXml)
         {
             List<SECreative> creatives = new List<SECreative>();
             SECreative creative = null;
@@ -259,7 +259,7 @@ namespace SEAPICommons.API.qihoo
             XmlDocument xmlDoc = new XmlDocument();
             // Setting XmlResolver to null stops LoadXml from resolving external entities or DTDs.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(responeseXML);
+            xmlDoc.LoadXml(responseXml);
             XmlNode root = xmlDoc.SelectSingleNode("creative_getInfoByIdList_response");
             foreach (XmlNode node in root.ChildNodes)
             {
@@ -1108,14 +1108,14 @@ namespace SEAPICommons.API.qihoo
         /// <summary>
         /// convetAddCreativeResponse
         /// </summary>
-        /// <param name="responese">responese</param>
+        /// <param name="response">response</param>
         /// <param name="failureCodeDic">failureCodeDic</param>
-        private List<long> TransCreativeAddResponse(string responese, out Dictionary<int, List<QihooFailureItem>> failureCodeDic)
+        private List<long> TransCreativeAddResponse(string response, out Dictionary<int, List<QihooFailureItem>> failureCodeDic)
         {
             List<long> success = new List<long>();
             failureCodeDic = new Dictionary<int, List<QihooFailureItem>>();
 
-            QihooAddCreativeResult creativeROI = ConvetJsonToObj<QihooAddCreativeResult>(responese);
+            QihooAddCreativeResult creativeROI = ConvetJsonToObj<QihooAddCreativeResult>(response);
             if (creativeROI != null)
             {
                 success = creativeROI.creativeIdList; 
@@ -1185,17 +1185,17 @@ namespace SEAPICommons.API.qihoo
         /// <summary>
         /// Convet Update Response
         /// </summary>
-        /// <param name="responese">responese</param>
+        /// <param name="response">response</param>
         /// <param name="failureIDList">failureIDList</param>
         /// <param name="failureItemList">failureItemList</param>
         /// <returns>successNumber</returns>
-        private long TransCreativeUpdateResponse(string responese, out List<long> failureIDList, out List<QihooFailureItem> failureItemList)
+        private long TransCreativeUpdateResponse(string response, out List<long> failureIDList, out List<QihooFailureItem> failureItemList)
         {
             long successNumber = -1;
             failureIDList = new List<long>();
             failureItemList = null;
 
-            QihooUpdateCreativeResult creativeResult = ConvetJsonToObj<QihooUpdateCreativeResult>(responese);
+            QihooUpdateCreativeResult creativeResult = ConvetJsonToObj<QihooUpdateCreativeResult>(response);
             if (creativeResult != null)
             {
                 // failCreativeIds arrives as a bracketed comma list in a string, for example

@@ -642,12 +642,12 @@ namespace SEAPICommons.API.qihoo
         #endregion
 
         #region  解析
-        private long[] TransResponseToIdList(string responese)
+        private long[] TransResponseToIdList(string response)
         {
             List<long> ret = new List<long>();
             // Returns null, never an empty array, when the list is empty. It assumes keywordIdList
             // is non-null whenever the parse succeeds.
-            QihooKeywordIDList result = ConvetJsonToObj<QihooKeywordIDList>(responese);
+            QihooKeywordIDList result = ConvetJsonToObj<QihooKeywordIDList>(response);
             if (result != null)
             {
                 ret = result.keywordIdList;
@@ -666,16 +666,16 @@ namespace SEAPICommons.API.qihoo
         /// Fields missing from an item keep SEKeyword's defaults. A missing or empty keywordList
         /// gives null.
         /// </summary>
-        private SEKeyword[] TransInfoListResponse_Json(string responeseJson)
+        private SEKeyword[] TransInfoListResponse_Json(string responseJson)
         {
-            if (string.IsNullOrEmpty(responeseJson))
+            if (string.IsNullOrEmpty(responseJson))
                 return null;
             SEKeyword[] ret = null;
             // tempID is shared by id and groupId. A failed TryParse sets it to 0, which is then
             // stored.
             long tempID = -1;
             double price = 0;
-            var res = (JObject)JsonConvert.DeserializeObject(responeseJson);
+            var res = (JObject)JsonConvert.DeserializeObject(responseJson);
             if (res != null && res["keywordList"] != null && res["keywordList"].Count() > 0)
             {
                 int num = res["keywordList"].Count();
@@ -748,7 +748,7 @@ namespace SEAPICommons.API.qihoo
             return ret;
         }
 
-        private SEKeyword[] TransInfoListResponse_Xml(string responeseXML)
+        private SEKeyword[] TransInfoListResponse_Xml(string responseXml)
         {
             List<SEKeyword> ret = new List<SEKeyword>();
             SEKeyword kw = null;
@@ -759,7 +759,7 @@ namespace SEAPICommons.API.qihoo
             // A null XmlResolver stops external entities and DTDs from being resolved while the
             // response is loaded.
             doc.XmlResolver = null;
-            doc.LoadXml(responeseXML);
+            doc.LoadXml(responseXml);
 
             XmlNode root = doc.SelectSingleNode("keyword_getInfoByIdList_response");
             // Throws if the root element keyword_getInfoByIdList_response is absent, since root is
@@ -822,13 +822,13 @@ namespace SEAPICommons.API.qihoo
         /// For example, ids [0, 12, 0] with two failures of existId 0 give indexes 0 and then 1,
         /// not 0 and 2.
         /// </summary>
-        private List<long> TransKeywordAddResponse(string responese, ref Dictionary<int, List<QihooFailureItem>> failureCodeDic)
+        private List<long> TransKeywordAddResponse(string response, ref Dictionary<int, List<QihooFailureItem>> failureCodeDic)
         {
             List<long> LongElevenList = new List<long>();
             List<long> LongElevenSuccessList = new List<long>();
             Dictionary<int, long> failureDic = new Dictionary<int, long>();//failureIndex,failureID
             failureCodeDic = new Dictionary<int, List<QihooFailureItem>>();
-            QihooAddKeywordResult result = ConvetJsonToObj<QihooAddKeywordResult>(responese);
+            QihooAddKeywordResult result = ConvetJsonToObj<QihooAddKeywordResult>(response);
             if (result != null)
             {
                 LongElevenList = result.keywordIdList;
@@ -874,11 +874,11 @@ namespace SEAPICommons.API.qihoo
             return LongElevenList;
         }
 
-        private long TransKeywordUpdateResponse(string responese, ref List<long> failureIDList, ref List<QihooFailureItem> failureItemList)
+        private long TransKeywordUpdateResponse(string response, ref List<long> failureIDList, ref List<QihooFailureItem> failureItemList)
         {
             long ret = -1;
             failureIDList = new List<long>();
-            QihooUpdateKeywordResult result = ConvetJsonToObj<QihooUpdateKeywordResult>(responese);
+            QihooUpdateKeywordResult result = ConvetJsonToObj<QihooUpdateKeywordResult>(response);
             if (result != null)
             {
                 // failKeywordIds arrives as a string such as "[3,9]". Pieces that do not parse,
@@ -900,10 +900,10 @@ namespace SEAPICommons.API.qihoo
             return ret;
         }
 
-        private int TransDeleteKeywordResponse(string responese)
+        private int TransDeleteKeywordResponse(string response)
         {
             int ret = -1;
-            QihooDelResult result = ConvetJsonToObj<QihooDelResult>(responese);
+            QihooDelResult result = ConvetJsonToObj<QihooDelResult>(response);
             if (result != null)
             {
                 ret = result.affectedRecords;

@@ -1296,11 +1296,11 @@ namespace SEAPICommons.API.qihoo
         /// XML variant keyed by a root element name. It collects affectedRecords items and failures
         /// items with id, code and message.
         /// </summary>
-        private QihooResponse TranseQihooResponse(string responeseXML, string rootName)
+        private QihooResponse TranseQihooResponse(string responseXml, string rootName)
         {
             QihooResponse qresponse = new QihooResponse();
             XmlDocument xmldoc = new XmlDocument();
-            xmldoc.LoadXml(responeseXML);
+            xmldoc.LoadXml(responseXml);
             XmlNode xmlRoot = xmldoc.SelectSingleNode(rootName);
             foreach (XmlNode xnode in xmlRoot.ChildNodes)
             {
@@ -1350,10 +1350,10 @@ namespace SEAPICommons.API.qihoo
         /// Replaces the XML overload. The response JSON must match QihooResponse, and a null result
         /// throws in the caller's catch.
         /// </summary>
-        private QihooResponse TranseQihooResponse(string responese)
+        private QihooResponse TranseQihooResponse(string response)
         {
             QihooResponse qresponse = new QihooResponse();
-            qresponse = ConvetJsonToObj<QihooResponse>(responese);
+            qresponse = ConvetJsonToObj<QihooResponse>(response);
             return qresponse;
         }
 

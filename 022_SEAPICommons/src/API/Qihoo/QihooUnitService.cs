@@ -107,7 +107,7 @@ namespace SEAPICommons.API.qihoo
             HTTPBase httpRequest = new HTTPBase();
             httpRequest.SystemParams = GetSystemParams_Qihoo(_seheader);
 
-            string responese = httpRequest.PostNew(url, args);
+            string response = httpRequest.PostNew(url, args);
 
             // add log
             log.Debug("Unit--GetUnitById(id=" + idStr + ")--End--" + DateTime.Now.ToString());
@@ -120,7 +120,7 @@ namespace SEAPICommons.API.qihoo
             if (10000 == httpRequest.ResultCode)
             {
                 log.Debug(information);
-                unitList = TransUnitInfoResponse(responese);
+                unitList = TransUnitInfoResponse(response);
             }
             else
             {
@@ -213,12 +213,12 @@ namespace SEAPICommons.API.qihoo
             HTTPBase httpRequest = new HTTPBase();
             httpRequest.SystemParams = GetSystemParams_Qihoo(_seheader);
 
-            string responese = httpRequest.PostNew(url, args);
+            string response = httpRequest.PostNew(url, args);
 
             // add log
             log.Debug("Unit--GetUnitIdByPlan--End--" + DateTime.Now.ToString());
 
-            result = TransResponseToIdList(responese);
+            result = TransResponseToIdList(response);
 
             string resultCollectionString = "";
             if (result != null)
@@ -272,7 +272,7 @@ namespace SEAPICommons.API.qihoo
             HTTPBase httpRequest = new HTTPBase();
             httpRequest.SystemParams = GetSystemParams_Qihoo(_seheader);
 
-            string responese = httpRequest.PostNew(url, args);
+            string response = httpRequest.PostNew(url, args);
 
             // add log
             log.Debug("Unit--AddUnit(planid=" + unit.PlanId + " unitname=" + unit.UnitName + ")--End--"
@@ -289,7 +289,7 @@ namespace SEAPICommons.API.qihoo
                 oper.Code = AGSTATUS.SUCESS;
 
 
-                unit.UnitId = TransUnitResponse(responese);
+                unit.UnitId = TransUnitResponse(response);
 
                 //成功的实体对象
                 oper.Obj = unit;
@@ -431,9 +431,9 @@ namespace SEAPICommons.API.qihoo
             HTTPBase httpRequest = new HTTPBase();
             httpRequest.SystemParams = GetSystemParams_Qihoo(_seheader);
 
-            string responese = httpRequest.PostNew(url, args);
+            string response = httpRequest.PostNew(url, args);
 
-            long result = TransUnitResponse(responese);
+            long result = TransUnitResponse(response);
 
             // add log
             log.Debug("Unit--UpdateUnit(id=" + unit.UnitId + ")--End--" + DateTime.Now.ToString());
@@ -603,12 +603,12 @@ namespace SEAPICommons.API.qihoo
         }
 
 
-        private QihooResponse TranseQihooResponse(string responese)
+        private QihooResponse TranseQihooResponse(string response)
         {
 
             QihooResponse questRes = new QihooResponse();
 
-            QihooAddUnitResult addQRes = ConvetJsonToObj<QihooAddUnitResult>(responese);
+            QihooAddUnitResult addQRes = ConvetJsonToObj<QihooAddUnitResult>(response);
             if (addQRes != null)
             {
                 questRes.AffectedRecords = addQRes.groupIdList;
@@ -619,9 +619,9 @@ namespace SEAPICommons.API.qihoo
 
         }
 
-        private QihooResponse TranseQihooResponseForUpdate(string responese)
+        private QihooResponse TranseQihooResponseForUpdate(string response)
         {
-            QihooResponse questRes = ConvetJsonToObj<QihooResponse>(responese);
+            QihooResponse questRes = ConvetJsonToObj<QihooResponse>(response);
             return questRes;
         }
 
@@ -837,11 +837,11 @@ namespace SEAPICommons.API.qihoo
             HTTPBase httpRequest = new HTTPBase();
             httpRequest.SystemParams = GetSystemParams_Qihoo(_seheader);
 
-            string responese = httpRequest.PostNew(url, args);
+            string response = httpRequest.PostNew(url, args);
 
             // The affected-record count from the response is not consulted; success is decided
             // only by ResultCode 10000.
-            int result = TransDeleteUnitResponse(responese);
+            int result = TransDeleteUnitResponse(response);
 
             // add log
             log.Debug("Unit--DeleteUnit(id=" + id + ")--End--" + DateTime.Now.ToString());
@@ -902,11 +902,11 @@ namespace SEAPICommons.API.qihoo
         #endregion
 
         #region -------------Private Methods-------------
-        private long[] TransResponseToIdList(string responese)
+        private long[] TransResponseToIdList(string response)
         {
             List<long> unitIdList = new List<long>();
 
-            QihooUnitIDList questRes = ConvetJsonToObj<QihooUnitIDList>(responese);
+            QihooUnitIDList questRes = ConvetJsonToObj<QihooUnitIDList>(response);
             if (questRes != null)
             {
                 unitIdList = questRes.groupIdList;
@@ -924,13 +924,13 @@ namespace SEAPICommons.API.qihoo
             }
         }
 
-        private long TransUnitResponse(string responese)
+        private long TransUnitResponse(string response)
         {
             // -1 means the response could not be parsed. AddUnit and UpdateUnit store this value
             // into unit.UnitId when the result code is 10000.
             long unitId = -1;
 
-            QihooAddUnitRes questRes = ConvetJsonToObj<QihooAddUnitRes>(responese);
+            QihooAddUnitRes questRes = ConvetJsonToObj<QihooAddUnitRes>(response);
             if (questRes != null)
             {
                 unitId = questRes.id;
@@ -939,11 +939,11 @@ namespace SEAPICommons.API.qihoo
             return unitId;
         }
 
-        private int TransDeleteUnitResponse(string responese)
+        private int TransDeleteUnitResponse(string response)
         {
             int unitId = -1;
 
-            QihooDelResult questRes = ConvetJsonToObj<QihooDelResult>(responese);
+            QihooDelResult questRes = ConvetJsonToObj<QihooDelResult>(response);
             if (questRes != null)
             {
                 unitId = questRes.affectedRecords;
@@ -952,11 +952,11 @@ namespace SEAPICommons.API.qihoo
             return unitId;
         }
 
-        private List<SEUnit> TransUnitInfoResponse(string responese)
+        private List<SEUnit> TransUnitInfoResponse(string response)
         {
             List<SEUnit> units = new List<SEUnit>();
 
-            QihooUnitList questRes = ConvetJsonToObj<QihooUnitList>(responese);
+            QihooUnitList questRes = ConvetJsonToObj<QihooUnitList>(response);
             if (questRes != null)
             {
                 List<QihooUnit> uList = questRes.groupList;

@@ -67,23 +67,23 @@ namespace SEAPICommons.API.baiduV4
         {
             BaiduV4JsonPaymentRecord response = null;
             BaiduHTTPBase http = new BaiduHTTPBase(header);
-            string respones = http.Post(url, bodyStr);
+            string responseJson = http.Post(url, bodyStr);
             // The raw reply is logged at debug level before parsing, so it is available even when
             // parsing fails.
-            log.Debug("BaiduV4--Account--" + respones);
+            log.Debug("BaiduV4--Account--" + responseJson);
             JavaScriptSerializer jserializer = new JavaScriptSerializer();
             jserializer.MaxJsonLength = int.MaxValue;
             try
             {
                 // A reply that is not a JSON object, or one without a header, throws and goes to
                 // the catch below.
-                JObject jr = (JObject)JsonConvert.DeserializeObject(respones);
+                JObject jr = (JObject)JsonConvert.DeserializeObject(responseJson);
                 ResHeader resHeader = jserializer.Deserialize<ResHeader>(jr["header"].ToString());
                 // Status 3 replies are not mapped in full: only the header is kept and Body stays
                 // null.
                 if (resHeader.status != 3)
                 {
-                    response = jserializer.Deserialize<BaiduV4JsonPaymentRecord>(respones);
+                    response = jserializer.Deserialize<BaiduV4JsonPaymentRecord>(responseJson);
                 }
                 else
                 {
@@ -92,11 +92,11 @@ namespace SEAPICommons.API.baiduV4
                 }
                 // Every nonzero status is logged, including those whose body was still
                 // deserialized.
-                if (resHeader.status != 0) log.Error(respones);
+                if (resHeader.status != 0) log.Error(responseJson);
             }
             catch (Exception ex)
             {
-                log.Error(respones);
+                log.Error(responseJson);
                 log.Error(ex.Message, ex);
                 // Rethrowing with "throw ex" resets the stack trace to this line; the log entry
                 // above keeps the original exception.
