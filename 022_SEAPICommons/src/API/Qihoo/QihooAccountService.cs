@@ -574,7 +574,7 @@ namespace SEAPICommons.API.qihoo
             try
             {
 
-                QihooObjectFile objfile = this.ConvetJsonToObj<QihooObjectFile>(response);
+                QihooObjectFile objfile = this.ConvertJsonToObj<QihooObjectFile>(response);
                 if (objfile != null)
                     fileId = objfile.fileId;
             }
@@ -599,7 +599,7 @@ namespace SEAPICommons.API.qihoo
                 // with Obj unset.
                 operResult = new OperResult();
                 Dictionary<string, string> dic = new Dictionary<string, string>();
-                QihooFileState fileState = this.ConvetJsonToObj<QihooFileState>(response);
+                QihooFileState fileState = this.ConvertJsonToObj<QihooFileState>(response);
                 if (fileState != null)
                 {
                     switch (fileState.isGenerated)
@@ -716,7 +716,7 @@ namespace SEAPICommons.API.qihoo
             try
             {
                 log.Debug("QihooAccountService--response--" + response);
-                QihooAccount qihooAccount = this.ConvetJsonToObj<QihooAccount>(response);
+                QihooAccount qihooAccount = this.ConvertJsonToObj<QihooAccount>(response);
                 if (qihooAccount != null)
                 {
                     si.Userid = qihooAccount.uid;

@@ -477,7 +477,7 @@ namespace SEAPICommons.API.qihoo
 
             try
             {
-                QihooUserToken useToken = ConvetJsonToObj<QihooUserToken>(response);
+                QihooUserToken useToken = ConvertJsonToObj<QihooUserToken>(response);
                 // A failed or empty deserialization leaves the token empty, yet Get360Token still
                 // reports success.
                 if (null != useToken)
@@ -591,7 +591,7 @@ namespace SEAPICommons.API.qihoo
         /// <typeparam name="T">类类型</typeparam>
         /// <param name="content">json串</param>
         /// <returns></returns>
-        public T ConvetJsonToObj<T>(string content)
+        public T ConvertJsonToObj<T>(string content)
         {
             T obj = default(T);
             try

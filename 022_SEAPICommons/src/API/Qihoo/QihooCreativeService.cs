@@ -400,7 +400,7 @@ namespace SEAPICommons.API.qihoo
         {
             List<long> idList = new List<long>();
 
-            QihooCreativeIDList creativeIDList = ConvetJsonToObj<QihooCreativeIDList>(response);
+            QihooCreativeIDList creativeIDList = ConvertJsonToObj<QihooCreativeIDList>(response);
             if (creativeIDList != null)
             {
                 idList = creativeIDList.creativeIdList;
@@ -1115,7 +1115,7 @@ namespace SEAPICommons.API.qihoo
             List<long> success = new List<long>();
             failureCodeDic = new Dictionary<int, List<QihooFailureItem>>();
 
-            QihooAddCreativeResult creativeROI = ConvetJsonToObj<QihooAddCreativeResult>(response);
+            QihooAddCreativeResult creativeROI = ConvertJsonToObj<QihooAddCreativeResult>(response);
             if (creativeROI != null)
             {
                 success = creativeROI.creativeIdList; 
@@ -1195,7 +1195,7 @@ namespace SEAPICommons.API.qihoo
             failureIDList = new List<long>();
             failureItemList = null;
 
-            QihooUpdateCreativeResult creativeResult = ConvetJsonToObj<QihooUpdateCreativeResult>(response);
+            QihooUpdateCreativeResult creativeResult = ConvertJsonToObj<QihooUpdateCreativeResult>(response);
             if (creativeResult != null)
             {
                 // failCreativeIds arrives as a bracketed comma list in a string, for example
@@ -1262,7 +1262,7 @@ namespace SEAPICommons.API.qihoo
             // Any parse error is logged and counts as zero deleted records.
             try
             {
-                QihooDelResult resultObj = ConvetJsonToObj<QihooDelResult>(response);
+                QihooDelResult resultObj = ConvertJsonToObj<QihooDelResult>(response);
                 if (resultObj != null)
                 {
                     Records = resultObj.affectedRecords;

@@ -647,7 +647,7 @@ namespace SEAPICommons.API.qihoo
             List<long> ret = new List<long>();
             // Returns null, never an empty array, when the list is empty. It assumes keywordIdList
             // is non-null whenever the parse succeeds.
-            QihooKeywordIDList result = ConvetJsonToObj<QihooKeywordIDList>(response);
+            QihooKeywordIDList result = ConvertJsonToObj<QihooKeywordIDList>(response);
             if (result != null)
             {
                 ret = result.keywordIdList;
@@ -828,7 +828,7 @@ namespace SEAPICommons.API.qihoo
             List<long> LongElevenSuccessList = new List<long>();
             Dictionary<int, long> failureDic = new Dictionary<int, long>();//failureIndex,failureID
             failureCodeDic = new Dictionary<int, List<QihooFailureItem>>();
-            QihooAddKeywordResult result = ConvetJsonToObj<QihooAddKeywordResult>(response);
+            QihooAddKeywordResult result = ConvertJsonToObj<QihooAddKeywordResult>(response);
             if (result != null)
             {
                 LongElevenList = result.keywordIdList;
@@ -878,7 +878,7 @@ namespace SEAPICommons.API.qihoo
         {
             long ret = -1;
             failureIDList = new List<long>();
-            QihooUpdateKeywordResult result = ConvetJsonToObj<QihooUpdateKeywordResult>(response);
+            QihooUpdateKeywordResult result = ConvertJsonToObj<QihooUpdateKeywordResult>(response);
             if (result != null)
             {
                 // failKeywordIds arrives as a string such as "[3,9]". Pieces that do not parse,
@@ -903,7 +903,7 @@ namespace SEAPICommons.API.qihoo
         private int TransDeleteKeywordResponse(string response)
         {
             int ret = -1;
-            QihooDelResult result = ConvetJsonToObj<QihooDelResult>(response);
+            QihooDelResult result = ConvertJsonToObj<QihooDelResult>(response);
             if (result != null)
             {
                 ret = result.affectedRecords;

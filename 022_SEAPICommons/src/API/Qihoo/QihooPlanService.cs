@@ -617,7 +617,7 @@ namespace SEAPICommons.API.qihoo
                         JArray planJArr = JArray.Parse(item.Value.ToString());
                         foreach (JToken planJSON in planJArr)
                         {
-                            QihooPlan planentity = ConvetJsonToObj<QihooPlan>(planJSON.ToString());
+                            QihooPlan planentity = ConvertJsonToObj<QihooPlan>(planJSON.ToString());
                             SEPlan tmpPlan = new SEPlan();
                             tmpPlan.PlanId = planentity.id;
                             tmpPlan.PlanName = planentity.name;
@@ -746,7 +746,7 @@ namespace SEAPICommons.API.qihoo
             xmlDoc = new XmlDocument();
             try
             {
-                QihooPlanIDList qCampaignIdListResponse = ConvetJsonToObj<QihooPlanIDList>(response);
+                QihooPlanIDList qCampaignIdListResponse = ConvertJsonToObj<QihooPlanIDList>(response);
                 if (qCampaignIdListResponse != null)
                 {
                     result = qCampaignIdListResponse.campaignIdList;
@@ -790,7 +790,7 @@ namespace SEAPICommons.API.qihoo
             long newID = 0L;
             try
             {
-                QihooPlanID planIdResponse = ConvetJsonToObj<QihooPlanID>(response);
+                QihooPlanID planIdResponse = ConvertJsonToObj<QihooPlanID>(response);
                 if (planIdResponse != null)
                 {
                     long.TryParse(planIdResponse.id, out newID);
@@ -813,7 +813,7 @@ namespace SEAPICommons.API.qihoo
             xmlDoc = new XmlDocument();
             try
             {
-                QihooDelResult deleteResult = ConvetJsonToObj<QihooDelResult>(response);
+                QihooDelResult deleteResult = ConvertJsonToObj<QihooDelResult>(response);
                 if (deleteResult != null)
                 {
                     deleteRecords = deleteResult.affectedRecords;
@@ -1353,7 +1353,7 @@ namespace SEAPICommons.API.qihoo
         private QihooResponse TranseQihooResponse(string response)
         {
             QihooResponse qresponse = new QihooResponse();
-            qresponse = ConvetJsonToObj<QihooResponse>(response);
+            qresponse = ConvertJsonToObj<QihooResponse>(response);
             return qresponse;
         }
 

@@ -608,7 +608,7 @@ namespace SEAPICommons.API.qihoo
 
             QihooResponse questRes = new QihooResponse();
 
-            QihooAddUnitResult addQRes = ConvetJsonToObj<QihooAddUnitResult>(response);
+            QihooAddUnitResult addQRes = ConvertJsonToObj<QihooAddUnitResult>(response);
             if (addQRes != null)
             {
                 questRes.AffectedRecords = addQRes.groupIdList;
@@ -621,7 +621,7 @@ namespace SEAPICommons.API.qihoo
 
         private QihooResponse TranseQihooResponseForUpdate(string response)
         {
-            QihooResponse questRes = ConvetJsonToObj<QihooResponse>(response);
+            QihooResponse questRes = ConvertJsonToObj<QihooResponse>(response);
             return questRes;
         }
 
@@ -906,7 +906,7 @@ namespace SEAPICommons.API.qihoo
         {
             List<long> unitIdList = new List<long>();
 
-            QihooUnitIDList questRes = ConvetJsonToObj<QihooUnitIDList>(response);
+            QihooUnitIDList questRes = ConvertJsonToObj<QihooUnitIDList>(response);
             if (questRes != null)
             {
                 unitIdList = questRes.groupIdList;
@@ -930,7 +930,7 @@ namespace SEAPICommons.API.qihoo
             // into unit.UnitId when the result code is 10000.
             long unitId = -1;
 
-            QihooAddUnitRes questRes = ConvetJsonToObj<QihooAddUnitRes>(response);
+            QihooAddUnitRes questRes = ConvertJsonToObj<QihooAddUnitRes>(response);
             if (questRes != null)
             {
                 unitId = questRes.id;
@@ -943,7 +943,7 @@ namespace SEAPICommons.API.qihoo
         {
             int unitId = -1;
 
-            QihooDelResult questRes = ConvetJsonToObj<QihooDelResult>(response);
+            QihooDelResult questRes = ConvertJsonToObj<QihooDelResult>(response);
             if (questRes != null)
             {
                 unitId = questRes.affectedRecords;
@@ -956,7 +956,7 @@ namespace SEAPICommons.API.qihoo
         {
             List<SEUnit> units = new List<SEUnit>();
 
-            QihooUnitList questRes = ConvetJsonToObj<QihooUnitList>(response);
+            QihooUnitList questRes = ConvertJsonToObj<QihooUnitList>(response);
             if (questRes != null)
             {
                 List<QihooUnit> uList = questRes.groupList;
