@@ -291,8 +291,7 @@ namespace SEAPICommons.common
 
         public OperResult AddPlanV2(SEPlan[] plan)
         {
-            OperResult result = _plService.AddPlan(plan);
-            return result;
+            return _plService.AddPlan(plan);
         }
 
         /// <summary>
@@ -923,8 +922,7 @@ namespace SEAPICommons.common
 
         public OperResult AddKeywordV2(SEKeyword[] keywords)
         {
-            OperResult result = _keywordService.AddKeywordV2(keywords);
-            return result;
+            return _keywordService.AddKeywordV2(keywords);
         }
         /// <summary>
         /// 批量修改关键词
@@ -938,8 +936,7 @@ namespace SEAPICommons.common
 
         public OperResult UpdateKeywordV2(SEKeyword[] keywords)
         {
-            OperResult result = _keywordService.UpdateKeyword(keywords);
-            return result;
+            return _keywordService.UpdateKeyword(keywords);
         }
 
         /// <summary>

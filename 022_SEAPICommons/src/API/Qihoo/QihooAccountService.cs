@@ -132,8 +132,7 @@ namespace SEAPICommons.API.qihoo
         /// <returns></returns>
         public double GetBalance()
         {
-            double balance = -1;
-            return balance;
+            return -1;
         }
 
         /// <summary>
@@ -549,8 +548,7 @@ namespace SEAPICommons.API.qihoo
         /// <returns></returns>
         private OperResult getAllObjectsPath(string fileId)
         {
-            OperResult operResult = new OperResult();
-            return operResult;
+            return new OperResult();
         }
 
         /// <summary>

@@ -860,20 +860,17 @@ namespace SEAPICommons.API.qihoo
 
         public OperResult CopyCreative(long[] unitID, long[] creativeID)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         public OperResult ReplaceCreative(long[] creativeIDs, long creativeID)
         {
-            OperResult o = new OperResult();
-            return o;
+            return new OperResult();
         }
 
         public OperResult setCreativeStatus(SEStatus[] seStatusType)
         {
-            OperResult o = new OperResult();
-            return o;
+            return new OperResult();
         }
 
         /// <summary>

@@ -707,8 +707,7 @@ namespace SEAPICommons.API.qihoo
             if (string.IsNullOrEmpty(responseRegionTarget))
                 return null;
             responseRegionTarget = responseRegionTarget.TrimStart('[').TrimEnd(']');
-            string[] regionTarget = responseRegionTarget.Split(',');
-            return regionTarget;
+            return responseRegionTarget.Split(',');
         }
 
         private List<long> GetAllPlanID()
@@ -726,8 +725,7 @@ namespace SEAPICommons.API.qihoo
             if (10000 == httpBase.ResultCode)
             {
                 log.Debug(resultInfo);
-                List<long> result = TransResponseToIdList(response);
-                return result;
+                return TransResponseToIdList(response);
             }
             else
             {

@@ -33,8 +33,7 @@ namespace SEAPICommons.API.qihoo
             // SystemParams is assigned a second time here, with the same header as before; only
             // the value in place at Post time is used.
             httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-            string reponse = httphelper.Post(url, postParms);
-            return reponse;
+            return httphelper.Post(url, postParms);
         }
 
         #region IPreviewService 成员

@@ -621,8 +621,7 @@ namespace SEAPICommons.API.qihoo
 
         private QihooResponse TranseQihooResponseForUpdate(string response)
         {
-            QihooResponse questRes = ConvertJsonToObj<QihooResponse>(response);
-            return questRes;
+            return ConvertJsonToObj<QihooResponse>(response);
         }
 
         private string buildUpdateUnitParams(SEUnit[] units)

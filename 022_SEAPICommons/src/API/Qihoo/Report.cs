@@ -127,26 +127,22 @@ namespace SEAPICommons.API.qihoo
 
         public OperResult GetProfessionalReportId(DateTime startDate, DateTime endDate, int levelOfDetails, int unitOfTime)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         public OperResult GetProfessionalReportId(SEReport seReportRequestType)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         public OperResult GetReportFileUrl(string reportId)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         public OperResult GetReportState(string reportId)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         /// <summary>

@@ -472,8 +472,7 @@ namespace SEAPICommons.API.baiduV3
             long[] unitID, 
             long[] creativeID)
         {
-            OperResult rs = new OperResult();
-            return rs;
+            return new OperResult();
         }
 
 
@@ -486,8 +485,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult ReplaceCreative(long[] creativeIDs, 
             long creativeID)
         {
-            OperResult rs = new OperResult();
-            return rs;
+            return new OperResult();
         }
 
 
@@ -499,8 +497,7 @@ namespace SEAPICommons.API.baiduV3
         public OperResult setCreativeStatus(
             SEStatus[] seStatusType)
         {
-            OperResult rs = new OperResult();
-            return rs;
+            return new OperResult();
         }
 
         /// <summary>

@@ -528,8 +528,7 @@ namespace SEAPICommons.API.baiduV3
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =
                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             formatter.Binder = new StatusTypeBinder();
-            object Obj = formatter.Deserialize(realMStream);
-            return Obj;
+            return formatter.Deserialize(realMStream);
         }
 
         /// <summary>

@@ -516,8 +516,7 @@ namespace SEAPICommons.API.baiduV4
         {
             // Returns an empty result without calling the API. ReplaceCreative and
             // setCreativeStatus behave the same way.
-            OperResult res = new OperResult();
-            return res;
+            return new OperResult();
         }
 
         /// <summary>
@@ -528,8 +527,7 @@ namespace SEAPICommons.API.baiduV4
         /// <returns></returns>
         public OperResult ReplaceCreative(long[] creativeIDs, long creativeID)
         {
-            OperResult res = new OperResult();
-            return res;
+            return new OperResult();
         }
 
         /// <summary>
@@ -539,8 +537,7 @@ namespace SEAPICommons.API.baiduV4
         /// <returns></returns>
         public OperResult setCreativeStatus(SEStatus[] seStatusType)
         {
-            OperResult res = new OperResult();
-            return res;
+            return new OperResult();
         }
 
         #endregion
@@ -685,8 +682,7 @@ namespace SEAPICommons.API.baiduV4
                     sb.Append(",").Append(param);
                 }
             }
-            string creativesString = "[" + sb.ToString() + "]";
-            return creativesString;
+            return "[" + sb.ToString() + "]";
         }
 
 

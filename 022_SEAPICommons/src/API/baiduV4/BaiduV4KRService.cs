@@ -79,8 +79,7 @@ namespace SEAPICommons.API.baiduV4
             // httpBase only serializes.
             BaiduHTTPBase http = new BaiduHTTPBase(header, body);
             string result = http.Post(url);
-            JObject jobject = (JObject)JsonConvert.DeserializeObject(result);
-            return jobject;
+            return (JObject)JsonConvert.DeserializeObject(result);
         }
 
         #region 方法实现

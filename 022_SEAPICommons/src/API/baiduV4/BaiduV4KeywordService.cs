@@ -944,8 +944,7 @@ namespace SEAPICommons.API.baiduV4
         private string GetKeywordResponse(string url, string body)
         {
             BaiduHTTPBase http = new BaiduHTTPBase(header, body);
-            string resJson = http.Post(url);
-            return resJson;
+            return http.Post(url);
         }
 
         public SEKeyword[] GetKeywordByIds(long[] ids,int type)

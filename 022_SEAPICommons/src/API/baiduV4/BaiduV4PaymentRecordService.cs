@@ -59,8 +59,7 @@ namespace SEAPICommons.API.baiduV4
             request.header = TransToV4Header(header);
 
             String body = ser.Serialize(request);
-            BaiduV4JsonPaymentRecord paymentRecord = getResponseObj(url, body);
-            return paymentRecord;
+            return getResponseObj(url, body);
         }
 
         private BaiduV4JsonPaymentRecord getResponseObj(String url, String bodyStr)

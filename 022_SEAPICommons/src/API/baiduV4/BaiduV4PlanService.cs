@@ -916,8 +916,7 @@ namespace SEAPICommons.API.baiduV4
 
         public SEPlan[] GetAllPlanV2()
         {
-            SEPlan[] result = GetPlanByIdV2(new long[0]);
-            return result;
+            return GetPlanByIdV2(new long[0]);
         }
               
 

@@ -32,8 +32,7 @@ namespace SEAPICommons.API.baiduV4
             BaiduHTTPBase httpBase = new BaiduHTTPBase(header);
             string json = ser.Serialize(drequest);
             string test = httpBase.Post(reqUrl, json);
-            var ret = ser.Deserialize<BaiduV4Response<SEAPICommons.common.Entity.baiduV4.ToolkitService.OptlogType>>(test);
-            return ret;
+            return ser.Deserialize<BaiduV4Response<SEAPICommons.common.Entity.baiduV4.ToolkitService.OptlogType>>(test);
         }
 
         /// <summary>

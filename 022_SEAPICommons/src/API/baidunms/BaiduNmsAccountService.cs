@@ -147,8 +147,7 @@ namespace SEAPICommons.API.baidunms
         
         public OperResult Valitate()
         {
-            OperResult or = new OperResult();
-            return or;
+            return new OperResult();
         }
 
         public OperResult CheckUpdate()

@@ -63,8 +63,7 @@ namespace SEAPICommons.API.baidunms
 
         public OperResult GetProfessionalReportId(SEReport seReportRequestType)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         /// <summary>

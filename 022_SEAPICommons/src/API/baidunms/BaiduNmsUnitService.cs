@@ -322,8 +322,7 @@ namespace SEAPICommons.API.baidunms
 
         public OperResult DeleteUnit(SEUnit[] unit)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         /// <summary>

@@ -70,8 +70,7 @@ namespace SEAPICommons.API.google
 
         public OperResult UpdateAccountInfo(SEAccountInfo si)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         public OperResult GetAllStatusReportFile(ref string[] urls, DateTime startTime, DateTime endTime)
@@ -212,8 +211,7 @@ namespace SEAPICommons.API.google
 
         public OperResult CheckUpdate()
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         //下载计划报告

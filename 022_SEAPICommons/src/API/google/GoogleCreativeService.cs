@@ -79,8 +79,7 @@ namespace SEAPICommons.API.google
 
         public SECreative[] GetCreativeByCreativeId(long[] ids)
         {
-            SECreative[] returnCreatives = null;
-            return returnCreatives;
+            return null;
         }
 
         /// <summary>
@@ -731,8 +730,7 @@ namespace SEAPICommons.API.google
 
         public OperResult CopyCreative(long[] unitID, long[] creativeID)
         {
-            OperResult operResult = new OperResult();
-            return operResult;
+            return new OperResult();
         }
 
         public OperResult ReplaceCreative(long[] creativeIDs, long creativeID)

@@ -1512,8 +1512,7 @@ namespace SEAPICommons.API.shenma
                                 if (cssType == null) continue;
                                 cssTypes.Add(cssType);
                             }
-                            SEAdvancedCssType[] cSSTypes = cssTypes.ToArray();
-                            return cSSTypes;
+                            return cssTypes.ToArray();
                         }
                     }
                     else
@@ -1570,8 +1569,7 @@ namespace SEAPICommons.API.shenma
                             if (cssType == null) continue;
                             cssTypes.Add(cssType);
                         }
-                        SEAdvancedCssType[] cSSTypes = cssTypes.ToArray();
-                        return cSSTypes;
+                        return cssTypes.ToArray();
                     }
                 }
             }
@@ -1618,8 +1616,7 @@ namespace SEAPICommons.API.shenma
                                 if (goldenType == null) continue;
                                 goldenTypes.Add(goldenType);
                             }
-                            SEAdvancedGoldenType[] golden = goldenTypes.ToArray();
-                            return golden;
+                            return goldenTypes.ToArray();
                         }
                     }
                 }
@@ -1668,8 +1665,7 @@ namespace SEAPICommons.API.shenma
                             if (goldenType == null) continue;
                             goldenTypes.Add(goldenType);
                         }
-                        SEAdvancedAndroidAppType[] golden = goldenTypes.ToArray();
-                        return golden;
+                        return goldenTypes.ToArray();
                     }
                 }
             }
@@ -1710,8 +1706,7 @@ namespace SEAPICommons.API.shenma
                             if (goldenType == null) continue;
                             goldenTypes.Add(goldenType);
                         }
-                        SEAdvancedIosAppType[] golden = goldenTypes.ToArray();
-                        return golden;
+                        return goldenTypes.ToArray();
                     }
                 }
             }
@@ -1754,8 +1749,7 @@ namespace SEAPICommons.API.shenma
                                 if (imgLinkType == null) continue;
                                 imgLinkTypes.Add(imgLinkType);
                             }
-                            SEAdvancedImgLinkType[] link = imgLinkTypes.ToArray();
-                            return link;
+                            return imgLinkTypes.ToArray();
                         }
                     }
                 }

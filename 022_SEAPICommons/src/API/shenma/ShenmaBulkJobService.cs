@@ -49,8 +49,7 @@ namespace SEAPICommons.API.shenma
 			// A null or empty id array becomes null, which the request builder turns into an empty
 			// campaignIds list.
 			string[] planStrIds = transToStrArr(planIds);
-			OperResult resReportFilePath = getReportStatusFilePath(planStrIds);
-			return resReportFilePath;
+			return getReportStatusFilePath(planStrIds);
 		}
 
 		private string[] transToStrArr(long[] planIds)

@@ -98,8 +98,7 @@ namespace SEAPICommons.API.shenma
 
         public OperResult CopyCreative(long[] unitID, long[] creativeID)
         {
-            var op = new OperResult();
-            return op;
+            return new OperResult();
         }
 
         public OperResult ReplaceCreative(long[] creativeIDs, long creativeID)

@@ -133,8 +133,7 @@ namespace SEAPICommons.API.shenma
             if (respStream != null)
             {
                 StreamReader responseStreamReader = new StreamReader(respStream);
-                string resp = responseStreamReader.ReadToEnd();
-                return resp;
+                return responseStreamReader.ReadToEnd();
             }
             else
                 return string.Empty;
@@ -151,8 +150,7 @@ namespace SEAPICommons.API.shenma
             if (respStream != null)
             {
                 StreamReader responseStreamReader = new StreamReader(respStream);
-                string resp = responseStreamReader.ReadToEnd();
-                return resp;
+                return responseStreamReader.ReadToEnd();
             }
             else
                 return string.Empty;

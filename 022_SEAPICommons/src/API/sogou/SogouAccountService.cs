@@ -181,8 +181,7 @@ namespace SEAPICommons.API.sogou
         /// <returns>账户信息</returns>
         public OperResult UpdateAccountInfo(SEAccountInfo si)
         {
-            OperResult rs = new OperResult();
-            return rs;
+            return new OperResult();
         }
 
         private SEAccountInfo BuildSeAccountInfo(SogouAPIV2.SogouAccountServiceClient.AccountInfoType accountInfoType)
@@ -224,8 +223,7 @@ namespace SEAPICommons.API.sogou
         public double GetBalance()
         {
             SogouAPIV2.SogouAccountServiceClient.AccountService objAccountService = new SogouAPIV2.SogouAccountServiceClient.AccountService();
-            double balance = -1;
-            return balance;
+            return -1;
         }
 
         #endregion 账户信息服务

@@ -160,8 +160,7 @@ namespace SEAPICommons.API.sogou
 
             BaseService.log.Debug("Creative--GetCreativeById--getTemp--" + getTemp.ToString() + "result--" + response);
             BaseService.log.Debug("Creative--GetCreativeById--getTemp--" + getTemp.ToString() + "End--" + DateTime.Now.ToString());
-            long[] elements = BuildCpcIdeaIds(response);
-            return elements;
+            return BuildCpcIdeaIds(response);
         }
 
         public OperResult AddCreative(SECreative creative)
@@ -423,21 +422,18 @@ namespace SEAPICommons.API.sogou
         /// </summary>
         public OperResult CopyCreative(long[] unitID, long[] creativeID)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
             
         }
 
         public OperResult ReplaceCreative(long[] creativeIDs, long creativeID)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
         public OperResult setCreativeStatus(SEAPICommons.common.Entity.SEStatus[] seStatusType)
         {
-            OperResult result = new OperResult();
-            return result;
+            return new OperResult();
         }
 
 
