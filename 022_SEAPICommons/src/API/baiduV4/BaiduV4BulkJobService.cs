@@ -187,7 +187,7 @@ namespace SEAPICommons.API.baiduV4
                     // Here the failure message comes from a lookup of the code in apiInfoService,
                     // not from the text the server sent.
                     jf.FailureMessage = apiInfoService.GetErrorMessge(fa.code.ToString());
-                    jf.FailureObj = (object)fa.content;
+                    jf.FailureObj = fa.content;
 
                     result.FailureCollection.Add(jf);
                 }
@@ -255,7 +255,7 @@ namespace SEAPICommons.API.baiduV4
 
                     jf.FailureCode = fa.code;
                     jf.FailureMessage = fa.message;
-                    jf.FailureObj = (object)fa.content;
+                    jf.FailureObj = fa.content;
 
                     result.FailureCollection.Add(jf);
                 }
@@ -456,7 +456,7 @@ namespace SEAPICommons.API.baiduV4
 
                     jf.FailureCode = fa.code;
                     jf.FailureMessage = fa.message;
-                    jf.FailureObj = (object)fa.content;
+                    jf.FailureObj = fa.content;
 
                     result.FailureCollection.Add(jf);
                 }

@@ -599,7 +599,7 @@ namespace SEAPICommons.API.baiduV4
             keyword.PcDestinationUrl = keywordType.pcDestinationUrl;
             keyword.MobileDestinationUrl = keywordType.mobileDestinationUrl;
             keyword.PhraseType = (int)keywordType.phraseType;
-            keyword.Quality = (int)keywordType.pcQuality;
+            keyword.Quality = keywordType.pcQuality;
             keyword.PcReason = keywordType.pcReason;
             keyword.MobileReason = keywordType.mobileReason;
             keyword.MiniProgramUrl = keywordType.miniProgramUrl;
@@ -1186,7 +1186,7 @@ namespace SEAPICommons.API.baiduV4
             keyword.PcDestinationUrl = keywordType.pcDestinationUrl;
             keyword.MobileDestinationUrl = keywordType.mobileDestinationUrl;
             keyword.PhraseType = (int)keywordType.phraseType;
-            keyword.Quality = (int)keywordType.pcQuality;
+            keyword.Quality = keywordType.pcQuality;
             keyword.PcReason = keywordType.pcReason;
             keyword.MobileReason = keywordType.mobileReason;
             keyword.MiniProgramUrl = keywordType.miniProgramUrl;
