@@ -100,9 +100,9 @@ namespace SEAPICommons.API.baiduV4
             // Initialize the fields
             if (string.IsNullOrEmpty(fields))
             {
-                string testfields = "campaignId,adgroupId,keywordId,pcDestinationUrl,mobileDestinationUrl,phraseType,keyword,price,matchType,pause,status,wmatchprefer,pcQuality,pcScale,mobileQuality,tabs,miniProgramUrl,mobileScale";
-                string[] fieldarry = testfields.Split(',');
-                fields = httpBase.ObjectToJson(fieldarry);
+                string fieldList = "campaignId,adgroupId,keywordId,pcDestinationUrl,mobileDestinationUrl,phraseType,keyword,price,matchType,pause,status,wmatchprefer,pcQuality,pcScale,mobileQuality,tabs,miniProgramUrl,mobileScale";
+                string[] fieldArray = fieldList.Split(',');
+                fields = httpBase.ObjectToJson(fieldArray);
             }
 
             // Get temp or not.
@@ -148,15 +148,15 @@ namespace SEAPICommons.API.baiduV4
             // Initialize the fields
             if (string.IsNullOrEmpty(fields))
             {
-                string testfields = "campaignId,adgroupId,keywordId,pcDestinationUrl,mobileDestinationUrl,phraseType,keyword,price,matchType,pause,status,wmatchprefer,pcQuality,pcScale,mobileQuality,tabs,miniProgramUrl,mobileScale";
+                string fieldList = "campaignId,adgroupId,keywordId,pcDestinationUrl,mobileDestinationUrl,phraseType,keyword,price,matchType,pause,status,wmatchprefer,pcQuality,pcScale,mobileQuality,tabs,miniProgramUrl,mobileScale";
                 // isdeeplink is only ever false in this class, so deeplink is requested here only
                 // when a caller passes its own field list.
                 if (isdeeplink)
                 {
-                    testfields += ",deeplink";
+                    fieldList += ",deeplink";
                 }
-                string[] fieldarry = testfields.Split(',');
-                fields = httpBase.ObjectToJson(fieldarry);
+                string[] fieldArray = fieldList.Split(',');
+                fields = httpBase.ObjectToJson(fieldArray);
             }
 
 
@@ -192,9 +192,9 @@ namespace SEAPICommons.API.baiduV4
             log.Debug("Keyword--GetKeywordIdByUnit--Start--" + DateTime.Now.ToString());
 
             // keywordid
-            string testfields = "[\"keywordId\",\"adgroupId\",\"keyword\"]";
+            string fields = "[\"keywordId\",\"adgroupId\",\"keyword\"]";
 
-            SEKeyword[] keywords = GetKeywordByIdAndIdType(new long[] { unitId }, (int)IdType.UnitId, testfields);
+            SEKeyword[] keywords = GetKeywordByIdAndIdType(new long[] { unitId }, (int)IdType.UnitId, fields);
             // A null result, from a failure or from no keywords, becomes an empty id array, so
             // callers always get an array back.
             if (keywords == null) keywords = new SEKeyword[0];
@@ -1056,9 +1056,9 @@ namespace SEAPICommons.API.baiduV4
             string url = host_baidu + "/KeywordService/getWord";
 
             // Initialize the fields
-            string testfields = "campaignId,adgroupId,keywordId,pcDestinationUrl,mobileDestinationUrl,phraseType,keyword,price,matchType,pause,status,wmatchprefer,pcQuality,pcScale,mobileQuality,tabs,miniProgramUrl,mobileScale";
-            string[] fieldarry = testfields.Split(',');
-            string fields = httpBase.ObjectToJson(fieldarry);
+            string fieldList = "campaignId,adgroupId,keywordId,pcDestinationUrl,mobileDestinationUrl,phraseType,keyword,price,matchType,pause,status,wmatchprefer,pcQuality,pcScale,mobileQuality,tabs,miniProgramUrl,mobileScale";
+            string[] fieldArray = fieldList.Split(',');
+            string fields = httpBase.ObjectToJson(fieldArray);
 
             // Get temp or not.
             int getTemp = GlobalSetting.GetInstance().TempOfKeyword;
@@ -1110,9 +1110,9 @@ namespace SEAPICommons.API.baiduV4
             string url = host_baidu + "/KeywordService/getWord";
 
             // Initialize the fields
-            string testfields = "campaignId,adgroupId,keywordId,pcDestinationUrl,mobileDestinationUrl,phraseType,keyword,price,matchType,pause,status,wmatchprefer,pcQuality,pcScale,mobileQuality,tabs,miniProgramUrl,mobileScale,deeplink";
-            string[] fieldarry = testfields.Split(',');
-            string fields = httpBase.ObjectToJson(fieldarry);
+            string fieldList = "campaignId,adgroupId,keywordId,pcDestinationUrl,mobileDestinationUrl,phraseType,keyword,price,matchType,pause,status,wmatchprefer,pcQuality,pcScale,mobileQuality,tabs,miniProgramUrl,mobileScale,deeplink";
+            string[] fieldArray = fieldList.Split(',');
+            string fields = httpBase.ObjectToJson(fieldArray);
 
             // Get temp or not.
             int getTemp = GlobalSetting.GetInstance().TempOfKeyword;

@@ -701,9 +701,9 @@ namespace SEAPICommons.API.baiduV4
             drequest.header = TransToV4Header(this.header);
             BaiduHTTPBase httpBase = new BaiduHTTPBase(header);
             string json = ser.Serialize(drequest);
-            string test = httpBase.Post(reqUrl, json);
+            string responseJson = httpBase.Post(reqUrl, json);
 
-            return ser.Deserialize<SEAPICommons.common.Entity.baiduV4.BaiduV4Response<SEAPICommons.common.Entity.baiduV4.UnitSerice.UnitTypeV4>>(test);
+            return ser.Deserialize<SEAPICommons.common.Entity.baiduV4.BaiduV4Response<SEAPICommons.common.Entity.baiduV4.UnitSerice.UnitTypeV4>>(responseJson);
 
             #endregion
         }

@@ -31,8 +31,8 @@ namespace SEAPICommons.API.baiduV4
             drequest.header = this.TransToV4Header(this.header);
             BaiduHTTPBase httpBase = new BaiduHTTPBase(header);
             string json = ser.Serialize(drequest);
-            string test = httpBase.Post(reqUrl, json);
-            return ser.Deserialize<BaiduV4Response<SEAPICommons.common.Entity.baiduV4.ToolkitService.OptlogType>>(test);
+            string responseJson = httpBase.Post(reqUrl, json);
+            return ser.Deserialize<BaiduV4Response<SEAPICommons.common.Entity.baiduV4.ToolkitService.OptlogType>>(responseJson);
         }
 
         /// <summary>
