@@ -648,7 +648,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                             return;
                         }
                         var line = sr.ReadLine();
-                        //issue #4945 空字符串去除
+                        //空字符串去除
                         if(string.IsNullOrEmpty(line.Replace("\t","").Trim()))
                         {
                             progressBar.Properties.Maximum -= 1;
@@ -944,7 +944,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 creative.PlanName = values[headerDic["计划"]].Trim(header);
                 creative.AdgroupName = values[headerDic["单元"]].Trim(header);
 
-                //issue #4782 创意层级上传时没有把创意描述中的特殊字符去除
+                //创意层级上传时没有把创意描述中的特殊字符去除
                 creative.PlanName = CLFunction.RemoveSpecialChars(specialList, creative.PlanName);
                 creative.AdgroupName = CLFunction.RemoveSpecialChars(specialList, creative.AdgroupName);
             }
