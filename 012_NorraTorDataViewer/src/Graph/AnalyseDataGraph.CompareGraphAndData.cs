@@ -557,30 +557,30 @@ namespace NorraTor.DataViewer.Graph
         /// </summary>
         private void getDataSource()
         {
-            cg cg = new cg {
-                ui = this
+            SelectedLevel selected = new SelectedLevel {
+                page = this
             };
-            cg.key = this.tabData.SelectedTabPage.Tag.ToString();
-            if (cg.key == "all")
+            selected.key = this.tabData.SelectedTabPage.Tag.ToString();
+            if (selected.key == "all")
             {
                 this.setSumData();
             }
             else
             {
-                ch ch = new ch {
-                    uj = cg
+                SelectedLevelBinder binder = new SelectedLevelBinder {
+                    selected = selected
                 };
-                if (this._dt[cg.key] == null)
+                if (this._dt[selected.key] == null)
                 {
                     return;
                 }
-                ch.view = new DataView(this._dt[cg.key]);
-                string rowFilter = this.getRowFilter(cg.key);
+                binder.view = new DataView(this._dt[selected.key]);
+                string rowFilter = this.getRowFilter(selected.key);
                 if (!string.IsNullOrEmpty(rowFilter))
                 {
-                    ch.view.RowFilter = rowFilter;
+                    binder.view.RowFilter = rowFilter;
                 }
-                base.Invoke(new MethodInvoker(ch.uk));
+                base.Invoke(new MethodInvoker(binder.Bind));
             }
         }
 
@@ -594,32 +594,32 @@ namespace NorraTor.DataViewer.Graph
             {
                 foreach (string str in this._dt.Keys)
                 {
-                    ci ci = new ci {
+                    Level level = new Level {
                         key = str
                     };
-                    if (this._dt[ci.key] == null)
+                    if (this._dt[level.key] == null)
                     {
                         break;
                     }
-                    if (ci.key == "all")
+                    if (level.key == "all")
                     {
                         this.setSumData();
                     }
                     else
                     {
-                        cj cj = new cj {
-                            ul = ci,
-                            um = this,
-                            view = new DataView(this._dt[ci.key])
+                        LevelBinder binder = new LevelBinder {
+                            level = level,
+                            page = this,
+                            view = new DataView(this._dt[level.key])
                         };
-                        string rowFilter = this.getRowFilter(ci.key);
+                        string rowFilter = this.getRowFilter(level.key);
                         if (!string.IsNullOrEmpty(rowFilter))
                         {
-                            cj.view.RowFilter = rowFilter;
+                            binder.view.RowFilter = rowFilter;
                         }
-                        base.Invoke(new MethodInvoker(cj.un));
+                        base.Invoke(new MethodInvoker(binder.Bind));
                     }
-                    this.setFormat(ci.key);
+                    this.setFormat(level.key);
                 }
             }
         }

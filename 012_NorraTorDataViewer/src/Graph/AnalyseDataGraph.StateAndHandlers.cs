@@ -14,8 +14,9 @@ namespace NorraTor.DataViewer.Graph
     /// <summary>
     /// The members of the period-comparison page that its other files use but no file declared:
     /// its state, the entry points that FrmAnalyseDataGraph calls (Init, ReInitAccount,
-    /// CloseThread), the handlers that the designer wires, and the closure classes (cg, ch, ci,
-    /// cj) that getDataSource and SetAllDatas create to bind a level's view on the UI thread.
+    /// CloseThread), the handlers that the designer wires, and the closure classes
+    /// (SelectedLevel, SelectedLevelBinder, Level, LevelBinder) that getDataSource and
+    /// SetAllDatas create to bind a level's view on the UI thread.
     /// </summary>
     public partial class AnalyseDataGraph
     {
@@ -233,39 +234,39 @@ namespace NorraTor.DataViewer.Graph
         }
 
         // Closure of getDataSource: the page and the selected level.
-        private sealed class cg
+        private sealed class SelectedLevel
         {
-            public AnalyseDataGraph ui;
+            public AnalyseDataGraph page;
             public string key;
         }
 
-        // Closure of getDataSource for a level's filtered view; uk binds it on the UI thread.
-        private sealed class ch
+        // Closure of getDataSource for a level's filtered view; Bind binds it on the UI thread.
+        private sealed class SelectedLevelBinder
         {
-            public cg uj;
+            public SelectedLevel selected;
             public DataView view;
-            public void uk()
+            public void Bind()
             {
-                uj.ui.setDataSource(uj.key, uj.ui.getData(uj.key, view));
-                uj.ui.setFormat(uj.key);
+                selected.page.setDataSource(selected.key, selected.page.getData(selected.key, view));
+                selected.page.setFormat(selected.key);
             }
         }
 
         // Closure of SetAllDatas: a level.
-        private sealed class ci
+        private sealed class Level
         {
             public string key;
         }
 
-        // Closure of SetAllDatas for a level's filtered view; un binds it on the UI thread.
-        private sealed class cj
+        // Closure of SetAllDatas for a level's filtered view; Bind binds it on the UI thread.
+        private sealed class LevelBinder
         {
-            public ci ul;
-            public AnalyseDataGraph um;
+            public Level level;
+            public AnalyseDataGraph page;
             public DataView view;
-            public void un()
+            public void Bind()
             {
-                um.setDataSource(ul.key, um.getData(ul.key, view));
+                page.setDataSource(level.key, page.getData(level.key, view));
             }
         }
     }
