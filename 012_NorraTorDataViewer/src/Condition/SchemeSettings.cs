@@ -226,8 +226,7 @@ namespace NorraTor.DataViewer.Condition
         private string[] getAllFileName()
         {
             // Named as directoryPath + file name, as Windows returns them (Mono puts a '/' after the backslashed folder).
-            string[] arr = Directory.GetFiles(directoryPath).Select(f => directoryPath + Path.GetFileName(f)).ToArray();
-            return arr;
+            return Directory.GetFiles(directoryPath).Select(f => directoryPath + Path.GetFileName(f)).ToArray();
         }
         /// <summary>
         /// 初始化优化方案dt

@@ -462,8 +462,7 @@ namespace NorraTor.DataViewer.SEMTool
 
         private RemoteRegion getRegion()
         {
-            RemoteRegion remotereg = new RemoteRegion(curRegionCode, lb_region.Text);
-            return remotereg;
+            return new RemoteRegion(curRegionCode, lb_region.Text);
         }
 
         private void textBox_pageno_KeyPress(object sender, KeyPressEventArgs e)

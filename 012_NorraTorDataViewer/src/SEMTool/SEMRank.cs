@@ -810,8 +810,7 @@ namespace NorraTor.DataViewer.SEMTool
 
         private RemoteRegion getRegion()
         {
-            RemoteRegion region = new RemoteRegion(curRegionCode,lb_region.Text);
-            return region;
+            return new RemoteRegion(curRegionCode,lb_region.Text);
         }
 
         private void setCheckedSearchEngineSettings()

@@ -86,8 +86,7 @@ namespace NorraTor.DataViewer.SEMTool
         {
             // The panel's Tag must hold an integer index, or int.Parse throws.
             int index = int.Parse((sender as Panel).Tag.ToString());
-            bool flag = this.DeleteCompeSite != null;
-            if (flag)
+            if (this.DeleteCompeSite != null)
             {
                 this.DeleteCompeSite(index);
             }
@@ -103,14 +102,12 @@ namespace NorraTor.DataViewer.SEMTool
         {
             double x = 0.0;
             // Text that does not parse as a double leaves the stored bid step unchanged.
-            bool flag = double.TryParse(this.textBox_bidstep2.Text, out x);
-            if (flag)
+            if (double.TryParse(this.textBox_bidstep2.Text, out x))
             {
                 UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.BidStep = x;
             }
             double x2 = 0.0;
-            bool flag2 = double.TryParse(this.textBox_maxbid2.Text, out x2);
-            if (flag2)
+            if (double.TryParse(this.textBox_maxbid2.Text, out x2))
             {
                 UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.MaxBid = x2;
             }
@@ -125,8 +122,7 @@ namespace NorraTor.DataViewer.SEMTool
             // Writes the stored values back into the editors, so text that failed to parse reverts
             // to the saved value.
             this.ruleSet();
-            bool flag3 = sender != null;
-            if (flag3)
+            if (sender != null)
             {
                 InfoBox.Show("应用成功！");
             }

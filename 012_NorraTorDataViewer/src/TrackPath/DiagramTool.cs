@@ -251,8 +251,7 @@ namespace NorraTor.DataViewer.TrackPath
             System.IO.Stream stream = resClass.GetType().Assembly.GetManifestResourceStream("NorraTor.RES.TrackPath." + fileName);
             // Returns null when the resource is missing, so personImage can be null.
             if (stream == null) return null;
-            Bitmap imgTemp = new Bitmap(stream, true);
-            return imgTemp;
+            return new Bitmap(stream, true);
         }
 
         public static Boolean labelOccupiedYn(int x, int y, PointF[,] location, Shape shape) {
@@ -318,8 +317,7 @@ namespace NorraTor.DataViewer.TrackPath
             // expected not to exceed totalCnt.
             string strIndirect = string.Format("{0}个直接转化", totalCnt-indirectCnt);
             string strTotal = string.Format("{0}个间接转化", indirectCnt);
-            string strTip = strDirect + "\n" + strIndirect + "\n" + strTotal;
-            return strTip;
+            return strDirect + "\n" + strIndirect + "\n" + strTotal;
         }
 
         /**

@@ -314,8 +314,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         private OperResult DeleteCreativesByAPI(List<SECreative> creatives,
                                                 CLService cLService)
         {
-            OperResult createOr = cLService.DeleteCreativeV2(creatives.ToArray());
-            return createOr;
+            return cLService.DeleteCreativeV2(creatives.ToArray());
         }
 
         /// <summary>
@@ -1288,8 +1287,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             }
 
 
-            OperResult retOr = cLService.AddPlan(newPlans.ToArray());
-            return retOr;
+            return cLService.AddPlan(newPlans.ToArray());
         }
         /// <summary>
         /// Sorts creatives into disjoint lists. Invalid input goes to IgnoredList. Then each

@@ -49,8 +49,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             {
                 // The path is relative to the working directory, and the uploadrecords folder must
                 // already exist or the FileStream constructor throws.
-                string myRecordPath = "uploadrecords" + Path.DirectorySeparatorChar + recordFileName;
-                return myRecordPath;
+                return "uploadrecords" + Path.DirectorySeparatorChar + recordFileName;
             }
         }
 
@@ -731,8 +730,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         private OperResult DeleteKeywordsByAPI(List<SEKeyword> keywords, CLService cLService)
         {
             // Deletion has no retry. An exception here goes straight to the caller.
-            OperResult delOr = cLService.DeleteKeywordV2(keywords.ToArray());
-            return delOr;
+            return cLService.DeleteKeywordV2(keywords.ToArray());
         }
 
         private void AppendKeywordRecords(string accname, List<SEKeyword> failkws, List<string> errMsgList)
@@ -1801,8 +1799,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 planList.Add(newPlan);
             }
 
-            OperResult result = clservice.AddPlan(planList.ToArray());
-            return result;
+            return clservice.AddPlan(planList.ToArray());
         }
 
         private void SetPlanIds(List<SEKeyword> keywords, SEPlan[] newPlans)
@@ -1878,8 +1875,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 }
             }
 
-            OperResult result = clservice.AddUnit(unitList.ToArray());
-            return result;
+            return clservice.AddUnit(unitList.ToArray());
         }
 
         private void SetKeywordId(List<SEKeyword> sourceKeywords, SEKeyword[] resKeywords)

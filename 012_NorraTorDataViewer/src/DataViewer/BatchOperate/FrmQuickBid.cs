@@ -143,8 +143,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         private int GetMediaId()
         {
 
-            int mediaType = Convert.ToInt32(this.cmb_media.EditValue);
-            return mediaType;
+            return Convert.ToInt32(this.cmb_media.EditValue);
         }
 
         /// <summary>

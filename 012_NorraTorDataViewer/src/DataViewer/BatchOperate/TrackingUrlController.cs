@@ -105,8 +105,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         {
             if (string.IsNullOrEmpty(urlFormat)) return null;
 
-            List<URLSettings> us = new List<URLSettings>();
-            return us;
+            return new List<URLSettings>();
         }
     }
 }
