@@ -879,7 +879,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 return;
 
 
-            string item2;
+            string itemValue;
             //遍历账户
             foreach (TalneVan item in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
             {
@@ -918,7 +918,7 @@ namespace NorraTor.DataViewer.BatchOperate
 
                 // The item value joins the SE and the account name, for example "1_shop". This
                 // keeps the values distinct when the same name exists on two search engines.
-                item2 = string.Format("{0}_{1}", item.SE, item.Accname);
+                itemValue = string.Format("{0}_{1}", item.SE, item.Accname);
                 // Only accounts on channels 1, 5 and 51 are listed. A mediumValue of 0 lists them
                 // for every search engine; any other value lists only accounts whose SE equals it.
                 if (item.ChannelId == 1 || item.ChannelId == 5 || item.ChannelId == 51)
@@ -929,7 +929,7 @@ namespace NorraTor.DataViewer.BatchOperate
                             {
                                 cmbAccount.Properties.Items.Add(
                                         new DevExpress.XtraEditors.Controls.ImageComboBoxItem(item.Accname,
-                                                                                              item2,
+                                                                                              itemValue,
                                                                                               GetMediaIndex(item.SE)));
                             }
                             
@@ -937,7 +937,7 @@ namespace NorraTor.DataViewer.BatchOperate
                     else
                         cmbAccount.Properties.Items.Add(
                                 new DevExpress.XtraEditors.Controls.ImageComboBoxItem(item.Accname,
-                                                                                      item2,
+                                                                                      itemValue,
                                                                                       GetMediaIndex(item.SE)));
 
 

@@ -144,17 +144,17 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                     foreach (string j in this.PlanDictionary.Keys)
                     {
                         // A key with no '~' has no segment 1 and throws IndexOutOfRange here.
-                        string[] str1 = j.Split('~');
+                        string[] planKeyParts = j.Split('~');
                         // Matching on both name and int key keeps accounts with the same name
                         // under different keys apart.
-                        if (str1[1] == nodeacc.Tag.ToString() && str1[0] == nodeacc.GetDisplayText(1))
+                        if (planKeyParts[1] == nodeacc.Tag.ToString() && planKeyParts[0] == nodeacc.GetDisplayText(1))
                         {
                             TreeListNode nodeplan = this.treeView.AppendNode(new object[] { PlanDictionary[j] }, nodeacc);
                             nodeplan.Tag = j;
                             foreach (string k in this.UnitDictionary.Keys)
                             {
-                                string[] str2 = k.Split('~');
-                                if (str2[0] + "~" + str2[1] + "~" + str2[2] == nodeplan.Tag.ToString())
+                                string[] unitKeyParts = k.Split('~');
+                                if (unitKeyParts[0] + "~" + unitKeyParts[1] + "~" + unitKeyParts[2] == nodeplan.Tag.ToString())
                                 {
                                     TreeListNode nodeunit = this.treeView.AppendNode(new object[] { UnitDictionary[k] }, nodeplan);
                                     nodeunit.Tag = k;

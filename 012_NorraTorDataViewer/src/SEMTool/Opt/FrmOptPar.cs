@@ -107,8 +107,8 @@ namespace NorraTor.DataViewer.SEMTool.Opt
 			{
 				// AddOptAttrib returns 100 on success and -2 when the parameter already exists.
 				// Any other value counts as failure.
-				int num = this.baseSEMOptimizing.AddOptAttrib(this.uid, this.txtParName.Text, this.txtParValue.Text);
-				if (num == 100)
+				int addResult = this.baseSEMOptimizing.AddOptAttrib(this.uid, this.txtParName.Text, this.txtParValue.Text);
+				if (addResult == 100)
 				{
 					// The log entry is written only after a successful add.
 					Common.Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "添加参数" + this.txtParName.Text, "添加参数成功！"));
@@ -116,7 +116,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
 					base.DialogResult = DialogResult.OK;
 					return;
 				}
-				if (num == -2)
+				if (addResult == -2)
 				{
 					InfoBox.Show("参数已存在！");
 					return;
@@ -128,11 +128,11 @@ namespace NorraTor.DataViewer.SEMTool.Opt
 			{
 				// An edit is a delete followed by an add. The original pair (par, parv) is removed
 				// first, and if that delete does not return 100, nothing is added.
-				int num2 = this.baseSEMOptimizing.DelOptAttrib(this.uid, this.par, this.parv);
-				if (num2 == 100)
+				int delResult = this.baseSEMOptimizing.DelOptAttrib(this.uid, this.par, this.parv);
+				if (delResult == 100)
 				{
-					int num = this.baseSEMOptimizing.AddOptAttrib(this.uid, this.txtParName.Text, this.txtParValue.Text);
-					if (num == 100)
+					int addResult = this.baseSEMOptimizing.AddOptAttrib(this.uid, this.txtParName.Text, this.txtParValue.Text);
+					if (addResult == 100)
 					{
 						Common.Function.SaveLog(new LogData("优化组管理", UserInfoHelper.GetInstance().Account.UserCID, "修改参数" + this.txtParName.Text, "修改参数成功！"));
 						InfoBox.Show("修改参数成功！");
@@ -140,7 +140,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
 						return;
 					}
 					this.baseSEMOptimizing.AddOptAttrib(this.uid, this.par, this.parv);
-					if (num == -2)
+					if (addResult == -2)
 					{
 						InfoBox.Show("参数已存在！");
 						return;

@@ -424,12 +424,12 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                             d.MediaId = Convert.ToInt32(keys[0]);
                             d.Des3 = keys[2];
                             d.Des4 = keys[3];
-                            long str5 = -1;
+                            long src5 = -1;
                             // Src5 is assigned only when the id parses. Otherwise it keeps the
                             // value a new AGDescription starts with.
-                            if (long.TryParse(keys[4], out str5))
+                            if (long.TryParse(keys[4], out src5))
                             {
-                                d.Src5 = str5;
+                                d.Src5 = src5;
                             }
                             d.Des5 = creavlist[key][0];
                             d.Des6 = creavlist[key][1];
