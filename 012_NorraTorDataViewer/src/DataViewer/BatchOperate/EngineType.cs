@@ -7,9 +7,9 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
     }
 
     /// <summary>A key/value row for a grid's DataSource (FrmCreateTabsBid: account, its tabs).</summary>
-    internal class dm<TKey, TValue>
+    internal class KeyValueRow<TKey, TValue>
     {
-        public dm(TKey key, TValue value) { Key = key; Value = value; }
+        public KeyValueRow(TKey key, TValue value) { Key = key; Value = value; }
         public TKey Key { get; set; }
         public TValue Value { get; set; }
     }

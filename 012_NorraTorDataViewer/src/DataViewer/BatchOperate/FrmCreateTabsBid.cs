@@ -52,7 +52,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     dicDataSource.Add(kv.Key.ToString(),strTabs.TrimEnd(','));
                 }
                 // The grid shows one row per account, with its tag values joined by commas.
-                this.dgViewTabs.DataSource = dicDataSource.Select(v => new dm<string, string>(v.Key, v.Value)).ToArray();
+                this.dgViewTabs.DataSource = dicDataSource.Select(v => new KeyValueRow<string, string>(v.Key, v.Value)).ToArray();
                 this.dgViewTabs.Columns[0].Width = 190;
                 this.dgViewTabs.Columns[1].Width = 420;
                 this.dgViewTabs.DefaultCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
