@@ -571,7 +571,7 @@ namespace NorraTor.DataViewer.BatchOperate
                     }
 
                     long materialId = 0;
-                    int unitType = (int)this.cmb_materialLevel.SelectedIndex;
+                    int unitType = this.cmb_materialLevel.SelectedIndex;
                     int type = this.cmb_uploadType.SelectedIndex;
                     if (unitType == 0 && type == 0)
                     {

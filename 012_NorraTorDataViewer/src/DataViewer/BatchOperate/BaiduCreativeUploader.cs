@@ -1149,9 +1149,9 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             Dictionary<long, Dictionary<string, SEUnit>> dic_unit = new Dictionary<long, Dictionary<string, SEUnit>>();
             foreach (SEUnit unit in newUnits)
             {
-                if (!dic_unit.ContainsKey((long)unit.PlanId))
+                if (!dic_unit.ContainsKey(unit.PlanId))
                 {
-                    dic_unit.Add((long)unit.PlanId, new Dictionary<string, SEUnit>());
+                    dic_unit.Add(unit.PlanId, new Dictionary<string, SEUnit>());
                 }
                 dic_unit[unit.PlanId].Add(unit.UnitName, unit);
             }
@@ -1174,9 +1174,9 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 = new Dictionary<long, HashSet<string>>();
             foreach (SECreative kw in creatives)
             {
-                if (!dic_planid_unitname.ContainsKey((long)kw.PlanId))
+                if (!dic_planid_unitname.ContainsKey(kw.PlanId))
                 {
-                    dic_planid_unitname.Add((long)kw.PlanId, new HashSet<string>());
+                    dic_planid_unitname.Add(kw.PlanId, new HashSet<string>());
                 }
                 dic_planid_unitname[kw.PlanId].Add(kw.AdgroupName);
             }
