@@ -52,7 +52,7 @@ namespace NorraTor.DataViewer.AccountTree
             AccTreeData.DeleteAccnameAllRowsData(mediaId, curAccname);
             AccTreeData.AccountTreeData[mediaId][curAccname].AccountDataToDataBase(curAccname);
             // Only media 1 has tab data to replace.
-            if (mediaId == 1)//删除TAB页数据
+            if (mediaId == (int)MEDIA_TYPE.Baidu)//删除TAB页数据
             {
                 AccTreeData.DeleteAccnameAllTabsData(mediaId, curAccname);
                 AccTreeData.AccountTreeData[mediaId][curAccname].TabsDataToDataBase(curAccname);
@@ -102,27 +102,27 @@ namespace NorraTor.DataViewer.AccountTree
                 while (cnt < 3)
                 {
                     if (boolProcessPaused) return zipedFiles;
-                    if (accData.SE == 1)
+                    if (accData.SE == (int)MEDIA_TYPE.Baidu)
                     {
                         downLoadResult = this.downLoad_Media_Baidu(accData, downloadTime, planIds, ref err);
                         mediaName = "百度";
                     }
-                    else if (accData.SE == 3)
+                    else if (accData.SE == (int)MEDIA_TYPE.Sogou)
                     {
                         downLoadResult = this.downLoad_Media_Sogou(accData, downloadTime, planIds, ref err);
                         mediaName = "搜狗";
                     }
-                    else if (accData.SE == 2)
+                    else if (accData.SE == (int)MEDIA_TYPE.Google)
                     {
                         downLoadResult = this.downLoad_Media_Google(accData, downloadTime, planIds, ref err);
                         mediaName = "谷歌";
                     }
-                    else if (accData.SE == 10)
+                    else if (accData.SE == (int)MEDIA_TYPE.Qihu)
                     {
                         downLoadResult = this.downLoad_Media_Qihoo(accData, downloadTime, planIds, ref err);
                         mediaName = "360";
                     }
-                    else if (accData.SE == 15)
+                    else if (accData.SE == (int)MEDIA_TYPE.Shenma)
                     {
                         // Shenma hands back the local file list itself, so success means the list
                         // is non-null and not empty. For the other engines zipedFiles stays null,

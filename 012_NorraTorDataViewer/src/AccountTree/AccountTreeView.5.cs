@@ -269,7 +269,7 @@ namespace NorraTor.DataViewer.AccountTree
             string schedules = null;
             if (p != null)
             {
-                if (mediaId == 15) //神马时间投放
+                if (mediaId == (int)MEDIA_TYPE.Shenma) //神马时间投放
                 {
                     schedules = GetSmPausedSchedule(p.ToString());
                 }
@@ -405,7 +405,7 @@ namespace NorraTor.DataViewer.AccountTree
                 if (p != null)
                 {
                     string regionpara = p.ToString();
-                    if (mediaId == 15)  //神马
+                    if (mediaId == (int)MEDIA_TYPE.Shenma)  //神马
                     {
                         regions = p.ToString();
                     }
@@ -418,15 +418,15 @@ namespace NorraTor.DataViewer.AccountTree
                         {
                             NorraTor.Common.Config.RegionConfig regionConfig = NorraTor.Common.Config.RegionConfig.GetInstance();
                             Dictionary<int, string> dicRegionMap = new Dictionary<int, string>();
-                            if (mediaId == 1)//百度
+                            if (mediaId == (int)MEDIA_TYPE.Baidu)//百度
                             {
                                 dicRegionMap = regionConfig.BaiduRegionMap_codekey;
                             }
-                            else if (mediaId == 3)//搜狗
+                            else if (mediaId == (int)MEDIA_TYPE.Sogou)//搜狗
                             {
                                 dicRegionMap = regionConfig.SogouRegionMap_codekey;
                             }
-                            else if (mediaId == 10)//360
+                            else if (mediaId == (int)MEDIA_TYPE.Qihu)//360
                             {
                                 dicRegionMap = regionConfig.QihooRegionMap_codekey;
                             }
@@ -448,15 +448,15 @@ namespace NorraTor.DataViewer.AccountTree
                                     // medium's all-regions marker. That marker replaces any names
                                     // collected so far, and names found later are appended after
                                     // it.
-                                    if (regionLong == 9999999 && mediaId == 1)//百度全地域处理
+                                    if (regionLong == 9999999 && mediaId == (int)MEDIA_TYPE.Baidu)//百度全地域处理
                                     {
                                         regions = "全部地域";
                                     }
-                                    else if (regionLong == 1 && mediaId == 3)//搜狗全地域
+                                    else if (regionLong == 1 && mediaId == (int)MEDIA_TYPE.Sogou)//搜狗全地域
                                     {
                                         regions = "全部地域";
                                     }
-                                    else if (regionLong == 0 && mediaId == 10)//360全地域
+                                    else if (regionLong == 0 && mediaId == (int)MEDIA_TYPE.Qihu)//360全地域
                                     {
                                         regions = "全部地域";
                                     }
@@ -469,7 +469,7 @@ namespace NorraTor.DataViewer.AccountTree
                 // return null when nothing matched.
                 if (regions == null)//没数据
                 {
-                    if (mediaId == 1 || mediaId == 3)
+                    if (mediaId == (int)MEDIA_TYPE.Baidu || mediaId == (int)MEDIA_TYPE.Sogou)
                     {
                         regions = "使用账户推广地域";
                     }
