@@ -1252,8 +1252,8 @@ namespace NorraTor.DataViewer.Condition
                 string fileNamelocal = NorraTor.Common.Function.GetSchemeFileName(this.oldName, this.agSchema_current.Version, ".schema");
                 bool fileExist = File.Exists(directoryPath + fileNamelocal);
                 string fileNameSer = NorraTor.Common.Function.GetSchemeFileName(this.baseSchemaSettings.GetName(this.agSchema_current.SchemaKey), serVer, ".schema");
-                bool downLoadSucess = downLoadfileData(fileNameSer, this.agSchema_current.SchemaKey);
-                if (downLoadSucess)
+                bool downLoadSuccess = downLoadfileData(fileNameSer, this.agSchema_current.SchemaKey);
+                if (downLoadSuccess)
                 {
                     // The old local file is removed only when the server version differs from the
                     // local one; at the same version the download has already overwritten that

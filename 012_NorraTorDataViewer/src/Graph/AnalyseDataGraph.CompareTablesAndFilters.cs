@@ -479,10 +479,10 @@ namespace NorraTor.DataViewer.Graph
         {
             FrmAnalysisSetColumnVisible set = new FrmAnalysisSetColumnVisible();
             set.Targets = _targetNames;
-            set.CheckedFields = checkedTargetNmames;
+            set.CheckedFields = checkedTargetNames;
             if (set.ShowDialog() == DialogResult.OK)
             {
-                checkedTargetNmames = set.CheckedFields;
+                checkedTargetNames = set.CheckedFields;
                 List<string> temp = set.CheckedFields;
                 BandedGridView grid;
                 foreach (string s in _grid.Keys)

@@ -24,7 +24,7 @@ namespace NorraTor.DataViewer.Graph
         private readonly string[] _dataKeys = { "all", "account", "plan", "unit", "keyword", "creative" };
         private string[] _targets = { "impress", "click", "cost", "cpc", "ctr", "rank", "rev", "roi" };
         private string[] _targetNames = { "展现", "点击", "消费", "平均点击价格", "点击率", "平均排名", "收益", "ROI" };
-        private List<string> checkedTargetNmames = new List<string>();
+        private List<string> checkedTargetNames = new List<string>();
         private List<string> _selectedTargets = new List<string>();
 
         private Dictionary<string, DataTable> _dt = new Dictionary<string, DataTable>();

@@ -98,11 +98,11 @@ namespace NorraTor.DataViewer.Graph
             this._targetNames = nss.ToArray();
             // The display names are copied into a list. The two extra captions added below apply
             // only to this list, not to _targetNames.
-            this.checkedTargetNmames = _targetNames.ToList();
+            this.checkedTargetNames = _targetNames.ToList();
 
             //栅格初始化里面又引用了checkedTargetNmames这个变量，所以这里要写，否则栅格显示有三项。
-            checkedTargetNmames.Add("差值");
-            checkedTargetNmames.Add("同比");
+            checkedTargetNames.Add("差值");
+            checkedTargetNames.Add("同比");
 
             ts = null;
             nss = null;
