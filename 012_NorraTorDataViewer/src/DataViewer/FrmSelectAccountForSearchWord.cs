@@ -554,7 +554,7 @@ namespace NorraTor.DataViewer.DataViewer
             Dictionary<int, Dictionary<string, List<string[]>>> dic = new Dictionary<int, Dictionary<string, List<string[]>>>();
             foreach (TreeListNode pnode in treeList.Nodes)
             {
-                string strAcc = ((object)pnode.GetValue("Des")).ToString();
+                string strAcc = pnode.GetValue("Des").ToString();
                 string[] arrAcc = strAcc.Split(new char[] { '[' });
                 string AccuName = arrAcc.Length == 2 ? arrAcc[0] : strAcc;
 
@@ -595,7 +595,7 @@ namespace NorraTor.DataViewer.DataViewer
 
             foreach (TreeListNode node in treeList.Nodes)
             {
-                string strAcc = ((object)node.GetValue("Des")).ToString();
+                string strAcc = node.GetValue("Des").ToString();
                 string[] arrAcc = strAcc.Split(new char[] { '[' });
                 string accName = arrAcc.Length == 2 ? arrAcc[0] : strAcc;
                 
