@@ -312,12 +312,12 @@ namespace NorraTor.DataViewer.TrackPath
 		}
         private static string getLabelToolTip(int totalCnt,int indirectCnt,string strText){
 
-            string strDirect=string.Format("{0}个用户点击{1}产生转化", totalCnt, strText);
+            string strTotal=string.Format("{0}个用户点击{1}产生转化", totalCnt, strText);
             // The direct count is the total minus the indirect conversions, so indirectCnt is
             // expected not to exceed totalCnt.
-            string strIndirect = string.Format("{0}个直接转化", totalCnt-indirectCnt);
-            string strTotal = string.Format("{0}个间接转化", indirectCnt);
-            return strDirect + "\n" + strIndirect + "\n" + strTotal;
+            string strDirect = string.Format("{0}个直接转化", totalCnt-indirectCnt);
+            string strIndirect = string.Format("{0}个间接转化", indirectCnt);
+            return strTotal + "\n" + strDirect + "\n" + strIndirect;
         }
 
         /**
