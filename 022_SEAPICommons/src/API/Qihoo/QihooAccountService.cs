@@ -331,11 +331,11 @@ namespace SEAPICommons.API.qihoo
                 try
                 {
                     log.Debug("Qihoo.DownloadFile(" + URL + ") begins.iNum=" + iNum.ToString());
-                    System.Net.HttpWebRequest Myrq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(URL);
-                    Myrq.Timeout = 5000;
-                    Myrq.ReadWriteTimeout = 5000;
-                    System.Net.HttpWebResponse myrp = (System.Net.HttpWebResponse)Myrq.GetResponse();
-                    System.IO.Stream st = myrp.GetResponseStream();
+                    System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(URL);
+                    request.Timeout = 5000;
+                    request.ReadWriteTimeout = 5000;
+                    System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
+                    System.IO.Stream st = response.GetResponseStream();
                     // FileMode.Create truncates any existing file, so each retry starts writing
                     // from an empty file.
                     outStream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
@@ -350,15 +350,15 @@ namespace SEAPICommons.API.qihoo
                     outStream.Close();
                     outStream.Dispose();
                     st.Close();
-                    myrp.Close();
-                    Myrq.Abort();
+                    response.Close();
+                    request.Abort();
                     log.Debug("Qihoo.DownloadFile(" + URL + ") ends.");
                     return true;
                 }
                 catch (Exception e)
                 {
                     log.Error("DownloadFile(" + URL + ") errors.", e);
-                    // Only the output file is closed on failure; st and myrp from the failed
+                    // Only the output file is closed on failure; st and response from the failed
                     // attempt stay open.
                     if (outStream != null)
                     {

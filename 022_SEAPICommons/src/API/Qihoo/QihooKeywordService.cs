@@ -453,13 +453,13 @@ namespace SEAPICommons.API.qihoo
                     OperFailure failure = null;
                     // A keyword counts as failed only if its id is in failKeywordIds. Every other
                     // keyword is reported as a success, whatever affectedRecords says.
-                    foreach (SEKeyword tempKector in keyword)
+                    foreach (SEKeyword keywordItem in keyword)
                     {
-                        if (failureIDList.Contains(tempKector.KeywordId))
+                        if (failureIDList.Contains(keywordItem.KeywordId))
                         {
                             failure = new OperFailure();
-                            failure.FailureObj = tempKector;
-                            string tempID = tempKector.KeywordId.ToString();
+                            failure.FailureObj = keywordItem;
+                            string tempID = keywordItem.KeywordId.ToString();
                             // With no matching failure item, the failure is still added but
                             // carries no code or message.
                             if (failureDic.ContainsKey(tempID))
@@ -472,7 +472,7 @@ namespace SEAPICommons.API.qihoo
                         }
                         else
                         {
-                            successList.Add(tempKector);
+                            successList.Add(keywordItem);
                         }
                     }
                     if (successList.Count > 0)

@@ -740,24 +740,24 @@ namespace SEAPICommons.API.baidunms
                 return null;
             TradeSitePriceType tradeSitePriceType = new TradeSitePriceType();
             tradeSitePriceType.groupId = seTradeSitePrice.UnitID;
-            SESitePrice[] senewSitePriceType = seTradeSitePrice.SitePrice;
-            SitePriceType[] rnewSitePriceType = new SitePriceType[senewSitePriceType.Length];
-            for (int i = 0; i < senewSitePriceType.Length; i++)
+            SESitePrice[] seSitePrices = seTradeSitePrice.SitePrice;
+            SitePriceType[] sitePrices = new SitePriceType[seSitePrices.Length];
+            for (int i = 0; i < seSitePrices.Length; i++)
             {
-                rnewSitePriceType[i] = new SitePriceType();
-                rnewSitePriceType[i].price = senewSitePriceType[i].Price;
-                rnewSitePriceType[i].site = senewSitePriceType[i].Site;
+                sitePrices[i] = new SitePriceType();
+                sitePrices[i].price = seSitePrices[i].Price;
+                sitePrices[i].site = seSitePrices[i].Site;
             }
-            tradeSitePriceType.sitePriceList = rnewSitePriceType;
-            SETradePrice[] setradePriceType = seTradeSitePrice.TradePrice;
-            TradePriceType[] rradePriceType = new TradePriceType[setradePriceType.Length];
-            for (int i = 0; i < setradePriceType.Length; i++)
+            tradeSitePriceType.sitePriceList = sitePrices;
+            SETradePrice[] seTradePrices = seTradeSitePrice.TradePrice;
+            TradePriceType[] tradePrices = new TradePriceType[seTradePrices.Length];
+            for (int i = 0; i < seTradePrices.Length; i++)
             {
-                rradePriceType[i] = new TradePriceType();
-                rradePriceType[i].price = setradePriceType[i].Price;
-                rradePriceType[i].tradeId = setradePriceType[i].TradeId;
+                tradePrices[i] = new TradePriceType();
+                tradePrices[i].price = seTradePrices[i].Price;
+                tradePrices[i].tradeId = seTradePrices[i].TradeId;
             }
-            tradeSitePriceType.tradePriceList = rradePriceType;
+            tradeSitePriceType.tradePriceList = tradePrices;
             return tradeSitePriceType;
         }
     }
