@@ -1,7 +1,7 @@
 namespace NorraTor.DataViewer.AccountTree
 {
     /// <summary>
-    /// Media ids as the account page compares them (AccountTreeView.3.cs); the same values as
+    /// Media ids as the account page compares them (AccountTreeView.MergedExportAndDownload.cs); the same values as
     /// NorraTor.Common.MediaType and TalneVan.MediaId.
     /// </summary>
     public enum MEDIA_TYPE
@@ -13,7 +13,7 @@ namespace NorraTor.DataViewer.AccountTree
         Shenma = 15
     }
 
-    /// <summary>Codes the account page's download compares with TalneVan.SE (AccountTreeView.6.cs).</summary>
+    /// <summary>Codes the account page's download compares with TalneVan.SE (AccountTreeView.KeywordCreativeTablesAndUnzip.cs).</summary>
     public class EnumCommon
     {
         /// <summary>
