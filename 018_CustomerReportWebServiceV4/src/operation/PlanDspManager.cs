@@ -115,7 +115,7 @@ namespace CustomerReportWebServiceV4.operation
 
             foreach (var temp in orsList)
             {
-                // The code is compared as an int against -1 for failure; any code that is neither
+                // The code is compared against STATUS.FAIL (-1) for failure; any code that is neither
                 // -1 nor SUCCESS counts toward neither tally and forces the mixed result 1002.
                 if (temp.code == DspPlanOpResult.STATUS.FAIL)
                     oprFail++;
