@@ -28,13 +28,13 @@ namespace CustomerReportWebServiceV4
                 // afterwards because it must overwrite whatever the manager left, and the timing
                 // is set below.
                 response = new NewReportManager().GetCostAndRevByKeyword(keywordRequest);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
                 // The failure path always uses the same status, error code and message. Clients
                 // tell a token rejection apart from other failures by this pair.
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -75,7 +75,7 @@ namespace CustomerReportWebServiceV4
             {
                 // The failure branch still fills status, since there is no manager response to
                 // take it from.
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -103,7 +103,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -131,7 +131,7 @@ namespace CustomerReportWebServiceV4
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -158,11 +158,11 @@ namespace CustomerReportWebServiceV4
             if (status.ValidateResult)
             {
                 response.value = manager.GetCostAndRev(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -185,11 +185,11 @@ namespace CustomerReportWebServiceV4
             if (status.ValidateResult)
             {
                 response.value = manager.GetNetCostAndRev(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -212,11 +212,11 @@ namespace CustomerReportWebServiceV4
             if (status.ValidateResult)
             {
                 response.value = manager.GetNetWebKwCostAndRev(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -239,11 +239,11 @@ namespace CustomerReportWebServiceV4
             if (status.ValidateResult)
             {
                 response.value = manager.GetNetWebCostAndRev(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -272,11 +272,11 @@ namespace CustomerReportWebServiceV4
                 // The same rows as GetNetWebCostAndRev, passed through the service's zp helper
                 // into a byte payload.
                 response.value = zp.getZipData(manager.GetNetWebCostAndRev(option, cid));
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -311,11 +311,11 @@ namespace CustomerReportWebServiceV4
                     // helper that the service inherits.
                     response.value = zp.getZipData(new NewReportManager().GetCostAndRev(option, cid));
                     Global.log.Debug("GetZipCostAndRev=>after GetCostAndRev");
-                    response.status = 0x3e8;
+                    response.status = entity.Constants.ResponseStatus.SUCCESS;
                 }
                 else
                 {
-                    response.status = 0x3e9;
+                    response.status = entity.Constants.ResponseStatus.FAIL;
                     entity.WebServiceError item = new entity.WebServiceError
                     {
                         errorCode = 0x7d1,
@@ -350,11 +350,11 @@ namespace CustomerReportWebServiceV4
             {
                 // The same rows as GetNetCostAndRev, returned compressed in a ByteResponse.
                 response.value = zp.getZipData(new NetReportManager().GetNetCostAndRev(option, cid));
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -377,11 +377,11 @@ namespace CustomerReportWebServiceV4
             if (status.ValidateResult)
             {
                 response.value = manager.GetSearchWord(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -406,11 +406,11 @@ namespace CustomerReportWebServiceV4
                 // This uses the manager's own zp instance rather than the one the service
                 // inherits. Both feed getZipData with the result of GetSearchWord.
                 response.value = manager.zp.getZipData(manager.GetSearchWord(option, cid));
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -436,11 +436,11 @@ namespace CustomerReportWebServiceV4
                 // getZipData. The client must unpack them with the matching binary format, not the
                 // one the other Zip methods use.
                 response.value = manager.zp.getZipDataUsingBinaryFormatter(manager.GetKWAnalysisData(analysisoption, cid));
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -469,11 +469,11 @@ namespace CustomerReportWebServiceV4
                 // The account ids and both dates are handed to the manager unchanged. This method
                 // does no range or empty-array checks of its own.
                 response.value = manager.zp.getZipDataUsingBinaryFormatter(manager.GetKWValidData(accidArray, StartDate, EndDate, cid));
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -495,11 +495,11 @@ namespace CustomerReportWebServiceV4
             if (status.ValidateResult)
             {
                 response.value = new NewReportManager().GetIdeaRev(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -523,11 +523,11 @@ namespace CustomerReportWebServiceV4
             {
                 // This is the compressed form of GetIdeaRev, built from the manager's zp instance.
                 response.value = manager.zp.getZipData(manager.GetIdeaRev(option, cid));
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -555,11 +555,11 @@ namespace CustomerReportWebServiceV4
             {
                 // Only the list goes to the manager. The cid is used for the token check alone.
                 response.value = manager.GetUpdateTime(updateList);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -582,11 +582,11 @@ namespace CustomerReportWebServiceV4
             {
                 // Unlike GetUpdateTime, this passes cid on to the manager along with the list.
                 response.value = new RevManager().GetIdeaWebRevMaxUpdateTimeByDate(updateList, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -611,11 +611,11 @@ namespace CustomerReportWebServiceV4
                 // This calls the same manager method as GetCostAndRev, so the two web methods
                 // return the same data for the same option and cid.
                 response.value = manager.GetCostAndRev(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -637,11 +637,11 @@ namespace CustomerReportWebServiceV4
             if (status.ValidateResult)
             {
                 response.value = new NewReportManager().GetAccCostAndRev(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -665,11 +665,11 @@ namespace CustomerReportWebServiceV4
                 // Unlike GetAccCostAndRev, which takes the same option type, this reads through
                 // KuduManager.
                 response.value = new KuduManager().GetCostAndRev(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -691,11 +691,11 @@ namespace CustomerReportWebServiceV4
             if (status.ValidateResult)
             {
                 response.value = new NewReportManager().GetAutoReport(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
@@ -719,11 +719,11 @@ namespace CustomerReportWebServiceV4
                 // The addition report comes from AdditionReportManager.GetCost, whose response
                 // type differs from the other report lists.
                 response.value = new AdditionReportManager().GetCost(option, cid);
-                response.status = 0x3e8;
+                response.status = entity.Constants.ResponseStatus.SUCCESS;
             }
             else
             {
-                response.status = 0x3e9;
+                response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
                     errorCode = 0x7d1,
