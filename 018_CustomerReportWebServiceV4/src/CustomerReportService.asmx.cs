@@ -37,7 +37,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 // The response constructor must create the errors list, because this Add runs on a
@@ -78,7 +78,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -106,7 +106,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -134,7 +134,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -165,7 +165,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -192,7 +192,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -219,7 +219,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -246,7 +246,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -279,7 +279,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -318,7 +318,7 @@ namespace CustomerReportWebServiceV4
                     response.status = entity.Constants.ResponseStatus.FAIL;
                     entity.WebServiceError item = new entity.WebServiceError
                     {
-                        errorCode = 0x7d1,
+                        errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                         errmsg = "INVALID_TOKEN_ERROR"
                     };
                     response.errors.Add(item);
@@ -357,7 +357,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -384,7 +384,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -413,7 +413,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -443,7 +443,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -476,7 +476,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -502,7 +502,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -530,7 +530,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -562,7 +562,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -589,7 +589,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -618,7 +618,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -644,7 +644,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -672,7 +672,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -698,7 +698,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
@@ -726,7 +726,7 @@ namespace CustomerReportWebServiceV4
                 response.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError item = new entity.WebServiceError
                 {
-                    errorCode = 0x7d1,
+                    errorCode = entity.Constants.WebServiceErrorCode.INVALID_TOKEN_ERROR,
                     errmsg = "INVALID_TOKEN_ERROR"
                 };
                 response.errors.Add(item);
