@@ -573,7 +573,7 @@ namespace CustomerReportWebServiceV4.operation
                 else if (isUpdateSearchAccountSucc > 0)
                 {
                     response.value.Add(GetAccountByAccname(cid, accname));
-                    response.status = 1002;
+                    response.status = Constants.ResponseStatus.PARTIAL_FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5052;
                     error.errmsg = "UPDATE_ALLIANCE_ACCOUNT_STATUS_FAIL";
@@ -582,7 +582,7 @@ namespace CustomerReportWebServiceV4.operation
                 else if (isUpdateNetWorkAccountSucc > 0)
                 {
                     response.value.Add(GetAccountByAccname(cid, allianceAccname));
-                    response.status = 1002;
+                    response.status = Constants.ResponseStatus.PARTIAL_FAIL;
                     WebServiceError error = new WebServiceError();
                     error.errorCode = 5051;
                     error.errmsg = "UPDATE_SEARCH_ACCOUNT_STATUS_FAIL";

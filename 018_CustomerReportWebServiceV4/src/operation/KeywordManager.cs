@@ -466,7 +466,7 @@ namespace CustomerReportWebServiceV4.operation
                     else if (emptyCount > 0 && emptyCount < src3List.Count)//部分成功
                     {
                         res.value = src3List;
-                        res.status = 1002;
+                        res.status = entity.Constants.ResponseStatus.PARTIAL_FAIL;
                         entity.WebServiceError err = new entity.WebServiceError();
                         err.errorCode = 5026;
                         err.errmsg = "CAN_NOT_FIND_PARTIAL_KEYWORD";

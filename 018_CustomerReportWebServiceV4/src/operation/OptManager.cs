@@ -618,7 +618,7 @@ namespace CustomerReportWebServiceV4.operation
                 // two rows the count is 2, and a list like [2] falls into the 1001 branch.
                 if (src3StatusList.Contains(1) && src3StatusList.Contains(0))
                 {
-                    ret.status = 1002;
+                    ret.status = Constants.ResponseStatus.PARTIAL_FAIL;
                 }
                 else if (!src3StatusList.Contains(1))
                 {
@@ -696,7 +696,7 @@ namespace CustomerReportWebServiceV4.operation
             ret.value = src3StatusList;
             if (src3StatusList.Contains(1) && src3StatusList.Contains(0))
             {
-                ret.status = 1002;
+                ret.status = Constants.ResponseStatus.PARTIAL_FAIL;
             }
             else if (!src3StatusList.Contains(1))
             {
