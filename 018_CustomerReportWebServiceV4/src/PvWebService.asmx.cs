@@ -236,7 +236,7 @@ namespace CustomerReportWebServiceV4
                     response.status = Constants.ResponseStatus.FAIL;
                  
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 2203;
+                    error.errorCode = Constants.WebServiceErrorCode.DB_INSERT_EXCEPTION;
                     error.errmsg = "DB_INSERT_EXCEPTION";
                     response.errors.Add(error);
 

@@ -322,7 +322,7 @@ namespace CustomerReportWebServiceV4.operation
                         {
                             resp.status = Constants.ResponseStatus.FAIL;
                             WebServiceError enableError = new WebServiceError();
-                            enableError.errorCode = 5004;
+                            enableError.errorCode = Constants.WebServiceErrorCode.ENABLE_EXISTING_ACCOUNT_FAIL;
                             enableError.errmsg = "ENABLE_EXISTING_ACCOUNT_FAIL";
                             resp.errors.Add(enableError);
                         }
@@ -335,7 +335,7 @@ namespace CustomerReportWebServiceV4.operation
                         resp.status = Constants.ResponseStatus.FAIL;
 
                         WebServiceError existError = new WebServiceError();
-                        existError.errorCode = 5001;
+                        existError.errorCode = Constants.WebServiceErrorCode.ACCOUNT_ALREADY_EXIST;
                         existError.errmsg = "ACCOUNT_ALREADY_EXIST";
                         resp.errors.Add(existError);
                     }
@@ -463,7 +463,7 @@ namespace CustomerReportWebServiceV4.operation
                         resp.value = null;
                         resp.status = Constants.ResponseStatus.FAIL;
                         WebServiceError addError = new WebServiceError();
-                        addError.errorCode = 5003;
+                        addError.errorCode = Constants.WebServiceErrorCode.ADD_ACCOUNT_FAIL;
                         addError.errmsg = "ADD_ACCOUNT_FAIL";
                         resp.errors.Add(addError);
                     }
@@ -593,7 +593,7 @@ namespace CustomerReportWebServiceV4.operation
                         {
                             resp.status = Constants.ResponseStatus.FAIL;
                             WebServiceError enableError = new WebServiceError();
-                            enableError.errorCode = 5004;
+                            enableError.errorCode = Constants.WebServiceErrorCode.ENABLE_EXISTING_ACCOUNT_FAIL;
                             enableError.errmsg = "ENABLE_EXISTING_ACCOUNT_FAIL";
                             resp.errors.Add(enableError);
                         }
@@ -606,7 +606,7 @@ namespace CustomerReportWebServiceV4.operation
                         resp.status = Constants.ResponseStatus.FAIL;
 
                         WebServiceError existError = new WebServiceError();
-                        existError.errorCode = 5001;
+                        existError.errorCode = Constants.WebServiceErrorCode.ACCOUNT_ALREADY_EXIST;
                         existError.errmsg = "ACCOUNT_ALREADY_EXIST";
                         resp.errors.Add(existError);
                     }
@@ -680,7 +680,7 @@ namespace CustomerReportWebServiceV4.operation
                         resp.value = null;
                         resp.status = Constants.ResponseStatus.FAIL;
                         WebServiceError addError = new WebServiceError();
-                        addError.errorCode = 5003;
+                        addError.errorCode = Constants.WebServiceErrorCode.ADD_ACCOUNT_FAIL;
                         addError.errmsg = "ADD_ACCOUNT_FAIL";
                         resp.errors.Add(addError);
                     }

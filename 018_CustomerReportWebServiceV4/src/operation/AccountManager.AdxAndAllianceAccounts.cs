@@ -78,7 +78,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2202;
+                error.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 error.errmsg = "DB_SELECT_EXCEPTION";
                 response.errors.Add(error);
                 Global.log.Info("AccountManager---AddAdxDefaultAccount---查询默认Adx账户是否存在，抛出异常sql=" + selectSql, ex);
@@ -105,7 +105,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5027;
+                error.errorCode = Constants.WebServiceErrorCode.ADX_DEFAULT_ACCOUNT_ALREADY_EXIST;
                 error.errmsg = "ADX_DEFAULT_ACCOUNT_ALREADY_EXIST";
                 response.errors.Add(error);
                 Global.log.Info("AccountManager---AddAdxDefaultAccount---添加默认Adx账户时查到已经存在Adx账户");
@@ -176,7 +176,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value = null;
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5003;
+                    error.errorCode = Constants.WebServiceErrorCode.ADD_ACCOUNT_FAIL;
                     error.errmsg = "ADD_ACCOUNT_FAIL";
                     response.errors.Add(error);
                 }
@@ -240,7 +240,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 2202;
+                error.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 error.errmsg = "DB_SELECT_EXCEPTION";
                 response.errors.Add(error);
                 Global.log.Info("AccountManager---AddAdxDefaultAccount---查询默认Adx账户是否存在，抛出异常sql=" + selectSql, ex);
@@ -263,7 +263,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5027;
+                error.errorCode = Constants.WebServiceErrorCode.ADX_DEFAULT_ACCOUNT_ALREADY_EXIST;
                 error.errmsg = "ADX_DEFAULT_ACCOUNT_ALREADY_EXIST";
                 response.errors.Add(error);
                 Global.log.Info("AccountManager---AddAdxDefaultAccount---添加默认Adx账户时查到已经存在Adx账户");
@@ -318,7 +318,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value = null;
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5003;
+                    error.errorCode = Constants.WebServiceErrorCode.ADD_ACCOUNT_FAIL;
                     error.errmsg = "ADD_ACCOUNT_FAIL";
                     response.errors.Add(error);
                 }
@@ -414,7 +414,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value.Add(GetAccountByAccname(cid, accname));
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5016;
+                    error.errorCode = Constants.WebServiceErrorCode.FAIL_TO_DELETE_ASSOCIATED_ACCOUNT;
                     error.errmsg = "FAIL_TO_DELETE_ASSOCIATED_ACCOUNT";
                     response.errors.Add(error);
                 }
@@ -423,7 +423,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value.Add(GetAccountByAccname(cid, allianceAccname));
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5017;
+                    error.errorCode = Constants.WebServiceErrorCode.FAIL_TO_DELETE_ACCOUNT_BUT_SUCCESS_TO_DELETE_ASSOCIATED_ACCOUNT;
                     error.errmsg = "FAIL_TO_DELETE_ACCOUNT_BUT_SUCCESS_TO_DELETE_ASSOCIATED_ACCOUNT";
                     response.errors.Add(error);
                 }
@@ -431,7 +431,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5013;
+                    error.errorCode = Constants.WebServiceErrorCode.DELETE_ACCOUNT_FAIL;
                     error.errmsg = "DELETE_ACCOUNT_FAIL";
                     response.errors.Add(error);
                 }
@@ -489,7 +489,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value.Add(GetAccountByAccname(cid, accname));
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5016;
+                    error.errorCode = Constants.WebServiceErrorCode.FAIL_TO_DELETE_ASSOCIATED_ACCOUNT;
                     error.errmsg = "FAIL_TO_DELETE_ASSOCIATED_ACCOUNT";
                     response.errors.Add(error);
                 }
@@ -498,7 +498,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value.Add(GetAccountByAccname(cid, allianceAccname));
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5017;
+                    error.errorCode = Constants.WebServiceErrorCode.FAIL_TO_DELETE_ACCOUNT_BUT_SUCCESS_TO_DELETE_ASSOCIATED_ACCOUNT;
                     error.errmsg = "FAIL_TO_DELETE_ACCOUNT_BUT_SUCCESS_TO_DELETE_ASSOCIATED_ACCOUNT";
                     response.errors.Add(error);
                 }
@@ -506,7 +506,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5013;
+                    error.errorCode = Constants.WebServiceErrorCode.DELETE_ACCOUNT_FAIL;
                     error.errmsg = "DELETE_ACCOUNT_FAIL";
                     response.errors.Add(error);
                 }
@@ -575,7 +575,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value.Add(GetAccountByAccname(cid, accname));
                     response.status = Constants.ResponseStatus.PARTIAL_FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5052;
+                    error.errorCode = Constants.WebServiceErrorCode.UPDATE_ALLIANCE_ACCOUNT_STATUS_FAIL;
                     error.errmsg = "UPDATE_ALLIANCE_ACCOUNT_STATUS_FAIL";
                     response.errors.Add(error);
                 }
@@ -584,7 +584,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.value.Add(GetAccountByAccname(cid, allianceAccname));
                     response.status = Constants.ResponseStatus.PARTIAL_FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5051;
+                    error.errorCode = Constants.WebServiceErrorCode.UPDATE_SEARCH_ACCOUNT_STATUS_FAIL;
                     error.errmsg = "UPDATE_SEARCH_ACCOUNT_STATUS_FAIL";
                     response.errors.Add(error);
                 }
@@ -592,7 +592,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     response.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5053;
+                    error.errorCode = Constants.WebServiceErrorCode.UPDATE_SEARCH_AND_ALLIANCE_ACCOUNT_STATUS_FAIL;
                     error.errmsg = "UPDATE_SEARCH_AND_ALLIANCE_ACCOUNT_STATUS_FAIL";
                     response.errors.Add(error);
                 }
@@ -632,7 +632,7 @@ namespace CustomerReportWebServiceV4.operation
                     {
                         response.status = Constants.ResponseStatus.FAIL;
                         WebServiceError error = new WebServiceError();
-                        error.errorCode = 5014;
+                        error.errorCode = Constants.WebServiceErrorCode.UPDATE_ACCOUNT_FAIL;
                         error.errmsg = "UPDATE_ACCOUNT_FAIL";
                         response.errors.Add(error);
                     }
@@ -662,7 +662,7 @@ namespace CustomerReportWebServiceV4.operation
                         {
                             response.status = Constants.ResponseStatus.FAIL;
                             WebServiceError error = new WebServiceError();
-                            error.errorCode = 5014;
+                            error.errorCode = Constants.WebServiceErrorCode.UPDATE_ACCOUNT_FAIL;
                             error.errmsg = "UPDATE_ACCOUNT_FAIL";
                             response.errors.Add(error);
                         }
@@ -684,7 +684,7 @@ namespace CustomerReportWebServiceV4.operation
                             response.value.Add(GetAccountByAccname(account.Cid, searchAccname));
                             response.status = Constants.ResponseStatus.FAIL;
                             WebServiceError error = new WebServiceError();
-                            error.errorCode = 5019;
+                            error.errorCode = Constants.WebServiceErrorCode.SUCCESS_TO_UPDATE_ACCOUNT_BUT_FAIL_TO_UPDATE_ASSOCIATED_ACCOUNT;
                             error.errmsg = "SUCCESS_TO_UPDATE_ACCOUNT_BUT_FAIL_TO_UPDATE_ASSOCIATED_ACCOUNT";
                             response.errors.Add(error);
                         }
@@ -693,7 +693,7 @@ namespace CustomerReportWebServiceV4.operation
                             response.value.Add(GetAccountByAccname(account.Cid, allianceAccname));
                             response.status = Constants.ResponseStatus.FAIL;
                             WebServiceError error = new WebServiceError();
-                            error.errorCode = 5018;
+                            error.errorCode = Constants.WebServiceErrorCode.FAIL_TO_UPDATE_ACCOUNT_BUT_SUCCESS_TO_UPDATE_ASSOCIATED_ACCOUNT;
                             error.errmsg = "FAIL_TO_UPDATE_ACCOUNT_BUT_SUCCESS_TO_UPDATE_ASSOCIATED_ACCOUNT";
                             response.errors.Add(error);
                         }
@@ -701,7 +701,7 @@ namespace CustomerReportWebServiceV4.operation
                         {
                             response.status = Constants.ResponseStatus.FAIL;
                             WebServiceError error = new WebServiceError();
-                            error.errorCode = 5020;
+                            error.errorCode = Constants.WebServiceErrorCode.FAIL_TO_UPDATE_ACCOUNT_AND_ASSOCIATED_ACCOUNT;
                             error.errmsg = "FAIL_TO_UPDATE_ACCOUNT_AND_ASSOCIATED_ACCOUNT";
                             response.errors.Add(error);
                         }
@@ -713,7 +713,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5021;
+                error.errorCode = Constants.WebServiceErrorCode.FAIL_TO_GET_ACCOUNT_INFO_WITH_THE_ACCID_OR_ACCNAME_INPUT;
                 error.errmsg = "FAIL_TO_GET_ACCOUNT_INFO_WITH_THE_ACCID_OR_ACCNAME_INPUT";
                 response.errors.Add(error);
             }

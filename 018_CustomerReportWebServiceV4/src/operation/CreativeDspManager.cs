@@ -32,7 +32,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5035;
+                error.errorCode = Constants.WebServiceErrorCode.ADD_KEYWORD_FAIL;
                 error.errmsg = "ADD_KEYWORD_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("CreateDspManager---AddCreate---使用cid=" + cid, e);
@@ -54,7 +54,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5036;
+                error.errorCode = Constants.WebServiceErrorCode.UPDATE_KEYWORD_FAIL;
                 error.errmsg = "UPDATE_KEYWORD_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("CreativeDspManager---UpdateCreative---使用cid=" + cid, e);

@@ -27,7 +27,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = 5035;
+                err.errorCode = Constants.WebServiceErrorCode.ADD_KEYWORD_FAIL;
                 err.errmsg = "ADD_KEYWORD_FAIL";
                 resp.errors.Add(err);
                 Global.log.Error("CreateFeedManager---AddCreate---使用cid=" + cid, ex);
@@ -49,7 +49,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = 5036;
+                err.errorCode = Constants.WebServiceErrorCode.UPDATE_KEYWORD_FAIL;
                 err.errmsg = "UPDATE_KEYWORD_FAIL";
                 resp.errors.Add(err);
                 Global.log.Error("CreativeFeedManager---UpdateCreative---使用cid=" + cid, ex);

@@ -34,7 +34,7 @@ namespace CustomerReportWebServiceV4.operation
                 // per-item results.
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5035;
+                error.errorCode = Constants.WebServiceErrorCode.ADD_KEYWORD_FAIL;
                 error.errmsg = "ADD_KEYWORD_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("CreateGdtManager---AddCreate---使用cid=" + cid, e);
@@ -60,7 +60,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5035;
+                error.errorCode = Constants.WebServiceErrorCode.ADD_KEYWORD_FAIL;
                 error.errmsg = "ADD_KEYWORD_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("CreateGdtManager---AddCreate---使用cid=" + cid, e);
@@ -85,7 +85,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5036;
+                error.errorCode = Constants.WebServiceErrorCode.UPDATE_KEYWORD_FAIL;
                 error.errmsg = "UPDATE_KEYWORD_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("CreativeGdtManager---UpdateCreative---使用cid=" + cid, e);

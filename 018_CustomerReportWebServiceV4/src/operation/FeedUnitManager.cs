@@ -25,7 +25,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5047;
+                error.errorCode = Constants.WebServiceErrorCode.ADD_UNIT_FAIL;
                 error.errmsg = "ADD_UNIT_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("UnitManager---AddUnit---使用cid=" + cid, ex);
@@ -98,7 +98,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5048;
+                error.errorCode = Constants.WebServiceErrorCode.UPDATE_UNIT_FAIL;
                 error.errmsg = "UPDATE_UNIT_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("UnitManager---UpdateUnit---使用cid=" + cid, ex);
@@ -119,7 +119,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5049;
+                error.errorCode = Constants.WebServiceErrorCode.DELETE_UNIT_FAIL;
                 error.errmsg = "DELETE_UNIT_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("UnitManager---DeleteUnit---使用cid=" + cid, ex);
@@ -142,7 +142,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5050;
+                error.errorCode = Constants.WebServiceErrorCode.GET_UNIT_BY_PLAN_ID_FAIL;
                 error.errmsg = "GET_UNIT_BY_PLAN_ID_FAIL";
                 response.errors.Add(error);
                 Global.log.Error(string.Format("UnitManager---GetUnitByPlanId---使用cid={0},accid={1},src1={2}", cid, accid, src1), ex);

@@ -36,7 +36,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = 5058;
+                err.errorCode = Constants.WebServiceErrorCode.ADD_IDEA_FAIL;
                 err.errmsg = "ADD_IDEA_FAIL";
                 resp.errors.Add(err);
                 Global.log.Error("IdeaManager---AddIdea---使用cid=" + cid, ex);
@@ -118,7 +118,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = 5059;
+                err.errorCode = Constants.WebServiceErrorCode.UPDATE_IDEA_FAIL;
                 err.errmsg = "UPDATE_IDEA_FAIL";
                 resp.errors.Add(err);
                 Global.log.Error("IdeaManager---UpdateIdea---使用cid=" + cid, ex);
@@ -143,7 +143,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = 5061;
+                err.errorCode = Constants.WebServiceErrorCode.DELETE_IDEA_FAIL;
                 err.errmsg = "DELETE_IDEA_FAIL";
                 resp.errors.Add(err);
                 Global.log.Error("IdeaManager---DeleteIdea---使用cid=" + cid, ex);
@@ -168,7 +168,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = 5060;
+                err.errorCode = Constants.WebServiceErrorCode.GET_IDEA_BY_UNIT_ID;
                 err.errmsg = "GET_IDEA_BY_UNIT_ID";
                 resp.errors.Add(err);
                 Global.log.Error(String.Format("IdeaManager---GetIdeaByUnitId---使用cid={0},accid={1},src1={2},src2={3}", cid,accid,src1,src2), ex);
@@ -249,7 +249,7 @@ namespace CustomerReportWebServiceV4.operation
                         resp.value = null;
                         resp.status = Constants.ResponseStatus.FAIL;
                         WebServiceError err = new WebServiceError();
-                        err.errorCode = 5022;
+                        err.errorCode = Constants.WebServiceErrorCode.CAN_NOT_FIND_ANY_IDEA;
                         err.errmsg = "CAN_NOT_FIND_ANY_IDEA";
                         resp.errors.Add(err);
                     }
@@ -258,7 +258,7 @@ namespace CustomerReportWebServiceV4.operation
                         resp.value = idList;
                         resp.status = Constants.ResponseStatus.FAIL;
                         WebServiceError err = new WebServiceError();
-                        err.errorCode = 5023;
+                        err.errorCode = Constants.WebServiceErrorCode.CAN_NOT_FIND_PARTIAL_IDEA;
                         err.errmsg = "CAN_NOT_FIND_PARTIAL_IDEA";
                         resp.errors.Add(err);
                     }
@@ -273,7 +273,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = 5024;
+                err.errorCode = Constants.WebServiceErrorCode.ARRAY_OF_KEYWORD_IS_NULL;
                 err.errmsg = "ARRAY_OF_KEYWORD_IS_NULL";
                 resp.errors.Add(err);
             }

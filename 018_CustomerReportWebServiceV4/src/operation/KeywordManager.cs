@@ -50,7 +50,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 5035;
+                err.errorCode = entity.Constants.WebServiceErrorCode.ADD_KEYWORD_FAIL;
                 err.errmsg = "ADD_KEYWORD_FAIL";
                 res.errors.Add(err);
                 Global.log.Error("KeywordManager---AddKeyword---使用cid=" + cid, e);
@@ -138,7 +138,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 5036;
+                err.errorCode = entity.Constants.WebServiceErrorCode.UPDATE_KEYWORD_FAIL;
                 err.errmsg = "UPDATE_KEYWORD_FAIL";
                 res.errors.Add(err);
                 Global.log.Error("KeywordManager---UpdateKeyword---使用cid=" + cid, e);
@@ -171,7 +171,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 5037;
+                err.errorCode = entity.Constants.WebServiceErrorCode.DELETE_KEYWORD_FAIL;
                 err.errmsg = "DELETE_KEYWORD_FAIL";
                 res.errors.Add(err);
                 Global.log.Error("KeywordManager---DeleteKeyword---使用cid=" + cid, e);
@@ -209,7 +209,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 5040;
+                err.errorCode = entity.Constants.WebServiceErrorCode.GET_KEYWORD_BY_UINT_ID_FAIL;
                 err.errmsg = "GET_KEYWORD_BY_UINT_ID_FAIL";
                 res.errors.Add(err);
                 Global.log.Error(
@@ -295,7 +295,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 5041;
+                err.errorCode = entity.Constants.WebServiceErrorCode.GET_SRC3_BY_KW_FAIL;
                 err.errmsg = "GET_SRC3_BY_KW_FAIL";
                 res.errors.Add(err);
                 Global.log.Error(
@@ -357,7 +357,7 @@ namespace CustomerReportWebServiceV4.operation
 
                 res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 5038;
+                err.errorCode = entity.Constants.WebServiceErrorCode.GET_KEYWORD_BY_UKEY_FAIL;
                 err.errmsg = "GET_KEYWORD_BY_UKEY_FAIL";
                 res.errors.Add(err);
             }
@@ -458,7 +458,7 @@ namespace CustomerReportWebServiceV4.operation
                         res.value = null;
                         res.status = entity.Constants.ResponseStatus.FAIL;
                         entity.WebServiceError err = new entity.WebServiceError();
-                        err.errorCode = 5025;
+                        err.errorCode = entity.Constants.WebServiceErrorCode.CAN_NOT_FIND_ANY_KEYWORD;
                         err.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
                         res.errors.Add(err);
                         return res;
@@ -468,7 +468,7 @@ namespace CustomerReportWebServiceV4.operation
                         res.value = src3List;
                         res.status = entity.Constants.ResponseStatus.PARTIAL_FAIL;
                         entity.WebServiceError err = new entity.WebServiceError();
-                        err.errorCode = 5026;
+                        err.errorCode = entity.Constants.WebServiceErrorCode.CAN_NOT_FIND_PARTIAL_KEYWORD;
                         err.errmsg = "CAN_NOT_FIND_PARTIAL_KEYWORD";
                         res.errors.Add(err);
                         return res;
@@ -484,7 +484,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 res.status = entity.Constants.ResponseStatus.FAIL;
                 entity.WebServiceError err = new entity.WebServiceError();
-                err.errorCode = 5024;
+                err.errorCode = entity.Constants.WebServiceErrorCode.ARRAY_OF_KEYWORD_IS_NULL;
                 err.errmsg = "ARRAY_OF_KEYWORD_IS_NULL";
                 res.errors.Add(err);
             }

@@ -523,7 +523,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5025;
+                    error.errorCode = Constants.WebServiceErrorCode.CAN_NOT_FIND_ANY_KEYWORD;
                     error.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
                     ret.errors.Add(error);
                 }
@@ -555,7 +555,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5025;
+                    error.errorCode = Constants.WebServiceErrorCode.CAN_NOT_FIND_ANY_KEYWORD;
                     error.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
                     ret.errors.Add(error);
                 }
@@ -624,7 +624,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5028;
+                    error.errorCode = Constants.WebServiceErrorCode.DO_NOT_UPDATE_ANY_DATA;
                     error.errmsg = "DO_NOT_UPDATE_ANY_DATA";
                     ret.errors.Add(error);
                 }
@@ -637,7 +637,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5029;
+                error.errorCode = Constants.WebServiceErrorCode.ADD_OPT_SRC3_FAIL;
                 error.errmsg = "ADD_OPT_SRC3_FAIL";
                 ret.errors.Add(error);
                 Global.log.Error("OptManager---AddOptIdea---sql=" + sql, ex);
@@ -680,7 +680,7 @@ namespace CustomerReportWebServiceV4.operation
                     src3StatusList.Add(0);
                     Global.log.Error("optManager---DelOptKwSrc3---sql=" + sql, ex);
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5030;
+                    error.errorCode = Constants.WebServiceErrorCode.DELETE_OPT_SRC3_FAIL;
                     error.errmsg = "DELETE_OPT_SRC3_FAIL";
                     ret.errors.Add(error);
                 }
@@ -702,7 +702,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5028;
+                error.errorCode = Constants.WebServiceErrorCode.DO_NOT_UPDATE_ANY_DATA;
                 error.errmsg = "DO_NOT_UPDATE_ANY_DATA";
                 ret.errors.Add(error);
             }
@@ -731,7 +731,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5025;
+                    error.errorCode = Constants.WebServiceErrorCode.CAN_NOT_FIND_ANY_KEYWORD;
                     error.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
                     ret.errors.Add(error);
                 }
@@ -775,7 +775,7 @@ namespace CustomerReportWebServiceV4.operation
                 Global.log.Error("OptManager---DelOptIdea---sql=" + sql, ex);
                 ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5031;
+                error.errorCode = Constants.WebServiceErrorCode.DELETE_OPT_IDEA_SRC3_FAIL;
                 error.errmsg = "DELETE_OPT_IDEA_SRC3_FAIL";
                 ret.errors.Add(error);
                 throw ex;
@@ -806,7 +806,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     ret.status = Constants.ResponseStatus.FAIL;
                     WebServiceError error = new WebServiceError();
-                    error.errorCode = 5025;
+                    error.errorCode = Constants.WebServiceErrorCode.CAN_NOT_FIND_ANY_KEYWORD;
                     error.errmsg = "CAN_NOT_FIND_ANY_KEYWORD";
                     ret.errors.Add(error);
                 }
@@ -918,7 +918,7 @@ namespace CustomerReportWebServiceV4.operation
                 Global.log.Error("optManager---Get" + tableName + "Src3_Uid---sql=" + sql, ex);
                 ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5032;
+                error.errorCode = Constants.WebServiceErrorCode.GET_ISRC3_UID_FAIL;
                 error.errmsg = "GET_ISRC3_UID_FAIL";
                 ret.errors.Add(error);
                 throw ex;
@@ -969,7 +969,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5033;
+                error.errorCode = Constants.WebServiceErrorCode.GET_IDEA_BY_UID_FAIL;
                 error.errmsg = "GET_IDEA_BY_UID_FAIL";
                 ret.errors.Add(error);
                 Global.log.Error("OptManager---GetIdeaByUid---keywordSql=" + sql, ex);
@@ -1024,7 +1024,7 @@ namespace CustomerReportWebServiceV4.operation
                 Global.log.Error(errorMessage, ex);
                 ret.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5034;
+                error.errorCode = Constants.WebServiceErrorCode.GET_KEYWORD_BY_UID_FAIL;
                 error.errmsg = "GET_KEYWORD_BY_UID_FAIL";
                 ret.errors.Add(error);
             }

@@ -44,7 +44,7 @@ namespace CustomerReportWebServiceV4.operation
                 // exception.
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
-                er.errorCode = 5054;
+                er.errorCode = Constants.WebServiceErrorCode.ADD_PLAN_FAIL;
                 er.errmsg = "ADD_PLAN_FAIL";
                 resp.errors.Add(er);
                 Global.log.Error("PlanManager---AddPlan---使用cid=" + cid, ex);
@@ -130,7 +130,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
-                er.errorCode = 5055;
+                er.errorCode = Constants.WebServiceErrorCode.UPDATE_PLAN_FAIL;
                 er.errmsg = "UPDATE_PLAN_FAIL";
                 resp.errors.Add(er);
                 Global.log.Error("PlanManager---UpdatePlan---使用cid=" + cid, ex);
@@ -156,7 +156,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
-                er.errorCode = 5056;
+                er.errorCode = Constants.WebServiceErrorCode.DELETE_PLAN_FAIL;
                 er.errmsg = "DELETE_PLAN_FAIL";
                 resp.errors.Add(er);
                 Global.log.Error("PlanFeedManager---DeletePlan---使用cid=" + cid, ex);
@@ -189,7 +189,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 resp.status = Constants.ResponseStatus.FAIL;
                 WebServiceError er = new WebServiceError();
-                er.errorCode = 5057;
+                er.errorCode = Constants.WebServiceErrorCode.GET_PLAN_BY_ACCID_FAIL;
                 er.errmsg = "GET_PLAN_BY_ACCID_FAIL";
                 resp.errors.Add(er);
                 Global.log.Error(string.Format("PlanManager---GetPlanByAccid---使用cid={0},accid={1}", cid, accid), ex);

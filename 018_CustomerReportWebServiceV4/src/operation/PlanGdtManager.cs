@@ -31,7 +31,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5054;
+                error.errorCode = Constants.WebServiceErrorCode.ADD_PLAN_FAIL;
                 error.errmsg = "ADD_PLAN_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("PlanManager---AddPlan---使用cid=" + cid, e);
@@ -124,7 +124,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5055;
+                error.errorCode = Constants.WebServiceErrorCode.UPDATE_PLAN_FAIL;
                 error.errmsg = "UPDATE_PLAN_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("PlanManager---UpdatePlan---使用cid=" + cid, e);
@@ -146,7 +146,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5056;
+                error.errorCode = Constants.WebServiceErrorCode.DELETE_PLAN_FAIL;
                 error.errmsg = "DELETE_PLAN_FAIL";
                 response.errors.Add(error);
                 Global.log.Error("PlanGdtManager---DeletePlan---使用cid=" + cid, e);
@@ -174,7 +174,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5057;
+                error.errorCode = Constants.WebServiceErrorCode.GET_PLAN_BY_ACCID_FAIL;
                 error.errmsg = "GET_PLAN_BY_ACCID_FAIL";
                 response.errors.Add(error);
                 Global.log.Error(String.Format("PlanManager---GetPlanByAccid---使用cid={0},accid={1}", cid, accid), e);
@@ -200,7 +200,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 response.status = Constants.ResponseStatus.FAIL;
                 WebServiceError error = new WebServiceError();
-                error.errorCode = 5057;
+                error.errorCode = Constants.WebServiceErrorCode.GET_PLAN_BY_ACCID_FAIL;
                 error.errmsg = "GET_PLAN_BY_ACCID_FAIL";
                 response.errors.Add(error);
                 Global.log.Error(String.Format("PlanManager---GetPlanByAccid---使用cid={0},accid={1}", cid, accid), e);

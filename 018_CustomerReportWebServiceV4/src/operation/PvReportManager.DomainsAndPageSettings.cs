@@ -267,7 +267,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + ",GetPvByDomain sql=" + sql, e);
-                errors.errorCode = 2202;
+                errors.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 errors.errmsg = "DB_SELECT_EXCEPTION";
                 response.errors.Add(errors);
             }
@@ -405,7 +405,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 WebServiceError errors = new WebServiceError();
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + e);
-                errors.errorCode = 2202;
+                errors.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 errors.errmsg = "DB_SELECT_EXCEPTION";
                 resp.errors.Add(errors);
             }
@@ -453,7 +453,7 @@ namespace CustomerReportWebServiceV4.operation
             {
                 WebServiceError errors = new WebServiceError();
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + e);
-                errors.errorCode = 2202;
+                errors.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 errors.errmsg = "DB_SELECT_EXCEPTION";
                 resp.errors.Add(errors);
                 // A failed lookup returns at this point, before any write. The finally block still

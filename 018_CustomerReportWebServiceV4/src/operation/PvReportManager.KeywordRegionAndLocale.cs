@@ -89,7 +89,7 @@ namespace CustomerReportWebServiceV4.operation
                 WebServiceError webServiceError = new WebServiceError();
 
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ex);
-                webServiceError.errorCode = 2202;
+                webServiceError.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 webServiceError.errmsg = "DB_SELECT_EXCEPTION";
 
                 kwPvAnalysisDataResponse.errors.Add(webServiceError);
@@ -178,7 +178,7 @@ namespace CustomerReportWebServiceV4.operation
                 WebServiceError webServiceError = new WebServiceError();
 
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ex);
-                webServiceError.errorCode = 2202;
+                webServiceError.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 webServiceError.errmsg = "DB_SELECT_EXCEPTION";
 
                 kwPvAnalysisDataResponse.errors.Add(webServiceError);
@@ -402,7 +402,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ",GetPvByProvince sql=" + selectPvByProvinceSql, e);
-                we.errorCode = 2202;
+                we.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 we.errmsg = "DB_SELECT_EXCEPTION";
                 pvByProvinceResponse.errors.Add(we);
                 pvByProvinceResponse.status = Constants.ResponseStatus.FAIL;
@@ -518,7 +518,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ",GetPvByResolution sql=" + selectPvByResolutionSql, e);
-                webServiceError.errorCode = 2202;
+                webServiceError.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 webServiceError.errmsg = "DB_SELECT_EXCEPTION";
 
                 pvByResolutionResponse.errors.Add(webServiceError);
@@ -643,7 +643,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception e)
             {
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId + ",GetPvByLanguage sql=" + selectPvByLanguageSql, e);
-                webServiceError.errorCode = 2202;
+                webServiceError.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 webServiceError.errmsg = "DB_SELECT_EXCEPTION";
                 pvLocaResponse.errors.Add(webServiceError);
             }

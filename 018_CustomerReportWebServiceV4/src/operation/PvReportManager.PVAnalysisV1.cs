@@ -48,7 +48,7 @@ namespace CustomerReportWebServiceV4.operation
             catch (Exception ex)
             {
                 Global.log.Error("DB_EXCEPTION:" + ex);
-                wee.errorCode = 2202;
+                wee.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 wee.errmsg = "DB_SELECT_EXCEPTION";
                 focusKeywordsResponse.errors.Add(wee);
                 focusKeywordsResponse.status = Constants.ResponseStatus.FAIL;
@@ -86,7 +86,7 @@ namespace CustomerReportWebServiceV4.operation
                     + ",GetPvByPageList", ex);
                 getPvByPageListResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError err = new WebServiceError();
-                err.errorCode = 2201;
+                err.errorCode = Constants.WebServiceErrorCode.DB_EXCEPTION;
                 err.errmsg = "DB_EXCEPTION";
                 getPvByPageListResponse.errors.Add(err);
             }
@@ -210,7 +210,7 @@ namespace CustomerReportWebServiceV4.operation
                 getPVAnalysisDataResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wee = new WebServiceError();
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + e);
-                wee.errorCode = 2202;
+                wee.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 wee.errmsg = "DB_SELECT_EXCEPTION";
                 getPVAnalysisDataResponse.errors.Add(wee);
             }
@@ -618,7 +618,7 @@ namespace CustomerReportWebServiceV4.operation
                 getPVAnalysisDataByTypeWebsiteResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wee = new WebServiceError();
                 Global.log.Error("ThreadId=" + System.Threading.Thread.CurrentThread.ManagedThreadId.ToString() + e);
-                wee.errorCode = 2202;
+                wee.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 wee.errmsg = "DB_SELECT_EXCEPTION";
                 getPVAnalysisDataByTypeWebsiteResponse.errors.Add(wee);
             }

@@ -310,7 +310,7 @@ namespace CustomerReportWebServiceV4.operation
 
                 WebServiceError wse = new WebServiceError();
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + ex);
-                wse.errorCode = 2202;
+                wse.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 wse.errmsg = "DB_SELECT_EXCEPTION";
                 res.errors.Add(wse);
             }

@@ -414,7 +414,7 @@ namespace CustomerReportWebServiceV4.operation
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + ",GetPvByPageAndDate", e);
                 getPvByPageAndDateResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
-                wse.errorCode = 2201;
+                wse.errorCode = Constants.WebServiceErrorCode.DB_EXCEPTION;
                 wse.errmsg = "DB_EXCEPTION";
                 getPvByPageAndDateResponse.errors.Add(wse);
             }
@@ -644,7 +644,7 @@ namespace CustomerReportWebServiceV4.operation
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + ",GetPvPageByX", e);
                 getPvPageByXResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
-                wse.errorCode = 2201;
+                wse.errorCode = Constants.WebServiceErrorCode.DB_EXCEPTION;
                 wse.errmsg = "DB_EXCEPTION";
                 getPvPageByXResponse.errors.Add(wse);
             }
@@ -687,7 +687,7 @@ namespace CustomerReportWebServiceV4.operation
                 getPVAnalysisDataByDateResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError wse = new WebServiceError();
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + e);
-                wse.errorCode = 2202;
+                wse.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 wse.errmsg = "DB_SELECT_EXCEPTION";
                 getPVAnalysisDataByDateResponse.errors.Add(wse);
             }

@@ -224,7 +224,7 @@ namespace CustomerReportWebServiceV4.operation
                 getPVAnalysisDataResponse.status = Constants.ResponseStatus.FAIL;
                 WebServiceError webServiceError = new WebServiceError();
                 Global.log.Error("ThreadId=" + Thread.CurrentThread.ManagedThreadId.ToString() + e);
-                webServiceError.errorCode = 2202;
+                webServiceError.errorCode = Constants.WebServiceErrorCode.DB_SELECT_EXCEPTION;
                 webServiceError.errmsg = "DB_SELECT_EXCEPTION";
                 getPVAnalysisDataResponse.errors.Add(webServiceError);
             }
