@@ -145,7 +145,7 @@ namespace CustomerReportWebServiceV4.operation
         {
             // An empty or null list is reported as total failure, not success.
             if (orsList == null || orsList.Count == 0)
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
             int successCount = 0;
             int failCount = 0;
             foreach (var item in orsList)
@@ -163,15 +163,15 @@ namespace CustomerReportWebServiceV4.operation
             // which the earlier return already handles.
             if (successCount == orsList.Count)
             {
-                return 1000;
+                return Constants.ResponseStatus.SUCCESS;
             }
             else if (failCount == orsList.Count)
             {
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
             }
             else
             {
-                return 1002;
+                return Constants.ResponseStatus.PARTIAL_FAIL;
             }
         }
     }

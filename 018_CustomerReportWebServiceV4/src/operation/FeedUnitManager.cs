@@ -49,7 +49,7 @@ namespace CustomerReportWebServiceV4.operation
         private int getRetCode(List<FeedUnitOpResult> orsList)
         {
             if (orsList == null || orsList.Count == 0)
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
             int countFail = 0;
             int countSuccess = 0;
             foreach (FeedUnitOpResult unitOpResult in orsList)
@@ -67,19 +67,19 @@ namespace CustomerReportWebServiceV4.operation
             }
             if (countSuccess == orsList.Count)
             {
-                return 1000;
+                return Constants.ResponseStatus.SUCCESS;
             }
             else
             {
                 if (countFail == orsList.Count)
                 {
                     //全部失败
-                    return 1001;
+                    return Constants.ResponseStatus.FAIL;
                 }
                 else
                 {
                     //部分成功
-                    return 1002;
+                    return Constants.ResponseStatus.PARTIAL_FAIL;
                 }
             }
         }

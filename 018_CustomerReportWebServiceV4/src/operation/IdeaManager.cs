@@ -69,7 +69,7 @@ namespace CustomerReportWebServiceV4.operation
         {
             if (orsList == null || orsList.Count == 0)
             {
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
             }
             int successCount = 0;
             int failCount = 0;
@@ -88,15 +88,15 @@ namespace CustomerReportWebServiceV4.operation
             // reaches the failure branch.
             if (successCount == orsList.Count)
             {
-                return 1000;
+                return Constants.ResponseStatus.SUCCESS;
             }
             else if (failCount == orsList.Count)
             {
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
             }
             else
             {
-                return 1002;
+                return Constants.ResponseStatus.PARTIAL_FAIL;
             }
         }
 

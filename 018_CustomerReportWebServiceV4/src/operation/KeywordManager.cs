@@ -85,7 +85,7 @@ namespace CustomerReportWebServiceV4.operation
         {
             // An empty or null result list counts as total failure, so a call that processed
             // nothing never reports success.
-            if (orsList == null || orsList.Count == 0) return 1001;
+            if (orsList == null || orsList.Count == 0) return entity.Constants.ResponseStatus.FAIL;
             int okNumber = 0;
             int failedNumber = 0;
             foreach (OpResult orss in orsList)
@@ -103,15 +103,15 @@ namespace CustomerReportWebServiceV4.operation
             }
             if (okNumber == orsList.Count)
             {
-                return 1000;
+                return entity.Constants.ResponseStatus.SUCCESS;
             }
             else if (failedNumber == orsList.Count)
             {
-                return 1001;
+                return entity.Constants.ResponseStatus.FAIL;
             }
             else
             {
-                return 1002;
+                return entity.Constants.ResponseStatus.PARTIAL_FAIL;
             }
         }
 

@@ -106,7 +106,7 @@ namespace CustomerReportWebServiceV4.operation
             // No results at all counts as total failure, so an empty input batch reports 1001
             // rather than 1000.
             if (orsList == null || orsList.Count == 0)
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
 
             //全部成功
             int oprSuccess = 0;
@@ -126,10 +126,10 @@ namespace CustomerReportWebServiceV4.operation
             // Only all-success gives 1000 and only all-fail gives 1001; e.g. 3 results with 2
             // SUCCESS and 1 failure give 1002.
             if (oprSuccess == orsList.Count)
-                return 1000;
+                return Constants.ResponseStatus.SUCCESS;
             else if (oprFail == orsList.Count)
-                return 1001;
-            else return 1002;
+                return Constants.ResponseStatus.FAIL;
+            else return Constants.ResponseStatus.PARTIAL_FAIL;
         }
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace CustomerReportWebServiceV4.operation
         {
             // An empty or null result list is reported as total failure, 1001.
             if (orsList == null || orsList.Count == 0)
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
 
             //全部成功
             int oprSuccess = 0;
@@ -105,10 +105,10 @@ namespace CustomerReportWebServiceV4.operation
             // e.g. 4 results with 4 SUCCESS give 1000, 4 results with -1 give 1001, and anything
             // else gives 1002.
             if (oprSuccess == orsList.Count)
-                return 1000;
+                return Constants.ResponseStatus.SUCCESS;
             else if (oprFail == orsList.Count)
-                return 1001;
-            else return 1002;
+                return Constants.ResponseStatus.FAIL;
+            else return Constants.ResponseStatus.PARTIAL_FAIL;
         }
 
         /// <summary>

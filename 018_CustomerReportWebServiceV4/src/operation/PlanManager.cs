@@ -82,7 +82,7 @@ namespace CustomerReportWebServiceV4.operation
         {
             // Empty or null results count as total failure.
             if (orsList == null || orsList.Count == 0)
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
 
             //全部成功
             int oprSuccess = 0;
@@ -100,10 +100,10 @@ namespace CustomerReportWebServiceV4.operation
             }
 
             if (oprSuccess == orsList.Count)
-                return 1000;
+                return Constants.ResponseStatus.SUCCESS;
             else if (oprFail == orsList.Count)
-                return 1001;
-            else return 1002;
+                return Constants.ResponseStatus.FAIL;
+            else return Constants.ResponseStatus.PARTIAL_FAIL;
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace CustomerReportWebServiceV4.operation
         private int getRetCode(List<GdtUnitOpResult> orsList)
         {
             if (orsList == null || orsList.Count == 0)
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
             int successCount = 0;
             int failCount = 0;
             foreach (var item in orsList)
@@ -99,15 +99,15 @@ namespace CustomerReportWebServiceV4.operation
             }
             if (successCount == orsList.Count)
             {
-                return 1000;
+                return Constants.ResponseStatus.SUCCESS;
             }
             else if (failCount == orsList.Count)
             {
-                return 1001;
+                return Constants.ResponseStatus.FAIL;
             }
             else
             {
-                return 1002;
+                return Constants.ResponseStatus.PARTIAL_FAIL;
             }
         }
 
