@@ -16,7 +16,7 @@ namespace CustomerReportWebServiceV4
         [SoapHeader("MyHeader"), WebMethod]
         public entity.GetCostAndRevByKeywordResponse GetCostAndRevByKeyword(entity.GetCostAndRevByKeywordRequest keywordRequest)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.GetCostAndRevByKeywordResponse response = new entity.GetCostAndRevByKeywordResponse();
             // The token check runs before any report query, so a rejected caller never reaches the
             // report managers. The service instance is passed in so the check can read the
@@ -47,18 +47,18 @@ namespace CustomerReportWebServiceV4
                 // silently.
                 Global.log.Error("GetMSG INVALID_TOKEN_ERROR");
             }
-            DateTime time2 = DateTime.Now;
+            DateTime endTime = DateTime.Now;
             // The elapsed time covers both the token check and the report work, and it is filled
             // on both branches. DateTime.Now follows the local clock, so a clock change during the
             // call skews this value.
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.GetTopKwCostResp GetTopKwCost(entity.GetTopKwCostReq request)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.GetTopKwCostResp response = new entity.GetTopKwCostResp();
             // The manager is constructed even when the token check later fails. Its constructor
             // runs for rejected calls too.
@@ -83,15 +83,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.GetKwQsCostResp GetKwQsCost(entity.GetKwQsCostReq request)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.GetKwQsCostResp response = new entity.GetKwQsCostResp();
             NewReportManager manager = new NewReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, request.cid);
@@ -111,15 +111,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.GetPlanCostResp GetPlanCost(entity.GetPlanCostReq request)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.GetPlanCostResp response = new entity.GetPlanCostResp();
             NewReportManager manager = new NewReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, request.cid);
@@ -139,8 +139,8 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
@@ -151,7 +151,7 @@ namespace CustomerReportWebServiceV4
         [WebMethod, SoapHeader("MyHeader")]
         public entity.NewReportDataListResponse GetCostAndRev(entity.ReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.NewReportDataListResponse response = new entity.NewReportDataListResponse();
             NewReportManager manager = new NewReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -170,15 +170,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.NetReportDataListResponse GetNetCostAndRev(entity.NetReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.NetReportDataListResponse response = new entity.NetReportDataListResponse();
             NetReportManager manager = new NetReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -197,15 +197,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.NetReportDataListResponse GetNetWebKwCostAndRev(entity.NetReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.NetReportDataListResponse response = new entity.NetReportDataListResponse();
             NetReportManager manager = new NetReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -224,15 +224,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.NetReportDataListResponse GetNetWebCostAndRev(entity.NetReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.NetReportDataListResponse response = new entity.NetReportDataListResponse();
             NetReportManager manager = new NetReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -251,8 +251,8 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
@@ -263,7 +263,7 @@ namespace CustomerReportWebServiceV4
         [WebMethod, SoapHeader("MyHeader")]
         public entity.ByteResponse GetZipNetWebCostAndRev(entity.NetReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.ByteResponse response = new entity.ByteResponse();
             NetReportManager manager = new NetReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -284,15 +284,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.ByteResponse GetZipCostAndRev(entity.ReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.ByteResponse response = new entity.ByteResponse();
             // This is the only method wrapped in a try. Any exception, including one from the
             // token check or from compression, is logged with its stack and then propagated. The
@@ -323,8 +323,8 @@ namespace CustomerReportWebServiceV4
                     };
                     response.errors.Add(item);
                 }
-                DateTime time2 = DateTime.Now;
-                response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+                DateTime endTime = DateTime.Now;
+                response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
                 return response;
             }
             catch (Exception ex)
@@ -343,7 +343,7 @@ namespace CustomerReportWebServiceV4
         [SoapHeader("MyHeader"), WebMethod]
         public entity.ByteResponse GetZipNetCostAndRev(entity.NetReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.ByteResponse response = new entity.ByteResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
             if (status.ValidateResult)
@@ -362,15 +362,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.NewReportDataListResponse GetSearchWord(entity.ReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.NewReportDataListResponse response = new entity.NewReportDataListResponse();
             NewReportManager manager = new NewReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -389,15 +389,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.ByteResponse GetZipSearchWord(entity.ReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             NewReportManager manager = new NewReportManager();
             entity.ByteResponse response = new entity.ByteResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -418,15 +418,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.ByteResponse GetKWAnalysisData(entity.AnalysisOption analysisoption, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             AnalysisManager manager = new AnalysisManager();
             entity.ByteResponse response = new entity.ByteResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -448,8 +448,8 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
@@ -460,7 +460,7 @@ namespace CustomerReportWebServiceV4
         [SoapHeader("MyHeader"), WebMethod]
         public entity.ByteResponse GetKWValidData(int[] accidArray, DateTime StartDate, DateTime EndDate, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             AnalysisManager manager = new AnalysisManager();
             entity.ByteResponse response = new entity.ByteResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -481,15 +481,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.NewReportDataListResponse GetIdeaRev(entity.ReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.NewReportDataListResponse response = new entity.NewReportDataListResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
             if (status.ValidateResult)
@@ -507,15 +507,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.ByteResponse GetZipIdeaRev(entity.ReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.ByteResponse response = new entity.ByteResponse();
             NewReportManager manager = new NewReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -535,8 +535,8 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
@@ -547,7 +547,7 @@ namespace CustomerReportWebServiceV4
         [SoapHeader("MyHeader"), WebMethod]
         public entity.UpdateTimeInfoListResponse GetUpdateTime(List<entity.UpdateTimeInfo> updateList, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.UpdateTimeInfoListResponse response = new entity.UpdateTimeInfoListResponse();
             NewReportManager manager = new NewReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -567,15 +567,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.UpdateTimeInfoListResponse GetIdeaWebRevMaxUpdateTimeByDate(List<entity.UpdateTimeInfo> updateList, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.UpdateTimeInfoListResponse response = new entity.UpdateTimeInfoListResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
             if (status.ValidateResult)
@@ -594,15 +594,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.NewReportDataListResponse GetReportData(entity.ReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.NewReportDataListResponse response = new entity.NewReportDataListResponse();
             NewReportManager manager = new NewReportManager();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
@@ -623,15 +623,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.AccReportDataListResponse GetAccCostAndRev(entity.AccoutReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.AccReportDataListResponse response = new entity.AccReportDataListResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
             if (status.ValidateResult)
@@ -649,15 +649,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.AccReportDataListResponse GetCostAndRevFromKudu(entity.AccoutReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.AccReportDataListResponse response = new entity.AccReportDataListResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
             if (status.ValidateResult)
@@ -677,15 +677,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public entity.AutoReportDataListResponse GetAutoReport(entity.AutoReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.AutoReportDataListResponse response = new entity.AutoReportDataListResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
             if (status.ValidateResult)
@@ -703,15 +703,15 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [SoapHeader("MyHeader"), WebMethod]
         public entity.AdditionReportDataListResponse GetAdditionCost(entity.AdditionReportOption option, int cid)
         {
-            DateTime now = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             entity.AdditionReportDataListResponse response = new entity.AdditionReportDataListResponse();
             CheckStatus status = new HeaderCheckV4().check(this, cid);
             if (status.ValidateResult)
@@ -731,8 +731,8 @@ namespace CustomerReportWebServiceV4
                 };
                 response.errors.Add(item);
             }
-            DateTime time2 = DateTime.Now;
-            response.oprtime = entity.TimeOper.GetDuringMilliseconds(now, time2);
+            DateTime endTime = DateTime.Now;
+            response.oprtime = entity.TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
     }

@@ -492,7 +492,7 @@ namespace CustomerReportWebServiceV4
         {
             // Timing starts before the token check, so oprtime counts the check and, on failure,
             // the building of the error response as well.
-            DateTime start1 = DateTime.Now;
+            DateTime startTime = DateTime.Now;
 
             GetPvByDomainResponse response = new GetPvByDomainResponse();
 
@@ -514,20 +514,20 @@ namespace CustomerReportWebServiceV4
                 Global.log.Error("INVALID_TOKEN_ERROR");
             }
 
-            DateTime end2 = DateTime.Now;
+            DateTime endTime = DateTime.Now;
 
             // oprtime is set on whichever object is returned, the manager's or the error one, so
             // it is present on failures too. Start 10:00:00.000 and end 10:00:00.250 give 250 if
             // the helper returns whole milliseconds. DateTime.Now follows wall-clock changes, so a
             // clock adjustment during the call skews the figure.
-            response.oprtime = TimeOper.GetDuringMilliseconds(start1, end2);
+            response.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
         [WebMethod, SoapHeader("MyHeader")]
         public GetDomainNameAndStepResp GetDomainNameAndStep(int cid)
         {
-            DateTime start1 = DateTime.Now;
+            DateTime startTime = DateTime.Now;
 
             GetDomainNameAndStepResp response = new GetDomainNameAndStepResp();
 
@@ -551,9 +551,9 @@ namespace CustomerReportWebServiceV4
                 Global.log.Error("INVALID_TOKEN_ERROR");
             }
 
-            DateTime end2 = DateTime.Now;
+            DateTime endTime = DateTime.Now;
 
-            response.oprtime = TimeOper.GetDuringMilliseconds(start1, end2);
+            response.oprtime = TimeOper.GetDuringMilliseconds(startTime, endTime);
             return response;
         }
 
