@@ -40,11 +40,11 @@ using FennoRix.Operation;
                 ret.value = mng.GetRegionStatus(starttime, endtime, cid);
                 // The status codes come from AsyncSearchJobResponse.STATUS and are shared by every
                 // response type in these services.
-                ret.status = (int)AsyncSearchJobResponse.STATUS.SUCCESS;
+                ret.status = AsyncSearchJobResponse.STATUS.SUCCESS;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 // Clients tell a rejected token apart from other failures by this error code. The
                 // errmsg text only repeats its name.
@@ -74,11 +74,11 @@ using FennoRix.Operation;
                 // Status is set to SUCCESS after the manager returns. An exception from the
                 // manager leaves the method before any status or timing is set.
                 ret.value = mng.GetHourlyStatus(starttime, endtime, cid);
-                ret.status = (int)AsyncSearchJobResponse.STATUS.SUCCESS;
+                ret.status = AsyncSearchJobResponse.STATUS.SUCCESS;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";

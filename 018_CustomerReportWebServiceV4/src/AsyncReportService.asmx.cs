@@ -43,7 +43,7 @@ using FennoRix.Operation;
             {
                 // A rejected token is also written to the log, which the plan and creative
                 // services do not do.
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -76,7 +76,7 @@ using FennoRix.Operation;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -107,7 +107,7 @@ using FennoRix.Operation;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";

@@ -50,7 +50,7 @@ using FennoRix.Operation;
             else
             {
                 // A rejected token is recorded only in the response, not in the log.
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -85,7 +85,7 @@ using FennoRix.Operation;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";

@@ -51,7 +51,7 @@ using FennoRix.Operation;
             {
                 // On a rejected token nothing is sent to the manager, and the error list holds one
                 // INVALID_TOKEN_ERROR entry.
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -88,7 +88,7 @@ using FennoRix.Operation;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -123,7 +123,7 @@ using FennoRix.Operation;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";

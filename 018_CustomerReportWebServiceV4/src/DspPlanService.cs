@@ -49,7 +49,7 @@ using FennoRix.Operation;
             else
             {
                 // On a rejected token no plan is sent to PlanDspManager.
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -87,7 +87,7 @@ using FennoRix.Operation;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -125,7 +125,7 @@ using FennoRix.Operation;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";
@@ -164,7 +164,7 @@ using FennoRix.Operation;
             }
             else
             {
-                ret.status = (int)AsyncSearchJobResponse.STATUS.ERROR;
+                ret.status = AsyncSearchJobResponse.STATUS.ERROR;
                 WebServiceError err = new WebServiceError();
                 err.errorCode = ErrorCode.INVALID_TOKEN_ERROR;
                 err.errmsg = "INVALID_TOKEN_ERROR";

@@ -332,7 +332,7 @@ namespace CustomerReportWebServiceV4.operation
                     response.clientId = clientId;
                     response.refreshToken = refreshToken;
                     Global.log.Info("ret.clientId="+response.clientId);
-                    response.status = (int)StatusCode.SUCCESS;
+                    response.status = StatusCode.SUCCESS;
                 }
                 else
                 {
@@ -340,7 +340,7 @@ namespace CustomerReportWebServiceV4.operation
                     // refreshToken. Callers must check status, not these fields.
                     response.clientId = clientId;
                     response.refreshToken = refreshToken;
-                    response.status = (int)StatusCode.EXCEPTION;
+                    response.status = StatusCode.EXCEPTION;
                     WebServiceError wsexcep = new WebServiceError();
                     wsexcep.errorCode = ErrorCode.UPDATEREFRESHTOKEN_FAIL;
                     wsexcep.errmsg = "UPDATEREFRESHTOKEN_FAIL";
@@ -350,7 +350,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = (int)StatusCode.EXCEPTION;
+                response.status = StatusCode.EXCEPTION;
                 WebServiceError wsexcep = new WebServiceError();
                 wsexcep.errorCode = ErrorCode.DB_INSERT_EXCEPTION;
                 wsexcep.errmsg = "DB_INSERT_EXCEPTION";
@@ -391,11 +391,11 @@ namespace CustomerReportWebServiceV4.operation
                 int result = MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql);
                 if (result > 0)
                 {
-                    response.status = (int)StatusCode.SUCCESS;
+                    response.status = StatusCode.SUCCESS;
                 }
                 else
                 {
-                    response.status = (int)StatusCode.EXCEPTION;
+                    response.status = StatusCode.EXCEPTION;
                     WebServiceError wsexcep = new WebServiceError();
                     wsexcep.errorCode = ErrorCode.SETREFRESHTOKEN_FAIL;
                     wsexcep.errmsg = "SETREFRESHTOKEN_FAIL";
@@ -405,7 +405,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             catch (Exception e)
             {
-                response.status = (int)StatusCode.EXCEPTION;
+                response.status = StatusCode.EXCEPTION;
                 WebServiceError wsexcep = new WebServiceError();
                 wsexcep.errorCode = ErrorCode.DB_INSERT_EXCEPTION;
                 wsexcep.errmsg = "DB_INSERT_EXCEPTION";
@@ -452,12 +452,12 @@ namespace CustomerReportWebServiceV4.operation
                         // cannot tell it apart from an empty stored token.
                         response.refreshToken = dataReader["refreshtoken"] == DBNull.Value ? "" : dataReader["refreshtoken"].ToString();
                     }
-                    response.status = (int)StatusCode.SUCCESS;
+                    response.status = StatusCode.SUCCESS;
                 }
             }
             catch (Exception e)
             {
-                response.status = (int)StatusCode.EXCEPTION;
+                response.status = StatusCode.EXCEPTION;
                 WebServiceError wsexcep = new WebServiceError();
                 wsexcep.errorCode = ErrorCode.DB_DELETE_EXCEPTION;
                 wsexcep.errmsg = "DB_DELETE_EXCEPTION";

@@ -298,7 +298,7 @@ namespace CustomerReportWebServiceV4.operation
                 uv = pvAndUv[1];
 
                 res.value = GetDetailKWPVAnalysisDataV1(getKWPVAnalysisDataRequest.cid, connectedConnection
-                  , getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, getKWPVAnalysisDataRequest.device, getKWPVAnalysisDataRequest.keywords, getKWPVAnalysisDataRequest.isSUM, getKWPVAnalysisDataRequest.type, (int)getKWPVAnalysisDataRequest.top, getKWPVAnalysisDataRequest.domain);
+                  , getKWPVAnalysisDataRequest.startTime, getKWPVAnalysisDataRequest.endTime, getKWPVAnalysisDataRequest.device, getKWPVAnalysisDataRequest.keywords, getKWPVAnalysisDataRequest.isSUM, getKWPVAnalysisDataRequest.type, getKWPVAnalysisDataRequest.top, getKWPVAnalysisDataRequest.domain);
 
                 // 1000 marks success. Failure sets 1001 and adds error 2202.
                 res.status = Constants.ResponseStatus.SUCCESS;
