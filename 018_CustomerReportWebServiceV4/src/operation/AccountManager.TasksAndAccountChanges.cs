@@ -535,16 +535,15 @@ namespace CustomerReportWebServiceV4.operation
         public int UpdateAccountStatus(string accname, int pause, int cid)
         {
             int ret = -1;
-            int accountStatus = 0;
+            int accid = 0;
             //通过缓存获取cid下所有账户状态
             MySqlConnection conn = MySQLPackage.ConnectionFactory.GetInstance().CreateCidConnection(MySQLPackage.ReadFlag.READ, cid);
             AccountDic accountDic = new AccountDic(cid);
-            // The accid is looked up from the cached account dictionary before the update. The
-            // variable named accountStatus actually holds that accid, which is what
-            // UpdateTaskStatus receives.
-            accountStatus = accountDic.GetAccountId(accname);
+            // The accid is looked up from the cached account dictionary before the update; it is
+            // what UpdateTaskStatus receives.
+            accid = accountDic.GetAccountId(accname);
 
-            Global.log.Info(string.Format("AccountManager---UpdateAccountStatus---更新账户状态找到对应的accname={0}的accid={1}", accname, accountStatus));
+            Global.log.Info(string.Format("AccountManager---UpdateAccountStatus---更新账户状态找到对应的accname={0}的accid={1}", accname, accid));
             string tbAcc = MySQLPackage.CidConfigHelper.GetTableName("AD_BASE.Account", cid);
             // The timestamp is formatted from DateTime.Now as yyyy-MM-dd HH:mm:ss
             // format. The pause value is written as given, with no range check.
@@ -580,7 +579,7 @@ namespace CustomerReportWebServiceV4.operation
                 int retRe = 0;
                 try
                 {
-                    retRe = UpdateTaskStatus(cid, accountStatus, actionStatus);
+                    retRe = UpdateTaskStatus(cid, accid, actionStatus);
                 }
                 catch (Exception ex)
                 {
@@ -641,7 +640,7 @@ namespace CustomerReportWebServiceV4.operation
         public int DeleteAccount(string accname, int cid)
         {
             int retCode = -1;
-            int accountStatus = -1;
+            int accid = -1;
             MySqlConnection conn = MySQLPackage.ConnectionFactory.GetInstance().CreateCidConnection(MySQLPackage.ReadFlag.READ, cid);
             string tbAcc = MySQLPackage.CidConfigHelper.GetTableName("AD_BASE.Account", cid);
             // This is a soft delete. The row stays and is only flagged with deleteflag=1, which
@@ -671,13 +670,13 @@ namespace CustomerReportWebServiceV4.operation
             if (retCode == 100)
             {
                 AccountDic accountDic = new AccountDic(cid);
-                accountStatus = accountDic.GetAccountId(accname);
+                accid = accountDic.GetAccountId(accname);
                 int retRe = 0;
                 try
                 {
                     // The value -1 is the task status sent for deleted accounts. As with pausing,
                     // a failure here leaves retCode at 100.
-                    retRe = UpdateTaskStatus(cid, accountStatus, -1);
+                    retRe = UpdateTaskStatus(cid, accid, -1);
                 }
                 catch (Exception ex)
                 {
