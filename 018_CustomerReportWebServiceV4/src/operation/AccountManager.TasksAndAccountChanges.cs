@@ -576,16 +576,16 @@ namespace CustomerReportWebServiceV4.operation
                 // The task status is the inverse of pause: pause 0 (running) sends 1 and any other
                 // pause value sends 0.
                 int actionStatus = (pause == 0) ? 1 : 0;
-                int retRe = 0;
+                int taskUpdateResult = 0;
                 try
                 {
-                    retRe = UpdateTaskStatus(cid, accid, actionStatus);
+                    taskUpdateResult = UpdateTaskStatus(cid, accid, actionStatus);
                 }
                 catch (Exception ex)
                 {
                     Global.log.Error(string.Format("AccountManager---UpdateAccountStatus---将账户accname={0}状态修改为{1}时,修改账户任务状态抛出异常", accname, pause), ex);
                 }
-                if (retRe > 0)
+                if (taskUpdateResult > 0)
                 {
                     Global.log.Info(string.Format("AccountManager---UpdateAccountStatus---将账户accname={0}状态修改为{1}成功，修改账户任务状态成功", accname, pause));
                 }
@@ -671,18 +671,18 @@ namespace CustomerReportWebServiceV4.operation
             {
                 AccountDic accountDic = new AccountDic(cid);
                 accid = accountDic.GetAccountId(accname);
-                int retRe = 0;
+                int taskUpdateResult = 0;
                 try
                 {
                     // The value -1 is the task status sent for deleted accounts. As with pausing,
                     // a failure here leaves retCode at 100.
-                    retRe = UpdateTaskStatus(cid, accid, -1);
+                    taskUpdateResult = UpdateTaskStatus(cid, accid, -1);
                 }
                 catch (Exception ex)
                 {
                     Global.log.Error(string.Format("AccountManager---DeleteAccount---删除账户修改账户任务状态时，抛出异常"), ex);
                 }
-                if (retRe > 0)
+                if (taskUpdateResult > 0)
                 {
                     Global.log.Info("AccountManager---DeleteAccount---删除账户, 同时暂停账户任务成功");
                 }
@@ -724,18 +724,18 @@ namespace CustomerReportWebServiceV4.operation
 
             if (retCode == 100)
             {
-                int retRe = 0;
+                int taskUpdateResult = 0;
                 try
                 {
                     // The accid is known here, so no dictionary lookup is needed before syncing
                     // the task status.
-                    retRe = UpdateTaskStatus(cid, accid, -1);
+                    taskUpdateResult = UpdateTaskStatus(cid, accid, -1);
                 }
                 catch (Exception ex)
                 {
                     Global.log.Error(string.Format("AccountManager---DeleteAccountByAccid---删除账户修改账户任务状态时，抛出异常"), ex);
                 }
-                if (retRe > 0)
+                if (taskUpdateResult > 0)
                 {
                     Global.log.Info("AccountManager---DeleteAccountByAccid---删除账户, 同时暂停账户任务成功");
                 }

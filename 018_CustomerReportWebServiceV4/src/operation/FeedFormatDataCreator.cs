@@ -423,9 +423,9 @@ namespace CustomerReportWebServiceV4.operation
         /// </summary>
         public double FloatFormat(double p, string n)
         {
-            double newDou = -1;
-            double.TryParse(Convert.ToDouble(p).ToString(n), out newDou);
-            return newDou;
+            double rounded = -1;
+            double.TryParse(Convert.ToDouble(p).ToString(n), out rounded);
+            return rounded;
         }
 
         /// <summary>

@@ -78,11 +78,11 @@ namespace CustomerReportWebServiceV4.operation
                     double[] temp = new double[revNum];
                     for (int i = 1; i <= revNum; i++)
                     {
-                        string shoudrevName = "sumrev" + i;
+                        string sumRevColumn = "sumrev" + i;
                         // The round trip through "F2" rounds each sum to two decimals, e.g.
                         // 3.14159 becomes "3.14" and then 3.14. The query wraps every sum in
                         // IFNULL, so these columns are never null.
-                        temp[i - 1] = Convert.ToDouble(Convert.ToDouble(dataReader[shoudrevName].ToString()).ToString("F2"));
+                        temp[i - 1] = Convert.ToDouble(Convert.ToDouble(dataReader[sumRevColumn].ToString()).ToString("F2"));
                     }
                     m.rev = temp;
 

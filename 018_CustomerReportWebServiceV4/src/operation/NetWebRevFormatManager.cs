@@ -75,10 +75,10 @@ namespace CustomerReportWebServiceV4.operation
                     // the same count given to NetWebRevSqlBuilder.
                     for (int i = 1; i <= revNum; i++)
                     {
-                        string temp1 = "sumrev" + i;
+                        string sumRevColumn = "sumrev" + i;
                         // Each value is rounded to two decimals through text, for example 3.456
                         // becomes 3.46.
-                        Rev[i - 1] = Convert.ToDouble(Convert.ToDouble(rdr[temp1].ToString()).ToString("F2"));
+                        Rev[i - 1] = Convert.ToDouble(Convert.ToDouble(rdr[sumRevColumn].ToString()).ToString("F2"));
                     }
                     tmp.rev = Rev;
                     // sumorev is -1 when the group had no orev values at all, because the query
