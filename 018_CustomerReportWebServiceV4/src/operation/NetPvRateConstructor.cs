@@ -69,9 +69,7 @@ namespace CustomerReportWebServiceV4.operation
             
             sqlstr += " {2} {3} ";
             sqlstr += "   ORDER BY dateline ";
-            String theSql = string.Format(sqlstr, data_need, a_where, total_where, group_by);
-            
-            return theSql;
+            return string.Format(sqlstr, data_need, a_where, total_where, group_by);
         }
 
         private void prepare()
