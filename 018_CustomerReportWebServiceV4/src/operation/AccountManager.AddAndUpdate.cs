@@ -535,35 +535,35 @@ namespace CustomerReportWebServiceV4.operation
                     if (accountResponse.status == Constants.ResponseStatus.SUCCESS)
                     {
                         Global.log.Info("AccountManager--Search--AddAccountV2--添加网盟账户");
-                        AccountListResponse accountResponse2N = new AccountListResponse();
+                        AccountListResponse networkAccountResponse = new AccountListResponse();
                         // The companion account copies only cid, media and pause from the main
                         // account. Its name is a fixed prefix plus the main account name, and its
                         // real name is the main account name. Its password and token are empty,
                         // and it uses channel 3.
-                        Account account2N = new Account();
-                        account2N.Cid = account.Cid;
-                        account2N.MediaId = account.MediaId;
-                        account2N.Pause = account.Pause;
-                        account2N.AccName = "百度联盟-" + account.AccName;
-                        account2N.AccPass = "";
-                        account2N.Token = "";
-                        account2N.ChannelId = 3;
-                        account2N.Realaccname = account.AccName;
+                        Account networkAccount = new Account();
+                        networkAccount.Cid = account.Cid;
+                        networkAccount.MediaId = account.MediaId;
+                        networkAccount.Pause = account.Pause;
+                        networkAccount.AccName = "百度联盟-" + account.AccName;
+                        networkAccount.AccPass = "";
+                        networkAccount.Token = "";
+                        networkAccount.ChannelId = 3;
+                        networkAccount.Realaccname = account.AccName;
                         try
                         {
-                            accountResponse2N = AddAccountV2(account2N);
+                            networkAccountResponse = AddAccountV2(networkAccount);
                         }
                         catch (Exception ex)
                         {
                             Global.log.Error("AccountManager--Network--AddAccountV2--添加账户抛出异常", ex);
                         }
-                        if (accountResponse2N.status == Constants.ResponseStatus.SUCCESS)
+                        if (networkAccountResponse.status == Constants.ResponseStatus.SUCCESS)
                         {
                             Global.log.Error("Add Network Account success");
                         }
                         else
                         {
-                            Global.log.Error("Add Network Account fail" + accountResponse2N.status);
+                            Global.log.Error("Add Network Account fail" + networkAccountResponse.status);
                         }
                     }
                     else
@@ -593,33 +593,33 @@ namespace CustomerReportWebServiceV4.operation
                 if (accountResponse.status == Constants.ResponseStatus.SUCCESS)
                 {
                     Global.log.Info("AccountManager--Search--AddAccountV2--添加谷歌默认网盟账户");
-                    AccountListResponse accountResponse2N = new AccountListResponse();
+                    AccountListResponse networkAccountResponse = new AccountListResponse();
                     // Same pattern as the media-1 branch, but the companion account uses a
                     // different prefix and channel 26.
-                    Account account2N = new Account();
-                    account2N.Cid = account.Cid;
-                    account2N.MediaId = account.MediaId;
-                    account2N.Pause = account.Pause;
-                    account2N.AccName = "谷歌联盟-" + account.AccName;
-                    account2N.AccPass = "";
-                    account2N.Token = "";
-                    account2N.ChannelId = 26;
-                    account2N.Realaccname = account.AccName;
+                    Account networkAccount = new Account();
+                    networkAccount.Cid = account.Cid;
+                    networkAccount.MediaId = account.MediaId;
+                    networkAccount.Pause = account.Pause;
+                    networkAccount.AccName = "谷歌联盟-" + account.AccName;
+                    networkAccount.AccPass = "";
+                    networkAccount.Token = "";
+                    networkAccount.ChannelId = 26;
+                    networkAccount.Realaccname = account.AccName;
                     try
                     {
-                        accountResponse2N = AddAccountV2(account2N);
+                        networkAccountResponse = AddAccountV2(networkAccount);
                     }
                     catch (Exception ex)
                     {
                         Global.log.Error("AccountManager--Network--AddAccountV2--添加谷歌默认网盟账户抛出异常", ex);
                     }
-                    if (accountResponse2N.status == Constants.ResponseStatus.SUCCESS)
+                    if (networkAccountResponse.status == Constants.ResponseStatus.SUCCESS)
                     {
                         Global.log.Error("AccountManager---AddAccountV2--添加谷歌默认网盟账户成功");
                     }
                     else
                     {
-                        Global.log.Error("AccountManager---AddAccountV2--添加谷歌默认网盟账户失败" + accountResponse2N.status);
+                        Global.log.Error("AccountManager---AddAccountV2--添加谷歌默认网盟账户失败" + networkAccountResponse.status);
                     }
                 }
                 else
