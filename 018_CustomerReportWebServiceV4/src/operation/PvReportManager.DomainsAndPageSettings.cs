@@ -256,7 +256,7 @@ namespace CustomerReportWebServiceV4.operation
                         pv.bouncerate = pv.entryvisit == 0 ? 0 : (double)pv.bounce / pv.entryvisit;
                         // avgpv divides pagenum, not pv, by entryvisit.
                         pv.avgpv = pv.entryvisit == 0 ? 0 : (double)pv.pagenum / pv.entryvisit;
-                        pv.avgduration = pv.entryvisit == 0 ? 0 : (double)pv.duration / pv.entryvisit;
+                        pv.avgduration = pv.entryvisit == 0 ? 0 : pv.duration / pv.entryvisit;
 
                     }
                     response.value.Add(pv);

@@ -350,7 +350,7 @@ namespace CustomerReportWebServiceV4.operation
                         // places; zero entry visits give 0 rather than a division by zero.
                         // Example: days with avgduration 10 over 2 entries and 40 over 1 entry
                         // give (20+40)/3 = 20.
-                        pvPageData.avgduration = pvPageData.entryvisit == 0 ? 0 : Math.Round((double)pvPageData.duration / pvPageData.entryvisit, 2);
+                        pvPageData.avgduration = pvPageData.entryvisit == 0 ? 0 : Math.Round(pvPageData.duration / pvPageData.entryvisit, 2);
                         pvPageData.bouncerate = pvPageData.entryvisit == 0 ? 0 : Math.Round((double)pvPageData.bounce / pvPageData.entryvisit, 2);
                         pvPageData.avgpv = pvPageData.entryvisit == 0 ? 0 : Math.Round((double)pvPageData.pagenum / pvPageData.entryvisit, 2);
 
@@ -633,7 +633,7 @@ namespace CustomerReportWebServiceV4.operation
                 {
                     //计算百分比以及avg值
                     item.pvRatio = totalPVSum == 0 ? 0 : (double)item.pv / totalPVSum;
-                    item.avgduration = item.entryvisit == 0 ? 0 : (double)item.duration / item.entryvisit;
+                    item.avgduration = item.entryvisit == 0 ? 0 : item.duration / item.entryvisit;
                     item.avgpv = item.entryvisit == 0 ? 0 : (double)item.pagenum / (double)item.entryvisit;
                     item.bouncerate = item.entryvisit == 0 ? 0 : (double)item.bounce / (double)item.entryvisit;
                 }
