@@ -189,9 +189,9 @@ namespace CustomerReportWebServiceV4.operation
                         MySqlParameter paratime = new MySqlParameter("@updatetime", DateTime.Now);
                         paras = new MySqlParameter[] { paratime, paraname };
                         Global.log.Info("OptManager---AddOpt--- INSERT new opt sql=" + sql);
-                        int sina = MySQLPackage.MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, paras);
+                        int affectedRows = MySQLPackage.MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, paras);
 
-                        if (sina > 0)
+                        if (affectedRows > 0)
                         {
                             uid = maxuid;
                         }
@@ -367,9 +367,9 @@ namespace CustomerReportWebServiceV4.operation
                     string sql = string.Format("INSERT INTO {2}(cid,uid,lv,paramname,paramvalue,type,st,delflag,createtime)VALUES({0},{1},1,@paramname,@paramvalue,0,0,0,@updatetime)", cid, uid, _OptSettingTable);
                     // The same paras array is used again for the insert. The SELECT ignores
                     // @paramvalue and @updatetime, and the insert needs all three.
-                    int sina = MySQLPackage.MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, paras);
+                    int affectedRows = MySQLPackage.MySqlHelperBase.ExecuteNonQuery(conn, CommandType.Text, sql, paras);
 
-                    ret = (sina > 0) ? 100 : -303;//100为添加成功
+                    ret = (affectedRows > 0) ? 100 : -303;//100为添加成功
                 }
                 catch (Exception ex)
                 {
