@@ -41,7 +41,7 @@ namespace SEAPICommons.common.Entity.baiduV4
     public class DataBulkJob
     {
         /// <summary>
-        /// This is an int flag rather than a bool, matching GetReportStateResponse.isGenerated.
+        /// This is an int flag rather than a bool, matching GetReportSateResponse.isGenerated.
         /// </summary>
         [XmlElement("isGenerated", Order = 0)]
         public int isGenerated{ get; set; }

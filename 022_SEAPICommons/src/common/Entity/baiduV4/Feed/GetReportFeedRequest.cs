@@ -202,7 +202,7 @@ namespace SEAPICommons.common.Entity.baiduV4.Feed
     /// <summary>
     /// 获取生成状态
     /// </summary>
-    public class GetReportStateResponse
+    public class GetReportSateResponse
     {
         /// <summary>
         /// Int flag showing whether the report file has been generated.
