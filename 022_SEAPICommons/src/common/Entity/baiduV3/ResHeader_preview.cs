@@ -200,8 +200,7 @@ namespace SEAPICommons.common.Entity.baiduV3
     {
 
         /// <summary>
-        /// The field is spelled "Filed", but it is private, so only the Keyword property name
-        /// matters outside this class.
+        /// The field is private, so only the Keyword property name matters outside this class.
         /// </summary>
         private string keywordField;
         private string dataField;
