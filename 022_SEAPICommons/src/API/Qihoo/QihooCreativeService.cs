@@ -433,9 +433,7 @@ namespace SEAPICommons.API.qihoo
 
         public OperResult ActivateCreative(long[] creativeIds)
         {
-            OperResult result = new OperResult();
-
-            return result;
+            return new OperResult();
         }
 
         /// <summary>

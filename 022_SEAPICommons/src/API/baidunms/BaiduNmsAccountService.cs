@@ -119,9 +119,7 @@ namespace SEAPICommons.API.baidunms
 
         public OperResult UpdateAccountInfo(SEAccountInfo si)
         {
-            OperResult or = new OperResult();
-
-            return or;
+            return new OperResult();
         }
 
         public double GetBalance()
@@ -132,16 +130,12 @@ namespace SEAPICommons.API.baidunms
         
         public OperResult GetAllStatusReportFile(string[] fileNames, DateTime startTime, DateTime endTime)
         {
-            OperResult or = new OperResult();
-
-            return or;
+            return new OperResult();
         }
 
         public OperResult GetAllStatusReportFile(ref string[] urls, DateTime startTime, DateTime endTime)
         {
-            OperResult or = new OperResult();
-
-            return or;
+            return new OperResult();
         }
 
         
@@ -152,9 +146,7 @@ namespace SEAPICommons.API.baidunms
 
         public OperResult CheckUpdate()
         {
-            OperResult or = new OperResult();
-
-            return or;
+            return new OperResult();
         }
     }
 }

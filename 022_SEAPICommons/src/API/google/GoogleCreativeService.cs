@@ -735,16 +735,12 @@ namespace SEAPICommons.API.google
 
         public OperResult ReplaceCreative(long[] creativeIDs, long creativeID)
         {
-            OperResult operResult = new OperResult();
-
-            return operResult;
+            return new OperResult();
         }
 
         public OperResult setCreativeStatus(SEStatus[] seStatusType)
         {
-            OperResult operResult = new OperResult();
-
-            return operResult;
+            return new OperResult();
         }
 
         /// <summary>

@@ -52,9 +52,7 @@ namespace SEAPICommons.API.google
 
 		public SEKeyword[] GetKeywordById(long[] id)
 		{
-            SEKeyword[] rets = null;
-           
-            return rets;
+            return null;
 		}
 
         private IAPIInfoService apiInfoService = null;

@@ -59,9 +59,7 @@ namespace SEAPICommons.API.google
         {
             // Returns a new OperResult with only its default values set; the arguments are not
             // used.
-            OperResult result = new OperResult();
-            
-            return result;
+            return new OperResult();
         }
         /// <summary>
         /// 获取报告Id
@@ -71,9 +69,7 @@ namespace SEAPICommons.API.google
         public OperResult GetProfessionalReportId(SEReport seReportRequestType)
         {
             // Returns a default OperResult; seReportRequestType is ignored.
-            OperResult result = new OperResult();
-            
-            return result;
+            return new OperResult();
         }
 
         /// <summary>
@@ -84,9 +80,7 @@ namespace SEAPICommons.API.google
         public OperResult GetReportFileUrl(string reportId)
         {
             // Returns a default OperResult; reportId is not read.
-            OperResult result = new OperResult();
-            
-            return result;
+            return new OperResult();
         }
 
         /// <summary>
@@ -97,9 +91,7 @@ namespace SEAPICommons.API.google
         public OperResult GetReportState(string reportId)
         {
             // Returns a default OperResult for any reportId.
-            OperResult result = new OperResult();
-            
-            return result;
+            return new OperResult();
         }
         #endregion
     }

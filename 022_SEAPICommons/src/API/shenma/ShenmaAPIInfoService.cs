@@ -355,9 +355,7 @@ namespace SEAPICommons.API.shenma
 
 		public string GetPCQualityReason(string pcQuality, string sePCReasonCode)
 		{
-			string reason = string.Empty;
-
-			return reason;
+			return string.Empty;
 		}
 
 		protected override void InitPCQualityReasonMap()
@@ -366,9 +364,7 @@ namespace SEAPICommons.API.shenma
 
 		public string GetMobileQualityReason(string mobileQuality, string seMobileReasonCode)
 		{
-			string reason = string.Empty;
-
-			return reason;
+			return string.Empty;
 		}
 
 		protected override void InitMobileQualityReasonMap()

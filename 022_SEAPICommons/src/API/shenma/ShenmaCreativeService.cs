@@ -103,17 +103,12 @@ namespace SEAPICommons.API.shenma
 
         public OperResult ReplaceCreative(long[] creativeIDs, long creativeID)
         {
-            var op = new OperResult();
-
-            return op;
+            return new OperResult();
         }
 
         public OperResult setCreativeStatus(SEStatus[] seStatusType)
         {
-            OperResult op = new OperResult();
-
-
-            return op;
+            return new OperResult();
         }
 
         private void AdjustUnitMap(long unitId)

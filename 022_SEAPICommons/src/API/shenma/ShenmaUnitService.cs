@@ -153,9 +153,7 @@ namespace SEAPICommons.API.shenma
                 log.Error("GetUnitIdByPlan() errors." , ex);
             }
 
-            long[] resultArray = result != null ? result.ToArray() : null;
-
-            return resultArray;
+            return result != null ? result.ToArray() : null;
         }
 
         /// <summary>

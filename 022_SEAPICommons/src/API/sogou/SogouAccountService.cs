@@ -311,11 +311,7 @@ namespace SEAPICommons.API.sogou
 
         public OperResult CheckUpdate()
         {
-            OperResult or = new OperResult();
-
-
-
-            return or;
+            return new OperResult();
 
         }
 

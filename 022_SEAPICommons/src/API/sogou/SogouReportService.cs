@@ -69,9 +69,7 @@ namespace SEAPICommons.API.sogou
             int levelOfDetails, int unitOfTime)
         {
             // Returns an empty result. No request is made and no report id is set.
-            OperResult opresult = new OperResult();
-            
-            return opresult;
+            return new OperResult();
         }
         /// <summary>
         /// 通过SEReport对象获取报告ID
