@@ -552,7 +552,7 @@ namespace SEAPICommons.API.baiduV4
                 // Entries whose creativeId is 0 or less are dropped. The API can return -1 for an
                 // item it failed on, and such entries must not become SECreative objects or cache
                 // keys.
-                for (int i = 0; i < creativeType.Length; i++) //bug27469 此处判断非必须，目前只有出现API返回错误这一种情况，此时返回-1，会报越界错误
+                for (int i = 0; i < creativeType.Length; i++) //此处判断非必须，目前只有出现API返回错误这一种情况，此时返回-1，会报越界错误
                 {
                     if (creativeType[i].creativeId > 0)
                     {
