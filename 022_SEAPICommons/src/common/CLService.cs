@@ -1185,50 +1185,50 @@ namespace SEAPICommons.common
                     key[item.UnitId][item.Keyword].Add(item);
                 }
                 var arr = set.ToList();
-                List<long> tmp = new List<long>();
+                List<long> unitIdBatch = new List<long>();
                 foreach (var item in arr)
                 {
-                    tmp.Add(item);
-                    if (tmp.Count == 50)
+                    unitIdBatch.Add(item);
+                    if (unitIdBatch.Count == 50)
                     {
-                        var keywordArr = _keywordService.GetKeywordByIds(tmp.ToArray(), 5);
+                        var keywordArr = _keywordService.GetKeywordByIds(unitIdBatch.ToArray(), 5);
                         if (keywordArr != null && keywordArr.Length > 0)
                         {
-                            foreach (var item1 in keywordArr)
+                            foreach (var returnedKeyword in keywordArr)
                             {
                                 // Keywords returned by the service whose unit and text were not
                                 // asked for are ignored. Keywords that were asked for but not
                                 // returned keep their existing KeywordId.
-                                if (key.ContainsKey(item1.UnitId) && key[item1.UnitId].ContainsKey(item1.Keyword))
+                                if (key.ContainsKey(returnedKeyword.UnitId) && key[returnedKeyword.UnitId].ContainsKey(returnedKeyword.Keyword))
                                 {
-                                    foreach (var item2 in key[item1.UnitId][item1.Keyword])
+                                    foreach (var askedKeyword in key[returnedKeyword.UnitId][returnedKeyword.Keyword])
                                     {
-                                        item2.KeywordId = item1.KeywordId;
+                                        askedKeyword.KeywordId = returnedKeyword.KeywordId;
                                     }
                                 }
                             }
                         }
-                        tmp.Clear();
+                        unitIdBatch.Clear();
                     }
                 }
                 // Sends the last partial batch, which holds fewer than 50 units.
-                if (tmp.Count > 0)
+                if (unitIdBatch.Count > 0)
                 {
-                    var keywordArr = _keywordService.GetKeywordByIds(tmp.ToArray(), 5);
+                    var keywordArr = _keywordService.GetKeywordByIds(unitIdBatch.ToArray(), 5);
                     if (keywordArr != null && keywordArr.Length > 0)
                     {
-                        foreach (var item1 in keywordArr)
+                        foreach (var returnedKeyword in keywordArr)
                         {
-                            if (key.ContainsKey(item1.UnitId) && key[item1.UnitId].ContainsKey(item1.Keyword))
+                            if (key.ContainsKey(returnedKeyword.UnitId) && key[returnedKeyword.UnitId].ContainsKey(returnedKeyword.Keyword))
                             {
-                                foreach (var item2 in key[item1.UnitId][item1.Keyword])
+                                foreach (var askedKeyword in key[returnedKeyword.UnitId][returnedKeyword.Keyword])
                                 {
-                                    item2.KeywordId = item1.KeywordId;
+                                    askedKeyword.KeywordId = returnedKeyword.KeywordId;
                                 }
                             }
                         }
                     }
-                    tmp.Clear();
+                    unitIdBatch.Clear();
                 }
             }
             catch (System.Exception ex)

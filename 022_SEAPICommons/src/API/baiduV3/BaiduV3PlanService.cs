@@ -669,27 +669,27 @@ namespace SEAPICommons.API.baiduV3
         /// <summary>
         /// buildSEPlan
         /// </summary>
-        /// <param name="planType2"></param>
+        /// <param name="campaignType"></param>
         /// <returns></returns>
-        private SEPlan buildSEPlan(BaiduAPIV3.CampaignServiceV3.CampaignType planType2)
+        private SEPlan buildSEPlan(BaiduAPIV3.CampaignServiceV3.CampaignType campaignType)
         {
-            if (planType2 == null) return null;
+            if (campaignType == null) return null;
             SEPlan plan = new SEPlan();
-            plan.PlanId = planType2.campaignId;
-            plan.PlanName = planType2.campaignName;
-            plan.Budget = planType2.budget;
-            plan.RegionTarget = buildRegionTarget(planType2.regionTarget);
-            plan.Pause = planType2.pause;
-            plan.Schedule = buildSchedules(planType2.schedule);
-            plan.OfflineTime = buildOfflineTimes(planType2.budgetOfflineTime);
-            plan.Status = apiInfoService.GetAGStatus(planType2.status);
-            plan.NegativeWords = planType2.negativeWords;
-            plan.ExactNegativeWords = planType2.exactNegativeWords;
-            plan.ExcludeIp = planType2.excludeIp;
-            plan.ShowProb = planType2.showProb;
+            plan.PlanId = campaignType.campaignId;
+            plan.PlanName = campaignType.campaignName;
+            plan.Budget = campaignType.budget;
+            plan.RegionTarget = buildRegionTarget(campaignType.regionTarget);
+            plan.Pause = campaignType.pause;
+            plan.Schedule = buildSchedules(campaignType.schedule);
+            plan.OfflineTime = buildOfflineTimes(campaignType.budgetOfflineTime);
+            plan.Status = apiInfoService.GetAGStatus(campaignType.status);
+            plan.NegativeWords = campaignType.negativeWords;
+            plan.ExactNegativeWords = campaignType.exactNegativeWords;
+            plan.ExcludeIp = campaignType.excludeIp;
+            plan.ShowProb = campaignType.showProb;
             // The service value is narrowed to float for SEPlan.
-            plan.PriceRatio = (float)planType2.priceRatio;
-            plan.Device = planType2.device;
+            plan.PriceRatio = (float)campaignType.priceRatio;
+            plan.Device = campaignType.device;
             
             return plan;
         }

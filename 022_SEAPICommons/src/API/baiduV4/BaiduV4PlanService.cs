@@ -484,34 +484,34 @@ namespace SEAPICommons.API.baiduV4
             return null;
         }
 
-        private SEPlan buildSEPlan(CampaignTypeV4 planType2)
+        private SEPlan buildSEPlan(CampaignTypeV4 campaignType)
         {
-            if (planType2 == null) return null;
+            if (campaignType == null) return null;
             SEPlan plan = new SEPlan();
 
-            plan.PlanId = planType2.campaignId;
-            plan.PlanName = planType2.campaignName;
-            plan.Budget = planType2.budget;
-            plan.RegionTarget = buildRegionTarget(planType2.regionTarget);
-            plan.Pause = planType2.pause;
-            plan.Schedule = buildSchedules(planType2.schedule);
-            plan.OfflineTime = buildOfflineTimes(planType2.budgetOfflineTime);
-            plan.Status = apiInfoService.GetAGStatus(planType2.status);
-            plan.NegativeWords = planType2.negativeWords;
-            plan.ExactNegativeWords = planType2.exactNegativeWords;
-            plan.ExcludeIp = planType2.excludeIp;
-            plan.ShowProb = planType2.showProb;
-            plan.PriceRatio = (float)planType2.priceRatio;
-            plan.Device = planType2.device;
-            plan.BidPrefer = planType2.bidPrefer;
-            plan.PcPriceRatio = planType2.pcPriceRatio;
-            plan.AdType = planType2.adType;
-            plan.MarketingTargetId = planType2.marketingTargetId;
+            plan.PlanId = campaignType.campaignId;
+            plan.PlanName = campaignType.campaignName;
+            plan.Budget = campaignType.budget;
+            plan.RegionTarget = buildRegionTarget(campaignType.regionTarget);
+            plan.Pause = campaignType.pause;
+            plan.Schedule = buildSchedules(campaignType.schedule);
+            plan.OfflineTime = buildOfflineTimes(campaignType.budgetOfflineTime);
+            plan.Status = apiInfoService.GetAGStatus(campaignType.status);
+            plan.NegativeWords = campaignType.negativeWords;
+            plan.ExactNegativeWords = campaignType.exactNegativeWords;
+            plan.ExcludeIp = campaignType.excludeIp;
+            plan.ShowProb = campaignType.showProb;
+            plan.PriceRatio = (float)campaignType.priceRatio;
+            plan.Device = campaignType.device;
+            plan.BidPrefer = campaignType.bidPrefer;
+            plan.PcPriceRatio = campaignType.pcPriceRatio;
+            plan.AdType = campaignType.adType;
+            plan.MarketingTargetId = campaignType.marketingTargetId;
 
             // The offline times are serialized as JSON text, then each "\/Date(ms)\/" token is
             // turned into a local date string. For example 0 ms becomes 1970-01-01 00:00 UTC,
             // shown in the machine's time zone and culture, so the text depends on the server.
-            String serializedDate = new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(planType2.budgetOfflineTime);
+            String serializedDate = new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(campaignType.budgetOfflineTime);
             serializedDate = System.Text.RegularExpressions.Regex.Replace(serializedDate, @"\\/Date\((\d+)\)\\/", match =>
             {
                 DateTime dt = new DateTime(1970, 1, 1);

@@ -1002,15 +1002,15 @@ namespace SEAPICommons.API.shenma
                 int status;
                 int.TryParse(jsonHeader["status"].ToString(), out status);
                 result.Code = (AGSTATUS)status;
-                JToken failToken1;
+                JToken failToken;
                 string failMessage = string.Empty;
                 // The failure message is read before the status branch so total failures can use
                 // it too.
-                if (jsonHeader.TryGetValue("failures", out failToken1))
+                if (jsonHeader.TryGetValue("failures", out failToken))
                 {
-                    JArray ja1 = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
-                    string failCode1;
-                    failMessage = GetFailures(ja1, out failCode1);
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    string failCode;
+                    failMessage = GetFailures(ja, out failCode);
                 }
                 if (status == 1 || status == 0)
                 {
@@ -1301,12 +1301,12 @@ namespace SEAPICommons.API.shenma
                 int.TryParse(jsonHeader["status"].ToString(), out status);
                 result.Code = (AGSTATUS)status;
                 string failMessage = string.Empty;
-                JToken failToken1;
-                if (jsonHeader.TryGetValue("failures", out failToken1))
+                JToken failToken;
+                if (jsonHeader.TryGetValue("failures", out failToken))
                 {
-                    JArray ja1 = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
-                    string failCode1;
-                    failMessage = GetFailures(ja1, out failCode1);
+                    JArray ja = (JArray)JsonConvert.DeserializeObject(jsonHeader["failures"].ToString());
+                    string failCode;
+                    failMessage = GetFailures(ja, out failCode);
                 }
                 if (status == 1 || status == 0)
                 {

@@ -138,10 +138,10 @@ namespace SEAPICommons.API.sogou
         {
             List<long> result = new List<long>();
             long[] newAdGroupIds = new long[] { adgroupId };
-            long[] resultResult1 = GetCreativeIdByAdgroupId(newAdGroupIds, 0, true);
-            if (resultResult1 != null && resultResult1.Length > 0)
+            long[] liveCreativeIds = GetCreativeIdByAdgroupId(newAdGroupIds, 0, true);
+            if (liveCreativeIds != null && liveCreativeIds.Length > 0)
             {
-                result.AddRange(resultResult1);
+                result.AddRange(liveCreativeIds);
             }
 
             return result.ToArray();

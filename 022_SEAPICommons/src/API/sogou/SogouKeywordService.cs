@@ -192,17 +192,17 @@ namespace SEAPICommons.API.sogou
             List<long> ids = new List<long>();
             long[] uid = new long[] { unitId };
             //先获取已存在关键词
-            long[] ids1 = GetKeywordIdByUnit(uid, 0, true);
-            if (ids1 != null && ids1.Length > 0)
+            long[] liveKeywordIds = GetKeywordIdByUnit(uid, 0, true);
+            if (liveKeywordIds != null && liveKeywordIds.Length > 0)
             {
-                ids.AddRange(ids1);
+                ids.AddRange(liveKeywordIds);
             }
 
             //再获取回收站关键词
-            long[] ids2 = GetKeywordIdByUnit(uid, 1, true);
-            if (ids2 != null && ids2.Length > 0)
+            long[] recycledKeywordIds = GetKeywordIdByUnit(uid, 1, true);
+            if (recycledKeywordIds != null && recycledKeywordIds.Length > 0)
             {
-                ids.AddRange(ids2);
+                ids.AddRange(recycledKeywordIds);
             }
 
             return ids.ToArray();

@@ -243,11 +243,11 @@ namespace SEAPICommons.API.sogou
             }
             if (plans != null)
             {
-                foreach (SEPlan plan1 in plans)
+                foreach (SEPlan addedPlan in plans)
                 {
-                    if (!_planMap.ContainsKey(plan1.PlanName.Trim()) && plan1.PlanId > 0)
+                    if (!_planMap.ContainsKey(addedPlan.PlanName.Trim()) && addedPlan.PlanId > 0)
                     {
-                        _planMap.Add(plan1.PlanName.Trim(), plan1.PlanId);
+                        _planMap.Add(addedPlan.PlanName.Trim(), addedPlan.PlanId);
                     }
                 }
             }
