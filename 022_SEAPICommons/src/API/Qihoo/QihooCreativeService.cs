@@ -394,7 +394,7 @@ namespace SEAPICommons.API.qihoo
         /// <summary>
         /// Convet Response to id list
         /// </summary>
-        /// <param name="response">responese</param>
+        /// <param name="response">response</param>
         /// <returns>id list</returns>
         private long[] TransResponseToIdList(string response)
         {

@@ -44,11 +44,11 @@ namespace SEAPICommons.API.qihoo
         public Dictionary<string, SEPreviewResult> GetPreview(string[] querys, int page, string region)
         {
             Dictionary<string, SEPreviewResult> dic = new Dictionary<string, SEPreviewResult>();
-            string reponseXML_realTimeQueryResult = GetResponseXML_realTimeQueryResult(querys[0], region);
-            log.Debug(String.Format("too_realTimeQueryResult_response:{0}", reponseXML_realTimeQueryResult));
+            string responseXML_realTimeQueryResult = GetResponseXML_realTimeQueryResult(querys[0], region);
+            log.Debug(String.Format("too_realTimeQueryResult_response:{0}", responseXML_realTimeQueryResult));
             SEPreviewResult pre = new SEPreviewResult();
             pre.QueryInfo = querys[0];
-            pre.ResultText = reponseXML_realTimeQueryResult;
+            pre.ResultText = responseXML_realTimeQueryResult;
             // The result map holds exactly one entry, keyed by the first query text.
             dic.Add(querys[0], pre);
             return dic;

@@ -169,14 +169,14 @@ namespace SEAPICommons.API.qihoo
 
             HTTPBase httphelper = new HTTPBase();
             httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-            string reponse = httphelper.Post(url, postParms);
+            string response = httphelper.Post(url, postParms);
             log.Debug("Report--GetKeywordCount(" + idListStr + ")--End--" + DateTime.Now.ToString());
             string response_log = "[Report.GetKeywordCount] - ResultCode=" + httphelper.ResultCode + ", quotacost=" + httphelper.QuotaCost + ", rquota=" + httphelper.QuotaRemain + ",failures=" + failName;
             // 10000 is the result code that every call in this class treats as success.
             if (10000 == httphelper.ResultCode)
             {
                 succCount = true;                
-                TransResponse_Count(reponse, "keywordCount", out totalCount, out totalPage);
+                TransResponse_Count(response, "keywordCount", out totalCount, out totalPage);
                 log.Debug(response_log);
             }
             else
@@ -227,12 +227,12 @@ namespace SEAPICommons.API.qihoo
 
                 HTTPBase httphelper = new HTTPBase();
                 httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-                string reponse = httphelper.Post(url, postParms);
+                string response = httphelper.Post(url, postParms);
                 log.Debug("Report--GetRegionReportData(" + idListStr + ")--End--" + DateTime.Now.ToString());
                 string response_log = "[Report.GetRegionReportData] - ResultCode=" + httphelper.ResultCode + ", quotacost=" + httphelper.QuotaCost + ", rquota=" + httphelper.QuotaRemain + ",failures=" + failName;
                 if (10000 == httphelper.ResultCode)
                 {
-                    result.Obj = TransResponse_ReportData(reponse, "region");
+                    result.Obj = TransResponse_ReportData(response, "region");
                     result.Code = AGSTATUS.SUCESS;
                     log.Debug(response_log);
                 }
@@ -277,12 +277,12 @@ namespace SEAPICommons.API.qihoo
 
                 HTTPBase httphelper = new HTTPBase();
                 httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-                string reponse = httphelper.Post(url, postParms);
+                string response = httphelper.Post(url, postParms);
                 log.Debug("Report--GetReportData(" + type + "," + idListStr + ")--End--" + DateTime.Now.ToString());
                 string response_log = "[Report.GetReportData] - ResultCode=" + httphelper.ResultCode + ", quotacost=" + httphelper.QuotaCost + ", rquota=" + httphelper.QuotaRemain + ",failures=" + failName;
                 if (10000 == httphelper.ResultCode)
                 {
-                    result.Obj = TransResponse_ReportData(reponse, type);
+                    result.Obj = TransResponse_ReportData(response, type);
                     result.Code = AGSTATUS.SUCESS;
                     log.Debug(response_log);
                 }
@@ -321,13 +321,13 @@ namespace SEAPICommons.API.qihoo
 
             HTTPBase httphelper = new HTTPBase();
             httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-            string reponse = httphelper.Post(url, postParms);
+            string response = httphelper.Post(url, postParms);
             log.Debug("Report--GetCreativeCount(" + idListStr + ")--End--" + DateTime.Now.ToString());
             string response_log = "[Report.GetCreativeCount] - ResultCode=" + httphelper.ResultCode + ", quotacost=" + httphelper.QuotaCost + ", rquota=" + httphelper.QuotaRemain + ",failures=" + failName;
             if (10000 == httphelper.ResultCode)
             {                
                 succCount = true;                
-                TransResponse_Count(reponse, "creativeCount", out totalCount, out totalPage);
+                TransResponse_Count(response, "creativeCount", out totalCount, out totalPage);
                 log.Debug(response_log);
             }
             else
@@ -363,13 +363,13 @@ namespace SEAPICommons.API.qihoo
 
             HTTPBase httphelper = new HTTPBase();
             httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-            string reponse = httphelper.Post(url, postParms);
+            string response = httphelper.Post(url, postParms);
             log.Debug("Report--GetRegionCount(" + idListStr + ")--End--" + DateTime.Now.ToString());
             string response_log = "[Report.GetRegionCount] - ResultCode=" + httphelper.ResultCode + ", quotacost=" + httphelper.QuotaCost + ", rquota=" + httphelper.QuotaRemain + ",failures=" + failName;
             if (10000 == httphelper.ResultCode)
             {
                 succCount = true;
-                TransResponse_Count(reponse, "regionCount", out totalCount, out totalPage);
+                TransResponse_Count(response, "regionCount", out totalCount, out totalPage);
                 log.Debug(response_log);
             }
             else
@@ -580,13 +580,13 @@ namespace SEAPICommons.API.qihoo
 
             HTTPBase httphelper = new HTTPBase();
             httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-            string reponse = httphelper.Post(url, postParms);
+            string response = httphelper.Post(url, postParms);
             log.Debug("Report--getSublinkCount(" + idListStr + ")--End--" + DateTime.Now.ToString());
             string response_log = "[Report.getSublinkCount] - ResultCode=" + httphelper.ResultCode + ", quotacost=" + httphelper.QuotaCost + ", rquota=" + httphelper.QuotaRemain + ",failures=" + failName;
             if (10000 == httphelper.ResultCode)
             {
                 succCount = true;
-                TransResponse_Count(reponse, "sublinkCount", out totalCount, out totalPage);
+                TransResponse_Count(response, "sublinkCount", out totalCount, out totalPage);
                 log.Debug(response_log);
             }
             else
@@ -618,7 +618,7 @@ namespace SEAPICommons.API.qihoo
 
             HTTPBase httphelper = new HTTPBase();
             httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-            string reponse = httphelper.Post(url, postParms);
+            string response = httphelper.Post(url, postParms);
             int totalCount = 0;
             int totalPage = 0;
             if (10000 != httphelper.ResultCode)
@@ -627,7 +627,7 @@ namespace SEAPICommons.API.qihoo
                 result.Message = apiInfoService.GetErrorMessge(httphelper.ResultCode.ToString());
                 return result;
             }
-            TransResponse_Count(reponse, "querywordCount", out totalCount, out totalPage);
+            TransResponse_Count(response, "querywordCount", out totalCount, out totalPage);
             // The order is page count first, then total count. Existing callers depend on this
             // order.
             result.Obj = new int[] { totalPage, totalCount };//防止以前老代码不好改
@@ -648,7 +648,7 @@ namespace SEAPICommons.API.qihoo
 
             HTTPBase httphelper = new HTTPBase();
             httphelper.SystemParams = GetSystemParams_Qihoo(_seheader);
-            string reponse = httphelper.Post(url, postParms);
+            string response = httphelper.Post(url, postParms);
             if (10000 != httphelper.ResultCode)
             {
                 result.Code = AGSTATUS.FAIL;
@@ -658,7 +658,7 @@ namespace SEAPICommons.API.qihoo
             List<ReportData> list = null;
             try
             {
-                list = TransResponse_ReportData(reponse, "queryword");
+                list = TransResponse_ReportData(response, "queryword");
             }
             catch (Exception ex)
             {

@@ -166,9 +166,9 @@ namespace SEAPICommons.API.shenma
 		/// </summary>
 		/// <typeparam name="T"></typeparam>
 		/// <param name="jFailures"></param>
-		/// <param name="arryObj"></param>
+		/// <param name="arrayObj"></param>
 		/// <returns></returns>
-		protected OperFailureCollection GetFailures<T>(JArray jFailures, T[] arryObj)
+		protected OperFailureCollection GetFailures<T>(JArray jFailures, T[] arrayObj)
 		{
 			OperFailureCollection collection = new OperFailureCollection();
 
@@ -180,11 +180,11 @@ namespace SEAPICommons.API.shenma
 					failure.FailureCode = jFailures[i]["code"].ToString();
 					failure.FailureMessage = jFailures[i]["message"].ToString();
 					// The failure content names the request item by index; that index selects the
-					// failed object from arryObj. A failure of the whole call (e.g. a bad token)
+					// failed object from arrayObj. A failure of the whole call (e.g. a bad token)
 					// names no item.
 					int index = GetFailIndex(jFailures[i]["content"].ToString());
 					failure.FailurePosition = index;
-					failure.FailureObj = index >= 0 ? (object)arryObj[index] : null;
+					failure.FailureObj = index >= 0 ? (object)arrayObj[index] : null;
 					collection.Add(failure);
 				}
 			}

@@ -211,9 +211,9 @@ namespace SEAPICommons.API.sogou
         /// 错误信息解析
         /// </summary>
         /// <param name="jFailures"></param>
-        /// <param name="arryObj"></param>
+        /// <param name="arrayObj"></param>
         /// <returns></returns>
-        protected OperFailureCollection GetFailures<T>(JArray jFailures, T[] arryObj)
+        protected OperFailureCollection GetFailures<T>(JArray jFailures, T[] arrayObj)
         {
             // One OperFailure is added per reply entry, in reply order. An empty array gives an
             // empty collection, not null.
@@ -231,9 +231,9 @@ namespace SEAPICommons.API.sogou
                     // GetFailIndex turns that into 2.
                     int failIndex = this.GetFailIndex(jFailures[i]["content"].ToString());
                     failure.FailurePosition = failIndex;
-                    // FailureObj is set only when the index falls inside arryObj. Otherwise it
+                    // FailureObj is set only when the index falls inside arrayObj. Otherwise it
                     // stays null while FailurePosition still holds the raw index.
-                    failure.FailureObj = (failIndex >= 0 && arryObj != null && failIndex < arryObj.Length) ? (object)arryObj[failIndex] : null;
+                    failure.FailureObj = (failIndex >= 0 && arrayObj != null && failIndex < arrayObj.Length) ? (object)arrayObj[failIndex] : null;
                     failureCollection.Add(failure);
                 }
             }
