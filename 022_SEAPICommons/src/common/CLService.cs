@@ -1191,7 +1191,7 @@ namespace SEAPICommons.common
                     unitIdBatch.Add(item);
                     if (unitIdBatch.Count == 50)
                     {
-                        var keywordArr = _keywordService.GetKeywordByIds(unitIdBatch.ToArray(), 5);
+                        var keywordArr = _keywordService.GetKeywordByIds(unitIdBatch.ToArray(), (int)IdType.UnitId);
                         if (keywordArr != null && keywordArr.Length > 0)
                         {
                             foreach (var returnedKeyword in keywordArr)
@@ -1214,7 +1214,7 @@ namespace SEAPICommons.common
                 // Sends the last partial batch, which holds fewer than 50 units.
                 if (unitIdBatch.Count > 0)
                 {
-                    var keywordArr = _keywordService.GetKeywordByIds(unitIdBatch.ToArray(), 5);
+                    var keywordArr = _keywordService.GetKeywordByIds(unitIdBatch.ToArray(), (int)IdType.UnitId);
                     if (keywordArr != null && keywordArr.Length > 0)
                     {
                         foreach (var returnedKeyword in keywordArr)
