@@ -584,7 +584,7 @@ namespace SEAPICommons.API.baiduV3
             // The pause flag is sent only when PauseStatus is 1. Any other value leaves
             // pauseSpecified false, so the pause value on the next line is not serialized and the
             // remote pause state is left as it is.
-            toReturn.pauseSpecified = seCreative.PauseStatus == 1 ? true : false; // pauseSpecified 是否修改pause状态
+            toReturn.pauseSpecified = seCreative.PauseStatus == (int)WhetherType.TYPE_YES ? true : false; // pauseSpecified 是否修改pause状态
             toReturn.pause = seCreative.Pause;
             return toReturn;
         }

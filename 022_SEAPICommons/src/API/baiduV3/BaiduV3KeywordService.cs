@@ -619,7 +619,7 @@ namespace SEAPICommons.API.baiduV3
             type.pause = seKeyword.Pause;
             // Pause is sent only when PauseStatus equals 1. Any other value leaves the service's
             // pause setting alone.
-            type.pauseSpecified = seKeyword.PauseStatus == 1;
+            type.pauseSpecified = seKeyword.PauseStatus == (int)WhetherType.TYPE_YES;
             type.price = seKeyword.Price; type.priceSpecified = seKeyword.PriceSpecified;
             return type;
         }

@@ -477,7 +477,7 @@ namespace SEAPICommons.API.baiduV3
 
                 // Pause is only marked as specified when PauseStatus is 1; for any other value the
                 // pause flag is set but not flagged, so Pause alone does not decide what is sent.
-                planType[i].pauseSpecified = plan[i].PauseStatus == 1 ? true : false;
+                planType[i].pauseSpecified = plan[i].PauseStatus == (int)WhetherType.TYPE_YES ? true : false;
                 planType[i].pause = plan[i].Pause;
                 planType[i].budgetSpecified = plan[i].BudgetSpecified;
                 planType[i].budget = plan[i].Budget;

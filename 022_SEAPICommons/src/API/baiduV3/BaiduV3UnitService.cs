@@ -590,7 +590,7 @@ namespace SEAPICommons.API.baiduV3
             unitType.campaignIdSpecified = true;
             unitType.pause = unit.Pause;
             // 百度规定若要暂停或恢复某一结构，则需将pauseSpecified设为true
-            unitType.pauseSpecified = unit.PauseStatus == 1 ? true : false;
+            unitType.pauseSpecified = unit.PauseStatus == (int)WhetherType.TYPE_YES ? true : false;
             unitType.maxPrice = unit.MaxPrice;
             unitType.maxPriceSpecified = unit.MaxPriceSpecified;
 

@@ -738,7 +738,7 @@ namespace SEAPICommons.API.baiduV4
             }
             // pause is written only when PauseStatus is 1. It is lower-cased so that the bool
             // becomes a JSON true/false literal.
-            if (creative.PauseStatus == 1)
+            if (creative.PauseStatus == (int)WhetherType.TYPE_YES)
             {
                 jsonString += ",\"pause\":" + creative.Pause.ToString().ToLower();
             }
@@ -811,7 +811,7 @@ namespace SEAPICommons.API.baiduV4
                 string pcDisplayUrl = string.IsNullOrEmpty(creative.PcDisplayUrl) ? "null" : JsonConvert.ToString(creative.PcDisplayUrl);
                 sb.Append(",\"pcDisplayUrl\":").Append(pcDisplayUrl);
             }
-            if (creative.PauseStatus == 1)
+            if (creative.PauseStatus == (int)WhetherType.TYPE_YES)
             {
                 sb.Append(",\"pause\":").Append(creative.Pause.ToString().ToLower());
             }

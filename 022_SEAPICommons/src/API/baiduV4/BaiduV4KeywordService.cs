@@ -743,7 +743,7 @@ namespace SEAPICommons.API.baiduV4
 
             // pause is sent only when PauseStatus is 1, so an update leaves the paused state alone
             // unless it is asked for.
-            if (keyword.PauseStatus == 1)
+            if (keyword.PauseStatus == (int)WhetherType.TYPE_YES)
             {
                 sb.Append(",\"pause\":").Append(keyword.Pause.ToString().ToLower());
             }
@@ -843,7 +843,7 @@ namespace SEAPICommons.API.baiduV4
                 }
             }
 
-            if (keyword.PauseStatus == 1)
+            if (keyword.PauseStatus == (int)WhetherType.TYPE_YES)
             {
                 keywordStr = keywordStr + ",\"pause\":" + keyword.Pause.ToString().ToLower();
             }

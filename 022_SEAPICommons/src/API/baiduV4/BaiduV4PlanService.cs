@@ -752,7 +752,7 @@ namespace SEAPICommons.API.baiduV4
 
             // Pause is sent only when PauseStatus is 1, so an update leaves pause as it is by
             // default.
-            if (plan.PauseStatus == 1)
+            if (plan.PauseStatus == (int)WhetherType.TYPE_YES)
             {
                 paramsvalue = paramsvalue + ",\"pause\":" + plan.Pause.ToString().ToLower();
             }

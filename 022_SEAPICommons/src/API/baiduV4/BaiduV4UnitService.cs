@@ -587,7 +587,7 @@ namespace SEAPICommons.API.baiduV4
             result += ",\"maxPrice\":" + unit.MaxPrice.ToString("F2");
             // Pause is sent only when PauseStatus is 1. Otherwise the server applies its own
             // value.
-            if (unit.PauseStatus == 1)
+            if (unit.PauseStatus == (int)WhetherType.TYPE_YES)
                 result += ",\"pause\":" + unit.Pause.ToString().ToLower();
             if (unit.PriceRatioSpecified)
                 result += ",\"priceRatio\":" + unit.PriceRatio.ToString("F2");
@@ -606,7 +606,7 @@ namespace SEAPICommons.API.baiduV4
                 result += ",\"maxPrice\":" + unit.MaxPrice.ToString("F2");
             if (unit.UnitNameSpecified)
                 result += ",\"adgroupName\":" + JsonConvert.ToString(unit.UnitName);
-            if (unit.PauseStatus == 1)
+            if (unit.PauseStatus == (int)WhetherType.TYPE_YES)
             {
                 result += ",\"pause\":" + unit.Pause.ToString().ToLower();
             }

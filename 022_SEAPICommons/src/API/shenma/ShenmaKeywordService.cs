@@ -670,7 +670,7 @@ namespace SEAPICommons.API.shenma
             // Pause is written only when PauseStatus is 1, so a keyword can change other fields
             // without touching its paused state. The bool is lowercased to form JSON true or
             // false.
-            if (keyword.PauseStatus == 1)
+            if (keyword.PauseStatus == (int)WhetherType.TYPE_YES)
             {
                 s = s + ",\"pause\":" + keyword.Pause.ToString().ToLower();
             }
@@ -719,7 +719,7 @@ namespace SEAPICommons.API.shenma
                 int v = apiInfoService.GetSEMatchType(keyword.MatchType, out li);
                 s = s + ",\"matchType\":" + v.ToString();
             }
-            if (keyword.PauseStatus == 1)
+            if (keyword.PauseStatus == (int)WhetherType.TYPE_YES)
             {
                 s = s + ",\"pause\":" + keyword.Pause.ToString().ToLower();
             }

@@ -438,7 +438,7 @@ namespace SEAPICommons.API.shenma
                     // backslash added for each quote.
                     body += "\"campaignName\":\"" + plans[i].PlanName.Replace("\\", @"\\").Replace("\"", "\\\"") + "\",";
                 }
-                if (plans[i].PauseStatus == 1)
+                if (plans[i].PauseStatus == (int)WhetherType.TYPE_YES)
                 {
                     body += "\"pause\":\"" + plans[i].Pause.ToString().ToLower() + "\",";
                 }

@@ -622,7 +622,7 @@ namespace SEAPICommons.API.shenma
                         // Pause is sent only when PauseStatus is exactly 1, so a false Pause alone
                         // never reaches the engine. It is written as a quoted lowercase string
                         // ("true"/"false"), not a JSON boolean.
-                        if (unit.PauseStatus == 1)
+                        if (unit.PauseStatus == (int)WhetherType.TYPE_YES)
                         {
                             jsonItem = jsonItem + ",\"pause\":\"" + unit.Pause.ToString().ToLower() + "\"";
                         }

@@ -523,7 +523,7 @@ namespace SEAPICommons.API.sogou
 
             result.pause = seCreative.Pause;
             // Pause is always copied, but it is flagged for sending only when PauseStatus is 1.
-            result.pauseSpecified = seCreative.PauseStatus == 1 ? true : false;
+            result.pauseSpecified = seCreative.PauseStatus == (int)WhetherType.TYPE_YES ? true : false;
 
             return result;
         }

@@ -555,7 +555,7 @@ namespace SEAPICommons.API.sogou
             ct.pause = seKeyword.Pause;
             // Pause is sent only when PauseStatus equals 1. Any other value leaves the paused
             // state out of the request.
-            ct.pauseSpecified = seKeyword.PauseStatus == 1;
+            ct.pauseSpecified = seKeyword.PauseStatus == (int)WhetherType.TYPE_YES;
             ct.price = seKeyword.Price;
             ct.priceSpecified = seKeyword.PriceSpecified;
             return ct;

@@ -565,7 +565,7 @@ namespace SEAPICommons.API.sogou
             cplan.pause = seplan.Pause;
             // Pause is sent only when PauseStatus is 1. Any other value leaves the pause state
             // unspecified.
-            cplan.pauseSpecified = seplan.PauseStatus == 1 ? true : false;
+            cplan.pauseSpecified = seplan.PauseStatus == (int)WhetherType.TYPE_YES ? true : false;
             // The id is always marked specified. New plans send their PlanId as it stands, usually
             // 0.
             cplan.cpcPlanId = seplan.PlanId;

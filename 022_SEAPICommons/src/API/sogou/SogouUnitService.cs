@@ -453,7 +453,7 @@ namespace SEAPICommons.API.sogou
             cpcUnit.maxPrice = seUnit.MaxPrice;
             cpcUnit.maxPriceSpecified = seUnit.MaxPriceSpecified;
             cpcUnit.pause = seUnit.Pause;
-            cpcUnit.pauseSpecified = seUnit.PauseStatus == 1;
+            cpcUnit.pauseSpecified = seUnit.PauseStatus == (int)WhetherType.TYPE_YES;
             cpcUnit.negativeWords = seUnit.NegativeWords;
             cpcUnit.exactNegativeWords = seUnit.ExactNegativeWords;
             return cpcUnit;
