@@ -90,20 +90,20 @@ namespace SEAPICommons.API.baiduV4
         {
             BaiduV4JsonTabs jsonResult = null;
             BaiduHTTPBase httpBase = new BaiduHTTPBase(header, body);
-            string resx = httpBase.Post(url);
+            string responseJson = httpBase.Post(url);
             
             try
             {
-                BaseService.log.Debug("BaiduV4--response--" + resx);
+                BaseService.log.Debug("BaiduV4--response--" + responseJson);
                 JavaScriptSerializer ser = new JavaScriptSerializer();
                 ser.MaxJsonLength = Int32.MaxValue;
                 // Throws if the reply is not a JSON object or has no "header" key; the catch below
                 // logs the raw text before rethrowing.
-                JObject temp = (JObject)JsonConvert.DeserializeObject(resx);
-                ResHeader resHeader = ser.Deserialize<ResHeader>(temp["header"].ToString());
+                JObject jresponse = (JObject)JsonConvert.DeserializeObject(responseJson);
+                ResHeader resHeader = ser.Deserialize<ResHeader>(jresponse["header"].ToString());
                 if (resHeader.status != 3)
                 {
-                    jsonResult = ser.Deserialize<BaiduV4JsonTabs>(resx);
+                    jsonResult = ser.Deserialize<BaiduV4JsonTabs>(responseJson);
                 }
                 else
                 {
@@ -111,13 +111,13 @@ namespace SEAPICommons.API.baiduV4
                     jsonResult.Header = resHeader;
                 }
                 if (resHeader.status != 0)
-                    BaseService.log.Debug(resx);
+                    BaseService.log.Debug(responseJson);
 
 
             }
             catch (Exception ex)
             {
-                BaseService.log.Error(resx);
+                BaseService.log.Error(responseJson);
                 BaseService.log.Error(ex.Message, ex);
                 throw ex;
             }

@@ -159,7 +159,7 @@ namespace SEAPICommons.API.baidunms
 
             return result;
         }
-        private static bool customXertificateValidation(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
+        private static bool customCertificateValidation(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
         {
             return error == SslPolicyErrors.None;
         }

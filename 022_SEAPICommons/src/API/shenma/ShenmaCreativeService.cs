@@ -192,15 +192,15 @@ namespace SEAPICommons.API.shenma
                 log.Debug(log_s);
                 log.Debug("Creative--AddCreative--End--");
                 string failstr = "";
-                ShenmaResponse rbj = getResponseObjByJson(res);
-                ShenmaHeader head = rbj.header;
+                ShenmaResponse jresponse = getResponseObjByJson(res);
+                ShenmaHeader head = jresponse.header;
                 // The body is read before the status is checked. A response without a
                 // "creatives" array is treated as an empty list, so the status and failures below
                 // are still handled.
                 var arr = new JArray();
                 try
                 {
-                    arr = (JArray)JsonConvert.DeserializeObject(rbj.body["creatives"].ToString());
+                    arr = (JArray)JsonConvert.DeserializeObject(jresponse.body["creatives"].ToString());
                 }
                 catch (Exception ex)
                 {
@@ -296,16 +296,16 @@ namespace SEAPICommons.API.shenma
                 log.Debug(log_s);
                 log.Debug("Creative--UpdateCreative--End--");
 
-                var rbj = (JObject)JsonConvert.DeserializeObject(res);
+                var jresponse = (JObject)JsonConvert.DeserializeObject(res);
                 ///获取头信息
-                var header = (JObject)JsonConvert.DeserializeObject(rbj["header"].ToString());
-                int staus = 0; int.TryParse(header["status"].ToString(), out staus);
+                var header = (JObject)JsonConvert.DeserializeObject(jresponse["header"].ToString());
+                int status = 0; int.TryParse(header["status"].ToString(), out status);
                 // The raw API status is cast straight to AGSTATUS. This assumes the numeric values
                 // line up, and the branches below overwrite it in most paths.
-                opr.Code = (AGSTATUS)staus;
-                if (staus == 0 || staus == 1)
+                opr.Code = (AGSTATUS)status;
+                if (status == 0 || status == 1)
                 {
-                    var bodys = (JObject)JsonConvert.DeserializeObject(rbj["body"].ToString());
+                    var bodys = (JObject)JsonConvert.DeserializeObject(jresponse["body"].ToString());
                     var creativesArr = (JArray)JsonConvert.DeserializeObject(bodys["creatives"].ToString());
 
                     int cLen = creativesArr.Count;
@@ -337,7 +337,7 @@ namespace SEAPICommons.API.shenma
                         opr.FailureCollection = GetFailures<SECreative>(failureArr, creatives);
                         
                         //如果不是全部成功 有一个失败的时候就认为时部分成功
-                        opr.Code = (AGSTATUS)(staus == 1 ? 1 : 0);
+                        opr.Code = (AGSTATUS)(status == 1 ? 1 : 0);
                     }
                 }
                 else
@@ -370,18 +370,18 @@ namespace SEAPICommons.API.shenma
                 log.Debug("Creative--DeleteCreative--End--");
                 if (!string.IsNullOrEmpty(res))
                 {
-                    var rbj = (JObject)JsonConvert.DeserializeObject(res);
+                    var jresponse = (JObject)JsonConvert.DeserializeObject(res);
                     ///获取头信息
-                    var header = (JObject)JsonConvert.DeserializeObject(rbj["header"].ToString());
-                    int staus = 0; int.TryParse(header["status"].ToString(), out staus);
-                    opr.Code = (AGSTATUS)staus;
-                    if (staus == 0 || staus == 1)
+                    var header = (JObject)JsonConvert.DeserializeObject(jresponse["header"].ToString());
+                    int status = 0; int.TryParse(header["status"].ToString(), out status);
+                    opr.Code = (AGSTATUS)status;
+                    if (status == 0 || status == 1)
                     {
                         // Delete returns the caller's array as Obj even on partial or total
                         // failure. Callers must check FailureCollection to see which ids were
                         // actually removed. Deleted ads are never removed from the title cache.
                         opr.Obj = creatives;
-                        if (staus == 1)
+                        if (status == 1)
                         {
                             var failureArr = (JArray)JsonConvert.DeserializeObject(header["failures"].ToString());
                             opr.FailureCollection = GetFailures<SECreative>(failureArr, creatives);
@@ -420,15 +420,15 @@ namespace SEAPICommons.API.shenma
             log.Debug(log_s);
             if (!string.IsNullOrEmpty(res))
             {
-                var rbj = (JObject)JsonConvert.DeserializeObject(res);
+                var jresponse = (JObject)JsonConvert.DeserializeObject(res);
                 ///获取头信息
-                var header = (JObject)JsonConvert.DeserializeObject(rbj["header"].ToString());
-                int staus = 0; int.TryParse(header["status"].ToString(), out staus);
+                var header = (JObject)JsonConvert.DeserializeObject(jresponse["header"].ToString());
+                int status = 0; int.TryParse(header["status"].ToString(), out status);
 
                 // Status 2 or an unparseable status returns null, the same as an empty result.
-                if (staus == 0 || staus == 1)
+                if (status == 0 || status == 1)
                 {
-                    var bodys = (JObject)JsonConvert.DeserializeObject(rbj["body"].ToString());
+                    var bodys = (JObject)JsonConvert.DeserializeObject(jresponse["body"].ToString());
                     var creativesArr = (JArray)JsonConvert.DeserializeObject(bodys["creatives"].ToString());
 
                     int cLen = creativesArr.Count;
@@ -470,14 +470,14 @@ namespace SEAPICommons.API.shenma
             log.Debug("Creative--GetCreativeByAdgroupId--End--");
             if (!string.IsNullOrEmpty(res))
             {
-                var rbj = (JObject)JsonConvert.DeserializeObject(res);
+                var jresponse = (JObject)JsonConvert.DeserializeObject(res);
                 ///获取头信息
-                var header = (JObject)JsonConvert.DeserializeObject(rbj["header"].ToString());
-                int staus = 0; int.TryParse(header["status"].ToString(), out staus);
+                var header = (JObject)JsonConvert.DeserializeObject(jresponse["header"].ToString());
+                int status = 0; int.TryParse(header["status"].ToString(), out status);
 
-                if (staus == 0 || staus == 1)
+                if (status == 0 || status == 1)
                 {
-                    var bodys = (JObject)JsonConvert.DeserializeObject(rbj["body"].ToString());
+                    var bodys = (JObject)JsonConvert.DeserializeObject(jresponse["body"].ToString());
                     var groupCreativesAll = (JToken)bodys["groupCreatives"];
                     if (groupCreativesAll != null)
                     {
@@ -531,13 +531,13 @@ namespace SEAPICommons.API.shenma
             log.Debug("Creative--GetCreativeIdByAdgroupId--End--");
             if (!string.IsNullOrEmpty(res))
             {
-                var rbj = (JObject)JsonConvert.DeserializeObject(res);
+                var jresponse = (JObject)JsonConvert.DeserializeObject(res);
                 ///获取头信息
-                var header = (JObject)JsonConvert.DeserializeObject(rbj["header"].ToString());
-                int staus = 0; int.TryParse(header["status"].ToString(), out staus);
-                if (staus == 0 || staus == 1)
+                var header = (JObject)JsonConvert.DeserializeObject(jresponse["header"].ToString());
+                int status = 0; int.TryParse(header["status"].ToString(), out status);
+                if (status == 0 || status == 1)
                 {
-                    var bodys = (JObject)JsonConvert.DeserializeObject(rbj["body"].ToString());
+                    var bodys = (JObject)JsonConvert.DeserializeObject(jresponse["body"].ToString());
                     var groupCreativeIds = (JArray)JsonConvert.DeserializeObject(bodys["groupCreativeIds"].ToString());
                     int gcLen = groupCreativeIds.Count;
                     if (gcLen != 0)

@@ -93,7 +93,7 @@ namespace SEAPICommons.API.shenma
             request.Method = "GET";
             // The handler is added to the process-wide ServicePointManager on every call, and it
             // is never removed, so repeated calls accumulate delegates.
-            System.Net.ServicePointManager.ServerCertificateValidationCallback += customXertificateValidation;
+            System.Net.ServicePointManager.ServerCertificateValidationCallback += customCertificateValidation;
 
             // The request is tried at most twice, and only a WebException causes a retry. After
             // two failures an empty string is returned rather than an exception.
@@ -309,7 +309,7 @@ namespace SEAPICommons.API.shenma
         /// <param name="chain"></param>
         /// <param name="error"></param>
         /// <returns></returns>
-        private static bool customXertificateValidation(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
+        private static bool customCertificateValidation(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
         {
             return error == SslPolicyErrors.None;
         }

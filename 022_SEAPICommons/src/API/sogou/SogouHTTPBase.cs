@@ -198,7 +198,7 @@ namespace SEAPICommons.API.sogou
             }
             return jsonHeader;
         }
-        private static bool customXertificateValidation(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
+        private static bool customCertificateValidation(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors error)
         {
             return error == SslPolicyErrors.None;
         }
