@@ -571,7 +571,7 @@ namespace SEAPICommons.API.shenma
         {
             if (creatives == null || creatives.Count == 0 || templateId == -1)
                 return null;
-            var crs = creatives.Select(aa => GetAddCreative(aa, templateId));
+            var crs = creatives.Select(creative => GetAddCreative(creative, templateId));
             // Unlike update and delete, the add body carries the template id only inside each
             // creative and not at the top level. Elements for null creatives serialize as null.
             return string.Format("\"creatives\":{0}",
@@ -581,7 +581,7 @@ namespace SEAPICommons.API.shenma
         {
             if (creatives == null || creatives.Count == 0 || templateId == -1)
                 return null;
-            var crs = creatives.Select(aa => GetUpdateCreative(aa, templateId));
+            var crs = creatives.Select(creative => GetUpdateCreative(creative, templateId));
             return string.Format("\"creatives\":{0},\"creativeTemplateId\":{1}",
                 JsonConvert.SerializeObject(crs), templateId);
         }
@@ -590,7 +590,7 @@ namespace SEAPICommons.API.shenma
         {
             if (creatives == null || creatives.Count == 0 || templateId == -1)
                 return null;
-            var crIds = creatives.Select(aa => aa.CreativeId);
+            var crIds = creatives.Select(creative => creative.CreativeId);
             return string.Format("\"creativeIds\":{0},\"creativeTemplateId\":{1}",
                 JsonConvert.SerializeObject(crIds), templateId);
         }
