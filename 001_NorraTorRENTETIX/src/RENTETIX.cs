@@ -398,15 +398,15 @@ namespace NorraTor.RENTETIX
                             keywords[0].PcDestinationUrlSpecified = true;
                             keywords[0].MobileDestinationUrl = keyword.MobileDestinationUrl;
                             keywords[0].MobileDestinationUrlSpecified = true;
-                            OperResult restult = clService.UpdateKeyword(keywords);
-                            if (restult.Obj != null)
+                            OperResult result = clService.UpdateKeyword(keywords);
+                            if (result.Obj != null)
                             {
-                                SEKeyword keyword1 = clService.GetKeywordByName(Campname, Gpname, Kwname);
-                                if (keyword1 != null)
+                                SEKeyword currentKeyword = clService.GetKeywordByName(Campname, Gpname, Kwname);
+                                if (currentKeyword != null)
                                 {
-                                    SEKeyword keyword2 = (restult.Obj as SEKeyword[])[0];
-                                    keyword1.Price = keyword2.Price;
-                                    keyword1.Status = keyword2.Status;
+                                    SEKeyword updatedKeyword = (result.Obj as SEKeyword[])[0];
+                                    currentKeyword.Price = updatedKeyword.Price;
+                                    currentKeyword.Status = updatedKeyword.Status;
                                 }
                             }
                         }
@@ -446,14 +446,14 @@ namespace NorraTor.RENTETIX
                 {
                     try
                     {
-                        OperResult restult = clService.UpdateKeyword(keywords);
-                        if (restult.Obj != null)
+                        OperResult result = clService.UpdateKeyword(keywords);
+                        if (result.Obj != null)
                         {
-                            SEKeyword keyword1 = clService.GetKeywordByName(Campname, Gpname, Kwname);
-                            if (keyword1 != null)
+                            SEKeyword currentKeyword = clService.GetKeywordByName(Campname, Gpname, Kwname);
+                            if (currentKeyword != null)
                             {
-                                SEKeyword keyword2 = (restult.Obj as SEKeyword[])[0];
-                                keyword1.Pause = keyword2.Pause;
+                                SEKeyword updatedKeyword = (result.Obj as SEKeyword[])[0];
+                                currentKeyword.Pause = updatedKeyword.Pause;
                             }
                         }
                         break;

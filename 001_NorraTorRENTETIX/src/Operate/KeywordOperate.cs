@@ -1620,15 +1620,15 @@ namespace NorraTor.RENTETIX.Operate
                                         SEKeyword[] optData = arrUpdateSEKeyword[mediaId][userName].ToArray();
                                         if (optData != null && optData.Length > 0)
                                         {
-                                            var oresult1 = api.clService.UpdateKeyword(optData);
+                                            var oresult = api.clService.UpdateKeyword(optData);
 
-                                            var updOpr1 = GetResult(oresult1, updateKeywordDatas[mediaId][userName], errPreFix);
+                                            var updOpr = GetResult(oresult, updateKeywordDatas[mediaId][userName], errPreFix);
                                             #region 保存id
                                             // Copies the IDs returned by the service back into the
                                             // rows.
-                                            MergeKeywordPidAndUidForUpdate(oresult1, updateKeywordDatas[mediaId][userName]);
+                                            MergeKeywordPidAndUidForUpdate(oresult, updateKeywordDatas[mediaId][userName]);
                                             #endregion
-                                            optResult.OperateMsg += string.Format("【{0}账户关键词调价】{1}\r\n{2}", userName, updOpr1.OperateResult, updOpr1.OperateMsg) + "\r\n";
+                                            optResult.OperateMsg += string.Format("【{0}账户关键词调价】{1}\r\n{2}", userName, updOpr.OperateResult, updOpr.OperateMsg) + "\r\n";
                                         }
                                     }
                                 }
