@@ -2289,15 +2289,15 @@ namespace NorraTor.DataController.AccData
             try
             {
                 
-                string deleteConditon=string.Empty;
+                string deleteCondition=string.Empty;
                 if (planIds != null && planIds.Length > 0)
                 {                    
                     foreach (var item in planIds)
                     {
-                        deleteConditon = deleteConditon + toSqlId(item) + ",";
+                        deleteCondition = deleteCondition + toSqlId(item) + ",";
                     }
-                    deleteConditon = deleteConditon.TrimEnd(',');
-                    deleteConditon = " WHERE src1 in (" + deleteConditon + ")";
+                    deleteCondition = deleteCondition.TrimEnd(',');
+                    deleteCondition = " WHERE src1 in (" + deleteCondition + ")";
                 }
 
                 List<string> sqls = new List<string>();
@@ -2308,28 +2308,28 @@ namespace NorraTor.DataController.AccData
                 string tableName = "AD1_" + accid;
                 if (sqlite.IsTableExisted(tableName))
                 {
-                    ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                    ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                     sqls.Add(ad0sql);
                 }
 
                 tableName = "AD2_" + accid;
                 if (sqlite.IsTableExisted(tableName))
                 {
-                    ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                    ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                     sqls.Add(ad0sql);
                 }
 
                 tableName = "AD3_" + accid;
                 if (sqlite.IsTableExisted(tableName))
                 {
-                    ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                    ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                     sqls.Add(ad0sql);
                 }
 
                 tableName = "Idea_" + accid;
                 if (sqlite.IsTableExisted(tableName))
                 {
-                    ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                    ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                     sqls.Add(ad0sql);
                 }
                 if (isContainsSublinkInfo)
@@ -2337,35 +2337,35 @@ namespace NorraTor.DataController.AccData
                     tableName = "ADSUBLINK_" + accid;
                     if (sqlite.IsTableExisted(tableName))
                     {
-                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                         sqls.Add(ad0sql);
                     }
 
                     tableName = "ADPHONE_" + accid;
                     if (sqlite.IsTableExisted(tableName))
                     {
-                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                         sqls.Add(ad0sql);
                     }
 
                     tableName = "ADAPP_" + accid;
                     if (sqlite.IsTableExisted(tableName))
                     {
-                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                         sqls.Add(ad0sql);
                     }
 
                     tableName = "ANDROIDAPP_" + accid;
                     if (sqlite.IsTableExisted(tableName))
                     {
-                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                         sqls.Add(ad0sql);
                     }
 
                     tableName = "IOSAPP_" + accid;
                     if (sqlite.IsTableExisted(tableName))
                     {
-                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteConditon);
+                        ad0sql = string.Format("DELETE FROM {0}{1}", tableName, deleteCondition);
                         sqls.Add(ad0sql);
                     }
                 }
@@ -2474,19 +2474,19 @@ namespace NorraTor.DataController.AccData
                     try
                     {
                         string sql = string.Format("SELECT * FROM {0} WHERE id >={1} order by id LIMIT {2}", tableName, id, num);
-                        DataTable table1 = sqlite.GetDataTable(sql);
+                        DataTable accountTable = sqlite.GetDataTable(sql);
 
-                        if (table1 != null && table1.Rows.Count > 0)
+                        if (accountTable != null && accountTable.Rows.Count > 0)
                         {
-                            table1.Columns.Add("Media", typeof(int));
-                            foreach (DataRow t in table1.Rows)
+                            accountTable.Columns.Add("Media", typeof(int));
+                            foreach (DataRow t in accountTable.Rows)
                             {
                                 t["Media"] =Media;
                             }
-                            if (table == null) { table = table1.Copy(); }
+                            if (table == null) { table = accountTable.Copy(); }
                             else
                             {
-                                table.Merge(table1);
+                                table.Merge(accountTable);
                             }
                         }
                         if (table != null && table.Rows.Count == 1001) return table;
@@ -2523,19 +2523,19 @@ namespace NorraTor.DataController.AccData
                     try
                     {
                         string sql = string.Format("SELECT * FROM {0} WHERE LOWER(des3) like LOWER('%{1}%') and id >={2} order by id LIMIT {3}", tableName, key, id,num);
-                        DataTable table1 = sqlite.GetDataTable(sql);
+                        DataTable accountTable = sqlite.GetDataTable(sql);
 
-                        if (table1 != null && table1.Rows.Count > 0)
+                        if (accountTable != null && accountTable.Rows.Count > 0)
                         {
-                            table1.Columns.Add("Media", typeof(int));
-                            foreach (DataRow t in table1.Rows)
+                            accountTable.Columns.Add("Media", typeof(int));
+                            foreach (DataRow t in accountTable.Rows)
                             {
                                 t["Media"] = Media;
                             }
-                            if (table == null) { table = table1.Copy(); }
+                            if (table == null) { table = accountTable.Copy(); }
                             else
                             {
-                                table.Merge(table1);
+                                table.Merge(accountTable);
                             }
                         }
                         if (table != null && table.Rows.Count == 1001) return table;

@@ -142,11 +142,11 @@ namespace NorraTor.DataController.AccData
             // "<UserID>_abc_Qihoo_20200102030405.csv" under filepath, and filepath must end with a
             // separator. If the file is missing, the import returns without any change.
             string csvFileName = downDate.ToString("yyyyMMddHHmmss");
-            string filename1 = curAccname.Trim() + "_Qihoo_" + csvFileName.Trim() + ".csv";
-            string fileName = filepath + UserInfoHelper.GetInstance().Account.AuthHeader.UserID + "_" + filename1;
+            string accountFileName = curAccname.Trim() + "_Qihoo_" + csvFileName.Trim() + ".csv";
+            string fileName = filepath + UserInfoHelper.GetInstance().Account.AuthHeader.UserID + "_" + accountFileName;
 
             // 批量整行数据
-            KeyWordInfo keywordnInfoObject = null;
+            KeyWordInfo keywordInfoObject = null;
             UnitInfo unitInfoObject = null;
             CreativeInfo creativeInfoObject = null;
 
@@ -355,8 +355,8 @@ namespace NorraTor.DataController.AccData
                                     }
                                     else if (!string.IsNullOrEmpty(dataKeyword[_headerMap["关键词"]].Trim()))
                                     {
-                                        keywordnInfoObject = TransKeywordData(curAccname, dataKeyword, acc_planNameAndplanIDDic, acc_plan_unitNameAndunitDic);
-                                        keywordList.Add(keywordnInfoObject);
+                                        keywordInfoObject = TransKeywordData(curAccname, dataKeyword, acc_planNameAndplanIDDic, acc_plan_unitNameAndunitDic);
+                                        keywordList.Add(keywordInfoObject);
 
                                     }
                                     else if (!string.IsNullOrEmpty(dataKeyword[_headerMap["创意标题"]].Trim()))
@@ -459,9 +459,9 @@ namespace NorraTor.DataController.AccData
             {
                 dicTime.Add(i, new List<int>());
 
-                for (int day = 0; day < 24; day++)
+                for (int hour = 0; hour < 24; hour++)
                 {
-                    dicTime[i].Add(day);
+                    dicTime[i].Add(hour);
                 }
             }
 
@@ -476,13 +476,13 @@ namespace NorraTor.DataController.AccData
                     // KeyNotFoundException. A range without "-" throws IndexOutOfRangeException.
                     int weekvalue = GetWeekValue(p1Array[0]);
                     int count = p1Array.Length;
-                    for (int day = 1; day < count; day++)
+                    for (int rangeIndex = 1; rangeIndex < count; rangeIndex++)
                     {
-                        string[] timeArray = p1Array[day].Split("-".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                        int begindate = Convert.ToInt32(timeArray[0]);
-                        int enddate = Convert.ToInt32(timeArray[1]);
+                        string[] timeArray = p1Array[rangeIndex].Split("-".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                        int startHour = Convert.ToInt32(timeArray[0]);
+                        int endHour = Convert.ToInt32(timeArray[1]);
                         List<int> delList = dicTime[weekvalue];
-                        for (int i = begindate; i <= enddate; i++)
+                        for (int i = startHour; i <= endHour; i++)
                         {
                             delList.Remove(i);
                         }
@@ -499,37 +499,37 @@ namespace NorraTor.DataController.AccData
             {
                 k = vWeek;
                 List<int> listweek = dicTime[k];
-                int lisCount;
+                int hourCount;
                 if (listweek.Count > 0)
                 {
-                    lisCount = listweek.Count;
+                    hourCount = listweek.Count;
                     int begin = 0, end = 0;
 
                     // Runs are found by comparing each hour to the one before it. The list stays
                     // ascending because hours are only ever removed from it.
-                    for (int day = 1; day < lisCount; day++)
+                    for (int hourIndex = 1; hourIndex < hourCount; hourIndex++)
                     {
-                        if (listweek[day] == listweek[day - 1] + 1)
+                        if (listweek[hourIndex] == listweek[hourIndex - 1] + 1)
                         {
-                            end = day;
+                            end = hourIndex;
                         }
                         else
                         {
-                            string trueVal = string.Format("{0}**{1}**{2}", k, listweek[begin], listweek[end] + 1);
+                            string runValue = string.Format("{0}**{1}**{2}", k, listweek[begin], listweek[end] + 1);
 
                             if (retValue == null)
-                                retValue = trueVal;
+                                retValue = runValue;
                             else
-                                retValue += "||" + trueVal;
-                            begin = end = day;
+                                retValue += "||" + runValue;
+                            begin = end = hourIndex;
 
                         }
                     }
-                    string val1 = string.Format("{0}**{1}**{2}", k, listweek[begin], listweek[end] + 1);
+                    string lastRunValue = string.Format("{0}**{1}**{2}", k, listweek[begin], listweek[end] + 1);
                     if (retValue == null)
-                        retValue = val1;
+                        retValue = lastRunValue;
                     else
-                        retValue += "||" + val1;
+                        retValue += "||" + lastRunValue;
                 }
 
 

@@ -593,14 +593,14 @@ namespace NorraTor.DataController.Report
                                     }
                                     else if (idxList.Count == 2)
                                     {
-                                        double val1 = 0;
-                                        double.TryParse(arrWholeItem[startIndex], out val1);
-                                        double val2 = 0;
-                                        double.TryParse(arrWholeItem[endIndex], out val2);
+                                        double numerator = 0;
+                                        double.TryParse(arrWholeItem[startIndex], out numerator);
+                                        double denominator = 0;
+                                        double.TryParse(arrWholeItem[endIndex], out denominator);
                                         // Ratio of two fields, and 0 when the denominator is 0.
                                         // For example, CTR with 5 clicks over 200 impressions
                                         // gives 0.025, and CPC with cost 12 over 4 clicks gives 3.
-                                        double val = (val2 == 0 ? 0 : val1 / val2);
+                                        double val = (denominator == 0 ? 0 : numerator / denominator);
                                         data.Add(val.ToString());
                                         imp += val;
                                     }

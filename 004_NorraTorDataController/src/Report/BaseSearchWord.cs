@@ -89,8 +89,8 @@ namespace NorraTor.DataController.Report
 		{
 			for (int i = 0; i < dayCount; i++)
 			{
-				DateTime dt1 = startDate.Date.AddDays(i);
-				GetAgSearchWord(dt, accountInfo, dt1, dt1, rptType);
+				DateTime day = startDate.Date.AddDays(i);
+				GetAgSearchWord(dt, accountInfo, day, day, rptType);
 				_progressBar.AddProgressBarValue(1);
 			}
 		}

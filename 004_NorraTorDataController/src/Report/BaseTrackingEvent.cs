@@ -894,7 +894,7 @@ namespace NorraTor.DataController.Report
             }
 
             List<AGTrackingEvt> agTrackingEidList = new List<AGTrackingEvt>();
-            List<LevelClick> leveclickList = new List<LevelClick>();
+            List<LevelClick> levelClickList = new List<LevelClick>();
             List<LevelClick> levelClickListOk = new List<LevelClick>();
             int allPageNum = 0;
             // Page 1 is fetched first because it is what reports allPageNum for the loop below.
@@ -910,7 +910,7 @@ namespace NorraTor.DataController.Report
             // server reported.
             for (int j = 2; j <= allPageNum; j++)
             {
-                leveclickList = new List<LevelClick>();
+                levelClickList = new List<LevelClick>();
                 List<AGTrackingEvt> agTracEvtList = getTrackingEventDataForKudu(startDate, endDate, days, eid, j, out allPageNum, out levelClickListOk);
                 transTrackingEventAndEventDataForKudu(agTracEvtList, levelClickListOk);
 
@@ -1060,13 +1060,13 @@ namespace NorraTor.DataController.Report
                     emptyList.Add(evt.Uname);
 
                     //add ClickLevel数据
-                    List<LevelClick> levelClickList2 = levelClickList.Where<LevelClick>(q => q.Eventrkey == rkey).ToList<LevelClick>();//Tracking Event有一路径数据
-                    if (levelClickList2 != null)
+                    List<LevelClick> eventLevelClicks = levelClickList.Where<LevelClick>(q => q.Eventrkey == rkey).ToList<LevelClick>();//Tracking Event有一路径数据
+                    if (eventLevelClicks != null)
                     {
                         //2-5
                         string[] allUnit = new string[7 * 4];
 
-                        foreach (LevelClick levelClick in levelClickList2)
+                        foreach (LevelClick levelClick in eventLevelClicks)
                         {
                             if (levelClick.Level > 5) continue;//高于5直接插过
                             //格式化所有(7)个字段
@@ -1098,10 +1098,10 @@ namespace NorraTor.DataController.Report
             DataReader reader = new DataReader();
             return reader.GetTrackingEventData(startDate, endDate, eids, preSymbol);
         }
-        private List<AGTrackingEvt> getTrackingEventDataForKudu(DateTime startDate, DateTime endDate, int days, int eid, int page, out int allPageNum, out List<LevelClick> leveclickList)
+        private List<AGTrackingEvt> getTrackingEventDataForKudu(DateTime startDate, DateTime endDate, int days, int eid, int page, out int allPageNum, out List<LevelClick> levelClickList)
         {
             DataReader reader = new DataReader();
-            return reader.GetTrackingEventDataForKudu(startDate, endDate, days, eid, page, out allPageNum,out leveclickList);
+            return reader.GetTrackingEventDataForKudu(startDate, endDate, days, eid, page, out allPageNum,out levelClickList);
         }
 
         private DateTime GetRevMinUpdateTimeByDate(DateTime date)

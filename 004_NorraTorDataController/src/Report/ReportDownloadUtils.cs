@@ -716,7 +716,7 @@ namespace NorraTor.DataController.Report
             int accid = -1;
             int temp = 0;
             DateTime dateTime = DateTime.MinValue;
-            DateTime dateTime2 = DateTime.MinValue;
+            DateTime updateTime = DateTime.MinValue;
 
             Dictionary<string, int> headerIndexMap = null;
             List<AGDownLoadInfo> lstReportInfo = new List<AGDownLoadInfo>();
@@ -772,8 +772,8 @@ namespace NorraTor.DataController.Report
                         index = GetValue("updatetime", headerIndexMap);
                         if (index >= 0)
                         {
-                            DateTime.TryParse(arrHeaders[index], out dateTime2);
-                            agReportInfo.UpdateTime = dateTime2;
+                            DateTime.TryParse(arrHeaders[index], out updateTime);
+                            agReportInfo.UpdateTime = updateTime;
                         }
                         //url
                         index = GetValue("url", headerIndexMap);
@@ -1641,28 +1641,28 @@ namespace NorraTor.DataController.Report
             // caller's list in place.
             updateDateList.Sort();
             DateTime start = updateDateList[0].Date;
-            DateTime date1 = DateTime.MinValue;
-            DateTime date2 = DateTime.MinValue;
+            DateTime date = DateTime.MinValue;
+            DateTime nextDate = DateTime.MinValue;
             for (int i = 0; i < updateDateList.Count; i++)
             {
-                date1 = updateDateList[i].Date;
+                date = updateDateList[i].Date;
                 // MaxValue lets the last element close its range without a special case; start is
                 // then set to MaxValue but never used again.
-                date2 = DateTime.MaxValue;//default
+                nextDate = DateTime.MaxValue;//default
                 if (i < updateDateList.Count - 1)
                 {
-                    date2 = updateDateList[i + 1].Date;
+                    nextDate = updateDateList[i + 1].Date;
                 }
                 //日期不连续，或区间已满7天时，结束当前区间
-                if (date1.AddDays(1) < date2 || start.AddDays(6) == date1)
+                if (date.AddDays(1) < nextDate || start.AddDays(6) == date)
                 {
                     // Duplicate dates in the input can reach this with an existing start; the
                     // first range recorded for that start is kept.
                     if (!dateRangeDic.ContainsKey(start))
-                        dateRangeDic.Add(start, date1);
+                        dateRangeDic.Add(start, date);
 
                     //重置start
-                    start = date2;
+                    start = nextDate;
                 }
             }
             return dateRangeDic;
