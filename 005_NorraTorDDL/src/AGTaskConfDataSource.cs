@@ -500,52 +500,52 @@ namespace NorraTor.DDL
             bool isSuccess = false;
             ConnectTaskConfigWeb();
 
-            TaskConfigItem taskcofig = new TaskConfigItem();
-            taskcofig.TaskConfKey = new SchedKey();
+            TaskConfigItem taskConfigItem = new TaskConfigItem();
+            taskConfigItem.TaskConfKey = new SchedKey();
 
             List<TriggerItem> triggerList = new List<TriggerItem>();
             int count = triggerList.Count;
             TriggerItem newtrigger = new TriggerItem();
 
-            taskcofig.TaskConfKey.Name = task.TaskName;
-            taskcofig.TaskConfKey.AppId = task.AppId;
-            taskcofig.TaskConfKey.Cid = task.Cid;
-            taskcofig.TaskConfKey.GroupId = (int)task.TaskType;
-            taskcofig.InputFileUrl = task.ScopeUrl;
+            taskConfigItem.TaskConfKey.Name = task.TaskName;
+            taskConfigItem.TaskConfKey.AppId = task.AppId;
+            taskConfigItem.TaskConfKey.Cid = task.Cid;
+            taskConfigItem.TaskConfKey.GroupId = (int)task.TaskType;
+            taskConfigItem.InputFileUrl = task.ScopeUrl;
             // {tkey} is left literal in the string, for the service side to substitute.
-            taskcofig.ParamStr = "tkey={tkey} cid=" + task.Cid;
+            taskConfigItem.ParamStr = "tkey={tkey} cid=" + task.Cid;
             if (task.TaskType == AGTask.groupid.ranktask)
             {
-                taskcofig.CusP1 = "AG_RankMonitor.exe";
-                taskcofig.CusP2 = "D:\\SEM\\apps\\NorraTorTask\\RankMonitor";
+                taskConfigItem.CusP1 = "AG_RankMonitor.exe";
+                taskConfigItem.CusP2 = "D:\\SEM\\apps\\NorraTorTask\\RankMonitor";
             }
             else if (task.TaskType == AGTask.groupid.autosetpausetask || task.TaskType == AGTask.groupid.taskadautosetpausetask)
             {
-                taskcofig.CusP1 = "AutoSetPauseStatusTask.exe";
-                taskcofig.CusP2 = "D:\\SEM\\apps\\NorraTorTask\\AutoSetPauseStatusTask";
+                taskConfigItem.CusP1 = "AutoSetPauseStatusTask.exe";
+                taskConfigItem.CusP2 = "D:\\SEM\\apps\\NorraTorTask\\AutoSetPauseStatusTask";
             }
             else if (task.TaskType == AGTask.groupid.taskToSetBudget)
             {
-                taskcofig.CusP1 = "TaskSetBudget.exe";
-                taskcofig.CusP2 = "D:\\SEM\\apps\\NorraTorTask\\updateBudget";
+                taskConfigItem.CusP1 = "TaskSetBudget.exe";
+                taskConfigItem.CusP2 = "D:\\SEM\\apps\\NorraTorTask\\updateBudget";
             }
 
             // The timeout is given in milliseconds if the unit is ms: 18,000,000 ms = 5 hours.
-            taskcofig.Timeout = 18000000;
-            taskcofig.Jobkey = task.JobKey.ToString();
+            taskConfigItem.Timeout = 18000000;
+            taskConfigItem.Jobkey = task.JobKey.ToString();
 
             newtrigger.Type = (int)task.CronType;
             newtrigger.Cronexp = task.Cronexp;
             newtrigger.Misfireinstruction = 1;
             // The trigger shares the config's key object.
-            newtrigger.Trkey = taskcofig.TaskConfKey;
+            newtrigger.Trkey = taskConfigItem.TaskConfKey;
             newtrigger.StartTime = task.TaskSchedule.StartDate;
             // Unlike UpdateTaskConfig, the Never flag is not applied here. EndDate is sent as it
             // is.
             newtrigger.EndTime = task.TaskSchedule.EndDate;
             triggerList.Add(newtrigger);
             TriggerItem[] array = triggerList.ToArray();
-            int result = taskConfig.AddTaskConf(taskcofig, array, task.Cid);
+            int result = taskConfig.AddTaskConf(taskConfigItem, array, task.Cid);
 
             if (result > 0)
             {

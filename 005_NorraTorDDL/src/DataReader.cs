@@ -44,10 +44,10 @@ namespace NorraTor.DDL
         /// 获取通用分析报表数据(Kudu)
         /// </summary>
         /// <returns></returns>
-        public List<AGTrackingEvt> GetTrackingEventDataForKudu(DateTime startDate, DateTime endDate, int days, int eid, int page,out int allPageNum, out List<LevelClick> leveclickList)
+        public List<AGTrackingEvt> GetTrackingEventDataForKudu(DateTime startDate, DateTime endDate, int days, int eid, int page,out int allPageNum, out List<LevelClick> levelClickList)
         {
             RevServiceDataSource revservice = new RevServiceDataSource();
-            return revservice.GetTrackingEventDataForKudu(startDate, endDate, eid, days, page, out allPageNum, out leveclickList);
+            return revservice.GetTrackingEventDataForKudu(startDate, endDate, eid, days, page, out allPageNum, out levelClickList);
         }
         /// <summary>
         /// 获取通用分析报表流程数据

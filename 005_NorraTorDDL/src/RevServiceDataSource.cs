@@ -225,14 +225,14 @@ namespace NorraTor.DDL
             return null;
         }
 
-        public List<AGTrackingEvt> GetTrackingEventDataForKudu(DateTime startDate, DateTime endDate, int eid, int days, int page, out int allPageNum, out List<LevelClick> leveclickList)
+        public List<AGTrackingEvt> GetTrackingEventDataForKudu(DateTime startDate, DateTime endDate, int eid, int days, int page, out int allPageNum, out List<LevelClick> levelClickList)
         {
             // This list stays empty rather than null when an exception is thrown here, but
             // GetHttpWebResponse itself can return null, and that null is passed straight back to
             // the caller.
             List<AGTrackingEvt> retList = new List<AGTrackingEvt>();
             allPageNum = 0;
-            leveclickList = new List<LevelClick>();
+            levelClickList = new List<LevelClick>();
             try
             {
                 var cid = UserInfoHelper.GetInstance().Account.UserCID;
@@ -243,7 +243,7 @@ namespace NorraTor.DDL
                 // The page size is fixed at 1000, and allPageNum is worked out from this same
                 // size, so changing one without the other gives a wrong page count.
                 int size = 1000;
-                retList = GetHttpWebResponse(urlForKudu, cid, device, days, startDate, endDate, headertoken, size, page, eid, out allPageNum, out leveclickList);
+                retList = GetHttpWebResponse(urlForKudu, cid, device, days, startDate, endDate, headertoken, size, page, eid, out allPageNum, out levelClickList);
             }
             catch (Exception ex)
             {
@@ -252,11 +252,11 @@ namespace NorraTor.DDL
             return retList;
         }
 
-        public List<AGTrackingEvt> GetHttpWebResponse(string url, int cid, int device, int days, DateTime startDate, DateTime endDate, string headertoken, int size, int page, int eid , out int allPageNum, out List<LevelClick> leveclickList)
+        public List<AGTrackingEvt> GetHttpWebResponse(string url, int cid, int device, int days, DateTime startDate, DateTime endDate, string headertoken, int size, int page, int eid , out int allPageNum, out List<LevelClick> levelClickList)
         {
             List<AGTrackingEvt> retList = new List<AGTrackingEvt>();
             allPageNum = 0;
-            leveclickList = new List<LevelClick>();
+            levelClickList = new List<LevelClick>();
             try
             {
                 var client = new RestClient(url);
@@ -285,7 +285,7 @@ namespace NorraTor.DDL
                         allPageNum = (int)Math.Ceiling((double)total / size);
 
                         var dataNodes = obj["data"]["list"];
-                        var leveclickNodes = obj["data"]["levellist"];
+                        var levelClickNodes = obj["data"]["levellist"];
                         // The "list" and "levellist" arrays are mapped on their own, so one can be
                         // filled while the other is empty; the click list is not tied to the event
                         // rows in any way here.
@@ -326,28 +326,28 @@ namespace NorraTor.DDL
                                 retList.Add(agItem);
                             }
                         }
-                        if (leveclickNodes != null && leveclickNodes.Count() > 0)
+                        if (levelClickNodes != null && levelClickNodes.Count() > 0)
                         {
-                            for (int i = 0; i < leveclickNodes.Count(); i++)
+                            for (int i = 0; i < levelClickNodes.Count(); i++)
                             {
                                 LevelClick lv = new LevelClick();
                                 int tmpAccid = 0;
-                                Int32.TryParse(leveclickNodes[i]["accid"].ToString(), out tmpAccid);
+                                Int32.TryParse(levelClickNodes[i]["accid"].ToString(), out tmpAccid);
                                 lv.Accid = tmpAccid;
-                                lv.AccName = leveclickNodes[i]["accname"].ToString();
-                                lv.Channel = leveclickNodes[i]["channelname"].ToString();
-                                lv.Des2 = leveclickNodes[i]["medianame"].ToString();
-                                lv.Des3 = leveclickNodes[i]["campaignname"].ToString();
-                                lv.Des4 = leveclickNodes[i]["adgroupname"].ToString();
-                                lv.Des5 = leveclickNodes[i]["adname"].ToString();
-                                lv.Eventrkey = leveclickNodes[i]["eventrkey"].ToString();
+                                lv.AccName = levelClickNodes[i]["accname"].ToString();
+                                lv.Channel = levelClickNodes[i]["channelname"].ToString();
+                                lv.Des2 = levelClickNodes[i]["medianame"].ToString();
+                                lv.Des3 = levelClickNodes[i]["campaignname"].ToString();
+                                lv.Des4 = levelClickNodes[i]["adgroupname"].ToString();
+                                lv.Des5 = levelClickNodes[i]["adname"].ToString();
+                                lv.Eventrkey = levelClickNodes[i]["eventrkey"].ToString();
                                 int tmpLevel = 0;
-                                Int32.TryParse(leveclickNodes[i]["clicklevel"].ToString(), out tmpLevel);
+                                Int32.TryParse(levelClickNodes[i]["clicklevel"].ToString(), out tmpLevel);
                                 lv.Level = tmpLevel;
                                 DateTime inDatetime = DateTime.MinValue;
-                                DateTime.TryParse(leveclickNodes[i]["indatetime"].ToString(), out inDatetime);
+                                DateTime.TryParse(levelClickNodes[i]["indatetime"].ToString(), out inDatetime);
                                 lv.IndateTime = inDatetime;
-                                leveclickList.Add(lv);
+                                levelClickList.Add(lv);
                             }
                         }
                     }
