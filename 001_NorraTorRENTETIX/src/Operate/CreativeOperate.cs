@@ -1317,13 +1317,13 @@ namespace NorraTor.RENTETIX.Operate
             }
 
             string resultMsg = string.Empty;
-            string tmp = string.Empty;
-            RENTETIX se = RENTETIXCache.GetAPIPro(data.MediaID, data.AccName, ref tmp);
+            string apiErrMsg = string.Empty;
+            RENTETIX se = RENTETIXCache.GetAPIPro(data.MediaID, data.AccName, ref apiErrMsg);
             // A system error for the account is cached in errData. Every following row of the same
             // account is then rejected by the lookup above, before any further API call.
-            if (NorraTor.Common.Function.isContainsSystemError(tmp))
+            if (NorraTor.Common.Function.isContainsSystemError(apiErrMsg))
             {
-                errData.Add(data.AccName, tmp);
+                errData.Add(data.AccName, apiErrMsg);
             }
 
             // Without an API object, the lookup message starts the row's error text. The field
@@ -1331,7 +1331,7 @@ namespace NorraTor.RENTETIX.Operate
             // each ending with a comma.
             if (se == null)
             {
-                resultMsg = tmp + "，";
+                resultMsg = apiErrMsg + "，";
             }
             if (string.IsNullOrEmpty(data.PlanName))
             {
@@ -1375,16 +1375,16 @@ namespace NorraTor.RENTETIX.Operate
             }
 
             string resultMsg = string.Empty;
-            string tmp = string.Empty;
-            RENTETIX se = RENTETIXCache.GetAPIPro(data.MediaID, data.AccName, ref tmp);
-            if (NorraTor.Common.Function.isContainsSystemError(tmp))
+            string apiErrMsg = string.Empty;
+            RENTETIX se = RENTETIXCache.GetAPIPro(data.MediaID, data.AccName, ref apiErrMsg);
+            if (NorraTor.Common.Function.isContainsSystemError(apiErrMsg))
             {
-                errData.Add(data.AccName, tmp);
+                errData.Add(data.AccName, apiErrMsg);
             }
 
             if (se == null)
             {
-                resultMsg = tmp + "，";
+                resultMsg = apiErrMsg + "，";
             }
 
             if (string.IsNullOrEmpty(data.PlanName))
@@ -1429,16 +1429,16 @@ namespace NorraTor.RENTETIX.Operate
             }
 
             string resultMsg = string.Empty;
-            string tmp = string.Empty;
-            RENTETIX se = RENTETIXCache.GetAPIPro(data.MediaID, data.AccName, ref tmp);
-            if (NorraTor.Common.Function.isContainsSystemError(tmp))
+            string apiErrMsg = string.Empty;
+            RENTETIX se = RENTETIXCache.GetAPIPro(data.MediaID, data.AccName, ref apiErrMsg);
+            if (NorraTor.Common.Function.isContainsSystemError(apiErrMsg))
             {
-                errData.Add(data.AccName, tmp);
+                errData.Add(data.AccName, apiErrMsg);
             }
 
             if (se == null)
             {
-                resultMsg = tmp + "，";
+                resultMsg = apiErrMsg + "，";
             }
 
             // TryParse leaves 0 when the text is not a number, so the `<= 0` test rejects both

@@ -216,12 +216,12 @@ namespace NorraTor.RENTETIX.Operate
                             }
                             if (!string.IsNullOrEmpty(plan.PcPriceRatioStr))//计算机出价比例
                             {
-                                double tmp = -1;
+                                double pcPriceRatio = -1;
                                 // PC ratio text that does not parse is left out silently.
                                 // checkPlan_Add rejects such rows before this point anyway.
-                                if (double.TryParse(plan.PcPriceRatioStr, out tmp))
+                                if (double.TryParse(plan.PcPriceRatioStr, out pcPriceRatio))
                                 {
-                                    tar.PcPriceRatio = tmp;
+                                    tar.PcPriceRatio = pcPriceRatio;
                                     tar.PcPriceRatioSpecified = true;
                                 }
                             }
@@ -444,10 +444,10 @@ namespace NorraTor.RENTETIX.Operate
                         }
                         if (!string.IsNullOrEmpty(plan.PcPriceRatioStr))//计算机出价比例
                         {
-                            double tmp = -1;
-                            if (double.TryParse(plan.PcPriceRatioStr, out tmp))
+                            double pcPriceRatio = -1;
+                            if (double.TryParse(plan.PcPriceRatioStr, out pcPriceRatio))
                             {
-                                tar.PcPriceRatio = tmp;
+                                tar.PcPriceRatio = pcPriceRatio;
                                 tar.PcPriceRatioSpecified = true;
                             }
                         }
@@ -915,14 +915,14 @@ namespace NorraTor.RENTETIX.Operate
             {
                 errmsg += "计划不能为空，";
             }
-            double tmpBud = 0;
-            if (!string.IsNullOrEmpty(data.Budget) && !double.TryParse(data.Budget, out tmpBud))
+            double budget = 0;
+            if (!string.IsNullOrEmpty(data.Budget) && !double.TryParse(data.Budget, out budget))
             {
                 errmsg += "设置每日预算时必须输入正确的数字，";
             }
-            // A negative budget is rejected as well. Text that does not parse leaves tmpBud at 0
+            // A negative budget is rejected as well. Text that does not parse leaves budget at 0
             // and is reported by the check above.
-            if (tmpBud < 0)
+            if (budget < 0)
             {
                 errmsg += "设置每日预算时必须输入正确的数字，";
             }
@@ -1349,10 +1349,10 @@ namespace NorraTor.RENTETIX.Operate
             }
             if (!string.IsNullOrEmpty(data.PcPriceRatioStr))//计算机出价比例
             {
-                double tmp = -1;
-                if (double.TryParse(data.PcPriceRatioStr, out tmp))
+                double pcPriceRatio = -1;
+                if (double.TryParse(data.PcPriceRatioStr, out pcPriceRatio))
                 {
-                    tar.PcPriceRatio = tmp;
+                    tar.PcPriceRatio = pcPriceRatio;
                     tar.PcPriceRatioSpecified = true;
                 }
             }
@@ -1437,11 +1437,11 @@ namespace NorraTor.RENTETIX.Operate
             foreach (var item in operList)
             {
                 var data = item as PlanInfo;
-                var tmp = -1L;
-                if (long.TryParse(data.ID, out tmp))
+                var planId = -1L;
+                if (long.TryParse(data.ID, out planId))
                 {
                     // 获取已存在的数据
-                    returnValue.Add(tmp);
+                    returnValue.Add(planId);
                 }
             }
             return returnValue;
@@ -1461,8 +1461,8 @@ namespace NorraTor.RENTETIX.Operate
                 var mediaID = data.MediaID;
                 var accName = data.AccName;
 
-                double tmp = -1;
-                if (!string.IsNullOrEmpty(data.Budget) && !double.TryParse(data.Budget, out tmp))
+                double budget = -1;
+                if (!string.IsNullOrEmpty(data.Budget) && !double.TryParse(data.Budget, out budget))
                 {
                     data.OperateResult = OperateResultFlag.忽略;
                     data.OperateMsg = "预算格式不正确";
