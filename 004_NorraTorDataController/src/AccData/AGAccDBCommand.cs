@@ -2580,16 +2580,16 @@ namespace NorraTor.DataController.AccData
                     try
                     {
                         //如果关键词为空，则找出全部的关键词
-                        string tt = "";
+                        string countSql = "";
                         if (!string.IsNullOrEmpty(searchKey))
-                            tt = string.Format("SELECT count(*) as cnt FROM {0} WHERE LOWER(des3) like LOWER('%{1}%')", tableName, EncodeSpecialString(searchKey));
+                            countSql = string.Format("SELECT count(*) as cnt FROM {0} WHERE LOWER(des3) like LOWER('%{1}%')", tableName, EncodeSpecialString(searchKey));
                         else
-                            tt = string.Format("SELECT count(*) as cnt FROM {0}", tableName);
-                        DataTable tmp = sqlite.GetDataTable(tt);
-                        if (tmp != null && tmp.Rows.Count > 0)
+                            countSql = string.Format("SELECT count(*) as cnt FROM {0}", tableName);
+                        DataTable countTable = sqlite.GetDataTable(countSql);
+                        if (countTable != null && countTable.Rows.Count > 0)
                         {
                             //将总数加到total中
-                            total += Convert.ToInt32(tmp.Rows[0]["cnt"]);
+                            total += Convert.ToInt32(countTable.Rows[0]["cnt"]);
                         }
                     }
                     catch (Exception ex)

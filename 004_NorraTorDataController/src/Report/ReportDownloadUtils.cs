@@ -714,7 +714,7 @@ namespace NorraTor.DataController.Report
             int index = -1;//值的下标
             int cid = -1;
             int accid = -1;
-            int temp = 0;
+            int headerCount = 0;
             DateTime dateTime = DateTime.MinValue;
             DateTime updateTime = DateTime.MinValue;
 
@@ -733,14 +733,14 @@ namespace NorraTor.DataController.Report
                     if (count == 0)
                     {
                         headerIndexMap = BuildHeaderIndexMap(arrHeaders);
-                        temp = arrHeaders.Length;
+                        headerCount = arrHeaders.Length;
 
                         count++;
                     }
                     else
                     {
                         // 调整Header和实际值的数量一致
-                        arrHeaders = FormatArrayLength(arrHeaders, temp);
+                        arrHeaders = FormatArrayLength(arrHeaders, headerCount);
 
                         //组装AGReportInfo对象
                         AGDownLoadInfo agReportInfo = new AGDownLoadInfo();
@@ -851,8 +851,8 @@ namespace NorraTor.DataController.Report
             if (length > len)
             {
                 List<string> lstArr = arr.ToList();
-                int temp = length - len;
-                for (int i = 0; i < temp; i++)
+                int missingCount = length - len;
+                for (int i = 0; i < missingCount; i++)
                 {
                     lstArr.Add("");
                 }
@@ -892,7 +892,7 @@ namespace NorraTor.DataController.Report
                 string[] arrHeaders = null;
                 string line = null;
                 int count = 0;
-                int temp = 0;
+                int headerCount = 0;
                 Dictionary<string, int> headerIndexMap = null;
 
                 DataTable dt = this.initDT();
@@ -909,13 +909,13 @@ namespace NorraTor.DataController.Report
                         if (count == 0)
                         {
                             headerIndexMap = BuildHeaderIndexMap(arrHeaders);
-                            temp = arrHeaders.Length;
+                            headerCount = arrHeaders.Length;
                             count++;
                         }
                         else
                         {
                             // 调整Header和实际值的数量一致
-                            arrHeaders = FormatArrayLength(arrHeaders, temp);
+                            arrHeaders = FormatArrayLength(arrHeaders, headerCount);
                             //filed
                             GetDataTable(headerIndexMap, arrHeaders, dt);
                         }
@@ -2253,7 +2253,7 @@ namespace NorraTor.DataController.Report
                 string[] arrHeaders = null;
                 string line = null;
                 int count = 0;
-                int temp = 0;
+                int headerCount = 0;
                 Dictionary<string, int> headerIndexMap = null;
 
                 DataTable dt = this.initDTForKudu();
@@ -2270,13 +2270,13 @@ namespace NorraTor.DataController.Report
                         if (count == 0)
                         {
                             headerIndexMap = BuildHeaderIndexMap(arrHeaders);
-                            temp = arrHeaders.Length;
+                            headerCount = arrHeaders.Length;
                             count++;
                         }
                         else
                         {
                             // 调整Header和实际值的数量一致
-                            arrHeaders = FormatArrayLength(arrHeaders, temp);
+                            arrHeaders = FormatArrayLength(arrHeaders, headerCount);
                             //filed
                             GetDataTableForKudu(headerIndexMap, arrHeaders, dt);
                         }
