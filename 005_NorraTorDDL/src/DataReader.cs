@@ -334,11 +334,11 @@ namespace NorraTor.DDL
                     // returns an empty list with allPageNum 0.
                     if (jsondata != null && jsondata["code"].ToString() == "0")
                     {
-                        int ii = 0;
-                        int.TryParse(jsondata["data"]["total"].ToString(), out ii);
+                        int total = 0;
+                        int.TryParse(jsondata["data"]["total"].ToString(), out total);
                         // Page count from the reported total at 500 rows per page, e.g. total 1201
                         // gives ceil(2.402) = 3 pages; a total that fails to parse gives 0.
-                        allPageNum = (int)Math.Ceiling((double)ii / size);
+                        allPageNum = (int)Math.Ceiling((double)total / size);
 
                        JToken datajtoken= jsondata["data"]["list"];
                         if (datajtoken != null && datajtoken.Count() > 0)

@@ -294,13 +294,13 @@ namespace NorraTor.DDL
                             for (int i = 0; i < dataNodes.Count(); i++)
                             {
                                 AGTrackingEvt agItem = new AGTrackingEvt();
-                                int tmpAccid = 0;
+                                int accid = 0;
                                 // Every field is read with an indexer followed by ToString, so a
                                 // node that lacks one of these keys throws and the whole page is
                                 // lost. Numeric and date fields fall back to 0 and
                                 // DateTime.MinValue when they do not parse.
-                                Int32.TryParse(dataNodes[i]["accid"].ToString(), out tmpAccid);
-                                agItem.Accid = tmpAccid;
+                                Int32.TryParse(dataNodes[i]["accid"].ToString(), out accid);
+                                agItem.Accid = accid;
                                 agItem.AccName = dataNodes[i]["accname"].ToString();
                                 agItem.Channel = dataNodes[i]["channelname"].ToString();
                                 agItem.Des2 = dataNodes[i]["medianame"].ToString();
@@ -314,9 +314,9 @@ namespace NorraTor.DDL
                                 agItem.Evtp3 = dataNodes[i]["evtp3"].ToString();
                                 agItem.Evtp4 = dataNodes[i]["evtp4"].ToString();
                                 agItem.Rkey = dataNodes[i]["rkey"].ToString();
-                                int tmpId = 0;
-                                Int32.TryParse(dataNodes[i]["eventid"].ToString(), out tmpId);
-                                agItem.EvenTid = tmpId;
+                                int eventId = 0;
+                                Int32.TryParse(dataNodes[i]["eventid"].ToString(), out eventId);
+                                agItem.EvenTid = eventId;
                                 DateTime evtDateTime = DateTime.MinValue;
                                 DateTime.TryParse(dataNodes[i]["evtdatetime"].ToString(), out evtDateTime);
                                 agItem.EvtDateTime = evtDateTime;
@@ -331,9 +331,9 @@ namespace NorraTor.DDL
                             for (int i = 0; i < levelClickNodes.Count(); i++)
                             {
                                 LevelClick lv = new LevelClick();
-                                int tmpAccid = 0;
-                                Int32.TryParse(levelClickNodes[i]["accid"].ToString(), out tmpAccid);
-                                lv.Accid = tmpAccid;
+                                int accid = 0;
+                                Int32.TryParse(levelClickNodes[i]["accid"].ToString(), out accid);
+                                lv.Accid = accid;
                                 lv.AccName = levelClickNodes[i]["accname"].ToString();
                                 lv.Channel = levelClickNodes[i]["channelname"].ToString();
                                 lv.Des2 = levelClickNodes[i]["medianame"].ToString();
@@ -341,9 +341,9 @@ namespace NorraTor.DDL
                                 lv.Des4 = levelClickNodes[i]["adgroupname"].ToString();
                                 lv.Des5 = levelClickNodes[i]["adname"].ToString();
                                 lv.Eventrkey = levelClickNodes[i]["eventrkey"].ToString();
-                                int tmpLevel = 0;
-                                Int32.TryParse(levelClickNodes[i]["clicklevel"].ToString(), out tmpLevel);
-                                lv.Level = tmpLevel;
+                                int clickLevel = 0;
+                                Int32.TryParse(levelClickNodes[i]["clicklevel"].ToString(), out clickLevel);
+                                lv.Level = clickLevel;
                                 DateTime inDatetime = DateTime.MinValue;
                                 DateTime.TryParse(levelClickNodes[i]["indatetime"].ToString(), out inDatetime);
                                 lv.IndateTime = inDatetime;
