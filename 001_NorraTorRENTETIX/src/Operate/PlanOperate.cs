@@ -598,8 +598,7 @@ namespace NorraTor.RENTETIX.Operate
                     {
                         foreach (string item in tmpStr)
                         {
-                            string tmp = item;
-                            string[] tmpArr = tmp.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                            string[] tmpArr = item.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                             long week = Convert.ToInt64(GetWeekIndex(tmpArr[0]));
                             long start = Convert.ToInt64(tmpArr[1]);
                             long end = Convert.ToInt64(tmpArr[2]);
@@ -641,8 +640,7 @@ namespace NorraTor.RENTETIX.Operate
                         }
                         foreach (string item in tmpStr)
                         {
-                            string tmp = item;
-                            string[] tmpArr = tmp.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                            string[] tmpArr = item.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                             int week = Convert.ToInt32(GetWeekIndex(tmpArr[0]));
                             int start = Convert.ToInt32(tmpArr[1]);
                             int end = Convert.ToInt32(tmpArr[2]);
