@@ -593,15 +593,15 @@ namespace NorraTor.RENTETIX.Operate
             {
                 if (!string.IsNullOrEmpty(str) && str != "全部时段")
                 {
-                    string[] tmpStr = str.Split("##".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                    if (tmpStr != null)
+                    string[] entries = str.Split("##".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    if (entries != null)
                     {
-                        foreach (string item in tmpStr)
+                        foreach (string item in entries)
                         {
-                            string[] tmpArr = item.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                            long week = Convert.ToInt64(GetWeekIndex(tmpArr[0]));
-                            long start = Convert.ToInt64(tmpArr[1]);
-                            long end = Convert.ToInt64(tmpArr[2]);
+                            string[] fields = item.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                            long week = Convert.ToInt64(GetWeekIndex(fields[0]));
+                            long start = Convert.ToInt64(fields[1]);
+                            long end = Convert.ToInt64(fields[2]);
                             Schedule s = new Schedule();
                             s.WeekDay = week;
                             s.StartHour = start;
@@ -623,8 +623,8 @@ namespace NorraTor.RENTETIX.Operate
             {
                 if (!string.IsNullOrEmpty(str) && str != "全部时段")
                 {
-                    string[] tmpStr = str.Split("##".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                    if (tmpStr != null)
+                    string[] entries = str.Split("##".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    if (entries != null)
                     {
                         // For ShenMa the listed entries are hours to remove. Every day starts with
                         // hours 0..23, and what remains is sent as the active time. The loop
@@ -638,12 +638,12 @@ namespace NorraTor.RENTETIX.Operate
                                 hoursByWeek[w].Add(i);
                             }
                         }
-                        foreach (string item in tmpStr)
+                        foreach (string item in entries)
                         {
-                            string[] tmpArr = item.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                            int week = Convert.ToInt32(GetWeekIndex(tmpArr[0]));
-                            int start = Convert.ToInt32(tmpArr[1]);
-                            int end = Convert.ToInt32(tmpArr[2]);
+                            string[] fields = item.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                            int week = Convert.ToInt32(GetWeekIndex(fields[0]));
+                            int start = Convert.ToInt32(fields[1]);
+                            int end = Convert.ToInt32(fields[2]);
                             // The end hour is exclusive. "周一**0**8" removes hours 0..7 from
                             // Monday. A weekday that GetWeekIndex does not know maps to -1, is not
                             // a key, and is ignored.
