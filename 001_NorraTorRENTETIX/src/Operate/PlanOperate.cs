@@ -599,7 +599,7 @@ namespace NorraTor.RENTETIX.Operate
                         foreach (string item in entries)
                         {
                             string[] fields = item.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                            long week = Convert.ToInt64(GetWeekIndex(fields[0]));
+                            long week = GetWeekIndex(fields[0]);
                             long start = Convert.ToInt64(fields[1]);
                             long end = Convert.ToInt64(fields[2]);
                             Schedule s = new Schedule();
@@ -641,7 +641,7 @@ namespace NorraTor.RENTETIX.Operate
                         foreach (string item in entries)
                         {
                             string[] fields = item.Split("**".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                            int week = Convert.ToInt32(GetWeekIndex(fields[0]));
+                            int week = GetWeekIndex(fields[0]);
                             int start = Convert.ToInt32(fields[1]);
                             int end = Convert.ToInt32(fields[2]);
                             // The end hour is exclusive. "周一**0**8" removes hours 0..7 from
