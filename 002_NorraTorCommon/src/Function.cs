@@ -164,7 +164,7 @@ namespace NorraTor.Common
             {
                 if (info.Accname.ToLower().Trim() == accName.ToLower().Trim())
                 {
-                    if (info.SE == 2 || info.SE == 3)
+                    if (info.SE == (int)MediaType.Google || info.SE == (int)MediaType.Sogou)
                     {
                         return false;
                     }
@@ -205,7 +205,7 @@ namespace NorraTor.Common
             {
                 if (info.Accname.ToLower().Trim() == accName.ToLower().Trim())
                 {
-                    if (info.SE == 2)
+                    if (info.SE == (int)MediaType.Google)
                     {
                         return false;
                     }

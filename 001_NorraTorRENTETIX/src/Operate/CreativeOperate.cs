@@ -223,7 +223,7 @@ namespace NorraTor.RENTETIX.Operate
 
                                 // Device preference is set only for media 1. Other media send the
                                 // creative without it.
-                                if (data.MediaID == 1)
+                                if (data.MediaID == (int)MediaType.Baidu)
                                 {
                                     SEPlan plan = se.GetPlanByName(planName);
                                     SetDevicePreference(plan, creative);
@@ -243,7 +243,7 @@ namespace NorraTor.RENTETIX.Operate
                                     unit.UnitNameSpecified = true;
                                     unit.MaxPrice = DefaultSettings.GetDefaultMaxPrice(data.MediaID);
                                     unit.MaxPriceSpecified = true;
-                                    if (data.MediaID == 15)
+                                    if (data.MediaID == (int)MediaType.Sm)
                                     {
                                         unit.ADPlatformOS = DefaultSettings.adPlatForm_sm;
                                         unit.ADPlatformOSSpecified = true;
@@ -256,7 +256,7 @@ namespace NorraTor.RENTETIX.Operate
                                     if (oplan != null)
                                     {
                                         unit.PlanId = oplan.PlanId;
-                                        if (data.MediaID == 1)
+                                        if (data.MediaID == (int)MediaType.Baidu)
                                         {
                                             SetDevicePreference(oplan, creative);
                                         }
@@ -279,13 +279,13 @@ namespace NorraTor.RENTETIX.Operate
                                             // New plans get Device 3 on media 1 and 0 elsewhere.
                                             // On media 1, SetDevicePreference therefore takes the
                                             // BidPrefer branch.
-                                            plan.Device = (data.MediaID == 1 ? 3 : 0);
+                                            plan.Device = (data.MediaID == (int)MediaType.Baidu ? 3 : 0);
                                             plan.DeviceSpecified = true;
                                             plan.ShowProb = 1;
                                             plan.ShowProbSpecified = true;
                                             plan.MarketingTargetId = DefaultSettings.marketingTargetId;
                                             plan.AdType = DefaultSettings.adType;
-                                            if (data.MediaID == 1)
+                                            if (data.MediaID == (int)MediaType.Baidu)
                                             {
                                                 plan.BidPrefer = DefaultSettings.bidPrefer;
                                                 plan.BidPreferSpecified = true;

@@ -282,7 +282,7 @@ namespace NorraTor.RENTETIX.Operate
                 errMsg = errTipInfo + "，";
             }
 
-            if (data.MediaID != 1)
+            if (data.MediaID != (int)MediaType.Baidu)
             {
                 // Media other than 1 always send a tab list of {0}. Only media 1 keeps the tabs
                 // taken from the row.
@@ -390,7 +390,7 @@ namespace NorraTor.RENTETIX.Operate
                     unit.MaxPrice = DefaultSettings.GetDefaultMaxPrice(data.MediaID);
                     unit.MaxPriceSpecified = true;
 
-                    if (data.MediaID == 15)
+                    if (data.MediaID == (int)MediaType.Sm)
                     {
                         unit.ADPlatformOS = DefaultSettings.adPlatForm_sm;
                         unit.ADPlatformOSSpecified = true;
@@ -417,14 +417,14 @@ namespace NorraTor.RENTETIX.Operate
                         plan.Pause = DefaultSettings.GetDefaultPause(data.MediaID);
                         plan.PauseStatus = 1;
                         // Device is 3 for media 1 and 0 for every other media.
-                        plan.Device = data.MediaID == 1 ? 3 : 0;
+                        plan.Device = data.MediaID == (int)MediaType.Baidu ? 3 : 0;
                         plan.DeviceSpecified = true;
                         plan.ShowProb = 1;
                         plan.ShowProbSpecified = true;
 
                         plan.MarketingTargetId = DefaultSettings.marketingTargetId;
                         plan.AdType = DefaultSettings.adType;
-                        if (data.MediaID == 1)
+                        if (data.MediaID == (int)MediaType.Baidu)
                         {
                             plan.BidPrefer = DefaultSettings.bidPrefer;
                             plan.BidPreferSpecified = true;
@@ -1233,7 +1233,7 @@ namespace NorraTor.RENTETIX.Operate
                         requestDic.Add(data.ID.Trim(), data);
                     }
 
-                    if (data.MediaID == 1)
+                    if (data.MediaID == (int)MediaType.Baidu)
                     {
                         var accName = data.AccName;
                         var errTip = string.Empty;
@@ -1756,7 +1756,7 @@ namespace NorraTor.RENTETIX.Operate
             }
 
             //校验匹配方式
-            if ((allowTracking || data.MediaID == 2) && string.IsNullOrEmpty(matchType))
+            if ((allowTracking || data.MediaID == (int)MediaType.Google) && string.IsNullOrEmpty(matchType))
             {
                 errMsg += "匹配方式不能为空，";
             }
@@ -1768,7 +1768,7 @@ namespace NorraTor.RENTETIX.Operate
                 }
             }
 
-            if (data.MediaID == 1 && api != null)
+            if (data.MediaID == (int)MediaType.Baidu && api != null)
             {
                 SETabs[] tabsSE = null;
                 if (!tabsData.ContainsKey(accName))
@@ -1904,7 +1904,7 @@ namespace NorraTor.RENTETIX.Operate
         private SEKeyword GetOldkw(RENTETIX renteTix, KeyWordInfo data, Dictionary<int, Dictionary<string, List<SEKeyword>>> preDic)
         {
             int mediaId = data.MediaID;
-            if (mediaId == 1 || mediaId == 15)
+            if (mediaId == (int)MediaType.Baidu || mediaId == (int)MediaType.Sm)
             {
                 if (preDic.ContainsKey(mediaId) && preDic[mediaId].ContainsKey(data.AccName))
                 {

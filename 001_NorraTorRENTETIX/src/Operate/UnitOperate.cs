@@ -239,7 +239,7 @@ namespace NorraTor.RENTETIX.Operate
 
                                 // ADPlatformOS is sent only for media 15. A value of -1 means it
                                 // is not set.
-                                if (curUnit.MediaID == 15)
+                                if (curUnit.MediaID == (int)MediaType.Sm)
                                 {
                                     if (curUnit.ADPlatformOS != -1)
                                     {
@@ -281,7 +281,7 @@ namespace NorraTor.RENTETIX.Operate
                                         ((SEPlanBaiduV2)plan).PauseStatus = 1;
                                         ((SEPlanBaiduV2)plan).PauseSpecified = true;
 
-                                        ((SEPlanBaiduV3)plan).Device = curUnit.MediaID == 1 ? 3 : 0;
+                                        ((SEPlanBaiduV3)plan).Device = curUnit.MediaID == (int)MediaType.Baidu ? 3 : 0;
                                         ((SEPlanBaiduV3)plan).DeviceSpecified = true;
 
                                         ((SEPlanBaiduV2)plan).ShowProb = 1;
@@ -290,7 +290,7 @@ namespace NorraTor.RENTETIX.Operate
                                         plan.MarketingTargetId = Config.DefaultSettings.marketingTargetId;
                                         plan.AdType = Config.DefaultSettings.adType;
 
-                                        if (curUnit.MediaID == 1) {
+                                        if (curUnit.MediaID == (int)MediaType.Baidu) {
                                             plan.BidPrefer = Config.DefaultSettings.bidPrefer;
                                             plan.BidPreferSpecified = true;
                                             // For media 1, bid preference 2 gets the default ratio
@@ -525,7 +525,7 @@ namespace NorraTor.RENTETIX.Operate
                                     unit.PcPriceRatioSpecified = true;
                                 }
                                 // Media 15 only. A value of -1 means the platform OS is not set.
-                                if (curUnit.MediaID == 15)
+                                if (curUnit.MediaID == (int)MediaType.Sm)
                                 {
                                     if (curUnit.ADPlatformOS != -1)
                                     {
@@ -1272,7 +1272,7 @@ namespace NorraTor.RENTETIX.Operate
                 sEPlan.PcPriceRatioSpecified = false;//空或无法解析
             }
             // Media 15 only. A value of -1 means the platform OS is not set.
-            if (unitInfo.MediaID == 15)
+            if (unitInfo.MediaID == (int)MediaType.Sm)
             {
                 if (unitInfo.ADPlatformOS != -1)
                 {

@@ -46,7 +46,7 @@ namespace NorraTor.DataController.AccSetting
                     DateTime time;
                     if (f.Length < 7 || !DateTime.TryParseExact(f[0], "yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) continue;
                     if (time.Date < startDate.Date || time.Date > endDate.Date) continue;
-                    dt.Rows.Add(time, mediaName, f[1], f[2], mediaId == 1 ? f[3] : f[4], mediaId == 1 ? f[4] : f[3], f[5], f[6]);
+                    dt.Rows.Add(time, mediaName, f[1], f[2], mediaId == (int)MediaType.Baidu ? f[3] : f[4], mediaId == (int)MediaType.Baidu ? f[4] : f[3], f[5], f[6]);
                 }
             }
             return dt;

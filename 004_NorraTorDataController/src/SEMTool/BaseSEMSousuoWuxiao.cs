@@ -348,7 +348,7 @@ namespace NorraTor.DataController.SEMTool
                     continue;
                 }
 
-                if (acc.SE != 1)
+                if (acc.SE != (int)MediaType.Baidu)
                 {
                     //渠道不为百度
                     continue;

@@ -540,7 +540,7 @@ namespace NorraTor.DataController.SEMTool
                         accountinfo = new AccountInfo();
                         // Only accounts with SE 1 and ChannelId 1 are loaded. Every other account
                         // is skipped, even though an AccountInfo is still allocated for it.
-                        if (account.SE == 1 && account.ChannelId == 1)//只取出百度的
+                        if (account.SE == (int)MediaType.Baidu && account.ChannelId == 1)//只取出百度的
                         {
                             accountinfo.accname = account.Accname;
                             accountinfo.accpassword = account.Accpass;
