@@ -1091,8 +1091,8 @@ namespace NorraTor.RENTETIX.Operate
 
                             // Builds units from the row data only. The fetched units serve just to
                             // confirm that each ID exists.
-                            List<SEUnit> planL = GetSEUnits(FilterDic.Values.ToList(), accountInfo);
-                            foreach (SEUnit sEUnit in planL)
+                            List<SEUnit> seUnits = GetSEUnits(FilterDic.Values.ToList(), accountInfo);
+                            foreach (SEUnit sEUnit in seUnits)
                             {
                                 tempUnitSet.Add(sEUnit);
                                 // Sends a batch when it reaches the media limit, and the remainder
@@ -1447,8 +1447,8 @@ namespace NorraTor.RENTETIX.Operate
 
                         if (FilterDic != null && FilterDic.Keys.Count > 0)
                         {
-                            List<SEUnit> planL = GetSEUnits(FilterDic.Values.ToList());
-                            foreach (SEUnit sEUnit in planL)
+                            List<SEUnit> seUnits = GetSEUnits(FilterDic.Values.ToList());
+                            foreach (SEUnit sEUnit in seUnits)
                             {
                                 tempUnitSet.Add(sEUnit);
                                 // Sends a batch when it reaches the media limit, and the remainder
