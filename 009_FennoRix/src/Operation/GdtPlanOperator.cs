@@ -410,13 +410,13 @@ namespace FennoRix.Operation
             MySqlDataReader rd = null;
 
             //如果seid不为空优先直接通过seid 获取 ，否则的话通过des1 去获取
-            string strSqlPlanExitBySeid = string.Empty;
-            string strSqlPlanExitBydes1 = string.Empty;
+            string strSqlPlanExistBySeid = string.Empty;
+            string strSqlPlanExistByDes1 = string.Empty;
             try
             {
                 conn = getMySqlConnection(cid);
-                strSqlPlanExitBySeid = string.Format("SELECT * FROM {0}  where cid={1} and accid={2} and pause<>-1 and seid=@seid ", CidConfigHelper.GetTableName("AD_BASE.GdtAD1", cid), cid, accid);
-                strSqlPlanExitBydes1 = string.Format("SELECT * from {0} where cid={1} and accid={2} and pause<>-1 and des1=@des1 and (seid is null or seid='') ", CidConfigHelper.GetTableName("AD_BASE.GdtAD1", cid), cid, accid);
+                strSqlPlanExistBySeid = string.Format("SELECT * FROM {0}  where cid={1} and accid={2} and pause<>-1 and seid=@seid ", CidConfigHelper.GetTableName("AD_BASE.GdtAD1", cid), cid, accid);
+                strSqlPlanExistByDes1 = string.Format("SELECT * from {0} where cid={1} and accid={2} and pause<>-1 and des1=@des1 and (seid is null or seid='') ", CidConfigHelper.GetTableName("AD_BASE.GdtAD1", cid), cid, accid);
 
                 bool isByPlanNameQuery = false;
                 // An empty or null seid switches to the name query, which matches only rows
@@ -424,11 +424,11 @@ namespace FennoRix.Operation
                 // clash.
                 if (string.IsNullOrEmpty(seid))
                 {
-                    strSqlPlanExitBySeid = strSqlPlanExitBydes1;
+                    strSqlPlanExistBySeid = strSqlPlanExistByDes1;
                     isByPlanNameQuery = true;
                 }
 
-                rd = MySqlHelperBase.ExcuteReader(conn, CommandType.Text, strSqlPlanExitBySeid,
+                rd = MySqlHelperBase.ExcuteReader(conn, CommandType.Text, strSqlPlanExistBySeid,
                     new MySqlParameter[] { buildParameter("@seid", seid), buildParameter("@des1", des1) });
                 if (rd.Read())
                 {
@@ -451,7 +451,7 @@ namespace FennoRix.Operation
                         // The first reader must be closed before a second one opens on the same
                         // connection, since MySqlConnection allows only one open reader.
                         rd.Close();
-                        rd = MySqlHelperBase.ExcuteReader(conn, CommandType.Text, strSqlPlanExitBydes1,
+                        rd = MySqlHelperBase.ExcuteReader(conn, CommandType.Text, strSqlPlanExistByDes1,
                             new MySqlParameter[] { buildParameter("@des1", des1) });
                         if (rd.Read())
                         {
@@ -484,7 +484,7 @@ namespace FennoRix.Operation
 
                 // Only the seid query text is logged; when the failure came from the name fallback
                 // the logged SQL is not the one that ran.
-                string strErrMsg = "[" + method + "] checkGdtPlanExistWithUpdateGdtPlan异常 ,sql=" + strSqlPlanExitBySeid;
+                string strErrMsg = "[" + method + "] checkGdtPlanExistWithUpdateGdtPlan异常 ,sql=" + strSqlPlanExistBySeid;
                 Utility.log.Error(strErrMsg, ex);
             }
             finally
