@@ -288,11 +288,9 @@ namespace FennoRix.Util
         public static String ReplaceLowOrderASCIICharacters(String tmp)
         {
             StringBuilder sb = new StringBuilder();
-            char ch;
             int ch2;
-            foreach (char ch_ in tmp.ToCharArray())
+            foreach (char ch in tmp.ToCharArray())
             {
-                ch = ch_;
                 ch2 = (int)ch;
                 // Characters 0–8, 11–12 and 14–32 become a single space, while tab, line feed and
                 // carriage return are kept. The format argument is ignored, so the length never
