@@ -798,15 +798,15 @@ namespace FennoRix.Util
 
         public string createPname()
         {
-            string str = string.Empty;
+            string pname = string.Empty;
             // The result is "_ats" followed by three letters, seven characters in all. An empty
             // random string would give an empty name.
             string res = GenerateRandomCharacter(3);
             if (!string.IsNullOrEmpty(res))
             {
-                str = "_ats" + res;
+                pname = "_ats" + res;
             }
-            return str;
+            return pname;
         }
         //生成随机字符串
         public string GenerateRandomCharacter(int Length)

@@ -285,20 +285,20 @@ namespace FennoRix.Util
             return AGURL;
         }
 
-        public static String ReplaceLowOrderASCIICharacters(String tmp)
+        public static String ReplaceLowOrderASCIICharacters(String text)
         {
             StringBuilder sb = new StringBuilder();
-            int ch2;
-            foreach (char ch in tmp.ToCharArray())
+            int charCode;
+            foreach (char ch in text.ToCharArray())
             {
-                ch2 = (int)ch;
+                charCode = (int)ch;
                 // Characters 0–8, 11–12 and 14–32 become a single space, while tab, line feed and
                 // carriage return are kept. The format argument is ignored, so the length never
                 // changes.
-                if ((ch2 < 0 || ch2 > 8) && (ch2 < 11 || ch2 > 12)
-                    && (ch2 < 14 || ch2 > 32))
+                if ((charCode < 0 || charCode > 8) && (charCode < 11 || charCode > 12)
+                    && (charCode < 14 || charCode > 32))
                     sb.Append(ch);
-                else sb.AppendFormat(" ", ch2);
+                else sb.AppendFormat(" ", charCode);
             }
             return sb.ToString();
         }
