@@ -144,18 +144,18 @@ namespace CrawlerLibrary.Common
             bool isFound = false;
             List<RankInfo> rankInfoSet = new List<RankInfo>();
             XmlNodeList nodes = LeftTopTemplateDoc.SelectNodes("//template");
-            foreach (XmlNode node1 in nodes)
+            foreach (XmlNode templateNode in nodes)
             {
                 //查找统一的容器
-                if (node1.SelectSingleNode("./containerPath") == null)
+                if (templateNode.SelectSingleNode("./containerPath") == null)
                 {
                     continue;
                 }
-                XmlNodeList containerPathNodes = node1.SelectNodes("./containerPath");
+                XmlNodeList containerPathNodes = templateNode.SelectNodes("./containerPath");
                 HtmlNode containerNode = null;
-                foreach (XmlNode node0 in containerPathNodes)
+                foreach (XmlNode pathNode in containerPathNodes)
                 {
-                    containerNode = doc.DocumentNode.SelectSingleNode(node0.InnerText);
+                    containerNode = doc.DocumentNode.SelectSingleNode(pathNode.InnerText);
                     if (containerNode != null)
                     {
                         break;
@@ -167,38 +167,38 @@ namespace CrawlerLibrary.Common
                     continue;
                 }
                 //解析单独的节点
-                XmlNodeList nodeSet = node1.SelectNodes("./node");
-                foreach (XmlNode xmlNode2 in nodeSet)
+                XmlNodeList nodeSet = templateNode.SelectNodes("./node");
+                foreach (XmlNode nodeTemplate in nodeSet)
                 {
 
                     List<string> titlePathList = new List<string>();
                     List<string> ideaPathList = new List<string>();
                     List<string> urlPathList = new List<string>();
-                    XmlNodeList titlePathNodes = xmlNode2.SelectNodes("./title/titlePath");
-                    XmlNodeList ideaPathNodes = xmlNode2.SelectNodes("./idea/ideaPath");
-                    XmlNodeList urlPathNodes = xmlNode2.SelectNodes("./url/urlPath");
+                    XmlNodeList titlePathNodes = nodeTemplate.SelectNodes("./title/titlePath");
+                    XmlNodeList ideaPathNodes = nodeTemplate.SelectNodes("./idea/ideaPath");
+                    XmlNodeList urlPathNodes = nodeTemplate.SelectNodes("./url/urlPath");
                     
-                    foreach (XmlNode node0 in titlePathNodes)
+                    foreach (XmlNode pathNode in titlePathNodes)
                     {
-                        titlePathList.Add(node0.InnerText);
+                        titlePathList.Add(pathNode.InnerText);
                     }
-                    foreach (XmlNode node0 in ideaPathNodes)
+                    foreach (XmlNode pathNode in ideaPathNodes)
                     {
-                        ideaPathList.Add(node0.InnerText);
+                        ideaPathList.Add(pathNode.InnerText);
                     }
-                    foreach (XmlNode node0 in urlPathNodes)
+                    foreach (XmlNode pathNode in urlPathNodes)
                     {
-                        urlPathList.Add(node0.InnerText);
+                        urlPathList.Add(pathNode.InnerText);
                     }
 
-                    String nodePath = xmlNode2.SelectSingleNode("./nodePath").InnerText;
+                    String nodePath = nodeTemplate.SelectSingleNode("./nodePath").InnerText;
                     HtmlNodeCollection resultNodeCollection = containerNode.SelectNodes(nodePath);
                     if (resultNodeCollection == null)
                     {
                         continue;
                     }
                     int p = 0;
-                    foreach (HtmlNode n0 in resultNodeCollection)
+                    foreach (HtmlNode resultNode in resultNodeCollection)
                     {
                         p = p + 1;
                         RankInfo rankInfo = new RankInfo();
@@ -208,7 +208,7 @@ namespace CrawlerLibrary.Common
                         // The semType attribute must be present and numeric, otherwise the
                         // exception propagates to Parse, which replaces it with its generic parse
                         // error.
-                        rankInfo.semType = Convert.ToInt32(xmlNode2.Attributes["semType"].Value);
+                        rankInfo.semType = Convert.ToInt32(nodeTemplate.Attributes["semType"].Value);
                         rankInfo.seoPos = 0;
                         HtmlNode titleNode=null;
                         HtmlNode ideaNode = null;
@@ -221,7 +221,7 @@ namespace CrawlerLibrary.Common
                         // throws.
                         do
                         {
-                            titleNode = n0.SelectSingleNode(titlePathList[i]);
+                            titleNode = resultNode.SelectSingleNode(titlePathList[i]);
                             i = i + 1;
                             if (i >= titlePathList.Count)
                             {
@@ -231,7 +231,7 @@ namespace CrawlerLibrary.Common
                         i = 0;
                         do
                         {
-                            ideaNode = n0.SelectSingleNode(ideaPathList[i]);
+                            ideaNode = resultNode.SelectSingleNode(ideaPathList[i]);
                             i = i + 1;
                             if (i >= ideaPathList.Count)
                             {
@@ -241,7 +241,7 @@ namespace CrawlerLibrary.Common
                         i = 0;
                         do
                         {
-                            urlNode = n0.SelectSingleNode(urlPathList[i]);
+                            urlNode = resultNode.SelectSingleNode(urlPathList[i]);
                             i = i + 1;
                             if (i >= urlPathList.Count)
                             {
@@ -286,12 +286,12 @@ namespace CrawlerLibrary.Common
                         // The "red" attribute on the title element is an XPath selecting
                         // highlighted words inside the matched node. Without the attribute,
                         // Attributes["red"] is null and reading Value throws.
-                        if (titleNode != null) titleResNodes = titleNode.SelectNodes(xmlNode2.SelectSingleNode("./title").Attributes["red"].Value);
+                        if (titleNode != null) titleResNodes = titleNode.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         HtmlNodeCollection ideaResNodes = null;
                         // The idea highlights are selected with the title element's "red" XPath
                         // here and in AnalyzeRight, while AnalyzeLeftBottom reads the idea
                         // element's own attribute.
-                        if (ideaNode != null) ideaResNodes = ideaNode.SelectNodes(xmlNode2.SelectSingleNode("./title").Attributes["red"].Value);
+                        if (ideaNode != null) ideaResNodes = ideaNode.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         if (titleResNodes != null)
                         {
                             foreach (HtmlNode resNode in titleResNodes)
@@ -320,7 +320,7 @@ namespace CrawlerLibrary.Common
 
                         // StreamPosition is the node's offset in the source HTML. It serves as the
                         // rank key and as the identity used for duplicate detection in AnalyzeAll.
-                        rankInfo.rankPosition = n0.StreamPosition;
+                        rankInfo.rankPosition = resultNode.StreamPosition;
                         rankInfo.RedWords = redWordsList;
                         rankInfo.RedWordsWithPos = redWordWithPosList;
                         rankInfoSet.Add(rankInfo);
@@ -355,14 +355,14 @@ namespace CrawlerLibrary.Common
             bool isFound = false;
             List<RankInfo> rankInfoSet = new List<RankInfo>();
             XmlNodeList nodes = LeftBottomTemplateDoc.SelectNodes("//template");
-            foreach (XmlNode node1 in nodes)
+            foreach (XmlNode templateNode in nodes)
             {
                 //查找统一的容器
-                XmlNodeList containerPathNodes = node1.SelectNodes("./containerPath");
+                XmlNodeList containerPathNodes = templateNode.SelectNodes("./containerPath");
                 HtmlNode containerNode = null;
-                foreach (XmlNode node0 in containerPathNodes)
+                foreach (XmlNode pathNode in containerPathNodes)
                 {
-                    containerNode = doc.DocumentNode.SelectSingleNode(node0.InnerText);
+                    containerNode = doc.DocumentNode.SelectSingleNode(pathNode.InnerText);
                     if (containerNode != null)
                     {
                         break;
@@ -374,45 +374,45 @@ namespace CrawlerLibrary.Common
                     continue;
                 }
                 //解析单独的节点
-                XmlNodeList nodeSet = node1.SelectNodes("./node");
-                foreach (XmlNode xmlNode2 in nodeSet)
+                XmlNodeList nodeSet = templateNode.SelectNodes("./node");
+                foreach (XmlNode nodeTemplate in nodeSet)
                 {
 
                     List<string> titlePathList = new List<string>();
                     List<string> ideaPathList = new List<string>();
                     List<string> urlPathList = new List<string>();
-                    XmlNodeList titlePathNodes = xmlNode2.SelectNodes("./title/titlePath");
-                    XmlNodeList ideaPathNodes = xmlNode2.SelectNodes("./idea/ideaPath");
-                    XmlNodeList urlPathNodes = xmlNode2.SelectNodes("./url/urlPath");
+                    XmlNodeList titlePathNodes = nodeTemplate.SelectNodes("./title/titlePath");
+                    XmlNodeList ideaPathNodes = nodeTemplate.SelectNodes("./idea/ideaPath");
+                    XmlNodeList urlPathNodes = nodeTemplate.SelectNodes("./url/urlPath");
 
-                    foreach (XmlNode node0 in titlePathNodes)
+                    foreach (XmlNode pathNode in titlePathNodes)
                     {
-                        titlePathList.Add(node0.InnerText);
+                        titlePathList.Add(pathNode.InnerText);
                     }
-                    foreach (XmlNode node0 in ideaPathNodes)
+                    foreach (XmlNode pathNode in ideaPathNodes)
                     {
-                        ideaPathList.Add(node0.InnerText);
+                        ideaPathList.Add(pathNode.InnerText);
                     }
-                    foreach (XmlNode node0 in urlPathNodes)
+                    foreach (XmlNode pathNode in urlPathNodes)
                     {
-                        urlPathList.Add(node0.InnerText);
+                        urlPathList.Add(pathNode.InnerText);
                     }
 
-                    String nodePath = xmlNode2.SelectSingleNode("./nodePath").InnerText;
+                    String nodePath = nodeTemplate.SelectSingleNode("./nodePath").InnerText;
                     HtmlNodeCollection resultNodeCollection = containerNode.SelectNodes(nodePath);
                     if (resultNodeCollection == null)
                     {
                         continue;
                     }
                     int p = 0;
-                    foreach (HtmlNode n0 in resultNodeCollection)
+                    foreach (HtmlNode resultNode in resultNodeCollection)
                     {
                         p = p + 1;
                         RankInfo rankInfo = new RankInfo();
                         List<string> redWordsList = new List<string>();
                         Dictionary<string, List<int>> redWordWithPosList = new Dictionary<string, List<int>>();
                         rankInfo.isLeft = 1;
-                        rankInfo.semType = Convert.ToInt32(xmlNode2.Attributes["semType"].Value);
+                        rankInfo.semType = Convert.ToInt32(nodeTemplate.Attributes["semType"].Value);
                         rankInfo.seoPos = 0;
                         HtmlNode titleNode = null;
                         HtmlNode ideaNode = null;
@@ -420,7 +420,7 @@ namespace CrawlerLibrary.Common
                         int i = 0;
                         do
                         {
-                            titleNode = n0.SelectSingleNode(titlePathList[i]);
+                            titleNode = resultNode.SelectSingleNode(titlePathList[i]);
                             i = i + 1;
                             if (i >= titlePathList.Count)
                             {
@@ -430,7 +430,7 @@ namespace CrawlerLibrary.Common
                         i = 0;
                         do
                         {
-                            ideaNode = n0.SelectSingleNode(ideaPathList[i]);
+                            ideaNode = resultNode.SelectSingleNode(ideaPathList[i]);
                             i = i + 1;
                             if (i >= ideaPathList.Count)
                             {
@@ -440,7 +440,7 @@ namespace CrawlerLibrary.Common
                         i = 0;
                         do
                         {
-                            urlNode = n0.SelectSingleNode(urlPathList[i]);
+                            urlNode = resultNode.SelectSingleNode(urlPathList[i]);
                             i = i + 1;
                             if (i >= urlPathList.Count)
                             {
@@ -489,9 +489,9 @@ namespace CrawlerLibrary.Common
                         }
 
                         HtmlNodeCollection titleResNodes = null;
-                        if (titleNode != null) titleResNodes = titleNode.SelectNodes(xmlNode2.SelectSingleNode("./title").Attributes["red"].Value);
+                        if (titleNode != null) titleResNodes = titleNode.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         HtmlNodeCollection ideaResNodes = null;
-                        if (ideaNode != null) ideaResNodes = ideaNode.SelectNodes(xmlNode2.SelectSingleNode("./idea").Attributes["red"].Value);
+                        if (ideaNode != null) ideaResNodes = ideaNode.SelectNodes(nodeTemplate.SelectSingleNode("./idea").Attributes["red"].Value);
                         if (titleResNodes != null)
                         {
                             foreach (HtmlNode resNode in titleResNodes)
@@ -515,7 +515,7 @@ namespace CrawlerLibrary.Common
                             }
                         }
 
-                        rankInfo.rankPosition = n0.StreamPosition;
+                        rankInfo.rankPosition = resultNode.StreamPosition;
                         rankInfo.RedWords = redWordsList;
                         rankInfo.RedWordsWithPos = redWordWithPosList;
                         rankInfoSet.Add(rankInfo);
@@ -545,14 +545,14 @@ namespace CrawlerLibrary.Common
             bool isFound = false;
             var rankInfoSet = new ArrayList();
             XmlNodeList nodes = RightTemplateDoc.SelectNodes("//template");
-            foreach (XmlNode node1 in nodes)
+            foreach (XmlNode templateNode in nodes)
             {
                 //查找统一的容器
-                XmlNodeList containerPathNodes = node1.SelectNodes("./containerPath");
+                XmlNodeList containerPathNodes = templateNode.SelectNodes("./containerPath");
                 HtmlNode containerNode = null;
-                foreach (XmlNode node0 in containerPathNodes)
+                foreach (XmlNode pathNode in containerPathNodes)
                 {
-                    containerNode = doc.DocumentNode.SelectSingleNode(node0.InnerText);
+                    containerNode = doc.DocumentNode.SelectSingleNode(pathNode.InnerText);
                     if (containerNode != null)
                     {
                         break;
@@ -564,45 +564,45 @@ namespace CrawlerLibrary.Common
                     continue;
                 }
                 //解析单独的节点
-                XmlNodeList nodeSet = node1.SelectNodes("./node");
-                foreach (XmlNode xmlNode2 in nodeSet)
+                XmlNodeList nodeSet = templateNode.SelectNodes("./node");
+                foreach (XmlNode nodeTemplate in nodeSet)
                 {
 
                     List<string> titlePathList = new List<string>();
                     List<string> ideaPathList = new List<string>();
                     List<string> urlPathList = new List<string>();
-                    XmlNodeList titlePathNodes = xmlNode2.SelectNodes("./title/titlePath");
-                    XmlNodeList ideaPathNodes = xmlNode2.SelectNodes("./idea/ideaPath");
-                    XmlNodeList urlPathNodes = xmlNode2.SelectNodes("./url/urlPath");
+                    XmlNodeList titlePathNodes = nodeTemplate.SelectNodes("./title/titlePath");
+                    XmlNodeList ideaPathNodes = nodeTemplate.SelectNodes("./idea/ideaPath");
+                    XmlNodeList urlPathNodes = nodeTemplate.SelectNodes("./url/urlPath");
 
-                    foreach (XmlNode node0 in titlePathNodes)
+                    foreach (XmlNode pathNode in titlePathNodes)
                     {
-                        titlePathList.Add(node0.InnerText);
+                        titlePathList.Add(pathNode.InnerText);
                     }
-                    foreach (XmlNode node0 in ideaPathNodes)
+                    foreach (XmlNode pathNode in ideaPathNodes)
                     {
-                        ideaPathList.Add(node0.InnerText);
+                        ideaPathList.Add(pathNode.InnerText);
                     }
-                    foreach (XmlNode node0 in urlPathNodes)
+                    foreach (XmlNode pathNode in urlPathNodes)
                     {
-                        urlPathList.Add(node0.InnerText);
+                        urlPathList.Add(pathNode.InnerText);
                     }
 
-                    String nodePath = xmlNode2.SelectSingleNode("./nodePath").InnerText;
+                    String nodePath = nodeTemplate.SelectSingleNode("./nodePath").InnerText;
                     HtmlNodeCollection resultNodeCollection = containerNode.SelectNodes(nodePath);
                     if (resultNodeCollection == null)
                     {
                         continue;
                     }
                     int p = 0;
-                    foreach (HtmlNode n0 in resultNodeCollection)
+                    foreach (HtmlNode resultNode in resultNodeCollection)
                     {
                         p = p + 1;
                         RankInfo rankInfo = new RankInfo();
                         List<string> redWordsList = new List<string>();
                         Dictionary<string, List<int>> redWordWithPosList = new Dictionary<string, List<int>>();
                         rankInfo.isLeft = 0;
-                        rankInfo.semType = Convert.ToInt32(xmlNode2.Attributes["semType"].Value);
+                        rankInfo.semType = Convert.ToInt32(nodeTemplate.Attributes["semType"].Value);
                         rankInfo.seoPos = 0;
                         HtmlNode titleNode = null;
                         HtmlNode ideaNode = null;
@@ -610,7 +610,7 @@ namespace CrawlerLibrary.Common
                         int i = 0;
                         do
                         {
-                            titleNode = n0.SelectSingleNode(titlePathList[i]);
+                            titleNode = resultNode.SelectSingleNode(titlePathList[i]);
                             i = i + 1;
                             if (i >= titlePathList.Count)
                             {
@@ -620,7 +620,7 @@ namespace CrawlerLibrary.Common
                         i = 0;
                         do
                         {
-                            ideaNode = n0.SelectSingleNode(ideaPathList[i]);
+                            ideaNode = resultNode.SelectSingleNode(ideaPathList[i]);
                             i = i + 1;
                             if (i >= ideaPathList.Count)
                             {
@@ -630,7 +630,7 @@ namespace CrawlerLibrary.Common
                         i = 0;
                         do
                         {
-                            urlNode = n0.SelectSingleNode(urlPathList[i]);
+                            urlNode = resultNode.SelectSingleNode(urlPathList[i]);
                             i = i + 1;
                             if (i >= urlPathList.Count)
                             {
@@ -666,9 +666,9 @@ namespace CrawlerLibrary.Common
                         }
 
                         HtmlNodeCollection titleResNodes = null;
-                        if (titleNode != null) titleResNodes = titleNode.SelectNodes(xmlNode2.SelectSingleNode("./title").Attributes["red"].Value);
+                        if (titleNode != null) titleResNodes = titleNode.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         HtmlNodeCollection ideaResNodes = null;
-                        if (ideaNode != null) ideaResNodes = ideaNode.SelectNodes(xmlNode2.SelectSingleNode("./title").Attributes["red"].Value);
+                        if (ideaNode != null) ideaResNodes = ideaNode.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         if (titleResNodes != null)
                         {
                             foreach (HtmlNode resNode in titleResNodes)
@@ -692,7 +692,7 @@ namespace CrawlerLibrary.Common
                             }
                         }
 
-                        rankInfo.rankPosition = n0.StreamPosition;
+                        rankInfo.rankPosition = resultNode.StreamPosition;
                         rankInfo.RedWords = redWordsList;
                         rankInfo.RedWordsWithPos = redWordWithPosList;
                         rankInfoSet.Add(rankInfo);
@@ -727,9 +727,9 @@ namespace CrawlerLibrary.Common
                 HtmlNode containerNode = null;
                 var containerPathNodes = node.SelectNodes("./containerPath");
                 if (containerPathNodes == null) continue;
-                foreach (XmlNode node0 in containerPathNodes)
+                foreach (XmlNode pathNode in containerPathNodes)
                 {
-                    containerNode = doc.DocumentNode.SelectSingleNode(node0.InnerText);
+                    containerNode = doc.DocumentNode.SelectSingleNode(pathNode.InnerText);
                     if (containerNode != null)
                     {
                         break;
@@ -765,27 +765,27 @@ namespace CrawlerLibrary.Common
                     HtmlNodeCollection resultNodeCollection = containerNode.SelectNodes(nodePath);
                     if (resultNodeCollection == null) continue;
 
-                    foreach (HtmlNode n0 in resultNodeCollection)
+                    foreach (HtmlNode resultNode in resultNodeCollection)
                     {
                         BrandLink brandLink = new BrandLink { IsLeft = 1, Position = 1 };
                         HtmlNode titleNode = null;
                         foreach (String titlePath in titlePathList)
                         {
-                            titleNode = n0.SelectSingleNode(titlePath);
+                            titleNode = resultNode.SelectSingleNode(titlePath);
                             if (titleNode != null) break;
                         }
 
                         HtmlNode ideaNode = null;
                         foreach (String ideaPath in ideaPathList)
                         {
-                            ideaNode = n0.SelectSingleNode(ideaPath);
+                            ideaNode = resultNode.SelectSingleNode(ideaPath);
                             if (ideaNode != null) break;
                         }
 
                         HtmlNode urlNode = null;
                         foreach (String urlPath in urlPathList)
                         {
-                            urlNode = n0.SelectSingleNode(urlPath);
+                            urlNode = resultNode.SelectSingleNode(urlPath);
                             if (urlNode != null) break;
                         }
 
