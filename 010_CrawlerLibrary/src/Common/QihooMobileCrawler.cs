@@ -165,18 +165,18 @@ namespace CrawlerLibrary.Common
                     List<string> ideaTemplateList = new List<string>();
                     List<string> urlTemplateList = new List<string>();
 
-                    XmlNodeList titleTemplateList1 = nodeTemplate.SelectNodes("./title/titlePath");
-                    XmlNodeList ideaTemplateList1 = nodeTemplate.SelectNodes("./idea/ideaPath");
-                    XmlNodeList urlTemplateList1 = nodeTemplate.SelectNodes("./url/urlPath");
-                    foreach (XmlNode titleTemplate in titleTemplateList1)
+                    XmlNodeList titlePathNodes = nodeTemplate.SelectNodes("./title/titlePath");
+                    XmlNodeList ideaPathNodes = nodeTemplate.SelectNodes("./idea/ideaPath");
+                    XmlNodeList urlPathNodes = nodeTemplate.SelectNodes("./url/urlPath");
+                    foreach (XmlNode titleTemplate in titlePathNodes)
                     {
                         titleTemplateList.Add(titleTemplate.InnerText);
                     }
-                    foreach (XmlNode ideaTemplate in ideaTemplateList1)
+                    foreach (XmlNode ideaTemplate in ideaPathNodes)
                     {
                         ideaTemplateList.Add(ideaTemplate.InnerText);
                     }
-                    foreach (XmlNode urlTemplate in urlTemplateList1)
+                    foreach (XmlNode urlTemplate in urlPathNodes)
                     {
                         urlTemplateList.Add(urlTemplate.InnerText);
                     }

@@ -639,12 +639,12 @@ namespace CrawlerLibrary.Common
                         var eachTemplateNodes=templateNode.SelectNodes("./node");
                         if(eachTemplateNodes!=null)
                         {
-                            foreach(XmlNode templateNode2 in eachTemplateNodes)
+                            foreach(XmlNode nodeTemplate in eachTemplateNodes)
                             {
-                                var templateTitlePath=templateNode2.SelectSingleNode("./nodePath");
-                                var templateTitlePaths=templateNode2.SelectNodes("./title/titlePath");
-                                var templateIdeaPaths=templateNode2.SelectNodes("./idea/ideaPath");
-                                var templateUrlPaths=templateNode2.SelectNodes("./url/urlPath");
+                                var templateTitlePath=nodeTemplate.SelectSingleNode("./nodePath");
+                                var templateTitlePaths=nodeTemplate.SelectNodes("./title/titlePath");
+                                var templateIdeaPaths=nodeTemplate.SelectNodes("./idea/ideaPath");
+                                var templateUrlPaths=nodeTemplate.SelectNodes("./url/urlPath");
                                 // A node definition missing nodePath is skipped here instead of
                                 // throwing. An empty path list still yields an empty list, not
                                 // null, and then leaves its node null.
