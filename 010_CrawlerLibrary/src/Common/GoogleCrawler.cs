@@ -167,18 +167,18 @@ namespace CrawlerLibrary.Common
       HtmlNode resNode = doc.DocumentNode.SelectSingleNode("//div[@id='center_col']");
       if (resNode != null)
       {
-        HtmlNodeCollection node = resNode.SelectNodes(".//div[@id='res']//li[@class='g']");
-        if (node != null)
+        HtmlNodeCollection resultItems = resNode.SelectNodes(".//div[@id='res']//li[@class='g']");
+        if (resultItems != null)
         {
-          foreach (HtmlNode n1 in node)
+          foreach (HtmlNode resultItem in resultItems)
           {
             //如果是新闻
-            if (n1.Attributes["id"] != null && n1.Attributes["id"].Value == "newsbox")
+            if (resultItem.Attributes["id"] != null && resultItem.Attributes["id"].Value == "newsbox")
             {
             }
-            else if(n1.SelectSingleNode(".//table")==null)  //自然搜索结果
+            else if(resultItem.SelectSingleNode(".//table")==null)  //自然搜索结果
             {
-              HtmlNode citeNode = n1.SelectSingleNode(".//cite");
+              HtmlNode citeNode = resultItem.SelectSingleNode(".//cite");
               if (citeNode == null)
               {
                 continue;
@@ -195,11 +195,11 @@ namespace CrawlerLibrary.Common
             }
             else
             {
-              if (n1.InnerText.IndexOf("网页快照") != -1)
+              if (resultItem.InnerText.IndexOf("网页快照") != -1)
               {
                 // No null check here: a matching entry without a cite throws, which Parse turns
                 // into a parse error.
-                HtmlNode citeNode = n1.SelectSingleNode(".//cite");
+                HtmlNode citeNode = resultItem.SelectSingleNode(".//cite");
                 RankInfo rankInfo = new RankInfo();
                 rankInfo.isLeft = 1;
                 rankInfo.semNum = 0;
