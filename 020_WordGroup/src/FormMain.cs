@@ -1726,17 +1726,17 @@ namespace WordGroup
                 for (int i = 0; i < dtSample.Rows.Count; i++)
                 {
                     DataRow dr = dtSample.Rows[i];
-                    string key1 = dr[0] + "|" + dr[1] + "|" + dr[2];
-                    string key2 = dr[3].ToString();
-                    if (dictSample.ContainsKey(key1))
+                    string unitKey = dr[0] + "|" + dr[1] + "|" + dr[2];
+                    string keyword = dr[3].ToString();
+                    if (dictSample.ContainsKey(unitKey))
                     {
-                        dictSample[key1].Add(key2);
+                        dictSample[unitKey].Add(keyword);
                     }
                     else
                     {
                         List<string> item = new List<string>();
-                        item.Add(key2);
-                        dictSample.Add(key1, item);
+                        item.Add(keyword);
+                        dictSample.Add(unitKey, item);
                     }
                 }
             }
@@ -1745,17 +1745,17 @@ namespace WordGroup
                 for (int i = 0; i < dtSample.Rows.Count; i++)
                 {
                     DataRow dr = dtSample.Rows[i];
-                    string key1 = " |" + dr[0] + "|" + dr[1];
-                    string key2 = dr[2].ToString();
-                    if (dictSample.ContainsKey(key1))
+                    string unitKey = " |" + dr[0] + "|" + dr[1];
+                    string keyword = dr[2].ToString();
+                    if (dictSample.ContainsKey(unitKey))
                     {
-                        dictSample[key1].Add(key2);
+                        dictSample[unitKey].Add(keyword);
                     }
                     else
                     {
                         List<string> item = new List<string>();
-                        item.Add(key2);
-                        dictSample.Add(key1, item);
+                        item.Add(keyword);
+                        dictSample.Add(unitKey, item);
                     }
                 }
             }
@@ -1910,17 +1910,17 @@ namespace WordGroup
                 for (int i = 1; i < dt.Rows.Count; i++)
                 {
                     DataRow dr = dt.Rows[i];
-                    string key1 = dr[0] + "|" + dr[1] + "|" + dr[2];
-                    string key2 = dr[3].ToString();
-                    if (dictSample.ContainsKey(key1))
+                    string unitKey = dr[0] + "|" + dr[1] + "|" + dr[2];
+                    string keyword = dr[3].ToString();
+                    if (dictSample.ContainsKey(unitKey))
                     {
-                        dictSample[key1].Add(key2);
+                        dictSample[unitKey].Add(keyword);
                     }
                     else
                     {
                         List<string> item = new List<string>();
-                        item.Add(key2);
-                        dictSample.Add(key1, item);
+                        item.Add(keyword);
+                        dictSample.Add(unitKey, item);
                     }
                 }
                 if (0 == dictSample.Count)
@@ -1938,17 +1938,17 @@ namespace WordGroup
                 for (int i = 1; i < dt.Rows.Count; i++)
                 {
                     DataRow dr = dt.Rows[i];
-                    string key1 = " |" + dr[0] + "|" + dr[1];
-                    string key2 = dr[2].ToString();
-                    if (dictSample.ContainsKey(key1))
+                    string unitKey = " |" + dr[0] + "|" + dr[1];
+                    string keyword = dr[2].ToString();
+                    if (dictSample.ContainsKey(unitKey))
                     {
-                        dictSample[key1].Add(key2);
+                        dictSample[unitKey].Add(keyword);
                     }
                     else
                     {
                         List<string> item = new List<string>();
-                        item.Add(key2);
-                        dictSample.Add(key1, item);
+                        item.Add(keyword);
+                        dictSample.Add(unitKey, item);
                     }
                 }
                 if (0 == dictSample.Count)
@@ -1970,17 +1970,17 @@ namespace WordGroup
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         DataRow dr = dt.Rows[i];
-                        string key1 = dr[0] + "|" + dr[1] + "|" + dr[2];
-                        string key2 = dr[3].ToString();
-                        if (dictSample.ContainsKey(key1))
+                        string unitKey = dr[0] + "|" + dr[1] + "|" + dr[2];
+                        string keyword = dr[3].ToString();
+                        if (dictSample.ContainsKey(unitKey))
                         {
-                            dictSample[key1].Add(key2);
+                            dictSample[unitKey].Add(keyword);
                         }
                         else
                         {
                             List<string> item = new List<string>();
-                            item.Add(key2);
-                            dictSample.Add(key1, item);
+                            item.Add(keyword);
+                            dictSample.Add(unitKey, item);
                         }
                     }
                     if (0 == dictSample.Count)
@@ -1998,17 +1998,17 @@ namespace WordGroup
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         DataRow dr = dt.Rows[i];
-                        string key1 = " |" + dr[0] + "|" + dr[1];
-                        string key2 = dr[2].ToString();
-                        if (dictSample.ContainsKey(key1))
+                        string unitKey = " |" + dr[0] + "|" + dr[1];
+                        string keyword = dr[2].ToString();
+                        if (dictSample.ContainsKey(unitKey))
                         {
-                            dictSample[key1].Add(key2);
+                            dictSample[unitKey].Add(keyword);
                         }
                         else
                         {
                             List<string> item = new List<string>();
-                            item.Add(key2);
-                            dictSample.Add(key1, item);
+                            item.Add(keyword);
+                            dictSample.Add(unitKey, item);
                         }
                     }
                     if (0 == dictSample.Count)
