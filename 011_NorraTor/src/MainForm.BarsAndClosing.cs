@@ -340,26 +340,26 @@ namespace NorraTor
             string filePath = System.Reflection.Assembly.GetCallingAssembly().Location;
             const int c_PeHeaderOffset = 60;
             const int c_LinkerTimestampOffset = 8;
-            byte[] b = new byte[2048];
-            System.IO.Stream s = null;
+            byte[] buffer = new byte[2048];
+            System.IO.Stream stream = null;
 
             try
             {
-                s = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                s.Read(b, 0, 2048);
+                stream = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                stream.Read(buffer, 0, 2048);
             }
             finally
             {
-                if (s != null)
+                if (stream != null)
                 {
-                    s.Close();
+                    stream.Close();
                 }
             }
 
-            int i = System.BitConverter.ToInt32(b, c_PeHeaderOffset);
+            int peHeaderStart = System.BitConverter.ToInt32(buffer, c_PeHeaderOffset);
             // Example: a stored value of 86400 gives 1970-01-02 00:00 UTC, which is then shown in
             // local time.
-            int secondsSince1970 = System.BitConverter.ToInt32(b, i + c_LinkerTimestampOffset);
+            int secondsSince1970 = System.BitConverter.ToInt32(buffer, peHeaderStart + c_LinkerTimestampOffset);
             DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             dt = dt.AddSeconds(secondsSince1970);
             dt = dt.ToLocalTime();
