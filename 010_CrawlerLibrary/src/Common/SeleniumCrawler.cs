@@ -207,15 +207,15 @@ namespace CrawlerLibrary.Common
                 XmlNodeList nodes = node.SelectNodes("./node");
                 // A node definition whose path finds nothing is skipped and does not set the match
                 // flag. If every node is skipped, the next template is tried.
-                foreach (XmlNode n in nodes)
+                foreach (XmlNode nodeTemplate in nodes)
                 {
                     var titlePathList = new List<string>();
                     var ideaPathList = new List<string>();
                     var urlPathList = new List<string>();
 
-                    XmlNodeList titlePath = n.SelectNodes("./title/titlePath");
-                    XmlNodeList ideaPath = n.SelectNodes("./idea/ideaPath");
-                    XmlNodeList urlPath = n.SelectNodes("./url/urlPath");
+                    XmlNodeList titlePath = nodeTemplate.SelectNodes("./title/titlePath");
+                    XmlNodeList ideaPath = nodeTemplate.SelectNodes("./idea/ideaPath");
+                    XmlNodeList urlPath = nodeTemplate.SelectNodes("./url/urlPath");
                     foreach (XmlNode t in titlePath)
                     {
                         titlePathList.Add(t.InnerText);
@@ -229,7 +229,7 @@ namespace CrawlerLibrary.Common
                         urlPathList.Add(u.InnerText);
                     }
 
-                    var nodePath = n.SelectSingleNode("./nodePath").InnerText;
+                    var nodePath = nodeTemplate.SelectSingleNode("./nodePath").InnerText;
                     var htmlNodes = containerNode.SelectNodes(nodePath);
                     if (htmlNodes == null)
                     {
@@ -246,7 +246,7 @@ namespace CrawlerLibrary.Common
                         // semType must be an integer attribute on every template node. A missing
                         // or non-numeric value throws, and Parse turns that into its generic
                         // error.
-                        rankInfo.semType = Convert.ToInt32(n.Attributes["semType"].Value);
+                        rankInfo.semType = Convert.ToInt32(nodeTemplate.Attributes["semType"].Value);
                         rankInfo.seoPos = 0;
 
                         // Each field has a list of fallback paths, tried until one matches. The
@@ -328,10 +328,10 @@ namespace CrawlerLibrary.Common
                         // The "red" attribute holds a relative XPath to highlighted words inside
                         // the title or description node.
                         if (title != null)
-                            titleRedFontNodes = title.SelectNodes(n.SelectSingleNode("./title").Attributes["red"].Value);
+                            titleRedFontNodes = title.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         HtmlNodeCollection ideaRedFontNodes = null;
                         if (idea != null)
-                            ideaRedFontNodes = idea.SelectNodes(n.SelectSingleNode("./idea").Attributes["red"].Value);
+                            ideaRedFontNodes = idea.SelectNodes(nodeTemplate.SelectSingleNode("./idea").Attributes["red"].Value);
 
                         if (titleRedFontNodes != null)
                         {
@@ -412,15 +412,15 @@ namespace CrawlerLibrary.Common
                 }
 
                 XmlNodeList nodes = node.SelectNodes("./node");
-                foreach (XmlNode n in nodes)//循环遍历某个模板中的所有节点
+                foreach (XmlNode nodeTemplate in nodes)//循环遍历某个模板中的所有节点
                 {
                     var titlePathList = new List<string>();
                     var ideaPathList = new List<string>();
                     var urlPathList = new List<string>();
 
-                    XmlNodeList titlePath = n.SelectNodes("./title/titlePath");
-                    XmlNodeList ideaPath = n.SelectNodes("./idea/ideaPath");
-                    XmlNodeList urlPath = n.SelectNodes("./url/urlPath");
+                    XmlNodeList titlePath = nodeTemplate.SelectNodes("./title/titlePath");
+                    XmlNodeList ideaPath = nodeTemplate.SelectNodes("./idea/ideaPath");
+                    XmlNodeList urlPath = nodeTemplate.SelectNodes("./url/urlPath");
                     foreach (XmlNode t in titlePath)
                     {
                         titlePathList.Add(t.InnerText);
@@ -434,7 +434,7 @@ namespace CrawlerLibrary.Common
                         urlPathList.Add(u.InnerText);
                     }
 
-                    var nodePath = n.SelectSingleNode("./nodePath").InnerText;
+                    var nodePath = nodeTemplate.SelectSingleNode("./nodePath").InnerText;
                     var htmlNodes = containerNode.SelectNodes(nodePath);
                     if (htmlNodes == null)
                     {
@@ -448,7 +448,7 @@ namespace CrawlerLibrary.Common
                         var redWords = new List<string>();
                         var redWordsWithPos = new Dictionary<string, List<int>>();
                         rankInfo.isLeft = 1;
-                        rankInfo.semType = Convert.ToInt32(n.Attributes["semType"].Value);
+                        rankInfo.semType = Convert.ToInt32(nodeTemplate.Attributes["semType"].Value);
                         rankInfo.seoPos = 0;
 
                         int i = 0;
@@ -524,10 +524,10 @@ namespace CrawlerLibrary.Common
                         //取得标题与说明中的红字词
                         HtmlNodeCollection titleRedFontNodes = null;
                         if (title != null)
-                            titleRedFontNodes = title.SelectNodes(n.SelectSingleNode("./title").Attributes["red"].Value);
+                            titleRedFontNodes = title.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         HtmlNodeCollection ideaRedFontNodes = null;
                         if (idea != null)
-                            ideaRedFontNodes = idea.SelectNodes(n.SelectSingleNode("./title").Attributes["red"].Value);
+                            ideaRedFontNodes = idea.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
 
                         if (titleRedFontNodes != null)
                         {
@@ -595,15 +595,15 @@ namespace CrawlerLibrary.Common
                 }
 
                 XmlNodeList nodes = node.SelectNodes("./node");
-                foreach (XmlNode n in nodes)
+                foreach (XmlNode nodeTemplate in nodes)
                 {
                     var titlePathList = new List<string>();
                     var ideaPathList = new List<string>();
                     var urlPathList = new List<string>();
 
-                    XmlNodeList titlePath = n.SelectNodes("./title/titlePath");
-                    XmlNodeList ideaPath = n.SelectNodes("./idea/ideaPath");
-                    XmlNodeList urlPath = n.SelectNodes("./url/urlPath");
+                    XmlNodeList titlePath = nodeTemplate.SelectNodes("./title/titlePath");
+                    XmlNodeList ideaPath = nodeTemplate.SelectNodes("./idea/ideaPath");
+                    XmlNodeList urlPath = nodeTemplate.SelectNodes("./url/urlPath");
                     foreach (XmlNode t in titlePath)
                     {
                         titlePathList.Add(t.InnerText);
@@ -617,7 +617,7 @@ namespace CrawlerLibrary.Common
                         urlPathList.Add(u.InnerText);
                     }
 
-                    var nodePath = n.SelectSingleNode("./nodePath").InnerText;
+                    var nodePath = nodeTemplate.SelectSingleNode("./nodePath").InnerText;
                     var htmlNodes = containerNode.SelectNodes(nodePath);
                     if (htmlNodes == null)
                     {
@@ -631,7 +631,7 @@ namespace CrawlerLibrary.Common
                         var redWords = new List<string>();
                         var redWordsWithPos = new Dictionary<string, List<int>>();
                         rankInfo.isLeft = 0;
-                        rankInfo.semType = Convert.ToInt32(n.Attributes["semType"].Value);
+                        rankInfo.semType = Convert.ToInt32(nodeTemplate.Attributes["semType"].Value);
                         rankInfo.seoPos = 0;
                         int i = 0;
                         HtmlNode title;
@@ -699,10 +699,10 @@ namespace CrawlerLibrary.Common
                         //取得标题与说明中的红字词
                         HtmlNodeCollection titleRedFontNodes = null;
                         if (title != null)
-                            titleRedFontNodes = title.SelectNodes(n.SelectSingleNode("./title").Attributes["red"].Value);
+                            titleRedFontNodes = title.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
                         HtmlNodeCollection ideaRedFontNodes = null;
                         if (idea != null)
-                            ideaRedFontNodes = idea.SelectNodes(n.SelectSingleNode("./title").Attributes["red"].Value);
+                            ideaRedFontNodes = idea.SelectNodes(nodeTemplate.SelectSingleNode("./title").Attributes["red"].Value);
 
                         if (titleRedFontNodes != null)
                         {
