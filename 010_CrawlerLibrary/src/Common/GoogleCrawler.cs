@@ -86,21 +86,21 @@ namespace CrawlerLibrary.Common
 
     private int AnalyzeHeader(HtmlDocument doc)
     {
-      int tempNumber = 0;
+      int totalResults = 0;
       HtmlNode resultNode = doc.DocumentNode.SelectSingleNode("//div[@id='resultStats']");
       if (resultNode != null)
       {
-        string str = resultNode.InnerText;
+        string numString = resultNode.InnerText;
         // Splitting on an empty char array splits on whitespace; the second token is taken as the
         // count, and a short text throws.
-        str = str.Split(new char[0])[1];
-        str = str.Replace("获得约 ", "");
-        str = str.Replace(" 条结果", "");
-        str = str.Replace(",", "");
+        numString = numString.Split(new char[0])[1];
+        numString = numString.Replace("获得约 ", "");
+        numString = numString.Replace(" 条结果", "");
+        numString = numString.Replace(",", "");
         // A count that fails to parse leaves 0.
-        int.TryParse(str, out tempNumber);
+        int.TryParse(numString, out totalResults);
       }
-      return tempNumber;
+      return totalResults;
     }
 
     private int AnalyzeFooter(HtmlDocument doc)
@@ -223,17 +223,17 @@ namespace CrawlerLibrary.Common
       HtmlNode resNode = doc.DocumentNode.SelectSingleNode("//table[@id='mbEnd']");
       if (resNode != null)
       {
-        HtmlNodeCollection node = resNode.SelectNodes(".//cite");
-        if (node != null)
+        HtmlNodeCollection rightAdCites = resNode.SelectNodes(".//cite");
+        if (rightAdCites != null)
         {
-          foreach (HtmlNode n in node)
+          foreach (HtmlNode cite in rightAdCites)
           {
             RankInfo rankInfo = new RankInfo();
             // Right-column ads are marked isLeft 0 and semType 4.
             rankInfo.isLeft = 0;
             rankInfo.semType = 4;
             rankInfo.seoPos = 0;
-            rankInfo.url = n.InnerText.Trim();
+            rankInfo.url = cite.InnerText.Trim();
             rankInfo.webName = UtilHelper.GetHostName(rankInfo.url);
             List.Add(rankInfo);
           }
