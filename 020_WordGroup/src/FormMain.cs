@@ -1130,8 +1130,8 @@ namespace WordGroup
                 List<string> columnName = new List<string>();
                 for (int i = 0; i < dtFile.Columns.Count; i++)
                 {
-                    string tmp = dtFile.Rows[0][i].ToString().Trim();
-                    columnName.Add(tmp);
+                    string header = dtFile.Rows[0][i].ToString().Trim();
+                    columnName.Add(header);
                 }
                 if (columnName.Contains("元素A") && columnName.Contains("元素B") && columnName.Contains("元素C") && columnName.Contains("顺序匹配") && columnName.Contains("一级标签") && columnName.Contains("二级标签"))
                 {
@@ -1188,9 +1188,9 @@ namespace WordGroup
             Dictionary<int, string> dicIndex = new Dictionary<int, string>();
             for (int i = 0; i < dtFile.Columns.Count; i++)
             {
-                string tmp = dtFile.Rows[0][i].ToString().Trim();
-                if (tmp.Length > 0)
-                    dicIndex.Add(i, tmp);
+                string header = dtFile.Rows[0][i].ToString().Trim();
+                if (header.Length > 0)
+                    dicIndex.Add(i, header);
                 else
                 {
                     MessageBox.Show("首行字段不允许存在空单元格");
@@ -1200,10 +1200,10 @@ namespace WordGroup
             //判断所需的表头没有缺失
             for (int i = 0; i < dtFile.Columns.Count; i++)
             {
-                string tmp = dtFile.Rows[0][i].ToString();
-                if (!dicIndex.ContainsValue(tmp))
+                string header = dtFile.Rows[0][i].ToString();
+                if (!dicIndex.ContainsValue(header))
                 {
-                    MessageBox.Show("未找到列：" + tmp);
+                    MessageBox.Show("未找到列：" + header);
                     return null;
                 }
             }
@@ -1363,10 +1363,10 @@ namespace WordGroup
                         {
                             continue;
                         }
-                        string tmp = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[d, i].Text.ToString().Trim();
-                        if (tmp.Length > 0)
+                        string cellText = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[d, i].Text.ToString().Trim();
+                        if (cellText.Length > 0)
                         {
-                            dr[i] = tmp;
+                            dr[i] = cellText;
                         }
                     }
                     dt.Rows.Add(dr);
@@ -1607,9 +1607,9 @@ namespace WordGroup
             List<string> columnNames = new List<string>();
             for (int i = 0; i < DT.Columns.Count; i++)
             {
-                string tmp = DT.Rows[0][i].ToString().Trim();
-                if (tmp.Length > 0)
-                    columnNames.Add(tmp);
+                string header = DT.Rows[0][i].ToString().Trim();
+                if (header.Length > 0)
+                    columnNames.Add(header);
                 else
                 {
                     MessageBox.Show("首行字段不允许存在空单元格");
@@ -1785,9 +1785,9 @@ namespace WordGroup
             Dictionary<int, string> index = new Dictionary<int, string>();
             for (int i = 0; i < dtFile.Columns.Count; i++)
             {
-                string tmp = dtFile.Rows[0][i].ToString().Trim();
-                if (tmp.Length > 0)
-                index.Add(i,tmp);
+                string header = dtFile.Rows[0][i].ToString().Trim();
+                if (header.Length > 0)
+                index.Add(i,header);
                 else
                 {
                     MessageBox.Show("首行字段不允许存在空单元格");
@@ -1797,10 +1797,10 @@ namespace WordGroup
             //判断需要的表头没有缺失
             for (int i = 0; i < dtFile.Columns.Count; i++)
             {
-                string tmp = dtFile.Rows[0][i].ToString().Trim();
-                if (!index.ContainsValue(tmp))
+                string header = dtFile.Rows[0][i].ToString().Trim();
+                if (!index.ContainsValue(header))
                 {
-                    MessageBox.Show("未找到列：" + tmp);
+                    MessageBox.Show("未找到列：" + header);
                     return null;
                 }
             }
@@ -1867,8 +1867,8 @@ namespace WordGroup
                         {
                             continue;
                         }
-                        string tmp = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[d, i].Text.ToString().Trim();
-                        dr[i] = tmp;
+                        string cellText = ResultWorkbookView.ActiveWorkbook.ActiveWorksheet.Cells[d, i].Text.ToString().Trim();
+                        dr[i] = cellText;
                     }
                     dt.Rows.Add(dr);
                 }
@@ -2123,9 +2123,9 @@ namespace WordGroup
             List<string> colNames = new List<string>();
             for (int i = 0; i < dt.Columns.Count; i++)
             {
-                string tmp = dt.Rows[0][i].ToString().Trim();
-                if (tmp.Length > 0)
-                    colNames.Add(tmp);
+                string header = dt.Rows[0][i].ToString().Trim();
+                if (header.Length > 0)
+                    colNames.Add(header);
                 else
                 {
                     MessageBox.Show("首行字段不允许存在空单元格");
@@ -2178,9 +2178,9 @@ namespace WordGroup
             Dictionary<int, string> index = new Dictionary<int, string>();
             for (int i = 0; i < dtFile.Columns.Count; i++)
             {
-                string tmp = dtFile.Rows[0][i].ToString().Trim();
-                if (tmp.Length > 0)
-                    index.Add(i,tmp);
+                string header = dtFile.Rows[0][i].ToString().Trim();
+                if (header.Length > 0)
+                    index.Add(i,header);
                 else
                 {
                     MessageBox.Show("首行字段不允许存在空单元格");
@@ -2190,10 +2190,10 @@ namespace WordGroup
             //判断所需的表头没有缺失
             for (int i = 0; i < dtFile.Columns.Count; i++)
             {
-                string tmp = dtFile.Rows[0][i].ToString().Trim();
-                if (!index.ContainsValue(tmp))
+                string header = dtFile.Rows[0][i].ToString().Trim();
+                if (!index.ContainsValue(header))
                 {
-                    MessageBox.Show("未找到列：" + tmp);
+                    MessageBox.Show("未找到列：" + header);
                     return null;
                 }
             }
@@ -2285,9 +2285,9 @@ namespace WordGroup
             List<string> colNames = new List<string>();
             for (int i = 0; i < dt.Columns.Count; i++)
             {
-                string tmp = dt.Rows[0][i].ToString().Trim();
-                if (tmp.Length > 0)
-                    colNames.Add(tmp);
+                string header = dt.Rows[0][i].ToString().Trim();
+                if (header.Length > 0)
+                    colNames.Add(header);
                 else
                 {
                     MessageBox.Show("首行字段不允许存在空单元格");
