@@ -724,12 +724,12 @@ namespace WordGroup
                     if (groupA != string.Empty && 0 != groupA.Length)
                     {
                         string[] itemA = groupA.Split(',');
-                        List<string> tmpStrLstA = new List<string>();
+                        List<string> elementsA = new List<string>();
                         for (int k = 0; k < itemA.Length; k++)
                         {
-                            tmpStrLstA.Add(itemA[k]);
+                            elementsA.Add(itemA[k]);
                         }
-                        tmpRule.GroupA = tmpStrLstA;
+                        tmpRule.GroupA = elementsA;
                     }
                     else
                     {
@@ -748,12 +748,12 @@ namespace WordGroup
                     if (groupB != string.Empty && 0 != groupB.Length)
                     {
                         string[] itemB = groupB.Split(',');
-                        List<string> tmpStrLstB = new List<string>();
+                        List<string> elementsB = new List<string>();
                         for (int k = 0; k < itemB.Length; k++)
                         {
-                            tmpStrLstB.Add(itemB[k]);
+                            elementsB.Add(itemB[k]);
                         }
-                        tmpRule.GroupB = tmpStrLstB;
+                        tmpRule.GroupB = elementsB;
                     }
                     else
                     {
@@ -771,12 +771,12 @@ namespace WordGroup
                     if (groupC != string.Empty && 0 != groupC.Length)
                     {
                         string[] itemC = groupC.Split(',');
-                        List<string> tmpStrLstC = new List<string>();
+                        List<string> elementsC = new List<string>();
                         for (int k = 0; k < itemC.Length; k++)
                         {
-                            tmpStrLstC.Add(itemC[k]);
+                            elementsC.Add(itemC[k]);
                         }
-                        tmpRule.GroupC = tmpStrLstC;
+                        tmpRule.GroupC = elementsC;
                     }
                     else
                         tmpRule.GroupC = null;
@@ -787,14 +787,14 @@ namespace WordGroup
                     MessageBox.Show("'顺序匹配'不能为空");
                     return null;
                 }
-                string s = dt.Rows[i][4].ToString().Trim();
+                string seqText = dt.Rows[i][4].ToString().Trim();
                 // Only the two words 是 and 否 are accepted. They become 1 (ordered match) and 0
                 // (unordered match).
-                if ("是" == s)
+                if ("是" == seqText)
                 {
                     tmpRule.Seq = 1;
                 }
-                else if ("否" == s)
+                else if ("否" == seqText)
                 {
                     tmpRule.Seq = 0;
                 }
