@@ -2703,17 +2703,17 @@ namespace WordGroup
                 ResultWorkbookView.GetLock();
                 IWorksheet sheet_tarif = ResultWorkbookView.ActiveWorksheet;
                 int row = 0;
-                foreach (var item1 in dictModel)
+                foreach (var unit in dictModel)
                 {
                     int col = 0;
-                    sheet_tarif.Cells[row, col].Value = item1.Key;
-                    foreach (var item2 in item1.Value)
+                    sheet_tarif.Cells[row, col].Value = unit.Key;
+                    foreach (var keyword in unit.Value)
                     {
-                        sheet_tarif.Cells[row, ++col].Value = item2.Key;
-                        foreach (var item3 in item2.Value)
+                        sheet_tarif.Cells[row, ++col].Value = keyword.Key;
+                        foreach (var term in keyword.Value)
                         {
-                            sheet_tarif.Cells[row, ++col].Value = item3.Key;
-                            sheet_tarif.Cells[row, ++col].Value = item3.Value;
+                            sheet_tarif.Cells[row, ++col].Value = term.Key;
+                            sheet_tarif.Cells[row, ++col].Value = term.Value;
                             row++;
                             col = 1;
                         }
@@ -2764,28 +2764,28 @@ namespace WordGroup
             progressBarControl.Text = "";
             progressBarControl.Refresh();
             int i = 0;
-            foreach (var item1 in dictWaiting)
+            foreach (var waitingKeyword in dictWaiting)
             {
                 i++;
                 ShowProgress(i, dictWaiting.Count);
                 // Terms come from the comma-separated segmentation. A repeated term stays in the
                 // array and counts twice in Sim.
-                string[] strKeys = item1.Value.Split(',');
+                string[] strKeys = waitingKeyword.Value.Split(',');
                 string maxKey = dictTFIDF.ElementAt(0).Key;
                 double maxSim = 0;
                 double[] arrPos = new double[dictTFIDF.Count];
                 int j = 0;
-                foreach (var item2 in dictTFIDF)
+                foreach (var unit in dictTFIDF)
                 {
-                    string key = item2.Key;
+                    string key = unit.Key;
                     arrPos[j] = 0d;
-                    foreach (var item3 in item2.Value)
+                    foreach (var keyword in unit.Value)
                     {
-                        arrPos[j] += Sim(strKeys, item3.Value);
+                        arrPos[j] += Sim(strKeys, keyword.Value);
                     }
                     // A unit whose keywords were all dropped has a Count of 0 and averages 0/0 =
                     // NaN, which never passes the comparison below.
-                    arrPos[j] = arrPos[j] / item2.Value.Count;
+                    arrPos[j] = arrPos[j] / unit.Value.Count;
                     if (arrPos[j] > maxSim)
                     {
                         maxSim = arrPos[j];
@@ -2808,14 +2808,14 @@ namespace WordGroup
                 {
                     dr[0] = planUnit[1];
                     dr[1] = planUnit[2];
-                    dr[2] = item1.Key;
+                    dr[2] = waitingKeyword.Key;
                     dr[3] = confidenceIndex.ToString("0");
                 }
                 else
                 {
                     dr[0] = "空白计划组";
                     dr[1] = "空白单元组";
-                    dr[2] = item1.Key;
+                    dr[2] = waitingKeyword.Key;
                     dr[3] = confidenceIndex.ToString("0");
                 }
                 dtResult.Rows.Add(dr);
