@@ -3168,7 +3168,7 @@ namespace WordGroup
                 progressBarControl.Text = "";
                 progressBarControl.Update();
                 int i = 0;
-                foreach (var item1 in dictUnitTerm)
+                foreach (var unit in dictUnitTerm)
                 {
                     i++;
                     if (i % 10 == 0)
@@ -3177,7 +3177,7 @@ namespace WordGroup
                     }
                     List<string> listTerm = new List<string>();
                     Dictionary<string, double> dicTF = new Dictionary<string, double>();
-                    foreach (var keywordTerms in item1.Value)
+                    foreach (var keywordTerms in unit.Value)
                     {
                         string[] newStrArray = keywordTerms.Value.Split(',');
                         for (int k = 0; k < newStrArray.Length; k++)
@@ -3192,7 +3192,7 @@ namespace WordGroup
                     {
                         dicTF.Add(listTerm[k], 1d / listTerm.Count);
                     }
-                    dictTF.Add(item1.Key, dicTF);
+                    dictTF.Add(unit.Key, dicTF);
                 }
                 return dictTF;
             }
