@@ -46,8 +46,8 @@ namespace GarraVia
                     Boolean rightfirstpage = false;
                     Boolean secondpage = false;
                     Boolean thirdpage = false;
-                    KeywordRecord temp = keywordRecordList[i];
-                    Dictionary<int, PageRecord> dic = temp.PageRecordInfoDic;
+                    KeywordRecord keywordRecord = keywordRecordList[i];
+                    Dictionary<int, PageRecord> dic = keywordRecord.PageRecordInfoDic;
                     foreach (int key in dic.Keys)
                     {
                         bool csyn = false;
@@ -205,8 +205,8 @@ namespace GarraVia
                     Boolean firstpage = false;
                     Boolean secondpage = false;
                     Boolean thirdpage = false;
-                    KeywordRecord temp = keywordRecordList[i];
-                    Dictionary<int, PageRecord> dic = temp.PageRecordInfoDic;
+                    KeywordRecord keywordRecord = keywordRecordList[i];
+                    Dictionary<int, PageRecord> dic = keywordRecord.PageRecordInfoDic;
                     foreach (int key in dic.Keys)
                     {
                         if (key == 1)
@@ -1799,9 +1799,9 @@ namespace GarraVia
             for (int i = 0; i < domainList.Count; i++)
             {
                 string domainName = domainList[i];
-                int semCntt = mostCntSemDomainDic[domainName];
-                int seoCntt = mostCntSeoDomainDic[domainName];
-                for (int j = 0; j < semCntt; j++)
+                int domainSemCnt = mostCntSemDomainDic[domainName];
+                int domainSeoCnt = mostCntSeoDomainDic[domainName];
+                for (int j = 0; j < domainSemCnt; j++)
                 {
                     if (j == 0) tr1["col" + comCnt] = domainName;
                     tr0["col" + (comCnt++)] = domainName + " \r\nSEM\r\n综合\r\n排名";
@@ -1809,7 +1809,7 @@ namespace GarraVia
                     tr0["col" + (comCnt++)] = domainName + " \r\nSEM\r\n展示\r\n区域";
                     tr0["col" + (comCnt++)] = domainName + " \r\nSEM\r\n区域\r\n排名";
                 }
-                for (int j = 0; j < seoCntt; j++)
+                for (int j = 0; j < domainSeoCnt; j++)
                 {
                     tr0["col" + (comCnt++)] = domainName + " \r\nSEO\r\n所在页";
                     tr0["col" + (comCnt++)] = domainName + " \r\nSEO\r\n排名";
@@ -1876,18 +1876,18 @@ namespace GarraVia
         {
             for (int i = 0; i < keywordMonitorResultList.Count; i++)
             {
-                KeywordMonitorResult temp = keywordMonitorResultList[i];//每条关键词记录的监控结果
+                KeywordMonitorResult monitorResult = keywordMonitorResultList[i];//每条关键词记录的监控结果
                 DataRow tr = monitorResultTable.NewRow();
                 tr["col" + 0] = getSearchEnginName(se);
-                tr["col" + 1] = temp.keyword;
-                tr["col" + 2] = getStatus(temp);
-                tr["col" + 3] = temp.firstSeoURL;
-                tr["col" + 4] = temp.firstLeftSemURL;
-                tr["col" + 5] = temp.firstRightSemURL;
-                tr["col" + 6] = temp.firstPageLeftSemCnt;
-                tr["col" + 7] = temp.firstPageRightSemCnt;
-                Dictionary<string, Dictionary<int, List<RecordItem>>> semResults = temp.domainSemRecord;
-                Dictionary<string, Dictionary<int, List<RecordItem>>> seoResults = temp.domainSeoRecord;
+                tr["col" + 1] = monitorResult.keyword;
+                tr["col" + 2] = getStatus(monitorResult);
+                tr["col" + 3] = monitorResult.firstSeoURL;
+                tr["col" + 4] = monitorResult.firstLeftSemURL;
+                tr["col" + 5] = monitorResult.firstRightSemURL;
+                tr["col" + 6] = monitorResult.firstPageLeftSemCnt;
+                tr["col" + 7] = monitorResult.firstPageRightSemCnt;
+                Dictionary<string, Dictionary<int, List<RecordItem>>> semResults = monitorResult.domainSemRecord;
+                Dictionary<string, Dictionary<int, List<RecordItem>>> seoResults = monitorResult.domainSeoRecord;
                 string snapshotUrl = string.Empty;
                 string localFilePath = string.Empty;
                 Dictionary<int, string> imgKeyDic = new Dictionary<int, string>();
@@ -1915,7 +1915,7 @@ namespace GarraVia
                                 tr["col" + comCnt++] = item.SemPos;
                                 tr["col" + comCnt++] = page;
                                 tr["col" + comCnt++] = item.IsLeft ? "左" : "右";
-                                tr["col" + comCnt++] = item.IsLeft ? item.SemPos : item.SemPos - getLeftSEMCnt(temp.sourceRecordItemDic, page);
+                                tr["col" + comCnt++] = item.IsLeft ? item.SemPos : item.SemPos - getLeftSEMCnt(monitorResult.sourceRecordItemDic, page);
                                 snapshotUrl = item.SnapshotUrl;
                                 localFilePath = item.LocalFilePath;
                             }
@@ -1949,17 +1949,17 @@ namespace GarraVia
                     comCnt = comCnt + mostCntSemDomainDic[domainList[j]] * 4 + mostCntSeoDomainDic[domainList[j]] * 2;
                 }
                 tr["col" + comCnt++] = DateTime.Now;
-                tr["col" + comCnt++] = getAgentName(temp.agent);
+                tr["col" + comCnt++] = getAgentName(monitorResult.agent);
                 if (saveLocalYn)
                 {
-                    if (temp.sourceRecordItemDic != null)
+                    if (monitorResult.sourceRecordItemDic != null)
                     {
-                        foreach (int page in temp.sourceRecordItemDic.Keys)
+                        foreach (int page in monitorResult.sourceRecordItemDic.Keys)
                         {
-                            PageRecord pr = temp.sourceRecordItemDic[page];
+                            PageRecord pr = monitorResult.sourceRecordItemDic[page];
                             if (pr != null)
                             {
-                                if (temp.agent == Entity.Agent.LOCAL)
+                                if (monitorResult.agent == Entity.Agent.LOCAL)
                                 {
                                     tr["col" + comCnt++] = pr.LocalFilePath;
                                 }
@@ -1984,20 +1984,20 @@ namespace GarraVia
             string secondSideMsg = device == 0 ? "右" : "底";
             for (int i = 0; i < keywordMonitorResultList.Count; i++)
             {
-                KeywordMonitorResult temp = keywordMonitorResultList[i];//每条关键词记录的监控结果
+                KeywordMonitorResult monitorResult = keywordMonitorResultList[i];//每条关键词记录的监控结果
                 DataRow tr = monitorResultTable.NewRow();
                 tr["col" + 0] = getSearchEnginName(se);
                 tr["col" + 1] = device == 0 ? "PC" : "移动";
-                tr["col" + 2] = temp.keyword;
-                tr["col" + 3] = getStatus(temp);
-                tr["col" + 4] = temp.firstSeoURL;
-                tr["col" + 5] = temp.ZoneUrl;
-                tr["col" + 6] = temp.firstLeftSemURL;
-                tr["col" + 7] = temp.firstRightSemURL;
-                tr["col" + 8] = temp.firstPageLeftSemCnt;
-                tr["col" + 9] = temp.firstPageRightSemCnt;
-                Dictionary<string, Dictionary<int, List<RecordItem>>> semResults = temp.domainSemRecord;
-                Dictionary<string, Dictionary<int, List<RecordItem>>> seoResults = temp.domainSeoRecord;
+                tr["col" + 2] = monitorResult.keyword;
+                tr["col" + 3] = getStatus(monitorResult);
+                tr["col" + 4] = monitorResult.firstSeoURL;
+                tr["col" + 5] = monitorResult.ZoneUrl;
+                tr["col" + 6] = monitorResult.firstLeftSemURL;
+                tr["col" + 7] = monitorResult.firstRightSemURL;
+                tr["col" + 8] = monitorResult.firstPageLeftSemCnt;
+                tr["col" + 9] = monitorResult.firstPageRightSemCnt;
+                Dictionary<string, Dictionary<int, List<RecordItem>>> semResults = monitorResult.domainSemRecord;
+                Dictionary<string, Dictionary<int, List<RecordItem>>> seoResults = monitorResult.domainSeoRecord;
                 string snapshotUrl = string.Empty;
                 string localFilePath = string.Empty;
                 Dictionary<int, string> imgKeyDic = new Dictionary<int, string>();
@@ -2032,7 +2032,7 @@ namespace GarraVia
                                 // A right-side SemPos continues after the left ads, so the
                                 // right-side rank is SemPos minus the page's left-ad count. With 4
                                 // left ads, SemPos 6 becomes 2.
-                                tr["col" + comCnt++] = item.IsLeft ? item.SemPos : item.SemPos - getLeftSEMCnt(temp.sourceRecordItemDic, page);
+                                tr["col" + comCnt++] = item.IsLeft ? item.SemPos : item.SemPos - getLeftSEMCnt(monitorResult.sourceRecordItemDic, page);
                                 snapshotUrl = item.SnapshotUrl;
                                 localFilePath = item.LocalFilePath;
                             }
@@ -2071,16 +2071,16 @@ namespace GarraVia
                     comCnt = comCnt + mostCntSemDomainDic[domainList[j]] * 4 + mostCntSeoDomainDic[domainList[j]] * 2;
                 }
                 tr["col" + comCnt++] = DateTime.Now;
-                tr["col" + comCnt++] = getRegionName(temp.Region);
+                tr["col" + comCnt++] = getRegionName(monitorResult.Region);
                 if (saveLocalYn)
                 {
-                    if (temp.sourceRecordItemDic != null)
+                    if (monitorResult.sourceRecordItemDic != null)
                     {
                         // One snapshot cell is written per non-null page, in dictionary order. The
                         // cells fill the PageCnt columns reserved by the header.
-                        foreach (int page in temp.sourceRecordItemDic.Keys)
+                        foreach (int page in monitorResult.sourceRecordItemDic.Keys)
                         {
-                            PageRecord pr = temp.sourceRecordItemDic[page];
+                            PageRecord pr = monitorResult.sourceRecordItemDic[page];
                             if (pr != null)
                             {
                                 tr["col" + comCnt++] = pr.LocalFilePath;
@@ -2289,10 +2289,10 @@ namespace GarraVia
                 string device = Settings.GetInstance().Device == 0 ? "PC" : "移动";
                 for (int i = 0; i < recordItems.Length; i++)
                 {
-                    RecordItem temp = recordItems[i];
-                    string url = temp.Url;
-                    int pos = temp.SemPos;
-                    bool yn = ContainYn(temp.Website, desDetailAllYn, keywordRecord);
+                    RecordItem recordItem = recordItems[i];
+                    string url = recordItem.Url;
+                    int pos = recordItem.SemPos;
+                    bool yn = ContainYn(recordItem.Website, desDetailAllYn, keywordRecord);
                     if (yn)
                     {
                         DataRow dataRow = datatable.NewRow();
@@ -2303,14 +2303,14 @@ namespace GarraVia
                         dataRow["col4"] = string.Empty;
                         dataRow["col5"] = string.Empty;
                         dataRow["col6"] = "有";
-                        dataRow["col7"] = temp.Title;
-                        dataRow["col8"] = temp.Idea;
+                        dataRow["col7"] = recordItem.Title;
+                        dataRow["col8"] = recordItem.Idea;
                         dataRow["col9"] = string.Empty;
                         dataRow["col10"] = string.Empty;
                         dataRow["col11"] = page.ToString();
                         if (keywordRecord.SaveLocalYn)
                         {
-                            dataRow["col12"] = temp.LocalFilePath;
+                            dataRow["col12"] = recordItem.LocalFilePath;
                         }
                         datatable.Rows.Add(dataRow);
                     }
@@ -2597,8 +2597,8 @@ namespace GarraVia
                                             if (isSave)
                                             {
                                                 string localPath = item.LocalFilePath;
-                                                var xxcell = aGCell.Workbook.ActiveWorkbook.Worksheets[workSheetIndex];
-                                                xxcell.Hyperlinks.Add(xxcell.Cells[rowIndex, 8], getLocalURL(localPath,
+                                                var worksheet = aGCell.Workbook.ActiveWorkbook.Worksheets[workSheetIndex];
+                                                worksheet.Hyperlinks.Add(worksheet.Cells[rowIndex, 8], getLocalURL(localPath,
                                                     Settings.GetInstance().Prefix), "", "", localPath);
                                             }
                                             rowIndex = rowIndex + 1;
@@ -2694,11 +2694,11 @@ namespace GarraVia
             {
                 for (int i = 0; i < list.Count; i++)
                 {
-                    string temp = list[i];
+                    string word = list[i];
                     if (i < list.Count - 1)
-                        result = result + temp + ",";
+                        result = result + word + ",";
                     else
-                        result = result + temp;
+                        result = result + word;
                 }
             }
             return result;
@@ -2762,9 +2762,9 @@ namespace GarraVia
             }
             //获得红字中不同的字母数量
             int redCnt = 0;
-            foreach (char temp in keySet)
+            foreach (char letter in keySet)
             {
-                if (redWordStr.Contains(temp)) redCnt++;
+                if (redWordStr.Contains(letter)) redCnt++;
             }
             if (!belongDomainYn(ourDomain, recordItem.Website) && keySet.Count == redCnt && recordItem.SemPos > 0)
                 yn = true;
