@@ -317,16 +317,16 @@ namespace GarraVia
                     // fields. Unlike transToBrandItems, an empty list gives an empty array.
                     if (crawlerKeywordResult.BrandLinkList != null)
                     {
-                        List<BrandLink> brandLista = crawlerKeywordResult.BrandLinkList;
+                        List<BrandLink> brandLinks = crawlerKeywordResult.BrandLinkList;
                         int brandCnt = crawlerKeywordResult.BrandLinkList.Count;
                         RecordItem[] brandItems = new RecordItem[brandCnt];
                         for (int i = 0; i < brandCnt; i++)
                         {
                             RecordItem brandItem = new RecordItem();
-                            brandItem.Position = brandLista[i].Position;
-                            brandItem.IsLeft = brandLista[i].IsLeft == 1;
-                            brandItem.Url = brandLista[i].Url;
-                            brandItem.Website = brandLista[i].WebName;
+                            brandItem.Position = brandLinks[i].Position;
+                            brandItem.IsLeft = brandLinks[i].IsLeft == 1;
+                            brandItem.Url = brandLinks[i].Url;
+                            brandItem.Website = brandLinks[i].WebName;
                             brandItems[i] = brandItem;
                         }
                         pageRecord.BrandItems = brandItems;
@@ -726,9 +726,9 @@ namespace GarraVia
             {
                 foreach (char c in cs)
                 {
-                    String temp = c.ToString();
-                    Logger.Error("转移字符:" + temp);
-                    kid = kid.Replace(temp, transDic[temp]);
+                    String character = c.ToString();
+                    Logger.Error("转移字符:" + character);
+                    kid = kid.Replace(character, transDic[character]);
                 }
 
             }

@@ -31,15 +31,15 @@ namespace GarraVia
         {
             //判断site 含有 domain 或者 sub.example.com 含有 example.com
             //若为子域名，则采用比较父域名方式
-            bool blong = NorraTor.Function.CLFunction.CheckWebSite(site, domain, isUrlCaseSensitive);
+            bool belongs = NorraTor.Function.CLFunction.CheckWebSite(site, domain, isUrlCaseSensitive);
             if (IsSubDomain(domain))
             {
                 //如果为子域名，则取其父域名进行比较
                 //如：a.b.com的父域名即为b.com，
                 string parentDomain = domain.Substring(domain.IndexOf('.') + 1);
-                blong = NorraTor.Function.CLFunction.CheckWebSite(site, parentDomain, isUrlCaseSensitive);
+                belongs = NorraTor.Function.CLFunction.CheckWebSite(site, parentDomain, isUrlCaseSensitive);
             }
-            return blong;
+            return belongs;
         }
 
         public static bool BelongDomainYn(string domain, string site,bool isCaseSensitive)
@@ -72,9 +72,9 @@ namespace GarraVia
                 return false;
             if (string.IsNullOrEmpty(site))
                 return false;
-            string temp_site = "." + site.ToLower().Trim();
-            string temp_domain = "." + domain.ToLower().Trim();
-            return temp_site.Contains(temp_domain);
+            string dottedSite = "." + site.ToLower().Trim();
+            string dottedDomain = "." + domain.ToLower().Trim();
+            return dottedSite.Contains(dottedDomain);
         }
 
 
