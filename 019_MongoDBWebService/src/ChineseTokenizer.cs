@@ -85,18 +85,18 @@ namespace MongoDBWebService
                         foreach (Segmention s in lstShoot)
                         {
                             Segmention segmention = s;
-                            bool boo = false;
+                            bool found = false;
                             foreach (Segmention segmen in ret)
                             {
                                 if (segmen.keyword == segmention.keyword)
                                 {
-                                    boo = true;
+                                    found = true;
                                     break;
                                 }
                             }
                             // Lone single-byte characters such as "a" or "," are dropped here.
                             // Characters outside that range, such as Chinese characters, pass.
-                            if (!boo && !IsSymbol(segmention.keyword))
+                            if (!found && !IsSymbol(segmention.keyword))
                             {
                                 ret.Add(segmention);
                             }
@@ -242,16 +242,16 @@ namespace MongoDBWebService
                             foreach (Segmention s in lstShoot)
                             {
                                 Segmention segmention = s;
-                                bool boo = false;
+                                bool found = false;
                                 foreach (Segmention segmen in ret)
                                 {
                                     if (segmen.keyword == segmention.keyword)
                                     {
-                                        boo = true;
+                                        found = true;
                                         break;
                                     }
                                 }
-                                if (!boo && !IsSymbol(segmention.keyword))
+                                if (!found && !IsSymbol(segmention.keyword))
                                 {
                                     ret.Add(segmention);
                                 }
@@ -474,16 +474,16 @@ namespace MongoDBWebService
             // earlier one survives here.
             foreach (Segmention s in ret)
             {
-                bool boo = false;
+                bool found = false;
                 foreach (Segmention r in retFilter)
                 {
                     if (r.keyword == s.keyword)
                     {
-                        boo = true;
+                        found = true;
                         break;
                     }
                 }
-                if (!boo)
+                if (!found)
                 {
                     retFilter.Add(s);
                 }

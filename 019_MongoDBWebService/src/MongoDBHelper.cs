@@ -183,11 +183,11 @@ namespace MongoDBWebService
             foreach (string word in keywords)
             {
 
-                DateTime validatetime1 = DateTime.Now;
+                DateTime lookupStart = DateTime.Now;
                 // The time measured is the cache lookup only. It is reported with type "S" when
                 // the word is already cached.
                 KeywordCount result = GetKeywordCount(keywordcountmcol, word);
-                TimeSpan diff1 = DateTime.Now - validatetime1;
+                TimeSpan lookupTime = DateTime.Now - lookupStart;
                 // First time this word is seen: count the matching keywords, then store the count
                 // so later calls skip the Count scan. Type "F" marks this path in the log info.
                 if (result == null)
@@ -200,17 +200,17 @@ namespace MongoDBWebService
                   
                     QueryDocument filter = new QueryDocument();
                     filter.Add("words", word);
-                    DateTime validatetime = DateTime.Now;
+                    DateTime countStart = DateTime.Now;
                     // Count returns a long and is narrowed to int here.
                     int count = (int)keymcol.Count(filter);
-                    TimeSpan diff = DateTime.Now - validatetime;
+                    TimeSpan countTime = DateTime.Now - countStart;
 
 
                     result = new KeywordCount();
                     result.keyword = word;
                     result.count = count;
                     result.type = "F";
-                    result.usetime = diff.TotalMilliseconds.ToString();
+                    result.usetime = countTime.TotalMilliseconds.ToString();
 
                     // The return value is ignored, and an insert failure is swallowed inside
                     // AddKeywordCount. In that case the count is just recomputed on the next call.
@@ -222,7 +222,7 @@ namespace MongoDBWebService
                 {
 
                     result.type = "S";
-                    result.usetime = diff1.TotalMilliseconds.ToString();
+                    result.usetime = lookupTime.TotalMilliseconds.ToString();
                 }
                 diffwords.Add(result);
             }
@@ -350,7 +350,7 @@ namespace MongoDBWebService
         {
             string query = "";
             string info ="";
-            DateTime validatetime = DateTime.Now;
+            DateTime start = DateTime.Now;
             List<BaiduSearchKeyword> result = QueryKeywords(keywords, mode, limit, orderby,out info);
             foreach (string word in keywords)
             {
@@ -358,8 +358,8 @@ namespace MongoDBWebService
                 query += ("/" + word);
            }
 
-            TimeSpan diff = DateTime.Now - validatetime;
-            log.Info("input=" + query+".output="+info+".total=" + result.Count + ". usingtime=" + diff.TotalMilliseconds + "ms. ");
+            TimeSpan elapsed = DateTime.Now - start;
+            log.Info("input=" + query+".output="+info+".total=" + result.Count + ". usingtime=" + elapsed.TotalMilliseconds + "ms. ");
             return getZipData(result);
         }
 

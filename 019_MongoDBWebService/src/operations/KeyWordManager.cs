@@ -119,14 +119,14 @@ namespace MongoDBWebService.operations
                 DateTime start = DateTime.Now;
                 string original = SearchKeywordFromSolr(keyword, mode, limit, orderby);
                 TimeSpan tcost = DateTime.Now - start;
-                DateTime start2 = DateTime.Now;
+                DateTime parseStart = DateTime.Now;
                 List<BaiduSearchKeyword> result = AnalyzeJson(original);
-                TimeSpan tcost2 = DateTime.Now - start2;
+                TimeSpan parseCost = DateTime.Now - parseStart;
                 // AnalyzeJson may return null, so the count falls back to 0 for logging.
                 int found = result == null ? 0 : result.Count;
                 log.Info("request solr,keyword=" + keyword + ",mode=" + mode + ",limit=" + limit + ",orderby=" + orderby + ";"
                     + string.Format("get response from solr,take time:{0} ms.", tcost.TotalMilliseconds) + ";"
-                    + string.Format("AnalyzeJson,find {0} records,take time:{1} ms.", found, tcost2.TotalMilliseconds));
+                    + string.Format("AnalyzeJson,find {0} records,take time:{1} ms.", found, parseCost.TotalMilliseconds));
                 return result;
             }
         }
