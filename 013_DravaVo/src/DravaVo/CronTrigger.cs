@@ -96,19 +96,19 @@ namespace DravaVo {
             }
             else if(this.misfireInstruction == MisfireInstructionType.IGNORE) {
                 DateTime lastTime = prevFireTime;
-                DateTime tmpTime = SchedConst.NULL_DATETIME;
+                DateTime nextTime = SchedConst.NULL_DATETIME;
                 int maxCal = MAX_CAL_TIME;
                 int calCount = 0;
                 // Stops at the first time that is not before now, at endTime, or after 100 steps.
-                // So a long outage may end the loop while tmpTime is still in the past.
-                while((tmpTime=GetFireTimeAfter(lastTime)) < DateTime.Now && tmpTime < endTime  && calCount < maxCal) {
-                    lastTime = tmpTime;
+                // So a long outage may end the loop while nextTime is still in the past.
+                while((nextTime=GetFireTimeAfter(lastTime)) < DateTime.Now && nextTime < endTime  && calCount < maxCal) {
+                    lastTime = nextTime;
                     calCount++;
                     
                 }
                 // If the loop stopped on a past time because of the cap or endTime, fall back to
                 // the first run time after now.
-                if(tmpTime > DateTime.Now) time = tmpTime;
+                if(nextTime > DateTime.Now) time = nextTime;
                 else time = GetFireTimeAfter(DateTime.Now);
             }
             else {
