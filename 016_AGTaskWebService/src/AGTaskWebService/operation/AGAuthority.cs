@@ -218,7 +218,7 @@ namespace AGTaskWebService.operation
             if (urls == null || urls.Length == 0) return -3;
 
             List<string> operations = new List<string>();
-            string tmpSql;
+            string insertSql;
 
             foreach (string url in urls)
             {
@@ -227,11 +227,11 @@ namespace AGTaskWebService.operation
                     continue;
                 }
 
-                tmpSql = string.Format("insert into AGUsers.dbo.AGUserDomain (CID,Domain,UpdateTime) values({0},'{1}',GetDate())", cid, url.Trim().Replace("'", "''"));
+                insertSql = string.Format("insert into AGUsers.dbo.AGUserDomain (CID,Domain,UpdateTime) values({0},'{1}',GetDate())", cid, url.Trim().Replace("'", "''"));
 
-                if (!operations.Contains(tmpSql))
+                if (!operations.Contains(insertSql))
                 {
-                    operations.Add(tmpSql);
+                    operations.Add(insertSql);
                 }
             }
 
@@ -267,7 +267,7 @@ namespace AGTaskWebService.operation
             if (ids == null || ids.Length == 0 || urls == null || urls.Length == 0 || ids.Length != urls.Length) return -3;
 
             List<string> operations = new List<string>();
-            string tmpSql;
+            string updateSql;
 
             for (int i = 0; i < urls.Length; i++)
             {
@@ -276,11 +276,11 @@ namespace AGTaskWebService.operation
                     continue;
                 }
 
-                tmpSql = string.Format("update AGUsers.dbo.AGUserDomain set Domain='{1}',UpdateTime=GetDate() where CID={0} and id='{2}'", cid, urls[i].Trim().Replace("'", "''"), ids[i].Trim().Replace("'", "''"));
+                updateSql = string.Format("update AGUsers.dbo.AGUserDomain set Domain='{1}',UpdateTime=GetDate() where CID={0} and id='{2}'", cid, urls[i].Trim().Replace("'", "''"), ids[i].Trim().Replace("'", "''"));
 
-                if (!operations.Contains(tmpSql))
+                if (!operations.Contains(updateSql))
                 {
-                    operations.Add(tmpSql);
+                    operations.Add(updateSql);
                 }
             }
 
