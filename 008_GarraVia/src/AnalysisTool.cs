@@ -1056,47 +1056,47 @@ namespace GarraVia
             for (int i = 1; i <= seList.Count; i++)
             {
                 SearchEngine se = seList[i - 1];
-                List<KeywordRecord> temList = keywordRecordDic[se];
-                string ourDomain = temList[0].OurDomain;
-                List<string> competitorDomainList = temList[0].CompetitorDomainList;
+                List<KeywordRecord> keywordRecordList = keywordRecordDic[se];
+                string ourDomain = keywordRecordList[0].OurDomain;
+                List<string> competitorDomainList = keywordRecordList[0].CompetitorDomainList;
                 List<KeywordRecord> exclusiveDomainSemKeywordList =
-                    getExclusiveDomainSemKeywordList(ourDomain, temList);
+                    getExclusiveDomainSemKeywordList(ourDomain, keywordRecordList);
                 List<KeywordRecord> exclusiveDomainsSemKeywordList =
-                    getExclusiveDomainsSemKeywordList(competitorDomainList, temList);
+                    getExclusiveDomainsSemKeywordList(competitorDomainList, keywordRecordList);
                 List<KeywordRecord> intersectionDomainsSemKeywordList =
-                    getIntersectionDomainsSemKeywordList(ourDomain, competitorDomainList, temList);
+                    getIntersectionDomainsSemKeywordList(ourDomain, competitorDomainList, keywordRecordList);
                 List<KeywordRecord> exclusiveDomainSeoKeywordList =
-                    getExclusiveDomainSeoKeywordList(ourDomain, temList);
+                    getExclusiveDomainSeoKeywordList(ourDomain, keywordRecordList);
                 List<KeywordRecord> exclusiveDomainsSeoKeywordList =
-                    getExclusiveDomainsSeoKeywordList(competitorDomainList, temList);
+                    getExclusiveDomainsSeoKeywordList(competitorDomainList, keywordRecordList);
                 List<KeywordRecord> intersectionDomainsSeoKeywordList =
-                    getIntersectionDomainsSeoKeywordList(ourDomain, competitorDomainList, temList);
+                    getIntersectionDomainsSeoKeywordList(ourDomain, competitorDomainList, keywordRecordList);
                 dataRow1["col" + i] = exclusiveDomainSemKeywordList.Count;
                 // Counts go in col i and their share of all keywords for that engine goes in col i
                 // + engine count. With 2 engines, engine 1 uses col1 and col3.
                 dataRow1["col" + (i + seList.Count)] =
                     (Math.Round(Convert.ToDouble(exclusiveDomainSemKeywordList.Count) * 100 /
-                                Convert.ToDouble(temList.Count), 2) + "%").ToString();
+                                Convert.ToDouble(keywordRecordList.Count), 2) + "%").ToString();
                 dataRow2["col" + i] = exclusiveDomainsSemKeywordList.Count;
                 dataRow2["col" + (i + seList.Count)] =
                     (Math.Round(Convert.ToDouble(exclusiveDomainsSemKeywordList.Count) * 100 /
-                                Convert.ToDouble(temList.Count), 2) + "%").ToString();
+                                Convert.ToDouble(keywordRecordList.Count), 2) + "%").ToString();
                 dataRow3["col" + i] = intersectionDomainsSemKeywordList.Count;
                 dataRow3["col" + (i + seList.Count)] =
                     (Math.Round(Convert.ToDouble(intersectionDomainsSemKeywordList.Count) * 100 /
-                                Convert.ToDouble(temList.Count), 2) + "%").ToString();
+                                Convert.ToDouble(keywordRecordList.Count), 2) + "%").ToString();
                 dataRow4["col" + i] = exclusiveDomainSeoKeywordList.Count;
                 dataRow4["col" + (i + seList.Count)] =
                     (Math.Round(Convert.ToDouble(exclusiveDomainSeoKeywordList.Count) * 100 /
-                                Convert.ToDouble(temList.Count), 2) + "%").ToString();
+                                Convert.ToDouble(keywordRecordList.Count), 2) + "%").ToString();
                 dataRow5["col" + i] = exclusiveDomainsSeoKeywordList.Count;
                 dataRow5["col" + (i + seList.Count)] =
                     (Math.Round(Convert.ToDouble(exclusiveDomainsSeoKeywordList.Count) * 100 /
-                                Convert.ToDouble(temList.Count), 2) + "%").ToString();
+                                Convert.ToDouble(keywordRecordList.Count), 2) + "%").ToString();
                 dataRow6["col" + i] = intersectionDomainsSeoKeywordList.Count;
                 dataRow6["col" + (i + seList.Count)] =
                     (Math.Round(Convert.ToDouble(intersectionDomainsSeoKeywordList.Count) * 100 /
-                                Convert.ToDouble(temList.Count), 2) + "%").ToString();
+                                Convert.ToDouble(keywordRecordList.Count), 2) + "%").ToString();
             }
             competitionTable.Rows.Add(dataRow1);
             competitionTable.Rows.Add(dataRow2);
@@ -1239,11 +1239,11 @@ namespace GarraVia
         {
             List<String> compDomainList = getCompetitorDomains(keywordRecordDic);
             int comCnt = 0;
-            List<KeywordRecord> temList = keywordRecordDic[seList[0]];
-            for (int k = 0; k < temList.Count; k++)
+            List<KeywordRecord> keywordRecordList = keywordRecordDic[seList[0]];
+            for (int k = 0; k < keywordRecordList.Count; k++)
             {
                 DataRow dataRow = competitionTable.NewRow();
-                dataRow["col0"] = temList[k].Keyword;
+                dataRow["col0"] = keywordRecordList[k].Keyword;
                 for (int i = 0; i < seList.Count; i++)
                 {
                     // Each search engine uses 11 columns in the detail block: col i×11+1 to
