@@ -34,8 +34,7 @@ namespace DravaVo
         /// </summary>
         private static ITrigger createCronTrigger(TriggerItem item)
         {
-            ITrigger t = null;
-            t = new CronTrigger
+            return new CronTrigger
             {
                 CronStr = item.Cronexp,
                 MisfireInstruction = item.Misfireinstruction,
@@ -46,8 +45,6 @@ namespace DravaVo
                 TaskConfKey = item.Tckey
             };
 
-            return t;
-
         }
 
         /// <summary>
@@ -56,8 +53,7 @@ namespace DravaVo
         /// </summary>
         private static ITrigger createSimpleTrigger(TriggerItem item)
         {
-            ITrigger t = null;
-            t = new SimpleTrigger
+            return new SimpleTrigger
             {
                 MisfireInstruction = item.Misfireinstruction,
                 StartTime = item.StartTime,
@@ -66,8 +62,6 @@ namespace DravaVo
                 NextFireTime = item.NextFireTime,
                 TaskConfKey = item.Tckey
             };
-
-            return t;
 
         }
     }
