@@ -881,7 +881,7 @@ namespace AGTaskWebService.operation
             try
             {
                 string upd = "UPDATE AGTask.dbo.TaskGroup SET CID = @CID,TaskName = @TaskName,TaskIDs = @TaskIDs,BeginTime=@BeginTime,EndTime = @EndTime,Pause = @Pause,OprType = @OprType WHERE ID = @ID";
-                SqlParameter[] prams ={
+                SqlParameter[] parameters ={
                                       new SqlParameter("@CID", data.CID),
                                       new SqlParameter("@TaskName", data.TaskName),
                                       new SqlParameter("@TaskIDs", data.TaskIDs),
@@ -892,7 +892,7 @@ namespace AGTaskWebService.operation
                                       new SqlParameter("@ID", data.ID)
                                       };
                 DBHelper dbh = new DBHelper();
-                if (dbh.ExecuteSql(upd, prams) > 0)
+                if (dbh.ExecuteSql(upd, parameters) > 0)
                 {
                     return 1;
                 }
@@ -934,7 +934,7 @@ namespace AGTaskWebService.operation
             try
             {
                 string upd = "UPDATE AGTask.dbo.TaskScheduleConfig SET TaskID = @TaskID,TaskBegin=@TaskBegin,TaskEnd=@TaskEnd,RunType=@RunType,OneTimeBeginDate=@OneTimeBeginDate,OneTimeEndDate=@OneTimeEndDate,RecurringTimeLevel=@RecurringTimeLevel,RecurringDate=@RecurringDate WHERE ID = @ID";
-                SqlParameter[] prams ={
+                SqlParameter[] parameters ={
                                       new SqlParameter("@TaskID", data.TaskID),
                                       new SqlParameter("@TaskBegin", data.TaskBegin),
                                       new SqlParameter("@TaskEnd", data.TaskEnd),
@@ -946,7 +946,7 @@ namespace AGTaskWebService.operation
                                       new SqlParameter("@ID", data.ID)
                                       };
                 DBHelper dbh = new DBHelper();
-                if (dbh.ExecuteSql(upd, prams) > 0)
+                if (dbh.ExecuteSql(upd, parameters) > 0)
                 {
                     return 1;
                 }
@@ -970,17 +970,17 @@ namespace AGTaskWebService.operation
             try
             {
                 string upd = "UPDATE AGTask.dbo.TaskInfo SET CID = @CID,TaskName = @TaskName,TaskType = @TaskType WHERE ID = @Id";
-                SqlParameter[] prams ={
+                SqlParameter[] parameters ={
                                       new SqlParameter("@CID", data.CID),
                                       new SqlParameter("@TaskName", data.TaskName),
                                       new SqlParameter("@TaskType", data.TaskType),
                                       new SqlParameter("@Id", ids[1])
                                       };
-                dbh.ExecuteSql(upd, prams);                
+                dbh.ExecuteSql(upd, parameters);                
 
                 upd = "DELETE FROM AGTask.dbo.TaskDetails WHERE TaskID = @TaskID";
-                SqlParameter pram = new SqlParameter("@TaskID", data.TaskID);
-                dbh.ExecuteSql(upd, new SqlParameter[] { pram });
+                SqlParameter taskIdParam = new SqlParameter("@TaskID", data.TaskID);
+                dbh.ExecuteSql(upd, new SqlParameter[] { taskIdParam });
                 if (data.Detail != null && data.Detail.Count > 0)
                 {
                     if (data.Detail != null && data.Detail.Count > 0)
