@@ -100,7 +100,7 @@ namespace NorraTor.DataViewer.Graph
             // only to this list, not to _targetNames.
             this.checkedTargetNames = _targetNames.ToList();
 
-            //栅格初始化里面又引用了checkedTargetNmames这个变量，所以这里要写，否则栅格显示有三项。
+            //栅格初始化里面又引用了checkedTargetNames这个变量，所以这里要写，否则栅格显示有三项。
             checkedTargetNames.Add("差值");
             checkedTargetNames.Add("同比");
 
