@@ -338,7 +338,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
             }
         }
 
-        //BUG2828-默认昨日时间都正确展现
+        //默认昨日时间都正确展现
         private void SetCmbTime()
         {
             startTimeCmb.DateTime = DateTime.Now.Date.AddDays(-1);
@@ -642,7 +642,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                                 // Today minus one second is 23:59:59 of yesterday. The
                                 // Monday-based start then covers every finished day of the week.
                                 endTimeCmb.DateTime = DateTime.Now.Date.AddSeconds(-1);
-                                startTimeCmb.DateTime = DateTime.Now.Date.AddDays(1 - DayOfWeek(DateTime.Now));//BUG2788本周周一
+                                startTimeCmb.DateTime = DateTime.Now.Date.AddDays(1 - DayOfWeek(DateTime.Now));//本周周一
                             }
                             else
                             {
@@ -1432,7 +1432,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
             lblReportGrain.Visible = enable;
             reportGrainCmb.Visible = enable;
             agReportDataItemsControl.Visible = enable;
-            checkAccountList.Enabled = enable; //bug3046
+            checkAccountList.Enabled = enable;
             agTransItemsControl.Visible = !enable;
             agReportRevenueDataItemsControl.Visible = enable;
             labelDataItemChoice.Text = enable ? "数据项选择:" : "转化项选择:";
@@ -1730,7 +1730,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     if (dayOfWeek > 1)
                     {
                         endTimeCmb.DateTime = DateTime.Now.Date.AddSeconds(-1);
-                        startTimeCmb.DateTime = DateTime.Now.Date.AddDays(1 - DayOfWeek(DateTime.Now));//BUG2788本周周一
+                        startTimeCmb.DateTime = DateTime.Now.Date.AddDays(1 - DayOfWeek(DateTime.Now));//本周周一
                     }
                     else
                     {
