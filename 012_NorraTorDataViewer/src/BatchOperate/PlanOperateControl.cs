@@ -121,8 +121,7 @@ namespace NorraTor.DataViewer.BatchOperate
 
         private List<string> GetAllHeaders()
         {
-            List<string> hlist = new List<string>() { "媒体", "账户", "计划ID", "计划", "每日预算", "计划状态", "创意展现方式", "移动出价比例", "设备类型", "推广时段", "推广地域", "搜索意图(360)", "计划拓展字段(360)", "营销目标类型", "投放广告类型", "分时段出价(360)", "出价系数(360)", "移动优质流量时段投放(360)", "溢价系数(360)", "", "执行结果", "详细信息" };
-            return hlist;
+            return new List<string>() { "媒体", "账户", "计划ID", "计划", "每日预算", "计划状态", "创意展现方式", "移动出价比例", "设备类型", "推广时段", "推广地域", "搜索意图(360)", "计划拓展字段(360)", "营销目标类型", "投放广告类型", "分时段出价(360)", "出价系数(360)", "移动优质流量时段投放(360)", "溢价系数(360)", "", "执行结果", "详细信息" };
         }
         /// <summary>
         /// Builds the header list for the current modes. The ID column appears only in ID style,

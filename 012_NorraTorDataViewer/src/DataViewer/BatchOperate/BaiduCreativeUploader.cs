@@ -1200,8 +1200,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             }
 
             // The whole set goes in one AddUnit call, with no batching or retry.
-            OperResult retOr = cLService.AddUnit(newUnits.ToArray());
-            return retOr;
+            return cLService.AddUnit(newUnits.ToArray());
         }
         private bool GenPlanByAPI(List<SECreative> creatives,
                                     CLService cLService)
