@@ -27,9 +27,9 @@ namespace NorraTor.DataViewer.Graph
         /// <returns>对比后数据</returns>
         private DataTable compareData(DataTable dtP1, Dictionary<string, int> grainIDs1, DataTable dtP2, Dictionary<string, int> grainIDs2)
         {
-            double n1 = 0;
-            double n2 = 0;
-            double n3 = 0;
+            double period1Value = 0;
+            double period2Value = 0;
+            double difference = 0;
             //先把第一个周期的数据从左至右复制下来，并对P2和P3字段进行赋值初始化
             //P1周期数据在第一个周期中存在，在第二个周期中不存在 即第二个周期没有数据
             DataTable dt = setDataTable(dtP1, grainIDs1, grainIDs2);
@@ -86,42 +86,42 @@ namespace NorraTor.DataViewer.Graph
 
                     //将周期2该行数据中对应指标列的数据赋值给周期1对应字段
                     row[key2 + "_P2"] = row2[key2 + "_P1"];
-                    n1 = 0;
-                    n2 = 0;
-                    n3 = 0;
-                    // A value that does not parse as a number leaves n1 or n2 at 0.
-                    double.TryParse(row[key2 + "_P1"].ToString(), out n1);
-                    double.TryParse(row[key2 + "_P2"].ToString(), out n2);
+                    period1Value = 0;
+                    period2Value = 0;
+                    difference = 0;
+                    // A value that does not parse as a number leaves period1Value or period2Value at 0.
+                    double.TryParse(row[key2 + "_P1"].ToString(), out period1Value);
+                    double.TryParse(row[key2 + "_P2"].ToString(), out period2Value);
                     //显示数据值的小数点后2位（特定情况保留小数点后4位）
                     if (key2 != "ctr")
                     {
                         // Values are rounded to the displayed precision before subtracting, so the
                         // difference matches what the grid shows. ctr is kept to 4 decimals, the
                         // rest to 2.
-                        double.TryParse(n1.ToString("F2"), out n1);
-                        double.TryParse(n2.ToString("F2"), out n2);
+                        double.TryParse(period1Value.ToString("F2"), out period1Value);
+                        double.TryParse(period2Value.ToString("F2"), out period2Value);
                     }
                     else
                     {
-                        double.TryParse(n1.ToString("F4"), out n1);
-                        double.TryParse(n2.ToString("F4"), out n2);
+                        double.TryParse(period1Value.ToString("F4"), out period1Value);
+                        double.TryParse(period2Value.ToString("F4"), out period2Value);
                     }
 
                     // Example: P1 = 120, P2 = 100 gives P3 = 20 and P4 = 20 / 100 = 0.2, which
                     // shows as 20%.
-                    n3 = n1 - n2; //周期1的数值 - 周期2的数值 = 同比值 
+                    difference = period1Value - period2Value; //周期1的数值 - 周期2的数值 = 同比值 
 
-                    row[key2 + "_P3"] = n3;
+                    row[key2 + "_P3"] = difference;
 
                     // If period 2 is zero the percentage is written as 0 rather than dividing by
                     // zero.
-                    if (n2 == 0)
+                    if (period2Value == 0)
                     {
                         row[key2 + "_P4"] = 0; //差异百分比
                     }
                     else
                     {
-                        row[key2 + "_P4"] = n3 / n2; //差异百分比
+                        row[key2 + "_P4"] = difference / period2Value; //差异百分比
                     }
                 }
                 //如果第一个周期数据中没有该行数据，则添加到第一个周期的数据集合中
@@ -137,7 +137,7 @@ namespace NorraTor.DataViewer.Graph
 
         private DataTable setDataTable(DataTable dtP1, Dictionary<string, int> grainIDs1, Dictionary<string, int> grainIDs2)
         {
-            double n1 = 0;
+            double period1Value = 0;
             // The copy keeps every row and column of period 1, so its row indexes still match the
             // row numbers stored in grainIDs1.
             DataTable dt = dtP1.Copy(); //先把第一个周期的数据从左至右复制下来
@@ -148,14 +148,14 @@ namespace NorraTor.DataViewer.Graph
                 if (!grainIDs2.ContainsKey(key))
                 {
                     row = dt.Rows[grainIDs1[key]];
-                    n1 = 0;
+                    period1Value = 0;
                     foreach (string key2 in _targets)
                     {
-                        double.TryParse(row[key2 + "_P1"].ToString(), out n1);
+                        double.TryParse(row[key2 + "_P1"].ToString(), out period1Value);
                         row[key2 + "_P2"] = 0;
                         // A row with no period-2 data has P2 = 0, so the difference equals the
                         // period-1 value and the percentage is 0.
-                        row[key2 + "_P3"] = n1 == 0 ? 0 : n1;
+                        row[key2 + "_P3"] = period1Value == 0 ? 0 : period1Value;
                         row[key2 + "_P4"] = 0;
                     }
                 }
