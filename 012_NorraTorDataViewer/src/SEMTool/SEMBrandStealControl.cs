@@ -249,33 +249,33 @@ namespace NorraTor.DataViewer.SEMTool
         /// </summary>
         private bool checkValidation()
         {
-            bool flag = true;
+            bool valid = true;
             if (!chbBaidu.Checked && !chb360.Checked && !chbSouGou.Checked)
             {
                 InfoBox.Show("请先设置监测目标平台！", "提示");
-                flag = false;
+                valid = false;
             }
             else if (string.IsNullOrEmpty(cmb_mysite.Text))
             {
                 InfoBox.Show("请输入我方域名！", "提示");
-                flag = false;
+                valid = false;
             }
             else if (string.IsNullOrEmpty(textBox_pageno.Text))
             {
                 InfoBox.Show("请输入监测页数！", "提示");
-                flag = false;
+                valid = false;
             }
             else if (agCell1.IsEmptyWorkbookView())
             {
                 InfoBox.Show("请输入关键词信息！", "提示");
-                flag = false;
+                valid = false;
             }
             else if (curRegionCode == 0)
             {
                 InfoBox.Show("请选择地域！", "提示");
-                flag = false;
+                valid = false;
             }
-            return flag;
+            return valid;
         }
 
         private void btnExcute_Rank_clicked(object sender)

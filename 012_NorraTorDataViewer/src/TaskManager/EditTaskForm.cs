@@ -240,8 +240,8 @@ namespace NorraTor.DataViewer.TaskManager
         private void sureBt_Click(object sender, EventArgs e)
         {
             //检查执行时间内容是否合规,若合规，设置Task属性
-            bool flag = this.newTaskSchedule1.CheckScheduleValidation();
-            // Copies the schedule into task even when flag is false; the upload below still runs,
+            bool scheduleValid = this.newTaskSchedule1.CheckScheduleValidation();
+            // Copies the schedule into task even when scheduleValid is false; the upload below still runs,
             // and only the record update further down is skipped in that case.
             newTaskSchedule1.SetScheduleFromControl(task.TaskSchedule);                    
             // Rebuilds the cron expression from the schedule just read, so it must follow
@@ -281,7 +281,7 @@ namespace NorraTor.DataViewer.TaskManager
 
             // A failed upload leaves the dialog open with no message and no record update.
             if (!isSuccess) return;
-            if (flag == false){ }
+            if (scheduleValid == false){ }
             else
             {
                 // The stored record is updated only after both the upload succeeded and the

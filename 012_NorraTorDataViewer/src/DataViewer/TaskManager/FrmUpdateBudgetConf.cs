@@ -339,7 +339,7 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
         /// </summary>
         private bool update()
         {
-            bool flag = false;
+            bool updated = false;
             this.Cursor = Cursors.WaitCursor;
             try
             {
@@ -355,7 +355,7 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
 
                 agTask.ScopeUrl = url;
                 DataReader d = new DataReader();
-                flag = d.UpdateTaskConfig(agTask);
+                updated = d.UpdateTaskConfig(agTask);
             }
             catch (Exception ex)
             {
@@ -363,7 +363,7 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
             }
             this.Cursor = Cursors.Default;
 
-            return flag;
+            return updated;
         }
     }
 }

@@ -216,7 +216,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport {
                             } else {
                                 // This is called before the row is added so that rowCount and
                                 // isheet apply to the batch this row joins.
-                                bool flag = isLastIndex(workbookView, rindex, ref isheet, ref rowCount);
+                                bool lastBlockOfSheet = isLastIndex(workbookView, rindex, ref isheet, ref rowCount);
                                 fields = strLine.Split('\t');
                                 for(int i = 0; i < fields.Length; i++) {
                                     // Surrounding double quotes are stripped from each
@@ -237,7 +237,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport {
 
                                     // After the short batch that closes a sheet, uindex goes back
                                     // to 0 so the next sheet also starts at row 1.
-                                    if(flag) {
+                                    if(lastBlockOfSheet) {
                                         uindex = 0;
                                     } else {
                                         uindex++;

@@ -421,7 +421,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     {
                         // This call has to run before the row is added, because it sets rowCount
                         // for the block that this row belongs to.
-                        bool flag = isLastIndex(wbv, allNum, ref isheet, ref rowCount);
+                        bool lastBlockOfSheet = isLastIndex(wbv, allNum, ref isheet, ref rowCount);
                         strarray = line.Split('\t');
                         for (int i = 0; i < strarray.Length; i++)
                         {
@@ -446,7 +446,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                             sheetNum = 0;
                             // After the short last block of a sheet, the block counter restarts at
                             // 0 for the next sheet.
-                            if (flag)
+                            if (lastBlockOfSheet)
                             {
                                 sheetAllNum = 0;
                             }
