@@ -486,23 +486,23 @@ namespace NorraTor.DataViewer.SEMTool
                         break;
                     }
 
-                    Dictionary<int, double> sucessDic = null;
+                    Dictionary<int, double> successDic = null;
                     Dictionary<int, double> failDic = null;
-                    if (UpdateKeywordPrice(needBidSEKeywordDic, ref sucessDic, ref failDic))
+                    if (UpdateKeywordPrice(needBidSEKeywordDic, ref successDic, ref failDic))
                     {
-                        foreach (int index in sucessDic.Keys)
+                        foreach (int index in successDic.Keys)
                         {
                             if (BaseSEMTool.pauseTask_Price || BaseSEMTool.stopTask_Price)
                             {
                                 break;
                             }
-                            agSEMToolList[index].Curbid = sucessDic[index];
+                            agSEMToolList[index].Curbid = successDic[index];
                             agSEMToolList[index].RunNo = agSEMToolList[index].RunNo + 1;
-                            msg = string.Format("设置出价{0}\r\n", sucessDic[index].ToString("F2"));
+                            msg = string.Format("设置出价{0}\r\n", successDic[index].ToString("F2"));
                             // A keyword can be completed both here and by the run limit below.
                             // Each call to SetKeywordCompleted adds 1 to finishedNum and to the
                             // progress bar.
-                            if (IsOverPrice(sucessDic[index]))
+                            if (IsOverPrice(successDic[index]))
                             {
                                 msg += "  已到达最高出价!\r\n";
                                 SetKeywordCompleted(agSEMToolList[index]);
@@ -989,12 +989,12 @@ namespace NorraTor.DataViewer.SEMTool
         /// </summary>
         /// <param name="needBidSEKeywordDic"></param>
         /// <returns></returns>
-        private bool UpdateKeywordPrice(Dictionary<string, List<SEKeyword>> needBidSEKeywordDic, ref Dictionary<int, double> sucessDic, ref Dictionary<int, double> failDic)
+        private bool UpdateKeywordPrice(Dictionary<string, List<SEKeyword>> needBidSEKeywordDic, ref Dictionary<int, double> successDic, ref Dictionary<int, double> failDic)
         {
             if (needBidSEKeywordDic == null)
                 return true;
 
-            sucessDic = new Dictionary<int, double>();
+            successDic = new Dictionary<int, double>();
             failDic = new Dictionary<int, double>();
 
             try
@@ -1054,9 +1054,9 @@ namespace NorraTor.DataViewer.SEMTool
                                         index = GetKeywordIndex(keywords, sEKeyword_p);
                                         // If the service returns the same keyword more than once,
                                         // only the first price is kept.
-                                        if (index != -1 && !sucessDic.ContainsKey(index))
+                                        if (index != -1 && !successDic.ContainsKey(index))
                                         {
-                                            sucessDic.Add(index, ((SEKeywordBaiduV2)sEKeyword_p).Price);
+                                            successDic.Add(index, ((SEKeywordBaiduV2)sEKeyword_p).Price);
                                         }
                                     }
                                 }
