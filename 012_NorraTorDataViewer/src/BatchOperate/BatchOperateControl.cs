@@ -780,7 +780,7 @@ namespace NorraTor.DataViewer.BatchOperate
             else
             {
                 //检查记录账户项是否在账户选择器当前账户集中
-                int flag = 0;
+                int accountFound = 0;
                 //遍历账户
                 foreach (TalneVan item in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
                 {
@@ -789,12 +789,12 @@ namespace NorraTor.DataViewer.BatchOperate
                     {
                         if (item.SE == mediumValue)
                         {
-                            flag = 1;
+                            accountFound = 1;
                         }
                     }
                 }
                 //若在账户集中，则选中
-                if (flag == 1)
+                if (accountFound == 1)
                 {
                     this.cmbAccount.Text = SelectedAccname;
                 }

@@ -697,17 +697,17 @@ namespace NorraTor.DataViewer.SEMTool
             NorraTor.RENTETIX.AGAPI api = NorraTor.RENTETIX.AGAPICache.GetAPIPro(MediaId, accName);
             if (api != null)
             {
-                int num = ids.Count;
+                int idCount = ids.Count;
                 int i = 0;
                 // This is the number of lookup calls, rounded up at 600 ids per call. For example,
                 // 1300 ids give 3 calls of 600, 600 and 100.
-                int index = (num % count == 0) ? (num / count) : (num / count + 1);
+                int index = (idCount % count == 0) ? (idCount / count) : (idCount / count + 1);
                 while (i < index)
                 {
                     try
                     {
                         int startIndex = count * i;
-                        int endIndex = Math.Min(count * (i + 1), num);
+                        int endIndex = Math.Min(count * (i + 1), idCount);
                         List<long> operate = getPerOperateData(ids, startIndex, endIndex);
                         if (operate != null && operate.Count > 0)
                         {

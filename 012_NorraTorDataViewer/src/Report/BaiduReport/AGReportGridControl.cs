@@ -492,8 +492,8 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                 {
                     if (!ignoreSet.Contains(key))
                     {
-                        int num = headerTypeDic[key];
-                        if (allNum == num)
+                        int intRowCount = headerTypeDic[key];
+                        if (allNum == intRowCount)
                         {
                             wbv.ActiveWorkbook.ActiveWorksheet.Cells[0, headerIndexDic[key]].EntireColumn.NumberFormat = "#,##0";
                         }
