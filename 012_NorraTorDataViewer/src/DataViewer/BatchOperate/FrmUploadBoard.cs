@@ -668,10 +668,9 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
 
                                 foreach (var temp in tempList)
                                 {
-                                    var temp1 = temp;
                                     using (StreamWriter sw = new StreamWriter(TempFileDone, true, Encoding.UTF8))
                                     {
-                                        sw.WriteLine(temp1);
+                                        sw.WriteLine(temp);
                                     }
                                 }
                             }
@@ -695,10 +694,9 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
 
                             foreach (var temp in tempList)
                             {
-                                var temp1 = temp;
                                 using (StreamWriter sw = new StreamWriter(TempFileDone, true, Encoding.UTF8))
                                 {
-                                    sw.WriteLine(temp1);
+                                    sw.WriteLine(temp);
                                 }
                             }
                         }
