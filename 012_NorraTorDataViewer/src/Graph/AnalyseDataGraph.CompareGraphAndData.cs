@@ -58,7 +58,7 @@ namespace NorraTor.DataViewer.Graph
             item.StartValue = 0.0;
             // The visible window shows at most 15 days plus a one-unit margin. The scroll range
             // covers all len days.
-            item.EndValue = Math.Min((double) len, 15.0) + 1.0;
+            item.EndValue = Math.Min(len, 15.0) + 1.0;
             item.MinValue = 0.0;
             item.MaxValue = len + 1.0;
             LineInfo line1 = new LineInfo {
@@ -115,7 +115,7 @@ namespace NorraTor.DataViewer.Graph
 
         private double[] getCompareGraphYData(object[] xx, DataTable dt, DateTime startTime, int len)
         {
-            return this.getYAxisData(xx, dt, startTime, startTime.AddDays((double) (len - 1)));
+            return this.getYAxisData(xx, dt, startTime, startTime.AddDays(len - 1));
         }
 
         /// <summary>

@@ -32,16 +32,16 @@ namespace NorraTor.DataViewer.TrackPath
             {
                 if (tempList[i].Equals("Circle"))
                 {
-                    this.Dictionary.Add((System.Object)"D", (System.Object)st[tempList[i]]);
+                    this.Dictionary.Add("D", st[tempList[i]]);
                 }
                 if (tempList[i].Equals("RoundedRectangle"))
                 {
                     // Four keys share the one rounded-rectangle shape. Dictionary.Add throws on a
                     // duplicate key, so a second RoundedRectangle entry would fail here.
-                    this.Dictionary.Add((System.Object)"B", (System.Object)st[tempList[i]]);
-                    this.Dictionary.Add((System.Object)"C", (System.Object)st[tempList[i]]);
-                    this.Dictionary.Add((System.Object)"A", (System.Object)st[tempList[i]]);
-                    this.Dictionary.Add((System.Object)"E", (System.Object)st[tempList[i]]);
+                    this.Dictionary.Add("B", st[tempList[i]]);
+                    this.Dictionary.Add("C", st[tempList[i]]);
+                    this.Dictionary.Add("A", st[tempList[i]]);
+                    this.Dictionary.Add("E", st[tempList[i]]);
                 }
             }
         }
