@@ -360,7 +360,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             {
                 int ignorecnt = 0;
 
-                if (createOr.Code == 0)
+                if (createOr.Code == AGSTATUS.Success)
                 {
                     batchResult.SuccessCreateKeywordCnt = newKeywords.Count;
 
@@ -445,7 +445,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             BatchUploadResult batchResult = new BatchUploadResult();
 
             // On full success every keyword in the batch counts as deleted.
-            if (updateOr.Code == 0)
+            if (updateOr.Code == AGSTATUS.Success)
             {
                 batchResult.SuccessDeleteKeywordCnt = keywords.Count;
 
@@ -490,7 +490,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         private BatchUploadResult getUpdateResultData(string accname, List<SEKeyword> keywords, OperResult updateOr)
         {
             BatchUploadResult batchResult = new BatchUploadResult();
-            if (updateOr.Code == 0)
+            if (updateOr.Code == AGSTATUS.Success)
             {
                 SEKeyword[] kws = updateOr.Obj as SEKeyword[];
                 // A zero Code does not prove every keyword was updated. The count comes from the
@@ -1394,7 +1394,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     OperResult result = api.clService.GetKeywordsV3(ids, type);
                     // A non-zero Code is retried after a 1 second pause, and a fifth non-zero
                     // reply throws.
-                    if (result.Code == 0)
+                    if (result.Code == AGSTATUS.Success)
                     {
                         retrievedKws = result.Obj as SEKeyword[];
                         return retrievedKws;
@@ -1570,7 +1570,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             OperResult createOr = this.genPlansInKws(keywords, clservice);
             // Plan ids are assigned only on a zero Code. Any other reply, partial ones included,
             // counts as failure for all these keywords.
-            if (createOr.Code == 0)
+            if (createOr.Code == AGSTATUS.Success)
             {
                 SEPlan[] newPlans = createOr.Obj as SEPlan[];
                 this.SetPlanIds(keywords, newPlans);
@@ -1590,7 +1590,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
 
             OperResult createOr = this.genUnitsInKws(keywords, clservice);
             // Unit ids are assigned only on a zero Code. Any other reply fails the whole set.
-            if (createOr.Code == 0)
+            if (createOr.Code == AGSTATUS.Success)
             {
                 SEUnit[] newUnits = createOr.Obj as SEUnit[];
                 this.SetUnitIds(keywords, newUnits);
