@@ -713,19 +713,19 @@ namespace NorraTor.DataViewer.BatchOperate
         {
             if (_dtSource == null || _dtSource.Rows.Count == 0)
                 this.Close();
-            DataRow dr5 = gridView1.GetFocusedDataRow();
-            if (dr5 == null)
+            DataRow focusedRow = gridView1.GetFocusedDataRow();
+            if (focusedRow == null)
                 InfoBox.Show("未选择任何信息！");
             else
             {
                 // The time goes through text and back. The default DateTime text keeps whole
                 // seconds, so the equality test below matches a batch only when its stored time
                 // has no part below a second.
-                selectedTime = DateTime.Parse(dr5["operateTime"].ToString());
+                selectedTime = DateTime.Parse(focusedRow["operateTime"].ToString());
                 selectedData.Clear();
                 // Only the part after the last underscore, without extension, names the data to
                 // read, e.g. "x_y_1024.dat" gives "1024".
-                string[] tempstr = dr5["fileName"].ToString().Split('_');
+                string[] tempstr = focusedRow["fileName"].ToString().Split('_');
                 operateHistory = new OperateHistory();
                 operateHistory.ReadData(Path.GetFileNameWithoutExtension( tempstr[tempstr.Length-1]));
                 if(operateHistory.BatchCollection!=null)
@@ -766,14 +766,14 @@ namespace NorraTor.DataViewer.BatchOperate
         {
             if (_dtSource == null || _dtSource.Rows.Count == 0)
                 this.Close();
-            DataRow dr5 = gridView1.GetFocusedDataRow();
-            if (dr5 == null)
+            DataRow focusedRow = gridView1.GetFocusedDataRow();
+            if (focusedRow == null)
                 InfoBox.Show("未选择任何信息！");
             else
             {
-                selectedTime = DateTime.Parse(dr5["operateTime"].ToString());
+                selectedTime = DateTime.Parse(focusedRow["operateTime"].ToString());
                 selectedData.Clear();
-                string[] tempstr = dr5["fileName"].ToString().Split('_');
+                string[] tempstr = focusedRow["fileName"].ToString().Split('_');
                 operateHistory = new OperateHistory();
                 operateHistory.ReadData(Path.GetFileNameWithoutExtension(tempstr[tempstr.Length - 1]));
                 if (operateHistory.BatchCollection != null)

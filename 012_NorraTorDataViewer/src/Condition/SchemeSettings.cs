@@ -465,10 +465,10 @@ namespace NorraTor.DataViewer.Condition
             int index = int.Parse(dr["sortindex"].ToString());
             // The focused row swaps sortindex with the row directly above it; with rows 1,2,3 and
             // row 3 focused, the rows become 1,3,2 and the focused rule now shows second.
-            DataRow[] dr1 = dtRule.Select("sortindex=" + (index - 1));
-            if (dr1 != null && dr1.Length > 0)
+            DataRow[] rowsAbove = dtRule.Select("sortindex=" + (index - 1));
+            if (rowsAbove != null && rowsAbove.Length > 0)
             {
-                dr1[0]["sortindex"] = index;
+                rowsAbove[0]["sortindex"] = index;
                 dr["sortindex"] = index - 1;
                 index--;
                 // Passing nulls is allowed because the handler reads only the focused row, never
@@ -487,10 +487,10 @@ namespace NorraTor.DataViewer.Condition
             int index = int.Parse(dr["sortindex"].ToString());
             // The value is quoted here and unquoted in btnTop; DataTable.Select converts it to the
             // int column type, so both match the same row.
-            DataRow[] dr1 = dtRule.Select("sortindex='" + (index + 1) + "'");
-            if (dr1 != null && dr1.Length > 0)
+            DataRow[] rowsBelow = dtRule.Select("sortindex='" + (index + 1) + "'");
+            if (rowsBelow != null && rowsBelow.Length > 0)
             {
-                dr1[0]["sortindex"] = index;
+                rowsBelow[0]["sortindex"] = index;
                 dr["sortindex"] = index + 1;
                 index ++;
                 this.gridView1_FocusedRowChanged(null, null);

@@ -100,16 +100,16 @@ namespace NorraTor.DataViewer.SEMTool
         /// </summary>
         private void btnSaveConfig_Click(object sender)
         {
-            double x = 0.0;
+            double bidStep = 0.0;
             // Text that does not parse as a double leaves the stored bid step unchanged.
-            if (double.TryParse(this.textBox_bidstep2.Text, out x))
+            if (double.TryParse(this.textBox_bidstep2.Text, out bidStep))
             {
-                UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.BidStep = x;
+                UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.BidStep = bidStep;
             }
-            double x2 = 0.0;
-            if (double.TryParse(this.textBox_maxbid2.Text, out x2))
+            double maxBid = 0.0;
+            if (double.TryParse(this.textBox_maxbid2.Text, out maxBid))
             {
-                UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.MaxBid = x2;
+                UserInfoHelper.GetInstance().Custom.UserConfig.CurrentUser.SEMSettings.MaxBid = maxBid;
             }
 
             int statusTarget = 0;

@@ -248,11 +248,11 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                         dtTree.Rows.Add(dr);
                         foreach (SETabs temp in setabs)
                         {
-                            DataRow dr1 = dtTree.NewRow();
-                            dr1["KeyId"] = i.ToString() + "_" + temp.TabId.ToString();
-                            dr1["Name"] = temp.TabName;
-                            dr1["ParentId"] = i.ToString();
-                            dtTree.Rows.Add(dr1);
+                            DataRow tabRow = dtTree.NewRow();
+                            tabRow["KeyId"] = i.ToString() + "_" + temp.TabId.ToString();
+                            tabRow["Name"] = temp.TabName;
+                            tabRow["ParentId"] = i.ToString();
+                            dtTree.Rows.Add(tabRow);
                         }
                     }
                 }
@@ -270,11 +270,11 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                             dtTree.Rows.Add(dr);
                             foreach (SETabs temp in setabs)
                             {
-                                DataRow dr1 = dtTree.NewRow();
-                                dr1["KeyId"] = i.ToString() + "_" + temp.TabId.ToString();
-                                dr1["Name"] = temp.TabName;
-                                dr1["ParentId"] = i.ToString();
-                                dtTree.Rows.Add(dr1);
+                                DataRow tabRow = dtTree.NewRow();
+                                tabRow["KeyId"] = i.ToString() + "_" + temp.TabId.ToString();
+                                tabRow["Name"] = temp.TabName;
+                                tabRow["ParentId"] = i.ToString();
+                                dtTree.Rows.Add(tabRow);
                             }
                         }
                         else
