@@ -21,8 +21,8 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
 {
     public partial class FrmExecuteSetting : FrmBase
     {
-        private int eb;
-        public int MediaId { get { return eb; } set { eb = value; } }
+        private int mediaId;
+        public int MediaId { get { return mediaId; } set { mediaId = value; } }
 
         private List<string[]> accList = null;
         public List<string[]> AccList { get { return accList; } set { accList = value; } }

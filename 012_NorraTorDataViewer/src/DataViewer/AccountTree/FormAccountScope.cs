@@ -48,7 +48,7 @@ namespace NorraTor.DataViewer.DataViewer.AccountTree
         private ImageComboBoxEdit cmb_level1;
         private ButtonEdit buttonEdit1;
         private CheckEdit smCheck;
-        private bool dz;
+        private bool downloadByLevel;
         private IContainer components = null;
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace NorraTor.DataViewer.DataViewer.AccountTree
         /// <summary>
         /// 分批次下载
         /// </summary>
-        public bool DownloadByLevel { get => dz; set => dz = value; }
+        public bool DownloadByLevel { get => downloadByLevel; set => downloadByLevel = value; }
 
         /// <summary>
         /// 确认数据下载
