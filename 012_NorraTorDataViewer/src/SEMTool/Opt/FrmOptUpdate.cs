@@ -960,15 +960,15 @@ namespace NorraTor.DataViewer.SEMTool.Opt
 
             int optcount = agDescriptionList.Count;
             int n = 1000;
-            // The submission is split into batches of n. For 2500 rows, min is 2 and yu is 500, so
+            // The submission is split into batches of n. For 2500 rows, fullBatchCount is 2 and remainder is 500, so
             // the batches are rows 0-999, 1000-1999 and then 2000-2499.
-            int min = optcount / n;//循环次数
-            int yu = optcount % n; //最后一次循环次数
+            int fullBatchCount = optcount / n;//循环次数
+            int remainder = optcount % n; //最后一次循环次数
 
             NorraTor.Function.CLLog.Error("agDescriptionList.count=" + agDescriptionList.Count);
 
             List<int> rlist = new List<int>();
-            for (int i = 0; i < min; i++)
+            for (int i = 0; i < fullBatchCount; i++)
             {
                 List<AGDescription> ltDs = agDescriptionList.GetRange(i * n, n);
                 int[] r = baseSEMOptimizing.AddOptKw(uid, ltDs);
@@ -978,13 +978,13 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                 if (r != null) rlist.AddRange(r);
                 NorraTor.Function.CLLog.Error("index=" + (i * n) + "\tcount:" + ltDs.Count);
             }
-            if (yu > 0)
+            if (remainder > 0)
             {
-                List<AGDescription> ltDs = agDescriptionList.GetRange(min * n, yu);
+                List<AGDescription> ltDs = agDescriptionList.GetRange(fullBatchCount * n, remainder);
                 int[] r = baseSEMOptimizing.AddOptKw(uid, ltDs);
                 if (r != null) NorraTor.Function.CLLog.Error("r.length=" + r.Length);
                 if (r != null) rlist.AddRange(r);
-                NorraTor.Function.CLLog.Error("index=" + (min * n) + "\tcount=" + yu);
+                NorraTor.Function.CLLog.Error("index=" + (fullBatchCount * n) + "\tcount=" + remainder);
             }
 
             int[] ret = rlist.ToArray();
