@@ -167,7 +167,6 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
         /// </summary>
         private bool CheckRow(DataRow dr)
         {
-            bool rl = true;
             if (dr.IsNull("账号")) return false;
             if (dr.IsNull("计划")) return false;
             if (dr.IsNull("开始时间")) return false;
@@ -181,7 +180,7 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
             if (string.IsNullOrEmpty(dr["开始操作"].ToString())) return false;
             if (string.IsNullOrEmpty(dr["结束时间"].ToString())) return false;
             if (string.IsNullOrEmpty(dr["结束操作"].ToString())) return false;
-            return rl;
+            return true;
         }
         #endregion
         /// <summary>
@@ -190,7 +189,6 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
         /// </summary>
         private bool CheckImportFile(string filename)
         {
-            bool rl = true;
             try
             {
                 IWorkbook workbook = Factory.GetWorkbook(filename);
@@ -209,7 +207,7 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
                 CLLog.Error(e.Message, e);
                 return false;
             }
-            return rl;
+            return true;
         }
 
 
