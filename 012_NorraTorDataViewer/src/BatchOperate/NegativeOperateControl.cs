@@ -169,19 +169,19 @@ namespace NorraTor.DataViewer.BatchOperate
             // With a single account the column list starts at "计划", so the media and account
             // columns are left out.
             int columnstart = isMultiAccount ? 0 : 2;
-            int countColum = resultFormat ? columns.Length : columns.Length - 3;
+            int columnCount = resultFormat ? columns.Length : columns.Length - 3;
             if (!IsSetNegativeChecked)
             {
                 // One slot fewer when "单元" is skipped. Example: single account, input format,
                 // units off gives 6 - 2 - 1 = 3 columns: 计划, 否定词, 否定词匹配方式.
-                format = new string[countColum - columnstart - 1];
+                format = new string[columnCount - columnstart - 1];
             }
             else
             {
-                format = new string[countColum - columnstart];
+                format = new string[columnCount - columnstart];
             }
             width = new double[format.Length];
-            for (int i = columnstart; i < countColum; i++)
+            for (int i = columnstart; i < columnCount; i++)
             {
                 // Skipping index 3 raises columnstart, so every later column moves one slot left.
                 // In the example above, "否定词" moves from i=4 to format[1].
