@@ -185,7 +185,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                         int countUnPause = 0;
                         for (int j = 0; j < 24; j++)
                         {
-                            if (lcArray[i, j].Appearance.ImageIndex == 0)
+                            if (lcArray[i, j].Appearance.ImageIndex == SCHEDULE_UNPAUSE_IMAGE_INDEX)
                                 countUnPause += 1;
                         }
                         // Only the all-running case is set here. Labels for partly paused days
@@ -200,7 +200,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                         int countUnPause = 0;
                         for (int j = 0; j < 7; j++)
                         {
-                            if (lcArray[j, i].Appearance.ImageIndex == 0)
+                            if (lcArray[j, i].Appearance.ImageIndex == SCHEDULE_UNPAUSE_IMAGE_INDEX)
                                 countUnPause += 1;
                         }
                         if (countUnPause == 7)//该小时全部启用
@@ -369,7 +369,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 int countUnPause = 0;
                 for (int i = 0; i < 24; i++)//有投放
                 {
-                    if (lcArray[week, i].Appearance.ImageIndex == 0)
+                    if (lcArray[week, i].Appearance.ImageIndex == SCHEDULE_UNPAUSE_IMAGE_INDEX)
                     {
                         countUnPause += 1;
                     }
@@ -399,7 +399,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 int countUnPause = 0;
                 for (int i = 0; i < 7; i++)//有投放
                 {
-                    if (lcArray[i, hour].Appearance.ImageIndex == 0)
+                    if (lcArray[i, hour].Appearance.ImageIndex == SCHEDULE_UNPAUSE_IMAGE_INDEX)
                     {
                         countUnPause += 1;
                     }
@@ -466,7 +466,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     int unPauseCount = 0;
                     for (int j = 0; j < 7; j++)
                     {
-                        if (lcArray[j, i].Appearance.ImageIndex == 0)//非暂停
+                        if (lcArray[j, i].Appearance.ImageIndex == SCHEDULE_UNPAUSE_IMAGE_INDEX)//非暂停
                         {
                             unPauseCount += 1;
                         }
@@ -522,7 +522,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     int unPauseCount = 0;
                     for (int j = 0; j < 24; j++)
                     {
-                        if (lcArray[i, j].Appearance.ImageIndex == 0)
+                        if (lcArray[i, j].Appearance.ImageIndex == SCHEDULE_UNPAUSE_IMAGE_INDEX)
                         {
                             unPauseCount += 1;
                         }
