@@ -378,8 +378,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                 {
                     foreach (String key in kwdlist.Keys)
                     {
-                        string temp = key;
-                        string[] keys = temp.Split('~');
+                        string[] keys = key.Split('~');
                         // Keys have the form media~account~plan~unit~item. The first four parts
                         // must equal the selected node's Tag for the item to be taken.
                         string keystr = keys[0] + "~" + keys[1] + "~" + keys[2] + "~" + keys[3];
@@ -391,11 +390,11 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                             d.Des3 = keys[2];
                             d.Des4 = keys[3];
                             d.Des5 = keys[4];
-                            d.Seid = kwdlist[temp][0].ToString();
+                            d.Seid = kwdlist[key][0].ToString();
                             int matchtype = -1;
                             // If parsing fails, TryParse sets matchtype to 0, so the -1 start
                             // value never survives.
-                            int.TryParse(kwdlist[temp][1], out matchtype);
+                            int.TryParse(kwdlist[key][1], out matchtype);
                             d.MatchType = matchtype;
                             // When Seid repeats, only the first occurrence is kept, so each
                             // keyword appears once in the grid.
@@ -414,8 +413,7 @@ namespace NorraTor.DataViewer.SEMTool.Opt
                 {
                     foreach (String key in creavlist.Keys)
                     {
-                        string temp = key;
-                        string[] keys = temp.Split('~');
+                        string[] keys = key.Split('~');
                         string keystr = keys[0] + "~" + keys[1] + "~" + keys[2] + "~" + keys[3];
                         if (keystr == node.Tag.ToString())
                         {
