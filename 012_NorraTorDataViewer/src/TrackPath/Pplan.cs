@@ -226,10 +226,10 @@ namespace NorraTor.DataViewer.TrackPath
                 // The shape's Tag is "account|type|value"; only the middle part is kept. For
                 // example, Tag "a|计划|old" with plan "p1" gives the label "计划:\np1" and the Tag
                 // "acc|计划|p1". A Tag with no '|' throws here.
-                string tmp = shape.Tag.ToString().Split("|".ToCharArray())[1];
-                shape.Label.Text = tmp + ":" + "\n" + selectedValue;
-                shape.Tooltip = "账户：" + accName + "\n" + tmp + "：" + selectedValue;
-                shape.Tag = accName + "|" + tmp + "|" + selectedValue;
+                string levelName = shape.Tag.ToString().Split("|".ToCharArray())[1];
+                shape.Label.Text = levelName + ":" + "\n" + selectedValue;
+                shape.Tooltip = "账户：" + accName + "\n" + levelName + "：" + selectedValue;
+                shape.Tag = accName + "|" + levelName + "|" + selectedValue;
             }
             Close();
         }
