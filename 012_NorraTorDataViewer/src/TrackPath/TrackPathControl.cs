@@ -670,8 +670,8 @@ namespace NorraTor.DataViewer.TrackPath
                 Shape shape = (Shape)shapes[k];
                 if (shape.StencilItem.Key.Equals("Rectangle") && (((string)(shape.Tag)).Split(new char[] { '|' })[0].Equals("label")))
                 {
-                    Shape tmp = (Shape)shapes[((string)(shape.Tag)).Split(new char[] { '|' })[1]];
-                    shape.Location = new PointF(tmp.Location.X + tmp.Size.Width / 2 - shape.Size.Width / 2, tmp.Location.Y + tmp.Size.Height + DiagramTool.LabelVoffset);
+                    Shape ownerShape = (Shape)shapes[((string)(shape.Tag)).Split(new char[] { '|' })[1]];
+                    shape.Location = new PointF(ownerShape.Location.X + ownerShape.Size.Width / 2 - shape.Size.Width / 2, ownerShape.Location.Y + ownerShape.Size.Height + DiagramTool.LabelVoffset);
                 }
             }
 
@@ -1374,10 +1374,10 @@ namespace NorraTor.DataViewer.TrackPath
             foreach (Object k in lines.Keys)
             {
                 string key = (string)k;
-                Link tmp = (Link)lines[key];
+                Link link = (Link)lines[key];
                 // Link labels are kept but blanked, so the statistics can be written into them
                 // again.
-                tmp.Label.Text = "";
+                link.Label.Text = "";
             }
         }
 
