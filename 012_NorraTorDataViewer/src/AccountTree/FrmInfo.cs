@@ -97,21 +97,21 @@ namespace NorraTor.DataViewer.AccountTree
                     continue;
                 }
                 // Only accounts whose SE is 1, 2, 3 or 10 are listed.
-                if (!(info.SE == 1 || info.SE == 2 || info.SE == 3 || info.SE == 10))
+                if (!(info.SE == (int)MediaType.Baidu || info.SE == (int)MediaType.Google || info.SE == (int)MediaType.Sogou || info.SE == (int)MediaType.Qihoo))
                 {
                     continue;
                 }
                 // These three MediaId and ChannelId pairs are left out even when the SE value is
                 // accepted.
-                if (info.MediaId == 1 && info.ChannelId == 47)
+                if (info.MediaId == (int)MediaType.Baidu && info.ChannelId == 47)
                 {
                     continue;
                 }
-                if (info.MediaId == 3 && info.ChannelId == 19)
+                if (info.MediaId == (int)MediaType.Sogou && info.ChannelId == 19)
                 {
                     continue;
                 }
-                if (info.MediaId == 15 && info.ChannelId == 80)
+                if (info.MediaId == (int)MediaType.Shenma && info.ChannelId == 80)
                 {
                     continue;
                 }

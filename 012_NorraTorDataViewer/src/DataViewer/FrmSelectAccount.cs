@@ -380,7 +380,7 @@ namespace NorraTor.DataViewer.DataViewer
                         }
                     }
                     //媒体如果不是百度、360、谷歌、搜狗、神马则继续
-                    if (account.SE != 1 && account.SE != 2 && account.SE != 3 && account.SE != 10 && account.SE != 15)
+                    if (account.SE != (int)MediaType.Baidu && account.SE != (int)MediaType.Google && account.SE != (int)MediaType.Sogou && account.SE != (int)MediaType.Qihoo && account.SE != (int)MediaType.Shenma)
                     {
                         continue;
                     }
@@ -390,17 +390,17 @@ namespace NorraTor.DataViewer.DataViewer
                         continue;
                     }
                     //百度：47闭测推广,  默认过滤掉
-                    if (account.MediaId == 1 && account.ChannelId == 47)
+                    if (account.MediaId == (int)MediaType.Baidu && account.ChannelId == 47)
                     {
                         continue;
                     }
                     //搜狗：19超链推广,  默认过滤掉
-                    if (account.MediaId == 3 && account.ChannelId == 19)
+                    if (account.MediaId == (int)MediaType.Sogou && account.ChannelId == 19)
                     {
                         continue;
                     }
                     //神马：80频道,  默认过滤掉
-                    if (account.MediaId == 15 && account.ChannelId == 80)
+                    if (account.MediaId == (int)MediaType.Shenma && account.ChannelId == 80)
                     {
                         continue;
                     }
@@ -565,19 +565,19 @@ namespace NorraTor.DataViewer.DataViewer
             {
                 switch (Convert.ToInt32(e.Node.GetValue("MediaId")))
                 {
-                    case 1:
+                    case (int)MediaType.Baidu:
                         e.SelectImageIndex = 0;
                         break;
-                    case 2:
+                    case (int)MediaType.Google:
                         e.SelectImageIndex = 1;
                         break;
-                    case 3:
+                    case (int)MediaType.Sogou:
                         e.SelectImageIndex = 2;
                         break;
-                    case 10:
+                    case (int)MediaType.Qihoo:
                         e.SelectImageIndex = 7;
                         break;
-                        case 15:
+                        case (int)MediaType.Shenma:
                         e.SelectImageIndex = 8;
                         break;
                     default:
@@ -817,22 +817,22 @@ namespace NorraTor.DataViewer.DataViewer
             foreach (var accInfo in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
             {
                 //媒体如果不是百度、360、谷歌、搜狗、神马则继续
-                if (accInfo.SE != 1 && accInfo.SE != 2 && accInfo.SE != 3 && accInfo.SE != 10 && accInfo.SE != 15)
+                if (accInfo.SE != (int)MediaType.Baidu && accInfo.SE != (int)MediaType.Google && accInfo.SE != (int)MediaType.Sogou && accInfo.SE != (int)MediaType.Qihoo && accInfo.SE != (int)MediaType.Shenma)
                 {
                     continue;
                 }
                 //百度：47闭测推广,  默认过滤掉
-                if (accInfo.MediaId == 1 && accInfo.ChannelId == 47)
+                if (accInfo.MediaId == (int)MediaType.Baidu && accInfo.ChannelId == 47)
                 {
                     continue;
                 }
                 //搜狗：19超链推广,  默认过滤掉
-                if (accInfo.MediaId == 3 && accInfo.ChannelId == 19)
+                if (accInfo.MediaId == (int)MediaType.Sogou && accInfo.ChannelId == 19)
                 {
                     continue;
                 }
                 //神马：80频道,  默认过滤掉
-                if (accInfo.MediaId == 15 && accInfo.ChannelId == 80)
+                if (accInfo.MediaId == (int)MediaType.Shenma && accInfo.ChannelId == 80)
                 {
                     continue;
                 }

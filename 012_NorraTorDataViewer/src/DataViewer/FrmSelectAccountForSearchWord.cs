@@ -232,20 +232,20 @@ namespace NorraTor.DataViewer.DataViewer
                     if (item.IsPaused && !ShowPaused)
                         continue;
                     //过滤dap账户
-                    if (item.SE != 1 && item.SE != 2 && item.SE != 3 && item.SE != 10 && item.SE != 15)
+                    if (item.SE != (int)MediaType.Baidu && item.SE != (int)MediaType.Google && item.SE != (int)MediaType.Sogou && item.SE != (int)MediaType.Qihoo && item.SE != (int)MediaType.Shenma)
                         continue;
                     // MediaList must be set before the dialog is shown; a null list throws here.
                     // The throw is caught below and leaves an empty or partial table.
                     if (!MediaList.Contains(item.MediaId))
                         continue;
                     //避免百度推广网站推广客户选中
-                    if (item.MediaId == 1 && item.ChannelId == 47)
+                    if (item.MediaId == (int)MediaType.Baidu && item.ChannelId == 47)
                         continue;
                     //避免搜狗网站搜索客户选中
-                    if (item.MediaId == 3 && item.ChannelId == 19)
+                    if (item.MediaId == (int)MediaType.Sogou && item.ChannelId == 19)
                         continue;
                     //避免神马展示客户选中
-                    if (item.MediaId == 15 && item.ChannelId == 80)
+                    if (item.MediaId == (int)MediaType.Shenma && item.ChannelId == 80)
                         continue;
                     // Only these channel ids get a row. Channel 80 passes here, but a MediaId 15
                     // account on channel 80 has already been skipped above.
@@ -399,19 +399,19 @@ namespace NorraTor.DataViewer.DataViewer
             {
                 switch (Convert.ToInt32(e.Node.GetValue("MediaId")))
                 {
-                    case 1:
+                    case (int)MediaType.Baidu:
                         e.SelectImageIndex = 0;
                         break;
-                    case 2:
+                    case (int)MediaType.Google:
                         e.SelectImageIndex = 1;
                         break;
-                    case 3:
+                    case (int)MediaType.Sogou:
                         e.SelectImageIndex = 2;
                         break;
-                    case 10:
+                    case (int)MediaType.Qihoo:
                         e.SelectImageIndex = 7;
                         break;
-                    case 15:
+                    case (int)MediaType.Shenma:
                         e.SelectImageIndex = 8;
                         break;
                     default:
@@ -636,16 +636,16 @@ namespace NorraTor.DataViewer.DataViewer
             foreach (TalneVan item in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
             {
                 //过滤dap账户
-                if (item.SE != 1 && item.SE != 2 && item.SE != 3 && item.SE != 10 && item.SE != 15)
+                if (item.SE != (int)MediaType.Baidu && item.SE != (int)MediaType.Google && item.SE != (int)MediaType.Sogou && item.SE != (int)MediaType.Qihoo && item.SE != (int)MediaType.Shenma)
                     continue;
                 //避免百度推广网站推广客户选中
-                if (item.MediaId == 1 && item.ChannelId == 47)
+                if (item.MediaId == (int)MediaType.Baidu && item.ChannelId == 47)
                     continue;
                 //避免搜狗网站搜索客户选中
-                if (item.MediaId == 3 && item.ChannelId == 19)
+                if (item.MediaId == (int)MediaType.Sogou && item.ChannelId == 19)
                     continue;
                 //避免神马展示客户选中
-                if (item.MediaId == 15 && item.ChannelId == 80)
+                if (item.MediaId == (int)MediaType.Shenma && item.ChannelId == 80)
                     continue;
                 if (item.MediaId == mediaId && item.Accname == accname)
                     return item;

@@ -715,7 +715,7 @@ namespace NorraTor.DataViewer.Graph
                 foreach (TalneVan info in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
                 {
                     TalneVan item = info;
-                    if (((!item.IsSEAccount || ((item.MediaId == 1) && (item.ChannelId == 0x2f))) || (((item.SE != 1) && (item.SE != 2)) && ((item.SE != 3) && (item.SE != 10)))) || (item.IsPaused || item.IsLocalAccount || (item.Accid == -1)))
+                    if (((!item.IsSEAccount || ((item.MediaId == (int)MediaType.Baidu) && (item.ChannelId == 0x2f))) || (((item.SE != (int)MediaType.Baidu) && (item.SE != (int)MediaType.Google)) && ((item.SE != (int)MediaType.Sogou) && (item.SE != (int)MediaType.Qihoo)))) || (item.IsPaused || item.IsLocalAccount || (item.Accid == -1)))
                     {
                         continue;
                     }
@@ -747,7 +747,7 @@ namespace NorraTor.DataViewer.Graph
                 foreach (TalneVan info in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
                 {
                     TalneVan item = info;
-                    if (((!item.IsSEAccount || ((item.MediaId == 1) && (item.ChannelId == 0x2f))) || (((item.SE != 1) && (item.SE != 2)) && ((item.SE != 3) && (item.SE != 10)))) || (item.IsPaused || item.IsLocalAccount || (item.Accid == -1)))
+                    if (((!item.IsSEAccount || ((item.MediaId == (int)MediaType.Baidu) && (item.ChannelId == 0x2f))) || (((item.SE != (int)MediaType.Baidu) && (item.SE != (int)MediaType.Google)) && ((item.SE != (int)MediaType.Sogou) && (item.SE != (int)MediaType.Qihoo)))) || (item.IsPaused || item.IsLocalAccount || (item.Accid == -1)))
                     {
                         continue;
                     }

@@ -77,10 +77,10 @@ namespace NorraTor.DataViewer.SearchWord
             accountList = new List<TalneVan>();
             foreach (TalneVan aginfo in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
             {
-                if (aginfo.SE != 1 && aginfo.SE != 2 && aginfo.SE != 3) continue;
-                if (aginfo.MediaId == 1 && aginfo.ChannelId == 47) continue;
-                if (aginfo.MediaId == 3 && aginfo.ChannelId == 19) continue;
-                if (aginfo.MediaId == 15 && aginfo.ChannelId == 80) continue;
+                if (aginfo.SE != (int)MediaType.Baidu && aginfo.SE != (int)MediaType.Google && aginfo.SE != (int)MediaType.Sogou) continue;
+                if (aginfo.MediaId == (int)MediaType.Baidu && aginfo.ChannelId == 47) continue;
+                if (aginfo.MediaId == (int)MediaType.Sogou && aginfo.ChannelId == 19) continue;
+                if (aginfo.MediaId == (int)MediaType.Shenma && aginfo.ChannelId == 80) continue;
                 accountList.Add(aginfo);
             }
         }

@@ -101,11 +101,11 @@ namespace NorraTor.DataViewer.TrackPath
                 {
                     // Only accounts whose SE is one of these five values are listed; all others
                     // are skipped.
-                    if (item.SE!=1
-                        && item.SE!=2
-                        && item.SE!=3
-                        && item.SE!=10
-                        && item.SE!=15)
+                    if (item.SE!=(int)MediaType.Baidu
+                        && item.SE!=(int)MediaType.Google
+                        && item.SE!=(int)MediaType.Sogou
+                        && item.SE!=(int)MediaType.Qihoo
+                        && item.SE!=(int)MediaType.Shenma)
                     {
                         continue;
                     }
@@ -117,16 +117,16 @@ namespace NorraTor.DataViewer.TrackPath
                         continue; 
                     }
 
-                    if (item.ChannelId == 47 && item.MediaId == 1)
+                    if (item.ChannelId == 47 && item.MediaId == (int)MediaType.Baidu)
                     {
                         continue;
                     }
 
-                    if (item.MediaId == 3 && item.ChannelId == 19)
+                    if (item.MediaId == (int)MediaType.Sogou && item.ChannelId == 19)
                     {
                         continue;
                     }
-                    if (item.MediaId == 15 && item.ChannelId == 80)
+                    if (item.MediaId == (int)MediaType.Shenma && item.ChannelId == 80)
                         continue;
                     string tag = NorraTor.Common.Function.GetMediaTag(item.MediaId);
                     // The display label puts the media tag before the name, while the value keeps

@@ -133,11 +133,11 @@ namespace NorraTor.DataViewer.DataViewer.AccountTree
 
                 // These three MediaId and ChannelId pairs are skipped even when the channel passes
                 // the check below.
-                if (accountInfo.MediaId == 1 && accountInfo.ChannelId == 47)
+                if (accountInfo.MediaId == (int)MediaType.Baidu && accountInfo.ChannelId == 47)
                     continue;
-                if (accountInfo.MediaId == 3 && accountInfo.ChannelId == 19)
+                if (accountInfo.MediaId == (int)MediaType.Sogou && accountInfo.ChannelId == 19)
                     continue;
-                if (accountInfo.MediaId == 15 && accountInfo.ChannelId == 80)
+                if (accountInfo.MediaId == (int)MediaType.Shenma && accountInfo.ChannelId == 80)
                     continue;
 
                 var isDeepLink = false;
