@@ -47,13 +47,13 @@ namespace NorraTor.DataViewer.TaskManager
             // Picks the state icon from MediaId: 1→0, 2→1, 3→3, 10→2. These match the imageList1
             // key order, so reordering the images changes every icon. Other ids keep the default
             // state image.
-            if (accInfo.MediaId == 1)
+            if (accInfo.MediaId == (int)MediaType.Baidu)
                 root.StateImageIndex = 0;
-            else if (accInfo.MediaId == 2)
+            else if (accInfo.MediaId == (int)MediaType.Google)
                 root.StateImageIndex = 1;
-            else if (accInfo.MediaId == 3)
+            else if (accInfo.MediaId == (int)MediaType.Sogou)
                 root.StateImageIndex =3;
-            else if (accInfo.MediaId == 10)
+            else if (accInfo.MediaId == (int)MediaType.Qihoo)
                 root.StateImageIndex = 2;
             if (keywordTable != null && keywordTable.Rows.Count > 0)
             {
@@ -94,13 +94,13 @@ namespace NorraTor.DataViewer.TaskManager
         private void addIdeaNodes(TreeList treeList, DataTable keywordTable, Dictionary<string, string> planDic, Dictionary<string, string> unitDic, Dictionary<string, TreeListNode> planNodeDic, Dictionary<string, TreeListNode> unitNodeDic, TalneVan accInfo)
         {
             TreeListNode root = treeList.AppendNode(new object[] { accInfo.Accname }, -1);
-            if (accInfo.MediaId == 1)
+            if (accInfo.MediaId == (int)MediaType.Baidu)
                 root.StateImageIndex = 0;
-            else if (accInfo.MediaId == 2)
+            else if (accInfo.MediaId == (int)MediaType.Google)
                 root.StateImageIndex = 1;
-            else if (accInfo.MediaId == 3)
+            else if (accInfo.MediaId == (int)MediaType.Sogou)
                 root.StateImageIndex =3;
-            else if (accInfo.MediaId == 10)
+            else if (accInfo.MediaId == (int)MediaType.Qihoo)
                 root.StateImageIndex =2;
             if (keywordTable != null && keywordTable.Rows.Count > 0)
             {
@@ -136,13 +136,13 @@ namespace NorraTor.DataViewer.TaskManager
         private void addUnitNodes(TreeList treeList, DataTable unitTable, Dictionary<string, string> planDic, Dictionary<string, TreeListNode> planNodeDic,  TalneVan accInfo)
         {
             TreeListNode root = treeList1.AppendNode(new object[] { accInfo.Accname }, -1);
-            if (accInfo.MediaId == 1)
+            if (accInfo.MediaId == (int)MediaType.Baidu)
                 root.StateImageIndex = 0;
-            else if (accInfo.MediaId == 2)
+            else if (accInfo.MediaId == (int)MediaType.Google)
                 root.StateImageIndex = 1;
-            else if (accInfo.MediaId == 3)
+            else if (accInfo.MediaId == (int)MediaType.Sogou)
                 root.StateImageIndex = 3;
-            else if (accInfo.MediaId == 10)
+            else if (accInfo.MediaId == (int)MediaType.Qihoo)
                 root.StateImageIndex = 2;
             if (unitTable != null && unitTable.Rows.Count > 0)
             {
@@ -166,13 +166,13 @@ namespace NorraTor.DataViewer.TaskManager
         public void addPlanNodes(TreeList treeList, DataTable planTable, TalneVan accInfo)
         {
             TreeListNode root = treeList1.AppendNode(new object[] { accInfo.Accname }, -1);
-            if (accInfo.MediaId == 1)
+            if (accInfo.MediaId == (int)MediaType.Baidu)
                 root.StateImageIndex = 0;
-            else if (accInfo.MediaId == 2)
+            else if (accInfo.MediaId == (int)MediaType.Google)
                 root.StateImageIndex = 1;
-            else if (accInfo.MediaId == 3)
+            else if (accInfo.MediaId == (int)MediaType.Sogou)
                 root.StateImageIndex = 3;
-            else if (accInfo.MediaId == 10)
+            else if (accInfo.MediaId == (int)MediaType.Qihoo)
                 root.StateImageIndex = 2;
             if (planTable != null && planTable.Rows.Count > 0)
             {
@@ -194,13 +194,13 @@ namespace NorraTor.DataViewer.TaskManager
             string medianame = "";
             switch (mediaId)
             {
-                case 1:
+                case (int)MediaType.Baidu:
                     medianame = "百度";
                     break;
-                case 3:
+                case (int)MediaType.Sogou:
                     medianame = "搜狗";
                     break;
-                case 10:
+                case (int)MediaType.Qihoo:
                     medianame = "360";
                     break;
                 default:
@@ -214,13 +214,13 @@ namespace NorraTor.DataViewer.TaskManager
             // Account Tag is media|account. At Acc level this is the whole path returned to
             // callers.
             accNode.Tag = GetMediaName(accInfo.MediaId) + "|" + accInfo.Accname;
-            if (accInfo.MediaId == 1)
+            if (accInfo.MediaId == (int)MediaType.Baidu)
                 accNode.StateImageIndex = 0;
-            else if (accInfo.MediaId == 2)
+            else if (accInfo.MediaId == (int)MediaType.Google)
                 accNode.StateImageIndex = 1;
-            else if (accInfo.MediaId == 3)
+            else if (accInfo.MediaId == (int)MediaType.Sogou)
                 accNode.StateImageIndex = 3;
-            else if (accInfo.MediaId == 10)
+            else if (accInfo.MediaId == (int)MediaType.Qihoo)
                 accNode.StateImageIndex = 2;
         }
         /// <summary>
@@ -251,7 +251,7 @@ namespace NorraTor.DataViewer.TaskManager
                 {
                     if (accInfo.IsLocalAccount) continue;
                 }
-                if (!(accInfo.SE == 1 || accInfo.SE == 2 || accInfo.SE == 3 || accInfo.SE == 10)) continue;
+                if (!(accInfo.SE == (int)MediaType.Baidu || accInfo.SE == (int)MediaType.Google || accInfo.SE == (int)MediaType.Sogou || accInfo.SE == (int)MediaType.Qihoo)) continue;
 
                 int AccountId = accInfo.Accid;
                 System.Data.DataTable planTable = AccTreeData.DBToPlanIDAndName(accInfo.MediaId, accInfo.Accname);
@@ -283,7 +283,7 @@ namespace NorraTor.DataViewer.TaskManager
                 {
                     if (accInfo.IsLocalAccount) continue;
                 }
-                if (!(accInfo.SE == 1 || accInfo.SE == 2 || accInfo.SE == 3 || accInfo.SE == 10)) continue;
+                if (!(accInfo.SE == (int)MediaType.Baidu || accInfo.SE == (int)MediaType.Google || accInfo.SE == (int)MediaType.Sogou || accInfo.SE == (int)MediaType.Qihoo)) continue;
 
                 int AccountId = accInfo.Accid;
                 System.Data.DataTable unitTable = AccTreeData.DBToUnitIDAndNameByAccount(accInfo.MediaId, accInfo.Accname);
@@ -321,15 +321,15 @@ namespace NorraTor.DataViewer.TaskManager
                     {
                         if (accInfo.IsLocalAccount) continue;
                     }
-                    if (!(accInfo.SE == 1 || accInfo.SE == 2 || accInfo.SE == 3 || accInfo.SE == 10)) continue;
+                    if (!(accInfo.SE == (int)MediaType.Baidu || accInfo.SE == (int)MediaType.Google || accInfo.SE == (int)MediaType.Sogou || accInfo.SE == (int)MediaType.Qihoo)) continue;
                     #region 验证数据结构
                     // These MediaId/ChannelId combinations are skipped. MediaId 10 is kept only
                     // for channel 51. The same four checks repeat in every construct method and
                     // must stay in step.
-                    if (accInfo.MediaId == 1 && accInfo.ChannelId == 47) continue;
-                    if (accInfo.MediaId == 3 && accInfo.ChannelId == 19) continue;
-                    if (accInfo.MediaId == 10 && accInfo.ChannelId != 51) continue;
-                    if (accInfo.MediaId == 15 && accInfo.ChannelId == 80) continue;
+                    if (accInfo.MediaId == (int)MediaType.Baidu && accInfo.ChannelId == 47) continue;
+                    if (accInfo.MediaId == (int)MediaType.Sogou && accInfo.ChannelId == 19) continue;
+                    if (accInfo.MediaId == (int)MediaType.Qihoo && accInfo.ChannelId != 51) continue;
+                    if (accInfo.MediaId == (int)MediaType.Shenma && accInfo.ChannelId == 80) continue;
                     #endregion
                     Dictionary<string, TreeListNode> planNodeDic = new Dictionary<string, TreeListNode>();
                     Dictionary<string, TreeListNode> unitNodeDic = new Dictionary<string, TreeListNode>();
@@ -365,12 +365,12 @@ namespace NorraTor.DataViewer.TaskManager
                     {
                         if (accInfo.IsLocalAccount) continue;
                     }
-                    if (!(accInfo.SE == 1 || accInfo.SE == 2 || accInfo.SE == 3 || accInfo.SE == 10)) continue;
+                    if (!(accInfo.SE == (int)MediaType.Baidu || accInfo.SE == (int)MediaType.Google || accInfo.SE == (int)MediaType.Sogou || accInfo.SE == (int)MediaType.Qihoo)) continue;
 
-                    if (accInfo.MediaId == 1 && accInfo.ChannelId == 47) continue;
-                    if (accInfo.MediaId == 3 && accInfo.ChannelId == 19) continue;
-                    if (accInfo.MediaId == 10 && accInfo.ChannelId != 51) continue;
-                    if (accInfo.MediaId == 15 && accInfo.ChannelId == 80) continue;
+                    if (accInfo.MediaId == (int)MediaType.Baidu && accInfo.ChannelId == 47) continue;
+                    if (accInfo.MediaId == (int)MediaType.Sogou && accInfo.ChannelId == 19) continue;
+                    if (accInfo.MediaId == (int)MediaType.Qihoo && accInfo.ChannelId != 51) continue;
+                    if (accInfo.MediaId == (int)MediaType.Shenma && accInfo.ChannelId == 80) continue;
 
                     Dictionary<string, TreeListNode> planNodeDic = new Dictionary<string, TreeListNode>();
                     Dictionary<string, TreeListNode> unitNodeDic = new Dictionary<string, TreeListNode>();
@@ -402,12 +402,12 @@ namespace NorraTor.DataViewer.TaskManager
                     {
                         if (accInfo.IsLocalAccount) continue;
                     }
-                    if (!(accInfo.SE == 1 || accInfo.SE == 2 || accInfo.SE == 3 || accInfo.SE == 10)) continue;
+                    if (!(accInfo.SE == (int)MediaType.Baidu || accInfo.SE == (int)MediaType.Google || accInfo.SE == (int)MediaType.Sogou || accInfo.SE == (int)MediaType.Qihoo)) continue;
 
-                    if (accInfo.MediaId == 1 && accInfo.ChannelId == 47) continue;
-                    if (accInfo.MediaId == 3 && accInfo.ChannelId == 19) continue;
-                    if (accInfo.MediaId == 10 && accInfo.ChannelId != 51) continue;
-                    if (accInfo.MediaId == 15 && accInfo.ChannelId == 80) continue;
+                    if (accInfo.MediaId == (int)MediaType.Baidu && accInfo.ChannelId == 47) continue;
+                    if (accInfo.MediaId == (int)MediaType.Sogou && accInfo.ChannelId == 19) continue;
+                    if (accInfo.MediaId == (int)MediaType.Qihoo && accInfo.ChannelId != 51) continue;
+                    if (accInfo.MediaId == (int)MediaType.Shenma && accInfo.ChannelId == 80) continue;
 
                     Dictionary<string, TreeListNode> planNodeDic = new Dictionary<string, TreeListNode>();
                     DataTable unitTable = AccTreeData.DBToUnitByAccount(accInfo.MediaId, accInfo.Accname);
@@ -435,12 +435,12 @@ namespace NorraTor.DataViewer.TaskManager
                     {
                         if (accInfo.IsLocalAccount) continue;
                     }
-                    if (!(accInfo.SE == 1 || accInfo.SE == 2 || accInfo.SE == 3 || accInfo.SE == 10)) continue;
+                    if (!(accInfo.SE == (int)MediaType.Baidu || accInfo.SE == (int)MediaType.Google || accInfo.SE == (int)MediaType.Sogou || accInfo.SE == (int)MediaType.Qihoo)) continue;
 
-                    if (accInfo.MediaId == 1 && accInfo.ChannelId == 47) continue;
-                    if (accInfo.MediaId == 3 && accInfo.ChannelId == 19) continue;
-                    if (accInfo.MediaId == 10 && accInfo.ChannelId != 51) continue;
-                    if (accInfo.MediaId == 15 && accInfo.ChannelId == 80) continue;
+                    if (accInfo.MediaId == (int)MediaType.Baidu && accInfo.ChannelId == 47) continue;
+                    if (accInfo.MediaId == (int)MediaType.Sogou && accInfo.ChannelId == 19) continue;
+                    if (accInfo.MediaId == (int)MediaType.Qihoo && accInfo.ChannelId != 51) continue;
+                    if (accInfo.MediaId == (int)MediaType.Shenma && accInfo.ChannelId == 80) continue;
 
                     DataTable planTable = AccTreeData.DBToPlanByAccount(accInfo.MediaId, accInfo.Accname);
                     if (planTable != null && planTable.Rows.Count != 0)
@@ -473,12 +473,12 @@ namespace NorraTor.DataViewer.TaskManager
                     {
                         if (accInfo.IsLocalAccount) continue;
                     }
-                    if (!(accInfo.SE == 1 || accInfo.SE == 2 || accInfo.SE == 3 || accInfo.SE == 10)) continue;
+                    if (!(accInfo.SE == (int)MediaType.Baidu || accInfo.SE == (int)MediaType.Google || accInfo.SE == (int)MediaType.Sogou || accInfo.SE == (int)MediaType.Qihoo)) continue;
 
-                    if (accInfo.MediaId == 1 && accInfo.ChannelId == 47) continue;
-                    if (accInfo.MediaId == 3 && accInfo.ChannelId == 19) continue;
-                    if (accInfo.MediaId == 10 && accInfo.ChannelId != 51) continue;
-                    if (accInfo.MediaId == 15 && accInfo.ChannelId == 80) continue;
+                    if (accInfo.MediaId == (int)MediaType.Baidu && accInfo.ChannelId == 47) continue;
+                    if (accInfo.MediaId == (int)MediaType.Sogou && accInfo.ChannelId == 19) continue;
+                    if (accInfo.MediaId == (int)MediaType.Qihoo && accInfo.ChannelId != 51) continue;
+                    if (accInfo.MediaId == (int)MediaType.Shenma && accInfo.ChannelId == 80) continue;
 
                     this.Invoke(appendAccNodes, new object[] { treeList1, accInfo });
                 }

@@ -151,13 +151,13 @@ namespace NorraTor.DataViewer.TaskManager
             string mediatext = "";
             switch (mediaid)
             {
-                case 1:
+                case (int)MediaType.Baidu:
                     mediatext = "百度";
                     break;
-                case 3:
+                case (int)MediaType.Sogou:
                     mediatext = "搜狗";
                     break;
-                case 10:
+                case (int)MediaType.Qihoo:
                     mediatext = "360";
                     break;
             }
@@ -353,13 +353,13 @@ namespace NorraTor.DataViewer.TaskManager
             switch(media)
             {
                 case "百度":
-                    mediaId = 1;
+                    mediaId = (int)MediaType.Baidu;
                     break;
                 case "搜狗":
-                    mediaId = 3;
+                    mediaId = (int)MediaType.Sogou;
                     break;
                 case "360":
-                    mediaId = 10;
+                    mediaId = (int)MediaType.Qihoo;
                     break;
             }
             return mediaId;

@@ -96,13 +96,13 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
             string mediaName = "";
             switch (mid)
             {
-                case 1:
+                case (int)MediaType.Baidu:
                     mediaName = "百度";
                     break;
-                case 3:
+                case (int)MediaType.Sogou:
                     mediaName = "搜狗";
                     break;
-                case 10:
+                case (int)MediaType.Qihoo:
                     mediaName = "360";
                     break;
                 default:
@@ -117,17 +117,17 @@ namespace NorraTor.DataViewer.DataViewer.TaskManager
         /// </summary>
         private int GetMediaId(string mediaName)
         {
-            int mid = 1;
+            int mid = (int)MediaType.Baidu;
             switch (mediaName)
             {
                 case "百度":
-                    mid = 1;
+                    mid = (int)MediaType.Baidu;
                     break;
                 case "搜狗":
-                    mid = 3;
+                    mid = (int)MediaType.Sogou;
                     break;
                 case "360":
-                    mid = 10;
+                    mid = (int)MediaType.Qihoo;
                     break;
                 default:
                     break;
