@@ -373,11 +373,11 @@ namespace NorraTor.DataViewer.DataViewer
         {
             this.inputAgCell.EmptyWorkbookView(inputAgCell.Workbook.ActiveTabIndex);
 
-            if (CurMediaId == 1)
+            if (CurMediaId == (int)MediaType.Baidu)
             {
                 inputAgCell.InitWorkSheetFormat(header, width);
             }
-            else if (CurMediaId == 10)
+            else if (CurMediaId == (int)MediaType.Qihoo)
             {
                 inputAgCell.InitWorkSheetFormat(header_360, width_360);
             }

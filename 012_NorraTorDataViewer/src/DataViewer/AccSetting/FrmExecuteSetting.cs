@@ -245,12 +245,12 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
         private OperResult UpdateAccount(NorraTor.RENTETIX.AGAPI api, SEAccountInfo acc)
         {
             OperResult or = null;
-            if (MediaId == 1)
+            if (MediaId == (int)MediaType.Baidu)
             {
                 or = api.clService.UpdateAccountInfo(acc);
             }
             else
-                if (MediaId == 10)
+                if (MediaId == (int)MediaType.Qihoo)
                 {
                     // For media 10 the budget goes first and the excluded IPs follow. The second
                     // call runs only when the first returns Code 0, so a failed budget update
@@ -273,12 +273,12 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                     }
                 }
                 else
-                    if (MediaId == 3)
+                    if (MediaId == (int)MediaType.Sogou)
                     {
                         or = api.clService.UpdateAccountInfo(acc);
                     }
                     else
-                        if (MediaId == 15)
+                        if (MediaId == (int)MediaType.Shenma)
                         {
                             or = api.clService.UpdateAccountInfo(acc);
                         }
@@ -322,9 +322,9 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                 if (!accInfo.IsSEAccount) continue;//过滤网盟
                 if (!AGAPICache.MediaList.Contains(accInfo.SE)) continue;//过滤没有连接的媒体账户
                 //过滤无线、API推广
-                if (accInfo.MediaId == 1 && accInfo.ChannelId == 47) continue;
-                if (accInfo.MediaId == 3 && accInfo.ChannelId == 19) continue;
-                if (accInfo.MediaId == 15 && accInfo.ChannelId == 80) continue;
+                if (accInfo.MediaId == (int)MediaType.Baidu && accInfo.ChannelId == 47) continue;
+                if (accInfo.MediaId == (int)MediaType.Sogou && accInfo.ChannelId == 19) continue;
+                if (accInfo.MediaId == (int)MediaType.Shenma && accInfo.ChannelId == 80) continue;
                 if (accInfo.Accname == strArray[0])
                 {
                     hasFind = true;
@@ -448,7 +448,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
             try
             {
                 seAccount = new SEAccountInfo();
-                if (MediaId == 1)
+                if (MediaId == (int)MediaType.Baidu)
                 {
                     seAccount.Username = strArr[0];
 
@@ -481,7 +481,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                     SetRegionTarget(seAccount, strArr[2]);
                 }
                 else
-                    if (MediaId == 10)
+                    if (MediaId == (int)MediaType.Qihoo)
                     {
                         seAccount.Username = strArr[0];
                         if (!string.IsNullOrEmpty(strArr[1]))
@@ -497,7 +497,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                         }
                     }
                     else
-                        if (MediaId == 3)
+                        if (MediaId == (int)MediaType.Sogou)
                         {
                             seAccount.Username = strArr[0];
                             if (!string.IsNullOrEmpty(strArr[1]))
@@ -513,7 +513,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                             SetRegionTarget(seAccount, strArr[3]);
                         }
                         else
-                            if (MediaId == 15)
+                            if (MediaId == (int)MediaType.Shenma)
                             {
                                 seAccount.Username = strArr[0];
                                 if (!string.IsNullOrEmpty(strArr[1]))
@@ -593,7 +593,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
         private int[] GetRegionCode(int mediaId, string[] regions)
         {
             List<int> result = new List<int>();
-            if (mediaId == 1)
+            if (mediaId == (int)MediaType.Baidu)
             {
                 Dictionary<string, int> areaMap = NorraTor.Common.Config.RegionConfig.GetInstance().BaiduRegionMap;
                 foreach (string region in regions)
@@ -607,7 +607,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
                 }
             }
             else
-                if (mediaId == 3)
+                if (mediaId == (int)MediaType.Sogou)
                 {
                     Dictionary<string, int> areaMap = NorraTor.Common.Config.RegionConfig.GetInstance().SogouRegionMap;
                     foreach (string region in regions)
@@ -630,7 +630,7 @@ namespace NorraTor.DataViewer.DataViewer.AccSetting
         {
             // Media 3 uses the single code 1 for all regions. The others send every value in the
             // Baidu map.
-            if (MediaId == 3)
+            if (MediaId == (int)MediaType.Sogou)
                 return new int[] { 1 };
             return NorraTor.Common.Config.RegionConfig.GetInstance().BaiduRegionMap.Values.ToArray();
         }
