@@ -703,7 +703,7 @@ namespace NorraTor.DataViewer.BatchOperate
             if (negativeOperate != null)
             {
                 MediaId = negativeOperate.CurMediaId;
-                if (MediaId == 3)
+                if (MediaId == (int)MediaType.Sogou)
                 {
                     this.cb_negative.Enabled = false;
                     this.cb_negative.Checked = false;
@@ -728,13 +728,13 @@ namespace NorraTor.DataViewer.BatchOperate
 
             foreach (TalneVan item in UserInfoHelper.GetInstance().Account.CurUserAccountInfo)
             {
-                if (item.SE == 1)
+                if (item.SE == (int)MediaType.Baidu)
                     baiduCount++;
-                else if (item.SE == 2)
+                else if (item.SE == (int)MediaType.Google)
                     googleCount++;
-                else if (item.SE == 3)
+                else if (item.SE == (int)MediaType.Sogou)
                     sogouCount++;
-                else if(item.SE == 10)
+                else if(item.SE == (int)MediaType.Qihoo)
                     qihuCount++;
             }
 
@@ -821,19 +821,19 @@ namespace NorraTor.DataViewer.BatchOperate
             switch (imgIndex)
             {
                 case 1 :
-                    mediaId = 1;
+                    mediaId = (int)MediaType.Baidu;
                     break;
                 case 2:
-                    mediaId = 2;
+                    mediaId = (int)MediaType.Google;
                     break;
                 case 3:
-                    mediaId = 3;
+                    mediaId = (int)MediaType.Sogou;
                     break;
                 case 4:
-                    mediaId = 10;
+                    mediaId = (int)MediaType.Qihoo;
                     break;
                 case 5:
-                    mediaId = 15;
+                    mediaId = (int)MediaType.Shenma;
                     break;
             }
             return mediaId;
@@ -848,19 +848,19 @@ namespace NorraTor.DataViewer.BatchOperate
             int mediaId = -1;
             switch (mid)
             {
-                case 1:
+                case (int)MediaType.Baidu:
                     mediaId = 1;
                     break;
-                case 2:
+                case (int)MediaType.Google:
                     mediaId = 2;
                     break;
-                case 3:
+                case (int)MediaType.Sogou:
                     mediaId = 3;
                     break;
-                case 10:
+                case (int)MediaType.Qihoo:
                     mediaId = 4;
                     break;
-                case 15:
+                case (int)MediaType.Shenma:
                     mediaId = 5;
                     break;
             }
@@ -900,18 +900,18 @@ namespace NorraTor.DataViewer.BatchOperate
                     continue;
 
                 //如果百度搜索，并且渠道为360台子，排除
-                if (item.MediaId == 1 && item.ChannelId == 47)
+                if (item.MediaId == (int)MediaType.Baidu && item.ChannelId == 47)
                 {
                     continue;
                 }
 
                 //如果搜狗搜索，并且渠道为19，排除
-                if (item.MediaId == 3 && item.ChannelId == 19)
+                if (item.MediaId == (int)MediaType.Sogou && item.ChannelId == 19)
                 {
                     continue;
                 }
                 //神马账户取消
-                if (item.MediaId == 15 && item.ChannelId == 80)
+                if (item.MediaId == (int)MediaType.Shenma && item.ChannelId == 80)
                 {
                     continue;
                 }

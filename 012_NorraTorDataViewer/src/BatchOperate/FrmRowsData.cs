@@ -324,7 +324,7 @@ namespace NorraTor.DataViewer.BatchOperate
             dw["计划拓展字段(360)"] = GetDes2(plan.Biyi);
             // Marketing target and ad type are filled only for media 1 and left empty for every
             // other media.
-            if (plan.MediaID == 1)
+            if (plan.MediaID == (int)MediaType.Baidu)
             {
                 type1 = GetMarketingTarget(plan.MarketingTargetId);
                 type2 = GetAdTypeDes(plan.AdType);
@@ -354,15 +354,15 @@ namespace NorraTor.DataViewer.BatchOperate
         private string GetMediaName(int mediaId)
         {
             string returnStr = "";
-            if (mediaId == 1)
+            if (mediaId == (int)MediaType.Baidu)
                 returnStr = "百度";
-            else if (mediaId == 2)
+            else if (mediaId == (int)MediaType.Google)
                 returnStr = "谷歌";
-            else if (mediaId == 3)
+            else if (mediaId == (int)MediaType.Sogou)
                 returnStr = "搜狗";
-            else if (mediaId == 10)
+            else if (mediaId == (int)MediaType.Qihoo)
                 returnStr = "360";
-            else if (mediaId == 15)
+            else if (mediaId == (int)MediaType.Shenma)
                 returnStr = "神马";
             return returnStr;
         }

@@ -51,7 +51,7 @@ namespace NorraTor.DataViewer.BatchOperate
         private bool isIDStyle;
         private int mediumIndex = -2;
         private int curSE = -1;
-        private int curMediaId = 1;
+        private int curMediaId = (int)MediaType.Baidu;
         private string lastOperName = itemNameCN;
 
         /// <summary>Raised when a run of taskAdd/taskUpdate has finished.</summary>

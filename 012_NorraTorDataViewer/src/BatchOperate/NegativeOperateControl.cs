@@ -1101,7 +1101,7 @@ namespace NorraTor.DataViewer.BatchOperate
             {
                 if (accInfo.Accname.ToLower().Trim() == this.curAccname.ToLower().Trim())
                 {
-                    if (accInfo.SE == 2)
+                    if (accInfo.SE == (int)MediaType.Google)
                     {
                         isGoogle = true;
                     }

@@ -1263,7 +1263,7 @@ namespace NorraTor.DataViewer.BatchOperate
         {
             // Only media ID 15 stores hours as the inverse of what the sheet shows. Every other
             // media passes the text through unchanged.
-            if (mediaId == 15)
+            if (mediaId == (int)MediaType.Shenma)
             {
                 return ReverserSchedule(schedule);
             }
@@ -1551,7 +1551,7 @@ namespace NorraTor.DataViewer.BatchOperate
             // Returns a value only for media 10. For other media, or for unknown text, it returns
             // null, so the field stays unset.
             string result = null;
-            if (mediaId == 10)
+            if (mediaId == (int)MediaType.Qihoo)
             {
                 if (des == "开启" || des == "启动" || des == "启用")
                 {
@@ -1640,7 +1640,7 @@ namespace NorraTor.DataViewer.BatchOperate
             // media, or any unmatched text, gives -1. The "pc" check runs first, so text
             // containing both words counts as PC.
             int cDevice = -1;
-            if (mediaId == 10)
+            if (mediaId == (int)MediaType.Qihoo)
             {
                 if (!string.IsNullOrEmpty(device))
                 {
@@ -1654,7 +1654,7 @@ namespace NorraTor.DataViewer.BatchOperate
                     }
                 }
             }
-            else if (mediaId == 1)
+            else if (mediaId == (int)MediaType.Baidu)
             {
                 //pc,1 mobile,2 不限,3
                 if (!string.IsNullOrEmpty(device))
@@ -1864,7 +1864,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 row.Add(plan.Pause);
                 row.Add(plan.ShowProbStr);
                 row.Add(plan.PriceRatioStr);
-                row.Add(plan.MediaID == 1 ? GetDeviceDesMedia1(plan.Device) : GetDeviceDes(plan.Device));
+                row.Add(plan.MediaID == (int)MediaType.Baidu ? GetDeviceDesMedia1(plan.Device) : GetDeviceDes(plan.Device));
                 row.Add(plan.Schedule);
                 row.Add(plan.RegionTarget);
                 row.Add(GetDes2(plan.SearchIntention));
@@ -1872,7 +1872,7 @@ namespace NorraTor.DataViewer.BatchOperate
 
                 // Marketing target and ad type are shown only for media 1. For other media they
                 // are left empty.
-                if (plan.MediaID == 1)
+                if (plan.MediaID == (int)MediaType.Baidu)
                 {
                     marketingTargetId = GetMarketingTarget(plan.MarketingTargetId);
                     adType = GetAdTypeDes(plan.AdType);

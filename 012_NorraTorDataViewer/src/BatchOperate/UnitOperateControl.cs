@@ -658,7 +658,7 @@ namespace NorraTor.DataViewer.BatchOperate
                 list.Add(ui.Name);
                 list.Add(ui.Pause);
 
-                if (ui.MediaID == 10)
+                if (ui.MediaID == (int)MediaType.Qihoo)
                 {
                     list.Add(ui.MaxPrice);
                 }

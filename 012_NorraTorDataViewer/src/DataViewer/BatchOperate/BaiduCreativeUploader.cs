@@ -27,7 +27,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
     /// </summary>
     class BaiduCreativeUploader:ICreativeUploader
     {
-        private const int media = 1;
+        private const int media = (int)MediaType.Baidu;
         private const int planidlimit = 100;
         private const int unitidlimit = 1000;
 

@@ -68,7 +68,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         /// <summary>
         /// Media id passed to the API cache and used to match account info.
         /// </summary>
-        private const int media = 1;
+        private const int media = (int)MediaType.Baidu;
         private int MaterialLevel;
         private int DowloadType;
         private string RecordPath;

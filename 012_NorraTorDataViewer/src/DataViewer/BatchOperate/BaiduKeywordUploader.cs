@@ -8,6 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using NorraTor.RENTETIX;
+using NorraTor.Common;
 using NorraTor.Common.Config;
 using NorraTor.DataViewer.DataViewer.BatchOperate;
 using NorraTor.Entity;
@@ -21,7 +22,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {
     class BaiduKeywordUploader : IKeywordUploader
     {
-        private const int media = 1;
+        private const int media = (int)MediaType.Baidu;
 
         private int batchlimit = 10000;
         private int unitidlimit = 10;

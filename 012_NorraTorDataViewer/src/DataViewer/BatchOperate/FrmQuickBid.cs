@@ -12,6 +12,7 @@ using DevExpress.XtraEditors;
 using NorraTor.Entity;
 using NorraTor.Function;
 using NorraTor.DataController;
+using NorraTor.Common;
 using NorraTor.RES;
 namespace NorraTor.DataViewer.DataViewer.BatchOperate
 {
@@ -343,7 +344,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         private IKeywordPriceUpdate GenUpdater(int media, UpdatePriceType type)
         {
             IKeywordPriceUpdate updater = null;
-            if(media==1)
+            if(media==(int)MediaType.Baidu)
             {
                 updater = new BaiduKeywordPriceUpdater(type, RecordPath);
                 updater.OutputText += new IKeywordPriceUpdate.DelUI(updater_OutputText);

@@ -2,6 +2,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using NorraTor.Common;
 using NorraTor.Common.Config;
 using NorraTor.Entity.Config;
 using System;
@@ -273,7 +274,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
 
             // For ad dialogs with MediaId 3, only tree nodes can be picked. The city list is never
             // filled, and tree clicks no longer update the cache.
-            if (type == RegionType.Ad && MediaId == 3)
+            if (type == RegionType.Ad && MediaId == (int)MediaType.Sogou)
             {
                 treeList1.AfterCheckNode -= treeList1_AfterCheckNode;
                 treeList1.FocusedNodeChanged -= treeList1_FocusedNodeChanged;

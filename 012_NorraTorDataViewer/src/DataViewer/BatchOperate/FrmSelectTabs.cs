@@ -99,9 +99,9 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                     continue;
                 // Only accounts with SE 1 can have tags. Others are skipped, along with paused
                 // accounts and media whose API failed to load.
-                if (accountInfo.SE != 1) continue;//百度账户才有标签
+                if (accountInfo.SE != (int)MediaType.Baidu) continue;//百度账户才有标签
                 if (!AGAPICache.MediaList.Contains(accountInfo.SE)) continue; //对应的api没有加载成功，那么这个账户不能操作。
-                if (accountInfo.MediaId == 1 && accountInfo.ChannelId == 1)     //默认选择百度的pc搜索账户
+                if (accountInfo.MediaId == (int)MediaType.Baidu && accountInfo.ChannelId == 1)     //默认选择百度的pc搜索账户
                     data.Add(new NodeInfo() { Media = accountInfo.SE, ParentId = -1, NodeId = accountInfo.Accid, Des = accountInfo.Accname, IsLocalAccount = accountInfo.IsLocalAccount });
             }
 

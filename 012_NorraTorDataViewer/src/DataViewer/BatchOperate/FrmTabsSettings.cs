@@ -182,19 +182,19 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             switch (imgIndex)
             {
                 case 1:
-                    mediaId = 1;
+                    mediaId = (int)MediaType.Baidu;
                     break;
                 case 2:
-                    mediaId = 2;
+                    mediaId = (int)MediaType.Google;
                     break;
                 case 3:
-                    mediaId = 3;
+                    mediaId = (int)MediaType.Sogou;
                     break;
                 case 4:
-                    mediaId = 10;
+                    mediaId = (int)MediaType.Qihoo;
                     break;
                 case 5://神马
-                    mediaId = 15;
+                    mediaId = (int)MediaType.Shenma;
                     break;
                 default:
                     break;
@@ -207,19 +207,19 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             int index = -1;
             switch (mid)
             {
-                case 1:
+                case (int)MediaType.Baidu:
                     index = 1;
                     break;
-                case 2:
+                case (int)MediaType.Google:
                     index = 2;
                     break;
-                case 3:
+                case (int)MediaType.Sogou:
                     index = 3;
                     break;
-                case 10:
+                case (int)MediaType.Qihoo:
                     index = 4;
                     break;
-                case 15:
+                case (int)MediaType.Shenma:
                     index = 5;
                     break;
                 default:
@@ -253,15 +253,15 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                 {
                     continue;
                 }//如果不包含该媒体，则continue
-                if (info.MediaId == 1 && info.ChannelId == 47)
+                if (info.MediaId == (int)MediaType.Baidu && info.ChannelId == 47)
                 {
                     continue;//百度P4P账户通信暂不可用
                 }
-                if (info.MediaId == 3 && info.ChannelId == 19)
+                if (info.MediaId == (int)MediaType.Sogou && info.ChannelId == 19)
                 {
                     continue;//搜狗P4P账户通信暂不可用
                 }
-                if (info.MediaId == 15 && info.ChannelId == 80)
+                if (info.MediaId == (int)MediaType.Shenma && info.ChannelId == 80)
                 {
                     continue;//神马P4P账户通信暂不可用
                 }

@@ -881,7 +881,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         private ICreativeUploader GenerateIdeaUploader(int media, bool isUpdate, bool uploadByID, string recordPath, bool addPlan)
         {
             ICreativeUploader creativeUploader = null;
-            if (media == 1)
+            if (media == (int)MediaType.Baidu)
             {
                 creativeUploader = new BaiduCreativeUploader(isUpdate, uploadByID, recordPath, addPlan);
                 // Both uploaders share one handler, so their messages go to the same log.
@@ -1110,7 +1110,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         private IKeywordUploader GenerateKeywordUploader(int media, bool isUpdate, bool uploadByID, string recordPath, bool addPlan)
         {
             IKeywordUploader keywordUploader = null;
-            if (media == 1)
+            if (media == (int)MediaType.Baidu)
             {
                 keywordUploader = new BaiduKeywordUploader(isUpdate, uploadByID, recordPath, addPlan);
                 keywordUploader.AppendText += keywordUploader_AppendText;

@@ -63,7 +63,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             string mediaStr = "";
 
             // Only media id 1 is named; any other id yields an empty string.
-            if (media == 1)
+            if (media == (int)MediaType.Baidu)
                 mediaStr = "百度";
 
             return mediaStr;
