@@ -20,7 +20,7 @@ namespace NorraTor.DataViewer.SEMTool
         /// <summary>
         /// 媒体ID
         /// </summary>
-        private readonly int MediaId = 1;
+        private readonly int MediaId = (int)MediaType.Baidu;
         /// <summary>
         /// 是否多账户
         /// </summary>

@@ -243,19 +243,19 @@ namespace NorraTor.DataViewer.SEMTool.Opt
         {
             string retVal=string.Empty;
 
-            if (mediaId == 1)
+            if (mediaId == (int)MediaType.Baidu)
             {
                 retVal = "百度";
             }
-            else if (mediaId == 10)
+            else if (mediaId == (int)MediaType.Qihoo)
             {
                 retVal = "360";
             }
-            else if (mediaId == 3)
+            else if (mediaId == (int)MediaType.Sogou)
             {
                 retVal = "搜狗";
             }
-            else if (mediaId == 15)
+            else if (mediaId == (int)MediaType.Shenma)
             {
                 retVal = "神马";
             }
