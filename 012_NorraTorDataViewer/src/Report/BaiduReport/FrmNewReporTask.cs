@@ -250,7 +250,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
         {
             var accInfoList = UserInfoHelper.GetInstance().Account.CurUserAccountInfo;
             return accInfoList.Where(accInfo => UserInfoHelper.GetInstance().Account.UseLocalAccount || !accInfo.IsLocalAccount)
-                .Any(accInfo => (accInfo.MediaId == 1 || accInfo.MediaId == 2) && accInfo.IsUnionAccount);
+                .Any(accInfo => (accInfo.MediaId == (int)MediaChannelType.BaiduSEM || accInfo.MediaId == (int)MediaChannelType.GoogleSEM) && accInfo.IsUnionAccount);
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
             List<TalneVan> filteredAccInfoList = new List<TalneVan>();
             var reportType = reportTypeCmb.EditValue.ToString();
 
-            foreach (TalneVan accInfo in accInfoList.Where(accInfo => UserInfoHelper.GetInstance().Account.UseLocalAccount || !accInfo.IsLocalAccount).Where(accInfo => isCheckBoxBtn || accInfo.SE == 1))
+            foreach (TalneVan accInfo in accInfoList.Where(accInfo => UserInfoHelper.GetInstance().Account.UseLocalAccount || !accInfo.IsLocalAccount).Where(accInfo => isCheckBoxBtn || accInfo.SE == (int)MediaChannelType.BaiduSEM))
             {
                 if (filterAccount != null)
                 {
@@ -554,8 +554,8 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                 // The double negation admits search accounts whose MediaId is 1, 2, 3, 10 or 15.
                 // Any other media is excluded from the cost and optimize-group lists.
                 if ((reportType == "costReport" || reportType == "optimizeGroupReport")
-                     && accInfo.IsSEAccount && !(accInfo.MediaId != 1 && accInfo.MediaId != 2
-                     && accInfo.MediaId != 3 && accInfo.MediaId != 10 && !(accInfo.MediaId == 15)))
+                     && accInfo.IsSEAccount && !(accInfo.MediaId != (int)MediaChannelType.BaiduSEM && accInfo.MediaId != (int)MediaChannelType.GoogleSEM
+                     && accInfo.MediaId != (int)MediaChannelType.SouGouSEM && accInfo.MediaId != (int)MediaChannelType.Qihoo360SEM && !(accInfo.MediaId == (int)MediaChannelType.ShenMa)))
                 {
                     filteredAccInfoList.Add(accInfo);
                 }
@@ -576,9 +576,9 @@ namespace NorraTor.DataViewer.Report.BaiduReport
                     break;
                 }
                 else if (reportType == "nmsReport" &&
-                         ((accInfo.MediaId == 1 &&
+                         ((accInfo.MediaId == (int)MediaChannelType.BaiduSEM &&
                            accInfo.ChannelId != 22) ||
-                           accInfo.MediaId == 2)
+                           accInfo.MediaId == (int)MediaChannelType.GoogleSEM)
                          && accInfo.IsUnionAccount)
                 {
                     filteredAccInfoList.Add(accInfo);
@@ -1271,7 +1271,7 @@ namespace NorraTor.DataViewer.Report.BaiduReport
             // report type that passes it to CurRptTypeAvailableAccount.
             var filterAccount = new TalneVan()
             {
-                MediaId = 1,
+                MediaId = (int)MediaChannelType.BaiduSEM,
                 ChannelId = 47
             };
             // Each case detaches the grain and time handlers, refills both combos, reattaches
