@@ -243,19 +243,19 @@ namespace NorraTor.DataViewer.AccountTree
             // icon.
             switch(mediaId)
             { 
-                case 1:
+                case (int)MEDIA_TYPE.Baidu:
                     imgIndex = 1;
                     break;
-                case 3:
+                case (int)MEDIA_TYPE.Sogou:
                     imgIndex = 3;
                     break;
-                case 10:
+                case (int)MEDIA_TYPE.Qihu:
                     imgIndex = 10;
                     break;
-                case 2:
+                case (int)MEDIA_TYPE.Google:
                     imgIndex = 2;
                     break;
-                case 15:
+                case (int)MEDIA_TYPE.Shenma:
                     imgIndex = 11;
                     break;
             }
