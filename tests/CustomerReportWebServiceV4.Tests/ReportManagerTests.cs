@@ -273,6 +273,19 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void NetRevReportSQLConstructor_ThePeriodConstructorReadsTheRevenueTable()
+        {
+            F.Exec("INSERT INTO AD_BASE.Idea (cid,accid,src1,src2,src3) VALUES (91200,1,'p1','u1','c91200k1')");
+            NetReportOption o = new NetReportOption { reportStatLevel = NetReportOption.NET_STAT_LEVEL.ACCID, reportTimeLevel = NetReportOption.NET_TIME_LEVEL.SUM, startDate = Start, endDate = End, device = 2, accidList = new List<int> { 1 } };
+
+            using (MySqlConnection c = new MySqlConnection(ServiceFixture.Db))
+            {
+                c.Open();
+                Assert.Equal(new double[] { 90 }, Column(c, new NetRevReportSQLConstructor(o, 2, Cid).build(), "sumorev"));
+            }
+        }
+
+        [Fact]
         public void GetAdditionCost_ListsTheCostOfTheAdditionKind()
         {
             F.Exec("INSERT INTO AD_BASE.AdditionCost (cid,accid,type,dateline,src3,keyword,impression,click,cost) VALUES (91200,1,1,'2026-03-02','c91200k1','shoes app',10,2,3.5),(91200,1,2,'2026-03-02','c91200k1','call',10,2,1)");

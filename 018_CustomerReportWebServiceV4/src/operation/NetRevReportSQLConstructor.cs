@@ -53,6 +53,7 @@ namespace CustomerReportWebServiceV4.operation
             startDate = this_opt.startDate;
             endDate = this_opt.endDate;
             revNum = _revNum;
+            revName = ReportTables.Name(ReportTables.Rev, this_opt.startDate, this_cid);
         }
 
         /// <summary>
