@@ -43,6 +43,8 @@ namespace CustomerReportWebServiceV4.operation
 
         public string Build(bool isADXReport)
         {
+            // The idea (AD3) level reads src3 and joins the idea table, as NetWebCostSqlBuilder does.
+            isADXReport = isADXReport || opt.reportStatLevel == NetReportOption.NET_STAT_LEVEL.AD3;
             prepare(isADXReport);
             StringBuilder sb = new StringBuilder();
             string adx_field = "";
