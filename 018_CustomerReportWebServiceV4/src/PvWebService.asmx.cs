@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
@@ -221,15 +222,14 @@ namespace CustomerReportWebServiceV4
             if (checkStatus.ValidateResult)
             {
                 // This calls the web method on this same instance, so the header token is checked
-                // a second time for the same cid. If that inner check fails, status is 1001 rather
-                // than 1000, the limit test is skipped, and the add still goes ahead.
+                // a second time for the same cid. If that inner check or the lookup fails, status is
+                // 1001 rather than 1000 and the request is refused below.
                 FocusKeywordsResponse   response2 = this.GetAllFocusKeywords(req.cid);
 
-                // The limit of 100 focus keywords is checked here, before the insert, by counting
-                // what GetAllFocusKeywords returns. A count of 100 or more refuses the whole
-                // request, whatever the number of keywords it carries. With 99 stored and 5 sent,
-                // the request still goes through, because only the stored count is compared.
-                if (response2 != null && response2.status == Constants.ResponseStatus.SUCCESS && response2.count >= 100)
+                // The limit of 100 focus keywords is checked here, before the insert: the stored
+                // count plus the keywords of the request that are not stored yet. Going over 100
+                // refuses the whole request.
+                if (response2 == null || response2.status != Constants.ResponseStatus.SUCCESS || response2.count + req.keywords.Except(response2.results.Select(k => k.keyword)).Count() > 100)
                 {
                     // A refusal for the keyword limit uses the same outer status 1001 as a token
                     // failure. Callers tell the two apart only by errorCode 2203 against 2001.
