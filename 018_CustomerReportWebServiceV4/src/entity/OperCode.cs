@@ -45,11 +45,7 @@ namespace CustomerReportWebServiceV4.entity
 
         //CUSTOMERSERVICE ERROR AREA START
         public const int ACCOUNT_ALREADY_EXIST = 5001;
-        /// <summary>
-        /// This constant has the value 1002, the same as PARTIAL_FAIL, not a value in the 5000
-        /// range. A caller that receives 1002 cannot tell these two cases apart by the code alone.
-        /// </summary>
-        public const int PARAM_NAME_ALREADY_EXIST = 1002;   
+        public const int PARAM_NAME_ALREADY_EXIST = 5002;
         public const int ADD_ACCOUNT_FAIL = 5003;
         public const int ENABLE_EXISTING_ACCOUNT_FAIL = 5004;
         public const int UPDATE_ACCOUNT_PASSWORD_FAIL = 5005;
