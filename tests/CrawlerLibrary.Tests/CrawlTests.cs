@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.Security;
 using System.Text;
 using System.Threading;
 using CrawlerLibrary.Common;
@@ -40,6 +41,18 @@ namespace CrawlerLibrary.Tests
                 Assert.False(string.IsNullOrEmpty(ua));
                 Assert.Equal(4, crawler.Parse(html).RankInfoSet.Count);
             }
+        }
+
+        /// <summary>
+        /// BaiduCloudHost points at a port where nothing listens; the request fails either way.
+        /// </summary>
+        [Fact]
+        public void BaiduCloudCrawlLeavesNoCertificateAcceptedThatHasErrors()
+        {
+            var crawler = CrawlerFactory.CreateCralwer(SE_TYPE.BAIDUCLOUD);
+            Assert.ThrowsAny<Exception>(() => crawler.Crawl(new Keyword { KwName = "flower" }));
+            RemoteCertificateValidationCallback check = ServicePointManager.ServerCertificateValidationCallback;
+            Assert.True(check == null || !check(null, null, null, SslPolicyErrors.RemoteCertificateChainErrors));
         }
     }
 }

@@ -1332,7 +1332,7 @@ namespace CrawlerLibrary.Common
             System.Security.Cryptography.X509Certificates.X509Chain chain,
             System.Net.Security.SslPolicyErrors errors)
         {
-            return true;
+            return errors == System.Net.Security.SslPolicyErrors.None;
         }
     }
 }
