@@ -1,6 +1,7 @@
 namespace CustomerReportWebServiceV4.Headers
 {
     using System;
+    using System.Configuration;
     using System.Linq;
     using System.Threading;
 
@@ -110,7 +111,8 @@ namespace CustomerReportWebServiceV4.Headers
                 Global.log.Info("当前线程名称：" + Thread.CurrentThread.ManagedThreadId.ToString() + "当前用户=" + srv.MyHeader.Username);
                 try
                 {
-                    if ("sem" == srv.MyHeader.Username && "YOUR_SERVICE_TOKEN" == srv.MyHeader.Token)
+                    // The back-end programs' account is set in Web.config; a missing setting throws and is refused.
+                    if (ConfigurationManager.AppSettings["serviceUserName"].Equals(srv.MyHeader.Username) && ConfigurationManager.AppSettings["serviceToken"].Equals(srv.MyHeader.Token))
                     {
                         status.ValidateResult = true;
                     }
