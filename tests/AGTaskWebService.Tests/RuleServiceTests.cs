@@ -50,6 +50,18 @@ namespace AGTaskWebService.Tests
         }
 
         [Fact]
+        public void J1_OtherCustomerCannotDeleteOrRenameSchema()
+        {
+            AccountService.AuthHeader alice = new AccountService.AuthHeader { userid = "alice", password = "alice123", version = "1", systemid = 1 };
+            string skey = Key("s");
+            client.AddAGSchema(SoapClient.Demo(), NewSchema(skey, "mine"));
+            Assert.Equal(-1, client.DelAGSchema(alice, skey));
+            Assert.Equal(-1, client.UpdateAGSchema(alice, NewSchema(skey, "theirs")));
+            Assert.Equal("mine", client.GetName(SoapClient.Demo(), skey));
+            client.DelAGSchema(SoapClient.Demo(), skey);
+        }
+
+        [Fact]
         public void J1_ListKeepsLastRowPerSchemaKey()
         {
             string skey = Key("s");

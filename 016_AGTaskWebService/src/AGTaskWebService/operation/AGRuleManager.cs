@@ -65,7 +65,7 @@ namespace AGTaskWebService.operation
         public List<AGRule> GetAllAGRule(AuthHeader header,string skey)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || this.isOtherCustomerSchema(cid, skey))
             {
                 return null;
             }
@@ -86,16 +86,20 @@ namespace AGTaskWebService.operation
         public int AddAGSchema(AuthHeader header, AGSchema agschema)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || (agschema != null && this.isOtherCustomerSchema(cid, agschema.SchemaKey)))
             {
                 return -1;
+            }
+            if (agschema != null)
+            {
+                agschema.CID = cid;
             }
             return this.addAGSchema(agschema);
         }
         public int UpdateAGSchema(AuthHeader header, AGSchema agschema)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || (agschema != null && this.isOtherCustomerSchema(cid, agschema.SchemaKey)))
             {
                 return -1;
             }
@@ -105,7 +109,7 @@ namespace AGTaskWebService.operation
         public int DelAGSchema(AuthHeader header, string skey)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || this.isOtherCustomerSchema(cid, skey))
             {
                 return -1;
             }
@@ -116,7 +120,7 @@ namespace AGTaskWebService.operation
         public int AddAGRule(AuthHeader header, AGRule agrule)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || (agrule != null && this.isOtherCustomerSchema(cid, agrule.SchemaKey)))
             {
                 return -1;
             }
@@ -125,7 +129,7 @@ namespace AGTaskWebService.operation
         public int UpdateAGRule(AuthHeader header, AGRule agrule)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || (agrule != null && this.isOtherCustomerSchema(cid, agrule.SchemaKey)))
             {
                 return -1;
             }
@@ -145,7 +149,7 @@ namespace AGTaskWebService.operation
         public int AddAGCondition(AuthHeader header, AGCondition agcondition)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || (agcondition != null && this.isOtherCustomerSchema(cid, agcondition.SchemaKey)))
             {
                 return -1;
             }
@@ -155,7 +159,7 @@ namespace AGTaskWebService.operation
         public int UpdateAGCondition(AuthHeader header, AGCondition agcondition)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || (agcondition != null && this.isOtherCustomerSchema(cid, agcondition.SchemaKey)))
             {
                 return -1;
             }
@@ -827,6 +831,24 @@ namespace AGTaskWebService.operation
                 name = string.Empty;
             }
             return name;
+        }
+        private bool isOtherCustomerSchema(int cid, string skey)
+        {
+            if (string.IsNullOrEmpty(skey))
+            {
+                return false;
+            }
+            DBHelper dh = new DBHelper("product");
+            DataSet ds = new DataSet();
+            string strSQL = "SELECT cid FROM AGTask.dbo.AGSchema WHERE skey = @skey and cid <> @cid";
+            using (SqlConnection conn = dh.GetConnection())
+            {
+                SqlDataAdapter sda = new SqlDataAdapter(strSQL, conn);
+                sda.SelectCommand.Parameters.AddWithValue("@skey", skey);
+                sda.SelectCommand.Parameters.AddWithValue("@cid", cid);
+                sda.Fill(ds, "Owner");
+                return ds.Tables["Owner"] != null && ds.Tables["Owner"].Rows.Count > 0;
+            }
         }
         private static string escapeSqlValue(string value)
         {
