@@ -21,16 +21,15 @@ namespace BaiduServerCrawler
         }
 
         /// <summary>
-        /// Both constructors are private, so instances only come from code inside this class. Each
-        /// starts in state 1.
+        /// Each constructor starts the keyword in state 1.
         /// </summary>
-        private KeywordInfo()
+        public KeywordInfo()
         {
             state = 1;
             content = "";
         }
 
-        private KeywordInfo(String kwd)
+        public KeywordInfo(String kwd)
         {
             content = kwd;
             state = 1;

@@ -71,5 +71,14 @@ namespace BaiduServerCrawler.Tests
         {
             Assert.Equal("", WebClient.GetInstance().GetResult("鲜花"));
         }
+
+        [Fact]
+        public void NewKeywordInfoHoldsItsKeywordInState1()
+        {
+            KeywordInfo ki = new KeywordInfo("鲜花");
+            Assert.Equal("鲜花", ki.Content);
+            Assert.Equal(1, ki.State);
+            Assert.Equal("", new KeywordInfo().Content);
+        }
     }
 }
