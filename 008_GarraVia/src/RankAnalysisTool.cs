@@ -25,7 +25,8 @@ namespace GarraVia
 
         /// <summary>
         /// For a domain with two or more dots the parent domain decides the match, so a.b.com also
-        /// matches c.b.com; the first check's result is replaced.
+        /// matches c.b.com; the first check's result is replaced. A two-part suffix such as com.cn
+        /// is no parent: b.com.cn is matched as it is.
         /// </summary>
         public static bool BelongDomainYn(string domain, string site)
         {
@@ -59,7 +60,7 @@ namespace GarraVia
                     i++;
 
             }
-            return i > 1;
+            return i > 1 && Array.IndexOf(new[] { "com.cn", "net.cn", "org.cn", "gov.cn", "edu.cn" }, domain.Substring(domain.IndexOf('.') + 1).ToLower()) < 0;
         }
 
         /// <summary>

@@ -94,6 +94,14 @@ namespace GarraVia.Tests
         }
 
         [Fact]
+        public void DomainUnderATwoPartSuffixOwnsOnlyItsOwnSites()
+        {
+            Assert.True(RankAnalysisTool.BelongDomainYn("flower.com.cn", "http://www.flower.com.cn/a.html"));
+            Assert.False(RankAnalysisTool.BelongDomainYn("flower.com.cn", "http://www.huadian.com.cn/"));
+            Assert.True(RankAnalysisTool.BelongDomainYn("bj.flower.com.cn", "http://sh.flower.com.cn/"));
+        }
+
+        [Fact]
         public void ReportsTakeOurDomainAlsoListedAsCompetitor()
         {
             Dictionary<SearchEngine, List<KeywordRecord>> records = Records();
