@@ -111,7 +111,7 @@ namespace NorraTor.RENTETIX
                     {
                         NorraTor.DDL.DataReader dr = new NorraTor.DDL.DataReader();
                         List<Entity.TalneVan> infoList = dr.GetAGDefaultAccount(accInfo.MediaId, accInfo.ChannelId);
-                        if (infoList != null)
+                        if (infoList != null && infoList.Count > 0)
                         {
                             developToken = infoList[0].DeveloperToken;
                         }

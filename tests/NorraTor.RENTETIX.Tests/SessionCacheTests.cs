@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using NorraTor.Common;
+using NorraTor.Entity;
 using SEAPICommons.common;
 using Xunit;
 
@@ -31,6 +34,16 @@ namespace NorraTor.RENTETIX.Tests
             AGAPI api = AGAPICache.GetAPIPro(1, "baidu-notoken");
             Assert.Equal(AdApiFixture.Encode("admin-token"), api.Authheader.Token);
             Assert.Equal("baidu-notoken", api.Authheader.User);
+        }
+
+        [Fact]
+        public void GoogleAccountWithoutDeveloperTokenOpensWhenNoAdminDefaultAccountIsListed()
+        {
+            UserInfoHelper.GetInstance().Account.SuperAccoutInfo[2] = new List<TalneVan>();
+            AGAPI api = new AGAPI();
+            api.SetAuthHead(new TalneVan { Accname = "google-user", MediaId = 2, ChannelId = 1, ChannelTypeId = 1 });
+            Assert.Null(api.Authheader.DeveloperToken);
+            Assert.Equal("google-user", api.Authheader.User);
         }
 
         [Fact]
