@@ -122,15 +122,15 @@ namespace NorraTor.DDL
         /// <returns></returns>
         public TalneVan[] GetAllAccount(int cid)
         {
-            // Media and channels are loaded before the try block, so if either returns null the
-            // .Keys call throws out of this method instead of being logged and turned into null.
-            Dictionary<int, AGMedia> allMediaDic = GetAllMedia();
-            List<int> allMediaIdList = allMediaDic.Keys.ToList();
-            Dictionary<int, AGChannel> allChannelDic = GetAllChannel();
-            List<int> allChannelIdList = allChannelDic.Keys.ToList();
-
             try
             {
+                // Media and channels are loaded inside the try block, so if either returns null the
+                // .Keys call is logged and turned into null.
+                Dictionary<int, AGMedia> allMediaDic = GetAllMedia();
+                List<int> allMediaIdList = allMediaDic.Keys.ToList();
+                Dictionary<int, AGChannel> allChannelDic = GetAllChannel();
+                List<int> allChannelIdList = allChannelDic.Keys.ToList();
+
                 agAccountService.AccountService proxy = GetInstance(UserInfoHelper.GetInstance().Account.AuthHeader.UserID,
                                                         UserInfoHelper.GetInstance().Account.AuthHeader.Token,
                                                         UserInfoHelper.GetInstance().Account.AuthHeader.ProductID);

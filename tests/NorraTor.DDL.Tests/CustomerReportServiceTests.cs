@@ -42,6 +42,14 @@ namespace NorraTor.DDL.Tests
         }
 
         [Fact]
+        public void Accounts_AreNullWhenTheServiceListsNoMedia()
+        {
+            OutsideServicesTests.Exec("DELETE FROM AD_MEDIA.Media");
+            try { Assert.Null(new DataReader().GetAllAccount(1001)); }
+            finally { OutsideServicesTests.Exec("INSERT INTO AD_MEDIA.Media (mediaid,medianame) VALUES (1,'百度')"); }
+        }
+
+        [Fact]
         public void KeywordsAndCreatives_AreRefusedWithoutALicence()
         {
             DataReader reader = new DataReader();

@@ -19,7 +19,7 @@ namespace NorraTor.DDL.Tests
 
         public OutsideServicesTests(ServiceFixture fx) { }
 
-        static void Exec(string sql)
+        internal static void Exec(string sql)
         {
             using (MySqlConnection c = new MySqlConnection(Db))
             {

@@ -132,7 +132,8 @@ namespace NorraTor.Login
             }
             catch (Exception ex)
             {
-                // GetAllAccount throws when the service gives no media list.
+                // GetAllAccount itself gives null when the service gives no media list; anything
+                // else it throws is logged here.
                 CLLog.Error("InitData: GetAllAccount", ex);
             }
             info.Account.CurUserAccountInfo = accounts;
