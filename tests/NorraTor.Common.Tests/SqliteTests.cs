@@ -33,6 +33,7 @@ namespace NorraTor.Common.Tests
             Dictionary<int, string> signs = UserInfoHelper.GetInstance().Custom.UserConfig.GeneralSignList;
             Assert.StartsWith("src=Baidu", signs[(int)MediaType.Baidu]);
 
+            signs = new Dictionary<int, string>(signs);
             signs[(int)MediaType.Sogou] = "src=sogou&kw={keywordid}&x='1'";
             UserInfoHelper.GetInstance().Custom.UserConfig.GeneralSignList = signs;
 
