@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Crainiate.ERM4;
 using Crainiate.ERM4.Editing;
 using NorraTor.Common;
+using NorraTor.DataController;
 using NorraTor.DataController.TrackPath;
 using NorraTor.DataViewer.TrackPath;
 using NorraTor.Entity;
@@ -128,6 +129,44 @@ namespace NorraTor.DataViewer.Tests
                     model.DrawToBitmap(bmp, new Rectangle(0, 0, model.Width, model.Height));
             }
             timer.Stop();
+        }
+
+        [Fact]
+        public void KeywordChoice_ScrollingTwiceToTheEnd_LoadsTheNextBatchOnce()
+        {
+            // the local cache as a download leaves it: one plan and unit with 2100 keywords
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dv_pkeyword_" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "BatchData", "local"));
+            AccTreeData.CloseDB();
+            Const.DB_AGDATA = System.IO.Path.Combine(dir, "agdata.db");
+            UserInfoHelper.GetInstance().Custom.AppInfo.DataPath = dir;
+            UserAccount account = UserInfoHelper.GetInstance().Account;
+            account.UserCID = 7;
+            account.UseLocalAccount = true;
+            account.CurUserAccountInfo = new List<TalneVan> { new TalneVan { Cid = 7, Accid = 301, Accname = "bdacc", MediaId = 1, ChannelId = 1, ChannelTypeId = 1, AccountType = 1 } };
+            NorraTor.RENTETIX.AGAPICache.InitMediaList();
+            NorraTor.RENTETIX.AGAPICache.ClearAPIsCache();
+            AccTreeData.AddAccNameToDic(1, "bdacc");
+            var db = new NorraTor.DataController.AccData.AGAccDBCommand();
+            db.AddPlanToDB(new List<OperateInfo> { new PlanInfo { MediaID = 1, AccName = "bdacc", ID = "11", Name = "P1", Pause = "false", Budget = "100" } });
+            db.AddUnitToDB(new List<OperateInfo> { new UnitInfo { MediaID = 1, AccName = "bdacc", PID = "11", ID = "21", Name = "U1", Pause = "false" } }, 0);
+            db.AddKeywordToDB(Enumerable.Range(1, 2100).Select(i => (OperateInfo)new KeyWordInfo { MediaID = 1, AccName = "bdacc", PID = "11", UID = "21", ID = (100 + i).ToString(), Name = "kw" + i, MatchType = "1", Price = "1", Pause = "false", Temp = "0" }).ToList(), 0);
+            db.CloseDB();
+
+            using (var dlg = new Pkeyword())
+            {
+                dlg.Show();
+                var table = Field<System.Data.DataTable>(dlg, "dtTable");
+                Func<bool> idle = () => !Field<Panel>(dlg, "progressImage").Visible;
+                WaitFor(() => table.Rows.Count == 1000 && idle());
+                // two scroll events at the end of the first batch, before the second batch arrives
+                Field<DevExpress.XtraGrid.Views.Grid.GridView>(dlg, "gridViewkeyWord").TopRowIndex = 999;
+                Call(dlg, typeof(Pkeyword), "topRowChangedEvent", null, EventArgs.Empty);
+                Call(dlg, typeof(Pkeyword), "topRowChangedEvent", null, EventArgs.Empty);
+                WaitFor(() => table.Rows.Count >= 2000 && idle());
+                for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                Assert.Equal(2000, table.Rows.Count);
+            }
         }
     }
 }

@@ -424,13 +424,14 @@ namespace NorraTor.DataViewer.TrackPath
             Int32 view = gridViewkeyWord.TopRowIndex;
             Int32 rows = dtTable.Rows.Count;
             // This loads the next batch when fewer than 15 rows remain below the top visible row.
-            // remainYn stops further requests once the last batch has arrived or a full load has
-            // run.
+            // remainYn stops further requests while a batch is loading, once the last batch has
+            // arrived or a full load has run.
             if (rows - view < 15 && remainYn == true)
             {
                 // appendYn keeps getGridData from clearing dtTable, so the new batch is added
-                // below the rows already shown.
+                // below the rows already shown. getGridData sets remainYn again when it ends.
                 appendYn = true;
+                remainYn = false;
                 Thread thread = new Thread(new ThreadStart(getGridData));
                 thread.IsBackground = true;
                 thread.Start();
