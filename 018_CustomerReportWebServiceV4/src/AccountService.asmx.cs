@@ -1873,7 +1873,7 @@ namespace CustomerReportWebServiceV4
             {
                 lar.value = new List<Account>()
 				{
-					new operation.AccountManager().GetAccountM(accid, cid)
+					new operation.AccountManager().GetAccountM(cid, accid)
 				};
                 lar.status = Constants.ResponseStatus.SUCCESS;
 

@@ -120,5 +120,26 @@ namespace CustomerReportWebServiceV4.Tests
                 F.Exec("DELETE FROM AD_BASE.Account WHERE cid=1001");
             }
         }
+
+        [Fact]
+        public void GetAccountM_ThroughTheHost_ReadsTheAccountOfTheGivenCidAndAccid()
+        {
+            F.Exec("INSERT INTO AD_BASE.Account (cid,accid,accname,accpass,mediaid,channelid,deleteflag) VALUES (1001,2,'shop','p',1,1,0)");
+            try
+            {
+                // demo may act on cid 1001 at the user centre, which is all that checkM asks.
+                XDocument d = F.Soap("AccountService.asmx", "GetAccountM",
+                    "<MySoapHeader xmlns=\"http://tempuri.org/\"><Username>demo</Username><Token>demo-token-0001</Token><ProductId>1</ProductId></MySoapHeader>",
+                    "<cid>1001</cid><accid>2</accid>");
+
+                XElement r = d.Descendants(T + "GetAccountMResult").Single();
+                Assert.Equal("shop", (string)r.Descendants(T + "AccName").Single());
+            }
+            finally
+            {
+                F.Exec("DELETE FROM AD_BASE.Account WHERE cid=1001");
+            }
+        }
+
     }
 }
