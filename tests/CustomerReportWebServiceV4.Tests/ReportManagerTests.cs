@@ -301,6 +301,21 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void NetWebPvSqlBuilder_CountsTheUnitsPageViewsOnceAtTheUnitLevel()
+        {
+            F.Exec("INSERT INTO AD_BASE.AD2 (cid,accid,src1,src2,des2) VALUES (91200,1,'p1','u3','unit three')");
+            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,website,device,dateline,pv) VALUES (91200,1,'p1','u1','news.example',0,'2026-03-02',7)");
+            NetReportOption o = new NetReportOption { reportStatLevel = NetReportOption.NET_STAT_LEVEL.AD2, reportTimeLevel = NetReportOption.NET_TIME_LEVEL.SUM, startDate = Start, endDate = End, accidList = new List<int> { 1 } };
+            MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, pvRateName = "AD_BASE.PvRate" };
+
+            using (MySqlConnection c = new MySqlConnection(ServiceFixture.Db))
+            {
+                c.Open();
+                Assert.Equal(new double[] { 7 }, Column(c, new NetWebPvSqlBuilder(o, m).Build(false), "pv"));
+            }
+        }
+
+        [Fact]
         public void GetAdditionCost_ListsTheCostOfTheAdditionKind()
         {
             F.Exec("INSERT INTO AD_BASE.AdditionCost (cid,accid,type,dateline,src3,keyword,impression,click,cost) VALUES (91200,1,1,'2026-03-02','c91200k1','shoes app',10,2,3.5),(91200,1,2,'2026-03-02','c91200k1','call',10,2,1)");

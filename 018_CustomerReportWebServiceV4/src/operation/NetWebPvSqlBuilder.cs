@@ -63,12 +63,12 @@ namespace CustomerReportWebServiceV4.operation
             }
             else
             {
+                // The unit table is joined on the unit (src2), as NetWebCostSqlBuilder does: on src1
+                // each row would meet every unit of its plan and be counted once per unit.
                 if (opt.reportStatLevel == NetReportOption.NET_STAT_LEVEL.AD2)
-                    sb.Append(CidConfigHelper.GetTableName("AD_BASE.AD2", cid));
+                    sb.Append(CidConfigHelper.GetTableName("AD_BASE.AD2", cid) + " B ON A.src2 = B.src2  {3} {4}  ");
                 else
-                    sb.Append(CidConfigHelper.GetTableName("AD_BASE.AD1", cid));
-
-                sb.Append(" B ON A.src1 = B.src1  {3} {4}  ");
+                    sb.Append(CidConfigHelper.GetTableName("AD_BASE.AD1", cid) + " B ON A.src1 = B.src1  {3} {4}  ");
             }
             sb.Append(" ORDER BY datetime");
             return string.Format(sb.ToString(), this.data_need, this.avgposition, this.a_where, this.total_where, this.group_by);
