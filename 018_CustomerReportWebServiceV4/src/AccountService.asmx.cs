@@ -2225,8 +2225,7 @@ namespace CustomerReportWebServiceV4
 
             if (new HeaderCheckV4().checkN(this).ValidateResult)
             {
-                lar.value = new operation.AccountManager().AddAccountV2(account).value;
-                lar.status = Constants.ResponseStatus.SUCCESS;
+                lar = new operation.AccountManager().AddAccountV2(account);
             }
             else
             {

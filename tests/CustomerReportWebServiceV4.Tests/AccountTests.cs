@@ -141,5 +141,18 @@ namespace CustomerReportWebServiceV4.Tests
             }
         }
 
+        [Fact]
+        public void AddAccountN_ThroughTheHost_AnExistingNameIsReportedAsNotAdded()
+        {
+            F.Exec("INSERT INTO AD_BASE.Account (cid,accid,accname,realaccname,mediaid,channelid,deleteflag) VALUES (91001,2,'twice','twice',1,1,0)");
+
+            XDocument d = F.Soap("AccountService.asmx", "AddAccountN",
+                "<MySoapHeader xmlns=\"http://tempuri.org/\"><Username>sem</Username><Token>YOUR_SERVICE_TOKEN</Token><ProductId>1</ProductId></MySoapHeader>",
+                "<account><Cid>91001</Cid><AccName>twice</AccName><Realaccname>twice</Realaccname><MediaId>1</MediaId><ChannelId>1</ChannelId></account>");
+
+            XElement r = d.Descendants(T + "AddAccountNResult").Single();
+            Assert.Equal("1001", (string)r.Element(T + "status"));
+            Assert.Equal("5001", (string)r.Descendants(T + "errorCode").Single());
+        }
     }
 }
