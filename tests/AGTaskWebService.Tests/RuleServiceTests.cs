@@ -101,6 +101,23 @@ namespace AGTaskWebService.Tests
         }
 
         [Fact]
+        public void J2_OtherCustomerCannotDeleteRuleOrItsConditions()
+        {
+            AccountService.AuthHeader alice = new AccountService.AuthHeader { userid = "alice", password = "alice123", version = "1", systemid = 1 };
+            string skey = Key("s"), rkey = Key("r");
+            client.AddAGSchema(SoapClient.Demo(), NewSchema(skey, "mine"));
+            AGRule rule = new AGRule { SchemaKey = skey, RuleKey = rkey, Name = "raise" };
+            rule.AllConditions = new List<AGCondition> { new AGCondition { SchemaKey = skey, RuleKey = rkey, Target = "click" } };
+            client.AddAGRule(SoapClient.Demo(), rule);
+            Assert.Null(client.GetAllCondition(alice, rkey));
+            Assert.Equal(-1, client.DelAGCondition(alice, rkey));
+            Assert.Equal(-1, client.DelAGRule(alice, rkey));
+            Assert.Equal("click", client.GetAllCondition(SoapClient.Demo(), rkey).Single().Target);
+            Assert.Equal(1, client.DelAGRule(SoapClient.Demo(), rkey));
+            client.DelAGSchema(SoapClient.Demo(), skey);
+        }
+
+        [Fact]
         public void J2_UpdateOfMissingRuleFails()
         {
             AGRule rule = new AGRule { SchemaKey = Key("s"), RuleKey = Key("r"), Name = "x" };

@@ -75,7 +75,7 @@ namespace AGTaskWebService.operation
         public List<AGCondition> GetAllAGCondition(AuthHeader header, string rkey)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || this.isOtherCustomerRule(cid, rkey))
             {
                 return null;
             }
@@ -138,7 +138,7 @@ namespace AGTaskWebService.operation
         public int DelAGRule(AuthHeader header, string rkey)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || this.isOtherCustomerRule(cid, rkey))
             {
                 return -1;
             }
@@ -169,7 +169,7 @@ namespace AGTaskWebService.operation
         public int DelAGCondition(AuthHeader header, string rkey)
         {
             int cid = accountService.Validate(header);
-            if (cid <= 0)
+            if (cid <= 0 || this.isOtherCustomerRule(cid, rkey))
             {
                 return -1;
             }
@@ -845,6 +845,24 @@ namespace AGTaskWebService.operation
             {
                 SqlDataAdapter sda = new SqlDataAdapter(strSQL, conn);
                 sda.SelectCommand.Parameters.AddWithValue("@skey", skey);
+                sda.SelectCommand.Parameters.AddWithValue("@cid", cid);
+                sda.Fill(ds, "Owner");
+                return ds.Tables["Owner"] != null && ds.Tables["Owner"].Rows.Count > 0;
+            }
+        }
+        private bool isOtherCustomerRule(int cid, string rkey)
+        {
+            if (string.IsNullOrEmpty(rkey))
+            {
+                return false;
+            }
+            DBHelper dh = new DBHelper("product");
+            DataSet ds = new DataSet();
+            string strSQL = "SELECT cid FROM AGTask.dbo.AGSchema WHERE cid <> @cid and (skey IN (SELECT skey FROM AGTask.dbo.AGRule WHERE rkey = @rkey) or skey IN (SELECT skey FROM AGTask.dbo.AGCondition WHERE rkey = @rkey))";
+            using (SqlConnection conn = dh.GetConnection())
+            {
+                SqlDataAdapter sda = new SqlDataAdapter(strSQL, conn);
+                sda.SelectCommand.Parameters.AddWithValue("@rkey", rkey);
                 sda.SelectCommand.Parameters.AddWithValue("@cid", cid);
                 sda.Fill(ds, "Owner");
                 return ds.Tables["Owner"] != null && ds.Tables["Owner"].Rows.Count > 0;
