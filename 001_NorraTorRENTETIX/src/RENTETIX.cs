@@ -409,6 +409,7 @@ namespace NorraTor.RENTETIX
                                     currentKeyword.Status = updatedKeyword.Status;
                                 }
                             }
+                            else ret = false;
                         }
                         break;
                     }
@@ -456,6 +457,7 @@ namespace NorraTor.RENTETIX
                                 currentKeyword.Pause = updatedKeyword.Pause;
                             }
                         }
+                        else ret = false;
                         break;
                     }
                     catch (Exception ex)

@@ -79,6 +79,18 @@ namespace NorraTor.RENTETIX.Tests
         }
 
         [Fact]
+        public void ABidOrPauseTheEngineRefusesIsNoSuccess()
+        {
+            AddWord("康乃馨", 1);
+            double price;
+            Assert.True(api.GetKeywordBid(Plan, Unit, "康乃馨", out price));
+            // the web console removes the keyword after this session has read it
+            console.DeleteKeywordV2(new[] { new SEKeyword { KeywordId = api.GetKeywordByName(Plan, Unit, "康乃馨").KeywordId } });
+            Assert.False(api.SetKeywordBid(Plan, Unit, "康乃馨", 2.5));
+            Assert.False(api.SetKeywordPause(Plan, Unit, "康乃馨", true));
+        }
+
+        [Fact]
         public void TabsAreListedAndBidsChangedByTab()
         {
             AddWord("玫瑰", 1, new[] { 701 });
