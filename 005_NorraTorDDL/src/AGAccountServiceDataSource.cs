@@ -670,6 +670,9 @@ namespace NorraTor.DDL
                     // MediaId is filled from SE here, while the add methods use MediaId.
                     acc.MediaId = talneVan.SE;
                     acc.Pause = talneVan.IsPaused ? 1 : 0;
+                    // -1 tells the service to keep the stored budget and balance.
+                    acc.Budget = -1;
+                    acc.Balance = -1;
                     acc.Token = talneVan.Token;
                     acc.ClientId = talneVan.ClientID;
                     acc.ChannelId = talneVan.ChannelId;
