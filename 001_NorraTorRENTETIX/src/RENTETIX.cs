@@ -78,6 +78,7 @@ namespace NorraTor.RENTETIX
 
             StreamReader streamReader = new StreamReader(webResponse.GetResponseStream(), encoding);
             string str = streamReader.ReadLine();
+            webResponse.Close();
             str = GetMD5Str(Encoding.UTF8, GetMD5Str(Encoding.UTF8, agentPassword) + str);
 
             return str;

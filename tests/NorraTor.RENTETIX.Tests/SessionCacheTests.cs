@@ -55,6 +55,25 @@ namespace NorraTor.RENTETIX.Tests
         }
 
         [Fact]
+        public void SogouAgentKeyIsFetchedForEachSessionWithinTwoConnections()
+        {
+            // the client keeps .NET's default of two connections to a host
+            System.Net.ServicePoint key = System.Net.ServicePointManager.FindServicePoint(new System.Uri(fx.KeyHost.Url));
+            key.ConnectionLimit = 2;
+            try
+            {
+                TalneVan acc = UserInfoHelper.GetInstance().Account.CurUserAccountInfo.First(a => a.Accname == "sogou-managed");
+                for (int i = 0; i < 3; i++)
+                {
+                    AGAPI api = new AGAPI();
+                    api.SetAuthHead(acc);
+                    Assert.Equal("sogou-agent", api.Authheader.AgentUserName);
+                }
+            }
+            finally { key.ConnectionLimit = 64; }
+        }
+
+        [Fact]
         public void AccountRefusedByTheEngineIsKeptWithTheEnginesMessage()
         {
             string msg = string.Empty;
