@@ -214,5 +214,19 @@ namespace NorraTor.DataViewer.Tests
                     catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is InvalidOperationException) { }
             }
         }
+
+        [Fact]
+        public void MoreTools_BidHelper_MovesAPackageWithASubfolderIntoTheInstallFolder()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "dv_smb_" + Guid.NewGuid().ToString("N")), src = Path.Combine(root, "CymeLix"), dst = Path.Combine(root, "AGSmb");
+            Directory.CreateDirectory(Path.Combine(src, "x86"));
+            Directory.CreateDirectory(dst);
+            File.WriteAllText(Path.Combine(src, "angsmb.exe"), "a");
+            File.WriteAllText(Path.Combine(src, "x86", "sqlite.dll"), "b");
+            Call(new NorraTor.DataViewer.DataViewer.SEMTool.MoreToolAnGSmb(null), "CopyFile", src, dst);
+            Assert.True(File.Exists(Path.Combine(dst, "x86", "sqlite.dll")));
+            Assert.False(Directory.Exists(src));
+            Directory.Delete(root, true);
+        }
     }
 }

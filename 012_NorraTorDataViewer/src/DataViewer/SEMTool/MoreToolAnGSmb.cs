@@ -263,8 +263,12 @@ namespace NorraTor.DataViewer.DataViewer.SEMTool
                     Directory.CreateDirectory(pathTarget + @"\" + dir.Name);
                 }
                 CopyFile(tmpdir, pathTarget + @"\" + dir.Name);
-                CopyDirectory(tmpdir, pathTarget + @"\" + dir.Name);
-                Directory.Delete(tmpdir);
+                // CopyFile has already moved the subfolder's own subfolders and deleted it.
+                if (Directory.Exists(tmpdir))
+                {
+                    CopyDirectory(tmpdir, pathTarget + @"\" + dir.Name);
+                    Directory.Delete(tmpdir);
+                }
             }
         }
 
