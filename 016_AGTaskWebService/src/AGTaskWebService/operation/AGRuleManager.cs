@@ -834,35 +834,27 @@ namespace AGTaskWebService.operation
         }
         private bool isOtherCustomerSchema(int cid, string skey)
         {
-            if (string.IsNullOrEmpty(skey))
-            {
-                return false;
-            }
-            DBHelper dh = new DBHelper("product");
-            DataSet ds = new DataSet();
-            string strSQL = "SELECT cid FROM AGTask.dbo.AGSchema WHERE skey = @skey and cid <> @cid";
-            using (SqlConnection conn = dh.GetConnection())
-            {
-                SqlDataAdapter sda = new SqlDataAdapter(strSQL, conn);
-                sda.SelectCommand.Parameters.AddWithValue("@skey", skey);
-                sda.SelectCommand.Parameters.AddWithValue("@cid", cid);
-                sda.Fill(ds, "Owner");
-                return ds.Tables["Owner"] != null && ds.Tables["Owner"].Rows.Count > 0;
-            }
+            return isOtherCustomers("SELECT cid FROM AGTask.dbo.AGSchema WHERE skey = @key and cid <> @cid", cid, skey);
         }
         private bool isOtherCustomerRule(int cid, string rkey)
         {
-            if (string.IsNullOrEmpty(rkey))
+            return isOtherCustomers("SELECT cid FROM AGTask.dbo.AGSchema WHERE cid <> @cid and (skey IN (SELECT skey FROM AGTask.dbo.AGRule WHERE rkey = @key) or skey IN (SELECT skey FROM AGTask.dbo.AGCondition WHERE rkey = @key))", cid, rkey);
+        }
+        /// <summary>
+        /// True when strSQL, given @key and @cid, finds the key under another customer; an empty key is no one's.
+        /// </summary>
+        private bool isOtherCustomers(string strSQL, int cid, string key)
+        {
+            if (string.IsNullOrEmpty(key))
             {
                 return false;
             }
             DBHelper dh = new DBHelper("product");
             DataSet ds = new DataSet();
-            string strSQL = "SELECT cid FROM AGTask.dbo.AGSchema WHERE cid <> @cid and (skey IN (SELECT skey FROM AGTask.dbo.AGRule WHERE rkey = @rkey) or skey IN (SELECT skey FROM AGTask.dbo.AGCondition WHERE rkey = @rkey))";
             using (SqlConnection conn = dh.GetConnection())
             {
                 SqlDataAdapter sda = new SqlDataAdapter(strSQL, conn);
-                sda.SelectCommand.Parameters.AddWithValue("@rkey", rkey);
+                sda.SelectCommand.Parameters.AddWithValue("@key", key);
                 sda.SelectCommand.Parameters.AddWithValue("@cid", cid);
                 sda.Fill(ds, "Owner");
                 return ds.Tables["Owner"] != null && ds.Tables["Owner"].Rows.Count > 0;
