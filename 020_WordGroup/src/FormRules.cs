@@ -49,15 +49,23 @@ namespace WordGroup
                 sheet.UsedRange.Borders.LineStyle = SpreadsheetGear.LineStyle.Continuous;
                 // The check for .xlsx must come first, since an extension test for .xls alone
                 // would not match it; any other extension saves nothing but the workbook is still
-                // closed.
-                if (rulesFileName.ToLower().EndsWith(".xlsx"))
+                // closed. A file that cannot be written shows its error, and the workbook is
+                // still closed.
+                try
                 {
-                    wkbView.ActiveWorkbook.SaveAs(rulesFileName, FileFormat.OpenXMLWorkbook);
+                    if (rulesFileName.ToLower().EndsWith(".xlsx"))
+                    {
+                        wkbView.ActiveWorkbook.SaveAs(rulesFileName, FileFormat.OpenXMLWorkbook);
 
+                    }
+                    else if (rulesFileName.ToLower().EndsWith(".xls"))
+                    {
+                        wkbView.ActiveWorkbook.SaveAs(rulesFileName, FileFormat.Excel8);
+                    }
                 }
-                else if (rulesFileName.ToLower().EndsWith(".xls"))
+                catch (Exception ex)
                 {
-                    wkbView.ActiveWorkbook.SaveAs(rulesFileName, FileFormat.Excel8);
+                    MessageBox.Show(ex.Message);
                 }
                 wkbView.ActiveWorkbook.Close();
                 wkbView.ReleaseLock();

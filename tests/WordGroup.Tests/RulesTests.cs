@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -62,6 +63,24 @@ namespace WordGroup.Tests
                     Assert.Equal(new[] { "空白标签组/空白标签组" }, Tags("电脑"));
                 }
                 Ui.CloseMain(f);
+            });
+        }
+
+        [Fact]
+        public void SavingRulesToAnUnwritableExcelFile_ShowsTheError()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("编号");
+            dt.Rows.Add("1");
+            string xlsx = System.IO.Path.Combine(Env.Dir, "missing", "rules.xlsx");
+            Ui.Sta(() =>
+            {
+                using (FormRules fr = new FormRules())
+                using (Ui ui = new Ui())
+                {
+                    typeof(FormRules).GetMethod("saveRulesToExcel", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fr, new object[] { xlsx, dt });
+                    Assert.Contains("rules.xlsx", Assert.Single(ui.Messages));
+                }
             });
         }
     }
