@@ -226,10 +226,6 @@ namespace NorraTor
                 {
                     this.endFormBeforeClose();
                     if (restartOnClose) Process.Start(new ProcessStartInfo(Path.Combine(Application.StartupPath, "NorraTor.exe")));
-                    // Environment.Exit ends the process straight away, so on success the finally
-                    // block may never run; BusinessLog.Upload runs for certain only when
-                    // endFormBeforeClose throws.
-                    Environment.Exit(Environment.ExitCode);
                 }
                 catch (Exception ex)
                 {
@@ -239,6 +235,9 @@ namespace NorraTor
                 {
                     BusinessLog.Upload();
                 }
+                // Environment.Exit ends the process straight away, so it comes after the business
+                // log's upload.
+                Environment.Exit(Environment.ExitCode);
             }
             else
             {

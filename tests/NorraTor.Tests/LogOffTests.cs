@@ -45,5 +45,15 @@ namespace NorraTor.Tests
         {
             Assert.Null(Run("linkLogOff"));
         }
+
+        [Fact]
+        public void Quit_UploadsTheBusinessLog()
+        {
+            string log = Path.GetTempFileName();
+            Environment.SetEnvironmentVariable("ANG_BUSINESSLOG_FILE", log);
+            try { Assert.Null(Run("linkLogOff")); }
+            finally { Environment.SetEnvironmentVariable("ANG_BUSINESSLOG_FILE", null); }
+            Assert.Contains("\tUpload", File.ReadAllText(log));
+        }
     }
 }
