@@ -173,6 +173,17 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void SearchWordSQLConstructor_WithoutAMonthPartReadsTheSearchWordTable()
+        {
+            F.Exec("INSERT INTO AD_BASE.SearchWordCostAndRev (cid,accid,src3,searchword,dateline,device,impression,click,cost,orev,rev1,rev2) VALUES (91200,1,'c91200k1','red shoes','2026-03-02',0,10,2,4,12,12,1)");
+            ReportOption o = Option(ReportOption.STAT_LEVEL.SEARCHWORD, ReportOption.TIME_LEVEL.SUM);
+
+            NewReportDataRes r = Assert.Single(new FormatDataCreator().fetchResult(new SearchWordSQLConstructor(o, Cid).build(), Cid, o));
+
+            Assert.Equal("red shoes", r.searchword);
+        }
+
+        [Fact]
         public void GetIdeaRev_SumsTheIdeasCostAndRevenue()
         {
             F.Exec("INSERT INTO AD_BASE.IdeaCostAndRev (cid,accid,ideaid,des5,dateline,device,impression,click,cost,orev,rev1,rev2) VALUES "

@@ -21,6 +21,7 @@ namespace CustomerReportWebServiceV4.operation
             this.opt = the_opt;
             this.cid = the_cid;
             this.device = the_opt.device;
+            this.searchWordAndRevName = ReportTables.Name(ReportTables.SearchWord, the_opt.startDate, the_cid);
         }
 
         public SearchWordSQLConstructor(ReportOption the_opt, MonthDepart mdpt, int the_cid)
