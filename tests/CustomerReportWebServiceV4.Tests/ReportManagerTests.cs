@@ -160,6 +160,17 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void GetCostAndRevByKeyword_ByDayGivesARowForEachDay()
+        {
+            GetCostAndRevByKeywordRequest req = new GetCostAndRevByKeywordRequest { cid = Cid, keywordList = new List<string> { "shoes" }, src3List = new List<string>(), startDate = Start, endDate = End,
+                reportStatLevel = GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.AD3, reportTimeLevel = GetCostAndRevByKeywordRequest.KW_TIME_LEVEL.DAY };
+
+            GetCostAndRevByKeywordResponse resp = new NewReportManager().GetCostAndRevByKeyword(req);
+
+            Assert.Equal(new double[] { 20, 10 }, resp.value.OrderBy(r => r.startDiff).Select(r => r.cost).ToArray());
+        }
+
+        [Fact]
         public void GetSearchWord_ListsTheSearchWordsOfTheAccounts()
         {
             F.Exec("INSERT INTO AD_BASE.SearchWordCostAndRev (cid,accid,src3,searchword,dateline,device,impression,click,cost,orev,rev1,rev2) VALUES "

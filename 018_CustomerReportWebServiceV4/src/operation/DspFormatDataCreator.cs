@@ -468,9 +468,9 @@ namespace CustomerReportWebServiceV4.operation
         {
             // Only cid is used when the level matches none of the branches below.
             String key = rdr.cid.ToString();
-            // Unlike GetKey, time here comes from startDate. The MEDIA and SRC3 keys append
-            // startDiff through string.Format instead, whatever havetime is.
-            String time = havetime ? (rdr.startDate.ToString("yyyyMMdd")) : String.Empty;
+            // Only AD3 uses time. The MEDIA and SRC3 keys append startDiff through string.Format
+            // instead, whatever havetime is.
+            String time = havetime ? (rdr.startDiff.ToString("yyyyMMdd")) : String.Empty;
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.MEDIA)
             {
                 // matchType is part of the key, so each match type stays in its own bucket even

@@ -503,11 +503,11 @@ namespace CustomerReportWebServiceV4.operation
         public string GetKWReportKey(GetCostAndRevByKeywordRequest option, KWReportDataRes rdr, bool havetime)
         {
             // Levels not listed group by cid alone. MEDIA and SRC3 always append startDiff
-            // whatever havetime says, while AD3 appends startDate as yyyyMMdd only when havetime
+            // whatever havetime says, while AD3 appends startDiff as yyyyMMdd only when havetime
             // is true.
             string key = rdr.cid.ToString();
 
-            string startTime = havetime ? rdr.startDate.ToString("yyyyMMdd") : string.Empty;
+            string startTime = havetime ? rdr.startDiff.ToString("yyyyMMdd") : string.Empty;
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.MEDIA)
             {
                 key = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, rdr.startDiff);

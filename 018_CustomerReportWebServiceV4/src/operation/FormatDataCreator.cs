@@ -550,10 +550,10 @@ namespace CustomerReportWebServiceV4.operation
             string result = rdr.cid.ToString();
 
             //辅助
-            string keydatetime = (havetime == true) ? rdr.startDate.ToString("yyyyMMdd") : string.Empty;
+            string keydatetime = (havetime == true) ? rdr.startDiff.ToString("yyyyMMdd") : string.Empty;
 
             // MEDIA and SRC3 append startDiff in its default string form whatever havetime is.
-            // havetime only affects AD3, whose date comes from startDate rather than startDiff.
+            // havetime only affects AD3, whose date is startDiff as yyyyMMdd.
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.MEDIA)
             {
                 result = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, rdr.startDiff);

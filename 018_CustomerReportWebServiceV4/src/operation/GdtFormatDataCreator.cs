@@ -562,12 +562,11 @@ namespace CustomerReportWebServiceV4.operation
             // If the level matches no branch, the key is the cid alone, so all rows of a customer
             // fall into one group.
             string dickey = rdr.cid.ToString();
-            string havetimestr = havetime ? rdr.startDate.ToString("yyyyMMdd") : string.Empty;
+            string havetimestr = havetime ? rdr.startDiff.ToString("yyyyMMdd") : string.Empty;
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.MEDIA)
             {
                 // MEDIA and SRC3 keys embed startDiff with its default ToString and ignore
-                // havetime. Only AD3 honours havetime, and there the date comes from startDate,
-                // not startDiff.
+                // havetime. Only AD3 honours havetime, with startDiff as yyyyMMdd.
                 dickey = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, rdr.startDiff);
             }
             else if ((option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.AD3))
