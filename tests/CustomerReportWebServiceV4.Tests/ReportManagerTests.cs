@@ -171,6 +171,16 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void DspGetKWReportKey_WithoutTimeGivesTheDaysOfAKeywordOneKey()
+        {
+            GetCostAndRevByKeywordRequest req = new GetCostAndRevByKeywordRequest { reportStatLevel = GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.SRC3 };
+            DspFormatDataCreator fdc = new DspFormatDataCreator();
+
+            Assert.Equal(fdc.GetKWReportKey(req, new KWReportDataRes { cid = Cid, accid = 1, src3 = "c91200k1", startDiff = new DateTime(2026, 3, 2) }, false),
+                fdc.GetKWReportKey(req, new KWReportDataRes { cid = Cid, accid = 1, src3 = "c91200k1", startDiff = new DateTime(2026, 3, 3) }, false));
+        }
+
+        [Fact]
         public void GetSearchWord_ListsTheSearchWordsOfTheAccounts()
         {
             F.Exec("INSERT INTO AD_BASE.SearchWordCostAndRev (cid,accid,src3,searchword,dateline,device,impression,click,cost,orev,rev1,rev2) VALUES "

@@ -468,14 +468,13 @@ namespace CustomerReportWebServiceV4.operation
         {
             // Only cid is used when the level matches none of the branches below.
             String key = rdr.cid.ToString();
-            // Only AD3 uses time. The MEDIA and SRC3 keys append startDiff through string.Format
-            // instead, whatever havetime is.
+            // time is startDiff as yyyyMMdd, and empty when havetime is false.
             String time = havetime ? (rdr.startDiff.ToString("yyyyMMdd")) : String.Empty;
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.MEDIA)
             {
                 // matchType is part of the key, so each match type stays in its own bucket even
                 // for the same media.
-                key = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, rdr.startDiff);
+                key = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, time);
             }
             else if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.AD3)
             {
@@ -483,7 +482,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             else if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.SRC3)
             {
-                key = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.accid,  rdr.src3, rdr.startDiff);
+                key = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.accid,  rdr.src3, time);
             }
             return key;
         }

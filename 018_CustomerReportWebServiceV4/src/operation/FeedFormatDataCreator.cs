@@ -502,15 +502,14 @@ namespace CustomerReportWebServiceV4.operation
         /// <returns></returns>
         public string GetKWReportKey(GetCostAndRevByKeywordRequest option, KWReportDataRes rdr, bool havetime)
         {
-            // Levels not listed group by cid alone. MEDIA and SRC3 always append startDiff
-            // whatever havetime says, while AD3 appends startDiff as yyyyMMdd only when havetime
-            // is true.
+            // Levels not listed group by cid alone. MEDIA, AD3 and SRC3 append startDiff as
+            // yyyyMMdd only when havetime is true.
             string key = rdr.cid.ToString();
 
             string startTime = havetime ? rdr.startDiff.ToString("yyyyMMdd") : string.Empty;
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.MEDIA)
             {
-                key = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, rdr.startDiff);
+                key = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, startTime);
             }
             else if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.AD3)
             {
@@ -518,7 +517,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             else if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.SRC3)
             {
-                key = rdr.cid + "_" + rdr.accid + "_" + rdr.src3 + "_" + rdr.startDiff;
+                key = rdr.cid + "_" + rdr.accid + "_" + rdr.src3 + "_" + startTime;
             }
             return key;
         }

@@ -552,11 +552,10 @@ namespace CustomerReportWebServiceV4.operation
             //辅助
             string keydatetime = (havetime == true) ? rdr.startDiff.ToString("yyyyMMdd") : string.Empty;
 
-            // MEDIA and SRC3 append startDiff in its default string form whatever havetime is.
-            // havetime only affects AD3, whose date is startDiff as yyyyMMdd.
+            // MEDIA, AD3 and SRC3 append startDiff as yyyyMMdd only when havetime is true.
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.MEDIA)
             {
-                result = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, rdr.startDiff);
+                result = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, keydatetime);
             }
 
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.AD3)
@@ -565,7 +564,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.SRC3)
             {
-                result = rdr.cid + "_" + rdr.accid + "_" + rdr.src3 + "_" + rdr.startDiff;
+                result = rdr.cid + "_" + rdr.accid + "_" + rdr.src3 + "_" + keydatetime;
             }
 
             return result;

@@ -565,9 +565,8 @@ namespace CustomerReportWebServiceV4.operation
             string havetimestr = havetime ? rdr.startDiff.ToString("yyyyMMdd") : string.Empty;
             if (option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.MEDIA)
             {
-                // MEDIA and SRC3 keys embed startDiff with its default ToString and ignore
-                // havetime. Only AD3 honours havetime, with startDiff as yyyyMMdd.
-                dickey = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, rdr.startDiff);
+                // MEDIA, AD3 and SRC3 keys embed startDiff as yyyyMMdd only when havetime is true.
+                dickey = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.medialid, rdr.matchType, havetimestr);
             }
             else if ((option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.AD3))
             {
@@ -575,7 +574,7 @@ namespace CustomerReportWebServiceV4.operation
             }
             else if ((option.reportStatLevel == GetCostAndRevByKeywordRequest.KW_STAT_LEVEL.SRC3))
             {
-                dickey = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.accid, rdr.src3, rdr.startDiff);
+                dickey = string.Format("{0}_{1}_{2}_{3}", rdr.cid, rdr.accid, rdr.src3, havetimestr);
             }
             return dickey;
         }
