@@ -53,5 +53,20 @@ namespace FennoRix.Tests
             Assert.Equal(OpResult.STATUS.SUCCESS, op.Add(NewCost(cid, "c" + cid, 3.25f)).code);
             Assert.Equal(3.25f, op.GetFeedCost(cid, 7, "c" + cid, new DateTime(2026, 12, 1)).Cost);
         }
+
+        [Fact]
+        public void FailedAddLeavesOtherDevicesRows()
+        {
+            int cid = Db.NewCid();
+            FeedCostOperator op = new FeedCostOperator();
+            FeedCost pc = NewCost(cid, "c" + cid, 2.5f);
+            op.Add(pc);
+            FeedCost phone = NewCost(cid, "c" + cid, 1.5f);
+            phone.Device = 2;
+            phone.Des3 = new string('x', 1100);
+
+            Assert.Equal(OpResult.STATUS.FAIL, op.Add(phone).code);
+            Assert.True(op.IsExist(pc));
+        }
     }
 }

@@ -245,9 +245,8 @@ namespace FennoRix.Operation
                     conn.Close();
                 }
 
-                // On a failed insert, every row for this src3 and dateline is deleted, across all
-                // devices, because DeleteFeedCost does not filter on device. This is meant to
-                // leave no partial row behind.
+                // On a failed insert, the row for this src3, dateline and device is deleted, to
+                // leave no partial row behind. Other devices' rows stay.
                 if (opResult.code == OpResult.STATUS.FAIL)
                 {
                     DeleteFeedCost(feedCost);
@@ -318,7 +317,7 @@ namespace FennoRix.Operation
         }
 
         /// <summary>
-        /// Removes all rows for src3 and dateline, whatever their device. It returns false both
+        /// Removes the rows for src3, dateline and device. It returns false both
         /// when no row matched and when the delete threw; the exception itself is not logged, only
         /// the src3.
         /// </summary>
@@ -327,10 +326,11 @@ namespace FennoRix.Operation
             String tableName = CidConfigHelper.GetTableNames(feedCost.Dateline, feedCost.Dateline, "AD_BASE.Feed3Cost", feedCost.Cid)[0];
             MySqlConnection conn = ConnectionFactory.GetInstance().CreateCidConnection(ReadFlag.READ_SLAVE, feedCost.Cid);
 
-            string sql = "delete from " + tableName + " where src3=@src3 and dateline=@dateline";
+            string sql = "delete from " + tableName + " where src3=@src3 and dateline=@dateline and device=@device";
             MySqlParameter paraDateline = new MySqlParameter("@dateline", feedCost.Dateline);
             MySqlParameter paraSrc3 = new MySqlParameter("@src3", feedCost.Src3);
-            MySqlParameter[] paras = { paraSrc3, paraDateline };
+            MySqlParameter paraDevice = new MySqlParameter("@device", feedCost.Device);
+            MySqlParameter[] paras = { paraSrc3, paraDateline, paraDevice };
 
             try
             {
