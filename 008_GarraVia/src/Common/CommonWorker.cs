@@ -78,10 +78,14 @@ namespace GarraVia.Common
         public void CrawlRankPage()
         {
             // Takes one request per call, so throughput is one page per sleep interval. The
-            // dequeue is not locked here, unlike Put.
+            // dequeue takes the same lock as Put.
             if (requestQueue.Count > 0)
             {
-                RequestEntityV1 request = requestQueue.Dequeue();
+                RequestEntityV1 request;
+                lock (requestQueue)
+                {
+                    request = requestQueue.Dequeue();
+                }
 
                 PageRecordV2 result = new PageRecordV2(CrawlerTool.GetPageRecordV2(request.KeywordRecord, request.Page, request.Mtype, request.IsSaveDp));
 
