@@ -369,8 +369,11 @@ namespace BaiduServerCrawler
                 {
                     wordMutex.WaitOne();
                     wordState.Remove(keywd);
-                    res = htmlResults[keywd];
-                    htmlResults.Remove(keywd);
+                    lock (syncRst)
+                    {
+                        res = htmlResults[keywd];
+                        htmlResults.Remove(keywd);
+                    }
                     wordMutex.ReleaseMutex();
                     return res;
                 }
@@ -531,7 +534,10 @@ namespace BaiduServerCrawler
         {
             keywdMutex.WaitOne();
             wordNum += words.Count;
-            keywordsList.AddRange(words);
+            lock (syncKwd)
+            {
+                keywordsList.AddRange(words);
+            }
             keywdMutex.ReleaseMutex();
         }
 
