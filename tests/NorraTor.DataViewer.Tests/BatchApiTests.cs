@@ -104,25 +104,31 @@ namespace NorraTor.DataViewer.Tests
             NorraTor.RENTETIX.AGAPICache.ClearAPIsCache();
         }
 
-        [Fact]
-        public void DeepLinkQuery_KeywordsByUnitId_AreWrittenToTheRecord()
+        /// <summary>Adds a plan and a unit holding one keyword "dl-word"; gives back the unit's row of a by-unit sheet.</summary>
+        private static string[] UnitWithKeyword()
         {
             CLService cls = AdApiProcess.Cls();
             long plan = ((SEPlan[])cls.AddPlan(new[] { new SEPlan { PlanName = "dl-plan", PlanNameSpecified = true, Budget = 100, BudgetSpecified = true } }).Obj)[0].PlanId;
             long unit = ((SEUnit[])cls.AddUnit(new[] { new SEUnit { PlanId = plan, UnitName = "dl-unit", UnitNameSpecified = true, MaxPrice = 1, MaxPriceSpecified = true } }).Obj)[0].UnitId;
             OperResult kr = cls.AddKeyword(new[] { new SEKeyword { UnitId = unit, Keyword = "dl-word", KeywordNameSpecified = true, Price = 1.2, PriceSpecified = true, MatchType = "1", MatchTypeSpecified = true } });
             Assert.True(kr.Obj is SEKeyword[], "keyword not added: " + kr.Code);
+            return new[] { AdApiProcess.Acc, plan.ToString(), "dl-plan", unit.ToString(), "dl-unit" };
+        }
 
-            string xlsx = Path.Combine(dir, "byunit.xlsx");
+        /// <summary>Queries the rows' units' keywords on the deep-link query page; gives back the first
+        /// message it shows and the record's lines.</summary>
+        private string DeepLinkQuery(string name, IList<string[]> rows, out string[] lines)
+        {
+            string xlsx = Path.Combine(dir, name + ".xlsx");
             XSSFWorkbook wb = new XSSFWorkbook();
             var sheet = wb.CreateSheet("s");
             string[] head = { "账户", "计划ID", "计划", "单元ID", "单元" };
-            string[] row = { AdApiProcess.Acc, plan.ToString(), "dl-plan", unit.ToString(), "dl-unit" };
-            var r0 = sheet.CreateRow(0); var r1 = sheet.CreateRow(1);
-            for (int i = 0; i < head.Length; i++) { r0.CreateCell(i).SetCellValue(head[i]); r1.CreateCell(i).SetCellValue(row[i]); }
+            var r0 = sheet.CreateRow(0);
+            for (int i = 0; i < head.Length; i++) r0.CreateCell(i).SetCellValue(head[i]);
+            for (int r = 0; r < rows.Count; r++) { var row = sheet.CreateRow(r + 1); for (int i = 0; i < head.Length; i++) row.CreateCell(i).SetCellValue(rows[r][i]); }
             using (FileStream fs = File.Create(xlsx)) wb.Write(fs);
 
-            string oldCwd = Environment.CurrentDirectory;
+            string oldCwd = Environment.CurrentDirectory, message;
             Environment.CurrentDirectory = dir;
             try
             {
@@ -133,18 +139,36 @@ namespace NorraTor.DataViewer.Tests
                     Field<Control>(frm, "lc_path").Text = xlsx;
                     Field<Control>(frm, "lc_export").Text = dir;
                     Field<Button>(frm, "btn_confirm").PerformClick();
-
-                    Assert.Equal("已完成", BatchPagesTests.WaitForMessageBox());
+                    message = BatchPagesTests.WaitForMessageBox();
                 }
             }
             finally { Environment.CurrentDirectory = oldCwd; }
-
-            string record = Directory.GetFiles(dir).Single(f => Path.GetFileName(f).StartsWith("byunit_("));
-            string[] lines = File.ReadAllLines(record);
-            Assert.StartsWith("账户\t计划id", lines[0]);
-            Assert.Contains(lines, l => l.Contains("dl-word") && l.Contains(unit.ToString()));
+            lines = File.ReadAllLines(Directory.GetFiles(dir).Single(f => Path.GetFileName(f).StartsWith(name + "_(")));
+            return message;
         }
-            [Fact]
+
+        [Fact]
+        public void DeepLinkQuery_KeywordsByUnitId_AreWrittenToTheRecord()
+        {
+            string[] unit = UnitWithKeyword();
+            string[] lines;
+            Assert.Equal("已完成", DeepLinkQuery("byunit", new[] { unit }, out lines));
+            Assert.StartsWith("账户\t计划id", lines[0]);
+            Assert.Contains(lines, l => l.Contains("dl-word") && l.Contains(unit[3]));
+        }
+
+        [Fact]
+        public void DeepLinkQuery_MovesItsProgressBarOnlyOnThePagesThread()
+        {
+            string[] unit = UnitWithKeyword();
+            string[] lines;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try { Assert.Equal("已完成", DeepLinkQuery("checked", new[] { unit }, out lines)); }
+            finally { Control.CheckForIllegalCrossThreadCalls = false; }
+            Assert.Contains(lines, l => l.Contains("dl-word"));
+        }
+
+        [Fact]
         public void KeywordTab_Add_CreatesTheKeywordsAndWritesTheHistory()
         {
             CLService cls = AdApiProcess.Cls();

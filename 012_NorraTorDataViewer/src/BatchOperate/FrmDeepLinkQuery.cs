@@ -107,9 +107,13 @@ namespace NorraTor.DataViewer.BatchOperate
         //初始化进度条
         private void initProgress(string progressName, string msg)
         {
-            this.progressBar.Properties.Minimum = 0;
-            this.progressBar.Properties.Maximum = 100;
-            this.progressBar.Position = 0;
+            // Called from DoWork, so the bar is reset on the UI thread.
+            this.Invoke(new MethodInvoker(() =>
+            {
+                this.progressBar.Properties.Minimum = 0;
+                this.progressBar.Properties.Maximum = 100;
+                this.progressBar.Position = 0;
+            }));
         }
 
         void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -750,7 +750,8 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         {
             if (progressValue <= progressBar.Properties.Maximum)
             {
-                progressBar.Position = progressValue;
+                // The download runs on the page's worker thread, so the bar is moved on the UI thread.
+                progressBar.Invoke(new MethodInvoker(() => progressBar.Position = progressValue));
                 // Lets the form repaint and handle input between the blocking calls and sleeps of
                 // the download.
                 Application.DoEvents();
