@@ -169,6 +169,18 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
+        public void DeepLinkQuery_ABatchOfUnitsWithoutKeywords_DoesNotStopTheNextBatch()
+        {
+            // 100 units (one batch) that hold no keyword, then the unit that holds one
+            var rows = Enumerable.Range(1, 100).Select(i => new[] { AdApiProcess.Acc, "1", "p", i.ToString(), "u" + i }).ToList();
+            string[] unit = UnitWithKeyword();
+            rows.Add(unit);
+            string[] lines;
+            Assert.Equal("已完成", DeepLinkQuery("batches", rows, out lines));
+            Assert.Contains(lines, l => l.Contains("dl-word") && l.Contains(unit[3]));
+        }
+
+        [Fact]
         public void KeywordTab_Add_CreatesTheKeywordsAndWritesTheHistory()
         {
             CLService cls = AdApiProcess.Cls();

@@ -165,10 +165,11 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         /// <param name="type">5 推广单元，11 关键词</param>
         private SEKeyword[] GetKeywords(long[] ids, int type, CLService clservice, ref string message)
         {
-            // Tries up to 5 times, one second apart. An OK result returns at once. Auth or data
-            // errors show the prompt only on the last try. Other non-OK codes are retried silently
-            // and give null after the fifth try. An exception on the fifth try is rethrown, logged
-            // by the outer catch, and null is returned.
+            // Tries up to 5 times, one second apart. An OK result returns at once, empty when the
+            // ids hold no keyword. Auth or data errors show the prompt only on the last try. Other
+            // non-OK codes are retried silently and give an empty array after the fifth try. An
+            // exception on the fifth try is rethrown, logged by the outer catch, and an empty array
+            // is returned, so the caller goes on with its next batch.
             SEKeyword[] seks = null;
             try
             {
@@ -180,7 +181,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
                         OperResult ors = clservice.GetKeywordsV4(ids, type);
                         if (ors.Code == SEAPICommons.common.Entity.AGSTATUS.OK)
                         {
-                            seks = ors.Obj as SEKeyword[];
+                            seks = ors.Obj as SEKeyword[] ?? new SEKeyword[0];
                             return seks;
                         }
                         else if (ors.Code == SEAPICommons.common.Entity.AGSTATUS.AUTHFAILD || ors.Code == SEAPICommons.common.Entity.AGSTATUS.DATAERROR)
@@ -207,7 +208,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             {
                 CLLog.Error(ex.Message, ex);
             }
-            return seks;
+            return seks ?? new SEKeyword[0];
         }
 
         /// <summary>
@@ -252,7 +253,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             {
                 CLLog.Error(ex.Message, ex);
             }
-            return seks;
+            return seks ?? new SECreative[0];
         }
 
 
