@@ -128,6 +128,14 @@ namespace NorraTor.DataViewer.Tests
             finally { Environment.CurrentDirectory = oldCwd; }
         }
 
+        [Fact]
+        public void TrackingUrl_ThatCannotBeBuilt_LeavesTheLandingPage()
+        {
+            // bdacc's channel type is not a search one, so it has no tracking suffix and the build fails
+            MethodInfo gen = typeof(FrmUploadV2).Assembly.GetType("NorraTor.DataViewer.DataViewer.BatchOperate.TrackingUrlController").GetMethod("GenTrackingURL");
+            Assert.Equal("http://www.example.com/a", gen.Invoke(null, new object[] { false, "http://www.example.com/a", 1, "bdacc", "p", "u", "kw", "精确" }));
+        }
+
         /// <summary>
         /// Text of the next message box shown (on any thread; one shown on the test's own thread
         /// runs inside DoEvents), which a watcher thread then closes.

@@ -63,8 +63,8 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
         }
 
         /// <summary>
-        /// Returns null for an empty URL or when any step throws (the error is logged). In the
-        /// batch, a failure sets that destination field to null.
+        /// Returns null for an empty URL. When any step throws, the error is logged and the URL is
+        /// returned unchanged, so a failure keeps the destination field as it was.
         /// </summary>
         private static string TrackingURL(bool isMobile, string url, int mediaId, string accname, string pname, string gpname, string kwname, string matchType, bool isAnG, bool isGA, bool isConvert)
         {
@@ -98,7 +98,7 @@ namespace NorraTor.DataViewer.DataViewer.BatchOperate
             {
                 CLLog.Error(ex.Message, ex);
             }
-            return null;
+            return url;
         }
 
         private static List<URLSettings> analyseURLSettings(string urlFormat)
