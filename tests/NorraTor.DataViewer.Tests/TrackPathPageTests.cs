@@ -131,10 +131,9 @@ namespace NorraTor.DataViewer.Tests
             timer.Stop();
         }
 
-        [Fact]
-        public void KeywordChoice_ScrollingTwiceToTheEnd_LoadsTheNextBatchOnce()
+        // the local cache as a download leaves it: one plan and unit with the given number of keywords
+        static void KeywordCache(int keywords)
         {
-            // the local cache as a download leaves it: one plan and unit with 2100 keywords
             string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dv_pkeyword_" + Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "BatchData", "local"));
             AccTreeData.CloseDB();
@@ -150,8 +149,14 @@ namespace NorraTor.DataViewer.Tests
             var db = new NorraTor.DataController.AccData.AGAccDBCommand();
             db.AddPlanToDB(new List<OperateInfo> { new PlanInfo { MediaID = 1, AccName = "bdacc", ID = "11", Name = "P1", Pause = "false", Budget = "100" } });
             db.AddUnitToDB(new List<OperateInfo> { new UnitInfo { MediaID = 1, AccName = "bdacc", PID = "11", ID = "21", Name = "U1", Pause = "false" } }, 0);
-            db.AddKeywordToDB(Enumerable.Range(1, 2100).Select(i => (OperateInfo)new KeyWordInfo { MediaID = 1, AccName = "bdacc", PID = "11", UID = "21", ID = (100 + i).ToString(), Name = "kw" + i, MatchType = "1", Price = "1", Pause = "false", Temp = "0" }).ToList(), 0);
+            db.AddKeywordToDB(Enumerable.Range(1, keywords).Select(i => (OperateInfo)new KeyWordInfo { MediaID = 1, AccName = "bdacc", PID = "11", UID = "21", ID = (100 + i).ToString(), Name = "kw" + i, MatchType = "1", Price = "1", Pause = "false", Temp = "0" }).ToList(), 0);
             db.CloseDB();
+        }
+
+        [Fact]
+        public void KeywordChoice_ScrollingTwiceToTheEnd_LoadsTheNextBatchOnce()
+        {
+            KeywordCache(2100);
 
             using (var dlg = new Pkeyword())
             {
@@ -166,6 +171,24 @@ namespace NorraTor.DataViewer.Tests
                 WaitFor(() => table.Rows.Count >= 2000 && idle());
                 for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                 Assert.Equal(2000, table.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void KeywordChoice_FillsItsGridsTableOnThePagesThread()
+        {
+            KeywordCache(1001);
+            using (var dlg = new Pkeyword())
+            {
+                var table = Field<System.Data.DataTable>(dlg, "dtTable");
+                var threads = new HashSet<int>();
+                table.RowChanged += (s, e) => threads.Add(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                dlg.Show();
+                Func<bool> idle = () => !Field<Panel>(dlg, "progressImage").Visible;
+                WaitFor(() => table.Rows.Count == 1000 && idle());
+                Call(dlg, typeof(Pkeyword), "linkLabel1_LinkClicked", null, null);   // 显示全部
+                WaitFor(() => table.Rows.Count == 1001 && idle());
+                Assert.Equal(new[] { System.Threading.Thread.CurrentThread.ManagedThreadId }, threads);
             }
         }
     }

@@ -144,7 +144,7 @@ namespace NorraTor.DataViewer.TrackPath
                     dt = AccTreeData.DBToKeywordByAccount(item.MediaId, item.Accname, iptSearch.Text);
                 }
                 if(dt != null)
-                    dtTable.Merge(dt);
+                    this.Invoke(new Action<DataTable>(mergeTable), dt);
             }
             // The table is bound only after every account has been merged, so the grid shows the
             // complete result at once.
@@ -205,7 +205,7 @@ namespace NorraTor.DataViewer.TrackPath
                     linkLabel1.Visible = true;
                 }));
             }
-            mergeTable(dt);
+            this.Invoke(new Action<DataTable>(mergeTable), dt);
             this.Invoke(new Action<bool>(enableControls), true);
 
             // The plan list is filled from the local cache in initCmbAccid. If it is empty, no
