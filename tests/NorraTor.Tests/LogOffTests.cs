@@ -41,13 +41,7 @@ namespace NorraTor.Tests
         }
 
         [Fact]
-        public void Quit_EndsTheClient()
-        {
-            Assert.Null(Run("linkLogOff"));
-        }
-
-        [Fact]
-        public void Quit_UploadsTheBusinessLog()
+        public void Quit_UploadsTheBusinessLogAndEndsTheClient()
         {
             string log = Path.GetTempFileName();
             Environment.SetEnvironmentVariable("ANG_BUSINESSLOG_FILE", log);
