@@ -39,7 +39,7 @@ namespace SEAPICommons.API.qihoo
         /// <summary>
         /// 关键词id
         /// </summary>
-        public int existId { get; set; }
+        public long existId { get; set; }
 
         /// <summary>
         /// 错误原因

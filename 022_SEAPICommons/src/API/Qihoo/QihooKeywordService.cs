@@ -840,9 +840,7 @@ namespace SEAPICommons.API.qihoo
                 foreach (QihooKeywordFailure failure in failureList)
                 {
                     int index = -1;
-                    // existId is an int compared against long ids, so only ids within int range
-                    // can match.
-                    int failID = failure.existId;
+                    long failID = failure.existId;
                     foreach (long longEle in LongElevenSuccessList)
                     {
                         if (failID == longEle)
