@@ -1,5 +1,6 @@
 using System.Linq;
 using AdApiServer.Tests;
+using SEAPICommons.API.baidunms;
 using SEAPICommons.API.qihoo;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
@@ -33,6 +34,21 @@ namespace SEAPICommons.Tests
             QihooAddKeywordResult r = new QihooKeywordService(Header(10))
                 .ConvertJsonToObj<QihooAddKeywordResult>("{\"errno\":0,\"keywordIdList\":[4294967298],\"failures\":[{\"code\":\"40201\",\"existId\":4294967298,\"message\":\"exists\"}]}");
             Assert.Equal(4294967298L, r.failures.Single().existId);
+        }
+
+        [Fact]
+        public void NmsTargetInfoKeepsWordsRelationsAndPeople()
+        {
+            BaiduNmsUnitConfigService s = new BaiduNmsUnitConfigService(Header(1));
+            Assert.Equal(AGSTATUS.SUCCESS, s.SEtTargetInfo(new SETargetInfo { UnitID = 79, TargetType = 3, QtItem = new SEQtItem { AliveDays = 7, QtWordList = new[] { "鲜花" } },
+                RtItem = new SERtItem { AliveDays = 30, RtRelation = new[] { new SERtRelation { FcPlanId = 5, FcPlanName = "p", RelationType = 1 } } },
+                VtItem = new SEVtItem { RelatedPeopleIds = new[] { 9L } } }).Code);
+            SETargetInfo t = s.GetTargetInfo(new long[] { 79 }).Single();
+            Assert.Equal(3, t.TargetType);
+            Assert.Equal(new[] { "鲜花" }, t.QtItem.QtWordList);
+            Assert.Equal(30, t.RtItem.AliveDays);
+            Assert.Equal("p", t.RtItem.RtRelation.Single().FcPlanName);
+            Assert.Equal(new[] { 9L }, t.VtItem.RelatedPeopleIds);
         }
     }
 }

@@ -721,12 +721,45 @@ namespace SEAPICommons.API.baidunms
                 return null;
             TargetInfoType targetInfoType = new TargetInfoType();
             targetInfoType.groupId = seTargetInfo.UnitID;
-            // Only the unit id and the aliveDays of the QtItem are sent. Keywords, RtItem, VtItem
-            // and TargetType are not copied into the request. A null QtItem throws here.
+            targetInfoType.type = seTargetInfo.TargetType;
+            // A null QtItem throws here. Its words go without a pattern, as getSETargetInfo keeps
+            // only their text; a null RtItem or VtItem is not sent.
             SEQtItem targetInfo = seTargetInfo.QtItem;
             KtItemType qtItem = new KtItemType();
             qtItem.aliveDays = targetInfo.AliveDays;
+            string[] s_words = targetInfo.QtWordList ?? new string[0];
+            qtItem.ktWordList = new KeywordType[s_words.Length];
+            for (int j = 0; j < s_words.Length; j++)
+            {
+                qtItem.ktWordList[j] = new KeywordType();
+                qtItem.ktWordList[j].keyword = s_words[j];
+            }
             targetInfoType.ktItem = qtItem;
+            if (seTargetInfo.RtItem != null)
+            {
+                RtItemType rtItem = new RtItemType();
+                rtItem.aliveDays = seTargetInfo.RtItem.AliveDays;
+                SERtRelation[] s_rts = seTargetInfo.RtItem.RtRelation ?? new SERtRelation[0];
+                rtItem.rtRelationList = new RtRelationType[s_rts.Length];
+                for (int j = 0; j < s_rts.Length; j++)
+                {
+                    rtItem.rtRelationList[j] = new RtRelationType();
+                    rtItem.rtRelationList[j].fcPlanId = s_rts[j].FcPlanId;
+                    rtItem.rtRelationList[j].fcPlanName = s_rts[j].FcPlanName;
+                    rtItem.rtRelationList[j].fcUnitId = s_rts[j].FcUnitId;
+                    rtItem.rtRelationList[j].fcUnitIdSpecified = s_rts[j].FcUnitIdSpecified;
+                    rtItem.rtRelationList[j].fcUnitName = s_rts[j].FcUnitName;
+                    rtItem.rtRelationList[j].relationType = s_rts[j].RelationType;
+                }
+                targetInfoType.rtItem = rtItem;
+            }
+            if (seTargetInfo.VtItem != null)
+            {
+                VtItemType vtItem = new VtItemType();
+                vtItem.relatedPeopleIds = seTargetInfo.VtItem.RelatedPeopleIds;
+                vtItem.unRelatePeopleIds = seTargetInfo.VtItem.UnRelatePeopleIds;
+                targetInfoType.vtItem = vtItem;
+            }
             return targetInfoType;
         }
 
