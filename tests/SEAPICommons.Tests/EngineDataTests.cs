@@ -50,5 +50,19 @@ namespace SEAPICommons.Tests
             Assert.Equal("p", t.RtItem.RtRelation.Single().FcPlanName);
             Assert.Equal(new[] { 9L }, t.VtItem.RelatedPeopleIds);
         }
+
+        [Theory]
+        [InlineData(15)]
+        public void CreativeIsFoundByUnitAndTitle(int se)
+        {
+            CLService cls = new CLService(Header(se));
+            string plan = "by-title-" + se;
+            long unit = ((SEUnit[])cls.AddUnit(new[] { new SEUnit { PlanId = AddPlan(cls, plan), UnitName = "u", UnitNameSpecified = true, MaxPrice = 1, MaxPriceSpecified = true } }).Obj)[0].UnitId;
+            long id = ((SECreative[])cls.AddCreative(new[] { new SECreative { AdgroupId = unit, Title = "鲜花速递", TitleSpecified = true, Description1 = "当天送达", Des1Specified = true,
+                PcDisplayUrl = "f.example.com", PCDisplayUrlSpecified = true, PcDestinationUrl = "http://f.example.com", PCDestinationUrlSpecified = true,
+                MobileDisplayUrl = "m.example.com", MobileDisplayUrlSpecified = true, MobileDestinationUrl = "http://m.example.com", MobileDestinationUrlSpecified = true } }).Obj)[0].CreativeId;
+            Assert.Equal(id, cls.GetCreativeIdByTitle(unit, "鲜花速递"));
+            Assert.Equal(id, new CLService(Header(se)).GetCreativeByCreativeTitle(plan, "u", "鲜花速递").CreativeId);
+        }
     }
 }

@@ -64,9 +64,8 @@ namespace SEAPICommons.API.shenma
         }
         public long GetCreativeIdByTitle(long unitId, string title)
         {
-            // This builds the two-part key, while AdjustCreativeMap and AdjustCreativeMapNew store
-            // three-part keys. The lookup therefore returns 0 unless the cache was filled with
-            // keys of this shape from outside through CreativeMap.
+            // This builds the two-part key that AdjustCreativeMap stores for ads cached after add,
+            // update or lookup.
             string key = buildKey(unitId, title);
             if (_creativeMap.ContainsKey(key))
             {
@@ -81,8 +80,8 @@ namespace SEAPICommons.API.shenma
         public long GetCreativeIdByTitleAndDes1(long unitId, string title, string description1)
         {
             long value = 0;
-            // This key matches the one written by AdjustCreativeMap and AdjustCreativeMapNew, so
-            // ads cached after add, update or lookup are found here.
+            // This key matches the one written by AdjustCreativeMapNew, so ads cached after add,
+            // update or lookup are found here.
             string key = buildKey(unitId, title, description1);
             if (_creativeMap.ContainsKey(key))
             {
@@ -126,9 +125,9 @@ namespace SEAPICommons.API.shenma
             {
                 if (creative.CreativeId > 0)
                 {
-                    if (!_creativeMap.ContainsKey(buildKey(creative.AdgroupId, creative.Title, creative.Description1)))
+                    if (!_creativeMap.ContainsKey(buildKey(creative.AdgroupId, creative.Title)))
                     {
-                        _creativeMap.Add(buildKey(creative.AdgroupId, creative.Title, creative.Description1), creative.CreativeId);
+                        _creativeMap.Add(buildKey(creative.AdgroupId, creative.Title), creative.CreativeId);
                     }
                 }
             }
@@ -148,12 +147,11 @@ namespace SEAPICommons.API.shenma
                     }
                 }
             }
+            AdjustCreativeMap(creatives);
         }
         private string buildKey(long unitid, string creative)
         {
-            // This key omits ToDBC and the description. The caches only ever store three-part
-            // keys, so a lookup through this overload matches only if the stored description part
-            // happens to complete the same string.
+            // This key omits ToDBC and the description. AdjustCreativeMap stores keys of this form.
             return unitid.ToString() + "_" + creative.ToLower().Trim();
         }
 
@@ -222,7 +220,7 @@ namespace SEAPICommons.API.shenma
                     // Only ads the API returned with a positive id go into the title cache. A key
                     // that is already present keeps its old id, so a re-added ad with the same
                     // text in the same unit never overwrites the entry.
-                    AdjustCreativeMap(retList.ToArray());
+                    AdjustCreativeMapNew(retList.ToArray());
                 }
                 if (head.status == 0)
                 {
