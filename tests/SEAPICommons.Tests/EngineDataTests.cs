@@ -53,6 +53,7 @@ namespace SEAPICommons.Tests
 
         [Theory]
         [InlineData(15)]
+        [InlineData(10)]
         public void CreativeIsFoundByUnitAndTitle(int se)
         {
             CLService cls = new CLService(Header(se));

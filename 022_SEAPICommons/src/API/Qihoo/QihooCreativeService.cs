@@ -825,8 +825,7 @@ namespace SEAPICommons.API.qihoo
         public long GetCreativeIdByTitle(long unitId, string title)
         {
             long id = 0;
-            // Uses the two-part key, which adjustCreativeMapNew never writes, so this returns 0
-            // unless the map was filled through the CreativeMap setter with that key form.
+            // Uses the two-part key, which adjustCreativeMapNew writes through adjustCreativeMap.
             string key = buildKey(unitId, title);
             if (_creativeMap.ContainsKey(key))
             {
@@ -1083,6 +1082,7 @@ namespace SEAPICommons.API.qihoo
                     }
                 }
             }
+            adjustCreativeMap(creatives);
         }
 
         private string buildKey(long unitid, string creative)
