@@ -54,6 +54,7 @@ namespace SEAPICommons.Tests
         [Theory]
         [InlineData(15)]
         [InlineData(10)]
+        [InlineData(1)]
         public void CreativeIsFoundByUnitAndTitle(int se)
         {
             CLService cls = new CLService(Header(se));

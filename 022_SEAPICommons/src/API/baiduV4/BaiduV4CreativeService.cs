@@ -571,7 +571,7 @@ namespace SEAPICommons.API.baiduV4
         }
 
         /// <summary>
-        /// 将单元id、title、desc1作为key
+        /// 将单元id、title、desc1作为key，另以单元id、title作为key
         /// </summary>
         /// <param name="creatives"></param>
         private void adjustCreativeMapNew(SECreative[] creatives)
@@ -590,12 +590,17 @@ namespace SEAPICommons.API.baiduV4
                     {
                         this._creativeMap.Add(key, creative.CreativeId);
                     }
+                    key = buildKey(creative.AdgroupId, creative.Title);
+                    if (!this._creativeMap.ContainsKey(key))
+                    {
+                        this._creativeMap.Add(key, creative.CreativeId);
+                    }
                 }
             }
         }
 
         /// <summary>
-        /// 将单元id、title、desc1作为key
+        /// 将单元id、title、desc1作为key，另以单元id、title作为key
         /// </summary>
         /// <param name="creatives"></param>
         private void adjustCreativeMapNew(CreativeType[] creatives)
@@ -605,6 +610,11 @@ namespace SEAPICommons.API.baiduV4
                 if (creative.creativeId > 0)
                 {
                     string key = buildKey(creative.adgroupId, creative.title, creative.description1);
+                    if (!this._creativeMap.ContainsKey(key))
+                    {
+                        this._creativeMap.Add(key, creative.creativeId);
+                    }
+                    key = buildKey(creative.adgroupId, creative.title);
                     if (!this._creativeMap.ContainsKey(key))
                     {
                         this._creativeMap.Add(key, creative.creativeId);
