@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using AdApiServer.Tests;
 using SEAPICommons.API.baidunms;
 using SEAPICommons.API.qihoo;
@@ -65,6 +67,21 @@ namespace SEAPICommons.Tests
                 MobileDisplayUrl = "m.example.com", MobileDisplayUrlSpecified = true, MobileDestinationUrl = "http://m.example.com", MobileDestinationUrlSpecified = true } }).Obj)[0].CreativeId;
             Assert.Equal(id, cls.GetCreativeIdByTitle(unit, "鲜花速递"));
             Assert.Equal(id, new CLService(Header(se)).GetCreativeByCreativeTitle(plan, "u", "鲜花速递").CreativeId);
+        }
+
+        [Theory]
+        [InlineData(1)]
+        public void UnitPriceIsSentWithADotUnderACommaCulture(int se)
+        {
+            CLService cls = new CLService(Header(se));
+            long plan = AddPlan(cls, "comma-" + se);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            OperResult r;
+            try { r = cls.AddUnit(new[] { new SEUnit { PlanId = plan, UnitName = "u", UnitNameSpecified = true, MaxPrice = 1.5f, MaxPriceSpecified = true } }); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal(AGSTATUS.SUCCESS, r.Code);
+            Assert.Equal(1.5f, new CLService(Header(se)).GetUnitById(new[] { ((SEUnit[])r.Obj)[0].UnitId }).Single().MaxPrice, 2);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using BaiduAPIV3.AdgroupServiceV3;
 using System.Web.Script.Serialization;
 using System.Collections.Generic;
+using System.Globalization;
 using Newtonsoft;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -582,17 +583,15 @@ namespace SEAPICommons.API.baiduV4
 
             string result = "{\"campaignId\":" + unit.PlanId.ToString();
             result += ",\"adgroupName\":" + JsonConvert.ToString(unit.UnitName);
-            // "F2" uses the current culture. Under a locale with a comma decimal separator, 1.5
-            // becomes "1,50", which breaks the JSON.
-            result += ",\"maxPrice\":" + unit.MaxPrice.ToString("F2");
+            result += ",\"maxPrice\":" + unit.MaxPrice.ToString("F2", CultureInfo.InvariantCulture);
             // Pause is sent only when PauseStatus is 1. Otherwise the server applies its own
             // value.
             if (unit.PauseStatus == (int)WhetherType.TYPE_YES)
                 result += ",\"pause\":" + unit.Pause.ToString().ToLower();
             if (unit.PriceRatioSpecified)
-                result += ",\"priceRatio\":" + unit.PriceRatio.ToString("F2");
+                result += ",\"priceRatio\":" + unit.PriceRatio.ToString("F2", CultureInfo.InvariantCulture);
             if (unit.PcPriceRatioSpecified)
-                result += ",\"pcPriceRatio\":" + unit.PcPriceRatio.ToString("F2");
+                result += ",\"pcPriceRatio\":" + unit.PcPriceRatio.ToString("F2", CultureInfo.InvariantCulture);
             result += "}";
 
             return result;
@@ -603,7 +602,7 @@ namespace SEAPICommons.API.baiduV4
             if (unit == null) return null;
             string result = "{\"adgroupId\":" + unit.UnitId.ToString();
             if (unit.MaxPriceSpecified)
-                result += ",\"maxPrice\":" + unit.MaxPrice.ToString("F2");
+                result += ",\"maxPrice\":" + unit.MaxPrice.ToString("F2", CultureInfo.InvariantCulture);
             if (unit.UnitNameSpecified)
                 result += ",\"adgroupName\":" + JsonConvert.ToString(unit.UnitName);
             if (unit.PauseStatus == (int)WhetherType.TYPE_YES)
@@ -620,7 +619,7 @@ namespace SEAPICommons.API.baiduV4
                 }
                 else
                 {
-                    result += ",\"priceRatio\":" + unit.PriceRatio.ToString("F2");
+                    result += ",\"priceRatio\":" + unit.PriceRatio.ToString("F2", CultureInfo.InvariantCulture);
                 }
             }
             if (unit.PcPriceRatioSpecified)
@@ -631,7 +630,7 @@ namespace SEAPICommons.API.baiduV4
                 }
                 else
                 {
-                    result += ",\"pcPriceRatio\":" + unit.PcPriceRatio.ToString("F2");
+                    result += ",\"pcPriceRatio\":" + unit.PcPriceRatio.ToString("F2", CultureInfo.InvariantCulture);
                 }
             }
             if (unit.ExactNegativeSpecified)
