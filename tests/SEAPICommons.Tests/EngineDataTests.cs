@@ -71,6 +71,7 @@ namespace SEAPICommons.Tests
 
         [Theory]
         [InlineData(1)]
+        [InlineData(10)]
         public void UnitPriceIsSentWithADotUnderACommaCulture(int se)
         {
             CLService cls = new CLService(Header(se));

@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
 using SEAPICommons.common;
@@ -668,9 +669,7 @@ namespace SEAPICommons.API.qihoo
             }
             if (unit.MaxPriceSpecified && unit.MaxPrice > 0)
             {
-                // "F2" uses the current culture, so the decimal separator follows the thread
-                // culture.
-                retstr += "," + JsonConvert.ToString("price") + ':' + unit.MaxPrice.ToString("F2");
+                retstr += "," + JsonConvert.ToString("price") + ':' + unit.MaxPrice.ToString("F2", CultureInfo.InvariantCulture);
             }
             string strNegativeWords = buildNegativeWordsParams(unit);
             if (!string.IsNullOrEmpty(strNegativeWords))
@@ -995,7 +994,7 @@ namespace SEAPICommons.API.qihoo
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("campaignId", unit.PlanId.ToString());
             dic.Add("name", unit.UnitName);
-            dic.Add("price", unit.MaxPrice.ToString("F2"));
+            dic.Add("price", unit.MaxPrice.ToString("F2", CultureInfo.InvariantCulture));
 
             if (unit.PauseSpecified)
             {
@@ -1083,7 +1082,7 @@ namespace SEAPICommons.API.qihoo
             }
             if (unit.MaxPriceSpecified && unit.MaxPrice > 0)
             {
-                dic.Add("price", unit.MaxPrice.ToString("F2"));
+                dic.Add("price", unit.MaxPrice.ToString("F2", CultureInfo.InvariantCulture));
             }
 
             string strNegativeWords = buildNegativeWordsParams(unit);
