@@ -72,6 +72,7 @@ namespace SEAPICommons.Tests
         [Theory]
         [InlineData(1)]
         [InlineData(10)]
+        [InlineData(15)]
         public void UnitPriceIsSentWithADotUnderACommaCulture(int se)
         {
             CLService cls = new CLService(Header(se));

@@ -2,6 +2,7 @@ using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
@@ -592,7 +593,7 @@ namespace SEAPICommons.API.shenma
 
                         if (unit.MaxPriceSpecified)
                         {
-                            jsonItem = jsonItem + ",\"maxPrice\":" + unit.MaxPrice.ToString();
+                            jsonItem = jsonItem + ",\"maxPrice\":" + unit.MaxPrice.ToString(CultureInfo.InvariantCulture);
                         }
 
                         if (unit.NegativeWordsSpecified || unit.NegativeWords != null)
