@@ -4,6 +4,7 @@ using System.Threading;
 using AdApiServer.Tests;
 using SEAPICommons.API.baidunms;
 using SEAPICommons.API.qihoo;
+using SEAPICommons.API.sogou;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
 using Xunit;
@@ -84,6 +85,13 @@ namespace SEAPICommons.Tests
             finally { Thread.CurrentThread.CurrentCulture = culture; }
             Assert.Equal(AGSTATUS.SUCCESS, r.Code);
             Assert.Equal(1.5f, new CLService(Header(se)).GetUnitById(new[] { ((SEUnit[])r.Obj)[0].UnitId }).Single().MaxPrice, 2);
+        }
+
+        [Fact]
+        public void FailureWithoutAnItemIndexNamesNoItem()
+        {
+            Assert.Equal(-1, new SogouCreativeService(Header(1)).GetFailIndex("addCpcIdeaReq.cpcIdeaTypes"));
+            Assert.Equal(2, new SogouCreativeService(Header(1)).GetFailIndex("addCpcIdeaReq.cpcIdeaTypes[2]"));
         }
     }
 }

@@ -247,7 +247,8 @@ namespace SEAPICommons.API.sogou
         /// <returns></returns>
         public int GetFailIndex(string failContent)
         {
-            // -1 is returned when content has no dot, and also when any step below throws.
+            // -1 is returned when content has no dot, when the index is not a number, and also
+            // when any step below throws.
             int failIndex = -1;
             try
             {
@@ -266,10 +267,8 @@ namespace SEAPICommons.API.sogou
                     int index = -1;
                     if (int.TryParse(end, out index))
                     {
-
+                        failIndex = index;
                     }
-                    // index receives TryParse's out value whether or not the parse succeeded.
-                    failIndex = index;
                 }
             }
             catch (Exception)
