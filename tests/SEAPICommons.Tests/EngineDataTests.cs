@@ -4,6 +4,7 @@ using System.Threading;
 using AdApiServer.Tests;
 using SEAPICommons.API.baidunms;
 using SEAPICommons.API.qihoo;
+using SEAPICommons.API.shenma;
 using SEAPICommons.API.sogou;
 using SEAPICommons.common;
 using SEAPICommons.common.Entity;
@@ -92,6 +93,7 @@ namespace SEAPICommons.Tests
         {
             Assert.Equal(-1, new SogouCreativeService(Header(1)).GetFailIndex("addCpcIdeaReq.cpcIdeaTypes"));
             Assert.Equal(2, new SogouCreativeService(Header(1)).GetFailIndex("addCpcIdeaReq.cpcIdeaTypes[2]"));
+            Assert.Equal(-1, new ShenmaUnitService(Header(15)).GetFailIndex("body.adgroupTypes"));
         }
     }
 }

@@ -213,8 +213,8 @@ namespace SEAPICommons.API.shenma
 					int num = -1;
 					if (Int32.TryParse(strNum, out num))
 					{
+						iIndex = num;
 					}
-					iIndex = num;
 				}
 			}
 			catch (Exception)
