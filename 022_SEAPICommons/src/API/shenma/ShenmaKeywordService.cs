@@ -565,7 +565,7 @@ namespace SEAPICommons.API.shenma
                                 string[] details = positioninfo.Split('.');
                                 string position = details != null && details.Length > 1 ? details[1].Replace("keywordIds", "").Replace("[", "").Replace("]", "").Trim() : "";
                                 int index = -1;
-                                int.TryParse(position, out index);
+                                index = int.TryParse(position, out index) ? index : -1;
 
                                 if ( index > -1)
                                 {
