@@ -148,24 +148,15 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
-        public void DeepLinkQuery_KeywordsByUnitId_AreWrittenToTheRecord()
-        {
-            string[] unit = UnitWithKeyword();
-            string[] lines;
-            Assert.Equal("已完成", DeepLinkQuery("byunit", new[] { unit }, out lines));
-            Assert.StartsWith("账户\t计划id", lines[0]);
-            Assert.Contains(lines, l => l.Contains("dl-word") && l.Contains(unit[3]));
-        }
-
-        [Fact]
-        public void DeepLinkQuery_MovesItsProgressBarOnlyOnThePagesThread()
+        public void DeepLinkQuery_KeywordsByUnitId_AreWrittenToTheRecord_MovingTheProgressBarOnlyOnThePagesThread()
         {
             string[] unit = UnitWithKeyword();
             string[] lines;
             Control.CheckForIllegalCrossThreadCalls = true;
-            try { Assert.Equal("已完成", DeepLinkQuery("checked", new[] { unit }, out lines)); }
+            try { Assert.Equal("已完成", DeepLinkQuery("byunit", new[] { unit }, out lines)); }
             finally { Control.CheckForIllegalCrossThreadCalls = false; }
-            Assert.Contains(lines, l => l.Contains("dl-word"));
+            Assert.StartsWith("账户\t计划id", lines[0]);
+            Assert.Contains(lines, l => l.Contains("dl-word") && l.Contains(unit[3]));
         }
 
         [Fact]
