@@ -305,6 +305,26 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void NetRevFormat_CountsAGroupWithoutOrderRevenueAsZero()
+        {
+            F.Exec("INSERT INTO AD_BASE.IdeaCost (cid,accid,src1,src2,src3,dateline,device,impression,click,cost) VALUES (91200,1,'p1','u1','i1','2026-03-02',0,500,20,40)");
+            F.Exec("INSERT INTO AD_BASE.IdeaWebRev (cid,accid,src3,website,device,dateline,srcid,orev,rev1,rev2) VALUES (91200,1,'i1','news.example',0,'2026-03-02',1,NULL,3,1)");
+            NetReportOption o = new NetReportOption { reportStatLevel = NetReportOption.NET_STAT_LEVEL.ACCID, reportTimeLevel = NetReportOption.NET_TIME_LEVEL.SUM, startDate = Start, endDate = End, accidList = new List<int> { 1 } };
+            AccountDic accounts = new AccountDic(Cid);
+            Dictionary<string, NetReportDataRes> dic = new Dictionary<string, NetReportDataRes>();
+            new NetCostFormatManager().CostFormat(new NetCostReportSQLConstructor(o, ReportTables.Split(Start, End, Cid)[0], Cid).build(), Cid, o, dic, 2, accounts, false);
+
+            // The revenue columns as the network revenue query gives them, for a group whose orev values are all NULL.
+            new NetRevFormatManager().RevFormat("SELECT accid, MAX(dateline) AS datetime, IFNULL(SUM(rev1),0) AS sumrev1, IFNULL(SUM(rev2),0) AS sumrev2, IFNULL(SUM(orev),-1) AS sumorev "
+                + "FROM AD_BASE.IdeaWebRev WHERE cid=91200 GROUP BY accid", Cid, o, dic, 2, accounts);
+
+            NetReportDataRes r = Assert.Single(dic.Values);
+            Assert.Equal(40, r.cost);
+            Assert.Equal(0, r.orev);
+            Assert.Equal(0, r.roi);
+        }
+
+        [Fact]
         public void NetRevReportSQLConstructor_ThePeriodConstructorReadsTheRevenueTable()
         {
             F.Exec("INSERT INTO AD_BASE.Idea (cid,accid,src1,src2,src3) VALUES (91200,1,'p1','u1','c91200k1')");

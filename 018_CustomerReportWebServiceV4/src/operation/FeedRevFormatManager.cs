@@ -97,6 +97,10 @@ namespace CustomerReportWebServiceV4.operation
 
 
                     frdr.orev = Convert.ToDouble(Convert.ToDouble(dr["sumorev"].ToString()).ToString("F2"));
+                    if (frdr.orev == -1)
+                    {
+                        frdr.orev = 0;
+                    }
                     // If the column is present but NULL, createTime keeps its default. MinValue is
                     // written only when the column is absent.
                     if (dytable.ContainsKey("createtime"))

@@ -96,6 +96,10 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     ac.rev = rev;
                     ac.orev = Convert.ToDouble(Convert.ToDouble(dataReader["sumorev"].ToString()).ToString("F2"));
+                    if (ac.orev == -1)
+                    {
+                        ac.orev = 0;
+                    }
                     // When the column is present but the cell is empty, createTime keeps its
                     // default instead of being set to MinValue.
                     if (dictColumns.ContainsKey("createtime"))

@@ -86,9 +86,13 @@ namespace CustomerReportWebServiceV4.operation
                     }
                     m.rev = temp;
 
-                    // sumorev is -1 when the group had no orev values, and that -1 is also what
-                    // gets added during the merge below.
+                    // sumorev is -1 when the group had no orev values, and that counts as 0, so
+                    // the merge below adds nothing to orev.
                     m.orev = Convert.ToDouble(Convert.ToDouble(dataReader["sumorev"].ToString()).ToString("F2"));
+                    if (m.orev == -1)
+                    {
+                        m.orev = 0;
+                    }
                     // A createtime column that is present but empty leaves createTime at its
                     // default. Only an absent column sets MinValue.
                     if (contains_column_of_key.ContainsKey("createtime"))

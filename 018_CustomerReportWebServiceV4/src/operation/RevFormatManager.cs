@@ -89,6 +89,10 @@ namespace CustomerReportWebServiceV4.operation
 
 
                     p.orev = Convert.ToDouble(Convert.ToDouble(dr["sumorev"].ToString()).ToString("F2"));
+                    if (p.orev == -1)
+                    {
+                        p.orev = 0;
+                    }
                     if (dytable.ContainsKey("createtime"))
                     {
                         if (!String.IsNullOrEmpty(dr["createtime"].ToString()))
