@@ -2396,8 +2396,7 @@ namespace WordGroup
         {
             // Exports dtResult in the format given by the extension; any other extension returns
             // without exporting. saveResult becomes true only when an export finished without
-            // throwing. Exceptions are swallowed, so a failed export shows nothing and the
-            // reminder stays active.
+            // throwing. A failed export shows its error, and the reminder stays active.
             if (null == this.dtResult || 0 == this.dtResult.Rows.Count)
             {
                 MessageBox.Show("没有要保存的数据！");
@@ -2446,8 +2445,9 @@ namespace WordGroup
                 }
                 this.saveResult = true;
             }
-            catch (Exception)
+            catch (Exception error)
             {
+                MessageBox.Show(error.Message);
             }
         }
 

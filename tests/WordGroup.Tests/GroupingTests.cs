@@ -96,6 +96,34 @@ namespace WordGroup.Tests
         }
 
         [Fact]
+        public void ExportingToAFileThatCannotBeWritten_ShowsTheError()
+        {
+            string sample = Env.TempFile(".csv");
+            File.WriteAllText(sample, "计划,单元,关键词\r\n旅游,北京旅游,北京旅游攻略\r\n", Encoding.Default);
+            string txt = Path.Combine(Env.Dir, "missing", "result.txt");
+            Ui.Sta(() =>
+            {
+                FormMain f = Env.NewMain();
+                using (Ui ui = new Ui())
+                {
+                    Ui.Get<RadioButton>(f, "radioButton2").Checked = true;
+                    ui.Files.Enqueue(sample);
+                    Ui.Click(f, "buttonOpenSample");
+                    Ui.Next(f);
+                    Ui.Get<TextBox>(f, "textBoxWaiting").Text = "北京旅游路线";
+                    Ui.Next(f);
+                    Assert.Empty(ui.Messages);
+
+                    ui.Files.Enqueue(txt);
+                    Ui.Click(f, "buttonSaveResult");
+                    Assert.Contains("result.txt", Assert.Single(ui.Messages));
+                    Assert.False(Ui.Get<bool>(f, "saveResult"));
+                }
+                Ui.CloseMain(f);
+            });
+        }
+
+        [Fact]
         public void HeadersWithSpaces_AreFound_InSampleAndKeywordFiles()
         {
             string sample = Env.TempFile(".csv"), keywords = Env.TempFile(".csv");
