@@ -313,6 +313,7 @@ namespace MongoDBWebService
             }
             catch (Exception ex)
             {
+                log.Error("failed to get keywords ..", ex);
             }
             // Set on every path, including errors, so the out parameter is always assigned.
             info = wordInfo;

@@ -50,6 +50,13 @@ namespace MongoDBWebService.Tests
         }
 
         [Fact]
+        public void ADocumentThatCannotBeRead_IsLogged()
+        {
+            Assert.Empty(Keywords(Lookup("GetKeywordsByModeOrderLimit", new[] { "缺列" }, 1, 10, 1)));
+            Assert.True(svc.Logged(l => l.Contains("Element 'click' not found")));
+        }
+
+        [Fact]
         public void Zipped_ReadsBackAsTheList()
         {
             var list = Unzip(Lookup("GetZipKeywordsByModeOrderLimit", new[] { "鲜花", "快递" }, 1, 3, 3));

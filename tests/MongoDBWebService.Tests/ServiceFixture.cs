@@ -22,6 +22,8 @@ namespace MongoDBWebService.Tests
         public readonly string BaseUrl;
         public readonly HttpClient Http = new HttpClient { Timeout = TimeSpan.FromSeconds(120) };
         readonly List<Process> processes = new List<Process>();
+        /// <summary>The console lines the started programs write once ready, 019's log among them.</summary>
+        readonly List<string> log = new List<string>();
         readonly string work;
 
         public ServiceFixture()
@@ -68,7 +70,7 @@ namespace MongoDBWebService.Tests
         }
 
         // The keyword collection (db adword) as the importer outside this repository would fill it.
-        // "鲜花快递" has two rows, to be summed by GetKeywordSUMInfoByName.
+        // "鲜花快递" has two rows, to be summed by GetKeywordSUMInfoByName. "缺列词" has no click.
         const string SeedJson = @"{ ""adword"": { ""keyword"": [
   { ""keyword"": ""鲜花快递"", ""words"": [""鲜花"", ""快递""], ""pv"": 100, ""epv"": 80, ""imp"": 1000, ""click"": 50, ""charge"": 25.5 },
   { ""keyword"": ""鲜花快递"", ""words"": [""鲜花"", ""快递""], ""pv"": 20, ""epv"": 10, ""imp"": 600, ""click"": 30, ""charge"": 14.5 },
@@ -76,7 +78,8 @@ namespace MongoDBWebService.Tests
   { ""keyword"": ""鲜花速递网"", ""words"": [""鲜花"", ""速递"", ""网""], ""pv"": 60, ""epv"": 95, ""imp"": 2000, ""click"": 5, ""charge"": 2.5 },
   { ""keyword"": ""快递公司"", ""words"": [""快递"", ""公司""], ""pv"": 50, ""epv"": 90, ""imp"": 200, ""click"": 70, ""charge"": 10.0 },
   { ""keyword"": ""快递鲜花蛋糕"", ""words"": [""快递"", ""鲜花"", ""蛋糕""], ""pv"": 10, ""epv"": 5, ""imp"": 3000, ""click"": 90, ""charge"": 40.0 },
-  { ""keyword"": ""无人点击"", ""words"": [""无人"", ""点击""], ""pv"": 7, ""epv"": 7, ""imp"": 0, ""click"": 0, ""charge"": 0.0 }
+  { ""keyword"": ""无人点击"", ""words"": [""无人"", ""点击""], ""pv"": 7, ""epv"": 7, ""imp"": 0, ""click"": 0, ""charge"": 0.0 },
+  { ""keyword"": ""缺列词"", ""words"": [""缺列""], ""pv"": 9, ""epv"": 9, ""imp"": 90, ""charge"": 1.0 }
 ] } }";
 
         // Documents the Solr core holds; dateline is kept as the importer writes it, a string holding {"$date":ms}.
@@ -106,7 +109,7 @@ namespace MongoDBWebService.Tests
                 if (line.StartsWith(readyLine))
                 {
                     // keep reading (the service logs to its console) so the pipe never fills
-                    new System.Threading.Thread(() => { while (p.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();
+                    new System.Threading.Thread(() => { string l; while ((l = p.StandardOutput.ReadLine()) != null) lock (log) log.Add(l); }) { IsBackground = true }.Start();
                     return;
                 }
             }
@@ -165,6 +168,19 @@ namespace MongoDBWebService.Tests
             XDocument doc = XDocument.Parse(text);
             XElement response = doc.Descendants(XName.Get(method + "Response", Ns)).Single();
             return response.Element(XName.Get(method + "Result", Ns));
+        }
+
+        /// <summary>Whether a line of the programs' console matches, waiting up to 10 s for it to be read.</summary>
+        public bool Logged(Func<string, bool> match)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                lock (log)
+                    if (log.Any(match))
+                        return true;
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
         }
 
         public void Dispose()
