@@ -419,6 +419,31 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void PvRateReports_AtTheUnitLevelFilterByTheUnitList()
+        {
+            foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })
+            {
+                F.Exec("DELETE FROM AD_BASE." + t + " WHERE cid=91200");
+                F.Exec("INSERT INTO AD_BASE." + t + " (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad'),(91200,1,'p2','u2','c91200k3','sock ad')");
+            }
+            F.Exec("INSERT INTO AD_BASE.Idea (cid,accid,src1,src2,src3) VALUES (91200,1,'p1','u1','c91200k1'),(91200,1,'p2','u2','c91200k3')");
+            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,device,dateline,pv,level) VALUES (91200,1,'p1','u1','c91200k1',0,'2026-03-02',7,1),(91200,1,'p2','u2','c91200k3',0,'2026-03-02',5,1)");
+            MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, pvRateName = "AD_BASE.PvRate" };
+            ReportOption o = Option(ReportOption.STAT_LEVEL.AD2, ReportOption.TIME_LEVEL.SUM);
+            o.src2FilterList = new List<string> { "u1", "u9" };
+            NetReportOption n = new NetReportOption { reportStatLevel = NetReportOption.NET_STAT_LEVEL.AD2, reportTimeLevel = NetReportOption.NET_TIME_LEVEL.SUM, startDate = Start, endDate = End, device = 2, accidList = new List<int> { 1 } };
+            n.src2FilterList = o.src2FilterList;
+
+            using (MySqlConnection c = new MySqlConnection(ServiceFixture.Db))
+            {
+                c.Open();
+                foreach (string sql in new[] { new NetPvRateReportSQLConstructor(n, m, 2).build(), new PvRateReportSQLConstructor(o, m, 2).build(), new GdtPvRateReportSQLConstructor(o, m, 2).build(),
+                    new FeedPvRateReportSQLConstructor(o, m, 2).build(), new DspPvRateReportSQLConstructor(o, m, 2).build() })
+                    Assert.Equal(new double[] { 7 }, Column(c, sql, "pv"));
+            }
+        }
+
+        [Fact]
         public void DspFeedGdtCostReports_GiveTheCostPerThousandImpressions()
         {
             foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })

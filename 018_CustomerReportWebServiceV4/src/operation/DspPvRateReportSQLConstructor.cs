@@ -115,8 +115,8 @@ namespace CustomerReportWebServiceV4.operation
 
         /// <summary>
         /// Fills the fragments that build() formats in. The filter lists are passed through
-        /// Utility.SqlFormat and joined with commas. Only planlist and kwlist are used in the shown
-        /// query; idealist, grouplist, des4list and des5list are built but never read here.
+        /// Utility.SqlFormat and joined with commas. Only planlist, grouplist and kwlist are used in
+        /// the shown query; idealist, des4list and des5list are built but never read here.
         /// </summary>
         private void prepare()
         {
@@ -399,6 +399,15 @@ namespace CustomerReportWebServiceV4.operation
             // The campaign (src1) filter is applied after the join, together with A.cid.
             if (!string.IsNullOrEmpty(planlist))
                 kws_where += " AND A.src1 IN (" + planlist + ")";
+
+            // The unit filter applies at every level but the plan level, as in the cost SQL.
+            if (opt.reportStatLevel != ReportOption.STAT_LEVEL.AD1)
+            {
+                if (!string.IsNullOrEmpty(grouplist))
+                {
+                    kws_where += " AND A.src2 IN (" + grouplist + " ) ";
+                }
+            }
 
             if (set_limits_of_group == 5)
             {

@@ -436,8 +436,16 @@ namespace CustomerReportWebServiceV4.operation
             {
                 kws_where += " AND A.src1 IN (" + planlist + ")";
             }
-            // The src3 filter is added only at AD3 level (reportType 5). The src2, idea, des4 and
-            // des5 lists are prepared but not used in this builder.
+            // The unit filter applies at every level but the plan level, as in the cost SQL.
+            if (opt.reportStatLevel != ReportOption.STAT_LEVEL.AD1)
+            {
+                if (!string.IsNullOrEmpty(grouplist))
+                {
+                    kws_where += " AND A.src2 IN (" + grouplist + " ) ";
+                }
+            }
+            // The src3 filter is added only at AD3 level (reportType 5). The idea, des4 and des5
+            // lists are prepared but not used in this builder.
             if (reportType == 5)
             {
                 if (!string.IsNullOrEmpty(kwlist))

@@ -381,11 +381,19 @@ namespace CustomerReportWebServiceV4.operation
 
             
 
-            // The plan filter applies at every level. The src3 filter applies only at AD3, which
-            // is the level that sets the column index to 5.
+            // The plan filter applies at every level and the unit filter at every level but the
+            // plan level, as in the cost SQL. The src3 filter applies only at AD3, which is the
+            // level that sets the column index to 5.
             if (!String.IsNullOrEmpty(planlist))
             {
                 kws_where += " AND A.src1 IN (" + planlist + ")";
+            }
+            if (opt.reportStatLevel != ReportOption.STAT_LEVEL.AD1)
+            {
+                if (!String.IsNullOrEmpty(grouplist))
+                {
+                    kws_where += " AND A.src2 IN (" + grouplist + " ) ";
+                }
             }
 
             if (recent_column_index == 5)

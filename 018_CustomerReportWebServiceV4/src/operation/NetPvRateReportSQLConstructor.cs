@@ -273,6 +273,14 @@ namespace CustomerReportWebServiceV4.operation
             {
                 kws_where += " AND A.src1 IN (" + planlist + ")";
             }
+            // The unit filter applies at every level but the plan level, as in the cost SQL.
+            if (opt.reportStatLevel != NetReportOption.NET_STAT_LEVEL.AD1)
+            {
+                if (!string.IsNullOrEmpty(grouplist))
+                {
+                    kws_where += " AND A.src2 IN (" + grouplist + " ) ";
+                }
+            }
             // The keyword filter applies only at the idea level (_lvl 5). At other levels kwlist
             // is ignored.
             if (_lvl == 5)

@@ -396,6 +396,14 @@ namespace CustomerReportWebServiceV4.operation
             {
                 this.kws_where = this.kws_where + " AND A.src1 IN (" + this.planlist + ")";
             }
+            // The unit filter applies at every level but the plan level, as in the cost SQL.
+            if (opt.reportStatLevel != ReportOption.STAT_LEVEL.AD1)
+            {
+                if (!string.IsNullOrEmpty(this.grouplist))
+                {
+                    this.kws_where = this.kws_where + " AND A.src2 IN (" + this.grouplist + " ) ";
+                }
+            }
             if (reportLevel == 5)
             {
                 if (!string.IsNullOrEmpty(kwlist))
