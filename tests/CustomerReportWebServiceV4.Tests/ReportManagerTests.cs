@@ -419,6 +419,21 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void GdtPvRateReportSQLConstructor_GivesTheCreativesPageViewsAtTheIdeaLevel()
+        {
+            F.Exec("DELETE FROM AD_BASE.GdtAD3 WHERE cid=91200");
+            F.Exec("INSERT INTO AD_BASE.GdtAD3 (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad')");
+            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,device,dateline,pv,level) VALUES (91200,1,'p1','u1','c91200k1',0,'2026-03-02',7,1)");
+            MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, pvRateName = "AD_BASE.PvRate" };
+
+            using (MySqlConnection c = new MySqlConnection(ServiceFixture.Db))
+            {
+                c.Open();
+                Assert.Equal(new double[] { 7 }, Column(c, new GdtPvRateReportSQLConstructor(Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM), m, 2).build(), "pv"));
+            }
+        }
+
+        [Fact]
         public void PvRateReports_AtTheUnitLevelFilterByTheUnitList()
         {
             foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })

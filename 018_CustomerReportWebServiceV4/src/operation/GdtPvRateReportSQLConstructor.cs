@@ -221,7 +221,7 @@ namespace CustomerReportWebServiceV4.operation
                     recent_column_index = 0;
 
                     a_where = String.Empty;
-                    datatemplate = "{0}, MIN(des1) AS des1, MIN(des2) AS des2, MIN(des3) AS des3, '' AS des4, '' AS des5,displayurl AS ideaurl,appdisplayurl AS mideaurl,mtrackingurl AS mideatrackingurl,trackingurl AS ideatrackingurl, MIN(seid) AS seid, seid AS ad3seid, ";
+                    datatemplate = "{0}, MIN(des1) AS des1, MIN(des2) AS des2, MIN(des3) AS des3, '' AS des4, '' AS des5,'' AS ideaurl,'' AS mideaurl,'' AS mideatrackingurl,'' AS ideatrackingurl, MIN(seid) AS seid, seid AS ad3seid, ";
 
                     // The plan and unit seid subqueries are added only for the columns the report
                     // asks for. Each takes one matching row.
