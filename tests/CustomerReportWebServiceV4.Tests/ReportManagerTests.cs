@@ -459,6 +459,38 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
+        public void PvRateAndGdtCostReports_AtTheIdeaLevelFilterByTheIdeaAndDes4Lists()
+        {
+            foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })
+            {
+                F.Exec("DELETE FROM AD_BASE." + t + " WHERE cid=91200");
+                F.Exec("INSERT INTO AD_BASE." + t + " (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad'),(91200,1,'p2','u2','c91200k3','sock ad')");
+            }
+            F.Exec("INSERT INTO AD_BASE.Idea (cid,accid,src1,src2,src3,des4) VALUES (91200,1,'p1','u1','c91200k1','d1'),(91200,1,'p2','u2','c91200k3','d3')");
+            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,device,dateline,pv,level) VALUES (91200,1,'p1','u1','c91200k1',0,'2026-03-02',7,1),(91200,1,'p2','u2','c91200k3',0,'2026-03-02',5,1)");
+            MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, pvRateName = "AD_BASE.PvRate", adCostName = "AD_BASE.TestIdeaCost" };
+            ReportOption idea = Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM);
+            idea.ideaFilterList = new List<string> { "c91200k1", "c91200k9" };
+            ReportOption des4 = Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM);
+            des4.des4FilterList = new List<string> { "d1", "d9" };
+            NetReportOption n = new NetReportOption { reportStatLevel = NetReportOption.NET_STAT_LEVEL.AD3, reportTimeLevel = NetReportOption.NET_TIME_LEVEL.SUM, startDate = Start, endDate = End, device = 2, accidList = new List<int> { 1 } };
+            n.des4FilterList = des4.des4FilterList;
+
+            using (MySqlConnection c = new MySqlConnection(ServiceFixture.Db))
+            {
+                c.Open();
+                new MySqlCommand("CREATE TEMPORARY TABLE AD_BASE.TestIdeaCost (cid INT, accid INT, device INT, src1 VARCHAR(64), src2 VARCHAR(64), src3 VARCHAR(64), impression FLOAT, click FLOAT, cost FLOAT, cpc FLOAT, dateline DATE, updatetime DATETIME)", c).ExecuteNonQuery();
+                new MySqlCommand("INSERT INTO AD_BASE.TestIdeaCost VALUES (91200,1,0,'p1','u1','c91200k1',100,10,7,0.7,'2026-03-02','2026-03-03'),(91200,1,0,'p2','u2','c91200k3',100,10,5,0.5,'2026-03-02','2026-03-03')", c).ExecuteNonQuery();
+
+                Assert.Equal(new double[] { 7 }, Column(c, new GdtCostReportSQLConstructor(idea, m).build(), "sumcost"));
+                foreach (string sql in new[] { new GdtPvRateReportSQLConstructor(idea, m, 2).build(), new DspPvRateReportSQLConstructor(idea, m, 2).build(), new FeedPvRateReportSQLConstructor(idea, m, 2).build(),
+                    new PvRateReportSQLConstructor(idea, m, 2).build(), new PvRateReportSQLConstructor(des4, m, 2).build(), new NetPvRateReportSQLConstructor(n, m, 2).build() })
+                    Assert.Equal(new double[] { 7 }, Column(c, sql, "pv"));
+                new MySqlCommand("DROP TEMPORARY TABLE AD_BASE.TestIdeaCost", c).ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
         public void DspFeedGdtCostReports_GiveTheCostPerThousandImpressions()
         {
             foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })

@@ -115,8 +115,8 @@ namespace CustomerReportWebServiceV4.operation
 
         /// <summary>
         /// Fills the fragments that build() formats in. The filter lists are passed through
-        /// Utility.SqlFormat and joined with commas. Only planlist, grouplist and kwlist are used in
-        /// the shown query; idealist, des4list and des5list are built but never read here.
+        /// Utility.SqlFormat and joined with commas. The des4list and des5list are built but never
+        /// read here, as in the cost SQL.
         /// </summary>
         private void prepare()
         {
@@ -414,6 +414,15 @@ namespace CustomerReportWebServiceV4.operation
                 if (!string.IsNullOrEmpty(kwlist))
                 {
                     kws_where += " AND A.src3 IN (" + kwlist + " ) ";
+                }
+            }
+
+            // The idea level (0) filters src3 by the idea list, as in the cost SQL.
+            if (set_limits_of_group == 0)
+            {
+                if (!string.IsNullOrEmpty(idealist))
+                {
+                    kws_where += " AND A.src3 IN (" + idealist + " ) ";
                 }
             }
         }

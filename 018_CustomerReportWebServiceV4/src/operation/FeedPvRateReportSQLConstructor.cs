@@ -444,13 +444,21 @@ namespace CustomerReportWebServiceV4.operation
                     kws_where += " AND A.src2 IN (" + grouplist + " ) ";
                 }
             }
-            // The src3 filter is added only at AD3 level (reportType 5). The idea, des4 and des5
-            // lists are prepared but not used in this builder.
+            // The src3 filter is added only at AD3 level (reportType 5), and the idea filter on
+            // src3 only at the idea level (0), as in the cost SQL. The des4 and des5 lists are
+            // prepared but not used in this builder.
             if (reportType == 5)
             {
                 if (!string.IsNullOrEmpty(kwlist))
                 {
                     kws_where += " AND A.src3 IN (" + kwlist + " ) ";
+                }
+            }
+            if (reportType == 0)
+            {
+                if (!string.IsNullOrEmpty(idealist))
+                {
+                    kws_where += " AND A.src3 IN (" + idealist + " ) ";
                 }
             }
         }

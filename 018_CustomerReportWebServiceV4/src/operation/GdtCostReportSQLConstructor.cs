@@ -353,7 +353,8 @@ namespace CustomerReportWebServiceV4.operation
 
             //添加多过滤条件
             //除key外根据level加下级过滤条件
-            if (group_level == 0)
+            // The idea level shares group level 5 with AD3, so it is told by the report level.
+            if (this.opt.reportStatLevel == ReportOption.STAT_LEVEL.IDEA)
             {
                 if (!string.IsNullOrEmpty(planlist))
                 {

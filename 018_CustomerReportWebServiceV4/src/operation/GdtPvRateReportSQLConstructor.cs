@@ -405,6 +405,16 @@ namespace CustomerReportWebServiceV4.operation
 
             }
 
+            // At the idea level (column index 0) the idea filter applies to src3, as in the
+            // revenue SQL. The creative table has no des4 or des5 to filter on.
+            if (recent_column_index == 0)
+            {
+                if (!string.IsNullOrEmpty(idealist))
+                {
+                    kws_where += " AND A.src3 IN (" + idealist + " ) ";
+                }
+            }
+
         }
 
         #endregion

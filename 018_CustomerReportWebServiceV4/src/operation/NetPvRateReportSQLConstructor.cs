@@ -290,6 +290,18 @@ namespace CustomerReportWebServiceV4.operation
                     kws_where += " AND A.src3 IN (" + kwlist + " ) ";
                 }
             }
+            // The des4 and des5 filters apply from the idea level (_lvl 5) up, as in the cost SQL.
+            if (_lvl >= 5)
+            {
+                if (!string.IsNullOrEmpty(des4list))
+                {
+                    kws_where += " AND des4 IN (" + des4list + " ) ";
+                }
+                if (!string.IsNullOrEmpty(des5list))
+                {
+                    kws_where += " AND des5 IN (" + des5list + " ) ";
+                }
+            }
         }
     }
 }

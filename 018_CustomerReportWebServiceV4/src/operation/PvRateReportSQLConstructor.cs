@@ -417,6 +417,23 @@ namespace CustomerReportWebServiceV4.operation
                     this.kws_where = this.kws_where + " AND matchtype = " + opt.matchType;
                 }
             }
+            // The idea level (0) filters src3 by the idea list and the idea's des4 and des5, as
+            // in the cost SQL.
+            if (reportLevel == 0)
+            {
+                if (!string.IsNullOrEmpty(this.idealist))
+                {
+                    this.kws_where = this.kws_where + " AND A.src3 IN (" + this.idealist + " ) ";
+                }
+                if (!string.IsNullOrEmpty(this.des4list))
+                {
+                    this.kws_where = this.kws_where + " AND des4 IN (" + this.des4list + " ) ";
+                }
+                if (!string.IsNullOrEmpty(this.des5list))
+                {
+                    this.kws_where = this.kws_where + " AND des5 IN (" + this.des5list + " ) ";
+                }
+            }
         }
     }
 }
