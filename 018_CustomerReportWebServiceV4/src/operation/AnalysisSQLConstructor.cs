@@ -44,11 +44,11 @@ namespace CustomerReportWebServiceV4.operation {
         public string build(DateTime startDate,DateTime endDate)
         {
             prepare();
-            // Only the first table returned for the date range is queried, so a range spanning
-            // several tables reads just one of them.
-            string TE=CidConfigHelper.GetTableNames(startDate, endDate, "AD_BASE.TEs_EvtDate", cid).ToArray()[0];
+            // Every table that holds a month of the date range is read, as one union, so a range
+            // spanning several tables reads all of them.
+            string TE = "(SELECT * FROM " + string.Join(" UNION ALL SELECT * FROM ", CidConfigHelper.GetTableNames(startDate, endDate, "AD_BASE.TEs_EvtDate", cid)) + ") TE";
             string AD3 = CidConfigHelper.GetTableName("AD_BASE.AD3", cid);
-            string KWCost = CidConfigHelper.GetTableNames(startDate, endDate, "AD_BASE.KWCost", cid)[0];
+            string KWCost = "(SELECT * FROM " + string.Join(" UNION ALL SELECT * FROM ", CidConfigHelper.GetTableNames(startDate, endDate, "AD_BASE.KWCost", cid)) + ") KWCost";
             string AdStatusCount = CidConfigHelper.GetTableName("AD_BASE.AdStatusCount", cid);
             // Placeholder map: {0} cid, {1} accid list, {2}/{3} dates, {4} qs or matchtype, {5}
             // device, {6} ",KWS.accid" group, {7}/{12} accid select (or empty), {9} AdStatus
