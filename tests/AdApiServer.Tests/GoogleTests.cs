@@ -128,6 +128,20 @@ namespace AdApiServer.Tests
         }
 
         [Fact]
+        public void FailedFetchGivesNullAndLeavesItUnfetched()
+        {
+            SEAPICommons.API.google.GoogleUnitService units = new SEAPICommons.API.google.GoogleUnitService(Header("wrong-token"));
+            Assert.Null(units.GetUnitByPlan(1));
+            Assert.Empty(units.PlanMap);
+            SEAPICommons.API.google.GoogleKeywordService keywords = new SEAPICommons.API.google.GoogleKeywordService(Header("wrong-token"));
+            Assert.Null(keywords.GetKeywordByUnit(1));
+            Assert.Empty(keywords.UnitMap);
+            SEAPICommons.API.google.GoogleCreativeService ads = new SEAPICommons.API.google.GoogleCreativeService(Header("wrong-token"));
+            Assert.Null(ads.GetCreativeByAdgroupId(1));
+            Assert.Empty(ads.UnitMap);
+        }
+
+        [Fact]
         public void WrongDeveloperTokenFails()
         {
             OperResult r = new SEAPICommons.API.google.GoogleAccountService(Header("wrong-token")).Valitate();

@@ -84,7 +84,7 @@ namespace SEAPICommons.API.google
 
         /// <summary>
         /// Reads all text ads of one ad group and refreshes both caches. A service error is logged
-        /// and gives an empty array, not an exception.
+        /// and gives null, not an exception, and leaves the caches as they were.
         /// </summary>
         public SECreative[] GetCreativeByAdgroupId(long adgroupId)
         {
@@ -141,9 +141,8 @@ namespace SEAPICommons.API.google
             catch (Exception ex)
             {
                 log.Error("Failed to get Ad(s).", ex);
+                return null;
             }
-            // The caches are updated even when the request threw. In that case the ad group is
-            // still marked, but no ads are added because the array stays null.
             adjustUnitMap(adgroupId);
             adjustCreativeMap(adGroupAdArray);
             return returnCreation.ToArray();
@@ -159,6 +158,7 @@ namespace SEAPICommons.API.google
             List<long> ids = new List<long>();
             SECreative[] creativeArray = GetCreativeByAdgroupId(adgroupId);
             log.Debug("Creative--GetCreativeByAdgroupId--End--" + DateTime.Now.ToString());
+            if (creativeArray == null) return null;
             foreach (SECreative creative in creativeArray)
             {
                 ids.Add(creative.CreativeId);

@@ -127,10 +127,11 @@ namespace SEAPICommons.API.google
 				}
 			} catch (Exception e) {
 				log.Error("Failed to retrieve criteria. Exception says \"{0}\"",e);
+				return null;
 			}
  
-            // The unit is cached even when the fetch failed, because this runs after the catch.
-            // Keywords are cached only for entries actually read.
+            // A failed fetch gave null above and left the unit uncached. Keywords are cached only
+            // for entries actually read.
             adjustUnitMap(unitId);
             adjustKeywordMap(rets.ToArray());
 			return rets.ToArray();

@@ -119,12 +119,11 @@ namespace SEAPICommons.API.google
             }
             catch (Exception e)
             {
-                // Errors are logged and swallowed, so the caller cannot tell a failed fetch from
-                // an empty campaign.
+                // A failed fetch gives null, as GooglePlanService does, and the campaign is not
+                // recorded as fetched.
                 log.Error("Failed to retrieve ad group(s).", e);
+                return null;
             }
-            // This runs even when the fetch failed and units is empty. In that case the campaign
-            // is still recorded, but no names are added.
             adjustPlanMap(planId);
             adjustUnitMap(units.ToArray());
             return units.ToArray();
@@ -141,6 +140,7 @@ namespace SEAPICommons.API.google
 
             SEUnit[] units = GetUnitByPlan(planId);
             log.Debug("Unit--GetUnitIdByPlan--End--" + DateTime.Now.ToString());
+            if (units == null) return null;
             foreach (SEUnit unit in units)
             {
                 unitIds.Add(unit.UnitId);
