@@ -67,6 +67,13 @@ namespace SEAPICommons.Tests
         }
 
         [Fact]
+        public void QihooAbroadIsBroadMatch()
+        {
+            int phraseType;
+            Assert.Equal(2, new QihooAPIInfoService().GetSEMatchType("ABROAD", out phraseType));
+        }
+
+        [Fact]
         public void QualityReasonDependsOnQualityAndCode()
         {
             BaiduV3APIInfoService baidu = new BaiduV3APIInfoService();

@@ -151,6 +151,7 @@ namespace SEAPICommons.API.qihoo
                 return 1;
             }
             if (agMatchType == "BROAD" || agMatchType == "BROADMATCH" ||
+                agMatchType == "ABROAD" || agMatchType == "ABROADMATCH" ||
                 agMatchType.Contains("广泛"))
             {
                 return 2;
@@ -175,8 +176,7 @@ namespace SEAPICommons.API.qihoo
         {
             matchType = matchType.Trim().ToUpper();
             // The Chinese check uses "短语" alone, which accepts both "普通短语" and "智能短语". "ABROAD"
-            // forms are accepted here, but GetSEMatchType does not recognise them and would map
-            // them to 1.
+            // forms are accepted here, and GetSEMatchType maps them to broad (2).
             if (matchType == "EXACT" || matchType == "EXACTMATCH" || matchType.Contains("精确") ||
                 matchType == "PHRASE" || matchType == "PHRASEMATCH" || matchType.Contains("短语") ||
                 matchType == "BROAD" || matchType == "BROADMATCH" ||
