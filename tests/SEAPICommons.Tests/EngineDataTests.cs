@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -38,6 +40,20 @@ namespace SEAPICommons.Tests
             QihooAddKeywordResult r = new QihooKeywordService(Header(10))
                 .ConvertJsonToObj<QihooAddKeywordResult>("{\"errno\":0,\"keywordIdList\":[4294967298],\"failures\":[{\"code\":\"40201\",\"existId\":4294967298,\"message\":\"exists\"}]}");
             Assert.Equal(4294967298L, r.failures.Single().existId);
+        }
+
+        [Fact]
+        public void QihooManagerLoginThatCannotConnectReturnsAnError()
+        {
+            string host = ConfigurationManager.AppSettings["SEAPI.QihooLoginHost"];
+            ConfigurationManager.AppSettings["SEAPI.QihooLoginHost"] = "http://127.0.0.1:1";
+            List<ClientInfo> clients = null;
+            try
+            {
+                Assert.NotNull(new QihooAPIInfoService().GetClientsByManagerLogin(new SEAuthHeader { Se = 10, User = "qihoo-user", Password = "qihoo-pass",
+                    AgentUserName = "YOUR-QIHOO-API-KEY", AgentPassword = "YOUR-QIHOO-API-SECRET-0000000000" }, ref clients));
+            }
+            finally { ConfigurationManager.AppSettings["SEAPI.QihooLoginHost"] = host; }
         }
 
         [Fact]

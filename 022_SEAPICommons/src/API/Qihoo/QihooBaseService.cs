@@ -289,9 +289,9 @@ namespace SEAPICommons.API.qihoo
             }
             catch(Exception ex)
             {
-                // Exceptions are swallowed and errorMessage stays null, so the caller sees the
-                // same result as success with clientInfoList unchanged.
-                log.Debug(ex.Message, ex);
+                // The exception's message is returned, so the caller does not take it for success.
+                log.Error(ex.Message, ex);
+                errorMessage = ex.Message;
             }
 
             return errorMessage;
