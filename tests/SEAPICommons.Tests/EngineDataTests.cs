@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using AdApiServer.Tests;
 using SEAPICommons.API.baidunms;
@@ -54,6 +55,16 @@ namespace SEAPICommons.Tests
                     AgentUserName = "YOUR-QIHOO-API-KEY", AgentPassword = "YOUR-QIHOO-API-SECRET-0000000000" }, ref clients));
             }
             finally { ConfigurationManager.AppSettings["SEAPI.QihooLoginHost"] = host; }
+        }
+
+        [Fact]
+        public void BaiduFilePathFailureIsReturnedNotThrown()
+        {
+            object bulk = System.Activator.CreateInstance(typeof(CLService).Assembly.GetType("SEAPICommons.API.baiduV4.BaiduV4BulkJobService"), Header(1));
+            OperResult r = (OperResult)bulk.GetType().GetMethod("getFilePath", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bulk, new object[] { "no-such-file" });
+            Assert.NotEqual(AGSTATUS.SUCCESS, r.Code);
+            Assert.Null(r.Obj);
+            Assert.NotEmpty(r.FailureCollection);
         }
 
         [Fact]

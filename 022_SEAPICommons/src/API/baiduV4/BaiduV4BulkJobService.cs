@@ -164,7 +164,6 @@ namespace SEAPICommons.API.baiduV4
             
             BaiduV4JsonBulkJob jsonRespData = getResponseObj(url, body);
             ResHeader resHeader = jsonRespData.Header;
-            DataBulkJob[] resBody = jsonRespData.Body.data;
 
             if (resHeader.failures != null && resHeader.failures.Length >0)
             {
@@ -200,8 +199,10 @@ namespace SEAPICommons.API.baiduV4
             {
                 log.Debug(sMessage);
 
-                // The fileId is taken only when exactly one data item comes back. Otherwise Svalue
-                // is left unset even though the status is 0.
+                // Body data is read only on status 0 (a status 3 reply has no body). The fileId is
+                // taken only when exactly one data item comes back. Otherwise Svalue is left unset
+                // even though the status is 0.
+                DataBulkJob[] resBody = jsonRespData.Body.data;
                 if (resBody.Length == 1)
                     result.Svalue = resBody[0].fileId;
             }
@@ -436,9 +437,6 @@ namespace SEAPICommons.API.baiduV4
 
             ResHeader resHeader = oSerializer.Deserialize<ResHeader>(json["header"].ToString());
 
-            FilePathType[] resBody = oSerializer.Deserialize<FilePathType[]>(json["body"]["data"].ToString());
-            rptFilePth = resBody[0];
-
             if (resHeader.failures != null && resHeader.failures.Length >0)
             {
                 foreach (Failure fa in resHeader.failures)
@@ -465,9 +463,12 @@ namespace SEAPICommons.API.baiduV4
             string sMessage = "[Baidu.GetAllObjectsPath] - status=" + resHeader.status + ", desc=" + resHeader.desc +
                 ", quota=" + resHeader.quota + ", rquota=" + resHeader.rquota + ", failures=" + sfailureMes;
 
-            // SEReportStatus is built only on success. On failure the result's Obj is null.
+            // Body data is read and SEReportStatus built only on success. On failure the result's
+            // Obj is null.
             if (resHeader.status == 0)
             {
+                FilePathType[] resBody = oSerializer.Deserialize<FilePathType[]>(json["body"]["data"].ToString());
+                rptFilePth = resBody[0];
                 status = new SEReportStatus();
 
                 status.AccountFilePath = rptFilePth.accountFilePath;
