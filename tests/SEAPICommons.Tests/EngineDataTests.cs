@@ -68,6 +68,14 @@ namespace SEAPICommons.Tests
         }
 
         [Fact]
+        public void SogouKeywordIdsOfNoReplyAreNull()
+        {
+            // what BuildSougouModels gives for a request that got no reply
+            MethodInfo build = typeof(SogouKeywordService).GetMethod("BuildCpcIds", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Null(build.Invoke(new SogouKeywordService(Header(1)), new object[] { null }));
+        }
+
+        [Fact]
         public void NmsTargetInfoKeepsWordsRelationsAndPeople()
         {
             BaiduNmsUnitConfigService s = new BaiduNmsUnitConfigService(Header(1));

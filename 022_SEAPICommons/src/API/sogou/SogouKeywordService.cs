@@ -226,8 +226,8 @@ namespace SEAPICommons.API.sogou
             BaseService.log.Debug("Keyword--GetKeywordIdByUnit--getTemp--" + getTemp.ToString() + "result--" + result);
             BaseService.log.Debug("Keyword--GetKeywordIdByUnit--getTemp--" + getTemp.ToString() + "End--" + DateTime.Now.ToString());
 
-            // Ids come back nested per group under data.cpcGrpCpcIds. BuildCpcIds does not accept
-            // null, so a missing list throws there.
+            // Ids come back nested per group under data.cpcGrpCpcIds. No reply gives no list, and
+            // BuildCpcIds then gives null.
             CpcGrpCpcId[] cs = this.BuildSougouModels<CpcGrpCpcId>(result, "data", "cpcGrpCpcIds");
 
             return BuildCpcIds(cs);
@@ -608,10 +608,12 @@ namespace SEAPICommons.API.sogou
         }
 
         /// <summary>
-        /// Concatenates the per-group id lists, skipping null lists, and keeps group order.
+        /// Concatenates the per-group id lists, skipping null lists, and keeps group order. A null
+        /// input gives null.
         /// </summary>
         private long[] BuildCpcIds(CpcGrpCpcId[] cpcUnitCpc)
         {
+            if (cpcUnitCpc == null) return null;
             List<long> cpcts = new List<long>();
             foreach (CpcGrpCpcId cuc in cpcUnitCpc)
             {
