@@ -175,7 +175,7 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
-        public void KeywordChoice_FillsItsGridsTableOnThePagesThread()
+        public void KeywordChoice_FillsItsGridsTableAndHidesTheShowAllLinkOnThePagesThread()
         {
             KeywordCache(1001);
             using (var dlg = new Pkeyword())
@@ -186,8 +186,12 @@ namespace NorraTor.DataViewer.Tests
                 dlg.Show();
                 Func<bool> idle = () => !Field<Panel>(dlg, "progressImage").Visible;
                 WaitFor(() => table.Rows.Count == 1000 && idle());
+                LinkLabel showAll = Field<LinkLabel>(dlg, "linkLabel1");
+                Assert.True(showAll.Visible);
+                showAll.VisibleChanged += (s, e) => threads.Add(System.Threading.Thread.CurrentThread.ManagedThreadId);
                 Call(dlg, typeof(Pkeyword), "linkLabel1_LinkClicked", null, null);   // 显示全部
                 WaitFor(() => table.Rows.Count == 1001 && idle());
+                Assert.False(showAll.Visible);
                 Assert.Equal(new[] { System.Threading.Thread.CurrentThread.ManagedThreadId }, threads);
             }
         }

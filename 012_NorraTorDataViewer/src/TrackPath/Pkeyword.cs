@@ -119,7 +119,10 @@ namespace NorraTor.DataViewer.TrackPath
             this.Invoke(new Action<bool>(enableControls), false);
             this.Invoke(new Action(unbinTable));
 
-            linkLabel1.Visible = false;
+            this.Invoke(new MethodInvoker(delegate()
+            {
+                linkLabel1.Visible = false;
+            }));
             // Everything is loaded in one pass here. Clearing remainYn keeps scrolling from
             // starting batch loads on top of this full result.
             remainYn = false;
