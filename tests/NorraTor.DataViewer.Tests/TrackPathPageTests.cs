@@ -195,5 +195,27 @@ namespace NorraTor.DataViewer.Tests
                 Assert.Equal(new[] { System.Threading.Thread.CurrentThread.ManagedThreadId }, threads);
             }
         }
+
+        [Fact]
+        public void KeywordChoice_Search_ListsAndCountsTheMatchesOnThePagesThread()
+        {
+            KeywordCache(1001);
+            using (var dlg = new Pkeyword())
+            {
+                var table = Field<System.Data.DataTable>(dlg, "dtTable");
+                dlg.Show();
+                Func<bool> idle = () => !Field<Panel>(dlg, "progressImage").Visible;
+                WaitFor(() => table.Rows.Count == 1000 && idle());
+                var count = Field<System.Windows.Forms.Label>(dlg, "label4");
+                var threads = new HashSet<int>();
+                count.TextChanged += (s, e) => threads.Add(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                Field<TextBox>(dlg, "iptSearch").Text = "kw100";
+                Call(dlg, typeof(Pkeyword), "btn_Search_Click", null, EventArgs.Empty);   // 搜索
+                WaitFor(() => table.Rows.Count == 3 && idle());
+                Assert.Equal(new[] { "kw100", "kw1000", "kw1001" }, table.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["des3"]).OrderBy(n => n));
+                Assert.Equal("3", count.Text);
+                Assert.Equal(new[] { System.Threading.Thread.CurrentThread.ManagedThreadId }, threads);
+            }
+        }
     }
 }

@@ -251,7 +251,7 @@ namespace NorraTor.DataViewer.TrackPath
             }
             // The total match count is computed over all accounts grouped by media id, independent
             // of how many rows are loaded so far.
-            label4.Text = AccTreeData.getDBToKeywordDataCnt(mediaNameList1, iptSearch.Text).ToString();
+            this.Invoke(new Action<string>(t => label4.Text = t), AccTreeData.getDBToKeywordDataCnt(mediaNameList1, iptSearch.Text).ToString());
 
             if (!appendYn) nextId = 0;
             DataTable dt = AccTreeData.DBToKeywordByAccount(mediaNameList, nextId, ref accIndex, iptSearch.Text);
