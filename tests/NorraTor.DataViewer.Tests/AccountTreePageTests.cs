@@ -181,6 +181,22 @@ namespace NorraTor.DataViewer.Tests
         }
 
         [Fact]
+        public void DownloadScope_OpensOnItsSecondChoice_AndKeepsTheAccountsExpandableAfterAMediaFilter()
+        {
+            using (var f = new FormAccountScope { ShowInTaskbar = false })
+            {
+                f.Show();
+                Tree tree = F<Tree>(f, "treeList");
+                WaitFor(() => tree.Nodes.Count > 0);
+                Assert.Equal(1, F<DevExpress.XtraEditors.RadioGroup>(f, "radioGroup").SelectedIndex);
+                Assert.False(f.FromMedia);
+                F<DevExpress.XtraEditors.CheckEdit>(f, "sogouCheck").Checked = false;   // 搜狗 unticked: the tree is filtered again
+                Assert.Equal(new[] { Acc }, tree.Nodes.Cast<Node>().Select(n => n.GetDisplayText(0).Split('[')[0]));
+                Assert.True(tree.Nodes[0].HasChildren);   // its plans can still be opened
+            }
+        }
+
+        [Fact]
         public void Download_WithALevelPickedAndThenUnticked_StillFetchesTheKeywords()
         {
             CLService cls = AdApiProcess.Cls();

@@ -58,7 +58,7 @@ namespace NorraTor.DataViewer.DataViewer.AccountTree
         {
             InitializeComponent();
 
-            //默认按搜索引擎（实时状态）方式显示
+            //默认按AnG（非实时状态）方式显示
             radioGroup.SelectedIndex = 1;
             InitializeEventHandlers();
         }
@@ -743,7 +743,8 @@ namespace NorraTor.DataViewer.DataViewer.AccountTree
             this.radioGroup.Properties.Columns = 2;
             this.radioGroup.Properties.GlyphAlignment = DevExpress.Utils.HorzAlignment.Default;
             this.radioGroup.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(null, "搜索引擎（实时状态）")});
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(null, "搜索引擎（实时状态）"),
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(null, "AnG（非实时状态，下载更快）")});
             this.radioGroup.Size = new System.Drawing.Size(394, 30);
             this.radioGroup.TabIndex = 1;
             // 
