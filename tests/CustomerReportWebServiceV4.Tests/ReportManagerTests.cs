@@ -391,15 +391,23 @@ namespace CustomerReportWebServiceV4.Tests
             return values;
         }
 
-        [Fact]
-        public void DspFeedGdtRevAndPvRateReports_FilterByTwoValueLists()
+        // Two ads, p1/u1/c91200k1 (des4 d1) and p2/u2/c91200k3 (des4 d3), in the Gdt, Feed, Dsp and
+        // idea tables, with 7 and 5 page views.
+        void TwoAdsWithPageViews()
         {
             foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })
             {
                 F.Exec("DELETE FROM AD_BASE." + t + " WHERE cid=91200");
                 F.Exec("INSERT INTO AD_BASE." + t + " (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad'),(91200,1,'p2','u2','c91200k3','sock ad')");
             }
+            F.Exec("INSERT INTO AD_BASE.Idea (cid,accid,src1,src2,src3,des4) VALUES (91200,1,'p1','u1','c91200k1','d1'),(91200,1,'p2','u2','c91200k3','d3')");
             F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,device,dateline,pv,level) VALUES (91200,1,'p1','u1','c91200k1',0,'2026-03-02',7,1),(91200,1,'p2','u2','c91200k3',0,'2026-03-02',5,1)");
+        }
+
+        [Fact]
+        public void DspFeedGdtRevAndPvRateReports_FilterByTwoValueLists()
+        {
+            TwoAdsWithPageViews();
             MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, revName = "AD_BASE.TEs_EvtDate", pvRateName = "AD_BASE.PvRate" };
             ReportOption idea = Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM);
             idea.src2FilterList = new List<string> { "u1", "u9" };
@@ -419,30 +427,9 @@ namespace CustomerReportWebServiceV4.Tests
         }
 
         [Fact]
-        public void GdtPvRateReportSQLConstructor_GivesTheCreativesPageViewsAtTheIdeaLevel()
-        {
-            F.Exec("DELETE FROM AD_BASE.GdtAD3 WHERE cid=91200");
-            F.Exec("INSERT INTO AD_BASE.GdtAD3 (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad')");
-            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,device,dateline,pv,level) VALUES (91200,1,'p1','u1','c91200k1',0,'2026-03-02',7,1)");
-            MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, pvRateName = "AD_BASE.PvRate" };
-
-            using (MySqlConnection c = new MySqlConnection(ServiceFixture.Db))
-            {
-                c.Open();
-                Assert.Equal(new double[] { 7 }, Column(c, new GdtPvRateReportSQLConstructor(Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM), m, 2).build(), "pv"));
-            }
-        }
-
-        [Fact]
         public void PvRateReports_AtTheUnitLevelFilterByTheUnitList()
         {
-            foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })
-            {
-                F.Exec("DELETE FROM AD_BASE." + t + " WHERE cid=91200");
-                F.Exec("INSERT INTO AD_BASE." + t + " (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad'),(91200,1,'p2','u2','c91200k3','sock ad')");
-            }
-            F.Exec("INSERT INTO AD_BASE.Idea (cid,accid,src1,src2,src3) VALUES (91200,1,'p1','u1','c91200k1'),(91200,1,'p2','u2','c91200k3')");
-            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,device,dateline,pv,level) VALUES (91200,1,'p1','u1','c91200k1',0,'2026-03-02',7,1),(91200,1,'p2','u2','c91200k3',0,'2026-03-02',5,1)");
+            TwoAdsWithPageViews();
             MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, pvRateName = "AD_BASE.PvRate" };
             ReportOption o = Option(ReportOption.STAT_LEVEL.AD2, ReportOption.TIME_LEVEL.SUM);
             o.src2FilterList = new List<string> { "u1", "u9" };
@@ -461,13 +448,7 @@ namespace CustomerReportWebServiceV4.Tests
         [Fact]
         public void PvRateAndGdtCostReports_AtTheIdeaLevelFilterByTheIdeaAndDes4Lists()
         {
-            foreach (string t in new[] { "GdtAD3", "FeedAD3", "DSP3" })
-            {
-                F.Exec("DELETE FROM AD_BASE." + t + " WHERE cid=91200");
-                F.Exec("INSERT INTO AD_BASE." + t + " (cid,accid,src1,src2,src3,des3) VALUES (91200,1,'p1','u1','c91200k1','shoe ad'),(91200,1,'p2','u2','c91200k3','sock ad')");
-            }
-            F.Exec("INSERT INTO AD_BASE.Idea (cid,accid,src1,src2,src3,des4) VALUES (91200,1,'p1','u1','c91200k1','d1'),(91200,1,'p2','u2','c91200k3','d3')");
-            F.Exec("INSERT INTO AD_BASE.PvRate (cid,accid,src1,src2,src3,device,dateline,pv,level) VALUES (91200,1,'p1','u1','c91200k1',0,'2026-03-02',7,1),(91200,1,'p2','u2','c91200k3',0,'2026-03-02',5,1)");
+            TwoAdsWithPageViews();
             MonthDepart m = new MonthDepart { cid = Cid, startDate = Start, endDate = End, pvRateName = "AD_BASE.PvRate", adCostName = "AD_BASE.TestIdeaCost" };
             ReportOption idea = Option(ReportOption.STAT_LEVEL.IDEA, ReportOption.TIME_LEVEL.SUM);
             idea.ideaFilterList = new List<string> { "c91200k1", "c91200k9" };
