@@ -69,6 +69,11 @@ namespace NorraTor.RENTETIX.Tests
             Assert.Equal("成功", up.OperateResult);
             Assert.True(Held().Single().Pause);
             Assert.Equal("满百包邮", Held().Single().Description2);
+            // a state that is neither "暂停" nor "启用" leaves the pause as it is
+            up.Pause = "无";
+            new CreativeOperate().UpdateCreative(new List<OperateInfo> { up });
+            Assert.Equal("成功", up.OperateResult);
+            Assert.True(Held().Single().Pause);
         }
     }
 }

@@ -46,6 +46,13 @@ namespace NorraTor.RENTETIX.Tests
             kw = Console().GetKeywordByName(plan, "单元1", "鲜花");
             Assert.Equal(3, kw.Price, 2);
             Assert.Equal("http://www.example.com/new", kw.PcDestinationUrl);
+            // a state that is neither "暂停" nor "启用" leaves a paused keyword paused
+            Assert.True(AGAPICache.GetAPIPro(1, "baidu-user").SetKeywordPause(plan, "单元1", "鲜花", true));
+            KeyWordInfo again = Row(0, "单元1", "鲜花", "3", "精确", null);
+            again.Pause = "无";
+            new KeywordOperate().UpdateKeyword(new List<OperateInfo> { again }, false, false, out newPlans, out newUnits);
+            Assert.Equal("成功", again.OperateResult);
+            Assert.True(Console().GetKeywordByName(plan, "单元1", "鲜花").Pause);
 
             KeyWordInfo del = Row(0, "单元2", "绿植", null, null, null);
             new KeywordOperate().DeleteKeyword(new List<OperateInfo> { del });

@@ -36,6 +36,11 @@ namespace NorraTor.RENTETIX.Tests
             unit = Console().GetUnitByUnitName(plan, "单元A");
             Assert.Equal(3, unit.MaxPrice, 2);
             Assert.True(unit.Pause);
+            // a state that is neither "暂停" nor "启用" leaves the pause as it is
+            UnitInfo again = new UnitInfo { MediaID = 1, AccName = "baidu-user", PlanName = plan, Name = "单元A", Pause = "无", LineNum = 0 };
+            new UnitOperate().UpdateUnit(new List<OperateInfo> { again });
+            Assert.Equal("成功", again.OperateResult);
+            Assert.True(Console().GetUnitByUnitName(plan, "单元A").Pause);
 
             UnitInfo del = new UnitInfo { MediaID = 1, AccName = "baidu-user", PlanName = plan, Name = "单元B", LineNum = 0 };
             new UnitOperate().DeleteUnit(new List<OperateInfo> { del });

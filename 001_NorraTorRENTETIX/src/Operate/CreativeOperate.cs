@@ -626,9 +626,8 @@ namespace NorraTor.RENTETIX.Operate
                                 creative.IsDevicePreferenceSpecified = true;
                             }
                             creative.Pause = pause == "暂停";
-                            // Unlike add, any non-empty pause text counts as given. Only "暂停"
-                            // pauses, and every other non-empty text sends "not paused".
-                            creative.PauseStatus = (string.IsNullOrEmpty(pause) ? -1 : 1);
+                            // As in add, only "暂停" or "启用" sends the pause state.
+                            creative.PauseStatus = ((pause == "暂停" || pause == "启用") ? 1 : -1);
                             creative.PauseSpecified = (creative.PauseStatus == 1);
                             creative.Creativeline = data.LineNum;
                             creativeOpsDic[data.MediaID][accName].Add(creative);
@@ -906,7 +905,7 @@ namespace NorraTor.RENTETIX.Operate
                                         creative.IsDevicePreferenceSpecified = true;
                                     }
                                     creative.Pause = pause == "暂停";
-                                    creative.PauseStatus = (string.IsNullOrEmpty(pause) ? -1 : 1);
+                                    creative.PauseStatus = ((pause == "暂停" || pause == "启用") ? 1 : -1);
                                     creative.PauseSpecified = (creative.PauseStatus == 1);
                                     creative.Creativeline = data.LineNum;
                                     creativeOpsDic[data.MediaID][accName].Add(creative);

@@ -1880,9 +1880,8 @@ namespace NorraTor.RENTETIX.Operate
             sekeyword.DeepLink = string.IsNullOrEmpty(deepLink) ? oldKw.DeepLink : deepLink;
             sekeyword.MobileDestinationUrlSpecified = true;
             sekeyword.Pause = pause == "暂停";
-            // Unlike in the add path, any non-empty pause value turns the flag on. Only "暂停"
-            // pauses the keyword.
-            sekeyword.PauseStatus = !string.IsNullOrEmpty(pause) ? 1 : -1;
+            // As in the add path, only "暂停" or "启用" sends the pause state.
+            sekeyword.PauseStatus = (pause == "暂停" || pause == "启用") ? 1 : -1;
             sekeyword.PauseSpecified = sekeyword.PauseStatus == 1;
             sekeyword.KeywordLine = data.LineNum;
             arrUpdateSEKeyword[data.MediaID][accName].Add(sekeyword);

@@ -499,7 +499,7 @@ namespace NorraTor.RENTETIX.Operate
 
                                 //根据暂停状态设置参数
                                 ((SEUnitBaiduV2)unit).Pause = (pause == "暂停");
-                                ((SEUnitBaiduV2)unit).PauseStatus = (!string.IsNullOrEmpty(pause)) ? 1 : -1;
+                                ((SEUnitBaiduV2)unit).PauseStatus = (pause == "暂停" || pause == "启用") ? 1 : -1;
                                 ((SEUnitBaiduV2)unit).PauseSpecified = (((SEUnitBaiduV2)unit).PauseStatus == 1);
 
                                 //得到折扣比
@@ -1242,8 +1242,8 @@ namespace NorraTor.RENTETIX.Operate
                 sEPlan.UnitNameSpecified = true;
             }
             sEPlan.Pause = (unitInfo.Pause == "暂停");
-            // Any non-empty pause text sends a state, and only "暂停" pauses.
-            sEPlan.PauseStatus = (!string.IsNullOrEmpty(unitInfo.Pause)) ? 1 : -1;
+            // Only "暂停" or "启用" sends a state, and only "暂停" pauses.
+            sEPlan.PauseStatus = (unitInfo.Pause == "暂停" || unitInfo.Pause == "启用") ? 1 : -1;
             sEPlan.PauseSpecified = (sEPlan.PauseStatus == 1);            
 
             double ratio = 1;
