@@ -27,7 +27,9 @@ namespace AGTaskWebService.Tests
         public void J1_SchemaAddListUpdateDelete()
         {
             string skey = Key("s");
-            Assert.Equal(1, client.AddAGSchema(SoapClient.Demo(), NewSchema(skey, "plan A")));
+            AGSchema added = NewSchema(skey, "plan A");
+            added.CreateTime = added.UpdateTime = DateTime.Today.AddDays(-1);
+            Assert.Equal(1, client.AddAGSchema(SoapClient.Demo(), added));
 
             AGSchema listed = client.GetAllSchema(SoapClient.Demo()).Single(s => s.SchemaKey == skey);
             Assert.Equal("plan A", listed.Name);
@@ -39,6 +41,10 @@ namespace AGTaskWebService.Tests
             update.Scope = new List<string[]> { new[] { "acc", "d3", "d4", "d5", "1", "u1" } };
             Assert.Equal(1, client.UpdateAGSchema(SoapClient.Demo(), update));
             Assert.Equal("plan B", client.GetName(SoapClient.Demo(), skey));
+            // the update stamps the update time and keeps the creation time
+            AGSchema updated = client.GetAllSchema(SoapClient.Demo()).Single(s => s.SchemaKey == skey);
+            Assert.Equal(listed.CreateTime, updated.CreateTime);
+            Assert.True(updated.UpdateTime > listed.UpdateTime);
 
             // the zipped list is what the desktop client unpacks
             List<AGSchema> zipped = (List<AGSchema>)SoapClient.Unzip(client.GetAllAGSchema(SoapClient.Demo()));

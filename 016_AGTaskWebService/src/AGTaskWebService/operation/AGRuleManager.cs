@@ -423,7 +423,7 @@ namespace AGTaskWebService.operation
             try
             {
                 DBHelper dh = new DBHelper("product");
-                string strSQL = "UPDATE AGTask.dbo.AGSchema SET name = @name ,createTime = GETDATE() WHERE skey = @skey";
+                string strSQL = "UPDATE AGTask.dbo.AGSchema SET name = @name ,updateTime = GETDATE() WHERE skey = @skey";
                 SqlParameter[] listParam =
                 {
                     new SqlParameter("@skey",agschema.SchemaKey),
